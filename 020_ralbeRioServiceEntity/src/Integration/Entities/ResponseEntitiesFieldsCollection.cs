@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+
+using ServiceStack.ServiceHost;
+
+using ralbeRio.Service.Entity.Common;
+using ralbeRio.Service.Entity.Common.Interfaces;
+
+namespace ralbeRio.Service.Entity.Integration.Entities
+{
+    /// <summary>
+    /// Metadata and Results are both marked required, so both must be set even when no fields
+    /// exist.
+    /// </summary>
+    [DataContract]
+    [Api]
+    public class ResponseEntitiesFieldsCollection : IResponseDto
+    {
+        [DataMember(Name = "Metadata", IsRequired = true)]
+        public CollectionResponseMetadata Metadata { get; set; }
+
+        [DataMember(Name = "Results", IsRequired = true)]
+        [Description("An array of fields")]
+        public List<EntityFieldsResponse> Results { get; set; }
+    }   
+}

@@ -1,0 +1,80 @@
+#region Using
+
+using System;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ServiceStack.ServiceHost;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+
+#endregion
+
+namespace ralbeRio.Service.Entity.Integration.Instances.ById
+{
+    /// <summary>
+    /// PATCH changes only the fields that are sent. IsActive is nullable here, so leaving it out
+    /// differs from sending false, which it cannot do in the PUT request. String fields left null
+    /// are unset in the same way. The Id comes from the path and is required. The route notes
+    /// require the Update privilege on the instance.
+    /// </summary>
+    [DataContract]
+    [Api]
+    [Route("/integration/instances/{Id}", "PATCH", Summary = "Updates the specified fields of an instance", Notes = "The instance with the specified ID must exist. The authenticating user must have the Update privilege for the instance")]
+    public class InstancesByIdPatchRequest : IRequestDto, IEntityIdSpecificDto<Guid>, IReturn<InstancesResponseFull>
+    {
+        /// <summary>
+        /// Instance name.
+        /// </summary>
+        [DataMember(Name = "Name")]
+        [Description("The name of the instance")]
+        public string Name { get; set; }
+
+        /// <summary>
+        /// Description
+        /// </summary>
+        [DataMember(Name = "Description")]
+        [Description("The description of the instance")]
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Is active.
+        /// </summary>
+        [DataMember(Name = "IsActive")]
+        [Description("Specifies whether the instance is active")]
+        public bool? IsActive { get; set; }
+
+        /// <summary>
+        /// Url.
+        /// </summary>
+        [DataMember(Name = "Url")]
+        [Description("The url of the instance")]
+        public string Url { get; set; }
+
+        /// <summary>
+        /// Secret
+        /// </summary>
+        [DataMember(Name = "Secret")]
+        [Description("The secret of the instance")]
+        public string Secret { get; set; }
+
+        /// <summary>
+        /// Login
+        /// </summary>
+        [DataMember(Name = "Login")]
+        [Description("The login to access the instance")]
+        public string Login { get; set; }
+
+        /// <summary>
+        /// Password
+        /// </summary>
+        [DataMember(Name = "Password")]
+        [Description("The password to access the instance")]
+        public string Password { get; set; }
+
+        /// <summary>
+        /// Instance ID
+        /// </summary>
+        [DataMember(Name = "Id", IsRequired = true)]
+        [ApiMember(Name = "Id", Description = "The unique identifier of the instance", ParameterType = "path", IsRequired = true)]
+        public Guid Id { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Runtime.Serialization;
+using ZALNETIA.Common.Constants;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ServiceStack.ServiceHost;
+
+namespace ralbeRio.Service.Entity.UI.Audit
+{
+	/// <summary>
+	/// Test history; both IDs are required path values with no description text.
+	/// </summary>
+	[DataContract]
+	[Api(Description = "Audit service")]
+	[Route("/ui/projects/{ProjectId}/tests/{Id}/audits", "GET")]
+	[EntityCodeSpecificRequest(EntityCode.Test)]
+	public class TestAuditGetRequest : IRequestDto, IReturn<ResponseAuditCollection>, IProjectSpecificDto, IEntityIdSpecificDto<int>
+	{
+		/// <summary>
+		/// Bound from {ProjectId}; renaming breaks both route binding and the project-scoping
+		/// interface.
+		/// </summary>
+		[ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+		public int ProjectId { get; set; }
+
+		/// <summary>
+		/// Bound from {Id}; this is the value IEntityIdSpecificDto exposes.
+		/// </summary>
+		[ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]
+        [DataMember(Name = "Id", IsRequired = true)]
+		public int Id { get; set; }
+	}
+}

@@ -1,0 +1,20 @@
+namespace ralbeRio.Service.Entity.UI.ChoiceList.TestSet;
+
+using System.Runtime.Serialization;
+
+using ServiceStack.ServiceHost;
+using Common.Attributes;
+
+using ZALNETIA.Common.Constants;
+
+/// <inheritdoc cref="ChoiceListGetRequestBase" />
+/// <summary>
+/// A request to read choice lists
+/// </summary>
+[Route("/ui/projects/{ProjectId}/testsets/choicelist", "GET", Summary = "Returns choice lists")]
+[DataContract]
+[Api(Description = "Choice list service")]
+[EntityCodeSpecificRequest(EntityCode.TestSet)]
+public class TestSetChoiceListGetRequest : ChoiceListGetRequestBase
+{
+}

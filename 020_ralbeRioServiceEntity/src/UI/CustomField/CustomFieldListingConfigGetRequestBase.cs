@@ -1,0 +1,22 @@
+using System.Runtime.Serialization;
+using ServiceStack.ServiceHost;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ralbeRio.Service.Entity.UI.Config;
+using ZALNETIA.Common.Constants;
+
+
+namespace ralbeRio.Service.Entity.UI.CustomField
+{
+    /// <summary>
+    /// Base for the listing-config GET requests. It carries only the project, and subclasses add
+    /// the route and entity code.
+    /// </summary>
+    public class CustomFieldListingConfigGetRequestBase : IRequestDto, IProjectSpecificDto, IReturn<ListingConfigResponse>
+    {
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the custom field belongs", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+    
+    }
+}

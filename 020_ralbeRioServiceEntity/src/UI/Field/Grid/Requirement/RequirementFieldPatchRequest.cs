@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ZALNETIA.Common.Constants;
+using ServiceStack.ServiceHost;
+
+namespace ralbeRio.Service.Entity.UI.Field.Grid.Requirement
+{
+	/// <summary>
+	/// PATCH request for requirement grid fields on the "functionalspecs" path. It shares that path
+	/// with GET and PUT.
+	/// </summary>
+	[DataContract]
+	[Api(Description = "Grid field service")]
+	[Route("/ui/projects/{ProjectId}/functionalspecs/gridfields", "PATCH")]
+	[EntityCodeSpecificRequest(EntityCode.Requirement)]
+	public class RequirementFieldPatchRequest : IRequestDto, IProjectSpecificDto, IReturnVoid
+	{
+		/// <summary>
+		/// Optional, so a missing body value leaves this null.
+		/// </summary>
+		[DataMember(Name = "Fields")]
+		[Description("A list of fields")]
+		public List<UpdateFieldItem> Fields { get; set; }
+
+		[DataMember(Name = "ProjectId", IsRequired = true)]
+		[ApiMember(Name = "ProjectId", Description = "The Id of the project", ParameterType = "path", IsRequired = true)]
+		public int ProjectId { get; set; }
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Runtime.Serialization;
+using ZALNETIA.Common.Constants;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ServiceStack.ServiceHost;
+
+namespace ralbeRio.Service.Entity.UI.File.TestConfiguration
+{
+    /// <summary>
+    ///     Returns information on TestConfiguration File in response object(s)
+    /// </summary>
+    [DataContract]
+    [Api(Description = "File service")]
+    [Route("/ui/projects/{ProjectId}/testconfigurations/{Id}/files/{FileId}", "GET", Summary = "Returns information on an attachment", Notes = "The project with the specified ID must exist. The test configuration with the specified ID must exist. The authenticating user must have the Read privilege for the TestConfigurations.")]
+    [EntityCodeSpecificRequest(EntityCode.TestConfiguration)]
+    public class TestConfigurationFileGetByIdRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<Int32>, IEntityIdSpecificDto, IReturn<FileResponse>
+    {
+        #region - . Data Members (Field Components) .
+
+        /// <summary>
+        ///     Gets or sets the Id of the project the test configuration belongs to
+        /// </summary>
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", ParameterType = "path", Description = "The Id of the project the test configuration belongs to",
+            IsRequired = true)]
+        public Int32 ProjectId { get; set; }
+
+        /// <summary>
+        ///     Gets or sets the ID of the test configuration to get
+        /// </summary>
+        [DataMember(Name = "Id", IsRequired = true)]
+        [ApiMember(Name = "Id", ParameterType = "path", Description = "The ID of the test configuration to get", IsRequired = true)]
+        public Int32 Id { get; set; }
+
+        /// <summary>
+        ///     Gets or sets the ID of the attachment to get
+        /// </summary>
+        [DataMember(Name = "FileId", IsRequired = true)]
+        [ApiMember(Name = "FileId", ParameterType = "path", Description = "The ID of the attachment to get", IsRequired = true)]
+        public Int32 FileId { get; set; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,43 @@
+using System.ComponentModel;
+using System.Runtime.Serialization;
+using ServiceStack.ServiceHost;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ZALNETIA.Common.Constants;
+
+namespace ralbeRio.Service.Entity.UI.File.TestStep
+{
+    /// <summary>
+    /// Bulk add for a test step, sent by POST to a fixed "bulkadd" segment so that it does not
+    /// clash with routes that take {FileId}. Returns the collection of created files.
+    /// </summary>
+    [DataContract]
+    [Api(Description = "File service")]
+    [Route("/ui/projects/{ProjectId}/teststeps/{Id}/files/bulkadd", "POST",
+           Summary = "Adds collection of the attachments",
+           Notes = "The project with the specified ID must exist. The entity with the specified ID must exist. The authenticating user must have the Add privilege for the Tests.")]
+    [EntityCodeSpecificRequest(EntityCode.TestStep)]
+    public class TestStepFileBulkAddRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ResponseFilesCollection>, ISequentialDto
+    {
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the entity belongs", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+
+        [DataMember(Name = "Id", IsRequired = true)]
+        [ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]
+        public int Id { get; set; }
+
+        /// <summary>
+        /// Marked required for the data contract; an empty array is still accepted as a value.
+        /// </summary>
+        [DataMember(Name = "Files", IsRequired = true)]
+        public FileForAdd[] Files { get; set; }
+
+        /// <summary>
+        /// Query flag; false unless it is given.
+        /// </summary>
+        [DataMember(Name = "IsSequentialRequest")]
+        [ApiMember(Name = "IsSequentialRequest", ParameterType = "query")]
+        public bool IsSequentialRequest { get; set; }
+    }
+}

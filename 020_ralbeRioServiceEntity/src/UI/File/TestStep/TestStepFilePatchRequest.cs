@@ -1,0 +1,74 @@
+using System.ComponentModel;
+using System.Runtime.Serialization;
+using ServiceStack.ServiceHost;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ZALNETIA.Common.Constants;
+
+namespace ralbeRio.Service.Entity.UI.File.TestStep
+{
+	/// <summary>
+	/// PATCH request for a test step attachment; it mirrors the test version except for the entity
+	/// code. Only the fields sent are meant to change.
+	/// </summary>
+	[DataContract]
+    [Api(Description = "File service")]
+    [Route("/ui/projects/{ProjectId}/teststeps/{Id}/files/{FileId}", "PATCH",
+        Summary = "Updates the specified fields of an attachment",
+        Notes = "The project with the specified ID must exist. The test step with the specified ID must exist. The authenticating user must have the Update privilege for the Tests."
+    )]
+    [EntityCodeSpecificRequest(EntityCode.TestStep)]
+    public class TestStepFilePatchRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FileResponse>, ISequentialDto
+    {        
+        /// <summary>
+        /// Names an uploaded temporary file; null is meant to leave the content alone under PATCH.
+        /// </summary>
+        [DataMember(Name = "TemporaryFileName")]
+        [Description("The temporary file name")]
+        public string TemporaryFileName { get; set; }
+
+        [DataMember(Name = "Title")]
+        [Description("The user-friendly name (title) of the attachment")]
+        public string Title { get; set; }
+
+        [DataMember(Name = "FileType")]
+        [Description("The file type")]
+        public string FileType { get; set; }
+
+        [DataMember(Name = "Comments")]
+        [Description("Comments for the attachment")]
+        public string Comments { get; set; }
+
+        [DataMember(Name = "FileName")]
+        [Description("The file name")]
+        public string FileName { get; set; }
+
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", Description = "Id of the project the test step belongs to", ParameterType = "path",
+            IsRequired = true)]
+        public int ProjectId { get; set; }
+
+        /// <summary>
+        /// Bound from {Id}, the test step ID; it must match the route token.
+        /// </summary>
+        [DataMember(Name = "Id", IsRequired = true)]
+        [ApiMember(Name = "Id", Description = "The ID of the test step to get",
+            ParameterType = "path", IsRequired = true)]
+        public int Id { get; set; }
+
+        /// <summary>
+        /// Bound from {FileId}; a non-numeric value cannot bind.
+        /// </summary>
+        [DataMember(Name = "FileId", IsRequired = true)]
+        [ApiMember(Name = "FileId", Description = "The ID of the attachment to update",
+            ParameterType = "path", IsRequired = true)]
+        public int FileId { get; set; }
+
+        /// <summary>
+        /// Query flag; false unless it is given.
+        /// </summary>
+        [DataMember(Name = "IsSequentialRequest")]
+        [ApiMember(Name = "IsSequentialRequest", ParameterType = "query")]
+        public bool IsSequentialRequest { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+#region
+
+
+
+using System.Runtime.Serialization;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ZALNETIA.Common.Constants;
+using ServiceStack.ServiceHost;
+
+#endregion
+
+namespace ralbeRio.Service.Entity.UI.Filter.DeptPerson
+{
+    // REQUEST
+
+    [DataContract]
+    [ApiAttribute(Description = "Filter service")]
+    [RouteAttribute("/ui/persons/filters/{Id}", "PATCH", Summary = "Updates the filter by Id")]
+    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    public class DeptPersonFilterPatchRequest :
+        BaseFilterPatchRequest
+    {
+    }
+}

@@ -1,0 +1,28 @@
+namespace ralbeRio.Service.Entity.UI.Filter.TestRun
+{
+    using System.Runtime.Serialization;
+
+    using ralbeRio.Service.Entity.Common.Attributes;
+    using ralbeRio.Service.Entity.Common.Interfaces;
+
+    using ZALNETIA.Common.Constants;
+
+    using ServiceStack.ServiceHost;
+
+    /// <summary>
+    /// Get request for Filter model 
+    /// </summary>
+    [DataContract]
+    [Api(Description = "Filter service")]
+    [Route("/ui/projects/{ProjectId}/testruns/filters", "GET", Summary = "Returns filter for test runs", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for TestRuns.")]
+    [EntityCodeSpecificRequest(EntityCode.TestRuns)]
+    public class TestRunFilterGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilterCollection>
+    {
+        /// <summary>
+        /// Gets or sets the project id to get Filters by
+        /// </summary>
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+    }
+}

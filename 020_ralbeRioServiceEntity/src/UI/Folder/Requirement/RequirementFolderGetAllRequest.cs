@@ -1,0 +1,19 @@
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ZALNETIA.Common.Constants;
+using ServiceStack.ServiceHost;
+using System.Runtime.Serialization;
+
+namespace ralbeRio.Service.Entity.UI.Folder.Requirement
+{
+    [DataContract]
+    [Api(Description = "Folder service")]
+    [Route("/ui/projects/{ProjectId}/functionalspecs/folders", "GET")]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
+    public class RequirementFolderGetAllRequest : IProjectSpecificDto, IReturn<ResponseFolderCollection>
+    {
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ZALNETIA.Common.Constants;
+using ServiceStack.ServiceHost;
+using System.Runtime.Serialization;
+
+namespace ralbeRio.Service.Entity.UI.Folder.Requirement
+{
+    [DataContract]
+    [Api(Description = "Folder service")]
+    [Route("/ui/projects/{ProjectId}/functionalspecs/folders/{Id}", "GET")]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
+    public class RequirementFolderGetRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FolderResponseFull>
+    {
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+        [DataMember(Name = "Id", IsRequired = true)]
+        [ApiMember(Name = "Id", Description = "The ID of the folder to get", ParameterType = "path", IsRequired = true)]
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.Contact
+{
+    using System.Runtime.Serialization;
+
+    using ZALNETIA.Common.Constants;
+
+    using ralbeRio.Service.Entity.Common.Attributes;
+
+    using ServiceStack.ServiceHost;
+
+    /// <summary>
+    /// Reads grid fields for items linked to contacts; it pairs with the PUT on the same path.
+    /// </summary>
+    [DataContract]
+    [Api( Description = "LinkedItem service" )]
+    [Route( "/ui/projects/{ProjectId}/contacts/linkeditems/fields", "GET" )]
+    [EntityCodeSpecificRequest( EntityCode.Contact )]
+    public class ContactLinkedItemFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
+    {
+    }
+}

@@ -1,0 +1,22 @@
+namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.Defect
+{
+    using System.Runtime.Serialization;
+
+    using ZALNETIA.Common.Constants;
+
+    using ralbeRio.Service.Entity.Common.Attributes;
+
+    using ServiceStack.ServiceHost;
+
+    /// <summary>
+    /// Saves grid fields for items linked to defects; the route segment is bugs while the entity
+    /// code is Defect.
+    /// </summary>
+    [DataContract]
+    [Api( Description = "LinkedItem service" )]
+    [Route( "/ui/projects/{ProjectId}/bugs/linkeditems/fields", "PUT" )]
+    [EntityCodeSpecificRequest( EntityCode.Defect )]
+    public class DefectLinkedItemFieldsPutRequest : LinkedItemsFieldsBasePutRequest
+    {
+    }
+}

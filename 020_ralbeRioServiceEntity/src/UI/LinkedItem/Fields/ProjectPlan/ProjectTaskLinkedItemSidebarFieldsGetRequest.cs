@@ -1,0 +1,22 @@
+namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.ProjectPlan
+{
+    using System.Runtime.Serialization;
+
+    using ZALNETIA.Common.Constants;
+
+    using ralbeRio.Service.Entity.Common.Attributes;
+
+    using ServiceStack.ServiceHost;
+
+    /// <summary>
+    /// Reads sidebar fields for items linked to project tasks; it sits in the ProjectPlan namespace
+    /// but uses the ProjectTask code.
+    /// </summary>
+    [DataContract]
+    [Api( Description = "LinkedItem service" )]
+    [Route( "/ui/projects/{ProjectId}/projecttasks/linkeditems/sidebarfields", "GET" )]
+    [EntityCodeSpecificRequest( EntityCode.ProjectTask )]
+    public class ProjectTaskLinkedItemSidebarFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
+    {
+    }
+}

@@ -1,0 +1,22 @@
+namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.Requirement
+{
+    using System.Runtime.Serialization;
+
+    using ZALNETIA.Common.Constants;
+
+    using ralbeRio.Service.Entity.Common.Attributes;
+
+    using ServiceStack.ServiceHost;
+
+    /// <summary>
+    /// Reads sidebar fields for items linked to requirements through the functionalspecs path under
+    /// the Requirement entity code.
+    /// </summary>
+    [DataContract]
+    [Api( Description = "LinkedItem service" )]
+    [Route( "/ui/projects/{ProjectId}/functionalspecs/linkeditems/sidebarfields", "GET" )]
+    [EntityCodeSpecificRequest( EntityCode.Requirement )]
+    public class RequirementLinkedItemSidebarFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
+    {
+    }
+}

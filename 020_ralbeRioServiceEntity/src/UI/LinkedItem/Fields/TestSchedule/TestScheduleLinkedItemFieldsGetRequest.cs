@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+
+using ServiceStack.ServiceHost;
+
+using ZALNETIA.Common.Constants;
+
+using ralbeRio.Service.Entity.Common.Attributes;
+
+using ralbeRio.Service.Entity.UI.LinkedItem.Fields;
+
+namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestSchedule
+{
+    /// <summary>
+    /// Reads the test schedule grid layout through the shared project and code members.
+    /// </summary>
+    [DataContract]
+    [Api(Description = "LinkedItem service")]
+    [Route("/ui/projects/{ProjectId}/testschedules/linkeditems/fields", "GET")]
+    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_SCHEDULE)]
+    public class TestScheduleLinkedItemFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
+    {
+        // Left empty intentionally
+    }
+}

@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+
+using ServiceStack.ServiceHost;
+
+using ZALNETIA.Common.Constants;
+
+using ralbeRio.Service.Entity.Common.Attributes;
+
+using ralbeRio.Service.Entity.UI.LinkedItem.Fields;
+
+namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestSet
+{
+    /// <summary>
+    /// Saves the linked item grid columns for test sets, with the body defined by the base PUT.
+    /// </summary>
+    [DataContract]
+    [Api(Description = "LinkedItem service")]
+    [Route("/ui/projects/{ProjectId}/testsets/linkeditems/fields", "PUT")]
+    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_SET)]
+    public class TestSetLinkedItemFieldsPutRequest : LinkedItemsFieldsBasePutRequest
+    {
+        // Left empty intentionally
+    }
+}

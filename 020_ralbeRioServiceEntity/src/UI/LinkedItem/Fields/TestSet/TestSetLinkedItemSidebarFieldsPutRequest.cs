@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+
+using ServiceStack.ServiceHost;
+
+using ZALNETIA.Common.Constants;
+
+using ralbeRio.Service.Entity.Common.Attributes;
+
+using ralbeRio.Service.Entity.UI.LinkedItem.Fields;
+
+namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestSet
+{
+    /// <summary>
+    /// Saves the test set sidebar columns; it differs from the grid PUT only by its route.
+    /// </summary>
+    [DataContract]
+    [Api(Description = "LinkedItem service")]
+    [Route("/ui/projects/{ProjectId}/testsets/linkeditems/sidebarfields", "PUT")]
+    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_SET)]
+    public class TestSetLinkedItemSidebarFieldsPutRequest : LinkedItemsFieldsBasePutRequest
+    {
+        // Left empty intentionally
+    }
+}

@@ -1,0 +1,26 @@
+using System.Runtime.Serialization;
+using ralbeRio.Service.Entity.Common;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ServiceStack.ServiceHost;
+using ZALNETIA.Common.Constants;
+
+namespace ralbeRio.Service.Entity.UI.LinkedItem.TestHost
+{
+    /// <summary>
+    /// DTO for retrieving test host's last selected linked item.
+    /// </summary>
+    [DataContract]
+    [Api("LinkedItem service")]
+    [Route("/ui/projects/{ProjectId}/testhosts/lastselectedlinkeditem", Verbs = "GET")]
+    [EntityCodeSpecificRequest(EntityCode.TestHost)]
+    public class TestHostLinkedItemGetLastSelectedRequest : IRequestDto, IProjectSpecificDto, IReturn<LastSelectedLinkedItemResponse>
+    {
+        /// <summary>
+        /// Id of the project to which the test host belongs
+        /// </summary>
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the test host belongs", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+using System.ComponentModel;
+using System.Runtime.Serialization;
+using ralbeRio.Service.Entity.Common;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ServiceStack.ServiceHost;
+using ZALNETIA.Common.Constants;
+
+namespace ralbeRio.Service.Entity.UI.LinkedItem.TestHost
+{
+    /// <summary>
+    /// DTO for retrieving list of available entities to be linked to test's hosts.
+    /// </summary>
+    
+    [DataContract]
+    [Api("LinkedItem service")]
+    [Route("/ui/projects/{ProjectId}/testhosts/tobelinked/combobox", "GET", Summary = "Returns the list of available entities to be linked to test's hosts", Notes = "The project with the specified ID must exist.")]
+    [EntityCodeSpecificRequestAttribute(EntityCode.TestHost)]
+    public class TestHostToBeLinkedGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
+    {
+        /// <summary>
+        /// The ID of the project, to which the test's hosts belongs
+        /// </summary>
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", Description = "The ID of the project, to which the test's hosts belongs", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+
+        /// <summary>
+        /// The filter expression to apply to the returned list
+        /// </summary>
+        [DataMember(Name = "Filter")]
+        [ApiMember(Name = "Filter", Description = "The filter expression to apply to the returned list", ParameterType = "query")]
+        public string Filter { get; set; }
+
+        /// <summary>
+        /// Specifies whether the test's hosts is enabled (active)
+        /// </summary>
+        [DataMember(Name = "ShowInactive")]
+        [ApiMember(Name = "ShowInactive", Description = "Specifies whether the test's hosts is enabled (active)", ParameterType = "query")]
+        public bool ShowInactive { get; set; }
+    }
+}

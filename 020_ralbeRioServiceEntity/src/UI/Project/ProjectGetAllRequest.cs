@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using ServiceStack.ServiceHost;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ZALNETIA.Common.Constants;
+using ZALNETIA.Common.Domain;
+
+namespace ralbeRio.Service.Entity.UI.Project
+{
+    /// <summary>
+    /// GET request listing projects with paging, grouping, filtering, search and sorting. Its
+    /// members mirror ProjectDragAll, which serves the same data over POST.
+    /// </summary>
+    [DataContract]
+    [Api]
+    [Route("/ui/projects", "GET")]
+    [EntityCodeSpecificRequest(EntityCode.Project)]
+    public class ProjectGetAllRequest : IReturn<ProjectResponseCollection>, IRequestAll, IRelatedTo<ZALNETIA.Common.Domain.Project>
+    {
+        #region Properties
+
+        /// <summary>
+        /// Nullable, so paging can be left out.
+        /// </summary>
+        [DataMember(Name = "Offset")]
+        [ApiMember(Name = "Offset", ParameterType = "query")]
+        public int? Offset { get; set; }
+
+        [DataMember(Name = "Limit")]
+        [ApiMember(Name = "Limit", ParameterType = "query")]
+        public int? Limit { get; set; }
+
+        /// <summary>
+        /// False when omitted.
+        /// </summary>
+        [DataMember(Name = "SaveSettings")]
+        [ApiMember(Name = "SaveSettings", ParameterType = "query")]
+        public bool SaveSettings { get; set; }
+
+        /// <summary>
+        /// Up to three grouping levels, each given as a field name with a matching value; each
+        /// value pairs with the field of the same number.
+        /// </summary>
+        [DataMember(Name = "GroupingField1")]
+        [ApiMember(Name = "GroupingField1", ParameterType = "query")]
+        public string GroupingField1 { get; set; }
+
+        [DataMember(Name = "GroupingValue1")]
+        [ApiMember(Name = "GroupingValue1", ParameterType = "query")]
+        public string GroupingValue1 { get; set; }
+
+        [DataMember(Name = "GroupingField2")]
+        [ApiMember(Name = "GroupingField2", ParameterType = "query")]
+        public string GroupingField2 { get; set; }
+
+        [DataMember(Name = "GroupingValue2")]
+        [ApiMember(Name = "GroupingValue2", ParameterType = "query")]
+        public string GroupingValue2 { get; set; }
+
+        [DataMember(Name = "GroupingField3")]
+        [ApiMember(Name = "GroupingField3", ParameterType = "query")]
+        public string GroupingField3 { get; set; }
+
+        [DataMember(Name = "GroupingValue3")]
+        [ApiMember(Name = "GroupingValue3", ParameterType = "query")]
+        public string GroupingValue3 { get; set; }
+
+        [DataMember(Name = "Filter")]
+        [ApiMember(Name = "Filter", ParameterType = "query")]
+        public string Filter { get; set; }
+
+        /// <summary>
+        /// Nullable, so a request may name no stored filter.
+        /// </summary>
+        [DataMember(Name = "FilterId")]
+        [ApiMember(Name = "FilterId", ParameterType = "query")]
+        public int? FilterId { get; set; }
+
+        [DataMember(Name = "SearchWhere")]
+        [ApiMember(Name = "SearchWhere", ParameterType = "query")]
+        public string SearchWhere { get; set; }
+
+        [DataMember(Name = "SearchWhat")]
+        [ApiMember(Name = "SearchWhat", ParameterType = "query")]
+        public string SearchWhat { get; set; }
+
+        /// <summary>
+        /// A list of sort entries; null when none are given.
+        /// </summary>
+        [DataMember(Name = "Sorting")]
+        [ApiMember(Name = "Sorting", ParameterType = "query")]
+        public List<string> Sorting { get; set; }
+
+        /// <summary>
+        /// Nullable, so omitting it is distinct from passing false.
+        /// </summary>
+        [DataMember(Name = "ShowInactive")]
+        [ApiMember(Name = "ShowInactive", ParameterType = "query")]
+        public bool? ShowInactive { get; set; }
+
+        [DataMember(Name = "OutputFormat")]
+        [ApiMember(Name = "OutputFormat", ParameterType = "query")]
+        public string OutputFormat { get; set; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,266 @@
+using ralbeRio.Service.Entity.Common;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using System;
+using System.Runtime.Serialization;
+using ServiceStack.ServiceHost;
+
+namespace ralbeRio.Service.Entity.UI.Project
+{
+    /// <summary>
+    /// Response contract for one project. Each property's wire name is fixed by its DataMember
+    /// Name, so renaming a property in C# does not change the serialized field, but changing a Name
+    /// does and breaks existing clients.
+    /// </summary>
+    [DataContract]
+    [Api("... related to projects")]
+    public class ProjectResponseSingle : IResponseDto, IEntityIdSpecificDto<int>, ICustomSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.Project>
+    {
+        /// <summary>
+        /// Project key; as an IEntityIdSpecificDto&lt;int&gt; this is the id the response is tied
+        /// to.
+        /// </summary>
+        [DataMember(Name = "Id")]
+        public int Id { get; set; }
+        [DataMember(Name = "ProjName")]
+        public string ProjName { get; set; }
+        [DataMember(Name = "UpdateUserId")]
+        public int UpdateUserId { get; set; }
+        [DataMember(Name = "DateCreated")]
+        public DateTime DateCreated { get; set; }
+        [DataMember(Name = "DateUpdated")]
+        public DateTime DateUpdated { get; set; }
+        /// <summary>
+        /// The scheduled and actual begin and end dates are nullable, so a client must handle a
+        /// missing value for a project that has no date set yet.
+        /// </summary>
+        [DataMember(Name = "DateBeginScheduled")]
+        public DateTime? DateBeginScheduled { get; set; }
+        [DataMember(Name = "DateBeginActual")]
+        public DateTime? DateBeginActual { get; set; }
+        [DataMember(Name = "DateEndScheduled")]
+        public DateTime? DateEndScheduled { get; set; }
+        [DataMember(Name = "DateEndActual")]
+        public DateTime? DateEndActual { get; set; }
+        /// <summary>
+        /// Hours and costs are nullable decimals, so null means "not set" and is distinct from
+        /// zero.
+        /// </summary>
+        [DataMember(Name = "EstHrs")]
+        public decimal? EstHrs { get; set; }
+        [DataMember(Name = "ActualHrs")]
+        public decimal? ActualHrs { get; set; }
+        [DataMember(Name = "EstCost")]
+        public decimal? EstCost { get; set; }
+        [DataMember(Name = "ActualCost")]
+        public decimal? ActualCost { get; set; }
+        /// <summary>
+        /// A flag sent as stored; nothing in this contract computes or checks the hour and cost
+        /// values.
+        /// </summary>
+        [DataMember(Name = "IsAutoCalc")]
+        public bool IsAutoCalc { get; set; }
+        [DataMember(Name = "IsActive")]
+        public bool IsActive { get; set; }
+        /// <summary>
+        /// Custom1 to Custom90 are free-text slots carried as plain strings whatever the field's
+        /// configured type, so a client has to parse numbers or dates itself. The slots run in
+        /// number order, except that UserName sits between Custom10 and Custom11; wire names do not
+        /// depend on this order.
+        /// </summary>
+        [DataMember(Name = "Custom1")]
+        public string Custom1 { get; set; }
+        [DataMember(Name = "Custom2")]
+        public string Custom2 { get; set; }
+        [DataMember(Name = "Custom3")]
+        public string Custom3 { get; set; }
+        [DataMember(Name = "Custom4")]
+        public string Custom4 { get; set; }
+        [DataMember(Name = "Custom5")]
+        public string Custom5 { get; set; }
+        [DataMember(Name = "Custom6")]
+        public string Custom6 { get; set; }
+        [DataMember(Name = "Custom7")]
+        public string Custom7 { get; set; }
+        [DataMember(Name = "Custom8")]
+        public string Custom8 { get; set; }
+        [DataMember(Name = "Custom9")]
+        public string Custom9 { get; set; }
+        [DataMember(Name = "Custom10")]
+        public string Custom10 { get; set; }
+        /// <summary>
+        /// Sent as a string next to the numeric UpdateUserId; nothing here links the two values.
+        /// </summary>
+        [DataMember(Name = "UserName")]
+        public string UserName { get; set; }
+        [DataMember(Name = "Custom11")]
+        public string Custom11 { get; set; }
+        [DataMember(Name = "Custom12")]
+        public string Custom12 { get; set; }
+        [DataMember(Name = "Custom13")]
+        public string Custom13 { get; set; }
+        [DataMember(Name = "Custom14")]
+        public string Custom14 { get; set; }
+        [DataMember(Name = "Custom15")]
+        public string Custom15 { get; set; }
+        [DataMember(Name = "Custom16")]
+        public string Custom16 { get; set; }
+        [DataMember(Name = "Custom17")]
+        public string Custom17 { get; set; }
+        [DataMember(Name = "Custom18")]
+        public string Custom18 { get; set; }
+        [DataMember(Name = "Custom19")]
+        public string Custom19 { get; set; }
+        [DataMember(Name = "Custom20")]
+        public string Custom20 { get; set; }
+        [DataMember(Name = "Custom21")]
+        public string Custom21 { get; set; }
+        [DataMember(Name = "Custom22")]
+        public string Custom22 { get; set; }
+        [DataMember(Name = "Custom23")]
+        public string Custom23 { get; set; }
+        [DataMember(Name = "Custom24")]
+        public string Custom24 { get; set; }
+        [DataMember(Name = "Custom25")]
+        public string Custom25 { get; set; }
+        [DataMember(Name = "Custom26")]
+        public string Custom26 { get; set; }
+        [DataMember(Name = "Custom27")]
+        public string Custom27 { get; set; }
+        [DataMember(Name = "Custom28")]
+        public string Custom28 { get; set; }
+        [DataMember(Name = "Custom29")]
+        public string Custom29 { get; set; }
+        [DataMember(Name = "Custom30")]
+        public string Custom30 { get; set; }
+        [DataMember(Name = "Custom31")]
+        public string Custom31 { get; set; }
+        [DataMember(Name = "Custom32")]
+        public string Custom32 { get; set; }
+        [DataMember(Name = "Custom33")]
+        public string Custom33 { get; set; }
+        [DataMember(Name = "Custom34")]
+        public string Custom34 { get; set; }
+        [DataMember(Name = "Custom35")]
+        public string Custom35 { get; set; }
+        [DataMember(Name = "Custom36")]
+        public string Custom36 { get; set; }
+        [DataMember(Name = "Custom37")]
+        public string Custom37 { get; set; }
+        [DataMember(Name = "Custom38")]
+        public string Custom38 { get; set; }
+        [DataMember(Name = "Custom39")]
+        public string Custom39 { get; set; }
+        [DataMember(Name = "Custom40")]
+        public string Custom40 { get; set; }
+        [DataMember(Name = "Custom41")]
+        public string Custom41 { get; set; }
+        [DataMember(Name = "Custom42")]
+        public string Custom42 { get; set; }
+        [DataMember(Name = "Custom43")]
+        public string Custom43 { get; set; }
+        [DataMember(Name = "Custom44")]
+        public string Custom44 { get; set; }
+        [DataMember(Name = "Custom45")]
+        public string Custom45 { get; set; }
+        [DataMember(Name = "Custom46")]
+        public string Custom46 { get; set; }
+        [DataMember(Name = "Custom47")]
+        public string Custom47 { get; set; }
+        [DataMember(Name = "Custom48")]
+        public string Custom48 { get; set; }
+        [DataMember(Name = "Custom49")]
+        public string Custom49 { get; set; }
+        [DataMember(Name = "Custom50")]
+        public string Custom50 { get; set; }
+        [DataMember(Name = "Custom51")]
+        public string Custom51 { get; set; }
+        [DataMember(Name = "Custom52")]
+        public string Custom52 { get; set; }
+        [DataMember(Name = "Custom53")]
+        public string Custom53 { get; set; }
+        [DataMember(Name = "Custom54")]
+        public string Custom54 { get; set; }
+        [DataMember(Name = "Custom55")]
+        public string Custom55 { get; set; }
+        [DataMember(Name = "Custom56")]
+        public string Custom56 { get; set; }
+        [DataMember(Name = "Custom57")]
+        public string Custom57 { get; set; }
+        [DataMember(Name = "Custom58")]
+        public string Custom58 { get; set; }
+        [DataMember(Name = "Custom59")]
+        public string Custom59 { get; set; }
+        [DataMember(Name = "Custom60")]
+        public string Custom60 { get; set; }
+        [DataMember(Name = "Custom61")]
+        public string Custom61 { get; set; }
+        [DataMember(Name = "Custom62")]
+        public string Custom62 { get; set; }
+        [DataMember(Name = "Custom63")]
+        public string Custom63 { get; set; }
+        [DataMember(Name = "Custom64")]
+        public string Custom64 { get; set; }
+        [DataMember(Name = "Custom65")]
+        public string Custom65 { get; set; }
+        [DataMember(Name = "Custom66")]
+        public string Custom66 { get; set; }
+        [DataMember(Name = "Custom67")]
+        public string Custom67 { get; set; }
+        [DataMember(Name = "Custom68")]
+        public string Custom68 { get; set; }
+        [DataMember(Name = "Custom69")]
+        public string Custom69 { get; set; }
+        [DataMember(Name = "Custom70")]
+        public string Custom70 { get; set; }
+        [DataMember(Name = "Custom71")]
+        public string Custom71 { get; set; }
+        [DataMember(Name = "Custom72")]
+        public string Custom72 { get; set; }
+        [DataMember(Name = "Custom73")]
+        public string Custom73 { get; set; }
+        [DataMember(Name = "Custom74")]
+        public string Custom74 { get; set; }
+        [DataMember(Name = "Custom75")]
+        public string Custom75 { get; set; }
+        [DataMember(Name = "Custom76")]
+        public string Custom76 { get; set; }
+        [DataMember(Name = "Custom77")]
+        public string Custom77 { get; set; }
+        [DataMember(Name = "Custom78")]
+        public string Custom78 { get; set; }
+        [DataMember(Name = "Custom79")]
+        public string Custom79 { get; set; }
+        [DataMember(Name = "Custom80")]
+        public string Custom80 { get; set; }
+        [DataMember(Name = "Custom81")]
+        public string Custom81 { get; set; }
+        [DataMember(Name = "Custom82")]
+        public string Custom82 { get; set; }
+        [DataMember(Name = "Custom83")]
+        public string Custom83 { get; set; }
+        [DataMember(Name = "Custom84")]
+        public string Custom84 { get; set; }
+        [DataMember(Name = "Custom85")]
+        public string Custom85 { get; set; }
+        [DataMember(Name = "Custom86")]
+        public string Custom86 { get; set; }
+        [DataMember(Name = "Custom87")]
+        public string Custom87 { get; set; }
+        [DataMember(Name = "Custom88")]
+        public string Custom88 { get; set; }
+        [DataMember(Name = "Custom89")]
+        public string Custom89 { get; set; }
+        [DataMember(Name = "Custom90")]
+        public string Custom90 { get; set; }
+        /// <summary>
+        /// The note, event and file counts are nullable, so null (count not supplied) must not be
+        /// read as zero.
+        /// </summary>
+        [DataMember(Name = "NbrNotes")]
+        public int? NbrNotes { get; set; }
+        [DataMember(Name = "NbrEvents")]
+        public int? NbrEvents { get; set; }
+        [DataMember(Name = "NbrFiles")]
+        public int? NbrFiles { get; set; }
+    }
+}

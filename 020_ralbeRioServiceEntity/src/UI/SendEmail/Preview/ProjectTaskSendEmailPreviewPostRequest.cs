@@ -1,0 +1,17 @@
+using ralbeRio.Service.Entity.Common.Attributes;
+using ZALNETIA.Common.Constants;
+using ServiceStack.ServiceHost;
+using System.Runtime.Serialization;
+
+namespace ralbeRio.Service.Entity.UI.SendEmail.Preview
+{
+    /// <summary>
+    /// Preview for a project task; only the route and entity code differ from the base.
+    /// </summary>
+    [DataContract]
+    [Api(Description = "SendEmail service")]
+    [Route("/ui/projects/{ProjectId}/projecttasks/{Id}/sendemail/preview", "POST", Summary = "Preview email body")]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
+    public class ProjectTaskSendEmailPreviewPostRequest : SendEmailPreviewPostRequestBase
+    { }
+}

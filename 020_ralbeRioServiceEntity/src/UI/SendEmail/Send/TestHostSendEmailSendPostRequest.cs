@@ -1,0 +1,17 @@
+using ralbeRio.Service.Entity.Common.Attributes;
+using ZALNETIA.Common.Constants;
+using ServiceStack.ServiceHost;
+using System.Runtime.Serialization;
+
+namespace ralbeRio.Service.Entity.UI.SendEmail.Send
+{
+    /// <summary>
+    /// Send for a test host; only the route and entity code differ from the base.
+    /// </summary>
+    [DataContract]
+    [Api(Description = "SendEmail service")]
+    [Route("/ui/projects/{ProjectId}/testhosts/{Id}/sendemail/send", "POST", Summary = "Send email")]
+    [EntityCodeSpecificRequest(EntityCode.TestHost)]
+    public class TestHostSendEmailSendPostRequest : SendEmailSendPostRequestBase
+    { }
+}

@@ -1,0 +1,419 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ServiceStack.ServiceHost;
+using ZALNETIA.Common.Domain;
+
+namespace ralbeRio.Service.Entity.UI.TestHost
+{
+	/// <summary>
+	/// One test host as returned to the UI. Each DataMember Name matches its property name, and the
+	/// Name fixes the wire key, so renaming a property alone does not change the JSON.
+	/// </summary>
+	[DataContract]
+	[Api]
+	public class TestHostResponseSingle : IResponseDto, IEntityIdSpecificDto<int>, ICustomSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.TestHost>, ILinkedItemsDto, IProjectSpecificDto, ILinkedItemId
+	{
+		#region Properties
+		
+		/// <summary>
+		/// Id is the int key that IEntityIdSpecificDto&lt;int&gt; requires. It is a separate value
+		/// from LinkedItemId and ProjectId.
+		/// </summary>
+		[DataMember(Name = "Id")]
+		public int Id { get; set; }
+			
+		[DataMember(Name = "DeptId")]
+		public int DeptId { get; set; }
+			
+		[DataMember(Name = "HostName")]
+		public string HostName { get; set; }
+			
+		[DataMember(Name = "Description")]
+		public string Description { get; set; }
+			
+		[DataMember(Name = "HostConfiguration")]
+		public string HostConfiguration { get; set; }
+			
+		[DataMember(Name = "Agents")]
+		public string Agents { get; set; }
+			
+		[DataMember(Name = "AgentVersion")]
+		public string AgentVersion { get; set; }
+			
+		[DataMember(Name = "OS")]
+		public string OS { get; set; }
+			
+		[DataMember(Name = "IsActive")]
+		public bool IsActive { get; set; }
+			
+		/// <summary>
+		/// DateTime here is not nullable, so a record that never sets this value serializes
+		/// DateTime.MinValue rather than null. The same holds for DateCreated and DateOpened.
+		/// </summary>
+		[DataMember(Name = "DateUpdated")]
+		public DateTime DateUpdated { get; set; }
+			
+		[DataMember(Name = "DateCreated")]
+		public DateTime DateCreated { get; set; }
+			
+		/// <summary>
+		/// CreateUserId and UpdateUserId are plain int, so an unset value goes out as 0, not null.
+		/// AssigneeUserId is different.
+		/// </summary>
+		[DataMember(Name = "CreateUserId")]
+		public int CreateUserId { get; set; }
+			
+		[DataMember(Name = "UpdateUserId")]
+		public int UpdateUserId { get; set; }
+			
+		/// <summary>
+		/// This is nullable so a host with no assignee can go out as null. With plain int, "no
+		/// assignee" would look the same as user id 0.
+		/// </summary>
+		[DataMember(Name = "AssigneeUserId")]
+		public int? AssigneeUserId { get; set; }
+			
+		/// <summary>
+		/// The custom fields are numbered in two blocks. Custom1 to Custom10 sit here, and Custom11
+		/// to Custom90 follow NbrTimesRun. A new field needs a name not used in either block, or
+		/// two members would claim the same wire key.
+		/// </summary>
+		[DataMember(Name = "Custom1")]
+		public string Custom1 { get; set; }
+			
+		[DataMember(Name = "Custom2")]
+		public string Custom2 { get; set; }
+			
+		[DataMember(Name = "Custom3")]
+		public string Custom3 { get; set; }
+			
+		[DataMember(Name = "Custom4")]
+		public string Custom4 { get; set; }
+			
+		[DataMember(Name = "Custom5")]
+		public string Custom5 { get; set; }
+			
+		[DataMember(Name = "Custom6")]
+		public string Custom6 { get; set; }
+			
+		[DataMember(Name = "Custom7")]
+		public string Custom7 { get; set; }
+			
+		[DataMember(Name = "Custom8")]
+		public string Custom8 { get; set; }
+			
+		[DataMember(Name = "Custom9")]
+		public string Custom9 { get; set; }
+			
+		[DataMember(Name = "Custom10")]
+		public string Custom10 { get; set; }
+		
+		[DataMember(Name = "SecurityToken")]
+		public Guid SecurityToken { get; set; }
+			
+		/// <summary>
+		/// Nullable, unlike the other dates, so a host with no recorded activity can send null
+		/// here. It should be read together with LastActivityStatus, which may then also be null.
+		/// </summary>
+		[DataMember(Name = "LastActivityDate")]
+		public DateTime? LastActivityDate { get; set; }
+			
+		[DataMember(Name = "LastActivityStatus")]
+		public string LastActivityStatus { get; set; }
+			
+		[DataMember(Name = "DateOpened")]
+		public DateTime DateOpened { get; set; }
+			
+		[DataMember(Name = "Title")]
+		public string Title { get; set; }
+			
+		[DataMember(Name = "OpenedByName")]
+		public string OpenedByName { get; set; }
+			
+		[DataMember(Name = "UserName")]
+		public string UserName { get; set; }
+			
+		[DataMember(Name = "AssignedToName")]
+		public string AssignedToName { get; set; }
+			
+		[DataMember(Name = "NotesDescription")]
+		public string NotesDescription { get; set; }
+			
+		/// <summary>
+		/// These counters are plain int with no initializer, so they default to 0 when not filled.
+		/// Clients cannot tell "none" from "not counted".
+		/// </summary>
+		[DataMember(Name = "NbrFiles")]
+		public int NbrFiles { get; set; }
+			
+		[DataMember(Name = "NbrNotes")]
+		public int NbrNotes { get; set; }
+			
+		[DataMember(Name = "NbrTimesRun")]
+		public int NbrTimesRun { get; set; }
+			
+		/// <summary>
+		/// Custom11 to Custom90 continue the numbering of Custom1 to Custom10 above. Keep the
+		/// sequence intact, because each name is its own wire key.
+		/// </summary>
+		[DataMember(Name = "Custom11")]
+		public string Custom11 { get; set; }
+			
+		[DataMember(Name = "Custom12")]
+		public string Custom12 { get; set; }
+			
+		[DataMember(Name = "Custom13")]
+		public string Custom13 { get; set; }
+			
+		[DataMember(Name = "Custom14")]
+		public string Custom14 { get; set; }
+			
+		[DataMember(Name = "Custom15")]
+		public string Custom15 { get; set; }
+			
+		[DataMember(Name = "Custom16")]
+		public string Custom16 { get; set; }
+			
+		[DataMember(Name = "Custom17")]
+		public string Custom17 { get; set; }
+			
+		[DataMember(Name = "Custom18")]
+		public string Custom18 { get; set; }
+			
+		[DataMember(Name = "Custom19")]
+		public string Custom19 { get; set; }
+			
+		[DataMember(Name = "Custom20")]
+		public string Custom20 { get; set; }
+			
+		[DataMember(Name = "Custom21")]
+		public string Custom21 { get; set; }
+			
+		[DataMember(Name = "Custom22")]
+		public string Custom22 { get; set; }
+			
+		[DataMember(Name = "Custom23")]
+		public string Custom23 { get; set; }
+			
+		[DataMember(Name = "Custom24")]
+		public string Custom24 { get; set; }
+			
+		[DataMember(Name = "Custom25")]
+		public string Custom25 { get; set; }
+			
+		[DataMember(Name = "Custom26")]
+		public string Custom26 { get; set; }
+			
+		[DataMember(Name = "Custom27")]
+		public string Custom27 { get; set; }
+			
+		[DataMember(Name = "Custom28")]
+		public string Custom28 { get; set; }
+			
+		[DataMember(Name = "Custom29")]
+		public string Custom29 { get; set; }
+			
+		[DataMember(Name = "Custom30")]
+		public string Custom30 { get; set; }
+			
+		[DataMember(Name = "Custom31")]
+		public string Custom31 { get; set; }
+			
+		[DataMember(Name = "Custom32")]
+		public string Custom32 { get; set; }
+			
+		[DataMember(Name = "Custom33")]
+		public string Custom33 { get; set; }
+			
+		[DataMember(Name = "Custom34")]
+		public string Custom34 { get; set; }
+			
+		[DataMember(Name = "Custom35")]
+		public string Custom35 { get; set; }
+			
+		[DataMember(Name = "Custom36")]
+		public string Custom36 { get; set; }
+			
+		[DataMember(Name = "Custom37")]
+		public string Custom37 { get; set; }
+			
+		[DataMember(Name = "Custom38")]
+		public string Custom38 { get; set; }
+			
+		[DataMember(Name = "Custom39")]
+		public string Custom39 { get; set; }
+			
+		[DataMember(Name = "Custom40")]
+		public string Custom40 { get; set; }
+			
+		[DataMember(Name = "Custom41")]
+		public string Custom41 { get; set; }
+			
+		[DataMember(Name = "Custom42")]
+		public string Custom42 { get; set; }
+			
+		[DataMember(Name = "Custom43")]
+		public string Custom43 { get; set; }
+			
+		[DataMember(Name = "Custom44")]
+		public string Custom44 { get; set; }
+			
+		[DataMember(Name = "Custom45")]
+		public string Custom45 { get; set; }
+			
+		[DataMember(Name = "Custom46")]
+		public string Custom46 { get; set; }
+			
+		[DataMember(Name = "Custom47")]
+		public string Custom47 { get; set; }
+			
+		[DataMember(Name = "Custom48")]
+		public string Custom48 { get; set; }
+			
+		[DataMember(Name = "Custom49")]
+		public string Custom49 { get; set; }
+			
+		[DataMember(Name = "Custom50")]
+		public string Custom50 { get; set; }
+			
+		[DataMember(Name = "Custom51")]
+		public string Custom51 { get; set; }
+			
+		[DataMember(Name = "Custom52")]
+		public string Custom52 { get; set; }
+			
+		[DataMember(Name = "Custom53")]
+		public string Custom53 { get; set; }
+			
+		[DataMember(Name = "Custom54")]
+		public string Custom54 { get; set; }
+			
+		[DataMember(Name = "Custom55")]
+		public string Custom55 { get; set; }
+			
+		[DataMember(Name = "Custom56")]
+		public string Custom56 { get; set; }
+			
+		[DataMember(Name = "Custom57")]
+		public string Custom57 { get; set; }
+			
+		[DataMember(Name = "Custom58")]
+		public string Custom58 { get; set; }
+			
+		[DataMember(Name = "Custom59")]
+		public string Custom59 { get; set; }
+			
+		[DataMember(Name = "Custom60")]
+		public string Custom60 { get; set; }
+			
+		[DataMember(Name = "Custom61")]
+		public string Custom61 { get; set; }
+			
+		[DataMember(Name = "Custom62")]
+		public string Custom62 { get; set; }
+			
+		[DataMember(Name = "Custom63")]
+		public string Custom63 { get; set; }
+			
+		[DataMember(Name = "Custom64")]
+		public string Custom64 { get; set; }
+			
+		[DataMember(Name = "Custom65")]
+		public string Custom65 { get; set; }
+			
+		[DataMember(Name = "Custom66")]
+		public string Custom66 { get; set; }
+			
+		[DataMember(Name = "Custom67")]
+		public string Custom67 { get; set; }
+			
+		[DataMember(Name = "Custom68")]
+		public string Custom68 { get; set; }
+			
+		[DataMember(Name = "Custom69")]
+		public string Custom69 { get; set; }
+			
+		[DataMember(Name = "Custom70")]
+		public string Custom70 { get; set; }
+			
+		[DataMember(Name = "Custom71")]
+		public string Custom71 { get; set; }
+			
+		[DataMember(Name = "Custom72")]
+		public string Custom72 { get; set; }
+			
+		[DataMember(Name = "Custom73")]
+		public string Custom73 { get; set; }
+			
+		[DataMember(Name = "Custom74")]
+		public string Custom74 { get; set; }
+			
+		[DataMember(Name = "Custom75")]
+		public string Custom75 { get; set; }
+			
+		[DataMember(Name = "Custom76")]
+		public string Custom76 { get; set; }
+			
+		[DataMember(Name = "Custom77")]
+		public string Custom77 { get; set; }
+			
+		[DataMember(Name = "Custom78")]
+		public string Custom78 { get; set; }
+			
+		[DataMember(Name = "Custom79")]
+		public string Custom79 { get; set; }
+			
+		[DataMember(Name = "Custom80")]
+		public string Custom80 { get; set; }
+			
+		[DataMember(Name = "Custom81")]
+		public string Custom81 { get; set; }
+			
+		[DataMember(Name = "Custom82")]
+		public string Custom82 { get; set; }
+			
+		[DataMember(Name = "Custom83")]
+		public string Custom83 { get; set; }
+			
+		[DataMember(Name = "Custom84")]
+		public string Custom84 { get; set; }
+			
+		[DataMember(Name = "Custom85")]
+		public string Custom85 { get; set; }
+			
+		[DataMember(Name = "Custom86")]
+		public string Custom86 { get; set; }
+			
+		[DataMember(Name = "Custom87")]
+		public string Custom87 { get; set; }
+			
+		[DataMember(Name = "Custom88")]
+		public string Custom88 { get; set; }
+			
+		[DataMember(Name = "Custom89")]
+		public string Custom89 { get; set; }
+			
+		[DataMember(Name = "Custom90")]
+		public string Custom90 { get; set; }
+		
+		/// <summary>
+		/// Each string key maps to an int. The property has no initializer, so it stays null unless
+		/// filled; consumers must handle null as well as an empty dictionary.
+		/// </summary>
+		[DataMember(Name = "LinkedItems")]
+		public Dictionary<string, int> LinkedItems { get; set; }
+		
+		[DataMember(Name = "ProjectId")]
+		public int ProjectId { get; set; }
+		
+		/// <summary>
+		/// Nullable and separate from Id, so a record that is not reached through a link can leave
+		/// this null. Id still stays set.
+		/// </summary>
+		[DataMember(Name = "LinkedItemId")]
+		public int? LinkedItemId { get; set; }
+		#endregion
+	}
+}

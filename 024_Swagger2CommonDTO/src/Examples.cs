@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Swagger2.Common.DTO
+{
+    /// <summary>
+    /// Example payloads, keyed by media type.
+    /// </summary>
+    public class Examples : Dictionary<string, object>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Swagger2.Common.DTO
+{
+    /// <summary>
+    /// Response headers, keyed by header name.
+    /// </summary>
+    public class Headers : Dictionary<string, Header>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Swagger2.Common.DTO
+{
+    /// <summary>
+    /// Document-level list of tags.
+    /// </summary>
+    public class TagList : List<Tag>
+    {
+    }
+}

@@ -1,0 +1,57 @@
+namespace ZALNETIA.Common.Constants
+{
+    /// <summary>
+    /// Unknown is -1, so default(FieldTypes) is CheckBox, not Unknown. Values from 100 up are
+    /// UI-only pseudo types, kept apart from the stored types 0 to 33.
+    /// </summary>
+    public enum FieldTypes
+    {
+        Unknown = -1,
+        CheckBox = 0,
+        ComboBox = 1,
+        ComboBoxDate = 2,
+        ComboBoxDateTime = 3,
+        ComboBoxReminder = 4,
+        ComboBoxUsersWithEmail = 5,
+        ComboBoxYesNo = 6,
+        CommonDialogFileOpen = 7,      // DB value = “FileOpen”
+        OptionButton = 8,
+        TextBox = 9,
+        TextBoxMultiLine = 10,
+        TextBoxMultiLineLarge = 11,
+        TextBoxNumeric = 12,
+        ComboBoxUsersAll = 13,
+        ComboBoxUsersProjMembers = 14,
+        HyperlinkField = 15,
+        HyperlinkCaption = 16,
+        TextBoxDate = 17,
+        ComboBoxTime = 18,
+        ComboBoxTimeDuration = 19,
+        Money = 20,
+        MoneyWithCents = 21,
+        NumericNoDecimals = 22,
+        NumericWithDecimals = 23,
+        PercentageNoDecimals = 24,
+        PercentageWithDecimals = 25,
+        Hyperlink = 26,
+        ComboBoxFieldLookUp = 27,      // DB value = “CustomLookUp”
+        ComboBoxSQLLookUp = 28,        // Allows multi-select.  Checked items separated by a “Line feed” ASCII character.
+        ComboBoxSQLLookUpSub = 29,     // List removed from system
+        TextInformation = 30,  // DB value = “Information”
+        ComboBoxMultiSelect = 31,  // DB value = “PickList”. Like ComboBoxSQLLookUp.  Checked items separated by a classic “, “ token.
+        TextBoxPath = 32,      // DB value = "Path"
+        DateTime = 33,
+
+        // - not real fields;  but listed here just for convenience
+        SubFormField = 100,
+        TextMultiLine = 101,  // Used to denote a multi-line text value
+        Action = 102,
+        IntegrationLinks = 103, // Integration Lookup Links
+        TextBoxHistory = 104,  // Used to denote a History control like the one used in the Defects module
+        CheckBoxExtended = 105, // Special CheckBox present in the TestConfigurations, etc. module
+        Date = 106, // Used inside grid as nothing to edit
+        Template = 107,  //DB TextInformation for QAC_WorkFlows
+        CheckAll = 108, // Used inside grid as nothing to edit
+        Button = 109 //Inside Grid
+    }
+}

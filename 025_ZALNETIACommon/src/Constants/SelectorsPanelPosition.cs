@@ -1,0 +1,9 @@
+namespace ZALNETIA.Common.Constants
+{
+    public enum SelectorsPanelPosition
+    {
+        Top = 0,
+        Left = 1,
+        Right = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZALNETIA.Common.Contracts
+{
+    /// <summary>
+    /// Redis implicitly takes the value 1.
+    /// </summary>
+    public enum CacheProviders
+    {
+        Memory = 0,
+        Redis
+    }
+}

@@ -1,0 +1,14 @@
+namespace ZALNETIA.Common.Domain.Connector.Constants
+{
+    /// <summary>
+    /// Direction items are connected in; Both means two-way.
+    /// </summary>
+    public enum ConnectDirectionEnum
+    {
+        QacToJira,
+
+        JiraToQac,
+
+        Both
+    }
+}

@@ -1,0 +1,45 @@
+namespace ZALNETIA.Common.Domain.Connector.Constants
+{
+    /// <summary>
+    /// Convertable field type standard.
+    /// </summary>
+    public enum ConvertableFieldType
+    {
+        /// <summary>
+        /// Unknown value.
+        /// </summary>
+        Unknown,
+
+        /// <summary>
+        /// Field kinds the connector converts between the two systems; arrays have separate members
+        /// from single values.
+        /// </summary>
+        String,
+
+        Numeric,
+
+        RichText,
+
+        DateTime,
+
+        DateTimeOffset,
+
+        Lookup,
+
+        UserInfo,
+
+        StringArray,
+
+        LookupArray,
+
+        AutoCompleteLookup,
+
+        AutoCompleteLookupArray,
+
+        CheckBox,
+
+        CascadeSelectList,
+
+        EpicKey
+    }
+}

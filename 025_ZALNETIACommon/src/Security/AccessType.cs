@@ -1,0 +1,83 @@
+using System;
+
+namespace ZALNETIA.Common.Security
+{
+    /// <summary>
+    /// Bit flags; combine with bitwise OR, for example Read | Update | Add gives 11.
+    /// </summary>
+    [Flags]
+    public enum AccessType
+    {
+        None = 0,
+
+        /// <summary>
+        /// Allows to view objects
+        /// </summary>
+        Read = 1,
+
+        /// <summary>
+        /// Allows to update objects
+        /// </summary>
+        Update = 2,
+
+        /// <summary>
+        /// Allows to delete objects
+        /// </summary>
+        Delete = 4,
+
+        /// <summary>
+        /// Allows to add new objects
+        /// </summary>
+        Add = 8,
+
+        /// <summary>
+        /// Allows to access objects with different owner
+        /// </summary>
+        AccessAll = 0x010,
+
+        /// <summary>
+        /// Allows to change ownership for objects
+        /// </summary>
+        AllowAssign = 0x020,
+
+        /// <summary>
+        /// Allows to approve objects
+        /// </summary>
+        AllowApprove = 0x040,
+
+        /// <summary>
+        /// Allows to close objects
+        /// </summary>
+        AllowClose = 0x080,
+
+        /// <summary>
+        /// Access only own objects
+        /// </summary>
+        AccessOwnOnly = 0x100,
+
+        /// <summary>
+        /// Allow deleting test run history
+        /// </summary>
+        AllowDeletingTestRunHistory = 0x200,
+
+        /// <summary>
+        /// Allow editing test run while in progress
+        /// </summary>
+        AllowEditDuringRun = 0x400,
+
+        /// <summary>
+        /// Allow managing folders
+        /// </summary>
+        Folders = 0x800,
+
+        /// <summary>
+        /// Next bit after Folders; 0x1000 is 4096.
+        /// </summary>
+        SingleRun = 0x1000,
+      
+        /// <summary>
+        /// Allows to use test version rollback feature
+        /// </summary>
+        AllowTestVersionRollback = 8192
+    }
+}

@@ -1,0 +1,32 @@
+using ZALNETIA.Core.Contracts.Repository;
+using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
+
+namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Post
+{
+    public class UpdateFolderParentName : IBizPostRule<Common.Domain.Folder>
+    {
+        private readonly IFolderRepository _folderRepository;
+
+        public UpdateFolderParentName(IFolderRepository folderRepository)
+        {
+            _folderRepository = folderRepository;
+        }
+
+        public void Process(Common.Domain.Folder newEntity, Common.Domain.Folder oldEntity)
+        {
+            // Runs only on updates; inserts and deletes have one side null.
+            if (newEntity == null || oldEntity == null)
+                return;
+
+            // A root folder, or any change to the parent or to the stored names, makes the
+            // repository recompute the parent name for this folder.
+            if (newEntity.ParentId == 0 ||
+                newEntity.ParentId != oldEntity.ParentId ||
+                newEntity.ParentName != oldEntity.ParentName ||
+                newEntity.FullFolderName != oldEntity.FullFolderName)
+            {
+                _folderRepository.UpdateParentName(newEntity.Id);
+            }
+        }
+    }
+}

@@ -1,0 +1,48 @@
+namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRunResult.Pre
+{
+    using System;
+    using HtmlAgilityPack;
+    using System.Linq;
+
+    using ZALNETIA.Common.Domain;
+    using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
+
+    /// <summary>
+    /// The Process RTE fields in Test Run Result Rule.
+    /// </summary>
+    public class ProcessRteFieldsInTestRunResult : IBizPreRule<ZALNETIA.Common.Domain.TestRunResult>
+    {
+        /// <inheritdoc />
+        public ZALNETIA.Common.Domain.TestRunResult Process(ZALNETIA.Common.Domain.TestRunResult newEntity, ZALNETIA.Common.Domain.TestRunResult oldEntity)
+        {
+            if (newEntity == null)
+            {
+                return null;
+            }
+
+            newEntity.Step = this.ProcessField(newEntity.Step, nameof(newEntity.Step));
+            newEntity.ExpectedResult = this.ProcessField(newEntity.ExpectedResult, nameof(newEntity.ExpectedResult));
+            newEntity.ActualResult = this.ProcessField(newEntity.ActualResult, nameof(newEntity.ActualResult));
+
+            return newEntity;
+        }
+
+        private string ProcessField(string value, string fieldName)
+        {
+            if (string.IsNullOrWhiteSpace(value))
+            {
+                return value;
+            }
+
+            var doc = new HtmlDocument();
+            doc.LoadHtml(value);
+
+            if (doc.DocumentNode.Descendants("script").ToList().Any())
+            {
+                throw new Exception($"Forbidden <script> HTML tag was found in field '{fieldName}'. Remove that tag and try again.");
+            }
+
+            return doc.DocumentNode.OuterHtml;
+        }
+    }
+}

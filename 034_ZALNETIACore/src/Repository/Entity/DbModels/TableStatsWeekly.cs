@@ -1,0 +1,45 @@
+using ZALNETIA.Common.Contracts;
+using ZALNETIA.Core.Repository.Entity.Interfaces;
+using System.ComponentModel.DataAnnotations;
+using ZALNETIA.Core.Repository.Entity.Attributes;
+using ServiceStack.DataAnnotations;
+using ServiceStack.OrmLite;
+
+namespace ZALNETIA.Core.Repository.Entity.DbModels
+{
+    [Schema("dbo")]
+    [Alias("StatsWeekly")]
+    public partial class TableStatsWeekly : IDbEntity, IIdentifiableEntity<int>
+    {
+        /// <summary>
+        /// Stored in column StatId, assigned by the database and left out of updates.
+        /// </summary>
+        [Alias("StatId")]
+        [AutoIncrement]
+        [PrimaryKey]
+        [NotUpdatableField]
+        public int Id { get; set; }
+        [Required]
+        public string EntityCode { get; set; }
+        /// <summary>
+        /// A week is keyed by its start day as a required string.
+        /// </summary>
+        [Required]
+        public string WeekStartYYMMDD { get; set; }
+        /// <summary>
+        /// ProjId is required but kept out of copied recordsets.
+        /// </summary>
+        [Required]
+        [DoNotCopyToRecordset]
+        public int ProjId { get; set; }
+        /// <summary>
+        /// StatusCode and IndicatorValue are optional; IndicatorCount is required.
+        /// </summary>
+        public string StatusCode { get; set; }
+        [Required]
+        public string IndicatorName { get; set; }
+        public string IndicatorValue { get; set; }
+        [Required]
+        public int IndicatorCount { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+using System.ComponentModel.DataAnnotations;
+using ZALNETIA.Core.Repository.Entity.Attributes;
+using ZALNETIA.Core.Repository.Entity.Interfaces;
+using ServiceStack.DataAnnotations;
+using ServiceStack.OrmLite;
+
+namespace ZALNETIA.Core.Repository.Entity.DbModels
+{
+    /// <summary>
+    /// Read-only view with a single this-year count per AppCode; a null count means no figure was
+    /// returned.
+    /// </summary>
+    [Schema("dbo")]
+    [Alias("View_SiteVisitsThisYear")]
+    public class ViewSiteVisitsThisYear : IDbEntity
+    {
+        [Required]
+        [NotUpdatableField]
+        public string AppCode { get; set; }
+        
+        [NotUpdatableField]
+        public int? VisitsThisYear { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using ZALNETIA.Common.Domain;
+using ZALNETIA.Core.Contracts.Caching;
+using ZALNETIA.Core.Contracts.Repository;
+using ZALNETIA.Core.Repository.Entity.DbModels;
+
+namespace ZALNETIA.Core.Repository.Repositories
+{
+    public class CustomFieldValuesHistoryRepository : DataRepositoryBaseWithMapping<CustomFieldValuesHistory, TableCustomFieldValuesHistory, Guid>, ICustomFieldValuesHistoryRepository
+    {
+        public CustomFieldValuesHistoryRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        {
+        }
+    }
+}

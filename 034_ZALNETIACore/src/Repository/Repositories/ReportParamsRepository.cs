@@ -1,0 +1,25 @@
+namespace ZALNETIA.Core.Repository.Repositories
+{
+    using Common.Domain;
+    using Contracts.Caching;
+    using Contracts.Repository;
+    using Entity.DbModels;
+
+    /// <summary>
+    ///     Provides CRUD access to report params.
+    /// </summary>
+    public class ReportParamsRepository : DataRepositoryBaseWithMapping<ReportParams, TableReportParam, int>, IReportParamsRepository
+    {
+        /// <summary>Initializes a new instance of the <see cref="ReportParamsRepository" /> class.</summary>
+        /// <param name="connectionProvider">The connection provider.</param>
+        /// <param name="mapper">The domain mapper.</param>
+        /// <param name="qacRepositoryCache">The QAC repository cache.</param>
+        public ReportParamsRepository(
+            IConnectionProvider connectionProvider,
+            IDomainMapper mapper,
+            IQacRepositoryCache qacRepositoryCache)
+            : base(connectionProvider, mapper, qacRepositoryCache)
+        {
+        }
+    }
+}

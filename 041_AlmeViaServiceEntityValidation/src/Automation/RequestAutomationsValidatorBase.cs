@@ -1,0 +1,19 @@
+using ZALNETIA.Common.Constants;
+using AlmeVia.Service.Entity.Automations;
+using AlmeVia.Service.Entity.Common.Interfaces;
+
+namespace AlmeVia.Service.Entity.Validation.Automation
+{
+    /// <summary>
+    /// Shared base for automation requests: project rules from the parent, plus test id and agent.
+    /// </summary>
+    public class RequestAutomationsValidatorBase<T> : ProjectSpecificDtoRequestBaseValidator<T> where T: RequestAutomationByAgentBase, IProjectSpecificDto
+    {
+        public RequestAutomationsValidatorBase()
+        {    
+            RuleFor(x => x.TestId).GreaterThan(0);            
+            // NotEmpty runs first, so an empty agent fails before the known-agent lookup.
+            RuleFor(x => x.Agent).NotEmpty().Must(TestAgents.IsValidAgent).WithMessage("Unknown agent.");
+        }       
+    }
+}

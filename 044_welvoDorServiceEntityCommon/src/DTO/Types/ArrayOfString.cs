@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace welvoDor.Service.Entity.Common.DTO.Types
+{
+    /// <summary>
+    /// Collection data contract so the list serializes as a flat sequence of string items in the
+    /// service namespace.
+    /// </summary>
+    [CollectionDataContract(Namespace = "http://www.alvora.com/")]
+    public class ArrayOfString : List<string>
+    {
+        public ArrayOfString()
+        {
+        }
+
+        /// <summary>
+        /// Copies the given sequence; a null collection throws from the base constructor.
+        /// </summary>
+        public ArrayOfString(IEnumerable<string> collection) : base(collection)
+        {
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+
+using ZALNETIA.Common.Constants;
+using ZALNETIA.Common.Contracts;
+using ZALNETIA.Core.Contracts.Business;
+
+namespace BatchJobs.Common.Interfaces
+{
+	/// <summary>
+	/// Supplies the request and notification contexts that the services need when they run outside
+	/// a web request.
+	/// </summary>
+	public interface IContextProvider
+	{
+		ILorbevelRequestContext RequestContext { get; }
+
+		INotificationSendContext NotificationSendContext { get; }
+
+		/// <summary>
+		/// Fills the context for the given user and project.
+		/// </summary>
+		void FillContext(int userId, int projectId);
+
+		void SetEntityInfo(EntityCode entityCode, int? id);
+
+		/// <summary>
+		/// Add appends to the current required roles. Set replaces them.
+		/// </summary>
+		void AddRequiredRoles(List<string> requiredRoles);
+
+		void SetRequiredRoles(List<string> requiredRoles);
+	}
+}

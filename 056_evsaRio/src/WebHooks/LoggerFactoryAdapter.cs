@@ -1,0 +1,30 @@
+using System;
+using ZALNETIA.Common.Contracts;
+using ServiceStack.Logging;
+
+namespace evsaRio.WebHooks
+{
+    public class LoggerFactoryAdapter : ILogFactory
+    {
+        private readonly ILogManager _logManager;
+        public LoggerFactoryAdapter(ILogManager logManager) { _logManager = logManager; }
+
+        public ILog GetLogger(Type type) {
+            var adapter1 = new LoggerAdapter(_logManager.GetLogger(type.FullName)) {GlobalThreshold=LoggerAdapter.Threshold.Info};
+            return adapter1;
+        }
+
+        public ILog GetLogger(string typeName) {
+            var adapter2 = new LoggerAdapter(_logManager.GetLogger(typeName)) { GlobalThreshold = LoggerAdapter.Threshold.Info };
+            return  adapter2;
+        }
+
+        public ILog GetLogger() {
+            var frame = new System.Diagnostics.StackFrame(1);
+            var className = frame.GetMethod()?.DeclaringType?.ReflectedType?.Name ?? frame.GetMethod()?.DeclaringType?.Name ?? "EvsaRio.WebHooks(stackframe unknown)";
+            
+            var adapter3 = new LoggerAdapter(_logManager.GetLogger(className)) { GlobalThreshold = LoggerAdapter.Threshold.Info };
+            return adapter3;
+        }
+    }
+}

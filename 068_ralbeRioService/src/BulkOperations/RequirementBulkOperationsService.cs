@@ -1,0 +1,42 @@
+using ralbeRio.Service.Entity.BulkOperations.Requirement;
+
+using ISecurityByRequestProvider = ralbeRio.Service.Contracts.ISecurityByRequestProvider;
+using ILorbevelRequestContext = ZALNETIA.Common.Contracts.ILorbevelRequestContext;
+using INotificationSendContext = ZALNETIA.Core.Contracts.Business.INotificationSendContext;
+using IQacServiceCache = ZALNETIA.Core.Contracts.Caching.IQacServiceCache;
+using ICachingContext = ZALNETIA.Core.Contracts.Caching.ICachingContext;
+using IRequirementManager = ZALNETIA.Core.Contracts.Manager.IRequirementManager;
+using ZALNETIA.Common.Domain;
+using IDtoMapper = ralbeRio.Service.Contracts.IDtoMapper;
+using IUnicodeConverter = ZALNETIA.Core.Contracts.Business.IUnicodeConverter;
+using ISecurityProvider = ZALNETIA.Core.Contracts.Business.ISecurityProvider;
+using IDtoCustomFieldsCorrector = ralbeRio.Service.Contracts.IDtoCustomFieldsCorrector;
+using IFolderManager = ZALNETIA.Core.Contracts.Manager.IFolderManager;
+
+namespace ralbeRio.Service.BulkOperations
+{
+    public class RequirementBulkOperationsService : CommonBulkOperationsService<
+            Requirement, IRequirementManager,
+            RequirementBulkDeleteRequest, RequirementBulkUpdateRequest,
+            RequirementBulkCopyRequest, RequirementBulkCopyToProjectRequest,
+            RequirementBulkMoveToProjectRequest>
+    {
+        public RequirementBulkOperationsService(
+                ISecurityByRequestProvider securityByRequestProvider,
+                ILorbevelRequestContext requestContext,
+                INotificationSendContext notificationSendContext,
+                IQacServiceCache qacServiceCache,
+                ICachingContext cachingContext,
+                IRequirementManager manager,
+                IDtoMapper mapper,
+                IUnicodeConverter unicodeConverter,
+                ISecurityProvider securityProvider,
+                IDtoCustomFieldsCorrector customFieldsCorrector,
+                IFolderManager folderManager
+            )
+            : base(securityByRequestProvider, requestContext, notificationSendContext, qacServiceCache,
+                cachingContext, manager, mapper, unicodeConverter, securityProvider, customFieldsCorrector,
+                folderManager)
+        { }
+    }
+}

@@ -1,0 +1,41 @@
+using ralbeRio.Service.Entity.BulkOperations.TestSchedule;
+using ISecurityByRequestProvider = ralbeRio.Service.Contracts.ISecurityByRequestProvider;
+using ILorbevelRequestContext = ZALNETIA.Common.Contracts.ILorbevelRequestContext;
+using INotificationSendContext = ZALNETIA.Core.Contracts.Business.INotificationSendContext;
+using IQacServiceCache = ZALNETIA.Core.Contracts.Caching.IQacServiceCache;
+using ICachingContext = ZALNETIA.Core.Contracts.Caching.ICachingContext;
+using ITestScheduleManager = ZALNETIA.Core.Contracts.Manager.ITestScheduleManager;
+using IDtoMapper = ralbeRio.Service.Contracts.IDtoMapper;
+using IUnicodeConverter = ZALNETIA.Core.Contracts.Business.IUnicodeConverter;
+using ISecurityProvider = ZALNETIA.Core.Contracts.Business.ISecurityProvider;
+using IDtoCustomFieldsCorrector = ralbeRio.Service.Contracts.IDtoCustomFieldsCorrector;
+using IFolderManager = ZALNETIA.Core.Contracts.Manager.IFolderManager;
+using ZALNETIA.Common.Domain;
+
+namespace ralbeRio.Service.BulkOperations
+{
+    public class TestScheduleBulkOperationsService : CommonBulkOperationsService<
+		TestSchedule,
+		ITestScheduleManager,
+		TestScheduleBulkDeleteRequest,
+		TestScheduleBulkUpdateRequest,
+		TestScheduleBulkCopyRequest,
+		TestScheduleBulkCopyToProjectRequest,
+		TestScheduleBulkMoveToProjectRequest>
+	{
+		public TestScheduleBulkOperationsService(
+			ISecurityByRequestProvider securityByRequestProvider,
+			ILorbevelRequestContext requestContext,
+			INotificationSendContext notificationSendContext,
+			IQacServiceCache qacServiceCache,
+			ICachingContext cachingContext,
+			ITestScheduleManager manager,
+			IDtoMapper mapper,
+			IUnicodeConverter unicodeConverter,
+			ISecurityProvider securityProvider,
+			IDtoCustomFieldsCorrector customFieldsCorrector,
+			IFolderManager folderManager)
+			: base(securityByRequestProvider, requestContext, notificationSendContext, qacServiceCache, cachingContext, manager, mapper, unicodeConverter, securityProvider, customFieldsCorrector, folderManager)
+		{ }
+	}
+}

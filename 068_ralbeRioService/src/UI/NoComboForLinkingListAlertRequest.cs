@@ -1,0 +1,20 @@
+using ralbeRio.Service.Common;
+using ZALNETIA.Common.Domain;
+using ralbeRio.Service.Common.NoRequest;
+
+namespace ralbeRio.Service.UI
+{
+    /// <summary>
+    /// Empty request class (no combo for linking request for List Alert entity)
+    /// </summary>
+    public class NoComboForLinkingListAlertRequest : NoComboForLinkingRequest<ListAlert>
+    {
+        /// <summary>
+        /// Parameterless constructor, so the request can be created without arguments.
+        /// </summary>
+        public NoComboForLinkingListAlertRequest() : base()
+        {
+            
+        }
+    }
+}

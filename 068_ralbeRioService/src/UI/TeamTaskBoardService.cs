@@ -1,0 +1,555 @@
+using ralbeRio.Service.Contracts;
+using ralbeRio.Service.Entity.Common;
+using ralbeRio.Service.Entity.UI.Config;
+using ralbeRio.Service.Entity.UI.TeamTaskBoard;
+using ralbeRio.Service.Entity.UI.TeamTaskBoard.Config;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ZALNETIA.Common.Constants;
+using ZALNETIA.Core.Contracts.Caching;
+using ZALNETIA.Core.Contracts.Business;
+using ZALNETIA.Core.Contracts.Manager;
+using ZALNETIA.Common.Contracts;
+using ZALNETIA.Common.Domain;
+using ZALNETIA.Common.Extensions;
+using ZALNETIA.Common.Security;
+using ServiceStack.Text;
+
+namespace ralbeRio.Service.UI
+{
+    public partial class TeamTaskBoardService : SecureRequestServiceBase
+    {
+        private readonly ILorbevelRequestContext _requestContext;
+        private readonly IPersonManager _personManager;
+        private readonly IProjectManager _projectManager;
+        private readonly IUnicodeHelper _unicodeHelper;
+        private readonly IDtoMapper _mapper;
+        private readonly IDefectManager _defectManager;
+        private readonly IRequirementManager _requirementManager;
+        private readonly ITaskManager _projectTaskManager;
+        private readonly ISecurityProvider _securityProvider;
+        private readonly IPreferenceManager _preferenceManager;
+        private readonly IReleaseManager _releaseManager;
+
+        public TeamTaskBoardService(ISecurityByRequestProvider securityByRequestProvider, ILorbevelRequestContext requestContext, INotificationSendContext notificationSendContext, IQacServiceCache qacServiceCache, ICachingContext cachingContext, IPersonManager personManager, IProjectManager projectManager, IUnicodeHelper unicodeHelper, IDtoMapper mapper, IDefectManager defectManager, IRequirementManager requirementManager, ITaskManager projectTaskManager, ISecurityProvider securityProvider, IPreferenceManager preferenceManager, IReleaseManager releaseManager) : base(securityByRequestProvider, requestContext, notificationSendContext, qacServiceCache, cachingContext)
+        {
+            _requestContext = requestContext;
+            _personManager = personManager;
+            _projectManager = projectManager;
+            _unicodeHelper = unicodeHelper;
+            _mapper = mapper;
+            _defectManager = defectManager;
+            _requirementManager = requirementManager;
+            _projectTaskManager = projectTaskManager;
+            _securityProvider = securityProvider;
+            _preferenceManager = preferenceManager;
+            _releaseManager = releaseManager;
+        }
+
+        public TeamTaskBoardListingConfigResponse Get(TeamTaskBoardListingConfigGetRequest request)
+        {
+            return ExecuteRequest(request, (r) =>
+            {
+                var currentEntityCode = GetTaskBoardEntity(r.EntityCode);
+                var currentEntityName = currentEntityCode.GetUserFriendlyEntityNamePlural();
+
+                _securityProvider.CheckAccess(AccessType.READ, currentEntityCode);
+
+                var hasProjectAccess = _securityProvider.HasAccess(EntityCode.QAC_PROJECT, AccessType.READ);
+                var canPostHours = _securityProvider.HasAccess(currentEntityCode, AccessType.UPDATE);
+
+                var CurrentUserId = _requestContext.UserId;
+                var CurrentProjId = _requestContext.ProjId;
+
+                var person = _personManager.Get(CurrentUserId);
+                var currentProject = _projectManager.Get(CurrentProjId);
+
+                var currentWeekStart = DateTime.Now.StartOfWeek(DayOfWeek.Sunday);
+                var currentWeekEnd = currentWeekStart.AddWeek().AddDays(-1);
+                var groupingColName = "status";
+
+                var defaultConfig = new TeamTaskBoardListingConfigResponse
+                {
+                    Type = "basiclisting",
+                    EntityCode = "",
+                    EntityName = "",
+                    GroupingColumn = groupingColName,
+                    Entities = GetAvailableEntities()
+                };
+
+
+                //default toolbar
+                defaultConfig.ToolBars = new List<ListingConfigToolbar>
+                    {
+                        new ListingConfigToolbar
+                        {
+                            Type = "caption",
+                            Items = new List<ListingConfigToolbarItem>
+                            {
+                                new ListingConfigToolbarItem
+                                {
+                                    Type = "listingtitle",
+                                    Position = "left"
+                                }
+                            }
+                        }
+                    };
+
+                var defaultSelectors = new ListingConfigToolbar
+                {
+                    Type = "selectors",
+                    Items = new List<ListingConfigToolbarItem>
+                            {
+                                //Project
+                                new ListingConfigToolbarItem
+                                {
+                                    Type = "projectselector",
+                                    ShowInactive = false,
+                                    Position = "left",
+                                    Config = new List<ListingConfigToolbarItemConfig>
+                                    {
+                                        new ListingConfigToolbarItemConfig
+                                        {
+                                            Name = "ProjectId",
+                                            Caption = _unicodeHelper.Decode(currentProject?.ProjName) ?? "unknown",
+                                            Value = currentProject?.Id.ToString() ?? "0"
+                                        }
+                                    }
+                                },
+                                //Release
+                                new ListingConfigToolbarItem
+                                {
+                                    Type = "releaseselector",
+                                    ShowInactive = false,
+                                    Position = "left",
+                                    Config = new List<ListingConfigToolbarItemConfig>
+                                    {
+                                        new ListingConfigToolbarItemConfig
+                                        {
+                                            Name = "ReleaseId",
+                                            Caption = "(All Releases)",
+                                            Value = "0"
+                                        }
+                                    }
+                                },
+                                //user
+                                new ListingConfigToolbarItem
+                                {
+                                    Type = "teammember",
+                                    Position = "left",
+                                    Config = new List<ListingConfigToolbarItemConfig>
+                                    {
+                                        new ListingConfigToolbarItemConfig
+                                        {
+                                            Name = "UserId",
+                                            Caption = $"{person.LastName}, {person.FirstName} {person.Mi}".Trim(),
+                                            Value = person.Id.ToString()
+                                        }
+                                    }
+                                },
+                                //entities
+                                new ListingConfigToolbarItem
+                                {
+                                    Type = "entitycode",
+                                    Position = "left",
+                                    Config = new List<ListingConfigToolbarItemConfig>
+                                    {
+                                        new ListingConfigToolbarItemConfig
+                                        {
+                                            Name = "EntityCode",
+                                            Caption = currentEntityName,
+                                            Value = currentEntityCode.ToString()
+                                        }
+                                    }
+                                }
+                            }
+                };
+
+                defaultConfig.ToolBars.Add(defaultSelectors);
+
+                defaultConfig.Columns = new List<TeamTaskBoardListingConfigColumn>()
+                    {
+                        new TeamTaskBoardListingConfigColumn
+                        {
+                            Name = EntityPlanningStatus.TODO.ToString().ToLower(),
+                            Caption = "TODO",
+                            Transitions = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem>
+                            {
+                                new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem
+                                {
+                                    Rules = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleItem>
+                                    {
+                                        new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleItem
+                                        {
+                                            Condition = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleConditionItem
+                                            {
+                                                ColName = groupingColName,
+                                                Value = EntityPlanningStatus.INPROCESS.ToString().ToLower()
+                                            },
+                                            Action = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionItem
+                                            {
+                                                ColName = "PctComplete",
+                                                Value = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionValueItem
+                                                {
+                                                    Value = 1, //1% done
+                                                    Caption = "1"
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            },
+                            TemplateExpanded =
+                            "<b>#: StatusCode # - # if(data.AssignedToName !== undefined){ # #: AssignedToName # # } #</b><br/>" +
+                            "<b>#: Title #</b><br/>" +
+                            "<b>Estimate:</b> #: EstHrs # hours<br/>",
+                            TemplateCollapsed =
+                            "<b>#: Title #</b>",
+                            Controls = new List<ListingConfigToolbarItem>
+                            {
+                            },
+                            Actions = !canPostHours
+                                ? new List<ListingConfigAction>
+                                {
+                                    new ListingConfigAction
+                                    {
+                                        Type="collapse"
+                                    }
+                                }
+                                : new List<ListingConfigAction>
+                                {
+                                    new ListingConfigAction
+                                    {
+                                        Type="collapse"
+                                    },
+                                    new ListingConfigAction
+                                    {
+                                        Type="posthours"
+                                    }
+                                },
+                            Expanded = true
+                        },
+                        new TeamTaskBoardListingConfigColumn
+                        {
+                            Name = EntityPlanningStatus.INPROCESS.ToString().ToLower(),
+                            Caption = "In Progress",
+                            Transitions = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem>
+                            {
+                                new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem
+                                {
+                                    Rules = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleItem>
+                                    {
+                                        new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleItem
+                                        {
+                                            Condition = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleConditionItem
+                                            {
+                                                ColName = groupingColName,
+                                                Value = EntityPlanningStatus.TODO.ToString().ToLower()
+                                            },
+                                            Action = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionItem
+                                            {
+                                                ColName = "PctComplete",
+                                                Value = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionValueItem
+                                                {
+                                                    Value = 0,
+                                                    Caption = "0"
+                                                }
+                                            }
+                                        }
+                                    }
+                                },
+                                new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem
+                                {
+                                    Rules = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleItem>
+                                    {
+                                        new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleItem
+                                        {
+                                            Condition = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleConditionItem
+                                            {
+                                                ColName = groupingColName,
+                                                Value = EntityPlanningStatus.DONE.ToString().ToLower()
+                                            },
+                                            Action = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionItem
+                                            {
+                                                ColName = "PctComplete",
+                                                Value = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionValueItem
+                                                {
+                                                    Value = 100,
+                                                    Caption = "100"
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            },
+                            TemplateExpanded =
+                            "<b>#: StatusCode # - # if(data.AssignedToName !== undefined){ # #: AssignedToName # # } #</b><br/>" +
+                            "<b>#: Title #</b><br/>" +
+                            "<b>Estimate:</b> #: EstHrs # hours<br/>" +
+                            "<b>Actual:</b> #: ActHrs # hours # if(data.ActStart !== undefined){ # (Started  #: new Date(ActStart).toDateTimeString('yyyy/mm/dd') #) # } # #: EstHrsRemaining # hours remaining (#: PctComplete #% done)",
+                            TemplateCollapsed =
+                            "<b>#: Title #</b>",
+                            Controls = new List<ListingConfigToolbarItem>
+                            {
+                            },
+                            Actions = !canPostHours
+                                ? new List<ListingConfigAction>
+                                {
+                                    new ListingConfigAction
+                                    {
+                                        Type="collapse"
+                                    }
+                                }
+                                : new List<ListingConfigAction>
+                                {
+                                    new ListingConfigAction
+                                    {
+                                        Type="collapse"
+                                    },
+                                    new ListingConfigAction
+                                    {
+                                        Type="posthours"
+                                    }
+                                },
+                            Expanded = true
+                        },
+                        new TeamTaskBoardListingConfigColumn
+                        {
+                            Name = EntityPlanningStatus.DONE.ToString().ToLower(),
+                            Caption = "Done",
+                            Transitions = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem>
+                            {
+                                new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem
+                                {
+                                    Rules = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleItem>
+                                    {
+                                        new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleItem
+                                        {
+                                            Condition = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleConditionItem
+                                            {
+                                                ColName = groupingColName,
+                                                Value = EntityPlanningStatus.INPROCESS.ToString().ToLower()
+                                            },
+                                            Action = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionItem
+                                            {
+                                                ColName = "PctComplete",
+                                                Value = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionValueItem
+                                                {
+                                                    Value = 99,
+                                                    Caption = "99"
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            },
+                            TemplateExpanded =
+                            "<b>#: StatusCode # - # if(data.AssignedToName !== undefined){ # #: AssignedToName # # } #</b><br/>" +
+                            "<b>#: Title #</b><br/>" +
+                            "<b>Date Completed:</b> #: new Date(ActFinish).toDateTimeString('yyyy/mm/dd') #<br/>" +
+                            "<b>Estimated:</b> #: EstHrs # <br/>" +
+                            "<b>Actual:</b> #: ActHrs # <br/>" +
+                            "<b>Variance:</b><span style=\"color: #if(Variance < 0){# green #} else if(Variance > 0){ # red # } else { # gray # } #;\"> #: Variance# </span>",
+                            TemplateCollapsed =
+                            "<b>#: Title #</b>",
+                            Controls = new List<ListingConfigToolbarItem>
+                                {
+                                    //Date range toolbar
+                                    new ListingConfigToolbarItem
+                                    {
+                                        Type = "daterange",
+                                        Config = new List<ListingConfigToolbarItemConfig>
+                                        {
+                                            new ListingConfigToolbarItemConfig
+                                            {
+                                                Name = "daterange",
+                                                Caption = "Date Range",
+                                                Value = JsonSerializer.SerializeToString(new ListingConfigToolbarDateRangeConfig
+                                                {
+                                                    start = currentWeekStart,
+                                                    end = currentWeekEnd
+                                                })
+                                            }
+                                        }
+                                    }
+                                },
+                            Actions = new List<ListingConfigAction>
+                                {
+                                    new ListingConfigAction
+                                    {
+                                        Type="collapse"
+                                    }
+                                },
+                            Expanded = false
+                        }
+                    };
+
+                //Without project access, remove the release selector
+                var selectorToolbar = defaultConfig.ToolBars
+                    .FirstOrDefault(x => x.Type == "selectors");
+
+                var releaseSelector = selectorToolbar?.Items
+                    ?.FirstOrDefault(x => x.Type == "releaseselector");
+
+                if (releaseSelector != null && !hasProjectAccess)
+                {
+                    selectorToolbar.Items.Remove(releaseSelector);
+                }
+
+                return defaultConfig;
+            });
+        }
+
+        public CollectionResponseBase<TeamTaskBoardResponseSingle> Get(TeamTaskBoardDataGetRequest request)
+        {
+            return ExecuteRequest(request, (r) =>
+            {
+                var entityCode = r.EntityCode.ToEntityCode();
+                var userId = _requestContext.UserId;
+                var projId = _requestContext.ProjId;
+
+                _securityProvider.CheckAccess(AccessType.READ, entityCode);
+
+                if (string.Equals(r.Status, "todo", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    _preferenceManager.SaveLastTeamTaskBoardEntity(entityCode, userId, projId);
+                }
+
+                var items = GetItems(entityCode, r.Status, r.UserId, r.ReleaseId, r.StartDate, r.EndDate);
+
+                return new CollectionResponseBase<TeamTaskBoardResponseSingle>
+                {
+                    Metadata = new CollectionResponseMetadata
+                    {
+                        ResultSet = new ResultSetMetadata
+                        {
+                            Offset = 0,
+                            Limit = items.Count,
+                            Count = items.Count,
+                            Total = items.Count
+                        }
+                    },
+                    Results = items.ToArray()
+                };
+            });
+        }
+
+        #region Private Methods
+
+        private List<TeamTaskBoardListingConfigEntityItem> GetAvailableEntities()
+        {
+            var retList = new List<TeamTaskBoardListingConfigEntityItem>();
+
+            var hasBacklogAccess = _securityProvider.HasAccess(EntityCode.QAC_TASK, AccessType.READ);
+            var hasDefectAccess = _securityProvider.HasAccess(EntityCode.QAC_DEFECT, AccessType.READ);
+            var hasRequirementAccess = _securityProvider.HasAccess(EntityCode.QAC_REQUIREMENT, AccessType.READ);
+
+            if (hasBacklogAccess)
+            {
+                retList.Add(new TeamTaskBoardListingConfigEntityItem()
+                {
+                    Value = EntityCode.QAC_TASK.ToString(),
+                    Caption = EntityCode.QAC_TASK.GetUserFriendlyEntityNamePlural(),
+                    CanUpdate = _securityProvider.HasAccess(EntityCode.QAC_TASK, AccessType.UPDATE)
+                });
+            }
+
+            if (hasDefectAccess)
+            {
+                retList.Add(new TeamTaskBoardListingConfigEntityItem()
+                {
+                    Value = EntityCode.QAC_DEFECT.ToString(),
+                    Caption = EntityCode.QAC_DEFECT.GetUserFriendlyEntityNamePlural(),
+                    CanUpdate = _securityProvider.HasAccess(EntityCode.QAC_DEFECT, AccessType.UPDATE)
+                });
+            }
+
+            if (hasRequirementAccess)
+            {
+                retList.Add(new TeamTaskBoardListingConfigEntityItem()
+                {
+                    Value = EntityCode.QAC_REQUIREMENT.ToString(),
+                    Caption = EntityCode.QAC_REQUIREMENT.GetUserFriendlyEntityNamePlural(),
+                    CanUpdate = _securityProvider.HasAccess(EntityCode.QAC_REQUIREMENT, AccessType.UPDATE)
+                });
+            }
+
+            return retList;
+        }
+
+
+        /// <summary>
+        /// Checks if the given entity has read access, returns a default one otherwise.
+        /// Use only when testing access to one given entity (i.e. when views are mapped directly to one of the available entities)
+        /// </summary>
+        /// <param name="requestEntityCode"></param>
+        /// <returns></returns>
+        private EntityCode GetTaskBoardEntity(string requestEntityCode)
+        {
+            /*if an entity is not requested:
+             * gets the users last view for this board
+             * if there is no previous view, priority for access is:
+             *  backlog
+             *  defect
+             *  requirements
+             */
+
+            var entityCode = requestEntityCode.ToEntityCode();
+            var userId = _requestContext.UserId;
+            var projId = _requestContext.ProjId;
+
+            if (string.IsNullOrWhiteSpace(requestEntityCode) || entityCode == EntityCode.NOT_SET)
+            {
+                entityCode = _preferenceManager.GetLastTeamTaskBoardEntity(userId, projId);
+            }
+
+            if (entityCode == EntityCode.NOT_SET || !_securityProvider.HasAccess(entityCode, AccessType.READ))
+            {
+                if (_securityProvider.HasAccess(EntityCode.QAC_TASK, AccessType.READ))
+                {
+                    entityCode = EntityCode.QAC_TASK;
+                }
+                else if (_securityProvider.HasAccess(EntityCode.QAC_DEFECT, AccessType.READ))
+                {
+                    entityCode = EntityCode.QAC_DEFECT;
+                }
+                else if (_securityProvider.HasAccess(EntityCode.QAC_REQUIREMENT, AccessType.READ))
+                {
+                    entityCode = EntityCode.QAC_REQUIREMENT;
+                }
+                else
+                {
+                    throw new Exception("Access denied. You do not have private access to this item.");
+                }
+            }
+
+            return entityCode;
+        }
+
+        private List<TeamTaskBoardResponseSingle> GetItems(EntityCode entityCode, string status, int userId, int releaseId,
+                DateTime? startDate, DateTime? endDate)
+        {
+            List<TeamTaskBoardResponseSingle> items = null;
+
+            switch (entityCode)
+            {
+                case EntityCode.QAC_DEFECT:
+                    items = _mapper.MapToResponse<TeamTaskBoardResponseSingle, Defect>(_defectManager.GetCollection(GetFilter<Defect>(entityCode, status, userId, releaseId, startDate, endDate))).ToList();
+                    break;
+
+                case EntityCode.QAC_REQUIREMENT:
+                    items = _mapper.MapToResponse<TeamTaskBoardResponseSingle, Requirement>(_requirementManager.GetCollection(GetFilter<Requirement>(entityCode, status, userId, releaseId, startDate, endDate))).ToList();
+                    break;
+
+                case EntityCode.QAC_TASK:
+                    items = _mapper.MapToResponse<TeamTaskBoardResponseSingle, ProjectTask>(_projectTaskManager.GetCollection(GetFilter<ProjectTask>(entityCode, status, userId, releaseId, startDate, endDate))).ToList();
+                    break;
+                default:
+                    throw new ArgumentException($"EntityCode '{entityCode.ToString()}' is not supported", nameof(entityCode));
+            }
+            return items;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,31 @@
+namespace welvoDor.Service.Entity.DTO.Release
+{
+    using ZALNETIA.Common.Constants;
+    using welvoDor.Service.Entity.Common.Attributes;
+    using System.Runtime.Serialization;
+    using System.ServiceModel;
+    using System.Xml.Serialization;
+    using welvoDor.Service.Entity.Common.DataObjects;
+    using welvoDor.Service.Entity.Common.DTO.Interfaces;
+
+    /// <summary>
+    /// Request to delete a release by its id.
+    /// </summary>
+    [EntityCodeSpecificRequest(EntityCode.Release)]
+	[XmlSerializerFormat]
+	[XmlRoot(ElementName = "Releases_Delete", Namespace = "http://www.testsuite.example/")]
+    [DataContract(Namespace = "http://www.testsuite.example/")]
+    public class Releases_Delete : IDeleteRequest
+    {
+        /// <summary>
+        /// Sent as ReleaseId; the value is 0 when the element is missing.
+        /// </summary>
+        [XmlElement("ReleaseId")]
+        [DataMember(Name = "ReleaseId")]
+        public int Id { get; set; }
+
+        [XmlElement("AuthenticationData")]
+        [DataMember]
+        public AuthenticationData AuthenticationData { get; set; }
+    }
+}

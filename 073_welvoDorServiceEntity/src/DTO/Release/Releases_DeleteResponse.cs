@@ -1,0 +1,15 @@
+namespace welvoDor.Service.Entity.DTO.Release
+{
+    using ZALNETIA.Common.Constants;
+    using System.Runtime.Serialization;
+    using System.ServiceModel;
+    using welvoDor.Service.Entity.Common.DTO.Interfaces;
+
+    /// <summary>
+    /// A delete returns no data.
+    /// </summary>
+    [DataContract(Namespace = "http://www.testsuite.example/")]
+    public class Releases_DeleteResponse : IDeleteResponse
+    {
+    }
+}

@@ -1,0 +1,34 @@
+using welvoDor.Service.Entity.Common.Attributes;
+using welvoDor.Service.Entity.Common.DataObjects;
+using welvoDor.Service.Entity.Common.DTO.Interfaces;
+using ZALNETIA.Common.Constants;
+using System.Runtime.Serialization;
+using System.ServiceModel;
+using System.Xml.Serialization;
+
+namespace welvoDor.Service.Entity.DTO.TestStep
+{
+    /// <summary>
+    /// Loads one test step by id, scoped to EntityCode.TestSteps.
+    /// </summary>
+    [XmlSerializerFormat]
+    [XmlRoot(ElementName = "TestSteps_Load", Namespace = "http://www.alvora.com/")]
+    [DataContract(Namespace = "http://www.alvora.com/")]
+    [EntityCodeSpecificRequest(EntityCode.TestSteps)]
+    public class TestSteps_Load: ILoadRequest
+    {
+        /// <summary>
+        /// Sent as "TestStepId" while the property is Id, which ILoadRequest requires.
+        /// </summary>
+        [XmlElement("TestStepId")]
+        [DataMember(Name = "TestStepId")]
+        public int Id { get; set; }
+
+        /// <summary>
+        /// The login data that comes with the load request.
+        /// </summary>
+        [XmlElement("AuthenticationData")]
+        [DataMember(Name = "AuthenticationData")]
+        public AuthenticationData AuthenticationData { get; set; }
+    }
+}

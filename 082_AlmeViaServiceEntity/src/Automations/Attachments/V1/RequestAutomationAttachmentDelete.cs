@@ -1,0 +1,16 @@
+using ServiceStack.ServiceHost;
+using AlmeVia.Service.Entity.Automations.V1;
+
+using ZALNETIA.Common;
+namespace AlmeVia.Service.Entity.Automations.Attachments.V1
+{
+    /// <summary>
+    /// Deletes an automation attachment
+    /// </summary>
+    [Api("Automation Service")]
+	[Route("/api/v1/projects/{ProjectId}/tests/{TestId}/automations/{Agent*}/attachment", "DELETE", Summary = "Deletes an automation attachment", Notes = "The authenticating user must have the <i>Update</i> privilege for <i>Test Library</i>.")]
+    [ExcludeFromSwagger]
+    public class RequestAutomationAttachmentDelete : RequestAutomationByAgentBase, IReturnVoid
+	{
+	}
+}

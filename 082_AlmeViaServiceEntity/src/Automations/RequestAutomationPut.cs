@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using ServiceStack.ServiceHost;
+
+namespace AlmeVia.Service.Entity.Automations
+{
+	/// <summary>
+	/// Full replace. Every field is sent, and omitted ints become 0. Use RequestAutomationPatch to
+	/// change only some fields.
+	/// </summary>
+	[Api("Defect Service")]
+	[Route("/api/v2/projects/{ProjectId}/tests/{TestId}/automations/{Agent*}", "PUT",
+		Summary = "Updates the automation",
+		Notes = "The test with the specified TestId must exist. The authenticating user must have the <i>Update</i> privilege for <i>Test Library</i>. ")]
+	public class RequestAutomationPut : RequestAutomationByAgentBase, IReturn<ResponseAutomationSingle>
+	{
+		#region Field Keys
+
+		[Description("The title of an automation. Cannot be empty")]
+		public string Title { get; set; }
+
+		[Description("The test timeout in seconds")]
+		public int Timeout { get; set; }
+
+		[Description("Indicates whether to run test in a temporary folder or in-place(if possible)")]
+		public int RunMode { get; set; }
+
+		[Description("The test parameters")]
+		public IDictionary<string, object> Params { get; set; }
+
+		#endregion
+	}
+}

@@ -1,0 +1,29 @@
+using ServiceStack.ServiceHost;
+
+using AlmeVia.Service.Entity.Common.Attributes;
+using AlmeVia.Service.Entity.Common.Interfaces;
+
+namespace AlmeVia.Service.Entity.TestRunItems
+{
+    /// <summary>
+    /// Mirrors the log upload and shares its path with the report download GET.
+    /// </summary>
+    [Api("TestRunItem Service")]
+    [Route("/api/v2/projects/{ProjectId}/testruns/{Id}/items/{ItemId}/report", "POST", Summary = "Uploads the report file", Notes = "The authenticating user must have Read access to test runs.")]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Test)]
+    public class RequestTestRunItemPostReport : IRequestDto, IProjectSpecificDto, IIdentifiableDto
+    {
+        [ApiMember(Name = "ProjectId", Description = "The ID of the project that contains the test run", ParameterType = "path", DataType = "int", IsRequired = true)]
+        public int ProjectId { get; set; }
+        [ApiMember(Name = "Id", Description = "The ID of the test run that contains the item", DataType = "int", IsRequired = true, ParameterType = "path")]
+        public int Id { get; set; }
+        [ApiMember(Name = "ItemId", Description = "The ID of the test run item you want to add the report to", DataType = "int", IsRequired = true, ParameterType = "path")]
+        public int ItemId { get; set; }
+        /// <summary>
+        /// Documented as "File" and typed as object, with the uploaded content bound by the
+        /// handler.
+        /// </summary>
+        [ApiMember(Name = "File", Description = "The report file to upload", ParameterType = "body", DataType = "file", IsRequired = true)]
+        public object FileToUpload { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using ServiceStack.ServiceHost;
+
+using AlmeVia.Service.Entity.Common.Attributes;
+using AlmeVia.Service.Entity.Common.Interfaces;
+
+namespace AlmeVia.Service.Entity.TestRunItems
+{
+    /// <summary>
+    /// Same base and route as the PATCH item request; only the verb differs.
+    /// </summary>
+    [Api("TestRunItem Service")]
+    [Route("/api/v2/projects/{ProjectId}/testruns/{Id}/items/{ItemId}", "PUT", Summary = "Updates the test run item", Notes = "The authenticating user must have the <i>Update</i> privilege for the <i>Test Library</i>.")]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Test)]
+    public class RequestTestRunItemPut : SaveRunItemRequestBase
+    {
+    }
+}

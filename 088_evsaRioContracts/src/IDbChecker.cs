@@ -1,0 +1,10 @@
+namespace evsaRio.Contracts
+{
+    public interface IDbChecker
+    {
+        /// <summary>
+        /// Blocks the caller until the database is ready.
+        /// </summary>
+        void WaitUntilDbIsReady();
+    }
+}

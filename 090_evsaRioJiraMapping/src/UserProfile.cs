@@ -1,0 +1,16 @@
+namespace evsaRio.Jira.Mapping
+{
+    using DTO;
+    using AutoMapper;
+    using Models.Jira;
+
+    public class UserProfile : Profile
+    {
+        public UserProfile()
+        {
+            // Maps users both ways by member name.
+            this.CreateMap<User, UserDTO>();
+            this.CreateMap<UserDTO, User>();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace ralbeRio.Service.Entity.Validation.Common
+{
+   using System.Linq;
+   using Interfaces;
+
+   public class ReleaseTypeValidator : IReleaseTypeValidator
+   {
+      private readonly string[] _allowedReleaseTypes =
+         {
+            @"release", @"iteration", @"build"
+         };
+
+      public bool ValidReleaseType(string releaseType)
+      {
+         return _allowedReleaseTypes.Contains(releaseType.ToLower());
+      }
+   }
+}

@@ -1,0 +1,14 @@
+using ralbeRio.Service.Entity.Reports;
+
+namespace ralbeRio.Service.Entity.Validation.Reports
+{
+    /// <summary>
+    /// Adds no rules of its own. Only the inherited entity identifier and project checks apply.
+    /// </summary>
+    public class ReportGetByIdRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<ReportGetByIdRequest>
+    {
+        public ReportGetByIdRequestValidator()
+        {
+        }
+    }
+}

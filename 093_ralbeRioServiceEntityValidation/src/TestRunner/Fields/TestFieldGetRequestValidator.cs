@@ -1,0 +1,14 @@
+using ralbeRio.Service.Entity.TestRunner.Fields;
+
+namespace ralbeRio.Service.Entity.Validation.TestRunner.Fields
+{
+    /// <summary>
+    /// Adds no rules of its own. Only the base validator's checks apply.
+    /// </summary>
+    public class TestFieldGetRequestValidator : ProjectSpecificDtoRequestBaseValidator<TestRunTestFieldGetRequest>
+    {
+        public TestFieldGetRequestValidator()
+        {
+        }
+    }
+}

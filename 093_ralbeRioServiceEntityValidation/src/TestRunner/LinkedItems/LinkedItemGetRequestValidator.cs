@@ -1,0 +1,26 @@
+using ralbeRio.Service.Entity.TestRunner.LinkedItems;
+using ralbeRio.Service.Entity.Validation.Common;
+using ralbeRio.Service.Entity.Validation.Common.Interfaces;
+using ServiceStack.FluentValidation;
+
+
+namespace ralbeRio.Service.Entity.Validation.TestRunner.LinkedItems
+{
+    public class LinkedItemGetRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<LinkedItemGetRequest>
+    {
+        /// <summary>
+        /// Filled by property injection and read only when a non-blank code is validated.
+        /// </summary>
+        public IEntityCodeValidator entityCodeValidator { get; set; }
+        public LinkedItemGetRequestValidator()
+        {
+            // A blank code fails here. The guard below then skips the code checker, so a blank
+            // code yields this error alone.
+            RuleFor(t => t.EntityCode)
+               .Must(NotNullOrWhitespace);
+            RuleFor(t => t.EntityCode)
+                .Must(x => entityCodeValidator.ValidEntityCode(x)).When(t => NotNullOrWhitespace(t.EntityCode)).
+                WithMessage(MessagesForValidators.EntityCodeMessage, x => x.EntityCode);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using ralbeRio.Service.Entity.UI.Config.TestSchedule;
+
+namespace ralbeRio.Service.Entity.Validation.UI.Config.TestSchedule
+{
+    /// <summary>
+    /// A schedule editor config read needs only the project-specific base rules.
+    /// </summary>
+    public class TestScheduleEditorConfigGetRequestValidator : ProjectSpecificDtoRequestBaseValidator<TestScheduleEditorConfigGetRequest>
+    {
+        public TestScheduleEditorConfigGetRequestValidator()
+        {
+        }
+    }
+}

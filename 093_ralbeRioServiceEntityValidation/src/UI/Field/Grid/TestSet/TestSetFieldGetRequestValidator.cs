@@ -1,0 +1,14 @@
+using ralbeRio.Service.Entity.UI.Field.Grid.TestSet;
+
+namespace ralbeRio.Service.Entity.Validation.UI.Field.Grid.TestSet
+{
+    /// <summary>
+    /// No rules of its own. Only the inherited project-specific checks run.
+    /// </summary>
+    public class TestSetFieldGetRequestValidator : ProjectSpecificDtoRequestBaseValidator<TestSetFieldGetRequest>
+    {
+        public TestSetFieldGetRequestValidator()
+        {
+        }
+    }
+}

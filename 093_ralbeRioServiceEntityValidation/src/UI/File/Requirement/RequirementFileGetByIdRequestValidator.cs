@@ -1,0 +1,23 @@
+#region Using Directives
+
+using ralbeRio.Service.Entity.UI.File.Requirement;
+using ServiceStack.FluentValidation;
+
+#endregion
+
+namespace ralbeRio.Service.Entity.Validation.UI.File.Requirement
+{
+
+    /// <summary>
+    /// Entity and project checks come from the base validator.
+    /// </summary>
+    public class RequirementFileGetByIdRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<RequirementFileGetByIdRequest>
+    {
+        public RequirementFileGetByIdRequestValidator()
+        {
+            // Zero and negative identifiers fail.
+            this.RuleFor(x => x.FileId).GreaterThan(0);
+        }
+
+    }
+}

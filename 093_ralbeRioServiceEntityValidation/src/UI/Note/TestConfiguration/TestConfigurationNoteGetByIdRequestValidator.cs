@@ -1,0 +1,11 @@
+using ServiceStack.FluentValidation;
+using ralbeRio.Service.Entity.UI.Note.TestConfiguration;
+using ralbeRio.Service.Entity.Validation.RequestSpecific.Common;
+
+namespace ralbeRio.Service.Entity.Validation.UI.Note.TestConfiguration
+{
+    public class TestConfigurationNoteGetByIdRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<TestConfigurationNoteGetByIdRequest>
+    {
+        public TestConfigurationNoteGetByIdRequestValidator() => RuleFor(x => x.NoteId).GreaterThan(default(int));
+    }
+}

@@ -1,0 +1,11 @@
+using ServiceStack.FluentValidation;
+using ralbeRio.Service.Entity.UI.Note.TestHost;
+using ralbeRio.Service.Entity.Validation.RequestSpecific.Common;
+
+namespace ralbeRio.Service.Entity.Validation.UI.Note.TestHost
+{
+    public class TestHostNoteGetByIdRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<TestHostNoteGetByIdRequest>
+    {
+        public TestHostNoteGetByIdRequestValidator() => RuleFor(x => x.NoteId).GreaterThan(default(int));
+    }
+}

@@ -1,0 +1,11 @@
+using ServiceStack.FluentValidation;
+using ralbeRio.Service.Entity.UI.Note.TestSchedule;
+using ralbeRio.Service.Entity.Validation.RequestSpecific.Common;
+
+namespace ralbeRio.Service.Entity.Validation.UI.Note.TestSchedule
+{
+    public class TestScheduleNoteGetByIdRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<TestScheduleNoteGetByIdRequest>
+    {
+        public TestScheduleNoteGetByIdRequestValidator() => RuleFor(x => x.NoteId).GreaterThan(default(int));
+    }
+}

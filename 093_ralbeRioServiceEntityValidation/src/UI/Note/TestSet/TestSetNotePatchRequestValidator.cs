@@ -1,0 +1,18 @@
+using ServiceStack.FluentValidation;
+using ralbeRio.Service.Entity.UI.Note.TestSet;
+using ralbeRio.Service.Entity.Validation.Common;
+using ralbeRio.Service.Entity.Validation.RequestSpecific.Common;
+
+namespace ralbeRio.Service.Entity.Validation.UI.Note.TestSet
+{
+    public class TestSetNotePatchRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<TestSetNotePatchRequest>
+    {
+        private const int DescriptionMaxLength = 2097152; //2 MB
+        public TestSetNotePatchRequestValidator()
+        {
+            RuleFor(x => x.NoteId).GreaterThan(default(int));
+            RuleFor(x => x.Description).Must(NotNullOrWhitespace).When(x => x.Description != null).WithMessage(MessagesForValidators.NoteDescriptionFieldMessage);
+            RuleFor(x => x.Description).Length(1, DescriptionMaxLength).When(x => NotNullOrWhitespace(x.Description)).WithName("Notes");
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using ralbeRio.Service.Entity.UI.RecentCreated.Release;
+
+namespace ralbeRio.Service.Entity.Validation.UI.RecentCreated.Release
+{
+	/// <summary>
+	/// Validator for <see cref="BuildRecentCreatedGetRequest"/>
+	/// </summary>
+	public class BuildRecentCreatedGetRequestValidator : ProjectSpecificDtoRequestBaseValidator<BuildRecentCreatedGetRequest>
+	{
+	}
+}

@@ -1,0 +1,18 @@
+using ralbeRio.Service.Entity.UI.RunHistory;
+
+using ServiceStack.FluentValidation;
+
+namespace ralbeRio.Service.Entity.Validation.UI.RunHistory
+{
+    // ReSharper disable once InconsistentNaming
+    public class TestSetRunHistoryGetRequestValidator : ProjectSpecificDtoRequestBaseValidator<TestSetRunHistoryGetRequest>
+    {
+        /// <summary>
+        /// Adds no rules of its own; only the project-specific checks from the base validator
+        /// apply.
+        /// </summary>
+        public TestSetRunHistoryGetRequestValidator()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using ralbeRio.Service.Entity.Results;
+using ralbeRio.Service.Entity.UI.TestRun;
+
+namespace ralbeRio.Service.Entity.Validation.UI.TestRun
+{
+    /// <summary>
+    /// Relies entirely on the id and project base validator.
+    /// </summary>
+    public class TestRunDeleteRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<TestRunDeleteRequest>
+    {
+        public TestRunDeleteRequestValidator() { }
+    }
+}

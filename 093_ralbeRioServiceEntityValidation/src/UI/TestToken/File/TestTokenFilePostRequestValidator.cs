@@ -1,0 +1,16 @@
+using ralbeRio.Service.Entity.UI.TestToken.File;
+using ralbeRio.Service.Entity.Validation.Common;
+
+namespace ralbeRio.Service.Entity.Validation.UI.TestToken.File
+{
+    public class TestTokenFilePostRequestValidator : EntityIdAndProjectSpecificDtoRequestBaseValidator<TestTokenFilePostRequest>
+    {
+        public TestTokenFilePostRequestValidator()
+        {
+	        // No custom message is set, so the library's default text is returned.
+	        RuleFor(t => t.TemporaryFileName).Must(NotNullOrWhitespace);
+	        // The length rule alone covers a missing name; an empty name fails the minimum of 1.
+	        RuleFor(t => t.FileName).Length(1, 100).WithMessage(MessagesForValidators.FileNameFieldMessage);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+#region
+
+using ralbeRio.Service.Entity.UI.Workflow.List;
+using ServiceStack.FluentValidation;
+
+#endregion
+
+namespace ralbeRio.Service.Entity.Validation.UI.Workflow
+{
+    /// <summary>
+    /// List workflows are scoped by a list manager, so its id must be positive.
+    /// </summary>
+    public class ListWorkflowEditorWorkflowGetRequestValidator : WorkflowEditorWorkflowGetRequestValidator<ListWorkflowEditorWorkflowGetRequest>
+    {
+        public ListWorkflowEditorWorkflowGetRequestValidator()
+        {
+            RuleFor(x => x.ListManagerId).GreaterThan(0);
+        }
+    }
+}

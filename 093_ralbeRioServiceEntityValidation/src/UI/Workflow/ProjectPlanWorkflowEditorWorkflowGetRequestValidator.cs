@@ -1,0 +1,18 @@
+#region
+
+using ralbeRio.Service.Entity.UI.Workflow.ProjectPlan;
+
+#endregion
+
+namespace ralbeRio.Service.Entity.Validation.UI.Workflow
+{
+    /// <summary>
+    /// Project plan editor workflow requests get only the project id and access checks.
+    /// </summary>
+    public class ProjectPlanWorkflowEditorWorkflowGetRequestValidator : WorkflowEditorWorkflowGetRequestValidator<ProjectPlanWorkflowEditorWorkflowGetRequest>
+    {
+        public ProjectPlanWorkflowEditorWorkflowGetRequestValidator()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+#region
+
+using ralbeRio.Service.Entity.UI.Workflow.ProjectTask;
+
+#endregion
+
+namespace ralbeRio.Service.Entity.Validation.UI.Workflow
+{
+    /// <summary>
+    /// Project task editor config requests get only the project id and access checks.
+    /// </summary>
+    public class ProjectTaskWorkflowEditorConfigGetRequestValidator : WorkflowEditorConfigGetRequestValidator<ProjectTaskWorkflowEditorConfigGetRequest>
+    {
+        public ProjectTaskWorkflowEditorConfigGetRequestValidator()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+#region
+
+using ralbeRio.Service.Entity.UI.Workflow.Release;
+
+#endregion
+
+namespace ralbeRio.Service.Entity.Validation.UI.Workflow
+{
+    /// <summary>
+    /// Release editor workflow requests get only the project id and access checks.
+    /// </summary>
+    public class ReleaseWorkflowEditorWorkflowGetRequestValidator : WorkflowEditorWorkflowGetRequestValidator<ReleaseWorkflowEditorWorkflowGetRequest>
+    {
+        public ReleaseWorkflowEditorWorkflowGetRequestValidator()
+        {
+        }
+    }
+}

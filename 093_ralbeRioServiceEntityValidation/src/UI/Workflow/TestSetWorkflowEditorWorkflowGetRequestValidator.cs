@@ -1,0 +1,18 @@
+#region
+
+using ralbeRio.Service.Entity.UI.Workflow.TestSet;
+
+#endregion
+
+namespace ralbeRio.Service.Entity.Validation.UI.Workflow
+{
+    /// <summary>
+    /// Test set editor workflow requests get only the project id and access checks.
+    /// </summary>
+    public class TestSetWorkflowEditorWorkflowGetRequestValidator : WorkflowEditorWorkflowGetRequestValidator<TestSetWorkflowEditorWorkflowGetRequest>
+    {
+        public TestSetWorkflowEditorWorkflowGetRequestValidator()
+        {
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using ServiceStack.FluentValidation;
+using welvoDor.Service.Entity.DTO.TestRun;
+using welvoDor.Service.Entity.Validation.Common;
+
+namespace welvoDor.Service.Entity.Validation.TestRun
+{
+    /// <summary>
+    /// A run is created from a project, a test set and a non-empty list of test ids.
+    /// </summary>
+    public class TestRuns_AddValidator : AuthenticationDataRequestValidator<TestRuns_Add>
+    {
+        public TestRuns_AddValidator()
+        {
+            RuleFor(r => r.ProjectId).NotEmpty();
+            RuleFor(r => r.TestSetId).NotEmpty();
+            // TestRun itself has no NotNull rule here. This path reads TestsIdList through it
+            // directly.
+            RuleFor(r => r.TestRun.TestsIdList).NotEmpty();
+        }
+    }
+
+    public class TestRuns_LoadByCriteriaValidator : AuthenticationDataRequestValidator<TestRuns_LoadByCriteria>
+    {
+        public TestRuns_LoadByCriteriaValidator()
+        {
+            RuleFor(r => r.TestRunFilterSettings).NotNull();
+            RuleFor(r => r.TestRunFilterSettings.ProjectId).NotEmpty();
+        }
+    }
+
+    /// <summary>
+    /// Loading a run needs the form id as well as the run id.
+    /// </summary>
+    public class TestRuns_LoadValidator : AuthenticationDataRequestValidator<TestRuns_Load>
+    {
+        public TestRuns_LoadValidator()
+        {
+            RuleFor(r => r.TestRunId).NotEmpty();
+            RuleFor(r => r.FormId).NotEmpty();
+        }
+    }
+
+    public class TestRuns_UpdateValidator : AuthenticationDataRequestValidator<TestRuns_Update>
+    {
+        public TestRuns_UpdateValidator()
+        {
+            RuleFor(r => r.TestRun).NotNull();
+        }
+    }
+}

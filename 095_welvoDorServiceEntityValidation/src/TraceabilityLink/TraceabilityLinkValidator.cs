@@ -1,0 +1,55 @@
+using ServiceStack.FluentValidation;
+using welvoDor.Service.Entity.DTO.TraceabilityLink;
+using welvoDor.Service.Entity.Validation.Common;
+
+namespace welvoDor.Service.Entity.Validation.TraceabilityLink
+{
+    /// <summary>
+    /// Adding links needs a project id and a non-empty id array. The NotNull rule reports a missing
+    /// array separately from an empty one.
+    /// </summary>
+    public class TraceabilityLinks_AddValidator : AuthenticationDataRequestValidator<TraceabilityLinks_Add>
+    {
+        public TraceabilityLinks_AddValidator()
+        {
+            RuleFor(r => r.TraceabilityLinkIds).NotNull();
+            // Length is read without a null guard, so this rule relies on the NotNull rule above
+            // for a missing array.
+            RuleFor(r => r.TraceabilityLinkIds).Must(l => l.Length > 0);
+            RuleFor(r => r.ProjectId).NotEmpty();
+        }
+    }
+
+    public class TraceabilityLinks_DeleteValidator : AuthenticationDataRequestValidator<TraceabilityLinks_Delete>
+    {
+        public TraceabilityLinks_DeleteValidator()
+        {
+            RuleFor(r => r.TraceabilityLinkIds).NotNull();
+            RuleFor(r => r.TraceabilityLinkIds).Must(l => l.Length > 0);
+            RuleFor(r => r.ProjectId).NotEmpty();
+        }
+    }
+
+    /// <summary>
+    /// A criteria search names both the entity and its type, and the project, so the search is
+    /// always scoped to one project.
+    /// </summary>
+    public class TraceabilityLinks_LoadByCriteriaValidator : AuthenticationDataRequestValidator<TraceabilityLinks_LoadByCriteria>
+    {
+        public TraceabilityLinks_LoadByCriteriaValidator()
+        {
+            RuleFor(r => r.TraceabilityLinkFilterSettings).NotNull();
+            RuleFor(r => r.TraceabilityLinkFilterSettings.EntityId).NotEmpty();
+            RuleFor(r => r.TraceabilityLinkFilterSettings.EntityTypeId).NotEmpty();
+            RuleFor(r => r.TraceabilityLinkFilterSettings.ProjectId).NotEmpty();
+        }
+    }
+
+    public class TraceabilityLinks_LoadValidator : AuthenticationDataRequestValidator<TraceabilityLinks_Load>
+    {
+        public TraceabilityLinks_LoadValidator()
+        {
+            RuleFor(r => r.TraceabilityLinkId).NotEmpty();
+        }
+    }
+}

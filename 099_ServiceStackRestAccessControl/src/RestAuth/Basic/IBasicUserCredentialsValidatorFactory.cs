@@ -1,0 +1,10 @@
+namespace ServiceStack.RestAccessControl.RestAuth.Basic
+{
+    /// <summary>
+    /// Factory producing Basic credential validators on demand.
+    /// </summary>
+    public interface IBasicUserCredentialsValidatorFactory
+    {
+        IBasicUserCredentialsValidator Create();
+    }
+}

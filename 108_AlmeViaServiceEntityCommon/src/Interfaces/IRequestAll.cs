@@ -1,0 +1,12 @@
+namespace AlmeVia.Service.Entity.Common.Interfaces
+{
+    /// <summary>
+    /// Both paging values are nullable, so a request may omit either the offset or the limit.
+    /// </summary>
+    public interface IRequestAll
+    {
+        int? Offset { get; set; }
+
+        int? Limit { get; set; }
+    }
+}
