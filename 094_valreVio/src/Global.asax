@@ -1,0 +1,1 @@
+<%@ Application Codebehind="WebApiApplication.cs" Inherits="valreVio.WebApiApplication" Language="C#" %>

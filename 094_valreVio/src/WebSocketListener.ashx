@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="WebSocketListener.cs" Class="valreVio.WebSocketListener" %>
