@@ -5,8 +5,6 @@ namespace ConnectionStringControl.My {
     using System.Runtime.CompilerServices;
     using Microsoft.VisualBasic.CompilerServices;
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "11.0.0.0")]
-    [global::Microsoft.VisualBasic.CompilerServices.StandardModuleAttribute()]
     [global::Microsoft.VisualBasic.HideModuleNameAttribute()]
     sealed partial class MyProject {
         
