@@ -1,0 +1,9 @@
+namespace evsaRio.WebHooks.DTO.Interfaces
+{
+    /// <summary>
+    /// Request that only a security administrator may send.
+    /// </summary>
+    public interface ISecurityAdminRequired
+    {
+    }
+}

@@ -1,0 +1,31 @@
+// Stands in for ServiceStack v3 (not served): ServiceStack.Common.Web, written from the callers.
+using System;
+using System.Net;
+
+namespace ServiceStack.Common.Web
+{
+	/// <summary>An exception that carries the HTTP status to answer with.</summary>
+	public class HttpError : Exception
+	{
+		public HttpError(HttpStatusCode statusCode, string errorMessage)
+			: this(statusCode, statusCode.ToString(), errorMessage)
+		{
+		}
+
+		public HttpError(HttpStatusCode statusCode, string errorCode, string errorMessage)
+			: base(errorMessage ?? errorCode)
+		{
+			StatusCode = statusCode;
+			ErrorCode = errorCode;
+		}
+
+		public HttpStatusCode StatusCode { get; set; }
+
+		public string ErrorCode { get; set; }
+
+		public static Exception Unauthorized(string message)
+		{
+			return new HttpError(HttpStatusCode.Unauthorized, message);
+		}
+	}
+}

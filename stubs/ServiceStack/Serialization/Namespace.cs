@@ -1,0 +1,8 @@
+// Stands in for ServiceStack v3 (not served): ServiceStack.Serialization, written from the callers.
+namespace ServiceStack.Serialization
+{
+	// Imported by the code but none of its types is used: this keeps the namespace in existence.
+	internal static class SerializationNamespace
+	{
+	}
+}

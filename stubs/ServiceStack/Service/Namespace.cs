@@ -1,0 +1,8 @@
+// Stands in for ServiceStack v3 (not served): ServiceStack.Service, written from the callers.
+namespace ServiceStack.Service
+{
+	// Imported by the code but none of its types is used: this keeps the namespace in existence.
+	internal static class ServiceNamespace
+	{
+	}
+}

@@ -1,0 +1,8 @@
+// Stands in for ServiceStack v3 (not served): ServiceStack.ServiceInterface.Testing, written from the callers.
+namespace ServiceStack.ServiceInterface.Testing
+{
+	// Imported by the code; the types it needs here come with the host work. This keeps the namespace in existence meanwhile.
+	internal static class ServiceInterfaceTestingNamespace
+	{
+	}
+}

@@ -1,0 +1,8 @@
+// Stands in for ServiceStack v3 (not served): ServiceStack.WebHost.Endpoints.Extensions, written from the callers.
+namespace ServiceStack.WebHost.Endpoints.Extensions
+{
+	// Imported by the code; the types it needs here come with the host work. This keeps the namespace in existence meanwhile.
+	internal static class WebHostEndpointsExtensionsNamespace
+	{
+	}
+}
