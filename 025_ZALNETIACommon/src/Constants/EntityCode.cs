@@ -78,6 +78,7 @@ namespace ZALNETIA.Common.Constants
         WorkHours = 69,
         ProjectPlanHours = 70,
         TeamMemberWorkHours = 71,
-        Users = 72
+        Users = 72,
+        ConnectorInstance = 73
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Attributes;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain.Attributes;
@@ -18,7 +19,7 @@ namespace ZALNETIA.Common.Domain
 	[OpenApiTag("Defects")]
 	[DataContract]
 	[DisplayProfile((int) EntityTypeEnum.Defect, (byte) ProfileSourcesEnum.Database)]	
-	public class Defect : CustomSpecificDomainEntityBase, IHasActionId, IHasAssignee, IHasCreator, IHasDateCreated, IHasDateOpened, IHasDateUpdated, IHasEscalationRule, IHasFolder, IHasOwner,
+	public class Defect : CustomSpecificDomainEntityBase, IEntity, IIdentifiableEntity<int>, IHasActionId, IHasAssignee, IHasCreator, IHasDateCreated, IHasDateOpened, IHasDateUpdated, IHasEscalationRule, IHasFolder, IHasOwner,
 		IHasPlanning,
 		IHasStatusCode, IHasTitle, IHasUpdateUser, IProjectSpecificDomainEntity
 	{

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Attributes;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain.Attributes;

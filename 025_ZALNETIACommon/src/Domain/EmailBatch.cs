@@ -1,7 +1,9 @@
 using System;
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ServiceStack.DataAnnotations;
+using RequiredAttribute = System.ComponentModel.DataAnnotations.RequiredAttribute;
 
 namespace ZALNETIA.Common.Domain
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Contracts;
 using ServiceStack.DataAnnotations;
 

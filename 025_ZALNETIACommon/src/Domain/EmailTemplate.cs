@@ -4,6 +4,7 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain.Interface;
 using ServiceStack.DataAnnotations;
 using System;
+using System.Runtime.Serialization;
 
 namespace ZALNETIA.Common.Domain
 {

@@ -2,6 +2,7 @@ using ZALNETIA.Common.Attributes;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain.Interface;
 using System;
+using System.Runtime.Serialization;
 
 namespace ZALNETIA.Common.Domain
 {

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Attributes;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;

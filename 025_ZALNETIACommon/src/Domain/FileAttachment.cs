@@ -50,7 +50,7 @@ namespace ZALNETIA.Common.Domain
 		/// FK to the main entity - such as Bugs.Id, with a matching entity code
 		/// </summary>
 		[NonAuditable]
-		[ForeignKey(typeof(Bug), OnDelete="NO ACTION")] // required for automapping to services
+		[ForeignKey(typeof(Defect), OnDelete="NO ACTION")] // required for automapping to services
 		public int FKId { get; set; }
 
 		/// <summary>

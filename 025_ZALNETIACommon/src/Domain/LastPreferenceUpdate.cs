@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain.Attributes;
 using ZALNETIA.Common.Contracts;

@@ -5,6 +5,7 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain.Interface;
 using ServiceStack.ServiceModel;
 using System;
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Extensions;
 using ServiceStack.DataAnnotations;
 

@@ -1,6 +1,7 @@
 using ZALNETIA.Common.Attributes;
 using ZALNETIA.Common.Contracts;
 using System;
+using System.Runtime.Serialization;
 
 namespace ZALNETIA.Common.Domain
 {

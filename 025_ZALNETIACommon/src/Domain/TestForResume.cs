@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Contracts;
 
 namespace ZALNETIA.Common.Domain

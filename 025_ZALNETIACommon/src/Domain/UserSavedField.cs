@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 using ZALNETIA.Common.Attributes;
 using ZALNETIA.Common.Contracts;
 

@@ -8,7 +8,7 @@ namespace ZALNETIA.Common.Domain
     /// A row of a validation list, scoped by ProjectId and AppCode. ValidationType holds one of the
     /// constants declared below.
     /// </summary>
-    public class Validation : IProjectSpecificDomainEntity, IHasDateCreated, IHasDateUpdated, IHasUpdateUser, IAppCodeSpecificEntity
+    public class Validation : IEntity, IIdentifiableEntity<int>, IProjectSpecificDomainEntity, IHasDateCreated, IHasDateUpdated, IHasUpdateUser, IAppCodeSpecificEntity
     {
         public const string TestCaseStatus = "TestCaseStatus";
 
