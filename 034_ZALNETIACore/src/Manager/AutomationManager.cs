@@ -16,7 +16,7 @@ namespace ZALNETIA.Core.Manager
     /// <summary>
     /// Thin decorator over the base manager with no extra filtering on automations.
     /// </summary>
-    public class AutomationManager : ManagerDecoratorBase<Automation, int>, IAutomationManager
+    public class AutomationManager : ManagerDecoratorBase<Automation, int>, IAutomationManager, ISecuredAutomationManager
     {
         private readonly IAttachmentManager _attachmentManager;
 

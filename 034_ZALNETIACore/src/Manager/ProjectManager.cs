@@ -2,6 +2,7 @@ using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
+using Domain = ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
@@ -97,7 +98,7 @@ namespace ZALNETIA.Core.Manager
             // the Id the entity had before it was saved.
             var project = base.Add(entity);
             //TR Patch, need to add three items to TestCaseStatus TR every time when a new project is created
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "TestCaseStatus",
@@ -107,7 +108,7 @@ namespace ZALNETIA.Core.Manager
             });
             // Each seeded row is its own Add call. Within a list, the rows are inserted in the
             // order written here.
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "TestCaseStatus",
@@ -115,7 +116,7 @@ namespace ZALNETIA.Core.Manager
                 Description = "Closed",
                 SortOrder = 1
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "TestCaseStatus",
@@ -124,7 +125,7 @@ namespace ZALNETIA.Core.Manager
                 SortOrder = 2
             });
             //FS Patch, need to add three items to FunctionalSpecStatus
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "FunctionalSpecStatus",
@@ -132,7 +133,7 @@ namespace ZALNETIA.Core.Manager
                 Description = "Active",
                 SortOrder = 0
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "FunctionalSpecStatus",
@@ -140,7 +141,7 @@ namespace ZALNETIA.Core.Manager
                 Description = "Closed",
                 SortOrder = 1
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "FunctionalSpecStatus",
@@ -149,7 +150,7 @@ namespace ZALNETIA.Core.Manager
                 SortOrder = 2
             });
             //PJ Patch, need to add three items to BugStatus - Active, Resolved, Closed
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugStatus",
@@ -157,7 +158,7 @@ namespace ZALNETIA.Core.Manager
                 Description = "Active - Unresolved bug",
                 SortOrder = 0
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugStatus",
@@ -165,7 +166,7 @@ namespace ZALNETIA.Core.Manager
                 Description = "Resolved - Ready for re-test",
                 SortOrder = 0
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugStatus",
@@ -174,7 +175,7 @@ namespace ZALNETIA.Core.Manager
                 SortOrder = 0
             });
             //PJ Patch, need to add committee vote
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugStatus",
@@ -183,7 +184,7 @@ namespace ZALNETIA.Core.Manager
                 SortOrder = 0
             });
             //PJ Patch, need to add New
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugStatus",
@@ -192,28 +193,28 @@ namespace ZALNETIA.Core.Manager
                 SortOrder = 0
             });
             //PJ Patch, need to add four items to BugSeverity
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugSeverity",
                 Code = "1-Crash",
                 Description = "1 - Crashes System"
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugSeverity",
                 Code = "2-Major Bug",
                 Description = "2 - Major functinality bug"
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugSeverity",
                 Code = "3-Workaround",
                 Description = "3 - Bug with workaround"
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugSeverity",
@@ -221,21 +222,21 @@ namespace ZALNETIA.Core.Manager
                 Description = "4 - Trivial bug or suggestion"
             });
             //PJ Patch, need to add three items to BugPriority
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugPriority",
                 Code = "1-Fix ASAP",
                 Description = "1 - Fix by next release"
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugPriority",
                 Code = "2-Fix Soon",
                 Description = "2 - Fix soon"
             });
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "BugPriority",
@@ -243,150 +244,150 @@ namespace ZALNETIA.Core.Manager
                 Description = "3 - Fix if time permits"
             });
             //PJ Patch, need to add a software version
-            _validationManager.Add(new Validation
+            _validationManager.Add(new Domain.Validation
             {
                 ProjectId = project.Id,
                 ValidationType = "SoftwareVersion",
                 Code = "1.0"
             });
             //PJ Patch, need to add issue type: how found
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Spec Review", Description = "Specification review", SortOrder = 0 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Code Review", Description = "Code review", SortOrder = 1 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test Review", Description = "Test case development and preparation", SortOrder = 2 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-System", Description = "System testing", SortOrder = 3 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-UAT", Description = "User acceptance testing", SortOrder = 4 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-Beta", Description = "Beta testing", SortOrder = 5 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-Ad hoc", Description = "Ad hoc testing", SortOrder = 6 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-Regression", Description = "Regression testing", SortOrder = 7 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-Config", Description = "Configuration testing", SortOrder = 8 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Customer", Description = "Customer reported bug", SortOrder = 9 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Other", Description = "Unknown or unlisted activity", SortOrder = 10 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Spec Review", Description = "Specification review", SortOrder = 0 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Code Review", Description = "Code review", SortOrder = 1 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test Review", Description = "Test case development and preparation", SortOrder = 2 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-System", Description = "System testing", SortOrder = 3 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-UAT", Description = "User acceptance testing", SortOrder = 4 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-Beta", Description = "Beta testing", SortOrder = 5 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-Ad hoc", Description = "Ad hoc testing", SortOrder = 6 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-Regression", Description = "Regression testing", SortOrder = 7 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Test-Config", Description = "Configuration testing", SortOrder = 8 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Customer", Description = "Customer reported bug", SortOrder = 9 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugHowFound", Code = "Other", Description = "Unknown or unlisted activity", SortOrder = 10 });
             //PJ Patch, need to add issue type: type of issue
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Code Defect", Description = "Development or code bug" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Content", Description = "Product content bug" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Doc Bug", Description = "Documentation bug" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Localization", Description = "Localization or translation bug" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Spec Issue", Description = "Specification or program management bug" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Test Issue", Description = "Testing or test case bug" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Work Item", Description = "To-do item or placeholder for unresolved issues" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Code Defect", Description = "Development or code bug" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Content", Description = "Product content bug" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Doc Bug", Description = "Documentation bug" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Localization", Description = "Localization or translation bug" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Spec Issue", Description = "Specification or program management bug" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Test Issue", Description = "Testing or test case bug" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Work Item", Description = "To-do item or placeholder for unresolved issues" });
             // "Other" is the only BugIssue row given an explicit SortOrder; the other rows leave
             // it unset.
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Other", Description = "Unknown or unlisted type of issue", SortOrder = 1 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugIssue", Code = "Other", Description = "Unknown or unlisted type of issue", SortOrder = 1 });
             //PJ Patch, need to add issue type: resolution
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "By Design", Description = "Agrees with design documents" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Duplicate", Description = "Bug is a duplicate of another" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "External", Description = "Resolution depends on resolution of another bug" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Fixed", Description = "Bug was fixed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Not Repro", Description = "Bug was not reproducible" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Postponed", Description = "Bug postponed for a future release" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Will Not Fix", Description = "Bug will not be fixed in this or future release" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "By Design", Description = "Agrees with design documents" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Duplicate", Description = "Bug is a duplicate of another" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "External", Description = "Resolution depends on resolution of another bug" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Fixed", Description = "Bug was fixed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Not Repro", Description = "Bug was not reproducible" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Postponed", Description = "Bug postponed for a future release" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugResolution", Code = "Will Not Fix", Description = "Bug will not be fixed in this or future release" });
             //SS Patch, need to add three items to TaskPriority
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TaskPriority", Code = "1-High", Description = "1-High" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TaskPriority", Code = "2-Medium", Description = "2-Medium" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TaskPriority", Code = "3-Low", Description = "3-Low" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TaskPriority", Code = "1-High", Description = "1-High" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TaskPriority", Code = "2-Medium", Description = "2-Medium" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TaskPriority", Code = "3-Low", Description = "3-Low" });
             //SS Patch, need to add three items to TaskStatus
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TaskStatus", Code = "Active", Description = "Active" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TaskStatus", Code = "Closed", Description = "Closed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TaskStatus", Code = "On Hold", Description = "On Hold" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TaskStatus", Code = "Active", Description = "Active" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TaskStatus", Code = "Closed", Description = "Closed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TaskStatus", Code = "On Hold", Description = "On Hold" });
             //FE Patch, need to add items to FE.FileFormat
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Word" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Excel" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Access" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Powerpoint" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "CAD" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "GIS" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Picture" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Text File" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Rich Text File" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Web Page" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "CSV File" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Word" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Excel" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Access" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Powerpoint" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "CAD" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "GIS" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Picture" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Text File" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Rich Text File" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Web Page" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "CSV File" });
             // "Other" is the only FEFileFormat row with an explicit SortOrder, and its value of 99
             // is larger than any SortOrder set elsewhere in this method.
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Other", SortOrder = 99 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEFileFormat", Code = "Other", SortOrder = 99 });
             //FE Patch, need to add items to FE.Status
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Final" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Draft" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Preliminary" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Notes" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Urgent" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Final" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Draft" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Preliminary" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Notes" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "FEStatus", Code = "Urgent" });
             //PJ Patch, need to add origin types
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Requirements" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Design" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Coding" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Documentation" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Test Case" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "3rd Party SW" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Requirements" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Design" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Coding" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Documentation" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "Test Case" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugOrigin", Code = "3rd Party SW" });
             //PJ Patch, need to add bug types
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugType", Code = "Defect" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugType", Code = "Enhancement" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "BugType", Code = "Documentation" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugType", Code = "Defect" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugType", Code = "Enhancement" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "BugType", Code = "Documentation" });
             //PM Patch, need to add items to Contact type and status
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ContactStatus", Code = "Active" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ContactStatus", Code = "Closed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ContactType", Code = "Client" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ContactType", Code = "Sales Lead" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ContactType", Code = "Vendor" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ContactStatus", Code = "Active" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ContactStatus", Code = "Closed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ContactType", Code = "Client" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ContactType", Code = "Sales Lead" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ContactType", Code = "Vendor" });
             //PP Patch, need to add choice lists for tasks priorities and status
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ProjectPlanTaskPriority", Code = "1-High", Description = "1-High" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ProjectPlanTaskPriority", Code = "2-Medium", Description = "2-Medium" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ProjectPlanTaskPriority", Code = "3-Low", Description = "3-Low" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ProjectPlanTaskPriority", Code = "1-High", Description = "1-High" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ProjectPlanTaskPriority", Code = "2-Medium", Description = "2-Medium" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ProjectPlanTaskPriority", Code = "3-Low", Description = "3-Low" });
             //PP Patch, need to add choice lists for a project plan statuses
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ProjPlanStatus", Code = "Active", Description = "Project Plan is currently in progress" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ProjPlanStatus", Code = "Closed", Description = "Project Plan has been totally finished" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ProjPlanStatus", Code = "On Hold", Description = "Project Plan has been put on hold for a while" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ProjPlanStatus", Code = "Active", Description = "Project Plan is currently in progress" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ProjPlanStatus", Code = "Closed", Description = "Project Plan has been totally finished" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ProjPlanStatus", Code = "On Hold", Description = "Project Plan has been put on hold for a while" });
             //built in default choice lists for Test Sets
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetPriority", Code = "1-High", Description = "1-High" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetPriority", Code = "2-Medium", Description = "2-Medium" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetPriority", Code = "3-Low", Description = "3-Low" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetPriority", Code = "1-High", Description = "1-High" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetPriority", Code = "2-Medium", Description = "2-Medium" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetPriority", Code = "3-Low", Description = "3-Low" });
             // Test set statuses get SortOrder values from 0 to 5 in the order listed.
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "New", Description = "New", SortOrder=0 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "In Design", Description = "In Design",SortOrder=1 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "Awaiting Approval", Description = "Awaiting Approval",SortOrder=2 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "Approved", Description = "Approved",SortOrder=3 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "Rejected", Description = "Rejected",SortOrder=4 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "Outdated", Description = "Outdated",SortOrder=5 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "New", Description = "New", SortOrder=0 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "In Design", Description = "In Design",SortOrder=1 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "Awaiting Approval", Description = "Awaiting Approval",SortOrder=2 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "Approved", Description = "Approved",SortOrder=3 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "Rejected", Description = "Rejected",SortOrder=4 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetStatus", Code = "Outdated", Description = "Outdated",SortOrder=5 });
             //built-in default choice lists for Test Cases
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestPriority", Code = "1-High", Description = "1-High" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestPriority", Code = "2-Medium", Description = "2-Medium" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestPriority", Code = "3-Low", Description = "3-Low" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "New", Description = "New", SortOrder = 0 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "In Design", Description = "In Design", SortOrder = 0 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "Awaiting Approval", Description = "Awaiting Approval", SortOrder = 0 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "Approved", Description = "Approved", SortOrder = 0 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "Rejected", Description = "Rejected", SortOrder = 0 });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "Outdated", Description = "Outdated", SortOrder = 0 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestPriority", Code = "1-High", Description = "1-High" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestPriority", Code = "2-Medium", Description = "2-Medium" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestPriority", Code = "3-Low", Description = "3-Low" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "New", Description = "New", SortOrder = 0 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "In Design", Description = "In Design", SortOrder = 0 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "Awaiting Approval", Description = "Awaiting Approval", SortOrder = 0 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "Approved", Description = "Approved", SortOrder = 0 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "Rejected", Description = "Rejected", SortOrder = 0 });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestStatus", Code = "Outdated", Description = "Outdated", SortOrder = 0 });
             //built-in default choice lists for test types
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestTestType", Code = "Negative", Description = "Negative" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestTestType", Code = "Positive", Description = "Positive" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestTestType", Code = "Regression", Description = "Regression" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestTestType", Code = "Smoke Test", Description = "Smoke Test" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestTestType", Code = "Negative", Description = "Negative" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestTestType", Code = "Positive", Description = "Positive" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestTestType", Code = "Regression", Description = "Regression" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestTestType", Code = "Smoke Test", Description = "Smoke Test" });
             //built-in default choice lists for test execution types
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestExecutionType", Code = "Manual", Description = "Manual" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestExecutionType", Code = "Manual", Description = "Manual" });
             // Test sets keep an execution-type list that is separate from the test one, so both
             // are seeded with the same "Manual" entry.
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestSetExecutionType", Code = "Manual", Description = "Manual" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestSetExecutionType", Code = "Manual", Description = "Manual" });
             //built-in default choice lists for release status
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ReleaseStatus", Code = "Awaiting Start", Description = "Awaiting Start"});
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ReleaseStatus", Code = "In Progress", Description = "In Progress"});
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ReleaseStatus", Code = "Closed (Completed)", Description = "Closed (Completed)"});
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "ReleaseStatus", Code = "Closed (Cancelled)", Description = "Closed (Cancelled)"});
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ReleaseStatus", Code = "Awaiting Start", Description = "Awaiting Start"});
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ReleaseStatus", Code = "In Progress", Description = "In Progress"});
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ReleaseStatus", Code = "Closed (Completed)", Description = "Closed (Completed)"});
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "ReleaseStatus", Code = "Closed (Cancelled)", Description = "Closed (Cancelled)"});
             //built in default statuses for test runs
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "Passed", Description = "Passed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "Failed", Description = "Failed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "Awaiting Run", Description = "Awaiting Run" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "In Progress", Description = "In Progress" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "Incomplete", Description = "Incomplete" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "Passed", Description = "Passed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "Failed", Description = "Failed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "Awaiting Run", Description = "Awaiting Run" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "In Progress", Description = "In Progress" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunStatus", Code = "Incomplete", Description = "Incomplete" });
             //built in default statuses for test run items
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Passed", Description = "Passed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Failed", Description = "Failed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Awaiting Run", Description = "Awaiting Run" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Blocked", Description = "Blocked" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Skipped", Description = "Skipped" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Passed", Description = "Passed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Failed", Description = "Failed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Awaiting Run", Description = "Awaiting Run" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Blocked", Description = "Blocked" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunItemStatus", Code = "Skipped", Description = "Skipped" });
             //built in default statuses for test run results
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunResultStatus", Code = "Passed", Description = "Passed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunResultStatus", Code = "Failed", Description = "Failed" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunResultStatus", Code = "Awaiting Run", Description = "Awaiting Run" });
-            _validationManager.Add(new Validation { ProjectId = project.Id, ValidationType = "TestRunResultStatus", Code = "Blocked", Description = "Blocked" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunResultStatus", Code = "Passed", Description = "Passed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunResultStatus", Code = "Failed", Description = "Failed" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunResultStatus", Code = "Awaiting Run", Description = "Awaiting Run" });
+            _validationManager.Add(new Domain.Validation { ProjectId = project.Id, ValidationType = "TestRunResultStatus", Code = "Blocked", Description = "Blocked" });
             return project;
         }
 

@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Manager
     /// Decorates a base manager for test hosts, defaulting the department on add and filling in run
     /// counts on every read.
     /// </summary>
-    public class TestHostManager : ManagerDecoratorBase<TestHost, int>, ITestHostManager
+    public class TestHostManager : ManagerDecoratorBase<TestHost, int>, ITestHostManager, IAutomationTestHostManager
     {
         private readonly ILorbevelRequestContext _lorbevelRequestContext;
         private readonly ITestHostRepository _testHostRepository;

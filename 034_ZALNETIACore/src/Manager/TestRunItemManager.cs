@@ -12,6 +12,7 @@ using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
+using ZALNETIA.Core.Contracts.Manager.AutomationBridge;
 using ZALNETIA.Core.Contracts.Repository;
 using ServiceStack.Text;
 
@@ -21,14 +22,14 @@ namespace ZALNETIA.Core.Manager
     /// Implements <see cref="ITestRunItemManager" />
     /// </summary>
     [UsedImplicitly]
-    public class TestRunItemManager : ManagerDecoratorBase<TestRunItem, int>, ITestRunItemManager
+    public class TestRunItemManager : ManagerDecoratorBase<TestRunItem, int>, ITestRunItemManager, IAutomationTestRunItemManager
     {
         private readonly ITestRunResultManager _testRunResultManager;
         private readonly IAutomationManager _automationManager;
         private readonly ITestRunItemsRepository _testRunItemsRepository;
         private readonly ISecurityProvider _securityProvider;
         private readonly ISortingParamsFactory _sortingParamsFactory;
-        private readonly IZalnetiaRepositoryCache _repositoryCache;
+        private readonly IQacRepositoryCache _repositoryCache;
         private readonly ILorbevelRequestContext _requestContext;
         private readonly INotificationSender _notificationSender;
         private readonly INotificationSendContext _notificationSendContext;
@@ -46,7 +47,7 @@ namespace ZALNETIA.Core.Manager
         /// <param name="requestContext">The request context.</param>
         /// <param name="notificationSender">Used to send notification to other users.</param>
         /// <param name="notificationSendContext">Sends notifications to clients.</param>
-        public TestRunItemManager([NotNull] IManagerContract<TestRunItem, int> baseManager, ITestRunResultManager testRunResultManager, IAutomationManager automationManager, ITestRunItemsRepository testRunItemsRepository, ISecurityProvider securityProvider, ISortingParamsFactory sortingParamsFactory, IZalnetiaRepositoryCache repositoryCache, ILorbevelRequestContext requestContext, INotificationSender notificationSender, INotificationSendContext notificationSendContext)
+        public TestRunItemManager([NotNull] IManagerContract<TestRunItem, int> baseManager, ITestRunResultManager testRunResultManager, IAutomationManager automationManager, ITestRunItemsRepository testRunItemsRepository, ISecurityProvider securityProvider, ISortingParamsFactory sortingParamsFactory, IQacRepositoryCache repositoryCache, ILorbevelRequestContext requestContext, INotificationSender notificationSender, INotificationSendContext notificationSendContext)
             : base(baseManager)
         {
             _testRunResultManager = testRunResultManager;

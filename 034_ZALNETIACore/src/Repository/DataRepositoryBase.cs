@@ -7,10 +7,8 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity.DbModels;
-using ZALNETIA.Core.Repository.ServiceStackOrmLite;
 using ServiceStack.OrmLite.SqlServer;
 using System.Data.SqlClient;
-using ZALNETIA.Common.Contracts.Repository.Models;
 using ServiceStack.OrmLite;
 using ServiceStack.OrmLite.SqlServer.Converters;
 using AutoMapper.QueryableExtensions;
@@ -26,7 +24,7 @@ namespace ZALNETIA.Core.Repository
         where TId : IEquatable<TId>
     {
         protected DataRepositoryBase(
-                        IConnectionProvider connectionProvider, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+                        IConnectionProvider connectionProvider, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
         }
@@ -41,7 +39,7 @@ namespace ZALNETIA.Core.Repository
         where TId : IEquatable<TId>
     {
         protected DataRepositoryBase(
-                    IConnectionProvider connectionProvider, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+                    IConnectionProvider connectionProvider, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
         }

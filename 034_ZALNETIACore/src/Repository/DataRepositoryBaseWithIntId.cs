@@ -15,7 +15,7 @@ namespace ZALNETIA.Core.Repository
     public abstract class DataRepositoryBaseWithIntId<TEntity> : DataRepositoryBaseWithIntId<TEntity, TEntity>
         where TEntity : class, IIdentifiableEntity<int>, new()
     {
-        protected DataRepositoryBaseWithIntId(IConnectionProvider connectionProvider, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+        protected DataRepositoryBaseWithIntId(IConnectionProvider connectionProvider, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
         }
@@ -31,14 +31,14 @@ namespace ZALNETIA.Core.Repository
         /// for Remove and Get.
         /// </summary>
         private readonly IConnectionProvider _connectionProvider;
-        private readonly IZalnetiaRepositoryCache _zalnetiaRepositoryCache;
+        private readonly IQacRepositoryCache _zalnetiaRepositoryCache;
         /// <summary>
         /// One stopwatch per repository instance, restarted on every call, so overlapping Remove
         /// calls on a shared instance would overwrite each other's timing.
         /// </summary>
         private readonly System.Diagnostics.Stopwatch _sw;
 
-        protected DataRepositoryBaseWithIntId(IConnectionProvider connectionProvider, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+        protected DataRepositoryBaseWithIntId(IConnectionProvider connectionProvider, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;
@@ -118,10 +118,10 @@ namespace ZALNETIA.Core.Repository
         /// form adds the truncated view type to the base.
         /// </summary>
         private readonly IConnectionProvider _connectionProvider;
-        private readonly IZalnetiaRepositoryCache _zalnetiaRepositoryCache;
+        private readonly IQacRepositoryCache _zalnetiaRepositoryCache;
         private readonly System.Diagnostics.Stopwatch _sw;
 
-        protected DataRepositoryBaseWithIntId(IConnectionProvider connectionProvider, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+        protected DataRepositoryBaseWithIntId(IConnectionProvider connectionProvider, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;

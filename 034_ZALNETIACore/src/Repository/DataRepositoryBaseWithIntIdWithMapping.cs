@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Repository
         public DataRepositoryBaseWithIntIdWithMapping(
             IConnectionProvider connectionProvider, 
             IDomainMapper mapper, 
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache
+            IQacRepositoryCache zalnetiaRepositoryCache
             ) : base(connectionProvider, mapper, zalnetiaRepositoryCache) { }
 
 
@@ -49,7 +49,7 @@ namespace ZALNETIA.Core.Repository
 
         public DataRepositoryBaseWithIntIdWithMapping(
             IConnectionProvider connectionProvider, IDomainMapper mapper, 
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
             _mapper = mapper;

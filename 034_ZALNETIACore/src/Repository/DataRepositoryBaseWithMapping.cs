@@ -18,7 +18,7 @@ namespace ZALNETIA.Core.Repository
         where TInternalEntity : class, IDbEntity, IIdentifiableEntity<TId>, new()
         where TId : IEquatable<TId>
     {
-        public DataRepositoryBaseWithMapping(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+        public DataRepositoryBaseWithMapping(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
@@ -62,7 +62,7 @@ namespace ZALNETIA.Core.Repository
         /// </summary>
         private readonly IDomainMapper _mapper;
         #region Constructors
-        public DataRepositoryBaseWithMapping(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+        public DataRepositoryBaseWithMapping(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
             _mapper = mapper;
@@ -310,7 +310,7 @@ namespace ZALNETIA.Core.Repository
         where TOutEntity : class, IEntity, IIdentifiableEntity<int>, new()
         where TInternalEntity : class, IDbEntity, IIdentifiableEntity<int>, new()
     {
-        public DataRepositoryBaseWithIntIdWithMapping(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+        public DataRepositoryBaseWithIntIdWithMapping(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }

@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Repository
     public abstract class DataRepositoryBaseWithStringId<TEntity> : DataRepositoryBaseWithStringId<TEntity, TEntity>
         where TEntity : class, IIdentifiableEntity<string>, new()
     {
-        protected DataRepositoryBaseWithStringId(IConnectionProvider connectionProvider, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+        protected DataRepositoryBaseWithStringId(IConnectionProvider connectionProvider, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
         }
@@ -29,10 +29,10 @@ namespace ZALNETIA.Core.Repository
         /// Kept alongside the base class's own references so Remove and Get can use them directly.
         /// </summary>
         private readonly IConnectionProvider _connectionProvider;
-        private readonly IZalnetiaRepositoryCache _zalnetiaRepositoryCache;
+        private readonly IQacRepositoryCache _zalnetiaRepositoryCache;
         private readonly System.Diagnostics.Stopwatch _sw;
 
-        protected DataRepositoryBaseWithStringId(IConnectionProvider connectionProvider, IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+        protected DataRepositoryBaseWithStringId(IConnectionProvider connectionProvider, IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;

@@ -28,7 +28,7 @@ namespace ZALNETIA.Core.Repository
         public DataRepositoryBaseWithStringIdWithMapping(
             IConnectionProvider connectionProvider, 
             IDomainMapper mapper, 
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
             _mapper = mapper;
@@ -188,7 +188,7 @@ namespace ZALNETIA.Core.Repository
         public DataRepositoryBaseWithStringIdWithMapping(
             IConnectionProvider connectionProvider, 
             IDomainMapper mapper, 
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache)
             : base(connectionProvider, zalnetiaRepositoryCache)
         {
             _mapper = mapper;

@@ -55,7 +55,35 @@ namespace ZALNETIA.Core.Contracts.Business
         String,
         Date,
         DateWithTime,
-        InternationalDate
+        InternationalDate,
+
+        /// <summary>
+        /// Names used by the expression parser. Each one is an alias with the same value as the
+        /// member above that it stands for, so no stored or compared number changes.
+        /// </summary>
+        Equal = Equals,
+        NotEqual = NotEquals,
+        GreaterThan = Greater,
+        LessThan = Lower,
+        GreaterThanOrEqual = GreaterEquals,
+        LessThanOrEqual = LowerEquals,
+        Contains = Like,
+        NotContains = NotLike,
+        OpenParenthesis = LeftBracket,
+        CloseParenthesis = RightBracket,
+        ArrayOpen = StartArray,
+        ArrayClose = EndArray,
+        ArrayComma = Comma,
+        FieldName = Identifier,
+        Decimal = Number,
+        TypedText = String,
+        DateTime = DateWithTime,
+
+        /// <summary>
+        /// A quoted date literal in a free form, which the parser reads with the current culture.
+        /// Added last so the values above keep their numbers.
+        /// </summary>
+        Value = InternationalDate + 1
     }
 
 

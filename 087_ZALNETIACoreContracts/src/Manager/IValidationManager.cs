@@ -8,9 +8,9 @@ namespace ZALNETIA.Core.Contracts.Manager
     /// Validation manager covering lookups, choice lists, field values, and functional area
     /// assignees for a project.
     /// </summary>
-    public interface IValidationManager : IManagerContract<Validation, int>
+    public interface IValidationManager : IManagerContract<Common.Domain.Validation, int>
     {
-        IEnumerable<Validation> GetTimeZoneValidations();
+        IEnumerable<Common.Domain.Validation> GetTimeZoneValidations();
         /// <summary>
         /// Values are looked up by project, entity code and field name, so the same field name can
         /// carry different lists on different entities.
@@ -71,19 +71,19 @@ namespace ZALNETIA.Core.Contracts.Manager
         /// Fetches choice lists for several lookups at once, by name.
         /// </summary>
         IEnumerable<ChoiceList> GetValuesByLookupNames(int projId, string[] lookupNames);
-        IEnumerable<Validation> GetEntitiesScreens(int projId, int deptId);
+        IEnumerable<Common.Domain.Validation> GetEntitiesScreens(int projId, int deptId);
         /// <summary>
         /// Lists the fields on a form that can act as the source of a field-based choice.
         /// </summary>
         IEnumerable<FieldForBasedChoice> SpGetFieldsListForBasedChoice(int projId, string formName);
-        IEnumerable<Validation> GetListBehaviors();
-        IEnumerable<Validation> GetListDataSeparatedBy();
+        IEnumerable<Common.Domain.Validation> GetListBehaviors();
+        IEnumerable<Common.Domain.Validation> GetListDataSeparatedBy();
         string GetStatusCodeValidationCodeForList(int projectId, string listTypeCode);
         IEnumerable<FunctionalAreaAssignee> GetFunctionalAreaAssignees(int projectId);
         /// <summary>
         /// Saves the assignee list and returns the stored result.
         /// </summary>
         IEnumerable<FunctionalAreaAssignee> UpdateFunctionalAreaAssignees(int projectId, int updateUserId, List<FunctionalAreaAssignee> functionalAreas);
-        IEnumerable<Validation> SpGetLookUpsByEntity(string appCode, int projectId, string entityCode);
+        IEnumerable<Common.Domain.Validation> SpGetLookUpsByEntity(string appCode, int projectId, string entityCode);
     }
 }

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using ralbeRio.Service.Entity.Common;
 using ServiceStack.ServiceHost;
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ZALNETIA.Common.Enums;
 
 #endregion
 

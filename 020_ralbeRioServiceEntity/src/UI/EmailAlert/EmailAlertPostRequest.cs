@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.EmailAlert
     /// </summary>
     [DataContract]
     [Api("Email alert service")]
-    [EntityCodeSpecificRequest(EntityCode.Alert)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Alert)]
     [Route("/ui/projects/{ProjectId}/emailalerts", "POST")]
     public class EmailAlertPostRequest : IRequestPost, IReturn<EmailAlertResponseSingle>, ISequentialDto, IRelatedTo<Alert>
     {

@@ -2,7 +2,6 @@ using ralbeRio.Service.Entity.Common.Attributes;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using System.Runtime.Serialization;
 using ServiceStack.ServiceHost;
-using ralbeRio.Service.Entity.Common.Dtos;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
 

@@ -3,7 +3,6 @@ using ralbeRio.Service.Entity.Common.Attributes;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ServiceStack.ServiceHost;
 using System.Runtime.Serialization;
-using ralbeRio.Service.Entity.Common.Dtos;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
 

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Release
     [DataContract]
     [Api(Description = "Release service")]
     [Route("/ui/projects/{ProjectId}/releases/comboelementsforlinking", "GET")]
-    [EntityCodeSpecificRequest(Constants.EntityCode.Release)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
     public class ReleaseComboElementsForLinkingGetRequest : IRequestComboForLinking, IRequestDto, IProjectSpecificDto, IFolderIdDto, IReturn<ElementsForLinkingResponseCollection>,
         IRelatedTo<ZALNETIA.Common.Domain.Release>
     {

@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.Release
         Notes =
             "The project with the specified ID must exist. " +
             "The authenticating user must have the Read privilege for Releases.")]
-    [EntityCodeSpecificRequest(Constants.EntityCode.Release)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
     public class ReleaseComboboxGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Release
     [Api(Description = "Release service")]
     [Route("/ui/projects/{ProjectId}/releases/{Id}", "DELETE", Summary = "Delete release",
         Notes = "*release service notes*")]
-    [EntityCodeSpecificRequest(Constants.EntityCode.Release)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
     public class ReleaseDeleteRequest : IRequestDelete<int>, IRelatedTo<ZALNETIA.Common.Domain.Release>, ISequentialDto
     {
         /// <summary>

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Release
     [Api(Description = "Release service")]
     [Route("/ui/projects/{ProjectId}/releases/getall/all", "POST", Summary = "Get list of all releases",
         Notes = "*release service notes*")]
-    [EntityCodeSpecificRequest(Constants.EntityCode.Release)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
     public class ReleaseDragAll : IProjectSpecificDto, IRequestAll, IRequestDto, IReturn<ResponseReleasesCollection>, IFilterDto, IFilterIdDto,
         IFolderIdDto,
         ISearchDto, ISortingDto, IGroupingDto, IReleaseDto, IReleaseIdDto, IShowInactiveDto, IOutputFormatDto,

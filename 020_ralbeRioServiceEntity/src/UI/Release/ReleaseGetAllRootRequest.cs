@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Release
     [Api(Description = "Release service")]
     [Route("/ui/projects/{ProjectId}/releases", "GET", Summary = "Get list of all root releases",
         Notes = "*release service notes*")]
-    [EntityCodeSpecificRequest(Constants.EntityCode.Release)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
     public class ReleaseGetAllRootRequest : IProjectSpecificDto, IRequestAll, IRequestDto, IReturn<ResponseReleasesCollection>, IFilterDto, IFilterIdDto,
         IFolderIdDto,
         ISearchDto, ISortingDto, IGroupingDto, IReleaseDto, IReleaseIdDto, IShowInactiveDto, IOutputFormatDto,

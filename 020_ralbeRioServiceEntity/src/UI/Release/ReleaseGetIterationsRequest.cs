@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Release
     [Api(Description = "Release service")]
     [Route("/ui/projects/{ProjectId}/releases/{Id}/iterations", "GET",
         Summary = "Get release iterations", Notes = "*release service notes*")]
-    [EntityCodeSpecificRequest(Constants.EntityCode.Release)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
     public class ReleaseGetIterationsRequest : IRequestById<int>, IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ComboboxResponse>,
         IRelatedTo<ZALNETIA.Common.Domain.Release>
     {

@@ -970,7 +970,7 @@ namespace ralbeRio.Service.Entity.UI.Release
         /// Collections of custom field values. Use it instead of explicit Custom* properties
         /// </summary>
         [DataMember(Name = "CustomFields")]
-        public List<CustomField> CustomFields { get; set; }
+        public List<ralbeRio.Service.Entity.Common.CustomField> CustomFields { get; set; }
 
         /// <summary>
         /// Collections of custom field values (ordered sequentially). Use it instead of explicit Custom* properties

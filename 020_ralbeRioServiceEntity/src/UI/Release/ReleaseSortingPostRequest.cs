@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Release
     [Api(Description = "Release service")]
     [Route("/ui/projects/{ProjectId}/releases/sorting", "POST", Summary = "Save sorting for releases",
         Notes = "*release service notes*")]
-    [EntityCodeSpecificRequest(Constants.EntityCode.Release)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
     public class ReleaseSortingPostRequest : IProjectSpecificDto, IRequestDto, IReturn<ResponseReleasesCollection>, ISortingDto,
         IRelatedTo<ZALNETIA.Common.Domain.Release>
     {

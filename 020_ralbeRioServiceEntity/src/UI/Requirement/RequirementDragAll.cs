@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using QAC.Business.Logic.Core.Interfaces.Requests;
 using ralbeRio.Service.Entity.Common.Attributes;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;

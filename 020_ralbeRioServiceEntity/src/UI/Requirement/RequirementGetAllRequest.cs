@@ -11,7 +11,6 @@ using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ServiceStack.ServiceHost;
 using System.Xml.Serialization;
-using ProtoBuf;
 
 #endregion
 

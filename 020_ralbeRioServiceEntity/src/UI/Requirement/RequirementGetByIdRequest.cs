@@ -7,7 +7,6 @@ using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
 using ralbeRio.Service.Entity.Common.Attributes;
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ProtoBuf;
 using ServiceStack.ServiceHost;
 using System.ComponentModel;
 #endregion

@@ -4,7 +4,6 @@ namespace ralbeRio.Service.Entity.UI.Task
     using System.Runtime.Serialization;
     using Common;
     using Common.Attributes;
-    using Common.Dto;
     using Common.Interfaces;
     using ZALNETIA.Common.Constants;
     using ZALNETIA.Common.Domain;

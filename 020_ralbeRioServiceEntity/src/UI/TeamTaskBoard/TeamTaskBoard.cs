@@ -6,7 +6,6 @@ namespace ralbeRio.Service.Entity.UI.TeamTaskBoard
     using System.Runtime.Serialization;
     using Common;
     using Common.Attributes;
-    using Common.Dto;
     using Common.Interfaces;
     using ServiceStack.ServiceHost;
 

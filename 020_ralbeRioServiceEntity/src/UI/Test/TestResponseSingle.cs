@@ -262,7 +262,7 @@ namespace ralbeRio.Service.Entity.UI.Test
         /// it.
         /// </summary>
         [DataMember(Name="TestStep")]
-        public List<TestStep> TestStep { get; set; }
+        public List<ZALNETIA.Common.Domain.TestStep> TestStep { get; set; }
 
         /// <summary>
         /// Nullable so a test without a default host sends null. DefaultHostName is filled

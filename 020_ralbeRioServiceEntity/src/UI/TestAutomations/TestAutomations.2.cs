@@ -5,7 +5,6 @@ namespace ralbeRio.Service.Entity.UI.TestAutomations
     using System.Runtime.Serialization;
     using Common;
     using Common.Attributes;
-    using Common.Dto;
     using Common.Interfaces;
     using ZALNETIA.Common.Constants;
     using ZALNETIA.Common.Domain.Interface;

@@ -2,7 +2,6 @@ using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Classes;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ServiceStack.ServiceHost;
 using System;

@@ -1,6 +1,5 @@
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Dtos;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;

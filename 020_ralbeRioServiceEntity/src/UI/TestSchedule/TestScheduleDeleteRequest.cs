@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.DataTypes;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Constants;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Domain.Filter;
 
 namespace ZALNETIA.Core.Repository.Mapping
 {

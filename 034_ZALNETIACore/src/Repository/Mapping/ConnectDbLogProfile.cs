@@ -1,6 +1,5 @@
 using AutoMapper;
 using ZALNETIA.Common.Domain.Connector;
-using ZALNETIA.Common.Domain.Log;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 
 namespace ZALNETIA.Core.Repository.Mapping

@@ -1,7 +1,6 @@
 using AutoMapper;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Connector;
-using ZALNETIA.Common.Domain.Log;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 using ZALNETIA.Common.Domain.Connector.Constants;
 

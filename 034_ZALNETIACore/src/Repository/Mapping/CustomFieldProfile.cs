@@ -1,6 +1,5 @@
 using AutoMapper;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Extension;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 
 namespace ZALNETIA.Core.Repository.Mapping

@@ -2,8 +2,6 @@ using System.Linq.Expressions;
 using AutoMapper;
 using Newtonsoft.Json;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Local;
-using ZALNETIA.Common.Local.EntityParsers;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 
 namespace ZALNETIA.Core.Repository.Mapping

@@ -1,7 +1,6 @@
 using System;
 using AutoMapper;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Core.Common.MappingResolvers;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 using ViewEscalationRuleAction = ZALNETIA.Core.Repository.Entity.DbModels.ViewEscalationRuleAction;
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 using AutoMapper;
+using ServiceStack.Text;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.TestParams;
 using ZALNETIA.Common.Extensions;

@@ -8,7 +8,7 @@ namespace ZALNETIA.Core.Repository.Mapping
     /// converting the stop-on-fail flag between bool and "Y"/"N" and the called-test id between 0
     /// and null.
     /// </summary>
-    public class TestStepProfile : Profile
+    public partial class TestStepProfile : Profile
     {
         /// <summary> Create mappings between entity types and a business object </summary>
         public TestStepProfile()

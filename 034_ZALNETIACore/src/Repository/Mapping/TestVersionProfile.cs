@@ -1,5 +1,6 @@
 using System.Linq;
 using AutoMapper;
+using ServiceStack.Text;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.TestParams;

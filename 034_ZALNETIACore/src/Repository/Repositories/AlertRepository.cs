@@ -3,8 +3,6 @@ using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.StoredProcedures;
 using ServiceStack.OrmLite;
 using System.Data;
-using ZALNETIA.Common.Resources;
-using ZALNETIA.Core.Contracts.Common;
 using ZALNETIA.Core.Repository.Entity;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 using ZALNETIA.Core.Contracts.Caching;

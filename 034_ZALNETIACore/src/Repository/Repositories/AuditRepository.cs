@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using ZALNETIA.Common.Contracts;
 using pgrac = ZALNETIA.Common.Domain;
-using AlmeVia.OrmLite;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 using ServiceStack.OrmLite;

@@ -2,7 +2,6 @@ using System;
 using ZALNETIA.Common.Domain.Connector;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity.DbModels;
-using AlmeVia.OrmLite;
 using ZALNETIA.Core.Contracts.Caching;
 using System.Data;
 using ZALNETIA.Core.Repository.StoredProcedures;

@@ -7,7 +7,7 @@ namespace ZALNETIA.Core.Repository.Repositories
 {
     public class ContactRepository : DataRepositoryBaseWithMapping<Contact, ViewContact, TableContact, int>, IContactRepository
     {
-        public ContactRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public ContactRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Repository.Repositories
     {
         private readonly IDomainMapper _mapper;
         private readonly IConnectionProvider _connectionProvider;
-        public CrViewItemRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) :base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public CrViewItemRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) :base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
             _mapper = mapper;
             _connectionProvider = connectionProvider;

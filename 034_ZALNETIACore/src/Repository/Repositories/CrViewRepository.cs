@@ -7,7 +7,7 @@ namespace ZALNETIA.Core.Repository.Repositories
 {
     public class CrViewRepository : DataRepositoryBaseWithMapping<CrView, TableCrView, int>, ICrViewRepository
     {
-        public CrViewRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public CrViewRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

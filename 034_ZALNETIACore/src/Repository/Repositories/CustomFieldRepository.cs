@@ -13,7 +13,7 @@ namespace ZALNETIA.Core.Repository.Repositories
     {
         private readonly IConnectionProvider _connectionProvider;
         private readonly IDomainMapper _mapper;
-        public CustomFieldRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public CustomFieldRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;
             _mapper = mapper;

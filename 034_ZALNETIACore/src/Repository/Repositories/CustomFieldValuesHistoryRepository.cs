@@ -8,7 +8,7 @@ namespace ZALNETIA.Core.Repository.Repositories
 {
     public class CustomFieldValuesHistoryRepository : DataRepositoryBaseWithMapping<CustomFieldValuesHistory, TableCustomFieldValuesHistory, Guid>, ICustomFieldValuesHistoryRepository
     {
-        public CustomFieldValuesHistoryRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public CustomFieldValuesHistoryRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

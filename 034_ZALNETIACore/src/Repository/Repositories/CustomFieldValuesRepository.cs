@@ -8,7 +8,7 @@ namespace ZALNETIA.Core.Repository.Repositories
 {
     public class CustomFieldValuesRepository : DataRepositoryBaseWithIntIdWithMapping<CustomFieldValues, TableCustomFieldValue, TableCustomFieldValue>, ICustomFieldValuesRepository
     {
-        public CustomFieldValuesRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) :base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public CustomFieldValuesRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) :base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

@@ -7,7 +7,7 @@ namespace ZALNETIA.Core.Repository.Repositories
 {
     public class DashboardPageItemRepository : DataRepositoryBaseWithMapping<DashboardPageItem, TableDashboardPageItem, int>, IDashboardPageItemRepository
     {
-        public DashboardPageItemRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public DashboardPageItemRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

@@ -1,6 +1,5 @@
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Common.Exceptions;
-using ZALNETIA.Core.Common;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity;

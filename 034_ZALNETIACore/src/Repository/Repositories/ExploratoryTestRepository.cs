@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Repository.Repositories
             IConnectionProvider connectionProvider,
             IDomainMapper mapper,
             IExploratoryTestStepRepository exploratoryTestStepRepository,
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;
             _exploratoryTestStepRepository = exploratoryTestStepRepository;

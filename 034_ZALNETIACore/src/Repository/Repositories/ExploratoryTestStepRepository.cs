@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Repository.Repositories
     public class ExploratoryTestStepRepository : DataRepositoryBaseWithMapping<ExploratoryTestStep, ViewExploratoryTestStep, TableExploratoryTestStep, int>, IExploratoryTestStepRepository
     {
         public ExploratoryTestStepRepository(IConnectionProvider connectionProvider, IDomainMapper mapper,
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

@@ -6,7 +6,6 @@ using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity.DbModels;
-using ZALNETIA.Core.Repository.Repositories.Extensions;
 
 namespace ZALNETIA.Core.Repository.Repositories
 {

@@ -7,7 +7,6 @@ using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity.DbModels;
-using ZALNETIA.Core.Repository.Repositories.Extensions;
 
 namespace ZALNETIA.Core.Repository.Repositories
 {

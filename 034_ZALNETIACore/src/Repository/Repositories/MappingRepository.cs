@@ -1,7 +1,6 @@
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Common.Domain.Connector;
 using ZALNETIA.Core.Repository.Entity.DbModels;
-using ZALNETIA.Core.Repository.Repositories.Extensions;
 using ServiceStack.OrmLite;
 using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Common.Extensions;

@@ -8,7 +8,6 @@ using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity.DbModels;
-using ZALNETIA.Core.Repository.Repositories.Extensions;
 using ZALNETIA.Core.Repository.StoredProcedures;
 using ServiceStack.OrmLite;
 using ZALNETIA.Core.Contracts.Caching;

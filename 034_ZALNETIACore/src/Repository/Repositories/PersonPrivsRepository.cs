@@ -28,7 +28,7 @@ namespace ZALNETIA.Core.Repository.Repositories
         public PersonPrivsRepository(IConnectionProvider connectionProvider,
             IDomainMapper mapper,
             IGlobalSettingsProvider globalSettingsProvider,
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache,
+            IQacRepositoryCache zalnetiaRepositoryCache,
             IProjectRepository projectRepository,
             IDeptAppRepository deptAppRepository) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {

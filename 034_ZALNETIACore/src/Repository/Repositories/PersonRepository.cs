@@ -26,7 +26,7 @@ namespace ZALNETIA.Core.Repository.Repositories
         /// </summary>
         private const int RETURN_NOTHING = 0;
 
-        public PersonRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IHasRelationWith<Dept> deptRelation, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public PersonRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IHasRelationWith<Dept> deptRelation, IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;
             _mapper = mapper;

@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Repository.Repositories
         public TestCaseRepository(
             IConnectionProvider connectionProvider,
             IDomainMapper mapper,
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

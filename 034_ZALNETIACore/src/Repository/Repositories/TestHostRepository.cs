@@ -16,7 +16,7 @@ namespace ZALNETIA.Core.Repository.Repositories
         public TestHostRepository(
             IConnectionProvider connectionProvider,
             IDomainMapper mapper,
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;
         }

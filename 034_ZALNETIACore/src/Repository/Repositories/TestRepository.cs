@@ -26,7 +26,7 @@ namespace ZALNETIA.Core.Repository.Repositories
         public TestRepository(
             IConnectionProvider connectionProvider,
             IDomainMapper mapper,
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache,
+            IQacRepositoryCache zalnetiaRepositoryCache,
             ITestStepRepository testStepRepository) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;

@@ -17,7 +17,7 @@ namespace ZALNETIA.Core.Repository.Repositories
         public TestRunItemRepository(
             IConnectionProvider connectionProvider,
             IDomainMapper mapper,
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;
         }

@@ -23,7 +23,7 @@ namespace ZALNETIA.Core.Repository.Repositories
             IDomainMapper mapper,
             
             ITestRunItemsRepository testRunItemsRepository,
-            IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+            IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
             _connectionProvider = connectionProvider;
             _testRunItemsRepository = testRunItemsRepository;

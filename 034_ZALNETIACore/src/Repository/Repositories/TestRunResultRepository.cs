@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Repository.Repositories
    /// </summary>
    public class TestRunResultRepository:DataRepositoryBaseWithMapping<TestRunResult,ViewTestRunResult, TableTestRunResult,int>, ITestRunResultRepository
     {
-        public TestRunResultRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public TestRunResultRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Repository.Repositories
     /// </summary>
     public class TestRunsReadyForHostRepository : DataRepositoryBaseWithIntIdWithMapping<TestRun, ViewTestRunsReadyForHost>, ITestRunsReadyForHostRepository
     {
-        public TestRunsReadyForHostRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IZalnetiaRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
+        public TestRunsReadyForHostRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache zalnetiaRepositoryCache) : base(connectionProvider, mapper, zalnetiaRepositoryCache)
         {
         }
     }

@@ -1,7 +1,6 @@
 using ZALNETIA.Common.Domain.Views;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Repository.Contracts;
 
 namespace ZALNETIA.Core.Repository.Repositories
 {

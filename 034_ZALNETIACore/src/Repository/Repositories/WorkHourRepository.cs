@@ -1,7 +1,6 @@
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Repository.Contracts;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 
 namespace ZALNETIA.Core.Repository.Repositories

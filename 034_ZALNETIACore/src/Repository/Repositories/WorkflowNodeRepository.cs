@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ZALNETIA.Common.Domain.Connector;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Repository.Contracts;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 using ServiceStack.OrmLite;
 

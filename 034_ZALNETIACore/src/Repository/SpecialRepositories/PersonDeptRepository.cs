@@ -6,7 +6,6 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity.DbModels;
-using ZALNETIA.Core.Repository.Utilities;
 using ServiceStack.Logging;
 using ServiceStack.OrmLite;
 

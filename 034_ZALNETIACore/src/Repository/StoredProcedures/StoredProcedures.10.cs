@@ -1,5 +1,4 @@
 using ZALNETIA.Core;
-using ZALNETIA.Core.Repository.Models;
 using ServiceStack;
 using ServiceStack.OrmLite;
 using ServiceStack.Text;

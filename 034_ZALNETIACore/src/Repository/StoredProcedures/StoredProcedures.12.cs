@@ -10,7 +10,6 @@ using System.Linq;
 using ZALNETIA.Common;
 using ZALNETIA.Core;
 using ZALNETIA.Core.Repository;
-using ZALNETIA.Core.Contract.Entities;
 
 namespace ZALNETIA.Core.Repository.StoredProcedures
 {

@@ -1,4 +1,3 @@
-using ZALNETIA.Core.Model;
 using ServiceStack.Logging;
 using ServiceStack.OrmLite;
 using ServiceStack.Text;

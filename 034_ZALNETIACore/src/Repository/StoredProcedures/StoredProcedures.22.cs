@@ -1,4 +1,3 @@
-using ZALNETIA.Core.Extensions;
 using System;
 using System.Data;
 using System.Data.Common;

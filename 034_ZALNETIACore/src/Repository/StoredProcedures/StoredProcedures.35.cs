@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
-using ZALNETIA.Core.Models.Helpers;
 
 using ServiceStack.Logging;
 using ServiceStack.OrmLite;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using ServiceStack.Logging;
 using ServiceStack.OrmLite;
-using AlmeVia.OrmLite;
 
 namespace ZALNETIA.Core.Repository.StoredProcedures
 {

@@ -44,10 +44,10 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					taskTemplateItemId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
+					size: 0));
 			// Every parameter here is an Int32 input with sizeOfDataType 0; the name string must
 			// match the procedure's parameter name.
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			// Aggregate starts from string.Empty and prefixes each item with ", ", so the text
 			// always begins with a separator. For a run id of 5 the line reads
@@ -83,9 +83,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					taskTemplateId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+					size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -114,9 +114,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					id ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+					size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -145,9 +145,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					testCaseId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+					size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -176,9 +176,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					configId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+					size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -205,10 +205,10 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 
 			// The parameters are added in the order UpdateUserId, ProjId, Id, DeptId. Each name
 			// must match the procedure's own parameter name.
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"Id", id ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"DeptId", deptId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"Id", id ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"DeptId", deptId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -235,7 +235,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					testRunResultId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
+					size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -262,7 +262,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					testRunId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
+					size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -291,9 +291,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					testId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+					size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -322,9 +322,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					id ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+					size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -353,9 +353,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					testSetItemId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+					size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 
@@ -384,9 +384,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 					testSetId ?? (object) DBNull.Value,
 					ParameterDirection.Input,
 					DbType.Int32,
-					sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
-			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, sizeOfDataType: 0));
+					size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"UpdateUserId", updateUserId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
+			cmd.Parameters.Add(CreateNewParameter(cmd,"ProjId", projId ?? (object) DBNull.Value, ParameterDirection.Input, DbType.Int32, size: 0));
 
 			Log.Debug(string.Format("{0}: {1}",cmd.CommandText,cmd.Parameters.OfType<System.Data.Common.DbParameter>().Select(x => string.Format("{0} = '{1}'", x.ParameterName, x.Value)).Aggregate(string.Empty, (logText, next) => string.Format("{0}, {1}", logText, next))));
 

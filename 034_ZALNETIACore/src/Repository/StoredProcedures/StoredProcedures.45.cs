@@ -3,11 +3,9 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using ServiceStack.OrmLite;
-using ZALNETIA.Core.Common;
 using ServiceStack.Common.Utils;
 using ServiceStack.Text;
 using ServiceStack.Logging;
-using ZALNETIA.Core.Repository.ResultSets;
 using System.Data.SqlClient;
 
 namespace ZALNETIA.Core.Repository.StoredProcedures

@@ -1,4 +1,3 @@
-using ZALNETIA.Core.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -26,7 +26,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 
             // A null id is sent as DBNull rather than left out, so the parameter is always present
             // and the procedure sees SQL NULL. Passing 0 sends a real zero, not NULL.
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "FieldId", value: fieldId.HasValue ? fieldId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "FieldId", paramValue: fieldId.HasValue ? fieldId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             // The logged text always starts with ", " because Aggregate seeds with an empty
             // string, so one FieldId of 5 logs "dbo.sp_GetForUpdate_CustomFields: , FieldId =
@@ -52,8 +52,8 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
 
             // A null entity code becomes DBNull, but an empty string is passed through as an empty
             // string, not as NULL. Size 0 leaves the length to the provider.
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "EntityCode", value: entityCode == null ? DBNull.Value : (object)entityCode, direction: ParameterDirection.Input, dbType: DbType.String, size: 0));
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "FKId", value: fKId.HasValue ? fKId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "EntityCode", paramValue: entityCode == null ? DBNull.Value : (object)entityCode, paramDirection: ParameterDirection.Input, paramType: DbType.String, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "FKId", paramValue: fKId.HasValue ? fKId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -71,7 +71,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "DashboardPageId", value: dashboardPageId.HasValue ? dashboardPageId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "DashboardPageId", paramValue: dashboardPageId.HasValue ? dashboardPageId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -89,7 +89,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "DelegateId", value: delegateId.HasValue ? delegateId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "DelegateId", paramValue: delegateId.HasValue ? delegateId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -107,7 +107,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "DeptAppId", value: deptAppId.HasValue ? deptAppId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "DeptAppId", paramValue: deptAppId.HasValue ? deptAppId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -126,7 +126,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "DeptAppId", value: deptAppId.HasValue ? deptAppId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "DeptAppId", paramValue: deptAppId.HasValue ? deptAppId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -144,7 +144,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "DeptId", value: deptId.HasValue ? deptId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "DeptId", paramValue: deptId.HasValue ? deptId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -162,7 +162,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "EmailBatchId", value: emailBatchId.HasValue ? emailBatchId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "EmailBatchId", paramValue: emailBatchId.HasValue ? emailBatchId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -180,7 +180,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "EmailStyleTemplateId", value: emailStyleTemplateId.HasValue ? emailStyleTemplateId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "EmailStyleTemplateId", paramValue: emailStyleTemplateId.HasValue ? emailStyleTemplateId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -198,7 +198,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "EmailTemplateId", value: emailTemplateId.HasValue ? emailTemplateId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "EmailTemplateId", paramValue: emailTemplateId.HasValue ? emailTemplateId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -216,7 +216,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "ActionId", value: actionId.HasValue ? actionId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "ActionId", paramValue: actionId.HasValue ? actionId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -233,7 +233,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "RuleId", value: ruleId.HasValue ? ruleId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "RuleId", paramValue: ruleId.HasValue ? ruleId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -251,7 +251,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "FastEditAuditId", value: fastEditAuditId.HasValue ? fastEditAuditId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "FastEditAuditId", paramValue: fastEditAuditId.HasValue ? fastEditAuditId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 
@@ -269,9 +269,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "LinkedFormName", value: linkedFormName == null ? DBNull.Value : (object)linkedFormName, direction: ParameterDirection.Input, dbType: DbType.String, size: 0));
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "LinkedColName", value: linkedColName == null ? DBNull.Value : (object)linkedColName, direction: ParameterDirection.Input, dbType: DbType.String, size: 0));
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "LinkedId", value: linkedId.HasValue ? linkedId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "LinkedFormName", paramValue: linkedFormName == null ? DBNull.Value : (object)linkedFormName, paramDirection: ParameterDirection.Input, paramType: DbType.String, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "LinkedColName", paramValue: linkedColName == null ? DBNull.Value : (object)linkedColName, paramDirection: ParameterDirection.Input, paramType: DbType.String, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "LinkedId", paramValue: linkedId.HasValue ? linkedId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             // The log line includes the raw string values, so the linked form and column names
             // appear in debug output.
@@ -291,7 +291,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             dbCmd.CommandType = CommandType.StoredProcedure;
             dbCmd.Transaction = OrmLiteConfig.TSTransaction != null ? (DbTransaction)OrmLiteConfig.TSTransaction : null;
 
-            dbCmd.Parameters.Add(CreateNewParameter(command: dbCmd, name: "FileId", value: fileId.HasValue ? fileId.Value : (object)DBNull.Value, direction: ParameterDirection.Input, dbType: DbType.Int32, size: 0));
+            dbCmd.Parameters.Add(CreateNewParameter(dbCommand: dbCmd, paramName: "FileId", paramValue: fileId.HasValue ? fileId.Value : (object)DBNull.Value, paramDirection: ParameterDirection.Input, paramType: DbType.Int32, size: 0));
 
             Log.Debug($"{dbCmd.CommandText}: {dbCmd.Parameters.OfType<DbParameter>().Select((x) => $"{x.ParameterName} = '{x.Value}'").Aggregate(string.Empty, (logText, next) => $"{logText}, {next}")}");
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Common;
 using ServiceStack;
 using ServiceStack.OrmLite;
-using ZALNETIA.Core.Model.StoredProcedureModels;
 
 namespace ZALNETIA.Core.Repository.StoredProcedures
 {

@@ -1,4 +1,3 @@
-using ZALNETIA.Common.QACExtensions;
 using ServiceStack.Logging;
 using ServiceStack.OrmLite;
 using System;

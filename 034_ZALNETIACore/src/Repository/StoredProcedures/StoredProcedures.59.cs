@@ -1,5 +1,4 @@
 using System.Data.Common;
-using ZALNETIA.Core.Repository.Utilities;
 using System.Data;
 using System;
 using System.Linq;
@@ -16,7 +15,8 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
         /// Shared logger for the stored procedure wrappers; every call built here writes its
         /// command text and parameters at debug level.
         /// </summary>
-        private static readonly ILog Log = LogManager.GetLogger();
+        // Log is declared once for the whole partial class, in StoredProcedures.cs.
+        // private static readonly ILog Log = LogManager.GetLogger();
 
         /// <summary>
         /// Builds the call to dbo.sp_Verify_SecurityGroupPrivs without running it; a null group id

@@ -1,4 +1,3 @@
-using ZALNETIA.Core.CustomJsonModels;
 using System;
 using System.Data;
 using System.Data.Common;

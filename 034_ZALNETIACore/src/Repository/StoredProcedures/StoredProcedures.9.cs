@@ -1,8 +1,5 @@
 #region Using
 
-using ZALNETIA.Entities.Core;
-using ZALNETIA.Entities.Extensions;
-using ZALNETIA.Entities.Filter;
 using ServiceStack.Logging;
 using ServiceStack.OrmLite;
 using System;

@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using ralbeRio.Service.Entity.Common.Interfaces;
 
 using ServiceStack.ServiceHost;
-using ralbeRio.Service.Entity.UI.Listing;
 
 namespace ralbeRio.Service.Entity.UI.Config.FastEdit
 {

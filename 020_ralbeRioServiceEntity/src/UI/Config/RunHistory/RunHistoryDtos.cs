@@ -6,7 +6,6 @@ using ralbeRio.Service.Entity.Common.Attributes;
 using ralbeRio.Service.Entity.Common.Interfaces;
 
 using ServiceStack.ServiceHost;
-using ralbeRio.Service.Entity.UI.Listing;
 
 namespace ralbeRio.Service.Entity.UI.Config.RunHistory
 {

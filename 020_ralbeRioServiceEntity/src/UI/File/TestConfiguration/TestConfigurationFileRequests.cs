@@ -3,7 +3,6 @@ using ralbeRio.Service.Entity.Common.Interfaces;
 using ServiceStack.ServiceHost;
 using ZALNETIA.Common.Constants;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.UI.User;
 
 namespace ralbeRio.Service.Entity.UI.File.TestConfiguration
 {

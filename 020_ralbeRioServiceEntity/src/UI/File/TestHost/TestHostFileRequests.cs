@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ralbeRio.Service.Entity.UI.User;
 using ServiceStack.ServiceHost;
 using ZALNETIA.Common.Constants;
 using ralbeRio.Service.Entity.Common.Attributes;

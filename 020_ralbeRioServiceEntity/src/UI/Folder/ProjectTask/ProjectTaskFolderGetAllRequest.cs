@@ -1,11 +1,9 @@
 using System.Runtime.Serialization;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Enums.Parameters;
 
 using ServiceStack.ServiceHost;
 
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ralbeRio.Service.Entity.Common.Validation.Attributes;
 using ZALNETIA.Common.Constants;
 
 namespace ralbeRio.Service.Entity.UI.Folder.ProjectTask

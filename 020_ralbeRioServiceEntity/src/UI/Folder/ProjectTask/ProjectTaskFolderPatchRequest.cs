@@ -4,10 +4,7 @@ using System.Runtime.Serialization;
 using ServiceStack.ServiceHost;
 
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Folder;
-using ralbeRio.Service.Entity.Common.Folder.ProjectTask;
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ralbeRio.Service.Entity.Common.Validation.Attributes;
 using ZALNETIA.Common.Constants;
 
 namespace ralbeRio.Service.Entity.UI.Folder.ProjectTask

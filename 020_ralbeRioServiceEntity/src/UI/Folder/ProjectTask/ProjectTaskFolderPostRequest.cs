@@ -4,11 +4,8 @@ using System.Runtime.Serialization;
 using ServiceStack.ServiceHost;
 
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Folder.ProjectTask;
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ralbeRio.Service.Entity.Common.Validation.Attributes;
 using ZALNETIA.Common.Constants;
-using ZALNETIA.Common.ELMAH;
 
 namespace ralbeRio.Service.Entity.UI.Folder.ProjectTask
 {

@@ -4,7 +4,6 @@ using ralbeRio.Service.Entity.Common.Attributes;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ZALNETIA.Common.Constants;
 using ralbeRio.Service.Entity.Common;
-using ralbeRio.Service.Entity.Common.Validation.Attributes;
 
 namespace ralbeRio.Service.Entity.UI.Folder.ProjectTask
 {

@@ -3,7 +3,6 @@ using ralbeRio.Service.Entity.Common.Attributes;
 using ServiceStack.ServiceHost;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ZALNETIA.Common.Constants;
-using ralbeRio.Service.Entity.Common.Validation.Attributes;
 using ralbeRio.Service.Entity.Common;
 
 namespace ralbeRio.Service.Entity.UI.Folder.ProjectTask

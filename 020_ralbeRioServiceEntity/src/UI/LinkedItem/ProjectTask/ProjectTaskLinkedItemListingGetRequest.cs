@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Filters;
 using ralbeRio.Service.Entity.UI.LinkedItem.Common;
 using ZALNETIA.Common.Constants;
 using ServiceStack.ServiceHost;

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Filters;
 using ZALNETIA.Common.Constants;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ServiceStack.ServiceHost;

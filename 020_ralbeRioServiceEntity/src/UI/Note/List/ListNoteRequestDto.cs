@@ -2,7 +2,6 @@ namespace ralbeRio.Service.Entity.UI.Note.List
 {
     using ralbeRio.Service.Entity.Common;
     using ralbeRio.Service.Entity.Common.Attributes;
-    using ralbeRio.Service.Entity.Common.Converters;
     using ralbeRio.Service.Entity.Common.Interfaces;
     using ZALNETIA.Common.Constants;
     using ServiceStack.ServiceHost;

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using ServiceStack.ServiceHost;
-using ralbeRio.Service.Entity.Common.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;
 
 namespace ralbeRio.Service.Entity.UI.Note.TestSchedule

@@ -5,7 +5,6 @@ namespace ralbeRio.Service.Entity.UI.TeamTaskBoard.Config
     using System.Runtime.Serialization;
     using UI.Config;
     using UI.Field.Edit.Workflow;
-    using Common.Dto;
     using Common.Interfaces;
 
     /// <summary>

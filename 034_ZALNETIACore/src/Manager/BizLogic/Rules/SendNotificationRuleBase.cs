@@ -82,10 +82,10 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules
             else
             {
                 //only a single entity changed?
-                var oldEntity = oldEntities.FirstOrDefault() as IProjectSpecificDomainEntity;
+                var oldEntity = oldEntities.FirstOrDefault() as ZALNETIA.Common.Domain.Interface.IProjectSpecificDomainEntity;
                 if (oldEntity != null)
                 {
-                    var newEntity = newEntities.FirstOrDefault() as IProjectSpecificDomainEntity;
+                    var newEntity = newEntities.FirstOrDefault() as ZALNETIA.Common.Domain.Interface.IProjectSpecificDomainEntity;
                     if (newEntity != null)
                     {
                         oldProject = oldEntity.ProjectId;

@@ -19,8 +19,6 @@ using ZALNETIA.Core.Repository.Entity.Interfaces;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Attributes;
 
-using ZALNETIA.Core.RepositoryData;
-using ZALNETIA.Core.RepositoryData.DTO;
 
 namespace ZALNETIA.Core.Repository.Entity.DbModels
 {

@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 	[Schema("dbo")]
 	[Alias("TestConfigurations")]
 	public partial class TableTestConfiguration
-		: IDbEntity
+		: IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
 	{
 
 /// <summary>

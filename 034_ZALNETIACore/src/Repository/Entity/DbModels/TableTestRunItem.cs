@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 	[Schema("dbo")]
 	[Alias("TestRunItems")]
 	public partial class TableTestRunItem
-		: IDbEntity
+		: IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
 	{
 
 /// <summary>

@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 	[Schema("dbo")]
 	[Alias("TestRunResults")]
 	public partial class TableTestRunResult
-		: IDbEntity
+		: IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
 	{
 
 /// <summary>

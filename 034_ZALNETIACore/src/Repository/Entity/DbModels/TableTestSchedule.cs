@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 	[Schema("dbo")]
 	[Alias("TestSchedules")]
 	public partial class TableTestSchedule
-		: IDbEntity
+		: IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
 	{
 
 /// <summary>

@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 	[Schema("dbo")]
 	[Alias("TestSetItems")]
 	public partial class TableTestSetItem
-		: IDbEntity
+		: IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
 	{
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using ZALNETIA.Common.Attributes;
-using ZALNETIA.Common.Bases;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Repository.Entity.Attributes;
 using ZALNETIA.Core.Repository.Entity.Interfaces;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using ZALNETIA.Common.Bases;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Repository.Entity.Attributes;
 using ZALNETIA.Core.Repository.Entity.Interfaces;

@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 	[Schema("dbo")]
 	[Alias("View_TestRuns")]
 	[Cacheable("TestRuns")]
-	public class ViewTestRun : IDbEntity
+	public class ViewTestRun : IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
 	{
 		/// <summary>
 		/// Alias maps Id to TestRunId, which ViewTestRunItem.TestRunId refers to.

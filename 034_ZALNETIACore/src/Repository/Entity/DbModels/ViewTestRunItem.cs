@@ -16,7 +16,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 	[Schema("dbo")]
 	[Alias("View_TestRunItems")]
 	[Cacheable("TestRunItems")]
-	public class ViewTestRunItem : IDbEntity, ICustomSpecificEntity
+	public class ViewTestRunItem : IDbEntity, ICustomSpecificEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
 	{
 		/// <summary>
 		/// Alias maps Id to the view's TestRunItemId column. The key is marked not updatable, so it

@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 	[Schema("dbo")]
 	[Alias("View_TestRunResults")]
 	[Cacheable("TestRunResults")]
-	public class ViewTestRunResult : IDbEntity
+	public class ViewTestRunResult : IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
 	{
 		/// <summary>
 		/// Alias maps Id to TestRunResultId; the key is never updated.

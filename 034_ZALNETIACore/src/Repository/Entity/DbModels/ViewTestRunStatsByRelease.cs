@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("View_TestRunStatsByReleases")]
-    public class ViewTestRunStatsByRelease : IDbEntity
+    public class ViewTestRunStatsByRelease : IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
     {
         /// <summary>
         /// The view's ReleaseId column is mapped onto Id, giving one row per release key.

@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("View_TestRunsAdHoc")]
-    public class ViewTestRunsAdHoc : IDbEntity
+    public class ViewTestRunsAdHoc : IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
     {
         /// <summary>
         /// The view exposes TestRunId, and the Alias maps it onto Id. Renaming the view column

@@ -13,7 +13,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("View_TestRunsReadyForHost")]
-    public class ViewTestRunsReadyForHost : IDbEntity
+    public class ViewTestRunsReadyForHost : IDbEntity, ZALNETIA.Common.Contracts.IIdentifiableEntity<int>
     {
         /// <summary>
         /// The view's TestRunId column is mapped onto Id.

@@ -6,7 +6,6 @@ using ZALNETIA.Common.Contracts;
 using ServiceStack.DataAnnotations;
 using ServiceStack.DesignPatterns.Model;
 using ServiceStack.OrmLite;
-using ZALNETIA.Core.Repository.Entity.LinkedEntities;
 using System.ComponentModel.DataAnnotations;
 using AutoMapper;
 

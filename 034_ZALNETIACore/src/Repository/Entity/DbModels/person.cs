@@ -65,7 +65,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("PersonLogins")]
-    public class TablePersonLogin: IDbEntity, IHasId<int>
+    public class TablePersonLogin: IDbEntity, IHasId<int>, IIdentifiableEntity<int>
     {
         [Alias("PersonLoginId")]
         [AutoIncrement]
@@ -113,7 +113,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("PersonPrivs")]
-    public class TablePersonPriv: IDbEntity, IHasId<int>
+    public class TablePersonPriv: IDbEntity, IHasId<int>, IIdentifiableEntity<int>
     {
         [Alias("PersonPrivId")]
         [AutoIncrement]
@@ -176,7 +176,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("Persons")]
-    public class TablePerson: IDbEntity, IHasId<int>
+    public class TablePerson: IDbEntity, IHasId<int>, IIdentifiableEntity<int>
     {
         /// <summary>
         /// Id is stored in the UserId column, not a column named Id. Raw SQL must use the aliased
@@ -331,7 +331,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("PersonSecurityGroups")]
-    public class TablePersonSecurityGroup: IDbEntity, IHasId<int>
+    public class TablePersonSecurityGroup: IDbEntity, IHasId<int>, IIdentifiableEntity<int>
     {
         [Alias("PersonSecurityGroupId")]
         [AutoIncrement]
@@ -370,7 +370,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("PersonTasks")]
-    public class TablePersonTask: IDbEntity, IHasId<int>
+    public class TablePersonTask: IDbEntity, IHasId<int>, IIdentifiableEntity<int>
     {
         [Alias("PersonTaskId")]
         [AutoIncrement]
@@ -515,7 +515,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     /// </summary>
     [Schema("dbo")]
     [Alias("Preferences")]
-    public class TablePreference: IDbEntity, IHasId<int>
+    public class TablePreference: IDbEntity, IHasId<int>, IIdentifiableEntity<int>
     {
         [Alias("PreferenceId")]
         [AutoIncrement]

@@ -5,7 +5,6 @@ namespace ralbeRio.Service.Entity.UI.Field.Grid.ProjectTask
     using Common.Interfaces;
     using ZALNETIA.Common.Constants;
     using ServiceStack.ServiceHost;
-    using Service.Entity.UI.ProjectTask;
 
     #region API model
 

@@ -3,7 +3,6 @@ using ServiceStack.ServiceHost;
 using System.Collections.Generic;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Validations;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ZALNETIA.Common.Constants;
 

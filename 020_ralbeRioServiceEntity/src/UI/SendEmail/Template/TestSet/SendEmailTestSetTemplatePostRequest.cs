@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 using ServiceStack.ServiceHost;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Attributes;
-using ralbeRio.Service.Entity.Common.Validations;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ZALNETIA.Common.Constants;
 

@@ -5,7 +5,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSchedule
     using ZALNETIA.Common.Domain;
     using Contracts.Repository;
 
-    public class UpdateTestRunsBeforeDeleteTestSchedule : IBizPreRule<Common.Domain.TestSchedule>
+    public class UpdateTestRunsBeforeDeleteTestSchedule : IBizPreRule<ZALNETIA.Common.Domain.TestSchedule>
     {
         private readonly ITestRunsRepository _testRunsRepository;
 
@@ -18,7 +18,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSchedule
         /// On delete, this detaches the schedule's test runs instead of deleting them, which keeps
         /// the run history.
         /// </summary>
-        public Common.Domain.TestSchedule Process(Common.Domain.TestSchedule newEntity, Common.Domain.TestSchedule oldEntity)
+        public ZALNETIA.Common.Domain.TestSchedule Process(ZALNETIA.Common.Domain.TestSchedule newEntity, ZALNETIA.Common.Domain.TestSchedule oldEntity)
         {
             if (newEntity != null)
             {

@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity
     /// </summary>
     public class CheckCustomFields<TEntity>
         : AbstractValidator<TEntity>, IValidationRule<TEntity>
-        where TEntity : class, IEntity, Common.Domain.Interface.ICustomSpecificDomainEntity
+        where TEntity : class, ZALNETIA.Common.Contracts.IEntity, Common.Domain.Interface.ICustomSpecificDomainEntity
     {
         private const int CustomLength = 1000000;
         private const int TextLength = 100;
@@ -100,8 +100,8 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity
                 return;
             }
 
-            var newEntityWithStatusCode = newEntity as IHasStatusCode;
-            var oldEntityWithStatusCode = oldEntity as IHasStatusCode;
+            var newEntityWithStatusCode = newEntity as ZALNETIA.Common.Domain.Interface.IHasStatusCode;
+            var oldEntityWithStatusCode = oldEntity as ZALNETIA.Common.Domain.Interface.IHasStatusCode;
             // Workflow rules apply only when both versions carry a status code, i.e. on updates of
             // status-bearing entities; otherwise empty lists keep the lookups below from failing.
             if (newEntityWithStatusCode != null && oldEntityWithStatusCode != null)

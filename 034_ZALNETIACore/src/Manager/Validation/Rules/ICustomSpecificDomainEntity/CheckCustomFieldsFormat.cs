@@ -16,7 +16,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity
     /// group, throwing on the first failure.
     /// </summary>
     public class CheckCustomFieldsFormat<TEntity> : ValidationsBase<TEntity>
-        where TEntity : class, IEntity, Common.Domain.Interface.ICustomSpecificDomainEntity
+        where TEntity : class, ZALNETIA.Common.Contracts.IEntity, Common.Domain.Interface.ICustomSpecificDomainEntity
     {
         private readonly ICustomFieldRepository _customFieldRepository;
         private readonly ILorbevelRequestContext _context;
@@ -37,7 +37,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity
             EntityCode entityCode = EntityExtension.GetEntityCode<TEntity>();
             int groupId = _context.GetCustomFieldGroupId();
 
-            foreach (CustomField customField in _customFieldRepository.GetCollection(x => x.GroupId == groupId && x.EntityCode == entityCode.ToString()))
+            foreach (ZALNETIA.Common.Domain.CustomField customField in _customFieldRepository.GetCollection(x => x.GroupId == groupId && x.EntityCode == entityCode.ToString()))
             {
                 // Field numbers are 1-based while CustomValues is 0-based, so Number 1 maps to
                 // index 0.

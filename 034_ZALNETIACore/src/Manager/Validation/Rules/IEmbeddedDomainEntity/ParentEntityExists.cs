@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.IEmbeddedDomainEntity
     /// Checks that the parent record named by the request's FKId exists before an embedded entity
     /// is saved; results are remembered per request so a batch only looks the parent up once.
     /// </summary>
-    public class ParentEntityExists<TEntity> : ValidationsBase<TEntity> where TEntity : class, IEntity, IEmbeddedDomainEntity
+    public class ParentEntityExists<TEntity> : ValidationsBase<TEntity> where TEntity : class, ZALNETIA.Common.Contracts.IEntity, ZALNETIA.Common.Domain.Interface.IEmbeddedDomainEntity
     {
         private readonly ILorbevelRequestContext _requestContext;
         private readonly IDynamicManagerFactory _dynamicManagerFactory;

@@ -11,11 +11,13 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.IHasTestId
 {
+    using Test = ZALNETIA.Common.Domain.Test;
+
     /// <summary>
     /// Class implements validation rule that checks access for parent Test entity.
     /// </summary>
     public class CheckParentTestAccess<TEntity> : ValidationsBase<TEntity>
-        where TEntity : class, IEntity, ZALNETIA.Common.Domain.Interface.IHasTestId
+        where TEntity : class, ZALNETIA.Common.Contracts.IEntity, ZALNETIA.Common.Domain.Interface.IHasTestId
     {
         private readonly ISecurityProvider _securityProvider;
         private readonly ITestRepository _testRepository;
@@ -46,7 +48,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.IHasTestId
             
             // Automation and TestRunItem entities need only view access to the parent test, never
             // modify or add access.
-            if (typeof(TEntity) == typeof(Automation )|| typeof(TEntity) == typeof(TestRunItem))
+            if (typeof(TEntity) == typeof(ZALNETIA.Common.Domain.Automation )|| typeof(TEntity) == typeof(ZALNETIA.Common.Domain.TestRunItem))
             {
                 _securityProvider.CheckAccess<Test>(AccessType.View);
                 return;

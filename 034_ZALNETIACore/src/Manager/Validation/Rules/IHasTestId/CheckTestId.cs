@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.IHasTestId
     /// Class implements validation rule that checks TestId.
     /// </summary>
     public class CheckTestId<TEntity> : ValidationsBase<TEntity>
-        where TEntity : class, IEntity, ZALNETIA.Common.Domain.Interface.IHasTestId
+        where TEntity : class, ZALNETIA.Common.Contracts.IEntity, ZALNETIA.Common.Domain.Interface.IHasTestId
     {
         private readonly ITestRepository _testRepository;
         private readonly ILorbevelRequestContext _requestContext;

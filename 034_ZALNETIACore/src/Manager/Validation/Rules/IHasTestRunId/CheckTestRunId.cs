@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.IHasTestRunId
     /// Class implements validation rule that checks TestRunId.
     /// </summary>
     public class CheckTestRunId<TEntity> : ValidationsBase<TEntity>
-        where TEntity : class, IEntity, ZALNETIA.Common.Domain.Interface.IHasTestRunId
+        where TEntity : class, ZALNETIA.Common.Contracts.IEntity, ZALNETIA.Common.Domain.Interface.IHasTestRunId
     {
         private readonly ITestRunsRepository _testRunsRepository;
         private readonly ILorbevelRequestContext _lorbevelRequestContext;

@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.IHasTestSetId
     /// Class implements validation rule that checks TestSetId.
     /// </summary>
     public class CheckTestSetId<TEntity> : ValidationsBase<TEntity>
-        where TEntity : class, IEntity, ZALNETIA.Common.Domain.Interface.IHasTestSetId
+        where TEntity : class, ZALNETIA.Common.Contracts.IEntity, ZALNETIA.Common.Domain.Interface.IHasTestSetId
     {
         private readonly ITestSetRepository _testSetRepository;
         private readonly ILorbevelRequestContext _requestContext;

@@ -8,6 +8,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 {
+    using Domain = ZALNETIA.Common.Domain;
+
     /// <summary>
     /// Blocks deleting a release, iteration or build while any linked item points at it or, for R
     /// and I, at the rows gathered below.

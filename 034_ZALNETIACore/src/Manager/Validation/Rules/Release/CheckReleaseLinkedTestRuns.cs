@@ -7,6 +7,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 {
+    using Domain = ZALNETIA.Common.Domain;
+
     /// <summary>
     /// Blocks deleting a release, iteration or build when test runs reference it or a row gathered
     /// under it.

@@ -8,6 +8,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 {
+    using Domain = ZALNETIA.Common.Domain;
+
     /// <summary>
     /// Keeps titles unique within one scope, chosen in this order: same ParentId, else same
     /// ReleaseId, else same FolderId.

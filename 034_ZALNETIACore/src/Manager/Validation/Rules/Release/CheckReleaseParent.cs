@@ -7,6 +7,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 {
+    using Domain = ZALNETIA.Common.Domain;
+
     public class CheckReleaseParent : ValidationsBase<Domain.Release>
     {
         private readonly IReleaseRepository _releaseRepository;

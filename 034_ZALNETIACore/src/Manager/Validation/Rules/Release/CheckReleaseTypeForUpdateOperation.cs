@@ -3,6 +3,8 @@ using ZALNETIA.Common.Domain;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 {
+    using Domain = ZALNETIA.Common.Domain;
+
     /// <summary>
     /// Stops an update from changing ReleaseType; a difference in case alone is allowed.
     /// </summary>

@@ -8,6 +8,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 {
+    using Domain = ZALNETIA.Common.Domain;
+
     public class CheckStatusCodeForRelease : CommonValidationsBase, IValidationRule<Domain.Release>
     {
         public CheckStatusCodeForRelease(IValidationRepository validationRepository, IGlobalSettingsProvider globalSettingsProvider)

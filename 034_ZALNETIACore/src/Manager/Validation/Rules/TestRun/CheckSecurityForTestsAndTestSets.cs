@@ -16,7 +16,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestRun
         public override void Check(Common.Domain.TestRun newEntity, Common.Domain.TestRun oldEntity)
         {
             // Read access to tests is checked on every call, even when newEntity is null.
-            _securityProvider.CheckAccess<Test>(AccessType.Read);
+            _securityProvider.CheckAccess<ZALNETIA.Common.Domain.Test>(AccessType.Read);
 
             if (newEntity == null)
             {
@@ -27,11 +27,11 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestRun
             // instead of test sets.
             if (newEntity.TestSetId != 0)
             {
-                _securityProvider.CheckAccess<TestSet>(AccessType.Read, AccessType.Run);
+                _securityProvider.CheckAccess<ZALNETIA.Common.Domain.TestSet>(AccessType.Read, AccessType.Run);
             }
             else
             {
-                _securityProvider.CheckAccess<Test>(AccessType.Read, AccessType.Run);
+                _securityProvider.CheckAccess<ZALNETIA.Common.Domain.Test>(AccessType.Read, AccessType.Run);
             }
         }
     }

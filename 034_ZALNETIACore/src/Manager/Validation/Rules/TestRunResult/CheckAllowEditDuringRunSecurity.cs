@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestRunResult
             // Updates where both sides are set, and calls where both are null, skip this check.
             if ((newEntity == null) ^ (oldEntity == null))
             {
-                _securityProvider.CheckAccess<Test>(AccessType.Read, AccessType.AllowEditDuringRun);
+                _securityProvider.CheckAccess<ZALNETIA.Common.Domain.Test>(AccessType.Read, AccessType.AllowEditDuringRun);
             }
         }
     }

@@ -8,7 +8,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Audit.Filter
 {
-    public class AuditProjectFilter : IBizFilterRule<Common.Domain.Audit>
+    public class AuditProjectFilter : IBizFilterRule<ZALNETIA.Common.Domain.Audit>
     {
         private readonly ILorbevelRequestContext _requestContext;
 
@@ -17,7 +17,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Audit.Filter
             _requestContext = requestContext;
         }
 
-        public Expression<Func<Common.Domain.Audit, bool>> Filter()
+        public Expression<Func<ZALNETIA.Common.Domain.Audit, bool>> Filter()
         {
             var projectId = _requestContext.ProjId;
 

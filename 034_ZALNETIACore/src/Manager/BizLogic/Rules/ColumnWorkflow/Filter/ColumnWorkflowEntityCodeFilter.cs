@@ -7,7 +7,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.ColumnWorkflow.Filter
 {
-    public class ColumnWorkflowEntityCodeFilter : IBizFilterRule<Common.Domain.ColumnWorkflow>
+    public class ColumnWorkflowEntityCodeFilter : IBizFilterRule<ZALNETIA.Common.Domain.ColumnWorkflow>
     {
         private readonly ILorbevelRequestContext _requestContext;
 
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ColumnWorkflow.Filter
         /// Limits workflows to the entity code of the request, using the same list type rule as
         /// SetColumnWorkflowEntityCode so saved rows can be found again.
         /// </summary>
-        public Expression<Func<Common.Domain.ColumnWorkflow, bool>> Filter()
+        public Expression<Func<ZALNETIA.Common.Domain.ColumnWorkflow, bool>> Filter()
         {
             if (_requestContext.EntityCode == EntityCode.Lists)
             {

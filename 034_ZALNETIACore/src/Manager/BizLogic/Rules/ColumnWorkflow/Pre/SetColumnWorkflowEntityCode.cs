@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ColumnWorkflow.Pre
     /// Pre rule that stamps a board workflow with the entity code of the request. For lists this is
     /// the list type code, so workflows of different list types stay separate.
     /// </summary>
-    public class SetColumnWorkflowEntityCode : IBizPreRule<Common.Domain.ColumnWorkflow>
+    public class SetColumnWorkflowEntityCode : IBizPreRule<ZALNETIA.Common.Domain.ColumnWorkflow>
     {
         private readonly ILorbevelRequestContext _requestContext;
 
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ColumnWorkflow.Pre
             _requestContext = requestContext;
         }
 
-        public Common.Domain.ColumnWorkflow Process(Common.Domain.ColumnWorkflow newEntity, Common.Domain.ColumnWorkflow oldEntity)
+        public ZALNETIA.Common.Domain.ColumnWorkflow Process(ZALNETIA.Common.Domain.ColumnWorkflow newEntity, ZALNETIA.Common.Domain.ColumnWorkflow oldEntity)
         {
             if (newEntity == null)
             {

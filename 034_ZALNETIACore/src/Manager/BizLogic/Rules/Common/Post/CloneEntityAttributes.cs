@@ -154,7 +154,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
             var allAttachments = _attachmentRepository.GetCollection(x => x.EntityCode == entityCode.ToString()
                                                                           && oldEntitiesIds.Contains(x.FKId)).ToList();
 
-            var newAttachments = new List<FileAttachment>();
+            var newAttachments = new List<ZALNETIA.Common.Domain.FileAttachment>();
             foreach (var pair in entitiesIds)
             {
                 var newEntityId = pair.Item1;
@@ -248,8 +248,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
         {
             var entityCode = EntityCode.TestStep;
 
-            var fields = _fieldsParamsFactory.CreateFieldsParams<TestStep>(x => x.Id);
-            var sorting = _sortingParamsFactory.CreateSortingParams<TestStep>(x => x.Id, true);
+            var fields = _fieldsParamsFactory.CreateFieldsParams<ZALNETIA.Common.Domain.TestStep>(x => x.Id);
+            var sorting = _sortingParamsFactory.CreateSortingParams<ZALNETIA.Common.Domain.TestStep>(x => x.Id, true);
 
             var stepsOld = _testStepRepository.GetCollection(x => x.TestId == oldTestId, null, sorting, fields)
                 .ToList();

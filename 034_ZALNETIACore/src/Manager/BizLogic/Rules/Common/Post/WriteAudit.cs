@@ -19,6 +19,11 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
 {
+    using Audit = ZALNETIA.Common.Domain.Audit;
+    using FileAttachment = ZALNETIA.Common.Domain.FileAttachment;
+    using TestSetItem = ZALNETIA.Common.Domain.TestSetItem;
+    using TestStep = ZALNETIA.Common.Domain.TestStep;
+
     public class WriteAudit<TEntity> : IBizPostRule<TEntity>, IBizPostBulkRule<TEntity>
         where TEntity : class, IEntity, IIdentifiableEntity<int>, IHasUpdateUser
     {
@@ -256,7 +261,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
 
         private string GetEntityShortInfo(TEntity entity)
         {
-            if (entity is Note note)
+            if (entity is ZALNETIA.Common.Domain.Note note)
             {
                 return note.Description;
             }
@@ -396,7 +401,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
                     title = $"Test Set Item {testSetItem.Id} - Test #{testSetItem.TestId}" +
                             $" {testSetItem.Title} - {propertyTitle} Updated";
                 }
-                else if (oldEntity is Note)
+                else if (oldEntity is ZALNETIA.Common.Domain.Note)
                 {
                     title = "Updated Note";
                 }
@@ -411,7 +416,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
                         title = $"Updated File {propertyTitle}";
                     }
                 }
-                else if (oldEntity is Test && propertyName.ToLower() == "tokenfiletitle")
+                else if (oldEntity is ZALNETIA.Common.Domain.Test && propertyName.ToLower() == "tokenfiletitle")
                 {
                     if (string.IsNullOrWhiteSpace(oldValueString) && !string.IsNullOrWhiteSpace(newValueString))
                     {
@@ -877,7 +882,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
             {
                 return automation.TestId;
             }
-            if (entity is IEmbeddedDomainEntity embeddedDomainEntity)
+            if (entity is ZALNETIA.Common.Domain.Interface.IEmbeddedDomainEntity embeddedDomainEntity)
             {
                 return embeddedDomainEntity.FKId;
             }

@@ -12,6 +12,8 @@ using ZALNETIA.Common.Constants;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
 {
+    using Audit = ZALNETIA.Common.Domain.Audit;
+
     /// <summary>
     /// Writes fast-edit and audit records after a bulk clone, move or copy; any other bulk action
     /// writes nothing.
@@ -317,7 +319,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
         private Int32 GetProjId(TEntity entity)
         {
             var projectId = 0;
-            var hasProject = entity as IProjectSpecificDomainEntity;
+            var hasProject = entity as ZALNETIA.Common.Domain.Interface.IProjectSpecificDomainEntity;
             if (hasProject != null)
             {
                 projectId = hasProject.ProjectId;

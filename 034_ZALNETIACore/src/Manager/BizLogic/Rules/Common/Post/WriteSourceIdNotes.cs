@@ -15,7 +15,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
     /// it was copied from.
     /// </summary>
     public class WriteSourceIdNotes<TEntity> : IBizPostBulkRule<TEntity>
-        where TEntity : class, IEntity, IIdentifiableEntity<int>, IHasTitle, IProjectSpecificDomainEntity
+        where TEntity : class, IEntity, IIdentifiableEntity<int>, ZALNETIA.Common.Domain.Interface.IHasTitle, ZALNETIA.Common.Domain.Interface.IProjectSpecificDomainEntity
     {
         private readonly INotesRepository _notesRepository;
         private readonly IFastEditAuditRepository _fastEditAuditRepository;

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Filter
     /// Limits custom field queries to the current group; a group ID of -1 means no filter is
     /// applied.
     /// </summary>
-    public class CurrentGroupIdFilter : IBizFilterRule<Common.Domain.CustomField>
+    public class CurrentGroupIdFilter : IBizFilterRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly ILorbevelRequestContext _context;
 
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Filter
             _context = context;
         }
 
-        public Expression<Func<Common.Domain.CustomField, bool>> Filter()
+        public Expression<Func<ZALNETIA.Common.Domain.CustomField, bool>> Filter()
         {
             var groupId = _context.GetCustomFieldGroupId();
             if (groupId == -1)

@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
     /// Runs only when a test case field is deleted, and removes its number from both test-run lists
     /// so no stale entry remains.
     /// </summary>
-    public class DeleteShowOnRunForCustomField : IBizPostRule<Common.Domain.CustomField>
+    public class DeleteShowOnRunForCustomField : IBizPostRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly IPreferenceManager _preferenceManager;
         private readonly ILorbevelRequestContext _requestContext;
@@ -21,7 +21,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
             _requestContext = requestContext;
         }
 
-        public void Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public void Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity != null || oldEntity == null || _requestContext.EntityCode != EntityCode.TestCase)
             {

@@ -13,7 +13,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
     /// This rule should go last in the list of post actions, because it calls 
     /// the procedures which work directly with the DB bypassing API validations.
     /// </summary>
-    public class MoveCustomFieldData : IBizPostRule<Common.Domain.CustomField>
+    public class MoveCustomFieldData : IBizPostRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly ICustomFieldRepository _customFieldRepository;
         private readonly IQacRepositoryCache _qacRepositoryCache;
@@ -31,7 +31,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
         /// <summary>
         /// Acts only on updates where the field number changed.
         /// </summary>
-        public void Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public void Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity == null || oldEntity == null)
             {

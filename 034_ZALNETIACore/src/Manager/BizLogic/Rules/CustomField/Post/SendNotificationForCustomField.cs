@@ -7,7 +7,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
 {
-    public class SendNotificationForCustomField : IBizPostRule<Common.Domain.CustomField>
+    public class SendNotificationForCustomField : IBizPostRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly ILorbevelRequestContext _requestContext;
         private readonly INotificationSendContext _notificationSendContext;
@@ -27,7 +27,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
         /// The notification ID is the field number; the method name tells add, update or delete by
         /// which of the two entities exist.
         /// </summary>
-        public void Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public void Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity == null && oldEntity == null)
             {

@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
     /// After a field is deleted, resets its column metadata on every form that shows it back to a
     /// hidden, blank default, in every affected project.
     /// </summary>
-    public class UpdateGridsAfterDeleteCustomField : IBizPostRule<Common.Domain.CustomField>
+    public class UpdateGridsAfterDeleteCustomField : IBizPostRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly ILorbevelRequestContext _lorbevelRequestContext;
         private readonly IProjectRepository _projectRepository;
@@ -34,7 +34,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
             _metadataRepository = metadataRepository;
         }
 
-        public void Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public void Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity != null)
             {
@@ -82,7 +82,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
             if (_lorbevelRequestContext.EntityCode.IsDeptSpecificEntity())
             {
                 var deptId = _lorbevelRequestContext.DeptId;
-                var fieldsParam = _fieldsParamsFactory.CreateFieldsParams<Common.Domain.Project>(x => x.Id);
+                var fieldsParam = _fieldsParamsFactory.CreateFieldsParams<ZALNETIA.Common.Domain.Project>(x => x.Id);
 
                 var projIdsCollection = _projectRepository.GetCollection(x => x.DeptId == deptId, null, null, fieldsParam).Select(x => x.Id);
 

@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
     /// On an update that changes the field number, moves grid settings from the old number to the
     /// new, stamped with the current user.
     /// </summary>
-    public class UpdateGridsAfterNumberChange : IBizPostRule<Common.Domain.CustomField>
+    public class UpdateGridsAfterNumberChange : IBizPostRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly ICustomFieldRepository _customFieldRepository;
         private readonly ILorbevelRequestContext _requestContext;
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
             _requestContext = requestContext;
         }
 
-        public void Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public void Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity == null || oldEntity == null)
             {

@@ -11,6 +11,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
 {
+    using Audit = ZALNETIA.Common.Domain.Audit;
+
     /// <summary>
     /// Post rule that writes audit entries for a custom field being added, deleted or changed,
     /// tagging each entry through the shared request context.

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
     /// Runs only on delete: a non-null new entity means a create or update and passes through
     /// untouched.
     /// </summary>
-    public class DeleteLookupsForCustomField : IBizPreRule<Common.Domain.CustomField>
+    public class DeleteLookupsForCustomField : IBizPreRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly IValidationManager _validationManager;
         private readonly ICustomFieldRepository _customFieldRepository;
@@ -24,7 +24,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
             _customFieldRepository = customFieldRepository;
         }
 
-        public Common.Domain.CustomField Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public ZALNETIA.Common.Domain.CustomField Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity != null)
             {

@@ -6,9 +6,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
     /// <summary>
     /// Fixes or bounds the column size by field type; unknown types keep whatever size was sent.
     /// </summary>
-    public class SetFieldSizeForCustomField : IBizPreRule<Common.Domain.CustomField>
+    public class SetFieldSizeForCustomField : IBizPreRule<ZALNETIA.Common.Domain.CustomField>
     {
-        public Common.Domain.CustomField Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public ZALNETIA.Common.Domain.CustomField Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity == null)
             {

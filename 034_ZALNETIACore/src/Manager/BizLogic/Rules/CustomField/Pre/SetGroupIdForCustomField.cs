@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
     /// Every save places the field in the group taken from the request context, overriding any
     /// GroupId that was sent.
     /// </summary>
-    public class SetGroupIdForCustomField : IBizPreRule<Common.Domain.CustomField>
+    public class SetGroupIdForCustomField : IBizPreRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly ILorbevelRequestContext _context;
 
@@ -18,7 +18,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
             _context = context;
         }
 
-        public Common.Domain.CustomField Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public ZALNETIA.Common.Domain.CustomField Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity == null)
             {

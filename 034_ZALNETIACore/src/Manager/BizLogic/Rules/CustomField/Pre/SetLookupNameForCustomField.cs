@@ -6,9 +6,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
     /// <summary>
     /// Only Look Up and Multiselect keep a lookup name; all other types have it cleared.
     /// </summary>
-    public class SetLookupNameForCustomField : IBizPreRule<Common.Domain.CustomField>
+    public class SetLookupNameForCustomField : IBizPreRule<ZALNETIA.Common.Domain.CustomField>
     {
-        public Common.Domain.CustomField Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public ZALNETIA.Common.Domain.CustomField Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity == null)
             {

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
     /// Keeps the project's test-run screen lists of shown and required custom fields in step with
     /// the field's flags, for test case fields only.
     /// </summary>
-    public class SetShowOnRunForCustomField : IBizPreRule<Common.Domain.CustomField>
+    public class SetShowOnRunForCustomField : IBizPreRule<ZALNETIA.Common.Domain.CustomField>
     {
         private readonly ILorbevelRequestContext _requestContext;
         private readonly IPreferenceManager _preferenceManager;
@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
             _preferenceManager = preferenceManager;
         }
 
-        public Common.Domain.CustomField Process(Common.Domain.CustomField newEntity, Common.Domain.CustomField oldEntity)
+        public ZALNETIA.Common.Domain.CustomField Process(ZALNETIA.Common.Domain.CustomField newEntity, ZALNETIA.Common.Domain.CustomField oldEntity)
         {
             if (newEntity == null || _requestContext.EntityCode != EntityCode.TestCase)
             {

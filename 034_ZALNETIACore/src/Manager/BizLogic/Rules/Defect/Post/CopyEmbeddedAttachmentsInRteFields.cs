@@ -17,7 +17,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Post
     /// as its own attachments and rewrites the image tags to point at the copies. The cache lives
     /// as long as this instance, so a link copied once is reused for every later occurrence.
     /// </summary>
-    public class CopyEmbeddedAttachmentsInRteFields : IBizPostRule<Common.Domain.Defect>
+    public class CopyEmbeddedAttachmentsInRteFields : IBizPostRule<ZALNETIA.Common.Domain.Defect>
     {
         private readonly IAttachmentRepository _attachmentRepository;
         private readonly IStorageHelper _storageHelper;
@@ -36,7 +36,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Post
             _cache = new Dictionary<string, string>();
         }
 
-        public void Process(Common.Domain.Defect newEntity, Common.Domain.Defect oldEntity)
+        public void Process(ZALNETIA.Common.Domain.Defect newEntity, ZALNETIA.Common.Domain.Defect oldEntity)
         {
             if (newEntity == null)
                 return;
@@ -117,7 +117,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Post
 
                     maxSeq++;
 
-                    var newDefectFile = new FileAttachment
+                    var newDefectFile = new ZALNETIA.Common.Domain.FileAttachment
                     {
                         FKId = fkId,
                         EntityCode = EntityCode.Defect.ToString(),

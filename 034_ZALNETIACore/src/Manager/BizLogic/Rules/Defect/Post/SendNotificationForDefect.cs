@@ -9,9 +9,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Post
     /// <summary>
     /// Defect notifications use the shared base behaviour with BugsHistory as the history type.
     /// </summary>
-    public class SendNotificationForDefect : SendNotificationRuleBase<Common.Domain.Defect, BugsHistory>
+    public class SendNotificationForDefect : SendNotificationRuleBase<ZALNETIA.Common.Domain.Defect, BugsHistory>
     {
-        public SendNotificationForDefect(INotificationSendContext notificationSendContext, INotificationSender notificationSender, IHistoryManager<BugsHistory, Common.Domain.Defect> historyManager, ICustomFieldValuesManager customFieldValuesManager, ICustomFiledValuesHistoryManager customFieldValuesHistoryManager, IFieldsParamsFactory fieldsParamsFactory) : base(notificationSendContext, notificationSender, historyManager, customFieldValuesManager, customFieldValuesHistoryManager, fieldsParamsFactory)
+        public SendNotificationForDefect(INotificationSendContext notificationSendContext, INotificationSender notificationSender, IHistoryManager<BugsHistory, ZALNETIA.Common.Domain.Defect> historyManager, ICustomFieldValuesManager customFieldValuesManager, ICustomFiledValuesHistoryManager customFieldValuesHistoryManager, IFieldsParamsFactory fieldsParamsFactory) : base(notificationSendContext, notificationSender, historyManager, customFieldValuesManager, customFieldValuesHistoryManager, fieldsParamsFactory)
         {
         }
     }

@@ -6,6 +6,8 @@ using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Pre {
+    using Common = ZALNETIA.Common;
+
     public static class DefectBizRulesHelper {
 
         /// <summary>

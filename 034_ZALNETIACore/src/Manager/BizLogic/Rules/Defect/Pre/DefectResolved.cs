@@ -9,6 +9,8 @@ using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Pre {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Sets resolve date and user when a defect becomes Resolved or Closed or its resolution code
     /// changes, and appends a "Resolved by" line to the resolution text.

@@ -5,6 +5,8 @@ using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Pre {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Clears close date and user when a defect leaves a closed status.
     /// </summary>

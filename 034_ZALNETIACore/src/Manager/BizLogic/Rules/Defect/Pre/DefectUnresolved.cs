@@ -5,6 +5,8 @@ using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Pre {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Clears resolve date and user when a defect leaves Resolved for anything but a closed status.
     /// </summary>

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.EmailAlert.Filter {
     /// department, or global to them.
     /// </summary>
     public class EmailAlertsFilter :
-        IBizFilterRule<Common.Domain.Alert> {
+        IBizFilterRule<ZALNETIA.Common.Domain.Alert> {
 
         private readonly ILorbevelRequestContext _context;
         private readonly IGlobalSettingsProvider _settingsProvider;
@@ -21,7 +21,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.EmailAlert.Filter {
             _settingsProvider = settingsProvider;
         }
 
-        public Expression<Func<Common.Domain.Alert, bool>> Filter() {
+        public Expression<Func<ZALNETIA.Common.Domain.Alert, bool>> Filter() {
             // Any of project, user or department equal to -1 gives a null expression instead of a
             // filter.
             if (_context.ProjId == -1) return null;

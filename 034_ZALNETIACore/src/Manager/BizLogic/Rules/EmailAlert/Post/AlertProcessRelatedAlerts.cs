@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.EmailAlert.Post {
     /// </summary>
     public class AlertProcessRelatedAlerts<TAlertEntity> :
         IBizPostRule<TAlertEntity>
-        where TAlertEntity : Common.Domain.Alert {
+        where TAlertEntity : ZALNETIA.Common.Domain.Alert {
 
         private readonly IAlertTableRepository _alertTableRepository;
 
@@ -66,7 +66,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.EmailAlert.Post {
         /// Only text and trigger fields are copied; owner, department and ids of each copy stay as
         /// they were.
         /// </summary>
-        private void UpdateAlert(Common.Domain.Alert alert, Common.Domain.Alert newAlert)
+        private void UpdateAlert(ZALNETIA.Common.Domain.Alert alert, ZALNETIA.Common.Domain.Alert newAlert)
         {
             alert.Title = newAlert.Title;
             alert.Description = newAlert.Description;

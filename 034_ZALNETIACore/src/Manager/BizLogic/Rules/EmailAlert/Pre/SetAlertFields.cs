@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.EmailAlert.Pre {
     /// </summary>
     public class SetAlertFields<TAlertEntity> :
         IBizPreRule<TAlertEntity>
-        where TAlertEntity : Common.Domain.Alert {
+        where TAlertEntity : ZALNETIA.Common.Domain.Alert {
         private readonly ILorbevelRequestContext _requestContext;
 
         public SetAlertFields(ILorbevelRequestContext requestContext) {

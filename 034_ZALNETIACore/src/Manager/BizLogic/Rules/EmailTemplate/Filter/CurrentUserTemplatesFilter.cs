@@ -9,13 +9,13 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.EmailTemplate.Filter {
     /// Templates are visible when public or when last updated by the current user.
     /// </summary>
     public class CurrentUserTemplatesFilter :
-        IBizFilterRule<Common.Domain.EmailTemplate> {
+        IBizFilterRule<ZALNETIA.Common.Domain.EmailTemplate> {
         private readonly ILorbevelRequestContext _requestContext;
 
         public CurrentUserTemplatesFilter(ILorbevelRequestContext requestContext) {
             _requestContext = requestContext;
         }
-        public Expression<Func<Common.Domain.EmailTemplate, bool>> Filter() {
+        public Expression<Func<ZALNETIA.Common.Domain.EmailTemplate, bool>> Filter() {
             var currentUserId = _requestContext.UserId;
             // Ownership is judged by UpdateUserId, so a private template becomes visible to
             // whoever saved it last.

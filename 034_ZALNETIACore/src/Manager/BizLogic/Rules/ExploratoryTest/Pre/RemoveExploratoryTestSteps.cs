@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ExploratoryTest.Pre
     /// On delete of an exploratory test, removes its steps through the step manager, so each
     /// removal runs the step's own rules, such as attachment cleanup.
     /// </summary>
-    public class RemoveExploratoryTestSteps : IBizPreRule<Common.Domain.ExploratoryTest>
+    public class RemoveExploratoryTestSteps : IBizPreRule<ZALNETIA.Common.Domain.ExploratoryTest>
     {
         private readonly IExploratoryTestStepManager _exploratoryTestStepManager;
 
@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ExploratoryTest.Pre
             _exploratoryTestStepManager = exploratoryTestStepManager;
         }
 
-        public Common.Domain.ExploratoryTest Process(Common.Domain.ExploratoryTest newEntity, Common.Domain.ExploratoryTest oldEntity)
+        public ZALNETIA.Common.Domain.ExploratoryTest Process(ZALNETIA.Common.Domain.ExploratoryTest newEntity, ZALNETIA.Common.Domain.ExploratoryTest oldEntity)
         {
             // Saves and updates pass through untouched; only a delete, where newEntity is null,
             // cascades.

@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ExploratoryTestStep.Pre
     /// Pre rule that runs only on delete: when there is no new entity, it removes the attachments
     /// of the step being deleted.
     /// </summary>
-    public class DeleteAttachmentsForExploratoryTestStep : IBizPreRule<Common.Domain.ExploratoryTestStep>
+    public class DeleteAttachmentsForExploratoryTestStep : IBizPreRule<ZALNETIA.Common.Domain.ExploratoryTestStep>
     {
         private readonly IAttachmentRepository _attachmentRepository;
 
@@ -18,7 +18,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ExploratoryTestStep.Pre
             _attachmentRepository = attachmentRepository;
         }        
 
-        public Common.Domain.ExploratoryTestStep Process(Common.Domain.ExploratoryTestStep newEntity, Common.Domain.ExploratoryTestStep oldEntity)
+        public ZALNETIA.Common.Domain.ExploratoryTestStep Process(ZALNETIA.Common.Domain.ExploratoryTestStep newEntity, ZALNETIA.Common.Domain.ExploratoryTestStep oldEntity)
         {
             if (newEntity != null)
             {

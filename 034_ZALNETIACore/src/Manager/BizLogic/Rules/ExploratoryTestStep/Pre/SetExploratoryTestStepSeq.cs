@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ExploratoryTestStep.Pre
     /// Gives a newly added exploratory step the next sequence number under its parent test, unless
     /// the caller already set one.
     /// </summary>
-    public class SetExploratoryTestStepSeq : IBizPreRule<Common.Domain.ExploratoryTestStep>
+    public class SetExploratoryTestStepSeq : IBizPreRule<ZALNETIA.Common.Domain.ExploratoryTestStep>
     {
         private readonly ILorbevelRequestContext _context;
         private readonly IExploratoryTestStepRepository _exploratoryTestStepRepository;
@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ExploratoryTestStep.Pre
             _exploratoryTestStepRepository = exploratoryTestStepRepository;
         }
 
-        public Common.Domain.ExploratoryTestStep Process(Common.Domain.ExploratoryTestStep newEntity, Common.Domain.ExploratoryTestStep oldEntity)
+        public ZALNETIA.Common.Domain.ExploratoryTestStep Process(ZALNETIA.Common.Domain.ExploratoryTestStep newEntity, ZALNETIA.Common.Domain.ExploratoryTestStep oldEntity)
         {
             if (newEntity == null)
             {

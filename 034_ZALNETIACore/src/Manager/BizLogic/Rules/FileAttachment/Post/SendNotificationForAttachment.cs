@@ -20,10 +20,10 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Post
     /// Post-save notification rule for file attachments. It binds the shared notification base to
     /// the attachment entity and its history type, and all behaviour comes from the base class.
     /// </summary>
-    public class SendNotificationForAttachment : SendNotificationRuleBase<Common.Domain.FileAttachment, AttachmentsHistory>
+    public class SendNotificationForAttachment : SendNotificationRuleBase<ZALNETIA.Common.Domain.FileAttachment, AttachmentsHistory>
     {
         public SendNotificationForAttachment(INotificationSendContext notificationSendContext, INotificationSender notificationSender
-            , IHistoryManager<AttachmentsHistory, Common.Domain.FileAttachment> historyManager
+            , IHistoryManager<AttachmentsHistory, ZALNETIA.Common.Domain.FileAttachment> historyManager
             , ICustomFieldValuesManager customFieldValuesManager
             , ICustomFiledValuesHistoryManager customFieldValuesHistoryManager
             , IFieldsParamsFactory fieldsParamsFactory) 

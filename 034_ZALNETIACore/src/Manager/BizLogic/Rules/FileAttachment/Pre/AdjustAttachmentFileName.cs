@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
     /// Pre-save rule that normalises attachment file and link names and caps stored names at 255
     /// characters.
     /// </summary>
-    public class AdjustAttachmentFileName : IBizPreRule<Common.Domain.FileAttachment>
+    public class AdjustAttachmentFileName : IBizPreRule<ZALNETIA.Common.Domain.FileAttachment>
     {
         private readonly ILorbevelRequestContext _context;
 
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
             _context = context;
         }
 
-        public Common.Domain.FileAttachment Process(Common.Domain.FileAttachment newEntity, Common.Domain.FileAttachment oldEntity)
+        public ZALNETIA.Common.Domain.FileAttachment Process(ZALNETIA.Common.Domain.FileAttachment newEntity, ZALNETIA.Common.Domain.FileAttachment oldEntity)
         {
             if (newEntity == null) return null;
             _context.CheckEntityCodeEquality(newEntity);

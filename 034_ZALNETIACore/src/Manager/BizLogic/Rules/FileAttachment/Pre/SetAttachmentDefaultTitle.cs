@@ -6,9 +6,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
     /// <summary>
     /// Pre-save rule that fills an empty title from the file name.
     /// </summary>
-    public class SetAttachmentDefaultTitle : IBizPreRule<Common.Domain.FileAttachment>
+    public class SetAttachmentDefaultTitle : IBizPreRule<ZALNETIA.Common.Domain.FileAttachment>
     {
-        public Common.Domain.FileAttachment Process(Common.Domain.FileAttachment newEntity, Common.Domain.FileAttachment oldEntity)
+        public ZALNETIA.Common.Domain.FileAttachment Process(ZALNETIA.Common.Domain.FileAttachment newEntity, ZALNETIA.Common.Domain.FileAttachment oldEntity)
         {
             if (newEntity == null) return null;
 

@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
     /// Sets the file format code on every save, create or update, so a renamed file always gets a
     /// format matching its current extension.
     /// </summary>
-    public class SetAttachmentFileFormatCode : IBizPreRule<Common.Domain.FileAttachment>
+    public class SetAttachmentFileFormatCode : IBizPreRule<ZALNETIA.Common.Domain.FileAttachment>
     {
         private readonly ILorbevelRequestContext _context;
 
@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
             _context = context;
         }
 
-        public Common.Domain.FileAttachment Process(Common.Domain.FileAttachment newEntity, Common.Domain.FileAttachment oldEntity)
+        public ZALNETIA.Common.Domain.FileAttachment Process(ZALNETIA.Common.Domain.FileAttachment newEntity, ZALNETIA.Common.Domain.FileAttachment oldEntity)
         {
             if (newEntity == null)
             {

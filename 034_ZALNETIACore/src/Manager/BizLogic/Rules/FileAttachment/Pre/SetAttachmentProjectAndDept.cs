@@ -7,7 +7,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
 {
-    public class SetAttachmentProjectAndDept : IBizPreRule<Common.Domain.FileAttachment>
+    public class SetAttachmentProjectAndDept : IBizPreRule<ZALNETIA.Common.Domain.FileAttachment>
     {
         private readonly ILorbevelRequestContext _requestContext;
         private readonly IListManagerEntityManager _listManagerEntityManager;
@@ -17,11 +17,11 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
             _requestContext = requestContext;
             _listManagerEntityManager = listManagerEntityManager;
         }
-        public Common.Domain.FileAttachment Process(Common.Domain.FileAttachment newEntity, Common.Domain.FileAttachment oldEntity)
+        public ZALNETIA.Common.Domain.FileAttachment Process(ZALNETIA.Common.Domain.FileAttachment newEntity, ZALNETIA.Common.Domain.FileAttachment oldEntity)
         {
             if (newEntity == null) return null;
 
-            ListManagerEntity listManagerEntity = null;
+            ZALNETIA.Common.Domain.ListManagerEntity listManagerEntity = null;
             // EntityCode must be non-null here. The list type comes from the request if set,
             // otherwise from the part of the entity code after "Lists-".
             if (newEntity.EntityCode.StartsWith("Lists-"))

@@ -7,6 +7,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Gives a newly created attachment the next sequence number among attachments of the same
     /// parent entity.

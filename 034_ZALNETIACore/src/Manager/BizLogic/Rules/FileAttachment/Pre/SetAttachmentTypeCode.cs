@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
     /// Every attachment saved through this rule is typed as a plain file, on create and update
     /// alike.
     /// </summary>
-    public class SetAttachmentTypeCode : IBizPreRule<Common.Domain.FileAttachment>
+    public class SetAttachmentTypeCode : IBizPreRule<ZALNETIA.Common.Domain.FileAttachment>
     {
         private readonly ILorbevelRequestContext _context;
 
@@ -18,7 +18,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
             _context = context;
         }
 
-        public Common.Domain.FileAttachment Process(Common.Domain.FileAttachment newEntity, Common.Domain.FileAttachment oldEntity)
+        public ZALNETIA.Common.Domain.FileAttachment Process(ZALNETIA.Common.Domain.FileAttachment newEntity, ZALNETIA.Common.Domain.FileAttachment oldEntity)
         {
             if (newEntity == null)
             {

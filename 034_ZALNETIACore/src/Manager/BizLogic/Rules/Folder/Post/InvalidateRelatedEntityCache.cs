@@ -5,20 +5,20 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Post
 {
-    public class InvalidateRelatedEntityCache : IBizPostRule<Common.Domain.Folder>
+    public class InvalidateRelatedEntityCache : IBizPostRule<ZALNETIA.Common.Domain.Folder>
     {
-        private readonly IZalnetiaRepositoryCache _repositoryCache;
+        private readonly IQacRepositoryCache _repositoryCache;
         private readonly ILorbevelRequestContext _requestContext;
 
         public InvalidateRelatedEntityCache(
             ILorbevelRequestContext requestContext,
-            IZalnetiaRepositoryCache repositoryCache)
+            IQacRepositoryCache repositoryCache)
         {
             _requestContext = requestContext;
             _repositoryCache = repositoryCache;
         }
 
-        public void Process(Common.Domain.Folder newEntity, Common.Domain.Folder oldEntity)
+        public void Process(ZALNETIA.Common.Domain.Folder newEntity, ZALNETIA.Common.Domain.Folder oldEntity)
         {
             // INSERT
             if (oldEntity == null && newEntity != null)

@@ -3,7 +3,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Post
 {
-    public class UpdateFolderParentName : IBizPostRule<Common.Domain.Folder>
+    public class UpdateFolderParentName : IBizPostRule<ZALNETIA.Common.Domain.Folder>
     {
         private readonly IFolderRepository _folderRepository;
 
@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Post
             _folderRepository = folderRepository;
         }
 
-        public void Process(Common.Domain.Folder newEntity, Common.Domain.Folder oldEntity)
+        public void Process(ZALNETIA.Common.Domain.Folder newEntity, ZALNETIA.Common.Domain.Folder oldEntity)
         {
             // Runs only on updates; inserts and deletes have one side null.
             if (newEntity == null || oldEntity == null)

@@ -7,7 +7,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre
     /// <summary>
     /// Rule to fill the folder entity default values.
     /// </summary>
-    public class FillFolderDefaultValues : IBizPreRule<Common.Domain.Folder> 
+    public class FillFolderDefaultValues : IBizPreRule<ZALNETIA.Common.Domain.Folder> 
     {
         private readonly ILorbevelRequestContext _context;
         
@@ -16,7 +16,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre
             this._context = context;
         }
 
-        public Common.Domain.Folder Process(Common.Domain.Folder newEntity, Common.Domain.Folder oldEntity)
+        public ZALNETIA.Common.Domain.Folder Process(ZALNETIA.Common.Domain.Folder newEntity, ZALNETIA.Common.Domain.Folder oldEntity)
         {
             if (newEntity == null)
             {

@@ -11,6 +11,8 @@ using ZALNETIA.Core.Manager.Validation.Rules.Folder;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Resolves ParentId from ParentName within the folder's project and entity code. It also
     /// rejects cycles and runs the uniqueness check.

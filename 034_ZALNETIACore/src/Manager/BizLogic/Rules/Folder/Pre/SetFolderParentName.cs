@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre
     /// Keeps ParentName in step with ParentId, using the parent's full path. This is the reverse of
     /// SetFolderParentId.
     /// </summary>
-    public class SetFolderParentName : IBizPreRule<Common.Domain.Folder>
+    public class SetFolderParentName : IBizPreRule<ZALNETIA.Common.Domain.Folder>
     {
         private readonly IDynamicManagerFactory _dynamicManagerFactory;
         
@@ -23,7 +23,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre
             this._context = context;
         }
 
-        public Common.Domain.Folder Process(Common.Domain.Folder newEntity, Common.Domain.Folder oldEntity)
+        public ZALNETIA.Common.Domain.Folder Process(ZALNETIA.Common.Domain.Folder newEntity, ZALNETIA.Common.Domain.Folder oldEntity)
         {
             // If newEntity is null then return null; There is nothing else to do.
             if (newEntity == null)

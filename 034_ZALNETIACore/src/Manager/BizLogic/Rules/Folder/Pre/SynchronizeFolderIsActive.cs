@@ -9,6 +9,8 @@ using ZALNETIA.Common.Domain.Interface;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary> Synchronizes the active state of a folder with its subfolders and its parent folder. </summary>
     public class SynchronizeFolderIsActive : IBizPreRule<Common.Domain.Folder>
     {

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IAppCodeSpecificEntity.Filter {
     /// </summary>
     public class AppCodeFilter<TEntity> :
         IBizFilterRule<TEntity>
-        where TEntity : class, Common.Domain.Interface.IAppCodeSpecificEntity {
+        where TEntity : class, ZALNETIA.Common.Domain.Interface.IAppCodeSpecificEntity {
 
         private readonly IGlobalSettingsProvider _globalSettingsProvider;
 

@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IAppCodeSpecificEntity.Pre {
     /// </summary>
     public class SetAppCode<TEntity> :
         IBizPreRule<TEntity>
-        where TEntity : class, Common.Domain.Interface.IAppCodeSpecificEntity {
+        where TEntity : class, ZALNETIA.Common.Domain.Interface.IAppCodeSpecificEntity {
 
         private readonly IGlobalSettingsProvider _globalSettingsProvider;
 

@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasAssignee.Filter
     /// Restricts a query to records assigned to the current user when one of the user's roles for
     /// this entity grants only own-record access. A null filter means no restriction.
     /// </summary>
-    public class IsAssigneeFilter<TEntity> : IBizFilterRule<TEntity> where TEntity : class, Common.Domain.Interface.IHasAssignee
+    public class IsAssigneeFilter<TEntity> : IBizFilterRule<TEntity> where TEntity : class, ZALNETIA.Common.Domain.Interface.IHasAssignee
     {
         private readonly ILorbevelRequestContext _context;
         

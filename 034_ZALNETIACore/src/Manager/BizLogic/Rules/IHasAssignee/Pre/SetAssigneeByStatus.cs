@@ -13,6 +13,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasAssignee.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// On a bulk edit, sets each entity's assignee from the project workflow entry that matches its
     /// new status.

@@ -10,10 +10,12 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Post
 {
+    using IHasAssignee = ZALNETIA.Common.Domain.Interface.IHasAssignee;
+
     /// <summary>
     /// Post-save rule that notifies assignees when an item's planning status or assignee changes.
     /// </summary>
-    public class SendPlanningStatusChangedNotification<T> : IBizPostRule<T> where T : class, IEntity, Common.Domain.Interface.IHasPlanning, IHasAssignee
+    public class SendPlanningStatusChangedNotification<T> : IBizPostRule<T> where T : class, IEntity, ZALNETIA.Common.Domain.Interface.IHasPlanning, IHasAssignee
     {
         private readonly INotificationSender _notificationSender;
         private readonly INotificationSendContext _notificationSendContext;
@@ -34,9 +36,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Post
             // compare.
             if (newEntity == null || oldEntity == null) return;
 
-            var oldStatus = ((Common.Domain.Interface.IHasPlanning)oldEntity).GetPlanningStatus();
+            var oldStatus = ((ZALNETIA.Common.Domain.Interface.IHasPlanning)oldEntity).GetPlanningStatus();
             var oldAssignee = ((IHasAssignee)oldEntity).AssigneeUserId;
-            var newStatus = ((Common.Domain.Interface.IHasPlanning)newEntity).GetPlanningStatus();
+            var newStatus = ((ZALNETIA.Common.Domain.Interface.IHasPlanning)newEntity).GetPlanningStatus();
             var newAssignee = ((IHasAssignee)newEntity).AssigneeUserId;
 
             if (oldStatus == newStatus && oldAssignee == newAssignee)

@@ -17,7 +17,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
     /// and finish dates consistent with each other.
     /// </summary>
     public class AdjustPlanningValues<TEntity> : IBizPreRule<TEntity>, IBizPreBulkRule<TEntity>
-        where TEntity : class, IEntity, IIdentifiableEntity<int>, Common.Domain.Interface.IHasPlanning, new()
+        where TEntity : class, IEntity, IIdentifiableEntity<int>, ZALNETIA.Common.Domain.Interface.IHasPlanning, new()
     {
         private readonly IWorkHourRepository _workHourRepository;
         public AdjustPlanningValues(IWorkHourRepository workHourRepository)
@@ -52,10 +52,10 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
 
         private void ProcessEntity(TEntity newEntity, TEntity oldEntity)
         {
-            Common.Domain.Interface.IHasPlanning newPlanning = newEntity;
+            ZALNETIA.Common.Domain.Interface.IHasPlanning newPlanning = newEntity;
             if (newPlanning == null) return;
 
-            Common.Domain.Interface.IHasPlanning oldPlanning = oldEntity;
+            ZALNETIA.Common.Domain.Interface.IHasPlanning oldPlanning = oldEntity;
 
             //This rule doesn't effect the modifications of the PctComplete
             if (oldEntity == null || newPlanning.PctComplete != oldPlanning?.PctComplete)

@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
     /// was edited.
     /// </summary>
     public class CalcEstHrsRemainingByPctComplete<TEntity> : IBizPreRule<TEntity>, IBizPreBulkRule<TEntity>
-        where TEntity : class, Common.Domain.Interface.IHasPlanning, new()
+        where TEntity : class, ZALNETIA.Common.Domain.Interface.IHasPlanning, new()
     {
         public TEntity Process(TEntity newEntity, TEntity oldEntity)
         {
@@ -39,7 +39,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
 
         private void ProcessEntity(TEntity newEntity, TEntity oldEntity)
         {
-            var oldPlanning = (Common.Domain.Interface.IHasPlanning)oldEntity;
+            var oldPlanning = (ZALNETIA.Common.Domain.Interface.IHasPlanning)oldEntity;
 
             // Does nothing when the percent is unchanged. On insert the null comparison is false,
             // so it always continues.
@@ -48,7 +48,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
 
             // Remaining hours are recalculated only if the caller left them unchanged (zero counts
             // as unchanged on insert), so an explicit value wins.
-            if (newEntity.EstHrsRemaining == (((Common.Domain.Interface.IHasPlanning)oldEntity)?.EstHrsRemaining ?? 0))
+            if (newEntity.EstHrsRemaining == (((ZALNETIA.Common.Domain.Interface.IHasPlanning)oldEntity)?.EstHrsRemaining ?? 0))
             {
                 newEntity.EstHrsRemaining =
                     PlanningValuesHelper.CalcEstHrsRemainingByPctComplete(newEntity.ActHrs, newEntity.EstHrs,

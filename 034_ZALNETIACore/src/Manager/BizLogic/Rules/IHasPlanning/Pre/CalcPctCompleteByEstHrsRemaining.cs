@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
     /// changed. On insert, any non-zero value counts as changed.
     /// </summary>
     public class CalcPctCompleteByEstHrsRemaining<TEntity> : IBizPreRule<TEntity>, IBizPreBulkRule<TEntity>
-        where TEntity : class, Common.Domain.Interface.IHasPlanning, new()
+        where TEntity : class, ZALNETIA.Common.Domain.Interface.IHasPlanning, new()
     {
         public TEntity Process(TEntity newEntity, TEntity oldEntity)
         {
@@ -39,7 +39,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
 
         private void ProcessEntity(TEntity newEntity, TEntity oldEntity)
         {
-            if (newEntity.EstHrsRemaining == (((Common.Domain.Interface.IHasPlanning)oldEntity)?.EstHrsRemaining ?? 0))
+            if (newEntity.EstHrsRemaining == (((ZALNETIA.Common.Domain.Interface.IHasPlanning)oldEntity)?.EstHrsRemaining ?? 0))
                 return;
 
             var estHrsRemaining = newEntity.EstHrsRemaining;

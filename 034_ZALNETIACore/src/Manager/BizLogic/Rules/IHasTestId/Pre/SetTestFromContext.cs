@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasTestId.Pre
     /// entity's TestId is left unchanged.
     /// </summary>
     public class SetTestFromContext<TEntity> :
-        IBizPreRule<TEntity> where TEntity : class, IHasTestId
+        IBizPreRule<TEntity> where TEntity : class, ZALNETIA.Common.Domain.Interface.IHasTestId
     {
         private readonly ILorbevelRequestContext _requestContext;
 

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasTestRunId.Filter
     /// is applied.
     /// </summary>
     public class CurrentTestRunIdFilter<TEntity> : IBizFilterRule<TEntity>
-        where TEntity : class, IEntity, IHasTestRunId
+        where TEntity : class, IEntity, ZALNETIA.Common.Domain.Interface.IHasTestRunId
     {
         private readonly ILorbevelRequestContext _lorbevelRequestContext;
 

@@ -59,11 +59,11 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IIdentifiableEntity.Post {
         /// Returns true when any field value was replaced. Fields named NotesDescription, in any
         /// case, are always skipped.
         /// </summary>
-        public bool ProcessRteFields<T>(List<Common.Domain.Metadata> rteFields, T entity) where T : IEntity, IIdentifiableEntity<int> {
+        public bool ProcessRteFields<T>(List<ZALNETIA.Common.Domain.Metadata> rteFields, T entity) where T : IEntity, IIdentifiableEntity<int> {
             var hasChanges = false;
             var entityType = entity.GetType();
             // Only List entities carry a list manager id; every other type passes 0.
-            var listManagerId = (entity as Common.Domain.List)?.ListManagerId ?? default(int);
+            var listManagerId = (entity as ZALNETIA.Common.Domain.List)?.ListManagerId ?? default(int);
 
             foreach (var fld in rteFields.Where(fld => !string.Equals(fld.Name, "NotesDescription", System.StringComparison.CurrentCultureIgnoreCase))) {
                 // This does not need to be tested, Metadata should never produce such files.

@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IIdentifiableEntity.Pre
     /// </summary>
     public class DeleteSubEntities<TEntity, TSubEntity> : IBizPreRule<TEntity>, IBizPreBulkRule<TEntity>
         where TEntity : class, IIdentifiableEntity<int>, new()
-        where TSubEntity : class, IIdentifiableEntity<int>, IEmbeddedDomainEntity, new()
+        where TSubEntity : class, IIdentifiableEntity<int>, ZALNETIA.Common.Domain.Interface.IEmbeddedDomainEntity, new()
     {
         private readonly IManagerContract<TSubEntity, int> _subEntitiesManager;
         private readonly ILorbevelRequestContext _context;
@@ -81,7 +81,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IIdentifiableEntity.Pre
                         (x.EntityCode == filterEntityCode) &&
                         (x.FKId == fkId);
 
-                    if (typeof(TSubEntity).GetInterfaces().Contains(typeof(IProjectSpecificDomainEntity)))
+                    if (typeof(TSubEntity).GetInterfaces().Contains(typeof(ZALNETIA.Common.Domain.Interface.IProjectSpecificDomainEntity)))
                     {
                         // A zero ProjId would filter project-specific sub-entities by a missing
                         // project, so nothing is deleted then.

@@ -2,7 +2,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Filter
 {
     using System;
     using System.Linq.Expressions;
-    using Common.Contracts;
+    using ZALNETIA.Common.Contracts;
     using Contracts.Manager.BizLogic.Rules;
     using ZALNETIA.Common.Domain;
 

@@ -6,6 +6,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Post rule that creates the grid column metadata for a new list; it does nothing on edit or
     /// delete.

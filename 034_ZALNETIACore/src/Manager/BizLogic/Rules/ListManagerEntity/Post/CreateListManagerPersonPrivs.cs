@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
     /// Post rule that grants the creating user full rights on the new list within the current
     /// project.
     /// </summary>
-    public class CreateListManagerPersonPrivs : IBizPostRule<Common.Domain.ListManagerEntity>
+    public class CreateListManagerPersonPrivs : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
     {
         private readonly IPersonPrivsRepository _personPrivsRepository;
         private readonly ILorbevelRequestContext _requestContext;
@@ -21,7 +21,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
             _requestContext = requestContext;
         }
 
-        public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+        public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
         {
             if (newEntity == null || oldEntity != null)
             {

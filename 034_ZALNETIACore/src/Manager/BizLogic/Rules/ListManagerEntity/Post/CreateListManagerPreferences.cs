@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
     /// Post rule that, on create only, stores an initial grouping-refresh preference for the new
     /// list in the current project and department.
     /// </summary>
-    public class CreateListManagerPreferences : IBizPostRule<Common.Domain.ListManagerEntity>
+    public class CreateListManagerPreferences : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
     {
         private readonly IPreferenceManager _preferenceManager;
         private readonly ILorbevelRequestContext _requestContext;
@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
             _requestContext = requestContext;
         }
 
-        public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+        public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
         {
             if (newEntity == null || oldEntity != null)
             {

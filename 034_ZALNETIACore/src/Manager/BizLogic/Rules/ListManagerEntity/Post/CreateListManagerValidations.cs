@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
     /// Post rule that registers the new list in three validation types: a security entity, an
     /// import type and a QuickForm config entry.
     /// </summary>
-    public class CreateListManagerValidations : IBizPostRule<Common.Domain.ListManagerEntity>
+    public class CreateListManagerValidations : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
     {
         private readonly IValidationManager _validationManager;
         private readonly IGlobalSettingsProvider _globalSettingsProvider;
@@ -23,7 +23,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
             _requestContext = requestContext;
         }
 
-        public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+        public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
         {
             if (newEntity == null || oldEntity != null)
             {
@@ -39,9 +39,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
             _validationManager.Add(qfConfig);
         }
 
-        private Validation CreateListManagerValidation(string type, string code, string description)
+        private ZALNETIA.Common.Domain.Validation CreateListManagerValidation(string type, string code, string description)
         {
-            return new Validation
+            return new ZALNETIA.Common.Domain.Validation
             {
                 AppCode = _globalSettingsProvider.AppCode,
                 ProjectId = 0,

@@ -7,7 +7,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
     /// <summary>
     /// Post rule that removes a list's alerts when the list is deleted.
     /// </summary>
-    public class DeleteListManagerAlerts : IBizPostRule<Common.Domain.ListManagerEntity>
+    public class DeleteListManagerAlerts : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
     {
         private readonly IListAlertRepository _alertRepository;
 
@@ -16,7 +16,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
             _alertRepository = alertRepository;
         }
 
-        public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+        public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
         {
             // Runs only on delete, where the new entity is null and the old entity is present.
             if (newEntity != null || oldEntity == null)

@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// Post rule that removes attachments of a deleted list type, both the database rows and the
 	/// stored files.
 	/// </summary>
-	public class DeleteListManagerAttachments : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerAttachments : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly IAttachmentRepository _attachmentRepository;
 		private readonly IStorageHelper _storageHelper;
@@ -23,7 +23,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_storageHelper = storageHelper;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			// Runs only on a delete: a null new entity with a non-null old one. Adds and updates
 			// return here.

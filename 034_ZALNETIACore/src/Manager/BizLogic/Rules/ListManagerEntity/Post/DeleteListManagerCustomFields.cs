@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// <summary>
 	/// Post rule that removes the custom fields defined for a deleted list type.
 	/// </summary>
-	public class DeleteListManagerCustomFields : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerCustomFields : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly ICustomFieldRepository _customFieldRepository;
 
@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_customFieldRepository = customFieldRepository;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			// Acts only on a delete; adds and updates return here.
 			if (newEntity != null || oldEntity == null)

@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// <summary>
 	/// Post rule that removes saved filters for a deleted list type, along with their filter items.
 	/// </summary>
-	public class DeleteListManagerFilters : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerFilters : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly IFilterRepository _filterRepository;
 		private readonly IFilterItemRepository _filterItemRepository;
@@ -21,7 +21,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_filterItemRepository = filterItemRepository;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			// Only deletes pass; adds and updates return here.
 			if (newEntity != null || oldEntity == null)

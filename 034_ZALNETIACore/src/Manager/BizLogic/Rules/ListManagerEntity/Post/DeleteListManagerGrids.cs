@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// <summary>
 	/// Post rule that removes grid layout metadata for a deleted list type.
 	/// </summary>
-	public class DeleteListManagerGrids : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerGrids : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly IMetadataRepository _metadataRepository;
 
@@ -18,7 +18,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_metadataRepository = metadataRepository;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			if (newEntity != null || oldEntity == null)
 				return;

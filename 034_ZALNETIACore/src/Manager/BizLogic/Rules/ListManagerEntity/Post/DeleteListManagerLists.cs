@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// <summary>
 	/// Post rule that removes every list entry of a deleted list type.
 	/// </summary>
-	public class DeleteListManagerLists : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerLists : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly IListRepository _listRepository;
 
@@ -18,7 +18,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_listRepository = listRepository;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			if (newEntity != null || oldEntity == null)
 				return;

@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// <summary>
 	/// Post rule that removes notes attached to a deleted list type.
 	/// </summary>
-	public class DeleteListManagerNotes : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerNotes : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly INotesRepository _notesRepository;
 
@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_notesRepository = notesRepository;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			// Only deletes pass; adds and updates return here.
 			if (newEntity != null || oldEntity == null)

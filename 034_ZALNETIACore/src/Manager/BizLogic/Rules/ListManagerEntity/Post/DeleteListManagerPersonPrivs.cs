@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// Post rule that removes access rights on a deleted list type, both per-person rows and
 	/// security group rows.
 	/// </summary>
-	public class DeleteListManagerPersonPrivs : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerPersonPrivs : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly IPersonPrivsRepository _personPrivsRepository;
 		private readonly ISecurityGroupPrivRepository _securityGroupPrivRepository;
@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_securityGroupPrivRepository = securityGroupPrivRepository;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			// Only deletes pass; adds and updates return here.
 			if (newEntity != null || oldEntity == null)

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// <summary>
 	/// Post rule that removes shared department preferences for a deleted list type.
 	/// </summary>
-	public class DeleteListManagerPreferences : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerPreferences : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly IPreferenceManager _preferenceManager;
 		private readonly IGlobalSettingsProvider _globalSettingsProvider;
@@ -24,7 +24,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_requestContext = requestContext;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			if (newEntity != null || oldEntity == null)
 				return;

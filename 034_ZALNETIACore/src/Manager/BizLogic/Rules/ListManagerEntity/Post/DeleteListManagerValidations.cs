@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// Post rule that removes validation entries for a deleted list type, both entity-level entries
 	/// and lookup entries.
 	/// </summary>
-	public class DeleteListManagerValidations : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class DeleteListManagerValidations : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly IValidationManager _validationManager;
 		private readonly IGlobalSettingsProvider _globalSettingsProvider;
@@ -25,7 +25,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_requestContext = requestContext;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			if (newEntity != null || oldEntity == null)
 				return;

@@ -13,7 +13,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 	/// Post rule that notifies every active project in the current project's department of an add,
 	/// update or delete of a list type.
 	/// </summary>
-	public class SendNotificationForListManager : IBizPostRule<Common.Domain.ListManagerEntity>
+	public class SendNotificationForListManager : IBizPostRule<ZALNETIA.Common.Domain.ListManagerEntity>
 	{
 		private readonly INotificationSender _notificationSender;
 		private readonly INotificationSendContext _notificationSendContext;
@@ -28,7 +28,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 			_projectRepository = projectRepository;
 		}
 
-		public void Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+		public void Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
 		{
 			// Runs on adds, updates and deletes; it only returns when both entities are null.
 			if (newEntity == null && oldEntity == null)

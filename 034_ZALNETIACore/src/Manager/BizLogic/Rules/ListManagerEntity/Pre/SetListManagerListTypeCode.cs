@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Pre
     /// Pre rule that derives the ListTypeCode from the list name on create only; the code must fit
     /// in 24 characters and be unique per application.
     /// </summary>
-    public class SetListManagerListTypeCode : IBizPreRule<Common.Domain.ListManagerEntity>
+    public class SetListManagerListTypeCode : IBizPreRule<ZALNETIA.Common.Domain.ListManagerEntity>
     {
         private readonly ILorbevelRequestContext _requestContext;
         private readonly IListManagerRepository _listManagerRepository;
@@ -28,7 +28,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Pre
             _quickFormRepository = quickFormRepository;
         }
 
-        public Common.Domain.ListManagerEntity Process(Common.Domain.ListManagerEntity newEntity, Common.Domain.ListManagerEntity oldEntity)
+        public ZALNETIA.Common.Domain.ListManagerEntity Process(ZALNETIA.Common.Domain.ListManagerEntity newEntity, ZALNETIA.Common.Domain.ListManagerEntity oldEntity)
         {
             // A non-null old entity means an edit, so an existing code is kept; a null new entity
             // is passed through unchanged.

@@ -10,6 +10,8 @@ using System;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Pre rule that creates the list's QuickForm on first save, or refreshes its captions and
     /// behaviours on every later save.

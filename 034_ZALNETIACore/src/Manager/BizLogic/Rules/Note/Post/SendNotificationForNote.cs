@@ -12,9 +12,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Note.Post
     /// Post-save notification rule for notes, using the note history type; all behaviour comes from
     /// the base class.
     /// </summary>
-    public class SendNotificationForNote : SendNotificationRuleBase<Common.Domain.Note, NotesHistory>
+    public class SendNotificationForNote : SendNotificationRuleBase<ZALNETIA.Common.Domain.Note, NotesHistory>
     {
-        public SendNotificationForNote(INotificationSendContext notificationSendContext, INotificationSender notificationSender, IHistoryManager<NotesHistory, Common.Domain.Note> historyManager, ICustomFieldValuesManager customFieldValuesManager, ICustomFiledValuesHistoryManager customFieldValuesHistoryManager, IFieldsParamsFactory fieldsParamsFactory)
+        public SendNotificationForNote(INotificationSendContext notificationSendContext, INotificationSender notificationSender, IHistoryManager<NotesHistory, ZALNETIA.Common.Domain.Note> historyManager, ICustomFieldValuesManager customFieldValuesManager, ICustomFiledValuesHistoryManager customFieldValuesHistoryManager, IFieldsParamsFactory fieldsParamsFactory)
             : base(notificationSendContext, notificationSender, historyManager, customFieldValuesManager, customFieldValuesHistoryManager, fieldsParamsFactory)
         {
         }

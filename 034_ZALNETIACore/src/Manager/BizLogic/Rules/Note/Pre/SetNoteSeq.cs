@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Note.Pre
     /// Numbers a newly posted note after the highest existing note for the same parent entity and
     /// ID.
     /// </summary>
-    public class SetNoteSeq : IBizPreRule<Common.Domain.Note>
+    public class SetNoteSeq : IBizPreRule<ZALNETIA.Common.Domain.Note>
     {
         private readonly ILorbevelRequestContext _context;
         private readonly INotesRepository _notesRepository;
@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Note.Pre
             _notesRepository = notesRepository;
         }
 
-        public Common.Domain.Note Process(Common.Domain.Note newEntity, Common.Domain.Note oldEntity)
+        public ZALNETIA.Common.Domain.Note Process(ZALNETIA.Common.Domain.Note newEntity, ZALNETIA.Common.Domain.Note oldEntity)
         {
             if (newEntity == null)
             {

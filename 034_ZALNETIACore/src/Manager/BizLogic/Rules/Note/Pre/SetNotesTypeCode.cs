@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Note.Pre
     /// Stamps every saved note, new or updated, with the "Notes" type code after checking the
     /// request's entity code.
     /// </summary>
-    public class SetNotesTypeCode : IBizPreRule<Common.Domain.Note>
+    public class SetNotesTypeCode : IBizPreRule<ZALNETIA.Common.Domain.Note>
     {
         private readonly ILorbevelRequestContext _context;
 
@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Note.Pre
             _context = context;
         }
 
-        public Common.Domain.Note Process(Common.Domain.Note newEntity, Common.Domain.Note oldEntity)
+        public ZALNETIA.Common.Domain.Note Process(ZALNETIA.Common.Domain.Note newEntity, ZALNETIA.Common.Domain.Note oldEntity)
         {
             if (newEntity != null)
             {

@@ -5,7 +5,7 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Person.Post
 {
-    public class AddPersonDepts<TPerson> : IBizPostRule<TPerson> where TPerson : Common.Domain.Security.Person
+    public class AddPersonDepts<TPerson> : IBizPostRule<TPerson> where TPerson : ZALNETIA.Common.Domain.Security.Person
     {
         private readonly IPersonDeptRepository _personDeptRepository;
         private readonly ILorbevelRequestContext _lorbevelRequestContext;

@@ -8,7 +8,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Person.Post
     /// Post-save rule that grants a newly created person read-only rights on the company,
     /// department, project and person lists of the current project.
     /// </summary>
-    public class AddPersonPrivs<TPerson> : IBizPostRule<TPerson> where TPerson : Common.Domain.Security.Person
+    public class AddPersonPrivs<TPerson> : IBizPostRule<TPerson> where TPerson : ZALNETIA.Common.Domain.Security.Person
     {
         private readonly IPersonPrivsRepository _personPrivsRepository;
         private readonly ILorbevelRequestContext _lorbevelRequestContext;

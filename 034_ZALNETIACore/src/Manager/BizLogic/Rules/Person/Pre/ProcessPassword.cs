@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Person.Pre
     /// Pre-save rule that encrypts a new or changed password and records it in the password
     /// history, depending on the department preferences.
     /// </summary>
-    public class ProcessPassword<TPerson> : IBizPreRule<TPerson> where TPerson : Common.Domain.Security.Person
+    public class ProcessPassword<TPerson> : IBizPreRule<TPerson> where TPerson : ZALNETIA.Common.Domain.Security.Person
     {
         private readonly IEncryptStrategy _encryptStrategy;
         private readonly IPersonPrivsRepository _personPrivsRepository;

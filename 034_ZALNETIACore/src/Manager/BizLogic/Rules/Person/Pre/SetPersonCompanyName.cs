@@ -7,7 +7,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Person.Pre
     /// <summary>
     /// Pre-save rule that copies the company name of the request's department onto a new person.
     /// </summary>
-    public class SetPersonCompanyName<TPerson> : IBizPreRule<TPerson> where TPerson : Common.Domain.Security.Person
+    public class SetPersonCompanyName<TPerson> : IBizPreRule<TPerson> where TPerson : ZALNETIA.Common.Domain.Security.Person
     {
         private readonly IDeptManager _deptManager;
         private readonly ILorbevelRequestContext _requestContext;

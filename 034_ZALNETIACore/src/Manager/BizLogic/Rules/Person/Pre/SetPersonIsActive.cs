@@ -7,7 +7,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Person.Pre
     /// Pre-save rule that marks every newly created person as active. Updates leave IsActive as
     /// sent.
     /// </summary>
-    public class SetPersonIsActive<TPerson> : IBizPreRule<TPerson> where TPerson : Common.Domain.Security.Person
+    public class SetPersonIsActive<TPerson> : IBizPreRule<TPerson> where TPerson : ZALNETIA.Common.Domain.Security.Person
     {
         public TPerson Process(TPerson newEntity, TPerson oldEntity)
         {

@@ -7,7 +7,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Person.Pre
     /// Pre-save rule that sets the primary department of a new person to the request's department.
     /// Updates keep the existing value.
     /// </summary>
-    public class SetPrimaryDeptId<TPerson> : IBizPreRule<TPerson> where TPerson : Common.Domain.Security.Person
+    public class SetPrimaryDeptId<TPerson> : IBizPreRule<TPerson> where TPerson : ZALNETIA.Common.Domain.Security.Person
     {
         private readonly ILorbevelRequestContext _requestContext;
         public SetPrimaryDeptId(ILorbevelRequestContext requestContext)

@@ -12,9 +12,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Requirement.Post
     /// Post-save notification rule for requirements, using the requirement history type; all
     /// behaviour comes from the base class.
     /// </summary>
-    public class SendNotificationForRequirement : SendNotificationRuleBase<Common.Domain.Requirement, RequirementsHistory>
+    public class SendNotificationForRequirement : SendNotificationRuleBase<ZALNETIA.Common.Domain.Requirement, RequirementsHistory>
     {
-        public SendNotificationForRequirement(INotificationSendContext notificationSendContext, INotificationSender notificationSender, IHistoryManager<RequirementsHistory, Common.Domain.Requirement> historyManager, ICustomFieldValuesManager customFieldValuesManager, ICustomFiledValuesHistoryManager customFieldValuesHistoryManager, IFieldsParamsFactory fieldsParamsFactory)
+        public SendNotificationForRequirement(INotificationSendContext notificationSendContext, INotificationSender notificationSender, IHistoryManager<RequirementsHistory, ZALNETIA.Common.Domain.Requirement> historyManager, ICustomFieldValuesManager customFieldValuesManager, ICustomFiledValuesHistoryManager customFieldValuesHistoryManager, IFieldsParamsFactory fieldsParamsFactory)
             : base(notificationSendContext, notificationSender, historyManager, customFieldValuesManager, customFieldValuesHistoryManager, fieldsParamsFactory)
         {
         }

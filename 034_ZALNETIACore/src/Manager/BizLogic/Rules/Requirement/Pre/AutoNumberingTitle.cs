@@ -10,6 +10,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Requirement.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Replaces a "-XXXX" marker in a requirement title with the next four-digit number for that
     /// title prefix in the project, e.g. "REQ-XXXX" becomes "REQ-0013" when "REQ-0012" is the

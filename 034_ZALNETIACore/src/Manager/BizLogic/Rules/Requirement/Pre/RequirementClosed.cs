@@ -6,6 +6,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Requirement.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// When a requirement first enters a closed status, marks it 100% complete and fills unset
     /// actual start and finish dates with today.

@@ -8,6 +8,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.BeforeDelete
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Before a test is deleted, removes its automations so none remain pointing at the missing
     /// test.

@@ -6,7 +6,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.BeforeDelete
     using ZALNETIA.Core.Contracts.Manager;
     using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
-    public class RemoveTestStepVersionHistory : IBizPreRule<Common.Domain.Test>
+    public class RemoveTestStepVersionHistory : IBizPreRule<ZALNETIA.Common.Domain.Test>
     {
         private readonly ITestStepVersionManager _testStepVersionManager;
 
@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.BeforeDelete
         /// Runs only on a delete; it removes the test's step versions before the test itself is
         /// removed.
         /// </summary>
-        public Common.Domain.Test Process(Common.Domain.Test newEntity, Common.Domain.Test oldEntity)
+        public ZALNETIA.Common.Domain.Test Process(ZALNETIA.Common.Domain.Test newEntity, ZALNETIA.Common.Domain.Test oldEntity)
         {
             if (newEntity != null)
             {

@@ -9,6 +9,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.BeforeDelete
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Before a test is deleted, removes its steps so none remain pointing at the missing test.
     /// </summary>

@@ -8,6 +8,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.BeforeDelete
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Deletes the stored versions of a test when the test itself is deleted.
     /// </summary>

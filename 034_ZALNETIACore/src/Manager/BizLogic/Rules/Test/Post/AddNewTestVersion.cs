@@ -12,6 +12,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.Post
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// After a test is saved, bumps its version when the test is new or when a project-configured
     /// field has changed, then copies the new version number back onto the entity.

@@ -6,6 +6,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.Post
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// After tests change, clears the cached TestSetItems for the current project so test set views
     /// do not show stale test data.

@@ -13,13 +13,13 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestConfiguration.Post
     /// </summary>
     public class SendNotificationForTestConfiguration :
 
-        IBizPostRule<Common.Domain.TestConfiguration>
+        IBizPostRule<ZALNETIA.Common.Domain.TestConfiguration>
     {
         public SendNotificationForTestConfiguration()
         {
         }
 
-        public void Process(Common.Domain.TestConfiguration newEntity, Common.Domain.TestConfiguration oldEntity)
+        public void Process(ZALNETIA.Common.Domain.TestConfiguration newEntity, ZALNETIA.Common.Domain.TestConfiguration oldEntity)
         {
         }
     }

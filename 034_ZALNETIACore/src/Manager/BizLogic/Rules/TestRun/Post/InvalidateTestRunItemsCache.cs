@@ -7,7 +7,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
 {
-    public class InvalidateTestRunItemsCache : IBizPostRule<Common.Domain.TestRun>
+    public class InvalidateTestRunItemsCache : IBizPostRule<ZALNETIA.Common.Domain.TestRun>
     {
         private readonly IQacRepositoryCache _qacRepositoryCache;
         private readonly ILorbevelRequestContext _requestContext;
@@ -18,7 +18,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
             _requestContext = requestContext;
         }
 
-        public void Process(Common.Domain.TestRun newEntity, Common.Domain.TestRun oldEntity)
+        public void Process(ZALNETIA.Common.Domain.TestRun newEntity, ZALNETIA.Common.Domain.TestRun oldEntity)
         {
             // Only a delete invalidates, and it clears the whole project's TestRunItems entry
             // rather than one run's items.

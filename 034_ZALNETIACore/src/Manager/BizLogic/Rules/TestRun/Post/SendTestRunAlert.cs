@@ -5,7 +5,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
 {
-    public class SendTestRunAlert : IBizPostRule<Common.Domain.TestRun>
+    public class SendTestRunAlert : IBizPostRule<ZALNETIA.Common.Domain.TestRun>
     {
         private readonly ITestRunAlertGenerator _alertSender;
 
@@ -17,7 +17,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
         /// <summary>
         /// Alerts need both states, so creates and deletes never raise one.
         /// </summary>
-        public void Process(Common.Domain.TestRun newEntity, Common.Domain.TestRun oldEntity)
+        public void Process(ZALNETIA.Common.Domain.TestRun newEntity, ZALNETIA.Common.Domain.TestRun oldEntity)
         {
             if (newEntity == null) return;
             if (oldEntity == null) return;

@@ -12,6 +12,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
 {
+    using Common = ZALNETIA.Common;
+
     public class UpdateTestSetStats : IBizPostRule<Common.Domain.TestRun>, IBizPostBulkRule<Common.Domain.TestRun>
     {
         private readonly ITestSetRepository _testSetRepository;

@@ -6,6 +6,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
 {
+    using Common = ZALNETIA.Common;
+
     public class UpdateTestStats : IBizPostRule<Common.Domain.TestRun>, IBizPostBulkRule<Common.Domain.TestRun>
     {
         private readonly ITestRepository _testRepository;
@@ -17,7 +19,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
 
         public void Process(Common.Domain.TestRun newEntity, Common.Domain.TestRun oldEntity)
         {
-            List<TestRunItem> testRunItems = null;
+            List<Common.Domain.TestRunItem> testRunItems = null;
             // Items from the new entity take precedence; the old entity's items serve deletes or
             // saves without items.
             if (newEntity?.TestRunItems != null && newEntity.TestRunItems.Count() != 0)
@@ -33,7 +35,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
 
         public void Process(List<Common.Domain.TestRun> newEntities, List<Common.Domain.TestRun> oldEntities)
         {
-            List<TestRunItem> testRunItems = null;
+            List<Common.Domain.TestRunItem> testRunItems = null;
 
             // Only entities that actually carry items count, so a new list whose entities have no
             // items falls back to the old list.
@@ -54,7 +56,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
             UpdateStats(testRunItems);
         }
 
-        private void UpdateStats(List<TestRunItem> testRunItems)
+        private void UpdateStats(List<Common.Domain.TestRunItem> testRunItems)
         {
             if (testRunItems != null)
             {

@@ -8,7 +8,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
     /// Runs UpdateTestStats through the PostRuleAsync base, passing the rule type rather than an
     /// instance.
     /// </summary>
-    public class UpdateTestStatsAsync : PostRuleAsync<Common.Domain.TestRun>
+    public class UpdateTestStatsAsync : PostRuleAsync<ZALNETIA.Common.Domain.TestRun>
     {
         public UpdateTestStatsAsync(ILorbevelRequestContext requestContext,
                           IScopeSupportProvider scopeSupportProvider,

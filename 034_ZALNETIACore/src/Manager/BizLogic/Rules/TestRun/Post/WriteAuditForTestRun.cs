@@ -9,6 +9,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Post
 {
+    using Common = ZALNETIA.Common;
+
     public class WriteAuditForTestRun : IBizPostRule<Common.Domain.TestRun>, IBizPostBulkRule<Common.Domain.TestRun>
     {
         private readonly IAuditNewManager _auditManager;

@@ -9,6 +9,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Pre
 {
+    using Common = ZALNETIA.Common;
+
     public class DeleteTestRunChildAttachments : IBizPreRule<Common.Domain.TestRun>, IBizPreBulkRule<Common.Domain.TestRun>
     { 
         private readonly IAttachmentRepository _attachmentRepository;
@@ -50,7 +52,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRun.Pre
             return null;
         }
 
-        private void RemoveAttachments(List<TestRunItem> runItems)
+        internal void RemoveAttachments(List<Common.Domain.TestRunItem> runItems)
         {
             if (runItems == null || !runItems.Any())
                 return;

@@ -6,7 +6,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRunResult.Filter
 {
-    public class CurrentTestRunItemIdFilter : IBizFilterRule<Common.Domain.TestRunResult>
+    public class CurrentTestRunItemIdFilter : IBizFilterRule<ZALNETIA.Common.Domain.TestRunResult>
     {
         private readonly ILorbevelRequestContext _lorbevelRequestContext;
 
@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRunResult.Filter
         /// Without a test run item in the request context, results are not filtered. Otherwise only
         /// results of that item are returned.
         /// </summary>
-        public Expression<Func<Common.Domain.TestRunResult, bool>> Filter()
+        public Expression<Func<ZALNETIA.Common.Domain.TestRunResult, bool>> Filter()
         {
             var testRunItemId = _lorbevelRequestContext.TestRunItemId;
 

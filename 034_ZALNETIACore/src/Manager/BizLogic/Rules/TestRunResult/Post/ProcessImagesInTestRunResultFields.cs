@@ -13,7 +13,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRunResult.Post
     /// fields through IBase64ImageHelper. The result is saved again only if one of those fields
     /// changed.
     /// </summary>
-    public class ProcessImagesInTestRunResultFields : IBizPostRule<Common.Domain.TestRunResult>
+    public class ProcessImagesInTestRunResultFields : IBizPostRule<ZALNETIA.Common.Domain.TestRunResult>
     {
         private readonly IBase64ImageHelper _base64ImageHelper;
         private readonly ITestRunResultRepository _testRunResultRepository;
@@ -26,7 +26,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRunResult.Post
             _requestContext = requestContext;
         }
 
-        public void Process(Common.Domain.TestRunResult newEntity, Common.Domain.TestRunResult oldEntity)
+        public void Process(ZALNETIA.Common.Domain.TestRunResult newEntity, ZALNETIA.Common.Domain.TestRunResult oldEntity)
         {
             if (newEntity == null)
                 return;

@@ -9,6 +9,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSchedule.Pre
 {
+    using Common = ZALNETIA.Common;
+
     public class ApplyUserTimeZone : IBizPreRule<Common.Domain.TestSchedule>, IBizPreBulkRule<Common.Domain.TestSchedule>
     {
         private readonly ILorbevelRequestContext _lorbevelRequestContext;

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSchedule.Pre
 {
+    using Common = ZALNETIA.Common;
+
 	/// <summary>
 	/// When a schedule's run time is edited, adjusts LastScheduleDate so today's run happens or is
 	/// skipped as the new time requires.

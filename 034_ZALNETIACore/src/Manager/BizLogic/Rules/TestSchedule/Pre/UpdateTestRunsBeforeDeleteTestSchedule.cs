@@ -6,7 +6,7 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSchedule.Pre
 {
-    public class UpdateTestRunsBeforeDeleteTestSchedule : IBizPreRule<Common.Domain.TestSchedule>
+    public class UpdateTestRunsBeforeDeleteTestSchedule : IBizPreRule<ZALNETIA.Common.Domain.TestSchedule>
     {
         private readonly ITestRunsRepository _testRunsRepository;
 
@@ -15,7 +15,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSchedule.Pre
             _testRunsRepository = testRunsRepository;
         }
 
-        public Common.Domain.TestSchedule Process(Common.Domain.TestSchedule newEntity, Common.Domain.TestSchedule oldEntity)
+        public ZALNETIA.Common.Domain.TestSchedule Process(ZALNETIA.Common.Domain.TestSchedule newEntity, ZALNETIA.Common.Domain.TestSchedule oldEntity)
         {
             // Acts only on delete, which is signalled by a null new entity together with an old
             // one.

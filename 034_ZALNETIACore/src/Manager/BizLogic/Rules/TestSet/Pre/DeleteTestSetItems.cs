@@ -1,9 +1,11 @@
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSet.Pre
 {
+    using Common = ZALNETIA.Common;
+
     using System.Collections.Generic;
     using System.Linq;
-    using Common.Contracts;
-    using Common.Domain;
+    using ZALNETIA.Common.Contracts;
+    using ZALNETIA.Common.Domain;
     using Contracts.Manager.BizLogic.Rules;
     using Contracts.Repository;
 

@@ -4,6 +4,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSet.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Pre-save rule that gives a test set a default execution type of "Manual" when none is
     /// supplied, for single and bulk saves alike.

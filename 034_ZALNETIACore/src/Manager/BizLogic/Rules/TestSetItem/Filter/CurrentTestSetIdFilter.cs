@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSetItem.Filter
     /// Restricts item lists to the test set named by the request's parent ID; a null result applies
     /// no restriction.
     /// </summary>
-    public class CurrentTestSetIdFilter : IBizFilterRule<Common.Domain.TestSetItem>
+    public class CurrentTestSetIdFilter : IBizFilterRule<ZALNETIA.Common.Domain.TestSetItem>
     {
         private readonly ILorbevelRequestContext _lorbevelRequestContext;
 
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSetItem.Filter
             _lorbevelRequestContext = lorbevelRequestContext;
         }
 
-        public Expression<Func<Common.Domain.TestSetItem, bool>> Filter()
+        public Expression<Func<ZALNETIA.Common.Domain.TestSetItem, bool>> Filter()
         {
             if (_lorbevelRequestContext.EntityCode != EntityCode.TestSet)
             {

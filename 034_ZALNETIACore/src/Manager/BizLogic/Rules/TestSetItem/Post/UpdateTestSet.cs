@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSetItem.Post
     /// After any item save or delete, touches the parent test set through custom SQL and then saves
     /// it through its manager, so set-level rules run again.
     /// </summary>
-    public class UpdateTestSet : IBizPostRule<Common.Domain.TestSetItem>
+    public class UpdateTestSet : IBizPostRule<ZALNETIA.Common.Domain.TestSetItem>
     {
         private readonly ICustomSQLRepository _customSqlRepository;
         private readonly ITestSetManager _testSetManager;
@@ -25,7 +25,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSetItem.Post
             _context = context;
         }
 
-        public void Process(Common.Domain.TestSetItem newEntity, Common.Domain.TestSetItem oldEntity)
+        public void Process(ZALNETIA.Common.Domain.TestSetItem newEntity, ZALNETIA.Common.Domain.TestSetItem oldEntity)
         {
             if (newEntity == null && oldEntity == null)
             {

@@ -8,6 +8,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSetItem.Pre
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Keeps item sequence numbers contiguous from 1 within a test set after an item is posted,
     /// moved or removed, by renumbering and saving only the items whose number shifts.

@@ -8,6 +8,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSetItem.PrePost
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Gives a newly posted test set item the next sequence number in its parent test set when the
     /// caller sent none.

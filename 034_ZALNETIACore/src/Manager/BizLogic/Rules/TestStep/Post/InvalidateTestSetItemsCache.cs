@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 	/// Clears the project's TestSetItems cache when a step is added or deleted; plain updates leave
 	/// it intact.
 	/// </summary>
-	public class InvalidateTestSetItemsCache : IBizPostRule<Common.Domain.TestStep>
+	public class InvalidateTestSetItemsCache : IBizPostRule<ZALNETIA.Common.Domain.TestStep>
 	{
 		private readonly IQacRepositoryCache _qacRepositoryCache;
 		private readonly ILorbevelRequestContext _requestContext;
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 			_requestContext = requestContext;
 		}
 
-		public void Process(Common.Domain.TestStep newEntity, Common.Domain.TestStep oldEntity)
+		public void Process(ZALNETIA.Common.Domain.TestStep newEntity, ZALNETIA.Common.Domain.TestStep oldEntity)
 		{
 			if (newEntity != null && oldEntity == null || newEntity == null && oldEntity != null)
 				_qacRepositoryCache.Invalidate("TestSetItems", _requestContext.ProjId, null);

@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 	/// After save, moves inline base64 images in Step and ExpectedResult out into stored images and
 	/// writes back the rewritten text.
 	/// </summary>
-	public class ProcessImagesInTestStepFields : IBizPostRule<Common.Domain.TestStep>
+	public class ProcessImagesInTestStepFields : IBizPostRule<ZALNETIA.Common.Domain.TestStep>
 	{
 		private readonly IBase64ImageHelper _base64ImageHelper;
 		private readonly ITestStepRepository _testStepRepository;
@@ -30,7 +30,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 			_testStepRepository = testStepRepository;
 		}
 
-		public void Process(Common.Domain.TestStep newEntity, Common.Domain.TestStep oldEntity)
+		public void Process(ZALNETIA.Common.Domain.TestStep newEntity, ZALNETIA.Common.Domain.TestStep oldEntity)
 		{
 			// Deletes have no text to process.
 			if (newEntity == null)

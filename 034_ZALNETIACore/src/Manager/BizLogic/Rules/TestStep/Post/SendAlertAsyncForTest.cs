@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 	/// Runs the test-level alert rule against the parent test, with its steps loaded in Seq order,
 	/// after any step change.
 	/// </summary>
-	public class SendAlertAsyncForTest : IBizPostRule<Common.Domain.TestStep>
+	public class SendAlertAsyncForTest : IBizPostRule<ZALNETIA.Common.Domain.TestStep>
 	{
 		private readonly IScopeSupportProvider _scopeSupportProvider;
 		private readonly ITestRepository _testRepository;
@@ -25,7 +25,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 			_testStepRepository = testStepRepository;
 		}
 
-		public void Process(Common.Domain.TestStep newEntity, Common.Domain.TestStep oldEntity)
+		public void Process(ZALNETIA.Common.Domain.TestStep newEntity, ZALNETIA.Common.Domain.TestStep oldEntity)
 		{
 			if (newEntity == null && oldEntity == null)
 				return;
@@ -39,7 +39,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 			var testSteps = _testStepRepository.GetCollection(ts => ts.TestId == test.Id);
 			test.TestStep = testSteps?.OrderBy(ts => ts.Seq).ToArray();
 
-			var sendAlertAsync = _scopeSupportProvider.GetInstance<SendAlertAsync<Common.Domain.Test>>();
+			var sendAlertAsync = _scopeSupportProvider.GetInstance<SendAlertAsync<ZALNETIA.Common.Domain.Test>>();
 
 			// Passing the same test as new and old makes the alert see this as an update of the
 			// test.

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 	/// Sends an Update notification for the parent test when a step is added or deleted; plain
 	/// edits send none.
 	/// </summary>
-	public class SendNotificationForTest : IBizPostRule<Common.Domain.TestStep>
+	public class SendNotificationForTest : IBizPostRule<ZALNETIA.Common.Domain.TestStep>
 	{
 
 		private readonly INotificationSender _notificationSender;
@@ -23,7 +23,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 			_notificationSendContext = notificationSendContext;
 		}
 
-		public void Process(Common.Domain.TestStep newEntity, Common.Domain.TestStep oldEntity)
+		public void Process(ZALNETIA.Common.Domain.TestStep newEntity, ZALNETIA.Common.Domain.TestStep oldEntity)
 		{
 			if (newEntity != null && oldEntity == null || newEntity == null && oldEntity != null)
 			{

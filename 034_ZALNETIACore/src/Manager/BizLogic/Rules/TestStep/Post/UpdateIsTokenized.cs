@@ -8,7 +8,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 	/// <summary>
 	/// Refreshes the parent test's tokenized flag after any step change.
 	/// </summary>
-	public class UpdateIsTokenized : IBizPostRule<Common.Domain.TestStep>
+	public class UpdateIsTokenized : IBizPostRule<ZALNETIA.Common.Domain.TestStep>
 	{
 		private readonly ITestRepository _testRepository;
 
@@ -17,7 +17,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 			_testRepository = testRepository;
 		}
 
-		public void Process(Common.Domain.TestStep newEntity, Common.Domain.TestStep oldEntity)
+		public void Process(ZALNETIA.Common.Domain.TestStep newEntity, ZALNETIA.Common.Domain.TestStep oldEntity)
 		{
 			// The new entity's TestId wins; if neither side has one, 0 is passed on.
 			var testId = 0;

@@ -9,6 +9,8 @@ using System.Linq;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 {
+    using Common = ZALNETIA.Common;
+
 	/// <summary>
 	/// On delete, removes the attachments owned by the deleted test steps; creates and updates pass
 	/// through unchanged.
@@ -51,7 +53,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 		{
 			string entityCode = EntityCode.TestStep.ToString();
 			// Only the Id field is loaded, since the ids are all that is needed for removal.
-			var attachmentsFieldsParams = _fieldsParamsFactory.CreateFieldsParams<FileAttachment>(x => x.Id);
+			var attachmentsFieldsParams = _fieldsParamsFactory.CreateFieldsParams<Common.Domain.FileAttachment>(x => x.Id);
 
 			// Attachments are matched by entity code and parent id, so attachments of other entity
 			// types sharing an FKId stay.

@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 	/// Gives a new step added under a test the next free sequence number when the caller left Seq
 	/// unset.
 	/// </summary>
-	public class SetTestStepSeq : IBizPreRule<Common.Domain.TestStep>
+	public class SetTestStepSeq : IBizPreRule<ZALNETIA.Common.Domain.TestStep>
 	{
 		private readonly ILorbevelRequestContext _context;
 		private readonly ITestStepRepository _testStepRepository;
@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 			_testStepRepository = testStepRepository;
 		}
 
-		public Common.Domain.TestStep Process(Common.Domain.TestStep newEntity, Common.Domain.TestStep oldEntity)
+		public ZALNETIA.Common.Domain.TestStep Process(ZALNETIA.Common.Domain.TestStep newEntity, ZALNETIA.Common.Domain.TestStep oldEntity)
 		{
 			if (newEntity == null)
 				return null;

@@ -9,6 +9,8 @@ using System.Linq;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 {
+    using Common = ZALNETIA.Common;
+
 	/// <summary>
 	/// Renumbers the other steps of a test so their Seq values stay 1..n in order after a step is
 	/// inserted, moved or removed.

@@ -1,15 +1,15 @@
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestToken.Pre
 {
     using System.Linq;
-    using Common.Contracts;
-    using Common.Domain;
+    using ZALNETIA.Common.Contracts;
+    using ZALNETIA.Common.Domain;
     using Contracts.Manager.BizLogic.Rules;
     using Contracts.Repository;
 
     /// <summary>
     /// Provide Sequence functionality to the Test Token
     /// </summary>
-    public class SetTestTokenSeq : IBizPreRule<Common.Domain.TestToken>
+    public class SetTestTokenSeq : IBizPreRule<ZALNETIA.Common.Domain.TestToken>
     {
         private readonly ILorbevelRequestContext _context;
         private readonly ITestTokenRepository _testTokenRepository;
@@ -31,7 +31,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestToken.Pre
         /// <param name="newEntity">New Token entity</param>
         /// <param name="oldEntity">Old Token entity</param>
         /// <returns></returns>
-        public Common.Domain.TestToken Process(Common.Domain.TestToken newEntity, Common.Domain.TestToken oldEntity)
+        public ZALNETIA.Common.Domain.TestToken Process(ZALNETIA.Common.Domain.TestToken newEntity, ZALNETIA.Common.Domain.TestToken oldEntity)
         {
             if (newEntity == null)
             {

@@ -14,7 +14,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.WorkHour.Filter
     /// Users without read access to timesheet reports see only their own hours. System users and
     /// report readers are not filtered.
     /// </summary>
-    public class CurrentUserWorkHoursFilter : IBizFilterRule<Common.Domain.WorkHour>
+    public class CurrentUserWorkHoursFilter : IBizFilterRule<ZALNETIA.Common.Domain.WorkHour>
     {
         private readonly ILorbevelRequestContext _requestContext;
         private readonly ISecurityProvider _securityProvider;
@@ -25,7 +25,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.WorkHour.Filter
             _securityProvider = securityProvider;
         }
 
-        public Expression<Func<Common.Domain.WorkHour, bool>> Filter()
+        public Expression<Func<ZALNETIA.Common.Domain.WorkHour, bool>> Filter()
         {
             if (_requestContext.IsSystemUser)
             {

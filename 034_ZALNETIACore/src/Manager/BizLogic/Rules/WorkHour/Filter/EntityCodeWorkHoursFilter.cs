@@ -10,7 +10,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.WorkHour.Filter
 {
-    public class EntityCodeWorkHoursFilter : IBizFilterRule<Common.Domain.WorkHour>
+    public class EntityCodeWorkHoursFilter : IBizFilterRule<ZALNETIA.Common.Domain.WorkHour>
     {
         private readonly ILorbevelRequestContext _requestContext;
         private readonly ISecurityProvider _securityProvider;
@@ -21,14 +21,14 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.WorkHour.Filter
             _securityProvider = securityProvider;
         }
 
-        public Expression<Func<Common.Domain.WorkHour, bool>> Filter()
+        public Expression<Func<ZALNETIA.Common.Domain.WorkHour, bool>> Filter()
         {
             if (_requestContext.IsSystemUser)
             {
                 return null;
             }
 
-            Expression<Func<Common.Domain.WorkHour, bool>> expression = null;
+            Expression<Func<ZALNETIA.Common.Domain.WorkHour, bool>> expression = null;
 
             if (_securityProvider.HasAccess(EntityCode.Defect, AccessType.Read))
             {

@@ -12,6 +12,8 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.WorkHour.Post
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Recalculates actual hours and planning values on each item that logged hours belong to,
     /// after single or bulk changes.
@@ -71,7 +73,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.WorkHour.Post
 
                 var entity = manager.Get(entityId);
 
-                if (!(entity is IHasPlanning planningData))
+                if (!(entity is Common.Domain.Interface.IHasPlanning planningData))
                 {
                     continue;
                 }

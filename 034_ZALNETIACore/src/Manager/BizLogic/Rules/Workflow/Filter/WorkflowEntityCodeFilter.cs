@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Filter
 	/// Restricts workflows to the current entity code, except for validations, where the list type
 	/// code decides instead.
 	/// </summary>
-	public class WorkflowEntityCodeFilter : IBizFilterRule<Common.Domain.Workflow>
+	public class WorkflowEntityCodeFilter : IBizFilterRule<ZALNETIA.Common.Domain.Workflow>
 	{
 		private readonly ILorbevelRequestContext _requestContext;
 
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Filter
 			_requestContext = requestContext;
 		}
 
-		public Expression<Func<Common.Domain.Workflow, bool>> Filter()
+		public Expression<Func<ZALNETIA.Common.Domain.Workflow, bool>> Filter()
 		{
 			// Validation workflows are keyed by list type rather than by the entity code itself.
 			if (_requestContext.EntityCode == EntityCode.Validation)

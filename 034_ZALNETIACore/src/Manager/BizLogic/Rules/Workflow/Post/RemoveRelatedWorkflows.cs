@@ -10,7 +10,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Post
     /// After a workflow is deleted, removes every workflow in the current project that has the same
     /// status and entity code.
     /// </summary>
-    public class RemoveRelatedWorkflows : IBizPostRule<Common.Domain.Workflow>
+    public class RemoveRelatedWorkflows : IBizPostRule<ZALNETIA.Common.Domain.Workflow>
     {
         private readonly IWorkflowRepository _workflowRepository;
         private readonly ILorbevelRequestContext _requestContext;
@@ -21,7 +21,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Post
             _requestContext = requestContext;
         }
 
-        public void Process(Common.Domain.Workflow newEntity, Common.Domain.Workflow oldEntity)
+        public void Process(ZALNETIA.Common.Domain.Workflow newEntity, ZALNETIA.Common.Domain.Workflow oldEntity)
         {
             // Runs only on delete, and only when the deleted workflow is known.
             if (newEntity != null || oldEntity == null)

@@ -12,7 +12,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Post
 	/// Post rule that runs only on workflow deletion and drops the status-code validation whose
 	/// Code matches the deleted workflow's status.
 	/// </summary>
-	public class RemoveStatusFromValidations : IBizPostRule<Common.Domain.Workflow>
+	public class RemoveStatusFromValidations : IBizPostRule<ZALNETIA.Common.Domain.Workflow>
 	{
 		private readonly IValidationRepository _validationRepository;
 		private readonly ILorbevelRequestContext _requestContext;
@@ -25,7 +25,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Post
 			_globalSettingsProvider = globalSettingsProvider;
 		}
 
-		public void Process(Common.Domain.Workflow newEntity, Common.Domain.Workflow oldEntity)
+		public void Process(ZALNETIA.Common.Domain.Workflow newEntity, ZALNETIA.Common.Domain.Workflow oldEntity)
 		{
 			// A non-null new entity means create or update, and a null old entity means nothing
 			// was removed, so both skip.

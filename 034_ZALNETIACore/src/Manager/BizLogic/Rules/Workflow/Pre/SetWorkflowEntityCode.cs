@@ -11,7 +11,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Pre
     /// Before a workflow is saved, stamps it with the entity code it belongs to, taken from the
     /// request context.
     /// </summary>
-    public class SetWorkflowEntityCode : IBizPreRule<Common.Domain.Workflow>
+    public class SetWorkflowEntityCode : IBizPreRule<ZALNETIA.Common.Domain.Workflow>
     {
         private readonly ILorbevelRequestContext _requestContext;
 
@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Pre
             _requestContext = requestContext;
         }
 
-        public Common.Domain.Workflow Process(Common.Domain.Workflow newEntity, Common.Domain.Workflow oldEntity)
+        public ZALNETIA.Common.Domain.Workflow Process(ZALNETIA.Common.Domain.Workflow newEntity, ZALNETIA.Common.Domain.Workflow oldEntity)
         {
             // On delete there is nothing to stamp.
             if (newEntity == null)

@@ -3,7 +3,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre.BeforeDelete
 {
-    public partial class CheckFolderInSupportManager : IBizPreRule<Common.Domain.Folder>
+    public partial class CheckFolderInSupportManager : IBizPreRule<ZALNETIA.Common.Domain.Folder>
     {
     }
 }

@@ -20,7 +20,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre.BeforeDelete
     /// <summary>
     /// DM related to the folder that is being deleted should please be detached from it.
     /// </summary>
-    public class ClearFolderChildEntities : IBizPreRule<Common.Domain.Folder>
+    public class ClearFolderChildEntities : IBizPreRule<ZALNETIA.Common.Domain.Folder>
     {
         private readonly ILorbevelRequestContext _context;
         private readonly IDynamicManagerFactory _dynamicManagerFactory;
@@ -33,7 +33,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre.BeforeDelete
             _dynamicManagerFactory = dynamicManagerFactory;
         }
 
-        public Common.Domain.Folder Process(Common.Domain.Folder newEntity, Common.Domain.Folder oldEntity)
+        public ZALNETIA.Common.Domain.Folder Process(ZALNETIA.Common.Domain.Folder newEntity, ZALNETIA.Common.Domain.Folder oldEntity)
         {
             #region Precondition Checks
 
@@ -59,7 +59,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre.BeforeDelete
             Type type = dmEntityCode.GetEntityType();
             // Only entity types that carry both a folder link and a project id can be filtered by
             // folder within the project; other entity codes are left alone.
-            if (type != null && type.GetInterfaces().Contains(typeof(IHasFolder)) && type.GetInterfaces().Contains(typeof(IProjectSpecificDomainEntity)))
+            if (type != null && type.GetInterfaces().Contains(typeof(IHasFolder)) && type.GetInterfaces().Contains(typeof(ZALNETIA.Common.Domain.Interface.IProjectSpecificDomainEntity)))
             {
                 IDynamicManagerContract dynamicManager = _dynamicManagerFactory.Create(dmEntityCode);
                 if (dynamicManager == null)
@@ -102,7 +102,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre.BeforeDelete
             return null;
         }
 
-        private Expression<Func<T, bool>> GetChildEntityFilter<T>(int folderId, int projId) where T : class, IHasFolder, IProjectSpecificDomainEntity
+        private Expression<Func<T, bool>> GetChildEntityFilter<T>(int folderId, int projId) where T : class, IHasFolder, ZALNETIA.Common.Domain.Interface.IProjectSpecificDomainEntity
         {
             return dm => dm.FolderId == folderId && dm.ProjectId == projId;
         }

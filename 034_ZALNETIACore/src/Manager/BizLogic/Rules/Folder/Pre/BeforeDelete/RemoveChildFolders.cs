@@ -14,6 +14,8 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre.BeforeDelete
 {
+    using Common = ZALNETIA.Common;
+
     /// <summary>
     /// Child Folders should please be deleted when Folder is deleted.
     /// </summary>

@@ -1,0 +1,49 @@
+using System.Runtime.Serialization;
+using ZALNETIA.Common.Constants;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ServiceStack.ServiceHost;
+
+namespace ralbeRio.Service.Entity.UI.File.Test
+{
+    /// <summary>
+    /// Defines a request to remove an attachment to a test with the specified ID and belongs to the project with the specified ID.
+    /// Authenticated users with Delete privilege for Tests OR authenticated users with "Customer Support" role can request this resource.
+    /// </summary>
+    [DataContract]
+    [Route("/ui/projects/{ProjectId}/tests/{Id}/files/{FileId}", "DELETE")]
+    [Api(Description = "File service")]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
+    public class TestFileDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid, ISequentialDto
+    {
+        /// <summary>
+        /// ID of the project to which the test belongs
+        /// </summary>
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+
+        /// <summary>
+        /// ID of the test whose attachment to access
+        /// </summary>
+        [DataMember(Name = "Id", IsRequired = true)]
+        [ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]
+        public int Id { get; set; }
+
+        /// <summary>
+        /// ID of the attachment to get
+        /// </summary>
+        [DataMember(Name = "FileId", IsRequired = true)]
+        [ApiMember(Name = "FileId", ParameterType = "path", IsRequired = true)]
+        public int FileId { get; set; }
+
+        /// <summary>
+        /// Determines whether to execute the request sequentially or not.
+        /// Default value: false.
+        /// If true, the request handler will wait until all lockable resources are unlocked before executing the request and will lock all lockable resources right before the execution.
+        /// </summary>
+        [DataMember(Name = "IsSequentialRequest")]
+        [ApiMember(Name = "IsSequentialRequest", ParameterType = "query")]
+        public bool IsSequentialRequest { get; set; }
+    }
+}

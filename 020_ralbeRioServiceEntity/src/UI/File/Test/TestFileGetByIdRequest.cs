@@ -1,0 +1,37 @@
+using System.Runtime.Serialization;
+using ZALNETIA.Common.Constants;
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ServiceStack.ServiceHost;
+
+namespace ralbeRio.Service.Entity.UI.File.Test
+{
+    /// <summary>
+    /// Defines a request to get attachment information with the specified ID of a test with the specified ID and belongs to the project with the specified ID.
+    /// </summary>
+    [DataContract]
+    [Route("/ui/projects/{ProjectId}/tests/{Id}/files/{FileId}", "GET")]
+    [Api(Description = "File service")]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
+    public class TestFileGetByIdRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FileResponse>
+    {
+        /// <summary>
+        /// ID of the project to which the test belongs
+        /// </summary>
+        [DataMember(Name = "ProjectId", IsRequired = true)]
+        [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]
+        public int ProjectId { get; set; }
+        /// <summary>
+        /// ID of the test whose attachment to access
+        /// </summary>
+        [DataMember(Name = "Id", IsRequired = true)]
+        [ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]
+        public int Id { get; set; }
+        /// <summary>
+        /// Id of the attachment to get
+        /// </summary>
+        [DataMember(Name = "FileId", IsRequired = true)]
+        [ApiMember(Name = "FileId", ParameterType = "path", IsRequired = true)]
+        public int FileId { get; set; }
+    }
+}

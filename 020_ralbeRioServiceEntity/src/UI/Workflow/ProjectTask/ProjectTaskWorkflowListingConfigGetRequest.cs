@@ -1,0 +1,19 @@
+using ralbeRio.Service.Entity.Common.Attributes;
+using ralbeRio.Service.Entity.Common.Interfaces;
+using ZALNETIA.Common.Constants;
+using System.Runtime.Serialization;
+using ServiceStack.ServiceHost;
+
+
+// ReSharper disable once CheckNamespace
+namespace ralbeRio.Service.Entity.UI.Workflow.ProjectTask
+{
+    /// <inheritdoc />
+    [DataContract]
+    [Api(Description = "Workflow service")]
+    [Route("/ui/projects/{ProjectId}/projecttasks/workflows/listing/config", "GET", Summary = "Returns config for listing")]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
+    public class ProjectTaskWorkflowListingConfigGetRequest : WorkflowListingConfigGetRequestBase
+    {
+    }
+}

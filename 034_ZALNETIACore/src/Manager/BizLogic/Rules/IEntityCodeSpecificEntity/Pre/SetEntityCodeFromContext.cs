@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using ZALNETIA.Common.Constants;
+using ZALNETIA.Common.Contracts;
+using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
+
+namespace ZALNETIA.Core.Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre
+{
+    /// <summary>
+    /// Sets the entity code from the request context; without a code in the context the entity
+    /// keeps its own.
+    /// </summary>
+    public class SetEntityCodeFromContext<TEntity> : IBizPreRule<TEntity>, IBizPreBulkRule<TEntity> where TEntity : class, ZALNETIA.Common.Domain.Interface.IEntityCodeSpecificEntity
+    {
+        private readonly ILorbevelRequestContext _lorbevelRequestContext;
+
+        public SetEntityCodeFromContext(ILorbevelRequestContext lorbevelRequestContext)
+        {
+            _lorbevelRequestContext = lorbevelRequestContext;
+        }
+
+        public TEntity Process(TEntity newEntity, TEntity oldEntity)
+        {
+            if (newEntity == null)
+            {
+                return null;
+            }
+
+            ProcessEntity(newEntity, oldEntity);
+
+            return newEntity;
+        }
+
+        public List<TEntity> Process(List<TEntity> newEntities, List<TEntity> oldEntities)
+        {
+            if (newEntities == null)
+            {
+                return null;
+            }
+
+            // Old entities are paired with new ones by position, as the managers pass them.
+            for (var i = 0; i < newEntities.Count; i++)
+            {
+                var oldEntity = oldEntities != null && i < oldEntities.Count ? oldEntities[i] : null;
+                ProcessEntity(newEntities[i], oldEntity);
+            }
+
+            return newEntities;
+        }
+
+        private void ProcessEntity(TEntity newEntity, TEntity oldEntity)
+        {
+            if (_lorbevelRequestContext.EntityCode == EntityCode.Unknown)
+            {
+                return;
+            }
+
+            newEntity.EntityCode = _lorbevelRequestContext.EntityCode.ToString();
+        }
+    }
+}

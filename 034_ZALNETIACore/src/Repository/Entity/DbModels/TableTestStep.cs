@@ -1,0 +1,71 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using ZALNETIA.Common.Contracts;
+using ZALNETIA.Core.Repository.Entity.Attributes;
+using ZALNETIA.Core.Repository.Entity.Interfaces;
+using ServiceStack.DataAnnotations;
+using ServiceStack.DesignPatterns.Model;
+using ServiceStack.OrmLite;
+
+namespace ZALNETIA.Core.Repository.Entity.DbModels
+{
+  /// <summary>
+  /// Maps the dbo.TestSteps table through OrmLite.
+  /// </summary>
+  [Alias("TestSteps")]
+  [Schema("dbo")]
+  public class TableTestStep : IDbEntity, IHasId<int>, IIdentifiableEntity<int>
+  {
+    [Alias("TestStepId")]
+    [AutoIncrement]
+    [PrimaryKey]
+    [Required]
+    [NotUpdatableField]
+    public int Id { get; set; }
+
+    [Required]
+    public int TestId { get; set; }
+
+    public string Title { get; set; }
+
+    [Required]
+    public int Seq { get; set; }
+
+    public string IsStoppedOnFail { get; set; }
+
+    public string Step { get; set; }
+
+    public string ExpectedResult { get; set; }
+
+    [Compute]
+    [DoNotCopyToRecordset]
+    [Required]
+    public DateTime DateCreated { get; set; }
+
+    [DoNotCopyToRecordset]
+    [Required]
+    public DateTime DateUpdated { get; set; }
+
+    [Required]
+    public int CreateUserId { get; set; }
+
+    [DoNotCopyToRecordset]
+    [Required]
+    public int UpdateUserId { get; set; }
+
+    [Required]
+    public int ProjectId { get; set; }
+
+    public int? ScriptSourceId { get; set; }
+
+    public int? CallToTestId { get; set; }
+
+    public string CallToTestTitle { get; set; }
+
+    public string StepCriteria { get; set; }
+
+    public string FormatVersion { get; set; }
+
+    public string CallToTestParams { get; set; }
+  }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using ZALNETIA.Common.Contracts;
+using ZALNETIA.Core.Repository.Entity.Attributes;
+using ZALNETIA.Core.Repository.Entity.Interfaces;
+using ServiceStack.DataAnnotations;
+using ServiceStack.DesignPatterns.Model;
+using ServiceStack.OrmLite;
+
+namespace ZALNETIA.Core.Repository.Entity.DbModels
+{
+  /// <summary>
+  /// Maps the dbo.View_ReportScheduler view through OrmLite.
+  /// </summary>
+  [Alias("View_ReportScheduler")]
+  [Schema("dbo")]
+  public class ViewReportScheduler : IDbEntity, IHasId<int>, IIdentifiableEntity<int>
+  {
+    [PrimaryKey]
+    [Required]
+    [NotUpdatableField]
+    public int Id { get; set; }
+
+    public string Active { get; set; }
+
+    public string Rerun { get; set; }
+
+    public int? DeptId { get; set; }
+
+    public string LastRun { get; set; }
+
+    public string ReportId { get; set; }
+  }
+}

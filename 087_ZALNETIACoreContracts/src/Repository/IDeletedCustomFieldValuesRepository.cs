@@ -1,0 +1,11 @@
+using ZALNETIA.Common.Domain;
+
+namespace ZALNETIA.Core.Contracts.Repository
+{
+    /// <summary>
+    /// Data access for custom field values records, keyed by int.
+    /// </summary>
+    public interface IDeletedCustomFieldValuesRepository : IDataRepository<CustomFieldValues, int>
+    {
+    }
+}
