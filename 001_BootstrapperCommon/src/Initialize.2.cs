@@ -1,12 +1,10 @@
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.CrossCutting;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Connector;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Common.Domain.Views;
 using ZALNETIA.Common.Domain.Views.Report;
-using ZALNETIA.Core.Caching;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository;

@@ -15,7 +15,6 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic;
 using ZALNETIA.Core.Contracts.Manager.Helpers;
 using ZALNETIA.Core.Contracts.Manager.Validation;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Logic;
 using ZALNETIA.Core.Manager;
 using ZALNETIA.Core.Manager.BizLogic;
 using ZALNETIA.Core.Manager.cached;

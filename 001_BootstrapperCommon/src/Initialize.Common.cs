@@ -3,24 +3,12 @@ using ZALNETIA.Caching;
 using SimpleInjector;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Connector;
-using ZALNETIA.Common.Domain.DocumentComposer;
-using ZALNETIA.Common.Domain.Kendo.TreeView;
-using ZALNETIA.Common.Domain.Scheduler;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Contracts.DocumentComposer;
-using ZALNETIA.Common.Contracts.Kendo.TreeView;
-using ZALNETIA.Common.Contracts.Scheduler;
 using ZALNETIA.Core.Contracts.Manager.BizLogic;
 using ZALNETIA.Core.Contracts.Manager.Validation;
-using ZALNETIA.Core.Contracts.Utility;
 using ZALNETIA.Core.Manager.BizLogic;
 using ZALNETIA.Core.Manager.Validation;
-using QAC.Launch.DocumentComposer;
-using QAC.Launch.Kendo.TreeView;
-using QAC.Launch.Scheduler;
-using QAC.Web.Manager.BizLogic.Common;
-using QAC.Web.Manager.Validation.Common;
 
 
 namespace Bootstrapper.Common
@@ -33,7 +21,7 @@ namespace Bootstrapper.Common
             // for its rules; within one scope both resolve to the scoped registration, so
             // validator and rules see the same request. TestHost keys are int, matching the second
             // type argument.
-            container.RegisterForScope<IDomainValidator<TestHost>>(() => new DomainValidator<TestHost, int>(container.GetInstance<ILorbevelRequestContext>(), new ZALNETIA.Common.Manager.Validation.Common.TestHostValidationRules(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ICache>())));
+            container.RegisterForScope<IDomainValidator<TestHost>>(() => new DomainValidator<TestHost, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IEntity.CheckAccess<TestHost>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.TestHost.CheckDependentEntitiesByHost>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.TestHost.CheckFieldsForTestHost>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity.CheckCustomFields<TestHost>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.TestHost.CheckDeptId>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.TestHost.CheckHostName>()));
             container.RegisterForScope<IBizLogic<TestHost>>(() => new BizLogic<TestHost>());
         }
         private static void BizLogicForMapping(Container container)
@@ -55,7 +43,7 @@ namespace Bootstrapper.Common
         }
         private static void BizLogicForFilter(Container container)
         {
-            container.RegisterForScope<IDomainValidator<Filter>>(() => new DomainValidator<Filter, int>(container.GetInstance<ILorbevelRequestContext>(), new ZALNETIA.Common.Manager.Validation.Common.FilterValidationRules(container.GetInstance<ILorbevelRequestContext>())));
+            container.RegisterForScope<IDomainValidator<Filter>>(() => new DomainValidator<Filter, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Filter.CheckFieldsForFilter>()));
             container.RegisterForScope<IBizLogic<Filter>>(() => new BizLogic<Filter>());
         }
         private static void BizLogicForListManagerEntity(Container container)
@@ -91,7 +79,7 @@ namespace Bootstrapper.Common
         }
         private static void BizLogicForList(Container container)
         {
-            container.RegisterForScope<IDomainValidator<List>>(() => new DomainValidator<List, int>(container.GetInstance<ILorbevelRequestContext>(), new ZALNETIA.Common.Manager.Validation.Common.ListValidationRules(container.GetInstance<ILorbevelRequestContext>())));
+            container.RegisterForScope<IDomainValidator<List>>(() => new DomainValidator<List, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.List.CheckListAccess>()));
             container.RegisterForScope<IBizLogic<List>>(() => new BizLogic<List>());
         }
         private static void BizLogicForTestStepVersion(Container container)
@@ -127,7 +115,7 @@ namespace Bootstrapper.Common
         }
         private static void BizLogicForCustomField(Container container)
         {
-            container.RegisterForScope<IDomainValidator<CustomField>>(() => new DomainValidator<CustomField, int>(container.GetInstance<ILorbevelRequestContext>(), new CustomFieldValidationRules(container.GetInstance<ILorbevelRequestContext>())));
+            container.RegisterForScope<IDomainValidator<CustomField>>(() => new DomainValidator<CustomField, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldsForCustomFields>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldTypeForCustomFields>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckCustomFieldNameIsUnique>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldNumber>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckNumberChangeAllowed>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckCustomSql>()));
             container.RegisterForScope<IBizLogic<CustomField>>(() => new BizLogic<CustomField>());
         }
         private static void BizLogicForValidation(Container container)
@@ -162,8 +150,7 @@ namespace Bootstrapper.Common
             // container, so the rules share the scoped context and the registered ICache with the
             // rest of the request.
             container.RegisterForScope<IDomainValidator<ExploratoryTest>>(() => new DomainValidator<ExploratoryTest, int>
-                (container.GetInstance<ILorbevelRequestContext>(), new ExploratoryTestValidationRules(
-                    container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ICache>())));
+                (container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IEntity.CheckTestReadAccess<ExploratoryTest>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTest.CheckFieldsForExploratoryTest>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity.CheckCustomFields<ExploratoryTest>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTest.CheckStatusCodeForExploratoryTest>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IHasReleaseId.CheckReleaseId<ExploratoryTest>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTest.CheckSourceTestIdForExploratoryTest>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IHasTestConfigId.CheckTestConfigId<ExploratoryTest>>()));
 
 
             container.RegisterForScope<IBizLogic<ExploratoryTest>>(() => new BizLogic<ExploratoryTest>());
@@ -171,8 +158,7 @@ namespace Bootstrapper.Common
         private static void BizLogicForExploratoryTestStep(Container container)
         {
             container.RegisterForScope<IDomainValidator<ExploratoryTestStep>>(() => new DomainValidator<ExploratoryTestStep, int>
-                    (container.GetInstance<ILorbevelRequestContext>(), new ExploratoryTestStepValidationRules(
-                    container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ICache>())));
+                    (container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IEntity.CheckTestReadAccess<ExploratoryTestStep>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTestStep.CheckFieldsForExploratoryTestStep>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTestStep.CheckStatusCodeForExploratoryTestStep>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTestStep.CheckTestIdForExploratoryTestStep>()));
 
 
             container.RegisterForScope<IBizLogic<ExploratoryTestStep>>(() => new BizLogic<ExploratoryTestStep>());
@@ -182,8 +168,7 @@ namespace Bootstrapper.Common
             // Integration records are keyed by Guid, unlike most types in this file, which use
             // int.
             container.RegisterForScope<IDomainValidator<Integration>>(() => new DomainValidator<Integration, Guid>
-                (container.GetInstance<ILorbevelRequestContext>(), new IntegrationValidationRules(
-                container.GetInstance<ILorbevelRequestContext>())));
+                (container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Integration.CheckFieldsForIntegration>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Integration.CheckTypeIdForIntegration>()));
 
 
             container.RegisterForScope<IBizLogic<Integration>>(() => new BizLogic<Integration>());
@@ -192,8 +177,7 @@ namespace Bootstrapper.Common
         private static void BizLogicForIntegrationType(Container container)
         {
             container.RegisterForScope<IDomainValidator<IntegrationType>>(() => new DomainValidator<IntegrationType, Guid>
-                (container.GetInstance<ILorbevelRequestContext>(), new IntegrationTypeValidationRules(
-                    container.GetInstance<ILorbevelRequestContext>())));
+                (container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IntegrationType.CheckFieldsForIntegrationType>()));
 
 
             container.RegisterForScope<IBizLogic<IntegrationType>>(() => new BizLogic<IntegrationType>());
@@ -205,9 +189,7 @@ namespace Bootstrapper.Common
             // rater and the Decrypt<string> rule. Both must be registered before a Person
             // validator is first resolved in a scope.
             container.RegisterForScope<IDomainValidator<Person>>(() => new DomainValidator<Person, int>(
-                container.GetInstance<ILorbevelRequestContext>(), new PersonValidationRules(
-                    container.GetInstance<IPasswordSelectionRater>(),
-                    container.GetInstance<ZALNETIA.Core.Contracts.Manager.BizLogic.Rules.IPassword.Decrypt<string>>())));
+                container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckDuplicateEmailForPerson<Person>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IEntity.CheckAccess<Person>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckForDuplicatePerson<Person>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckFieldsForPerson<Person>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckTimeZoneCodeForPerson<Person>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckMaxPersonsCountInDept<Person>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckPasswordAdvancedSecurity<Person>>()));
 
             container.RegisterForScope<IBizLogic<Person>>(() => new BizLogic<Person>());
 
@@ -215,7 +197,7 @@ namespace Bootstrapper.Common
             // DeptPerson is registered inside BizLogicForPerson rather than in a method of its
             // own, so calling this method registers validators and pipelines for both Person and
             // DeptPerson.
-            container.RegisterForScope<IDomainValidator<DeptPerson>>(() => new DomainValidator<DeptPerson, int>(container.GetInstance<ILorbevelRequestContext>(), new DeptPersonValidationRules(container.GetInstance<ILorbevelRequestContext>())));
+            container.RegisterForScope<IDomainValidator<DeptPerson>>(() => new DomainValidator<DeptPerson, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckDuplicateEmailForPerson<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IEntity.CheckAccess<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckForDuplicatePerson<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckFieldsForPerson<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckTimeZoneCodeForPerson<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckMaxPersonsCountInDept<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckPasswordAdvancedSecurity<DeptPerson>>()));
             container.RegisterForScope<IBizLogic<DeptPerson>>(() => new BizLogic<DeptPerson>());
         }
         private static void BizLogicForIntegrationAudit(Container container)
@@ -249,12 +231,12 @@ namespace Bootstrapper.Common
         }
         private static void BizLogicForEmailTemplate(Container container)
         {
-            container.RegisterForScope<IDomainValidator<EmailTemplate>>(() => new DomainValidator<EmailTemplate, int>(container.GetInstance<ILorbevelRequestContext>(), new EmailTemplateValidationRules(container.GetInstance<ILorbevelRequestContext>())));
+            container.RegisterForScope<IDomainValidator<EmailTemplate>>(() => new DomainValidator<EmailTemplate, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.EmailTemplate.CheckTemplateIsUnique>()));
             container.RegisterForScope<IBizLogic<EmailTemplate>>(() => new BizLogic<EmailTemplate>());
         }
         private static void BizLogicForListCustomField(Container container)
         {
-            container.RegisterForScope<IDomainValidator<ListCustomField>>(() => new DomainValidator<ListCustomField, int>(container.GetInstance<ILorbevelRequestContext>(), new ListCustomFieldValidationRules(container.GetInstance<ILorbevelRequestContext>())));
+            container.RegisterForScope<IDomainValidator<ListCustomField>>(() => new DomainValidator<ListCustomField, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ListCustomField.CheckFieldNumber>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ListCustomField.CheckCustomSql>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ListCustomField.CheckFieldNameIsUnique>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ListCustomField.CheckFieldsForListCustomFields>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ListCustomField.CheckFieldTypeForListCustomFields>()));
             container.RegisterForScope<IBizLogic<ListCustomField>>(() => new BizLogic<ListCustomField>());
         }
     }

@@ -99,7 +99,7 @@ namespace Bootstrapper.Common
 			container.RegisterForScope<IExpressionParser>(() => new ExpressionParser(new Lexer()));
 
 			container.RegisterForScope<IPagingParamsFactory, PagingParamsFactory>();
-			container.RegisterForScope<ISortingParamsFactory, SortingParamsFactory>();
+			container.RegisterForScope<ISortingParamsFactory, ZALNETIA.Core.Business.SortingParamsFactory>();
 			container.RegisterForScope<IFieldsParamsFactory, FieldsParamsFactory>();
 
 			// Each interface gets its own singleton LorbevelCryptoObject instance, so encryption and

@@ -11,8 +11,6 @@ using ZALNETIA.Core.Manager.Helpers;
 using ZALNETIA.Core.Contracts.Repository;
 using ServiceStack.OrmLite;
 using ZALNETIA.Core.Repository;
-using AlmeVia.OrmLite;
-using AlmeVia.OrmLite.SqlServer;
 using System;
 using Bootstrapper.Properties;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using System.Data.Common;
 using ZALNETIA.Core.Contracts.Repository;
 using ServiceStack.OrmLite;
 using System.Data.SqlClient;
@@ -90,7 +90,7 @@ namespace Bootstrapper
             // Any parse failure is swallowed and reported as null rather than thrown.
             try
             {
-                var connectionBuilder = new OleDbConnectionStringBuilder(connectionString);
+                var connectionBuilder = new DbConnectionStringBuilder { ConnectionString = connectionString };
                 connectionBuilder.Remove("Provider");
                 return connectionBuilder.ToString();
             }

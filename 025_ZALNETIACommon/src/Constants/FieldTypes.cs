@@ -52,6 +52,19 @@ namespace ZALNETIA.Common.Constants
         Date = 106, // Used inside grid as nothing to edit
         Template = 107,  //DB TextInformation for QAC_WorkFlows
         CheckAll = 108, // Used inside grid as nothing to edit
-        Button = 109 //Inside Grid
+        Button = 109, //Inside Grid
+
+        // - report column data types (Grids.RptColDataType), read by the report engine; own range so
+        //   Enum.GetName of a stored ColDataType is unchanged
+        attachment = 200,
+        fulltext = 201,
+        multiListBox = 202,
+        richText = 203,
+        listBox = 204,
+        dateTime = 205,
+        nbrLink = 206,
+        number = 207,
+        HtmlRte = 208,  // rich text shown in the HTML editor
+        Textbox = 209   // plain single-line text
     }
 }

@@ -78,6 +78,23 @@ namespace ZALNETIA.Common.Security
         /// <summary>
         /// Allows to use test version rollback feature
         /// </summary>
-        AllowTestVersionRollback = 8192
+        AllowTestVersionRollback = 8192,
+
+        // Other names the callers use for the same rights (never turned into text)
+        View = Read,
+        Edit = Update,
+        Modify = Update,
+        Create = Add,
+        CreateEdit = Add | Update,
+        Assign = AllowAssign,
+        Approve = AllowApprove,
+        Close = AllowClose,
+        Folder = Folders,
+        ClientFolder = Folders,
+        /// <summary>
+        /// The user sees only own objects, so the private (own records) filter applies.
+        /// </summary>
+        PrivateFilter = AccessOwnOnly,
+        Private = AccessOwnOnly
     }
 }

@@ -50,7 +50,7 @@ namespace ZALNETIA.Core.Business
         /// Directory variant. The account is flagged as AD and uses the email as its search value.
         /// The caller chooses the department, project, time zone and group.
         /// </summary>
-        public Person AddNewUserToZALNETIA(int deptId, int projId, string timeZone, int securityGroupId, LDAPPerson ldapPerson)
+        public Person AddNewUserToQAC(int deptId, int projId, string timeZone, int securityGroupId, LDAPPerson ldapPerson)
         {
             _logger.Debug("DeptId: {0}", deptId);
             _logger.Debug("Time Zone: {0}", timeZone);
@@ -112,7 +112,7 @@ namespace ZALNETIA.Core.Business
         /// Single-sign-on variant. Unlike the directory path, it is not an AD account, and it
         /// notifies security admins once setup succeeds.
         /// </summary>
-        public Person AddNewUserToZALNETIA(SsoPerson ssoPerson)
+        public Person AddNewUserToQAC(SsoPerson ssoPerson)
         {
             _logger.Debug("DeptId: '{0}'", ssoPerson.DeptId);
             _logger.Debug("Time Zone: '{0}'", ssoPerson.TimeZone);
@@ -177,7 +177,7 @@ namespace ZALNETIA.Core.Business
 
         public void AssignDept(int userId, int deptId)
         {
-            _personManager.ConnectExistingEntities(userId, deptId);
+            ((IToManyRelation<Dept>)_personManager).ConnectExistingEntities(userId, deptId);
             _logger.Debug("Department binded.");
         }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Linq.Expressions;
-using ZALNETIA.Common.Cqrs._Custom;
 using ZALNETIA.Common.Domain.Views;
-using ZALNETIA.Core.Cqrs._Custom;
 using ZALNETIA.Core.Contracts.Manager;
 
 namespace ZALNETIA.Core.Manager

@@ -13,7 +13,6 @@ using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Business.Storage;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Manager.ImportManager;
 
 namespace ZALNETIA.Core.Manager
 {
@@ -304,7 +303,7 @@ namespace ZALNETIA.Core.Manager
         private bool IsUrl(string linkName, out string absoluteUri)
         {
             // Any name for which StringHasParams returns true is treated as a URL without parsing.
-            if (linkName.StringHasParams())
+            if (TestParamsHelper.StringHasParams(linkName))
             {
                 absoluteUri = linkName;
                 return true;

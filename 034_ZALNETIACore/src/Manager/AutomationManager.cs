@@ -1,8 +1,4 @@
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Contracts.Data;
-using ZALNETIA.Common.Contracts.Data.FieldFilter;
-using ZALNETIA.Common.Contracts.Data.PagingFilter;
-using ZALNETIA.Common.Contracts.Data.SortFilter;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;

@@ -1,25 +1,14 @@
-using ZALNETIA.Common.Contracts.Data.FieldFilter;
-using ZALNETIA.Core.Common.Manager;
 using ZALNETIA.Core.Contracts.Business;
-using ZALNETIA.Core.Contracts.Repository.Base;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Contracts.Data.PagingFilter;
-using ZALNETIA.Common.Contracts.Data.SortFilter;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.TestParams;
-using ZALNETIA.Core.Attribute.Caching;
-using ZALNETIA.Core.Common.Manager.Settings;
-using ZALNETIA.Common.Domain.TestRunExtensions;
-using ZALNETIA.Common.EntityMetaInfo;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.AutomationBridge;
-using ZALNETIA.Core.Contracts.Manager.ManagerSettings;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Utility;
 
 namespace ZALNETIA.Core.Manager
 {

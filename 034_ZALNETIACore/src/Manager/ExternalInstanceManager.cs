@@ -6,7 +6,6 @@ namespace ZALNETIA.Core.Manager
     using System.Linq.Expressions;
     using ZALNETIA.Common.Contracts;
     using ZALNETIA.Common.Domain.Connector;
-    using ZALNETIA.Common.Domain.Core;
     using ZALNETIA.Core.Contracts.Manager;
     using ServiceStack.Common.Extensions;
 

@@ -5,7 +5,6 @@ using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.EntityFramework.Business;
 using System;
 
 namespace ZALNETIA.Core.Manager

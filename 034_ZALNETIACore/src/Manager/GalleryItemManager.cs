@@ -1,8 +1,4 @@
 using ZALNETIA.Core.Contracts.Manager;
-using ZALNETIA.Core.Contracts.Managers;
-using ZALNETIA.Core.Contracts.Repositories;
-using ZALNETIA.Core.Contracts.Repositories.Specs;
-using ZALNETIA.Core.EntityFramework.Business;
 using ZALNETIA.Common.Contracts;
 using System;
 using System.Collections.Generic;

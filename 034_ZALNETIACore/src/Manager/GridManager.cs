@@ -1,15 +1,10 @@
 using System;
 using System.Linq.Expressions;
 using ZALNETIA.Common.Constants;
-using ZALNETIA.Common.DomainContracts.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Contracts.Repositories;
-using ZALNETIA.Core.Contracts.Repositories.Specs;
-using ZALNETIA.Core.EntityFramework.Business;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Business;
-using ZALNETIA.Core.Contracts.Managers;
 
 namespace ZALNETIA.Core.Manager
 {

@@ -1,10 +1,8 @@
 using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Contracts.Data;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Security;
-using ZALNETIA.Common.Utility;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;

@@ -12,12 +12,10 @@ using ZALNETIA.Common.Domain.Connector;
 using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
-using ZALNETIA.Core.Contracts.Exception;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.BizLogic;
 using ZALNETIA.Core.Contracts.Manager.Validation;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Security;
 
 namespace ZALNETIA.Core.Manager
 {

@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Domain.ExtensionMethods;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Common.Security;
@@ -13,7 +12,6 @@ using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Business.legacy;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Contracts.Tenancy;
 using IPasswordHistoryManager = ZALNETIA.Core.Contracts.Manager.IPasswordHistoryManager;
 using ZALNETIA.Common.Contracts;
 

@@ -14,7 +14,6 @@ using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Manager.Helpers;
 using ZALNETIA.Core.Contracts.Business;
-using ZALNETIA.Core.Contracts.Business.Factories;
 using ServiceStack.Text;
 
 namespace ZALNETIA.Core.Manager
@@ -566,7 +565,7 @@ namespace ZALNETIA.Core.Manager
             }
             else
             {
-                var savedFields = columnsPreference.Value.DeserializeFromString<IEnumerable<UserSavedField>>().ToList();
+                var savedFields = columnsPreference.Value.FromJson<IEnumerable<UserSavedField>>().ToList();
                 var traceabilityFields = GetTraceabilityFields(entityCode).ToList();
                 var specialFields = GetSpecialFields(entityCode).ToList();
                 foreach (UserSavedField savedField in savedFields)

@@ -1,4 +1,3 @@
-using ZALNETIA.Common.CommonConsts;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Repository;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using ZALNETIA.Common.CommonConsts;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;

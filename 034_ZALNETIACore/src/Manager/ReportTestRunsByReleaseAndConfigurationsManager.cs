@@ -1,4 +1,3 @@
-using ZALNETIA.Common.CommonConsts;
 using ZALNETIA.Common.Domain.Views.Report;
 using System;
 using System.Linq.Expressions;

@@ -1,4 +1,3 @@
-using ZALNETIA.Common.CommonConsts;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain.Views;
 using ZALNETIA.Core.Contracts.Manager;

@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using ZALNETIA.Common.CommonConsts;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using ZALNETIA.Common.CommonConsts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 

@@ -6,7 +6,6 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Decorator;
 
 namespace ZALNETIA.Core.Manager
 {

@@ -9,7 +9,6 @@ using ZALNETIA.Common.Domain.TestParams;
 using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Common.Extensions;
 using ZALNETIA.Common.Security;
-using ZALNETIA.Common.Validation;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
 using zenteRix.Models;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Model;
+using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 

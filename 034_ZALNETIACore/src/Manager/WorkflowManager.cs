@@ -1,7 +1,6 @@
 using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Model;
 using ZALNETIA.Common.Domain;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Model;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Connector;
 using ZALNETIA.Core.Contracts.Manager;

@@ -6,7 +6,9 @@ using System.Diagnostics;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
+using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
+using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
 using ServiceStack.DataAnnotations;
@@ -72,6 +74,74 @@ namespace ZALNETIA.Core.Repository
             }
 
             return cnt;
+        }
+
+        /// <summary>
+        /// Number of records per FolderId (null FolderId for the records in no folder).
+        /// </summary>
+        public virtual List<FolderEntitiesCount> GetCountsOfEntitiesInFolders(Expression<Func<TViewEntity, bool>> expression = null)
+        {
+            return GetCountsGroupedBy<FolderEntitiesCount>("FolderId", nameof(FolderEntitiesCount.FolderId), expression);
+        }
+
+        /// <summary>
+        /// Number of records per value of the field idFieldName (a view-entity field).
+        /// </summary>
+        public virtual List<EntitiesCountById> GetCountsOfEntitiesById(string idFieldName, Expression<Func<TViewEntity, bool>> whereExpression)
+        {
+            return GetCountsGroupedBy<EntitiesCountById>(idFieldName, nameof(EntitiesCountById.Id), whereExpression);
+        }
+
+        private List<TCount> GetCountsGroupedBy<TCount>(string fieldName, string keyAlias,
+            Expression<Func<TViewEntity, bool>> whereExpression)
+            where TCount : class, new()
+        {
+            using (var con = _connectionProvider.GetReadConnection())
+            {
+                var dialect = OrmLiteConfig.DialectProvider;
+                var sqlExp = dialect.ExpressionVisitor<TViewEntity>();
+                if (whereExpression != null)
+                {
+                    sqlExp = sqlExp.Where(whereExpression);
+                }
+
+                var fieldDef = sqlExp.GetModelDefinition().GetFieldDefinition(fieldName);
+                var column = dialect.GetQuotedColumnName(fieldDef != null ? fieldDef.FieldName : fieldName);
+                sqlExp = sqlExp.Select($"{column} AS {dialect.GetQuotedColumnName(keyAlias)}, COUNT(*) AS {dialect.GetQuotedColumnName("Count")}")
+                    .GroupBy(column);
+                var sql = sqlExp.ToSelectStatement();
+
+                var l = _qacRepositoryCache.GetCollection<TCount>(sql);
+                if (l != null)
+                {
+                    return l.ToList();
+                }
+
+                List<TCount> ret;
+                try
+                {
+                    _sw.Restart();
+                    ret = con.SqlList<TCount>(sql);
+                    _sw.Stop();
+
+                    if (_connectionProvider.SlowDbQueriesThreshold > -1)
+                    {
+                        if (_sw.Elapsed.TotalSeconds > _connectionProvider.SlowDbQueriesThreshold)
+                        {
+                            _connectionProvider.LogSlowQuery(con.GetLastSql(), _sw.Elapsed.TotalSeconds);
+                        }
+                    }
+                }
+                catch (SqlException ex)
+                {
+                    _sw.Stop();
+                    _connectionProvider.HandleSqlException(ex, con.GetLastSql(), _sw.Elapsed.TotalSeconds);
+                    throw;
+                }
+
+                _qacRepositoryCache.SaveCollection<TCount>(sql, ret);
+                return ret;
+            }
         }
 
         public string GetSqlWhere(Expression<Func<TViewEntity, bool>> expression)

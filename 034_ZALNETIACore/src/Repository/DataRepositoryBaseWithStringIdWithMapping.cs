@@ -47,6 +47,25 @@ namespace ZALNETIA.Core.Repository
             return base.Max<TKey>(maxExpr, expr);
         }
 
+        public List<FolderEntitiesCount> GetCountsOfEntitiesInFolders(Expression<Func<TOutEntity, bool>> expression = null)
+        {
+            var expr = _mapper.MapExpression<TOutEntity, TViewEntity>(expression);
+            return GetCountsOfEntitiesInFolders(expr);
+        }
+
+        public List<EntitiesCountById> GetCountsOfEntitiesById(string idFieldName, Expression<Func<TOutEntity, bool>> whereExpression)
+        {
+            // idFieldName is passed through unmapped and must name a field of TViewEntity.
+            var expr = _mapper.MapExpression<TOutEntity, TViewEntity>(whereExpression);
+            return GetCountsOfEntitiesById(idFieldName, expr);
+        }
+
+        public string GetSqlWhere(Expression<Func<TOutEntity, bool>> expression)
+        {
+            var expr = _mapper.MapExpression<TOutEntity, TViewEntity>(expression);
+            return GetSqlWhere(expr);
+        }
+
         public virtual TOutEntity Add(TOutEntity entity)
         {
             // With no backing table the add is skipped and null is returned.
@@ -205,6 +224,25 @@ namespace ZALNETIA.Core.Repository
             var maxExpr = _mapper.MapExpression<TOutEntity, TInternalEntity, TKey>(maxExpression);
             var expr = _mapper.MapExpression<TOutEntity, TInternalEntity>(filterExpression);
             return base.Max<TKey>(maxExpr, expr);
+        }
+
+        public List<FolderEntitiesCount> GetCountsOfEntitiesInFolders(Expression<Func<TOutEntity, bool>> expression = null)
+        {
+            var expr = _mapper.MapExpression<TOutEntity, TInternalEntity>(expression);
+            return GetCountsOfEntitiesInFolders(expr);
+        }
+
+        public List<EntitiesCountById> GetCountsOfEntitiesById(string idFieldName, Expression<Func<TOutEntity, bool>> whereExpression)
+        {
+            // idFieldName is passed through unmapped and must name a field of TInternalEntity.
+            var expr = _mapper.MapExpression<TOutEntity, TInternalEntity>(whereExpression);
+            return GetCountsOfEntitiesById(idFieldName, expr);
+        }
+
+        public string GetSqlWhere(Expression<Func<TOutEntity, bool>> expression)
+        {
+            var expr = _mapper.MapExpression<TOutEntity, TInternalEntity>(expression);
+            return GetSqlWhere(expr);
         }
 
         public virtual TOutEntity Add(TOutEntity entity)

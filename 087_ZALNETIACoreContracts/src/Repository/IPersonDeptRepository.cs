@@ -14,9 +14,9 @@ namespace ZALNETIA.Core.Contracts.Repository
         void Add(int deptId, int userId);
 
         /// <summary>
-        /// pagingParams has no default here, unlike the project-based variant.
+        /// Without paging or filter every user of the department is returned.
         /// </summary>
-        IEnumerable<Person> GetUsersByDeptId(int deptId, IPagingParams pagingParams, Expression<Func<Person, bool>> domainFilter);
+        IEnumerable<Person> GetUsersByDeptId(int deptId, IPagingParams pagingParams = null, Expression<Func<Person, bool>> domainFilter = null);
 
         int Count(int deptId, Expression<Func<Person, bool>> domainFilter);
     }

@@ -76,7 +76,7 @@ namespace ZALNETIA.Core.Business.Email
                 var linkedItems = new List<LinkedItemWithInfo>();
                 // Linked items are loaded only when some tag starts with "Number of linked", so a
                 // text without such tags never queries them.
-                if (matches.ToList<Match>().Any(x => x.Value.StartsWith("{Number of linked", StringComparison.CurrentCultureIgnoreCase)))
+                if (matches.Cast<Match>().Any(x => x.Value.StartsWith("{Number of linked", StringComparison.CurrentCultureIgnoreCase)))
                 {
                     linkedItems =
                         _linkedItemManager.GetLinkedItemsWithInfo(
@@ -103,7 +103,7 @@ namespace ZALNETIA.Core.Business.Email
                             // find nothing left to replace.
                             text = text.Replace(originalTag, _razorPageGenerator.GenerateRazorPageForEntity(
                                 "EntityDetailsSection",
-                                new EntityPrintPageModelBase() {Entity = entity}));
+                                new EntityPrintPageModelBase() {Entity = (IEntity)entity}));
                             continue;
                         }
 

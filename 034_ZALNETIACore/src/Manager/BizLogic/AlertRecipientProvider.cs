@@ -6,7 +6,6 @@ using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Domain.Filters;
 using ZALNETIA.Common.Domain.Interface;
 using ZALNETIA.Common.Domain.Views;
 using ZALNETIA.Common.Extensions;

@@ -1,5 +1,4 @@
 using ZALNETIA.Core.Contracts.Manager.Helpers;
-using ZALNETIA.Common.Classes;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;

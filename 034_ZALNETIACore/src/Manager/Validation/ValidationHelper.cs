@@ -8,7 +8,7 @@ namespace ZALNETIA.Core.Manager.Validation
         /// Returns false on deletion, true on addition, and on update true only when the chosen
         /// property changed.
         /// </summary>
-        public static bool CheckIfValidationNeeded<TEntity>(TEntity newEntity, TEntity oldEntity, System.Func<TEntity, dynamic> propFunc)
+        public static bool CheckIfValidationNeeded<TEntity>(this TEntity newEntity, TEntity oldEntity, System.Func<TEntity, dynamic> propFunc)
         {
             if (newEntity == null)
             {

@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using AutoMapper;
+using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Views;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 using ZALNETIA.Core.Repository.Mapping.Utils;

@@ -11,12 +11,12 @@ namespace ZALNETIA.Core.Repository.Mapping
     {
         public ReportProfile()
         {
-            CreateMap<Report, TableReport>()
+            CreateMap<ZALNETIA.Common.Domain.Report, TableReport>()
                 .ForMember(d => d.IsPublic, o => o.MapFrom(s => s.IsPublic ? "Y" : "N"));
 
             // The user name and the sort and count fields are ignored because they do not come
             // from the table row.
-            CreateMap<TableReport, Report>()
+            CreateMap<TableReport, ZALNETIA.Common.Domain.Report>()
                 .ForMember(d => d.IsPublic, o => o.MapFrom(s => s.IsPublic == "Y"))
                 .ForMember(d => d.UserName, o => o.Ignore())
                 .ForMember(d => d.RptTypeSortOrder, o => o.Ignore())
@@ -25,9 +25,9 @@ namespace ZALNETIA.Core.Repository.Mapping
                 .ForMember(d => d.NbrFiles, o => o.Ignore())
                 .ForMember(d => d.NbrNotes, o => o.Ignore());
 
-            CreateMap<Report, ViewReport>()
+            CreateMap<ZALNETIA.Common.Domain.Report, ViewReport>()
                 .ForMember(d => d.IsPublic, o => o.MapFrom(s => s.IsPublic ? "Y" : "N"));
-            CreateMap<ViewReport, Report>()
+            CreateMap<ViewReport, ZALNETIA.Common.Domain.Report>()
                 .ForMember(d => d.IsPublic, o => o.MapFrom(s => s.IsPublic == "Y"));
         }
     }

@@ -83,7 +83,7 @@ namespace ZALNETIA.Core.Repository.Repositories
             // Only open subscriptions are read, and only the three fields the trial check below
             // needs.
             var data = GetCollection(x => x.DateSubEnd == null && deptIds.Contains(x.DeptId),
-                fieldParams:
+                selectFields:
                     new List<IFieldParam<DeptApp>>
                     {
                         new FieldParam<DeptApp> { Field = x => x.DeptId },

@@ -13,7 +13,7 @@ namespace ZALNETIA.Core.Repository.Repositories
     /// <summary>
     /// Integration mappings use one table for both reads and writes and are keyed by Guid.
     /// </summary>
-    public class MappingRepository : DataRepositoryBaseWithMapping<Mapping, TableItgMapping, TableItgMapping, System.Guid>, IMappingRepository
+    public class MappingRepository : DataRepositoryBaseWithMapping<ZALNETIA.Common.Domain.Connector.Mapping, TableItgMapping, TableItgMapping, System.Guid>, IMappingRepository
     {
         public MappingRepository(IConnectionProvider connectionProvider, IDomainMapper mapper, IQacRepositoryCache qacRepositoryCache)
             : base(connectionProvider, mapper, qacRepositoryCache)

@@ -88,7 +88,7 @@ namespace ZALNETIA.Core.Repository.Repositories
                 // Only DeptId, Id and ProjName are selected, so other Project fields on these
                 // objects are not filled and must not be read.
                 allowedProjects = _projectRepository.GetCollection(q => personPrivs.Contains(q.Id),
-                    selectParams: new List<IFieldParam<Project>>
+                    selectFields: new List<IFieldParam<Project>>
                     {
                             new FieldParam<Project> {Field = x => x.DeptId},
                             new FieldParam<Project> {Field = x => x.Id},
@@ -100,7 +100,7 @@ namespace ZALNETIA.Core.Repository.Repositories
                 // Same query as above, limited to the given department; if the first allowed
                 // project lies in another department, nothing is moved to the front.
                 allowedProjects = _projectRepository.GetCollection(q => personPrivs.Contains(q.Id) && q.DeptId == deptId,
-                    selectParams: new List<IFieldParam<Project>>
+                    selectFields: new List<IFieldParam<Project>>
                     {
                         new FieldParam<Project> {Field = x => x.DeptId},
                         new FieldParam<Project> {Field = x => x.Id},

@@ -4,8 +4,7 @@ using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity.DbModels;
 using ZALNETIA.Core.Repository.StoredProcedures;
-using SpCopyWorkflowToProject = ZALNETIA.Core.Repository.StoredProcedures.SpCopyWorkflowToProject;
-using SpCopyChoiceListsToProject = ZALNETIA.Core.Repository.StoredProcedures.SpCopyChoiceListsToProject;
+using ServiceStack.OrmLite;
 
 namespace ZALNETIA.Core.Repository.Repositories
 {

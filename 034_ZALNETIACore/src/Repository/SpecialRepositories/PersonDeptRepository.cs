@@ -40,7 +40,7 @@ namespace ZALNETIA.Core.Repository.SpecialRepositories
             }
         }
 
-        public IEnumerable<Person> GetUsersByDeptId(int deptId, IPagingParams pagingParams, Expression<System.Func<Person, bool>> domainFilter)
+        public IEnumerable<Person> GetUsersByDeptId(int deptId, IPagingParams pagingParams = null, Expression<System.Func<Person, bool>> domainFilter = null)
         {
             using (var con = _connectionProvider.GetReadConnection())
             {

@@ -3,6 +3,7 @@ using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository.Entity;
 using ZALNETIA.Core.Repository.Entity.DbModels;
+using ReportTestRunsByReleaseAndTestSet = ZALNETIA.Common.Domain.Views.Report.ReportTestRunsByReleaseAndTestSet;
 
 namespace ZALNETIA.Core.Repository.SpecialRepositories
 {

@@ -13,7 +13,6 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
         using System.Data;
         using System.Data.Common;
         using System.Linq;
-        using ZALNETIA.Core.Models.Generated;
         
         using ServiceStack.Logging;
         using ServiceStack.OrmLite;

@@ -7,7 +7,6 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
     using global::System.Data.Common;
     using global::System.Linq;
     using global::System.Text;
-    using ZALNETIA.Core.Repository.StoredProcedures.Models;
     using ServiceStack.Logging;
     using ServiceStack.OrmLite;
     using ServiceStack.OrmLite.Support;

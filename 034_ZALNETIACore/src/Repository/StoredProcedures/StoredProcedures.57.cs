@@ -9,9 +9,6 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
     using ServiceStack.Logging;
     using ServiceStack.OrmLite;
 
-    using ZALNETIA.Core.Extensions;
-    using ZALNETIA.Core.Extensions.DataReaderExtensions;
-    using ZALNETIA.Core.Factories;
     
     public static partial class StoredProcedures
     {

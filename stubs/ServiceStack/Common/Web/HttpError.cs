@@ -27,5 +27,15 @@ namespace ServiceStack.Common.Web
 		{
 			return new HttpError(HttpStatusCode.Unauthorized, message);
 		}
+
+		public static Exception NotFound(string message)
+		{
+			return new HttpError(HttpStatusCode.NotFound, message);
+		}
+
+		public static Exception Forbidden(string message)
+		{
+			return new HttpError(HttpStatusCode.Forbidden, message);
+		}
 	}
 }

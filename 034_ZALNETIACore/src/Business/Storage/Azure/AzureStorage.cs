@@ -335,7 +335,7 @@ namespace ZALNETIA.Core.Business.Storage.Azure
 
             // An infinite lease keeps other writers out between the snapshot and the upload; the
             // finally block always releases it, even if the upload throws.
-            string leaseId = blob.AcquireLease(null);
+            string leaseId = blob.AcquireLease(null, null);
 
             try
             {

@@ -124,7 +124,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     public int LogonAttempts { get; set; }
 
     [Required]
-    public bool IsADAccount { get; set; }
+    public string IsADAccount { get; set; }
 
     public string ADSearchValue { get; set; }
 

@@ -10,7 +10,6 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     using ZALNETIA.Core.Repository.Entity;
     using ZALNETIA.Core.Repository.Entity.Attributes;
     using ZALNETIA.Core.Repository.Entity.Interfaces;
-    using ZALNETIA.Core.Repository.Entity.Restrictions;
     using RequiredAttribute = System.ComponentModel.DataAnnotations.RequiredAttribute;
 
     /// <summary>

@@ -1,6 +1,7 @@
 using AutoMapper;
 using ZALNETIA.Common.Domain.Views.Report;
 using ZALNETIA.Core.Repository.Entity.DbModels;
+using ReportTestRunsByReleaseAndTestSet = ZALNETIA.Common.Domain.Views.Report.ReportTestRunsByReleaseAndTestSet;
 
 namespace ZALNETIA.Core.Repository.Mapping.Report
 {

@@ -162,7 +162,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Contact
             // for the status the contact is moving into.
             _workflowRequiredColumns = _columnWorkflowManager
                 .GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Contact.ToString()
-                                                      && c.Status == newEntity.StatusCode && c.Type == ColWorkFlowColumnType.Mandatory);
+                                                      && c.Status == newEntity.StatusCode && c.Type == WorkflowColumnType.Required);
 
             // This class is an AbstractValidator, so RuleFor adds rules to this instance. Without
             // clearing them, rules from the previous call would stay in place and run again

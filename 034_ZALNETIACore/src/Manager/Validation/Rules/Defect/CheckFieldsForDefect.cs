@@ -118,8 +118,8 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Defect
             _projectRequiredColumns = projectFields.Where(f => f.IsColLocked == false && f.IsRequired == true);
             // The workflow lists are filtered by the incoming status, so a status change is
             // checked against the lock and required columns of the new status, not the old one.
-            _workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Defect.ToString() && c.Status == newEntity.StatusCode && c.Type == ColumnWorkflowType.Required);
-            _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Defect.ToString() && c.Status == newEntity.StatusCode && c.Type == ColumnWorkflowType.Locked);
+            _workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Defect.ToString() && c.Status == newEntity.StatusCode && c.Type == WorkflowColumnType.Required);
+            _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Defect.ToString() && c.Status == newEntity.StatusCode && c.Type == WorkflowColumnType.Locked);
 
             // The Check* calls below add rules to this same validator instance through RuleFor.
             // This call runs first so rules added by an earlier Check call are not validated again

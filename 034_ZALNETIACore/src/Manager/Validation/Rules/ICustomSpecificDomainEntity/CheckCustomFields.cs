@@ -111,14 +111,14 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity
                     c.ProjectId == _context.ProjId &&
                     c.EntityCode == entityCode.ToString() &&
                     c.Status == newEntityWithStatusCode.StatusCode &&
-                    c.Type == WorkflowColumnTypes.Required &&
+                    c.Type == WorkflowColumnType.Required &&
                     customFieldNames.Contains(c.ColName)
                 );
                 _workflowLockedColumns = _columnWorkflowManager.GetCollection(c =>
                     c.ProjectId == _context.ProjId &&
                     c.EntityCode == entityCode.ToString() &&
                     c.Status == newEntityWithStatusCode.StatusCode &&
-                    c.Type == WorkflowColumnTypes.Locked &&
+                    c.Type == WorkflowColumnType.Locked &&
                     customFieldNames.Contains(c.ColName)
                 );
 

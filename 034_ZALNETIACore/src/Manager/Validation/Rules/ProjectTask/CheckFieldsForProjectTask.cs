@@ -107,9 +107,9 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ProjectTask
             _projectRequiredColumns = projectFields.Where(f => !f.IsColLocked && f.IsRequired);
             // Workflow rules are matched on the new status code, so the required columns are those
             // of the status the task will have after saving.
-            _workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.ProjectTask.ToString() && c.Status == newEntity.StatusCode && c.Type == WorkflowType.SetRequiredColumn);
+            _workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.ProjectTask.ToString() && c.Status == newEntity.StatusCode && c.Type == WorkflowColumnType.Required);
             // Locked columns are matched on the new status in the same way as the required ones.
-            _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.ProjectTask.ToString() && c.Status == newEntity.StatusCode && c.Type == WorkflowType.LockColumn);
+            _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.ProjectTask.ToString() && c.Status == newEntity.StatusCode && c.Type == WorkflowColumnType.Locked);
 
             // Rules are added with RuleFor on each call, so the rules from the previous call have
             // to be cleared first. Without this, rules for fields changed in an earlier task would

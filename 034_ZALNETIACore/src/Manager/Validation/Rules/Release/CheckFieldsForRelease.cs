@@ -126,8 +126,8 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 		    // IsColumnRequiredInProject call, but no further database work happens. Locked columns
 		    // are left out, so a locked column is never treated as project-required.
 		    _projectRequiredColumns = requiredFields.Where(f => !f.IsColLocked && f.IsRequired);
-			_workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Releases.ToString() && c.Status == newEntity.StatusCode && c.Type == ColumnWorkflowType.Add);
-            _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Releases.ToString() && c.Status == newEntity.StatusCode && c.Type == ColumnWorkflowType.Lock);
+			_workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Releases.ToString() && c.Status == newEntity.StatusCode && c.Type == WorkflowColumnType.Required);
+            _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId && c.EntityCode == EntityCode.Releases.ToString() && c.Status == newEntity.StatusCode && c.Type == WorkflowColumnType.Locked);
             
             // The same validator instance may be used for several records. Rules from an earlier
             // call would build up, and would test against that record's field states, unless they

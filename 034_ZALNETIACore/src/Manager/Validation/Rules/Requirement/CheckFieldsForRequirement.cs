@@ -6,7 +6,6 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Common.Extensions;
-using ZALNETIA.Common.Utilities;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.Validation;
 using ZALNETIA.Core.Contracts.Repository;
@@ -161,11 +160,11 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Requirement
             _workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId
                                                                                  && c.EntityCode == EntityCode.FunctionalSpecs.ToString()
                                                                                  && c.Status == newEntity.StatusCode
-                                                                                 && c.Type == ColumnWorkflowTypes.Required);
+                                                                                 && c.Type == WorkflowColumnType.Required);
             _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId
                                                                                && c.EntityCode == EntityCode.FunctionalSpecs.ToString()
                                                                                && c.Status == newEntity.StatusCode
-                                                                               && c.Type == ColumnWorkflowTypes.Locked);
+                                                                               && c.Type == WorkflowColumnType.Locked);
 
             // The validator instance keeps rules from earlier calls, and those rules were chosen
             // for another entity, status and project. Without clearing them, old rules would stack

@@ -3,7 +3,6 @@ using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Manager.Validation.Rules.Products;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Requirement
 {

@@ -110,12 +110,12 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Test
             _workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId &&
                                                                                 c.EntityCode == EntityCode.Test.ToString() &&
                                                                                 c.Status == newEntity.StatusCode &&
-                                                                                c.Type == ColumnWorkflowType.Required);
+                                                                                c.Type == WorkflowColumnType.Required);
 
             _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId &&
                                                                                 c.EntityCode == EntityCode.Test.ToString() &&
                                                                                 c.Status == newEntity.StatusCode &&
-                                                                                c.Type == ColumnWorkflowType.Locked);
+                                                                                c.Type == WorkflowColumnType.Locked);
 
             // Rules are added with RuleFor/Custom on every call, so the rule set from a previous
             // Check on this instance is dropped first; without this, rules from earlier entities

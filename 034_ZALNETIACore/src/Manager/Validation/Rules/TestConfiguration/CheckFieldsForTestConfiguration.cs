@@ -139,7 +139,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestConfiguration
                 if (IsColumnRequiredInProject("TestConfigName"))
                 {
                     ruleBuilder
-                    .Length(0, TestConfigurationsManager.Defaults.ConfigurationNameLentgh)
+                    .Length(0, ConfigurationNameLength)
                     .WithMessage("'{PropertyName}' must be no longer than {MaxLength} characters. {TotalLength} characters were entered, please try again.");
                 }
             }

@@ -103,11 +103,11 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestSet
             _workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId
                                                                                  && c.EntityCode == EntityCode.TSTESET.ToString()
                                                                                  && c.Status == newEntity.StatusCode
-                                                                                 && c.Type == ColumnWorkflowType.Required);
+                                                                                 && c.Type == WorkflowColumnType.Required);
             _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId
                                                                                  && c.EntityCode == EntityCode.TSTESET.ToString()
                                                                                  && c.Status == newEntity.StatusCode
-                                                                                 && c.Type == ColumnWorkflowType.Locked);
+                                                                                 && c.Type == WorkflowColumnType.Locked);
 
             // Rules are registered into this validator instance on every call, so the rule set
             // from a previous Check must be cleared first; otherwise rules for fields that changed

@@ -6,7 +6,6 @@ using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
-using ZALNETIA.Core.Contracts.Manager.DataLogic;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
 {

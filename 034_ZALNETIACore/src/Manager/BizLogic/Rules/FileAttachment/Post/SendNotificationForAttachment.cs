@@ -1,5 +1,4 @@
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Core.Contracts.BackwardCompatibility;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.BizLogic;
@@ -10,9 +9,6 @@ using ZALNETIA.Common.Domain.Interface;
 using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Core.Contracts.Business.Notification;
-using ZALNETIA.Core.Contracts.BizLogic;
-using ZALNETIA.Core.Manager.BizLogic.Rules.WorkHour.Pre.SendNotificationRuleBase;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Post
 {

@@ -23,7 +23,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
         public ZALNETIA.Common.Domain.FileAttachment Process(ZALNETIA.Common.Domain.FileAttachment newEntity, ZALNETIA.Common.Domain.FileAttachment oldEntity)
         {
             if (newEntity == null) return null;
-            _context.CheckEntityCodeEquality(newEntity);
+            BizRulesHelper.CheckEntityCodeEquality(_context, newEntity);
 
             newEntity.FileName = AdjustFileName(newEntity.FileName);
             newEntity.FileNameZipped = AdjustFileName(newEntity.FileNameZipped);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;

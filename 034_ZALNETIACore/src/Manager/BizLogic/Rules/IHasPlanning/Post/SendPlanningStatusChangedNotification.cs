@@ -3,7 +3,6 @@ using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain.Interface;
 using ZALNETIA.Common.Extensions;
-using ZALNETIA.Core.Contracts.BackwardCompatibility;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;

@@ -7,7 +7,6 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Project.Filter
     using ZALNETIA.Common.Security;
     using ZALNETIA.Common.Contracts;
     using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
-    using ZALNETIA.Common.Domain.LorbevelModules;
     using ZALNETIA.Core.Contracts.Repository;
     using ZALNETIA.Common.Domain;
 

@@ -6,7 +6,6 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Project.Post
     using ZALNETIA.Core.Contracts.Manager;
     using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
     using ZALNETIA.Core.Contracts.Repository;
-    using ZALNETIA.Common.Domain.LorbevelModules;
     using System.Linq;
 
     public class AddSecurityForNewProject : IBizPostRule<ZALNETIA.Common.Domain.Project>

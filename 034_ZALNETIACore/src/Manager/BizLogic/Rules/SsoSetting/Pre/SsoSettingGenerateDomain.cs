@@ -7,7 +7,6 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.SsoSetting.Pre
     using ZALNETIA.Core.Contracts.Manager;
     using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
     using ZALNETIA.Core.Contracts.Repository;
-    using ZALNETIA.Common.Domain.LorbevelModules;
     using System.Text.RegularExpressions;
 
     public class SsoSettingGenerateDomain : IBizPreRule<ZALNETIA.Common.Domain.SsoSetting>

@@ -1,7 +1,6 @@
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Interfaces;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;

@@ -9,7 +9,6 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestHost.Post
     using ZALNETIA.Core.Contracts.Repository;
     using ZALNETIA.Common.Contracts;
     using ZALNETIA.Common.Domain.Security;
-    using ZALNETIA.Core.Security;
     using System.Linq;
     using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 

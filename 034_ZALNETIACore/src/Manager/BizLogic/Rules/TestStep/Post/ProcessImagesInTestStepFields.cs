@@ -3,7 +3,6 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Business;
 using ZALNETIA.Core.Contracts.Business;
-using ZALNETIA.Core.Contracts.Logger;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 using ZALNETIA.Core.Contracts.Repository;
 using System;
