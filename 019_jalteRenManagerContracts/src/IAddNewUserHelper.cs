@@ -1,3 +1,4 @@
+using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Security;
 using jalteRen.Entity;
 
@@ -11,8 +12,8 @@ namespace jalteRen.Manager.Contracts
         /// <summary>
         /// Overloads differ only by identity source; both return a Person.
         /// </summary>
-        Person AddNewUserToZALNETIA(LDAPPerson ldapPerson);
-        Person AddNewUserToZALNETIA(SsoPerson ssoPerson);
+        Person AddNewUserToQAC(LDAPPerson ldapPerson);
+        Person AddNewUserToQAC(SsoPerson ssoPerson);
         void AssignDept(int userId, int deptId);
         void AssignSecurityGroup(int userId, int securityGroupId, int projectId, int deptId);
     }

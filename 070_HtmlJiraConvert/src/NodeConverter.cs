@@ -163,7 +163,7 @@ namespace HtmlJiraConvert
             foreach (var li in listNode.ChildNodes)
             {
                 var content = ConvertNode(li);
-                if (li.FirstChild?.Name == "#text")
+                if (li.FirstChild != null && !(FindBlock(li.FirstChild) is ListState))
                 {
                     outputBuilder.Append(string.Concat(_listGlyphs.Reverse()));
                     outputBuilder.Append(" ");

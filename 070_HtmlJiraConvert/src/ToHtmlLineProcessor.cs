@@ -102,7 +102,7 @@ namespace HtmlJiraConvert
                 var endMatch = Regex.Match(line.Substring(offset + match.Index + match.Length), endRegex);
                 if (endMatch.Success && endMatch.Groups[1].Value.Any())
                 {
-                    builder.Append(match.Value.Substring(0, match.Value.Length - block.StartGlyph.Length));
+                    builder.Append(match.Value.Substring(0, Math.Max(0, match.Value.Length - block.StartGlyph.Length)));
                     builder.Append(block.StartTag);
                     builder.Append(ConvertString(endMatch.Groups[1].Value));
                     builder.Append(block.EndTag);

@@ -73,6 +73,17 @@ namespace zenriVia.SettingsProvider {
 
         public string ApplicationName { get; set; }
         public CachingSettings CachingSettings { get; set; }
+
+        // Members of the newer settings contract; none is read from config here, so each keeps its
+        // type default, as in the SOAP host's provider.
+        public bool DoNotCheckWorkflow { get; }
+        public int PersonPrivsCheckInterval { get; set; }
+        public bool UseInvalidationTasks { get; set; }
+        public bool IsEnterprise { get; }
+        public int PrimaryDeptId { get; }
+        public CookiesSameSiteMode SessionCookiesSameSiteMode { get; }
+        public int SlowDbQueriesThreshold { get; set; }
+        public System.TimeSpan TimeSpanBetweenServerAndDb { get; set; }
     }
 
 }

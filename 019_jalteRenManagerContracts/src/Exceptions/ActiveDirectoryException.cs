@@ -27,9 +27,35 @@ namespace jalteRen.Manager.Contracts.Exceptions
         {
             _code = code;
         }
+        public ActiveDirectoryException (AdExceptionType type) : this (TypeToCode (type))
+        {
+        }
+        public ActiveDirectoryException (AdExceptionType type, Exception innerException) : this (TypeToCode (type), innerException)
+        {
+        }
         public int Code {
             get {
                 return _code;
+            }
+        }
+        /// <summary>
+        /// Same codes as the core's directory provider gives for the same failures.
+        /// </summary>
+        private static int TypeToCode (AdExceptionType type)
+        {
+            switch (type) {
+            case AdExceptionType.BindingFailed :
+                return ADStatusCodes.InvalidADLoginPassword;
+            case AdExceptionType.MissingLdapLookUpAddress :
+                return ADStatusCodes.InvalidLDAPConnectionURL;
+            case AdExceptionType.InvalidLdapLookUpAddress :
+                return ADStatusCodes.Error0x80005000;
+            case AdExceptionType.ObjectMissing :
+                return ADStatusCodes.InvalidUserBase;
+            case AdExceptionType.DomainBusy :
+                return ADStatusCodes.ServerDontResponse;
+            default:
+                return ADStatusCodes.UnknownError;
             }
         }
         /// <summary>

@@ -19,7 +19,7 @@ namespace HtmlJiraConvert.Blocks
 		/// The heading must start the text or a line, and at least one whitespace character must
 		/// follow the dot.
 		/// </summary>
-		public string StartRegex => $@"(^|\n)[hH]{_level}\.\s+";
+		public string StartRegex => $@"(^|\n)[hH]{_level}\.\s";
 		public string EndRegex => @"(.*?)(\n|$)";
 		public string StartGlyph => $"h{_level}. ";
 		/// <summary>

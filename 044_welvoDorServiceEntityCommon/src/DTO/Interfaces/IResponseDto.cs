@@ -1,0 +1,7 @@
+namespace welvoDor.Service.Entity.Common.DTO.Interfaces {
+	/// <summary>
+	/// Marker on every response the SOAP service returns.
+	/// </summary>
+	public interface IResponseDto {
+	}
+}
