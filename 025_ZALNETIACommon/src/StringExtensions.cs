@@ -90,7 +90,7 @@ namespace ZALNETIA.Common
 			return kvp.Value == null ? oldValue : oldValue.Replace(kvp.Key, kvp.Value);
 		}
 
-		public static string SerializeToJson<T>(T obj)
+		public static string SerializeToJson<T>(this T obj)
 		{
 			var serializer = new JsonSerializer<T>();
 			return serializer.SerializeToString(obj);
@@ -99,7 +99,7 @@ namespace ZALNETIA.Common
 		/// <summary>
 		/// The casing setting only applies inside the scope and is reset when it is disposed.
 		/// </summary>
-		public static string SerializeToJson<T>(T obj, bool emitLowercaseUnderscoreNames)
+		public static string SerializeToJson<T>(this T obj, bool emitLowercaseUnderscoreNames)
 		{
 			using (var scope = JsConfig.BeginScope())
 			{
@@ -165,7 +165,7 @@ namespace ZALNETIA.Common
         /// Maps an extension case-insensitively to a display category; no or unknown extension
         /// gives "Other".
         /// </summary>
-        public static string GetQACFileTypeByFileExtension(string fileName)
+        public static string GetQACFileTypeByFileExtension(this string fileName)
         {
             string result;
             string extension = GetExtension(fileName);

@@ -57,7 +57,7 @@ namespace ZALNETIA.Common.Constants
         /// LinkedItems keeps its plural form. Codes without a case, such as the LinkedTests... and
         /// LinkedTestSets... codes, go through RemoveS on the enum name.
         /// </summary>
-        public static string GetUserFriendlyEntityNameSingular(EntityCode entityCode)
+        public static string GetUserFriendlyEntityNameSingular(this EntityCode entityCode)
         {
             switch (entityCode)
             {
@@ -132,7 +132,7 @@ namespace ZALNETIA.Common.Constants
         /// Plural display name. TestRuns gives "Run History" rather than a plural noun, and codes
         /// without a case return the bare enum name.
         /// </summary>
-        public static string GetUserFriendlyEntityNamePlural(EntityCode entityCode)
+        public static string GetUserFriendlyEntityNamePlural(this EntityCode entityCode)
         {
             switch (entityCode)
             {
@@ -213,7 +213,7 @@ namespace ZALNETIA.Common.Constants
             }
         }
 
-        public static string GetUserFriendlyEntityNameSingular(string entityCode)
+        public static string GetUserFriendlyEntityNameSingular(this string entityCode)
         {
             EntityCode code;
 
@@ -224,7 +224,7 @@ namespace ZALNETIA.Common.Constants
             return GetUserFriendlyEntityNameSingular(code);
         }
 
-        public static string GetUserFriendlyEntityNamePlural(string entityCode)
+        public static string GetUserFriendlyEntityNamePlural(this string entityCode)
         {
             EntityCode code;
 

@@ -35,6 +35,10 @@ namespace ZALNETIA.Common.Constants
 
                 case "Paused":
                     return ExploratoryTestStatus.Paused;
+                case "IncompletedBlocked":
+                    return ExploratoryTestStatus.IncompletedBlocked;
+                case "IncompletedFailed":
+                    return ExploratoryTestStatus.IncompletedFailed;
 
                 default:
                     return ExploratoryTestStatus.Unknown;

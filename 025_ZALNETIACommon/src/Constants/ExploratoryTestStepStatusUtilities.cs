@@ -24,6 +24,8 @@ namespace ZALNETIA.Common.Constants
 
                 case "Skipped":
                     return ExploratoryTestStepStatus.Skipped;
+                case "IncompletedBlocked":
+                    return ExploratoryTestStepStatus.IncompletedBlocked;
 
                 default:
                     return ExploratoryTestStepStatus.Unknown;

@@ -65,6 +65,12 @@ namespace ZALNETIA.Common.Constants
         nbrLink = 206,
         number = 207,
         HtmlRte = 208,  // rich text shown in the HTML editor
-        Textbox = 209   // plain single-line text
+        Textbox = 209,  // plain single-line text
+
+        // - list custom field types stored by name (ListCustomField.FieldType, parsed with Enum.Parse)
+        sText = 210,    // single-line text
+        mText = 211,    // multi-line text
+        sqlText = 212,  // either text type, as shown to callers
+        DateUnlimited = 213  // date type name stored in list field metadata
     }
 }

@@ -4,6 +4,17 @@ namespace ZALNETIA.Common.Constants
     {
         Release = 0,
         Iteration = 1,
-        Build = 2
+        Build = 2,
+
+        // Stored one-letter codes of Release.ReleaseType (release, iteration, build); the name is
+        // what is stored and parsed, so each has its own value.
+        R = 3,
+        I = 4,
+        B = 5,
+
+        // Release stage names offered for the "releasetype" field; stored by name.
+        ALPHA = 6,
+        BETA = 7,
+        RELEASE = 8
     }
 }

@@ -10,7 +10,7 @@ namespace ZALNETIA.Common.Domain
     /// A single step of a test. Steps, StepsExpanded and ExpectedResultExpanded are read-through
     /// aliases of Step and ExpectedResult.
     /// </summary>
-    public class TestStep : IProjectSpecificDomainEntity, IHasTestId, IHasTitle,IIdentifiableEntity<int>, IHasDateCreated, IHasDateUpdated, IHasUpdateUser, IHasCreator
+    public class TestStep : IProjectSpecificDomainEntity, IHasTestId, IHasTitle,IIdentifiableEntity<int>, IEntity, IHasDateCreated, IHasDateUpdated, IHasUpdateUser, IHasCreator
     {
         [NonAuditable]
         public int Id { get; set; }

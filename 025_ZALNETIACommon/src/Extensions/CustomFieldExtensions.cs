@@ -8,7 +8,7 @@ namespace ZALNETIA.Common.Extensions
 		/// Maps a stored field type name to a display category. Names that do not parse, and types
 		/// not listed, fall back to "Text".
 		/// </summary>
-		public static string GetCustomFieldType(string gridFieldTypeStr)
+		public static string GetCustomFieldType(this string gridFieldTypeStr)
 		{
 			// Enum.TryParse is case-sensitive and also accepts numeric strings. A number that
 			// matches no listed case ends up as "Text".

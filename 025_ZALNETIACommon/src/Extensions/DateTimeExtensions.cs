@@ -83,7 +83,7 @@ namespace ZALNETIA.Common.Extensions
 			return string.Empty;
 		}
 
-		public static bool TryParse12HourTimeFormat(string input, out TimeSpan time)
+		public static bool TryParse12HourTimeFormat(this string input, out TimeSpan time)
 		{
 			// NoCurrentDateDefault pins the date to 0001-01-01. Subtracting the date then leaves
 			// only the time of day, so "2:30 PM" gives 14:30.
@@ -94,7 +94,7 @@ namespace ZALNETIA.Common.Extensions
 			return success;
 		}
 
-		public static TimeSpan Parse12HourTimeFormat(string input)
+		public static TimeSpan Parse12HourTimeFormat(this string input)
 		{
 			if (!TryParse12HourTimeFormat(input, out TimeSpan time))
 			{

@@ -123,7 +123,7 @@ namespace ZALNETIA.Common.Extensions
 		/// <summary>
 		/// Both Unknown and codes that no type maps to resolve to Domain.Default.
 		/// </summary>
-		public static Type GetEntityType(EntityCode entityCode)
+		public static Type GetEntityType(this EntityCode entityCode)
 		{
 			if (entityCode == EntityCode.Unknown)
 			{
@@ -140,7 +140,7 @@ namespace ZALNETIA.Common.Extensions
 			return EntitycodesDictionary.First(kvp => kvp.Value == entityCode).Key;
 		}
 
-		public static Type GetEntityType(string entityCodeName)
+		public static Type GetEntityType(this string entityCodeName)
 		{
 			// The parse is case-sensitive and also accepts numeric strings.
 			if (Enum.TryParse(entityCodeName, out EntityCode entityCode))

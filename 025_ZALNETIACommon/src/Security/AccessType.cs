@@ -79,6 +79,35 @@ namespace ZALNETIA.Common.Security
         /// Allows to use test version rollback feature
         /// </summary>
         AllowTestVersionRollback = 8192,
+        // Rights of their own: the name becomes part of the role text, so each has its own bit.
+        /// <summary>
+        /// Allows to move objects (a two-part role like Add, Update and Delete)
+        /// </summary>
+        Move = 0x4000,
+        /// <summary>
+        /// Allows to move objects to another folder or project
+        /// </summary>
+        MoveEntities = 0x8000,
+        /// <summary>
+        /// Allows to run tests and test sets
+        /// </summary>
+        Run = 0x10000,
+        /// <summary>
+        /// Allows to work with attachments of objects
+        /// </summary>
+        Attachment = 0x20000,
+        /// <summary>
+        /// Full access, e.g. to all files or to all team timecards
+        /// </summary>
+        Full = 0x40000,
+        /// <summary>
+        /// Direct access to tests (checked together with AllowTestDelete)
+        /// </summary>
+        DirectTestAccess = 0x80000,
+        /// <summary>
+        /// Allows to delete test run history (checked on tests)
+        /// </summary>
+        AllowTestDelete = 0x100000,
 
         // Other names the callers use for the same rights (never turned into text)
         View = Read,

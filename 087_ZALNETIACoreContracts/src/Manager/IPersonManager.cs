@@ -16,8 +16,8 @@ namespace ZALNETIA.Core.Contracts.Manager
         /// <summary>
         /// pagingParams defaults to null, so callers that leave it out get an unpaged query.
         /// </summary>
-        IEnumerable<Person> GetUsersByDeptId(int deptId, Expression<Func<Person, Boolean>> domainFilter, IPagingParams pagingParams = null);
-        IEnumerable<Person> GetUsersByProjId(int projId, Expression<Func<Person, Boolean>> domainFilter, IPagingParams pagingParams = null);
+        IEnumerable<Person> GetUsersByDeptId(int deptId, Expression<Func<Person, Boolean>> domainFilter = null, IPagingParams pagingParams = null);
+        IEnumerable<Person> GetUsersByProjId(int projId, Expression<Func<Person, Boolean>> domainFilter = null, IPagingParams pagingParams = null);
         /// <summary>
         /// entityCode is a string here; domainFilter is optional on this overload alone.
         /// </summary>

@@ -33,7 +33,7 @@ namespace ZALNETIA.Core.Contracts.Manager
         /// <summary>
         /// Pages run items without loading their results, which keeps large runs cheap to list.
         /// </summary>
-        IEnumerable<TestRunItem> GetCollectionWithPagingWithoutResults(Expression<Func<TestRunItem, bool>> whereExpression, IPagingParams queryParams);
+        IEnumerable<TestRunItem> GetCollectionWithPagingWithoutResults(Expression<Func<TestRunItem, bool>> whereExpression, IPagingParams queryParams = null);
 
         IEnumerable<int> GetRunStructure(int runId);
         /// <summary>
@@ -50,7 +50,7 @@ namespace ZALNETIA.Core.Contracts.Manager
         /// viewed.
         /// </summary>
         void GetAllowance(string statusCode, out bool allowContinueRun, out bool allowRestartRun, out bool allowViewRun);
-        IEnumerable<TestRunItem> GetCollectionWithChildEntities(Expression<Func<TestRunItem, bool>> whereExpression, IPagingParams queryParams, IEnumerable<ISortingParams<TestRunItem>> sorting, IEnumerable<IFieldParam<TestRunItem>> selectFields);
+        IEnumerable<TestRunItem> GetCollectionWithChildEntities(Expression<Func<TestRunItem, bool>> whereExpression, IPagingParams queryParams = null, IEnumerable<ISortingParams<TestRunItem>> sorting = null, IEnumerable<IFieldParam<TestRunItem>> selectFields = null);
 
         /// <summary>
         /// Checks each run item against the required custom field definitions and returns one

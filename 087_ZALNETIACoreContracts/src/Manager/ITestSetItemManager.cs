@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Contracts.Manager
         /// The foreign key id is set by hand rather than resolved automatically.
         /// </summary>
         TestSetItem UpdateWithManualSettingFKId(TestSetItem testSetItem);
-        IEnumerable<TestSetItem> GetCollectionWithManualSettingFKId(int testSetId, Expression<Func<TestSetItem, bool>> expression, IPagingParams pagingParams);
+        IEnumerable<TestSetItem> GetCollectionWithManualSettingFKId(int testSetId, Expression<Func<TestSetItem, bool>> expression = null, IPagingParams pagingParams = null);
 
         /// <summary>
         /// Batch add; returns the saved items, which callers should use instead of their inputs.

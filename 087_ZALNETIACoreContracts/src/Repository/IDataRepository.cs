@@ -36,7 +36,7 @@ namespace ZALNETIA.Core.Contracts.Repository
         /// </summary>
         string GetSqlWhere(Expression<Func<TViewEntity, bool>> expression);
 
-        TKey Max<TKey>(Expression<Func<TViewEntity, TKey>> maxExpression, Expression<Func<TViewEntity, bool>> filterExpression);
+        TKey Max<TKey>(Expression<Func<TViewEntity, TKey>> maxExpression, Expression<Func<TViewEntity, bool>> filterExpression = null);
 
         /// <summary>
         /// Takes the table shape but returns the view shape, so callers see computed or joined

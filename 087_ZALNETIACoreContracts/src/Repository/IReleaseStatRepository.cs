@@ -14,5 +14,10 @@ namespace ZALNETIA.Core.Contracts.Repository
         void Update(ReleaseStat releaseStat);
 
         IEnumerable<ReleaseStat> GetCollection(Expression<Func<ReleaseStat, bool>> query = null, IPagingParams paging = null);
+
+        /// <summary>
+        /// Recomputes the stored stats of a release through sp_UpdateReleaseStats.
+        /// </summary>
+        void UpdateReleaseStats(int id, string entityCode);
     }
 }
