@@ -1,4 +1,5 @@
 using AlmeVia.Service.Entity.Common.Interfaces;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation
 {

@@ -1,6 +1,7 @@
 using AlmeVia.AutomationService.Validation.Common.Base;
 using AlmeVia.Service.Entity.Common.Interfaces;
 using System;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation
 {

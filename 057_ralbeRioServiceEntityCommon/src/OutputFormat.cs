@@ -31,6 +31,16 @@ namespace ralbeRio.Service.Entity.Common
         Unknown = 0,
 
         /// <summary>
+        /// No output format: the data is returned as it is (same value as Unknown)
+        /// </summary>
+        None = Unknown,
+
+        /// <summary>
+        /// The default output format (same value as Unknown)
+        /// </summary>
+        Default = Unknown,
+
+        /// <summary>
         /// Comma-separated Values, usually used by spreadsheets
         /// </summary>
         Csv = 1,
@@ -48,6 +58,30 @@ namespace ralbeRio.Service.Entity.Common
         /// <summary>
         /// Extensible Markup Language - All, commonly used by web services for storing flat data collections
         /// </summary>
-        XmlAll = 4
+        XmlAll = 4,
+
+        /// <summary>
+        /// HyperText Markup Language
+        /// </summary>
+        HTML = 5,
+
+        /// <summary>
+        /// Names of the same formats used by other versions of the services. Each one has the
+        /// value of the format whose output it produces: the plain names give the user's saved
+        /// fields, the "All" and "Export" names give every field of the project.
+        /// </summary>
+        CSV = Csv,
+        GetCSV = Csv,
+        CSVAll = CsvAll,
+        ExportCsv = CsvAll,
+        ExportCSV = CsvAll,
+        PdfAll = CsvAll,
+        Excel = Xml,
+        GetXML = Xml,
+        ExcelAll = XmlAll,
+        XMLAll = XmlAll,
+        ExportXml = XmlAll,
+        ExportXML = XmlAll,
+        PdfPrint = XmlAll
     }
 }

@@ -1,5 +1,5 @@
 using ReportEngine.Entity.Enum;
-using static ZALNETIA.Common.Constants;
+using ZALNETIA.Common.Constants;
 
 namespace ReportEngine.Entity
 {

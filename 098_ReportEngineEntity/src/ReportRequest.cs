@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using static ZALNETIA.Common.Constants;
+using ZALNETIA.Common.Constants;
 
 namespace ReportEngine.Entity
 {

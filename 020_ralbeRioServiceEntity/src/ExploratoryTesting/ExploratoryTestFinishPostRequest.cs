@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/finish", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.ExploratoryTesting)]
+    [EntityCodeSpecificRequest(EntityCode.ExploratoryTest)]
     public class ExploratoryTestFinishPostRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ExploratoryTestFinishResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -1,5 +1,6 @@
 using AlmeVia.AutomationService.DTO.Common.TestHost;
 using AlmeVia.AutomationService.Validation.Common.Base;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.AutomationService.Validation.Common.TestHost
 {

@@ -2,6 +2,7 @@ using ZALNETIA.Common.Constants;
 using AlmeVia.Service.Entity.Common.Interfaces;
 using AlmeVia.AutomationService.Validation.Common.Base;
 using AlmeVia.Service.Entity.Validation.Common.Interfaces;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation.Audit
 {

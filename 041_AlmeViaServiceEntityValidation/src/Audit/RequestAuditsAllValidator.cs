@@ -1,5 +1,6 @@
 using AlmeVia.Service.Entity.Audits;
 using AlmeVia.Service.Entity.Validation.Common.Interfaces;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation.Audit
 {

@@ -1,4 +1,5 @@
 using AlmeVia.Service.Entity.Automations;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation.Automation
 {

@@ -1,5 +1,6 @@
 using AlmeVia.Service.Entity.Automations;
 using AlmeVia.AutomationService.Validation.Common.Base;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation.Automation
 {

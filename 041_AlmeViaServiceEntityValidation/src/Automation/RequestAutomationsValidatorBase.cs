@@ -1,6 +1,7 @@
 using ZALNETIA.Common.Constants;
 using AlmeVia.Service.Entity.Automations;
 using AlmeVia.Service.Entity.Common.Interfaces;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation.Automation
 {

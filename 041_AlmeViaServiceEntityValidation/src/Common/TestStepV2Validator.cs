@@ -1,5 +1,6 @@
 using AlmeVia.AutomationService.Validation.Common.Base;
 using AlmeVia.Service.Entity.Tests.V2;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation.Common
 {

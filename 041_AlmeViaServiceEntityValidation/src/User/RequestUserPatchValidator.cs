@@ -1,6 +1,7 @@
 using AlmeVia.AutomationService.Validation.Common.Base;
 using AlmeVia.Service.Entity.Users;
 using AlmeVia.Service.Entity.Validation;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation.User
 {

@@ -1,4 +1,5 @@
 using AlmeVia.Service.Entity.Users;
+using ServiceStack.FluentValidation;
 
 namespace AlmeVia.Service.Entity.Validation.User
 {

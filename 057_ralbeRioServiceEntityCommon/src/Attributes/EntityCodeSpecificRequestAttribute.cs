@@ -21,6 +21,14 @@ namespace ralbeRio.Service.Entity.Common.Attributes
             _entityCodeName = string.Empty;
         }
 
+        /// <summary>
+        /// For requests that give the code as its number, e.g. (int)EntityCode.Test.
+        /// </summary>
+        public EntityCodeSpecificRequestAttribute(int entityCode)
+            : this((EntityCode)entityCode)
+        {
+        }
+
         public EntityCodeSpecificRequestAttribute(string entityCodeName)
         {
             // This parse is case-sensitive. A name that cannot be parsed is kept as raw text, and

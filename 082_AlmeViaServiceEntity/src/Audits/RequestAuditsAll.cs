@@ -1,6 +1,5 @@
 using AlmeVia.Service.Entity.Common;
 using AlmeVia.Service.Entity.Common.Attributes;
-using AlmeVia.Service.Entity.Common.Exceptions;
 using AlmeVia.Service.Entity.Common.Interfaces;
 using ServiceStack.ServiceHost;
 

@@ -7,7 +7,7 @@ namespace AlmeVia.Service.Entity.Defects
     /// The base class for defect by ID resource.
     /// </summary>
 	[Api(Description = "Defect Service")]
-	public abstract class DefectByIdRequestBase : IProjectSpecificDto, IIdentifiableDto
+	public abstract class DefectByIdRequestBase : IProjectSpecificDto, IIdentifiableDto, IRequestDto
 	{
 		/// <summary>
 		///  The ID of the project that contains the defect.

@@ -20,7 +20,7 @@ namespace AlmeVia.Service.Entity.Defects
 	[Api(Description = "Defect Service")]
 	[EntityCodeSpecificRequest(EntityCode.Defect)]
 	[Route("/api/v1/projects/{ProjectId}/defects/{Id}", "PATCH", Summary = "Updates the specified fields of a defect", Notes = "The defect with the specified ID must exist. The authenticating user must have the <i>Update</i> privilege for <i>Defects</i>. ")]
-	public class RequestDefectPatch : IIdentifiableDto, IRequestDefectWrite
+	public class RequestDefectPatch : IIdentifiableDto, IRequestDefectWrite, ICustomFieldsDto, IRequestDto, IReturn<ResponseSingleDefect>
 	{
 		/// <summary>
 		/// The ID of the project containing the defect.

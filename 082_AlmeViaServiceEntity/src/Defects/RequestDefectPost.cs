@@ -18,7 +18,7 @@ namespace AlmeVia.Service.Entity.Defects
 	[Api(Description = "Defect Service")]
 	[EntityCodeSpecificRequest(EntityCode.Defect)]
 	[Route("/api/v1/projects/{ProjectId}/defects", "POST", Summary = "Creates a new defect", Notes = "The authenticating user must have the <i>Add</i> privilege for <i>Defects</i>.")]
-	public class RequestDefectPost : IRequestDefectWrite
+	public class RequestDefectPost : IRequestDefectWrite, ICustomFieldsDto, IRequestDto, IReturn<ResponseSingleDefect>
 	{
 		/// <summary>
 		/// The ID of the project containing the defect.

@@ -1,5 +1,6 @@
 using AlmeVia.Service.Entity.Common;
 using AlmeVia.Service.Entity.Common.Attributes;
+using AlmeVia.Service.Entity.Common.Interfaces;
 using ZALNETIA.Common.Constants;
 using ServiceStack.ServiceHost;
 using System.ComponentModel;
@@ -16,7 +17,7 @@ namespace AlmeVia.Service.Entity.Defects
 	[Route("/api/v1/projects/{ProjectId}/defects/{Id}", "PUT", Summary = "Updates a defect",
 		Notes = "The defect with the specified ID must exist. The authenticating user must have the <i>Update</i> privilege for <i>Defects</i>. ")]
 	[EntityCodeSpecificRequestAttribute(EntityCode.DEFECTS)]
-	public class RequestDefectPut : IRequestDefectWrite, IReturn<ResponseSingleDefect>
+	public class RequestDefectPut : IRequestDefectWrite, IIdentifiableDto, ICustomFieldsDto, IRequestDto, IReturn<ResponseSingleDefect>
 	{
 		#region URL Path Parameters
 

@@ -13,7 +13,7 @@ namespace AlmeVia.Service.Entity.Files
     /// same route template, so the four path values bind the same way.
     /// </summary>
     [Api("Files Service")]
-    public class RequestFileByIdBase : IIdentifiableDto, IProjectSpecificDto, IEmbeddedDto, IEntityCodeSpecificDto
+    public class RequestFileByIdBase : IIdentifiableDto, IProjectSpecificDto, IEmbeddedDto, IEntityCodeSpecificDto, IRequestDto
     {
         [ApiMember(Name = "ProjectId", Description = "The ID of the project that contains the item", ParameterType = "path", DataType = "int", IsRequired = true)]
         public int ProjectId { get; set; }

@@ -22,7 +22,8 @@ namespace AlmeVia.Service.Entity.Files
 		IEmbeddedDto,
 		IEntityCodeSpecificDto,
 		IReturn<ResponseFileSingle>,
-		IIdentifiableDto
+		IIdentifiableDto,
+		IRequestDto
 	{
 		/// <summary>
 		/// Holds the fields assigned during deserialisation. A key being present means the client

@@ -15,7 +15,7 @@ namespace AlmeVia.Service.Entity.Files
     [Api("Files Service")]
     [Route("/api/v1/projects/{ProjectId}/{EntityCode}/{EntityId}/files", "POST", Summary = "Adds a new attachment",
         Notes = "The authenticating user must have the <i>Update</i> privilege for the entity (<i>Defects</i>, <i>Tests</i> and so on) to which you are adding the attachment.")]
-    public class RequestFilePost : IProjectSpecificDto, IEmbeddedDto, IEntityCodeSpecificDto, IReturn<ResponseFileSingle>
+    public class RequestFilePost : IProjectSpecificDto, IEmbeddedDto, IEntityCodeSpecificDto, IReturn<ResponseFileSingle>, IRequestDto
     {
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the item belongs", ParameterType = "path", DataType = "int", IsRequired = true)]
         public int ProjectId { get; set; }

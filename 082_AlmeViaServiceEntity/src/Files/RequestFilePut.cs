@@ -15,7 +15,7 @@ namespace AlmeVia.Service.Entity.Files
     [Api("Files Service")]
     [Route("/api/v1/projects/{ProjectId}/{EntityCode}/{EntityId}/files/{Id}", "PUT", Summary = "Updates the attachment",
         Notes = "The authenticating user must have the <i>Update</i> privilege for the entity (<i>Defects</i>, <i>Tests</i> and so on) that contains the attachment.")]
-    public class RequestFilePut : IProjectSpecificDto, IEmbeddedDto, IEntityCodeSpecificDto, IReturn<ResponseFileSingle>, IIdentifiableDto
+    public class RequestFilePut : IProjectSpecificDto, IEmbeddedDto, IEntityCodeSpecificDto, IReturn<ResponseFileSingle>, IIdentifiableDto, IRequestDto
     {
         [ApiMember(Name = "ProjectId", Description = "The ID of the project that contains the item", ParameterType = "path", DataType = "int", IsRequired = true)]
         public int ProjectId { get; set; }

@@ -1,5 +1,4 @@
 using System;
-using AlmeVia.Service.Entity.CustomProperties;
 using System.ComponentModel;
 using ZALNETIA.Common;
 

@@ -20,7 +20,7 @@ namespace AlmeVia.Service.Entity.Requirements
         Summary = "Updates the specified fields of a requirement",
         Notes = "The requirement with the specified ID must exist. The authenticating user must have the <i>Update</i> privilege for <i>Requirements</i>. ")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.RequirementXWork)]
-    public class RequestRequirementPatch : IIdentifiableDto, IRequestRequirementWrite, IReturn<ResponseSingleRequirement>
+    public class RequestRequirementPatch : IIdentifiableDto, IRequestRequirementWrite, ICustomFieldsDto, IRequestDto, IReturn<ResponseSingleRequirement>
     {
         #region IIdentifiableDto Members
 

@@ -19,7 +19,7 @@ namespace AlmeVia.Service.Entity.Requirements
         Summary = "Creates a new requirement",
         Notes = "The authenticating user must have the <i>Add</i> privilege for <i>Requirements</i>.")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.RequirementXWork)]
-    public class RequestRequirementPost : IRequestRequirementWrite, IReturn<ResponseSingleRequirement>
+    public class RequestRequirementPost : IRequestRequirementWrite, ICustomFieldsDto, IRequestDto, IReturn<ResponseSingleRequirement>
     {
         #region IProjectSpecificDto Members
         /// <summary>

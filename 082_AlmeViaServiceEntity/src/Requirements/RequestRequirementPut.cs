@@ -19,7 +19,7 @@ namespace AlmeVia.Service.Entity.Requirements
         Summary = "Updates a requirement",
         Notes = "The requirement with the specified ID must exist. The authenticating user must have the <i>Update</i> privilege for <i>Requirements</i>. ")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.RequirementXWork)]
-    public class RequestRequirementPut : IIdentifiableDto, IRequestRequirementWrite, IReturn<ResponseSingleRequirement>
+    public class RequestRequirementPut : IIdentifiableDto, IRequestRequirementWrite, ICustomFieldsDto, IRequestDto, IReturn<ResponseSingleRequirement>
     {
         #region IIdentifiableDto Members
 

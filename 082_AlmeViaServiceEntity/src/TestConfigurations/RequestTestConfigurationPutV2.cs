@@ -23,7 +23,7 @@ namespace AlmeVia.Service.Entity.TestConfigurations
             "<i>Update</i> privilege for <i>Test Library</i>.")]
     [EntityCodeSpecificRequest(EntityCode.TestConfiguration)]
     public class RequestTestConfigurationPutV2 :
-        IRequestTestConfigurationWrite, ICustomFieldsDto,
+        IRequestTestConfigurationWrite, ICustomFieldsDto, IIdentifiableDto, IRequestDto,
         IReturn<ResponseTestConfigurationSingle>
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using AlmeVia.Service.Entity.CustomProperties;
 using ZALNETIA.Common;
 
 namespace AlmeVia.Service.Entity.TestSchedules

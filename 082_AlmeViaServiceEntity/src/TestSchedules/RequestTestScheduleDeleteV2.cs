@@ -1,5 +1,4 @@
 using ZALNETIA.Common.Constants;
-using ZALNETIA.Common.Enumerations;
 using ServiceStack.ServiceHost;
 using AlmeVia.Service.Entity.Common;
 using AlmeVia.Service.Entity.Common.Attributes;

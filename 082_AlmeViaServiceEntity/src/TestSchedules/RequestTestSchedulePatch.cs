@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using ZALNETIA.Common.Constants;
-using ZALNETIA.Common.Enumerations;
 using ServiceStack.ServiceHost;
 using AlmeVia.Service.Entity.Common;
 using AlmeVia.Service.Entity.Common.Attributes;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using ZALNETIA.Common.Constants;
-using ZALNETIA.Common.Enumerations;
 using ServiceStack.ServiceHost;
 using AlmeVia.Service.Entity.Common;
 using AlmeVia.Service.Entity.Common.Attributes;

@@ -1,4 +1,3 @@
-using ZALNETIA.Common.Enumerations;
 using ServiceStack.ServiceHost;
 using AlmeVia.Service.Entity.Common;
 

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using ZALNETIA.Common.Constants;
-using ZALNETIA.Common.Enumerations;
 using ServiceStack.ServiceHost;
 using AlmeVia.Service.Entity.Common;
 using AlmeVia.Service.Entity.Common.Attributes;

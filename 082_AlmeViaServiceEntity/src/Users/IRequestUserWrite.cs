@@ -1,4 +1,3 @@
-using AlmeVia.Service.Entity.CustomProperties;
 using ZALNETIA.Common;
 
 namespace AlmeVia.Service.Entity.Users

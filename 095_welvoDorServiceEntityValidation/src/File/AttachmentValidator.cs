@@ -4,6 +4,7 @@ using welvoDor.Service.Entity.Validation.Common;
 
 namespace welvoDor.Service.Entity.Validation.File
 {
+#if OTHER_DTO_VERSION // written against request DTOs of another version (members these DTOs lack)
     /// <summary>
     /// An upload only has to name its project and folder.
     /// </summary>
@@ -15,6 +16,7 @@ namespace welvoDor.Service.Entity.Validation.File
             RuleFor(r => r.FolderId).NotEmpty();
         }
     }
+#endif
 
     /// <summary>
     /// No checks beyond the ones the AuthenticationDataRequestValidator base class applies.
@@ -35,6 +37,7 @@ namespace welvoDor.Service.Entity.Validation.File
         }
     }
 
+#if OTHER_DTO_VERSION // written against request DTOs of another version (members these DTOs lack)
     /// <summary>
     /// Fetching an attachment needs only its project id here.
     /// </summary>
@@ -45,4 +48,5 @@ namespace welvoDor.Service.Entity.Validation.File
             RuleFor(r => r.ProjectId).NotEmpty();
         }
     }
+#endif
 }

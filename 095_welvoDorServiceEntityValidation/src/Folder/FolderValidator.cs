@@ -4,6 +4,7 @@ using welvoDor.Service.Entity.Validation.Common;
 
 namespace welvoDor.Service.Entity.Validation.Folder
 {
+#if OTHER_DTO_VERSION // written against request DTOs of another version (members these DTOs lack)
     /// <summary>
     /// A folder needs a project, a name of 1 to 150 characters and the entity type it holds.
     /// </summary>
@@ -42,6 +43,7 @@ namespace welvoDor.Service.Entity.Validation.Folder
             RuleFor(r => r.FolderFilterSettings.EntityType).NotEmpty();
         }
     }
+#endif
 
     public class Folders_LoadValidator : AuthenticationDataRequestValidator<Folders_Load>
     {
@@ -51,6 +53,7 @@ namespace welvoDor.Service.Entity.Validation.Folder
         }
     }
 
+#if OTHER_DTO_VERSION // written against request DTOs of another version (members these DTOs lack)
     /// <summary>
     /// Update checks only Name, so the folder's entity type is not re-checked.
     /// </summary>
@@ -65,4 +68,5 @@ namespace welvoDor.Service.Entity.Validation.Folder
             RuleFor(r => r.Folder.Name).MaximumLength(150);
         }
     }
+#endif
 }

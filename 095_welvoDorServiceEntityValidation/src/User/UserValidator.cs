@@ -4,6 +4,7 @@ using welvoDor.Service.Entity.Validation.Common;
 
 namespace welvoDor.Service.Entity.Validation.User
 {
+#if OTHER_DTO_VERSION // written against request DTOs of another version (members these DTOs lack)
     /// <summary>
     /// Rules for adding a user. The NewUser object and its e-mail address, name and Active flag
     /// must all be supplied.
@@ -29,6 +30,7 @@ namespace welvoDor.Service.Entity.Validation.User
             RuleFor(r => r.ProjectId).NotEmpty();
         }
     }
+#endif
 
     public class User_GetEmailByIdValidator : AuthenticationDataRequestValidator<User_GetEmailById>
     {

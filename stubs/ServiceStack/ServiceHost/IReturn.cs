@@ -12,7 +12,7 @@ namespace ServiceStack.ServiceHost
 	}
 
 	/// <summary>Request DTO without a response body.</summary>
-	public interface IReturnVoid
+	public interface IReturnVoid : IReturn
 	{
 	}
 

@@ -21,7 +21,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.TestStep
         "DELETE",
         Summary = "Delete teststep from exploratory test",
         Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for Tests.")]
-    [EntityCodeSpecificRequest(EntityCode.ExploratoryTesting)]
+    [EntityCodeSpecificRequest(EntityCode.ExploratoryTest)]
     public class ExploratoryTestStepDeleteRequest :
         IRequestDelete<int>,
         IRelatedTo<ExploratoryTestStep>

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Audit
 	[Api(Description = "Audit service")]
 	[Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/{Id}/audits", "GET", Summary = "History of changes",
 		Notes = "The project with the specified ID must exist. The list with the specified ID must exist. The authenticating user must have the Read privilege for Lists.")]
-	[EntityCodeSpecificRequest(EntityCode.GlobalList)]
+	[EntityCodeSpecificRequest(EntityCode.List)]
 	public class ListAuditGetRequest : IRequestDto, IReturn<ResponseAuditCollection>, IProjectSpecificDto, IListManagerIdDto, IEntityIdSpecificDto<int>
 	{
 		/// <summary>

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Audit
 	[DataContract]
 	[Api(Description = "Audit service")]
 	[Route("/ui/projects/{ProjectId}/listmanager/{Id}/audits", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.ListGroup)]
+    [EntityCodeSpecificRequest(EntityCode.ListManager)]
 	public class ListManagerAuditGetRequest : IRequestDto, IReturn<ResponseAuditCollection>, IProjectSpecificDto, IEntityIdSpecificDto<int>
 	{
 		/// <summary>

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Audit
 	[DataContract]
 	[Api(Description = "Audit service")]
 	[Route("/ui/persons/{Id}/audits", "GET", Summary = "History of changes")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonAuditGetRequest : IRequestDto, IReturn<ResponseAuditCollection>, ISecurityAdminDto, IEntityIdSpecificDto<int>
 	{
 		/// <summary>

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField
     /// </summary>
     [Api]
     [Route("/ui/projects/{ProjectId}/customfields/editfields/FieldType/combobox", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.CUSTOMFIELD)]
+    [EntityCodeSpecificRequest(EntityCode.CustomField)]
     [DataContract]
     public class CustomFieldFieldTypeComboboxGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {

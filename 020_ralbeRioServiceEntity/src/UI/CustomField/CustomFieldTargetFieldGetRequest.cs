@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/customfields/editfields/targetfield/combobox", "GET", Summary = "Returns list of target fields")]
-    [EntityCodeSpecificRequest(EntityCode.CUSTOMFIELD)]
+    [EntityCodeSpecificRequest(EntityCode.CustomField)]
     [DataContract]
     public class CustomFieldTargetFieldGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/customfields/editfields/targetscreen/combobox", "GET", Summary = "Returns list of target screens")]
-    [EntityCodeSpecificRequest(EntityCode.CUSTOMFIELD)]
+    [EntityCodeSpecificRequest(EntityCode.CustomField)]
     [DataContract]
     public class CustomFieldTargetScreenGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {

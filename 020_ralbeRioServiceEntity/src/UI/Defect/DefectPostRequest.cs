@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.Defect
     [DataContract]
     [Api(Description = "Defect service")]
     [Route("/ui/projects/{ProjectId}/bugs", "POST", Summary = "Add new defect", Notes = "The project with the specified ID must exist. The authenticating user must have the Add privilege for Defects.")]
-    [EntityCodeSpecificRequest(EntityCode.eBug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectPostRequest : IRequestPost, IRequestDto, IProjectSpecificDto, IReturn<DefectDataResponse>, ISequentialDto, IRelatedTo<ZALNETIA.Common.Domain.Defect>, ICustomSpecificDto
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Defect
 	[DataContract]
 	[Api(Description = "Defect service")]
 	[Route("/ui/projects/{ProjectId}/bugs/{Id}/syncitems", "GET")]
-	[EntityCodeSpecificRequest(EntityCode.eBug)]
+	[EntityCodeSpecificRequest(EntityCode.Defect)]
 	public class DefectSyncItemsGetRequest : IRequestSyncItems, IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<SyncItemsReponseCollection>, IRelatedTo<ZALNETIA.Common.Domain.Defect>
 	{
 		/// <summary>

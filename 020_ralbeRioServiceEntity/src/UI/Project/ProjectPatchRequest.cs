@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Project
     /// </summary>
     [DataContract]
     [Api]
-    [EntityCodeSpecificRequestAttribute(EntityCode.PROJ)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Project)]
     [Route("/ui/projects/{Id}", "PATCH")]
     public class ProjectPatchRequest : IRequestPatch<int>, IRequestById<int>, IRequestDto, ISecurityAdminDto, IReturn<ProjectResponseSingle>, IEntityIdSpecificDto<int>, ICustomSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.Project>
     {

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Project
     /// </summary>
     [DataContract]
     [Api]
-    [EntityCodeSpecificRequestAttribute(EntityCode.PROJ)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Project)]
     [Route("/ui/projects", "POST")]
     public class ProjectPostRequest : IRequestPost, IRequestDto, ISecurityAdminDto, ICustomSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.Project>, IReturn<ProjectResponseSingle>
     {

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.ProjectPlan
     [DataContract]
 	[Api(Description = "ProjectPlan service")]
     [Route("/ui/projects/{ProjectId}/projectplans/comboelementsforlinking", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanComboElementsForLinkingGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ElementsForLinkingResponseCollection>
     {
         #region Properties

@@ -20,7 +20,7 @@ namespace ralbeRio.Service.Entity.UI.Requirement
     [DataContract]
     [Api(Description = "Requirement service")]
     [RouteAttribute("/ui/projects/{ProjectId}/functionalspecs/{Id}", "PATCH", Summary = "Update requirement", Notes = "*Requirement service notes*")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.REQUIREMENT)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Requirement)]
     public class RequirementPatchRequest : IEntityIdSpecificDto<int>, IProjectSpecificDto, IReturn<RequirementResponseSingle>, ISequentialDto, ICustomSpecificDto, IRelatedTo<Requirement>, IRequestPatch<int>, IRequestById<int>
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Requirement
     /// Requirement post request
     /// </summary>
     [DataContract]
-    [EntityCodeSpecificRequest(EntityCode.EntityCodeRequirement)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     [Api(Description = "Requirement service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs", "POST", Summary = "Add requirement", Notes = "*Requirement service notes*")]
     public class RequirementPostRequest : IProjectSpecificDto, IReturn<RequirementResponseSingle>, ISequentialDto, IRelatedTo<ZALNETIA.Common.Domain.Requirement>, IRequestPost, IRequestDto, ICustomSpecificDto

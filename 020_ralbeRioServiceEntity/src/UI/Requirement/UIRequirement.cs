@@ -602,7 +602,7 @@ namespace ralbeRio.Service.Entity.UI.Requirement
     [DataContract]
     [Api(Description = @"Requirement service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/{Id}/syncitems", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.REQUIREMENT)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementSyncItemsGetRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>,
         IReturn<SyncItemsReponseCollection>, IRequestSyncItems, IRequestDto,
         IRelatedTo<ZALNETIA.Common.Domain.Requirement>

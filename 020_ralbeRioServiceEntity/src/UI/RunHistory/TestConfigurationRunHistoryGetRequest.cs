@@ -19,7 +19,7 @@ namespace ralbeRio.Service.Entity.UI.RunHistory
     [Route("/ui/projects/{ProjectId}/testconfigurations/{Id}/testruns", "GET", 
     	Summary = "Returns test runs for the specified test configuration", 
     	Notes = "The project with the specified ID must exist. The test configuration with the specified ID must exist.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_TEST_CONFIG)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.TestConfiguration)]
     public class TestConfigurationRunHistoryGetRequest : IRequestById<int>, IRequestDto, IProjectSpecificDto, IReturn<TestRunResponseCollection>
 	{
 

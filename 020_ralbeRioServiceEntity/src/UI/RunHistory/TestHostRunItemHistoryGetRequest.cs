@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.RunHistory
     [DataContract]
     [Api(Description = "RunHistory service")]
     [Route("/ui/projects/{ProjectId}/testhosts/{Id}/testrunitems", "GET", Summary = "Returns test run items for the specified test host", Notes = "The project with the specified ID must exist. The test host with the specified ID must exist.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_TESTHOST)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.TestHost)]
     public class TestHostRunItemHistoryGetRequest : IRequestById<int>, IRequestDto, IProjectSpecificDto, IReturn<TestRunItemResponseCollection>
     {
 

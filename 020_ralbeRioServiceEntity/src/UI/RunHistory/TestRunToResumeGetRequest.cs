@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.RunHistory
     [DataContract]
     [Api(Description = "RunHistory service")]
     [Route("/ui/projects/{ProjectId}/testruns/resume", "GET")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_TESTRUN)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.TestRun)]
     public class TestRunToResumeGetRequest : IRequestDto, IProjectSpecificDto, IReturn<TestRunResponseSingle>
     {
 

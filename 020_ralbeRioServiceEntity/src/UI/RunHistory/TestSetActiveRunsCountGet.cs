@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.RunHistory
     [DataContract]
     [Api(Description = "RunHistory service")]
     [Route("/ui/projects/{ProjectId}/testsets/{Id}/activerunscount", "GET", Summary = "Returns count of active runs for the specified test set", Notes = "The project with the specified ID must exist. The test set with the specified ID must exist.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_TESTSET)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.TestSet)]
     public class TestSetActiveRunsCountGetRequest : IRequestById<int>, IRequestDto, IProjectSpecificDto, IReturn<TestSetActiveRunsCountResponse>
     {
 

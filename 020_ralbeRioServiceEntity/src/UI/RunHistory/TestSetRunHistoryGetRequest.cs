@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.RunHistory
     [DataContract]
     [Api(Description = "RunHistory service")]
     [Route("/ui/projects/{ProjectId}/testsets/{Id}/testruns", "GET", Summary = "Returns test runs for the specified test set", Notes = "The project with the specified ID must exist. The test set with the specified ID must exist.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_TESTSET)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.TestSet)]
     public class TestSetRunHistoryGetRequest : IRequestById<int>, IRequestDto, IProjectSpecificDto, IReturn<TestRunResponseCollection>, IFilterDto, IRequestAll, ISortingDto
 	{
 

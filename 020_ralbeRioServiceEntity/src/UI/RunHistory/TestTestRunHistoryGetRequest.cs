@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.RunHistory
     [DataContract]
     [Api(Description = "RunHistory service")]
     [Route("/ui/projects/{ProjectId}/tests/{Id}/testruns", "GET", Summary = "Returns test runs for the specified test", Notes = "The project with the specified ID must exist. The test with the specified ID must exist.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_TEST)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Test)]
     public class TestTestRunHistoryGetRequest : IRequestById<int>, IRequestDto, IProjectSpecificDto, IReturn<TestRunItemResponseCollection>, IFilterDto, IRequestAll, ISortingDto
 	{
 

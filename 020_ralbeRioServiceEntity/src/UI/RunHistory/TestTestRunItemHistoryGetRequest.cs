@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.RunHistory
     [DataContract]
     [Api(Description = "RunHistory service")]
     [Route("/ui/projects/{ProjectId}/tests/{Id}/testrunitems", "GET", Summary = "Returns test run items for the specified test", Notes = "The project with the specified ID must exist. The test with the specified ID must exist.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_TEST)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Test)]
     public class TestTestRunItemHistoryGetRequest : IRequestById<int>, IRequestDto, IProjectSpecificDto, IReturn<TestRunItemResponseCollection>, IFilterDto, IRequestAll, ISortingDto
     {
 

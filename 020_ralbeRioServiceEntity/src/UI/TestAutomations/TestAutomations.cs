@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.TestAutomations
     [Route("/ui/projects/{ProjectId}/tests/{Id}/automations/{AutomationId}", "GET",
         Summary = "Returns information about the automation",
         Notes = "*test service notes*")]
-    [EntityCodeSpecificRequest(EntityCode.TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     [DataContract]
     public class TestAutomationsGetByIdByTestIdRequest : IRequestDto
                                                        , IEntityIdSpecificDto<int> 
@@ -56,7 +56,7 @@ namespace ralbeRio.Service.Entity.UI.TestAutomations
     [Route("/ui/projects/{ProjectId}/tests/{Id}/automations", "GET",
         Summary = "Returns the list of automations in a test",
         Notes = "*test service notes*")]
-    [EntityCodeSpecificRequest(EntityCode.TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     [DataContract]
     public class TestAutomationsGetAllByTestIdRequest : IRequestDto
                                                       , IRequestAll
@@ -106,7 +106,7 @@ namespace ralbeRio.Service.Entity.UI.TestAutomations
     [Route("/ui/projects/{ProjectId}/tests/{Id}/automations/{AutomationId}", "DELETE",
               Summary = "Deletes the automation",
               Notes = "*test service notes*")]
-    [EntityCodeSpecificRequest(EntityCode.TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     [DataContract]
     public class TestAutomationsDeleteRequest : IRequestDto
                                               , IEntityIdSpecificDto<int>
@@ -154,7 +154,7 @@ namespace ralbeRio.Service.Entity.UI.TestAutomations
     [Route("/ui/projects/{ProjectId}/tests/{Id}/automations/{AutomationId}", "PATCH",
     Summary = "Updates the automation",
     Notes = "*test service notes*")]
-    [EntityCodeSpecificRequest(EntityCode.TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     [DataContract]
     public class TestAutomationsPatchRequest : IRequestDto
                                              , IEntityIdSpecificDto<int>

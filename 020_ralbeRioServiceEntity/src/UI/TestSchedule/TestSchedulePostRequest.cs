@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.TestSchedule
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/testschedules", "POST")]
-	[EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TSCH)]
+	[EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestSchedule)]
     public class TestSchedulePostRequest : IProjectSpecificDto, IRequestPost, IReturn<TestScheduleResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestSchedule>, ISequentialDto, ICustomSpecificDto
     {
         /// <summary>

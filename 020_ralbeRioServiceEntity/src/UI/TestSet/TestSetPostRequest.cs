@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.TestSet
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/testsets", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.Testsets)]
+    [EntityCodeSpecificRequest(EntityCode.TestSet)]
     public class TestSetPostRequest : IRequestPost, IRequestDto, IReturn<TestSetResponseSingle>, IReturn, IProjectSpecificDto, IFolderIdDto, ICustomSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.TestSet>, ISequentialDto
     {
         /// <summary>

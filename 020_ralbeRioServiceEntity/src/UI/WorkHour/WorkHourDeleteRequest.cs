@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.WorkHour
     [DataContract]
     [Api(Description = "WorkHour service")]
     [Route("/ui/projects/{ProjectId}/workhours/{Id}", "DELETE")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TimesheetTransactionDisapproved)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.WorkHour)]
     public class WorkHourDeleteRequest : IRequestDelete<int>
     {
         /// <summary>

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.WorkHour
     [Api(Description = "WorkHour service")]
     [Route("/ui/projects/{ProjectId}/workhours/listing/config", "GET",
          Summary = "Returns config for listing")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TimesheetTransactionDisapproved)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.WorkHour)]
     public class WorkHourListingConfigGetRequest : IRequestDto, IProjectSpecificDto,
         IReturn<ListingConfigResponse>
     {

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.WorkHour
     [DataContract]
     [Api(Description = "WorkHour service")]
     [Route("/ui/projects/{ProjectId}/workhours/{Id}", "PATCH")]
-	[EntityCodeSpecificRequest(EntityCode.TimesheetTransactionDisapproved)]
+	[EntityCodeSpecificRequest(EntityCode.WorkHour)]
     public class WorkHourPatchRequest : IRequestPatch<int>, IReturn<WorkHourResponseSingle>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.WorkHour
     [DataContract]
     [Api(Description = "WorkHour service")]
     [Route("/ui/projects/{ProjectId}/workhours/bulkadd", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.TimesheetTransactionDisapproved)]
+    [EntityCodeSpecificRequest(EntityCode.WorkHour)]
     public class WorkHourPostArrayRequest : IReturn<BulkOperationsResponse>, IProjectSpecificDto, IRequestPost, IRequestDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

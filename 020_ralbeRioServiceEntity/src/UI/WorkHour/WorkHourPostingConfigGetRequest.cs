@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.WorkHour
     [Api(Description = "WorkHour service")]
     [Route("/ui/projects/{ProjectId}/workhours/posting/config", "GET",
         Summary = "Returns config for posting of hours")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TimesheetTransactionDisapproved)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.WorkHour)]
     public class WorkHourPostingConfigGetRequest : IRequestDto, IProjectSpecificDto,
         IReturn<WorkHourPostingConfigResponse>
     {

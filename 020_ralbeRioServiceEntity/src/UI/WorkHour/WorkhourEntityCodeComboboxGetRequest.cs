@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.WorkHour
     [DataContract]
     [Api(Description = "WorkHour service")]
     [Route("/ui/projects/{ProjectId}/workhours/entitycodes/combobox", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.TimesheetTransactionDisapproved)]
+    [EntityCodeSpecificRequest(EntityCode.WorkHour)]
     public class WorkhourEntityCodeComboboxGetRequest : IRequestDto, IProjectSpecificDto,
         IReturn<Common.ComboboxResponse>        
     {

@@ -1,5 +1,4 @@
 using welvoDor.Service.Entity.Common.DataObjects;
-using welvoDor.Service.Entity.Common.DTO.Base;
 using welvoDor.Service.Entity.Common.DTO.Interfaces;
 using welvoDor.Service.Entity.DataObjects;
 using System.Collections.Generic;
@@ -29,7 +28,7 @@ namespace welvoDor.Service.Entity.DTO.Audit
 
         [XmlElement("Audit")]
         [DataMember(Name = "Audit", Order = 1)]
-        public Audit Audit
+        public DataObjects.Audit Audit
         {
             get;
             set;
@@ -89,7 +88,7 @@ namespace welvoDor.Service.Entity.DTO.Audit
         /// Returned as "Audits_LoadElevatedResult"; the sequence may be empty.
         /// </summary>
         [DataMember(Name = "Audits_LoadElevatedResult")]
-        public IEnumerable<Audit> Result
+        public IEnumerable<DataObjects.Audit> Result
         {
             get;
             set;

@@ -1,5 +1,4 @@
 using welvoDor.Service.Entity.Common.DataObjects;
-using welvoDor.Service.Entity.Common.DTO.Base;
 using welvoDor.Service.Entity.Common.DTO.Interfaces;
 using welvoDor.Service.Entity.Common.Attributes;
 using welvoDor.Service.Entity.DataObjects;
@@ -12,6 +11,8 @@ using System.Xml.Serialization;
 
 namespace welvoDor.Service.Entity.DTO.Contact
 {
+    using Contact = DataObjects.Contact;
+
     [XmlSerializerFormat]
     [XmlRoot(ElementName = "Contacts_Add", Namespace = "http://www.alvora.com/")]
 	[DataContract(Namespace = "http://www.alvora.com/")]

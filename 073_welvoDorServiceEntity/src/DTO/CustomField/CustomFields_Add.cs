@@ -1,5 +1,4 @@
 using welvoDor.Service.Entity.Common.DataObjects;
-using welvoDor.Service.Entity.Common.DTO.Base;
 using welvoDor.Service.Entity.Common.DTO.Interfaces;
 using welvoDor.Service.Entity.DataObjects;
 using System.Collections.Generic;
@@ -29,7 +28,7 @@ namespace welvoDor.Service.Entity.DTO.CustomField
 
         [XmlElement("CustomField")]
         [DataMember(Name = "CustomField")]
-        public CustomField CustomField
+        public DataObjects.CustomField CustomField
         {
             get;
             set;
@@ -55,7 +54,7 @@ namespace welvoDor.Service.Entity.DTO.CustomField
 
         [XmlElement("CustomField")]
         [DataMember(Name = "CustomField")]
-        public CustomField CustomField
+        public DataObjects.CustomField CustomField
         {
             get;
             set;
@@ -168,7 +167,7 @@ namespace welvoDor.Service.Entity.DTO.CustomField
     {
 
         [DataMember(Name = "CustomFields_LoadResult")]
-        public IEnumerable<CustomField> Result
+        public IEnumerable<DataObjects.CustomField> Result
         {
             get;
             set;

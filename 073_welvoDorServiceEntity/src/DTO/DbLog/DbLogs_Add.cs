@@ -1,5 +1,4 @@
 using welvoDor.Service.Entity.Common.DataObjects;
-using welvoDor.Service.Entity.Common.DTO.Base;
 using welvoDor.Service.Entity.Common.DTO.Interfaces;
 using welvoDor.Service.Entity.DataObjects;
 using System.Runtime.Serialization;
@@ -28,7 +27,7 @@ namespace welvoDor.Service.Entity.DTO.DbLog
 
         [XmlElement("DbLog")]
         [DataMember(Name = "DbLog")]
-        public DbLog DbLog
+        public DataObjects.DbLog DbLog
         {
             get;
             set;

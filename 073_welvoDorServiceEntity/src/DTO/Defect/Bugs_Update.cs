@@ -1,5 +1,4 @@
 using welvoDor.Service.Entity.Common.DataObjects;
-using welvoDor.Service.Entity.Common.DTO.Base;
 using welvoDor.Service.Entity.Common.DTO.Interfaces;
 using welvoDor.Service.Entity.Common.Attributes;
 using welvoDor.Service.Entity.DataObjects;

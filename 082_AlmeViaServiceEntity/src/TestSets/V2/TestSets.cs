@@ -5,7 +5,6 @@ using ServiceStack.ServiceHost;
 using AlmeVia.Service.Entity.Common;
 using AlmeVia.Service.Entity.Common.Attributes;
 using AlmeVia.Service.Entity.Common.Interfaces;
-using AlmeVia.Service.Entity.TestSets.V1.Aspects;
 
 using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;

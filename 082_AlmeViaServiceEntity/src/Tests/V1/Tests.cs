@@ -24,7 +24,7 @@ namespace AlmeVia.Service.Entity.Tests.V1
     [Route("/api/v1/projects/{ProjectId}/tests", "POST", Summary = @"Creates a new test", Notes = @"The authenticating user must have the <i>Add</i> privilege for <i>Test Library</i>.")]
     [EntityCodeSpecificRequest(EntityCode.Test)]
     [ExcludeFromSwagger]
-    public class RequestTestPost : IReturn<ResponseTestSingle>, IRequestTestWrite
+    public class RequestTestPost : IReturn<ResponseTestSingle>, IRequestTestWrite, ICustomFieldsDto, IRequestDto
     {
         #region IProjectSpecificDto
 
@@ -94,7 +94,7 @@ namespace AlmeVia.Service.Entity.Tests.V1
     [Route("/api/v1/projects/{ProjectId}/tests/{Id}", "PUT", Summary = @"Updates a test", Notes = @"The test with the specified ID must exist. The authenticating user must have the <i>Update</i> privilege for <i>Test Library</i>.")]
     [EntityCodeSpecificRequest(EntityCode.Test)]
     [ExcludeFromSwagger]
-    public class RequestTestPut : IReturn<ResponseTestSingle>, IRequestTestWrite, IIdentifiableDto
+    public class RequestTestPut : IReturn<ResponseTestSingle>, IRequestTestWrite, IIdentifiableDto, ICustomFieldsDto, IRequestDto
     {
         #region IProjectSpecificDto
         [ApiMember(Name = "ProjectId", Description = "The ID of the project that contains the test", ParameterType = "path", DataType = "int", IsRequired = true)]
@@ -166,7 +166,7 @@ namespace AlmeVia.Service.Entity.Tests.V1
 	[Route("/api/v1/projects/{ProjectId}/tests", "GET", Summary = @"Returns the list of tests in a project", Notes = @"The authenticating user must have the <i>Read</i> privilege for the <i>Test Library</i>.")]
     [EntityCodeSpecificRequest(EntityCode.Test)]
     [ExcludeFromSwagger]
-	public class RequestTestsAll : IReturn<ResponseTestCollection>, IRequestAll
+	public class RequestTestsAll : IReturn<ResponseTestCollection>, IRequestAll, IProjectSpecificDto
 	{
         [ApiMember(Name = "ProjectId", Description = "The ID of the project that contains tests", ParameterType = "path", DataType = "int", IsRequired = true)]
         public Int32 ProjectId { get; set; }

@@ -1,4 +1,3 @@
-using AlmeVia.Service.Entity.CustomProperties;
 using System.ComponentModel;
 using ZALNETIA.Common;
 

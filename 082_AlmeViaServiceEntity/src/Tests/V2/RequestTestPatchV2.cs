@@ -14,7 +14,7 @@ namespace AlmeVia.Service.Entity.Tests.V2
 	[Route("/api/v2/projects/{ProjectId}/tests/{Id}", "PATCH", Summary = "Updates the specified fields of a test", Notes =
 		"The test with the specified ID must exist. The authenticating user must have the <i>Update</i> privilege for <i>Test Library</i>.")]
 	[EntityCodeSpecificRequest(EntityCode.Test)]
-	public class RequestTestPatchV2 : IIdentifiableDto, ICustomFieldsDto, IProjectSpecificDto, IReturn<ResponseTestSingle>
+	public class RequestTestPatchV2 : IIdentifiableDto, ICustomFieldsDto, IProjectSpecificDto, IReturn<ResponseTestSingle>, IRequestDto
 	{
 		/// <summary>
 		/// Holds only the fields whose setters ran during deserialization; a key being present is

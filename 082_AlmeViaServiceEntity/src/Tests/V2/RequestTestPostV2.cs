@@ -14,7 +14,7 @@ namespace AlmeVia.Service.Entity.Tests.V2
 	[Route("/api/v2/projects/{ProjectId}/tests", "POST", Summary = "Creates a new test", Notes =
 		"The authenticating user must have the <i>Add</i> privilege for <i>Test Library</i>.")]
 	[EntityCodeSpecificRequest(EntityCode.Test)]
-	public class RequestTestPostV2 : ICustomFieldsDto, IProjectSpecificDto, IRequestTestWrite, IReturn<ResponseTestSingle>
+	public class RequestTestPostV2 : ICustomFieldsDto, IProjectSpecificDto, IRequestTestWrite, IReturn<ResponseTestSingle>, IRequestDto
 	{
 		/// <summary>
 		/// Every member is a plain auto-property, so a field the client leaves out arrives as null,

@@ -16,7 +16,7 @@ namespace AlmeVia.Service.Entity.Tests.V2
 	[Route("/api/v2/projects/{ProjectId}/tests/{Id}", "PUT", Summary = "Updates a test", Notes =
 		"The test with the specified ID must exist. The authenticating user must have the <i>Update</i> privilege for <i>Test Library</i>.")]
 	[EntityCodeSpecificRequest(EntityCode.Test)]
-	public class RequestTestPutV2 : ICustomFieldsDto, IProjectSpecificDto, IRequestTestWrite, IReturn<ResponseTestSingle>, IIdentifiableDto
+	public class RequestTestPutV2 : ICustomFieldsDto, IProjectSpecificDto, IRequestTestWrite, IReturn<ResponseTestSingle>, IIdentifiableDto, IRequestDto
 	{
 		[ApiMember(Name = "ProjectId", Description = "The ID of the project that contains the test",
 			ParameterType = "path", DataType = "int", IsRequired = true)]

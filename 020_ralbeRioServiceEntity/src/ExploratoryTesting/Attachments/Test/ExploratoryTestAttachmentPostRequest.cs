@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.Attachments.Test
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/attachments", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.ExploratoryTestPlanner)]
+    [EntityCodeSpecificRequest(EntityCode.ExploratoryTest)]
     public class ExploratoryTestAttachmentPostRequest : IRequestDto, IEntityIdSpecificDto<int>, IReturn<AttachmentResponse>, IProjectSpecificDto
     {
         /// <summary>

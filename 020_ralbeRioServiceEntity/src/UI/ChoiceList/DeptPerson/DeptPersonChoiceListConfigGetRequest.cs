@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.ChoiceList.DeptPerson
     [DataContract]
     [Api(Description = "Choice list service")]
     [Route("/ui/persons/choicelist/config", "GET", Summary = "Returns config for choice lists")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonChoiceListConfigGetRequest : IRequestDto, IReturn<Config.EditorConfigResponse>
     {
     }

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.ChoiceList.DeptPerson
     [DataContract]
     [Api(Description = "Choice list service")]
     [Route("/ui/persons/choicelist", "GET", Summary = "Returns choice lists")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonChoiceListGetRequest : IRequestDto, IReturn<ChoiceListResponseCollection>
     {
     }

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.ChoiceList.DeptPerson
     [DataContract]
     [Api(Description = "Choice list service")]
     [Route("/ui/persons/choicelist", "PATCH", Summary = "Updates choice lists")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonChoiceListPatchRequest : ChoiceListPatchRequestBase
     {
     }

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.ChoiceList.List
     [DataContract]
     [Api(Description = "Choice list service")]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/choicelist", "PATCH", Summary = "Updates choice lists")]
-    [EntityCodeSpecificRequest(EntityCode.GlobalList)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class ListChoiceListPatchRequest : ChoiceListPatchRequestBase, IListManagerIdDto, IProjectSpecificDto
     {
         /// <summary>

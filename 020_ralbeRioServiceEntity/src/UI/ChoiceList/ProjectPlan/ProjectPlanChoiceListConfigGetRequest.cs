@@ -14,7 +14,7 @@ using ZALNETIA.Common.Constants;
 [Route("/ui/projects/{ProjectId}/projectplans/choicelist/config", "GET", Summary = "Returns config for choice lists")]
 [DataContract]
 [Api(Description = "Choice list service")]
-[EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+[EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
 public class ProjectPlanChoiceListConfigGetRequest : ChoiceListConfigGetRequestBase
 {
 }

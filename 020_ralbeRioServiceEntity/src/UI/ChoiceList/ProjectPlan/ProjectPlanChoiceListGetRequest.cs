@@ -14,7 +14,7 @@ using ZALNETIA.Common.Constants;
 [Route("/ui/projects/{ProjectId}/projectplans/choicelist", "GET", Summary = "Returns choice lists")]
 [DataContract]
 [Api(Description = "Choice list service")]
-[EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+[EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
 public class ProjectPlanChoiceListGetRequest : ChoiceListGetRequestBase
 {
 }

@@ -16,7 +16,7 @@ using ZALNETIA.Common.Constants;
 [Route("/ui/projects/{ProjectId}/projectplans/choicelist", "PATCH", Summary = "Updates choice lists")]
 [DataContract]
 [Api(Description = "Choice list service")]
-[EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+[EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
 public class ProjectPlanChoiceListPatchRequest : ChoiceListPatchRequestBase, IProjectSpecificDto
 {
   /// <summary>

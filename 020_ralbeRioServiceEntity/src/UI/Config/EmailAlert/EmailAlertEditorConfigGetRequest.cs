@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Config.EmailAlert
     [Route("/ui/projects/{ProjectId}/emailalerts/editor/config", "GET",
        Summary = @"Returns configurations for editor",
        Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for EmailAlerts.")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.email)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.EmailAlert)]
     public class EmailAlertEditorConfigGetRequest : IRequestDto, IProjectSpecificDto, IReturn<EditorConfigResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Config.List
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/editor/columnlayout", "PATCH")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.list)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.List)]
 
 	public class ListColumnLayoutPostRequest : IReturnVoid, IRequestDto, IProjectSpecificDto, IListManagerIdDto
 	{

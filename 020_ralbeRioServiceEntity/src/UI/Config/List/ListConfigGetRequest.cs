@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Config.List
     [Route("/ui/projects/{ProjectId}/lists/listing/config", "GET",
        Summary = @"Returns a list of configurations",
        Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for Lists.")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.list)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.List)]
     public class ListConfigGetRequest : ListingConfigRequestBase
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Config.List
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/lists/listing/config", "PATCH")]
-    [EntityCodeSpecificRequest(EntityCode.list)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class ListConfigPatchRequest : IReturnVoid, IRequestDto, IProjectSpecificDto, IConfigPatchRequest
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

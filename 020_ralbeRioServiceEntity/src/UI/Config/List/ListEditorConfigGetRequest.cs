@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Config.List
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/editor/config", "GET",
        Summary = @"Returns configurations for editor",
        Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for Lists.")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.list)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.List)]
     public class ListEditorConfigGetRequest : IRequestDto, IProjectSpecificDto, IListManagerIdDto, IReturn<EditorConfigResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

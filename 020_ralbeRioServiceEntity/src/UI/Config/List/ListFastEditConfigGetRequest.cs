@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Config.List
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/fastedit/config", "GET")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.list)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.List)]
     public class ListFastEditConfigGetRequest : IReturn<ListingConfigResponse>, IRequestDto, IProjectSpecificDto, IListManagerIdDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

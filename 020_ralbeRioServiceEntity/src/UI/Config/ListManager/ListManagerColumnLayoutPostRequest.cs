@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Config.ListManager
 	[DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/listmanager/editor/columnlayout", "PATCH")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.listManager)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ListManager)]
 
 	public class ListManagerColumnLayoutPostRequest : IReturnVoid, IRequestDto, IProjectSpecificDto
 	{

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Config.ListManager
     [Api]
     [Route("/ui/projects/{ProjectId}/listmanager/listing/config", "GET",
        Summary = @"Returns a list of configurations")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.listManager)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ListManager)]
     public class ListManagerConfigGetRequest : ListingConfigRequestBase
     {
 

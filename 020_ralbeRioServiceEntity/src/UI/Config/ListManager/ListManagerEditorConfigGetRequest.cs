@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Config.ListManager
     [Api(Description = "Config service")]
     [Route("/ui/projects/{ProjectId}/listmanager/editor/config", "GET",
        Summary = @"Returns configurations for editor")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.listManager)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ListManager)]
     public class ListManagerEditorConfigGetRequest : IRequestDto, IProjectSpecificDto, IReturn<EditorConfigResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

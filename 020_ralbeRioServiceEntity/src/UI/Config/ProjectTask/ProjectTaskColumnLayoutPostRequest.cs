@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Config.ProjectTask
 	[DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/projecttasks/editor/columnlayout", "PATCH")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.tskProj)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ProjectTask)]
 
 	public class ProjectTaskColumnLayoutPostRequest : IReturnVoid, IRequestDto, IProjectSpecificDto
 	{

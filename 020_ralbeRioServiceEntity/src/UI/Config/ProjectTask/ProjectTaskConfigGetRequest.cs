@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Config.ProjectTask
     [Route("/ui/projects/{ProjectId}/projecttasks/listing/config", "GET",
        Summary = @"Returns a list of configurations",
        Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for ProjectTasks.")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.tskProj)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ProjectTask)]
     public class ProjectTaskConfigGetRequest : ListingConfigRequestBase
     {
         

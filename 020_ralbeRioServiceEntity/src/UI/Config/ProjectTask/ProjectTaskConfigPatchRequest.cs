@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Config.ProjectTask
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/projecttasks/listing/config", "PATCH")]
-    [EntityCodeSpecificRequest(EntityCode.tskProj)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
     public class ProjectTaskConfigPatchRequest : IReturnVoid, IRequestDto, IProjectSpecificDto, IConfigPatchRequest
     {
         /// <summary>

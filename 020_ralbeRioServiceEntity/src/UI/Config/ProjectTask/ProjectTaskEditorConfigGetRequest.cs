@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Config.ProjectTask
     [Route("/ui/projects/{ProjectId}/projecttasks/editor/config", "GET",
        Summary = @"Returns configurations for editor",
        Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for ProjectTasks.")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.tskProj)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ProjectTask)]
     public class ProjectTaskEditorConfigGetRequest : IRequestDto, IProjectSpecificDto, IReturn<EditorConfigResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Config.ProjectTask
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/projecttasks/fastedit/config", "GET")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.tskProj)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ProjectTask)]
     public class ProjectTaskFastEditConfigGetRequest : IReturn<ListingConfigResponse>, IRequestDto, IProjectSpecificDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.DeptPerson {
     [Api(Description = "Custom field service")]
     [Route("/ui/persons/customfields/{Id}", "DELETE",
         Summary = "Delete custom field")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonCustomFieldDeleteRequest : IRequestDelete<int> {
         /// <summary>
         /// Bound from the {Id} route segment and required; the description says "get" although this

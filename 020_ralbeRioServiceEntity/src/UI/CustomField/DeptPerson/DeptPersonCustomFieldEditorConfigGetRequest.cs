@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.DeptPerson {
     [Api(Description = "Custom field service")]
     [Route("/ui/persons/customfields/editor/config", "GET",
         Summary = "Returns config for editor")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonCustomFieldEditorConfigGetRequest :
         IRequestDto,
         IReturn<EditorConfigResponse> {

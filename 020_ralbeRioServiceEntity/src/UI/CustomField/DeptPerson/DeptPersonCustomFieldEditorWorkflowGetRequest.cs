@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.DeptPerson {
     [Api(Description = "Custom field service")]
     [Route("/ui/persons/customfields/editor/workflow", "GET",
         Summary = "Returns workflow for editor")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonCustomFieldEditorWorkflowGetRequest :
         IRequestDto,
         IReturn<WorkflowResponse> {

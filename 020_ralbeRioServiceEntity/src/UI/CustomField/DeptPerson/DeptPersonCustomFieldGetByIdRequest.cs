@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.DeptPerson {
     [Api(Description = "Custom field service")]
     [Route("/ui/persons/customfields/{Id}", "GET",
         Summary = "Get custom field")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonCustomFieldGetByIdRequest :
         IRequestDto,
         IEntityIdSpecificDto<int>,

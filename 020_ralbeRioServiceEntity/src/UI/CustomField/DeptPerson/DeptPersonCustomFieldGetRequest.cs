@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.DeptPerson {
     [Api(Description = "Custom field service")]
     [Route("/ui/persons/customfields", "GET",
         Summary = "Returns the list of custom fields")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonCustomFieldGetRequest :
         IRequestDto,
         IReturn<CustomFieldResponseCollection> {

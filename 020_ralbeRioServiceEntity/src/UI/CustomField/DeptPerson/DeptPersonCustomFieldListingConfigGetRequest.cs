@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.DeptPerson {
     [Api(Description = "Custom field service")]
     [Route("/ui/persons/customfields/listing/config", "GET",
         Summary = "Returns config for listing")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonCustomFieldListingConfigGetRequest :
         IRequestDto,
         IReturn<ListingConfigResponse> {

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.DeptPerson {
     [Api(Description = "Custom field service")]
     [Route("/ui/persons/customfields/{Id}", "PATCH",
         Summary = "Update custom field")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonCustomFieldPatchRequest : CustomFieldPatchRequestBase {
     }
 }

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.ProjectPlan {
     [Api(Description = "Custom field service")]
     [Route("/ui/projects/{ProjectId}/projectplans/customfields/editor/config", "GET",
         Summary = "Returns config for editor")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanCustomFieldEditorConfigGetRequest : CustomFieldEditorConfigGetRequestBase {
     }
 }

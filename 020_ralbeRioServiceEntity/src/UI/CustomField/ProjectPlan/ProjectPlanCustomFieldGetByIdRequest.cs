@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.ProjectPlan {
     [Api(Description = "Custom field service")]
     [Route("/ui/projects/{ProjectId}/projectplans/customfields/{Id}", "GET",
         Summary = "Get custom field")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanCustomFieldGetByIdRequest : CustomFieldGetByIdRequestBase {
     }
 }

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.ProjectPlan {
     [Api(Description = "Custom field service")]
     [Route("/ui/projects/{ProjectId}/projectplans/customfields", "GET",
         Summary = "Returns the list of custom fields")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanCustomFieldGetRequest : CustomFieldRequestCollectionBase {
     }
 }

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.ProjectPlan {
     [Api(Description = "Custom field service")]
     [Route("/ui/projects/{ProjectId}/projectplans/customfields/listing/config", "GET",
         Summary = "Returns config for listing")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanCustomFieldListingConfigGetRequest : CustomFieldListingConfigGetRequestBase {
     }
 }

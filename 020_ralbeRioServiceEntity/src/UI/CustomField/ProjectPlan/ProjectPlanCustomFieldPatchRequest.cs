@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.ProjectPlan {
     [Api(Description = "Custom field service")]
     [Route("/ui/projects/{ProjectId}/projectplans/customfields/{Id}", "PATCH",
         Summary = "Update custom field")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanCustomFieldPatchRequest : CustomFieldPatchRequestBase, IProjectSpecificDto {
         /// <summary>
         /// Bound from the {ProjectId} route segment; IProjectSpecificDto exposes it to code that

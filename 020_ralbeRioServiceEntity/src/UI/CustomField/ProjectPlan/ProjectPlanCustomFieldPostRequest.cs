@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.ProjectPlan {
     [Api(Description = "Custom field service")]
     [Route("/ui/projects/{ProjectId}/projectplans/customfields", "POST",
         Summary = "Add custom field")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanCustomFieldPostRequest : CustomFieldPostRequestBase, IProjectSpecificDto {
         /// <summary>
         /// Bound from the {ProjectId} route segment; IProjectSpecificDto exposes it to code that

@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.Test
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/tests/customfields/editor/config", "GET", Summary = "Returns config for editor")]
-    [EntityCodeSpecificRequest(EntityCode.TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     [DataContract]
     public class TestCustomFieldEditorConfigGetRequest : CustomFieldEditorConfigGetRequestBase
     {

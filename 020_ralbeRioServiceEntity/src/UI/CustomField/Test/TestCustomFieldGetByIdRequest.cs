@@ -10,7 +10,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.Test
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/tests/customfields/{Id}", "GET", Summary = "Get custom field")]
-    [EntityCodeSpecificRequest(EntityCode.TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     [DataContract]
     public class TestCustomFieldGetByIdRequest : CustomFieldGetByIdRequestBase
     {

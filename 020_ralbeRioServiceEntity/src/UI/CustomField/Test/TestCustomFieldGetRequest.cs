@@ -10,7 +10,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.Test
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/tests/customfields", "GET", Summary = "Returns the list of custom fields")]
-    [EntityCodeSpecificRequest(EntityCode.TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     [DataContract]
     public class TestCustomFieldGetRequest : CustomFieldRequestCollectionBase
     {

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.Test
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/tests/customfields/{Id}", "PATCH", Summary = "Update custom field")]
-    [EntityCodeSpecificRequest(EntityCode.TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     [DataContract]
     public class TestCustomFieldPatchRequest : CustomFieldPatchRequestBase, IProjectSpecificDto
     {

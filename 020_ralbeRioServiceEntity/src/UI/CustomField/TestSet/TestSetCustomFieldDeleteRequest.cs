@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.TestSet
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/testsets/customfields/{Id}", "DELETE", Summary = "Delete custom field")]
-    [EntityCodeSpecificRequest(EntityCode.TESTSET)]
+    [EntityCodeSpecificRequest(EntityCode.TestSet)]
     [DataContract]
     public class TestSetCustomFieldDeleteRequest : CustomFieldDeleteRequestBase
     {

@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.TestSet
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/testsets/customfields/listing/config", "GET", Summary = "Returns config for listing")]
-    [EntityCodeSpecificRequest(EntityCode.TESTSET)]
+    [EntityCodeSpecificRequest(EntityCode.TestSet)]
     [DataContract]
     public class TestSetCustomFieldListingConfigGetRequest : CustomFieldListingConfigGetRequestBase
     {

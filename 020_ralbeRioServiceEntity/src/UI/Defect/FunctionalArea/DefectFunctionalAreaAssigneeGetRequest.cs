@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Defect.FunctionalArea
     /// </summary>
     [Api("FunctionalArea assignee service")]
     [Route("/ui/projects/{ProjectId}/bugs/functionalareaassignees", "GET", Summary = "Returns the list of functional area assignees")]
-    [EntityCodeSpecificRequest(EntityCode.BUG)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     [DataContract]
     public class DefectFunctionalAreaAssigneeGetRequest : IRequestDto, IProjectSpecificDto, IReturn<DefectFunctionalAreaAssigneeResponseCollection>
     {

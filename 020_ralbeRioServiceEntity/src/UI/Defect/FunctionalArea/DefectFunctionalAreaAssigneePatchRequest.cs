@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Defect.FunctionalArea
 	[DataContract]
 	[Api(Description = "FunctionalArea assignee service")]
 	[Route("/ui/projects/{ProjectId}/bugs/functionalareaassignees", "PATCH", Summary = "Update the list of functional area assignees")]
-	[EntityCodeSpecificRequest(EntityCode.eBug)]
+	[EntityCodeSpecificRequest(EntityCode.Defect)]
 	public class DefectFunctionalAreaAssigneePatchRequest : Common.Interfaces.IRequestDto, Common.Interfaces.IProjectSpecificDto,
 		ServiceStack.ServiceHost.IReturn<DefectFunctionalAreaAssigneeResponseCollection>
 	{			

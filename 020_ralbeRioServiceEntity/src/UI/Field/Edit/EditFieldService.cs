@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Edit
     /// the route. IProjectSpecificDto needs ProjectId to stay an int property with that name.
     /// </summary>
     [DataContract]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Issues)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Defect)]
     [Api(Description = "Edit Field service")]
     [Route("/ui/projects/{ProjectId}/bugs/editfields/{Name}/combobox", "GET", Summary = "Returns a list of the editable field values", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for Defects.")]
     public class DefectEditFieldByNameComboboxGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>

@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Edit
 	[DataContract]
 	[Api(Description = "Edit Field service")]
     [Route("/ui/projects/{ProjectId}/testautomations/editfields/{Name}/combobox", "GET", Summary = "Returns a list of the editable field values", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for Test Automations.")]
-	[EntityCodeSpecificRequest(EntityCode.TestAutomation)]
+	[EntityCodeSpecificRequest(EntityCode.TestAutomations)]
     public class TestAutomationsEditFieldByNameComboboxGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
 	{
 		/// <summary>

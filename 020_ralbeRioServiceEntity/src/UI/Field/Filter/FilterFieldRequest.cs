@@ -34,7 +34,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Filter
 	[DataContract]
 	[Api(Description = "Filter field service")]
 	[Route(@"/ui/projects/{ProjectId}/bugs/filterfields", "GET", Summary = "Returns a list of fields of the defect for filter", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for Defects.")]
-	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.Bug)]
+	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.Defect)]
 	public class DefectFilterFieldGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseGridFieldCollection>
 	{
 		#region Properties
@@ -161,7 +161,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Filter
 	[DataContract]
 	[Api(Description = "Filter field service")]
 	[Route(@"/ui/persons/filterfields", "GET", Summary = "Returns a list of fields of the person for filter")]
-	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.DeptPerson)]
+	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.Person)]
 	public class DeptPersonFilterFieldGetRequest : IRequestDto, IReturn<ResponseGridFieldCollection>
 	{
 	}

@@ -36,7 +36,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Search
         Summary = "Returns a list of fields",
         Notes =
             "The project with the specified ID must exist. The authenticating user must have the Read privilege for Projects.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.PROJECTS)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Project)]
     public class ProjectSearchFieldGetRequest : IRequestDto, IReturn<ComboboxResponse>
     {
     }
@@ -126,7 +126,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Search
         Summary = "Returns a list of fields",
         Notes =
             "The project with the specified ID must exist. The authenticating user must have the Read privilege for Defects.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.BUGS)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Defect)]
     public class DefectSearchFieldGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -20,7 +20,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
         Summary = "Updates the specified fields of an attachment",
         Notes =
             "The project with the specified ID must exist. The defect with the specified ID must exist. The authenticating user must have the Update privilege for the Defects.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.BUGS)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Defect)]
     public class DefectFilePatchRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>,
         IReturn<FileResponse>, ISequentialDto
     {
@@ -92,7 +92,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
         Summary = "Adds a new attachment",
         Notes =
             "The project with the specified ID must exist. The defect with the specified ID must exist. The authenticating user must have the Add privilege for the Defects.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.BUGS)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Defect)]
     public class DefectFilePostRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>,
         IReturn<FileResponse>, ISequentialDto
     {
@@ -154,7 +154,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
         Summary = "Updates the attachment",
         Notes =
             "The project with the specified ID must exist. The defect with the specified ID must exist. The authenticating user must have the Update privilege for the Defects.")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.BUGS)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Defect)]
     public class DefectFilePutRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>,
         IReturn<FileResponse>, ISequentialDto
     {

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [DataContract]
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/byname/{FileName}", "GET", Summary = "Returns file stream")]
-    [EntityCodeSpecificRequest(EntityCode.Bug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectFileDownloadByFileNameRequest : IRequestDto, IProjectSpecificDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
@@ -54,7 +54,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [DataContract]
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/bulkadd", "POST", Summary = "Adds collection of the attachments", Notes = "The project with the specified ID must exist. The entity with the specified ID must exist. The authenticating user must have the Add privilege for the Defects.")]
-    [EntityCodeSpecificRequest(EntityCode.Bug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectFileBulkAddRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturn<ResponseFilesCollection>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
@@ -84,7 +84,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [DataContract]
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/bulkdelete", "POST", Summary = "Removes collection of the attachments", Notes = "The project with the specified ID must exist. The entity with the specified ID must exist. The authenticating user must have the Add privilege for the Bugs.")]
-    [EntityCodeSpecificRequest(EntityCode.Bug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectFileBulkDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
@@ -113,7 +113,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [DataContract]
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/{FileId}", "DELETE", Summary = "Deletes an attachment", Notes = "The project with the specified ID must exist. The defect with the specified ID must exist. The authenticating user must have the Update privilege for the Defects.")]
-    [EntityCodeSpecificRequest(EntityCode.Bug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectFileDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
@@ -146,7 +146,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [DataContract]
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/{FileId}/{FileName}", "GET", Summary = "Returns file stream")]
-    [EntityCodeSpecificRequest(EntityCode.Bug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectFileDownloadRequest : IRequestDto, IProjectSpecificDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
@@ -193,7 +193,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [DataContract]
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/{FileId}", "GET", Summary = "Returns information on an attachment", Notes = "The project with the specified ID must exist. The defect with the specified ID must exist. The authenticating user must have the Read privilege for the Defects.")]
-    [EntityCodeSpecificRequest(EntityCode.Bug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectFileGetByIdRequest : IRequestDto, IProjectSpecificDto, IReturn<FileResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
@@ -216,7 +216,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [DataContract]
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files", "GET", Summary = "Returns a list of attachments of the defect", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for the Defects.")]
-    [EntityCodeSpecificRequest(EntityCode.Bug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.File.TestAutomation
     [DataContract]
     [Api(Description = "File service")]
     [Route("/ui/projects/{ProjectId}/testautomations/{Id}/files/byname/{FileName}", "GET", Summary = "Returns file stream")]
-    [EntityCodeSpecificRequest(EntityCode.TestAutomation)]
+    [EntityCodeSpecificRequest(EntityCode.TestAutomations)]
     public class TestAutomationFileDownloadByFileNameRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<Int32>,
         IEntityIdSpecificDto
     {

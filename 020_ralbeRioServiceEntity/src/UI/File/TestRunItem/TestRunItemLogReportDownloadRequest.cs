@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.File.TestRunItem
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/testruns/{TestRunId}/items/{Id}/download", "GET", Summary = "Returns file stream")]
     [DataContract]
-    [EntityCodeSpecificRequest(EntityCode.TestRunLog)]
+    [EntityCodeSpecificRequest(EntityCode.TestRunItem)]
     public class TestRunItemLogReportDownloadRequest : IProjectSpecificDto, IRequestById<int>, IReturn<TestRunItemResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestRunItem>, ITestRunIdDto
     {
         /// <summary>

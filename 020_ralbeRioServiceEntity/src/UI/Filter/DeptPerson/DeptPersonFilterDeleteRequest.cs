@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.DeptPerson
     [DataContract]
     [ApiAttribute(Description = "Filter service")]
     [RouteAttribute("/ui/persons/filters/{Id}", "DELETE", Summary = "Deletes a filter by Id")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonFilterDeleteRequest :
         IRequestDto, IEntityIdSpecificDto<int>, IReturnVoid
     {

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.DeptPerson
     [DataContract]
     [ApiAttribute(Description = "Filter service")]
     [RouteAttribute("/ui/persons/filters/{Id}", "GET", Summary = "Returns a filter by Id")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonFilterGetByIdRequest : IRequestDto, IEntityIdSpecificDto<int>, IReturn<FilterResponse>
     {
         #region REQUEST PROPERTIES

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.DeptPerson
     [DataContract]
     [ApiAttribute(Description = "Filter service")]
     [RouteAttribute("/ui/persons/filters", "GET", Summary = "Returns filter for defects")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonFilterGetRequest : IRequestDto, IReturn<ResponseFilterCollection>
     {
     }

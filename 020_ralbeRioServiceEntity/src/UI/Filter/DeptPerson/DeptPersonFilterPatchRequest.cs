@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.DeptPerson
     [DataContract]
     [ApiAttribute(Description = "Filter service")]
     [RouteAttribute("/ui/persons/filters/{Id}", "PATCH", Summary = "Updates the filter by Id")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonFilterPatchRequest :
         BaseFilterPatchRequest
     {

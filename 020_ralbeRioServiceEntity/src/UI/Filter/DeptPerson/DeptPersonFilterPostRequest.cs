@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.DeptPerson
     [DataContract]
     [ApiAttribute(Description = "Filter service")]
     [RouteAttribute("/ui/persons/filters", "POST", Summary = "Creates a new filter")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonFilterPostRequest :
         BaseFilterPostRequest
     {

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.DeptPerson
     [DataContract]
     [ApiAttribute(Description = "Filter service")]
     [RouteAttribute("/ui/persons/filters/combobox", "GET", Summary = "Returns a list of filters for the persons")]
-    [EntityCodeSpecificRequest(EntityCode.DeptPerson)]
+    [EntityCodeSpecificRequest(EntityCode.Person)]
     public class DeptPersonFiltersComboboxGetRequest :
         IRequestDto, IReturn<ComboboxResponse>
     {

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.ProjectTask
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/projecttasks/filters/{Id}", "DELETE")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectTaskManager)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
     public class ProjectTaskFilterDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.ProjectTask
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/projecttasks/filters/{Id}", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectTaskManager)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
     public class ProjectTaskFilterGetByIdRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FilterResponse>
     {
         /// <summary>

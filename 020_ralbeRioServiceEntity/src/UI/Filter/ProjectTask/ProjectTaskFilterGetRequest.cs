@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.ProjectTask
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/projecttasks/filters", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectTaskManager)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
     public class ProjectTaskFilterGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilterCollection>
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.ProjectTask
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/projecttasks/filters/{Id}", "PATCH")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectTaskManager)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
     public class ProjectTaskFilterPatchRequest : BaseFilterPatchRequest, IProjectSpecificDto
     {
         /// <summary>

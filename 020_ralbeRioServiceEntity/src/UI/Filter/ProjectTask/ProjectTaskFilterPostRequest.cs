@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.ProjectTask
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/projecttasks/filters", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectTaskManager)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
     public class ProjectTaskFilterPostRequest : BaseFilterPostRequest, IProjectSpecificDto
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Release
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/releases/filters/{Id}", "DELETE")]
-    [EntityCodeSpecificRequest(EntityCode.RelManager)]
+    [EntityCodeSpecificRequest(EntityCode.Release)]
     public class ReleaseFilterDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

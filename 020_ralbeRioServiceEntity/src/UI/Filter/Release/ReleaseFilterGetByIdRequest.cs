@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Release
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/releases/filters/{Id}", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.RelManager)]
+    [EntityCodeSpecificRequest(EntityCode.Release)]
     public class ReleaseFilterGetByIdRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FilterResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Release
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/releases/filters", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.RelManager)]
+    [EntityCodeSpecificRequest(EntityCode.Release)]
     public class ReleaseFilterGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilterCollection>
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Release
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/releases/filters/{Id}", "PATCH")]
-    [EntityCodeSpecificRequest(EntityCode.RelManager)]
+    [EntityCodeSpecificRequest(EntityCode.Release)]
     public class ReleaseFilterPatchRequest : BaseFilterPatchRequest, IProjectSpecificDto
     {
         /// <summary>

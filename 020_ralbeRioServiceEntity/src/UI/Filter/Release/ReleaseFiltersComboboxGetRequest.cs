@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Release
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/releases/filters/combobox", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.RelManager)]
+    [EntityCodeSpecificRequest(EntityCode.Release)]
     public class ReleaseFiltersComboboxGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

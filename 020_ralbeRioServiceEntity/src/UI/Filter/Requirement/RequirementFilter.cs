@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Requirement
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/filters/{Id}", "PATCH")]
-    [EntityCodeSpecificRequest(EntityCode.Requirements)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementFilterPatchRequest : BaseFilterPatchRequest, IProjectSpecificDto
     {
         /// <summary>
@@ -34,7 +34,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Requirement
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/filters", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.Requirements)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementFilterPostRequest : BaseFilterPostRequest, IProjectSpecificDto
     {
         /// <summary>
@@ -55,7 +55,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Requirement
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/filters/{Id}", "DELETE")]
-    [EntityCodeSpecificRequest(EntityCode.Requirements)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementFilterDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IEntityIdSpecificDto, IReturnVoid
     {
         /// <summary>
@@ -85,7 +85,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Requirement
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/filters/{Id}", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.Requirements)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementFilterGetByIdRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IEntityIdSpecificDto, IReturn<FilterResponse>
     {
         /// <summary>
@@ -111,7 +111,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Requirement
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/filters", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.Requirements)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementFilterGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilterCollection>
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.Requirement
     [DataContract]
     [Api(Description = "Filter service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/filters/combobox", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.ReqManager)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementFiltersComboboxGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -22,7 +22,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.List
         Verbs = "GET",
         Summary = "Returns the list of links of the specified defect",
         Notes = "The project with the specified ID must exist. The list with the specified ID must exist. The authenticating user must have the Read privilege for the Lists that contains the link.")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__LIST)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class ListLinkedItemGetRequest : IRequestDto, IEntityIdSpecificDto<int>, IProjectSpecificDto, IListManagerIdDto,
         IReturn<ResponseLinkedItemCollection>
     {

@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.List
     [Api(Description = "LinkedItem service")]
     [Route(
         "/ui/projects/{ProjectId}/lists/{ListManagerId}/{Id}/linkeditems/batch", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__LIST)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
 
     public class ListLinkedItemPostArrayRequest : IRequestDto, IEntityIdSpecificDto<int>, IProjectSpecificDto, IListManagerIdDto, IReturnVoid,
         ISequentialDto

@@ -21,7 +21,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.List
     [Api(Description = "LinkedItem service")]
     [Route(
         "/ui/projects/{ProjectId}/lists/{ListManagerId}/lastselectedlinkeditem", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__LIST)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
 
     public class ListLinkedItemPostLastSelectedRequest : IRequestDto, IProjectSpecificDto, IListManagerIdDto,
         IReturn<LastSelectedLinkedItemResponse>

@@ -22,7 +22,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.List
         Verbs = "POST",
         Summary = "Creates a new link",
         Notes = "The project with the specified ID must exist. The list with the specified ID must exist. The authenticating user must have the Update privilege for the lists to which the link will be added")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__LIST)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class ListLinkedItemPostRequest : IRequestDto, IEntityIdSpecificDto<int>, IProjectSpecificDto, IListManagerIdDto,
         IReturn<LinkedItemResponse>, ISequentialDto
     {

@@ -21,7 +21,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.List
         Verbs = "GET",
         Summary = "Returns the list of available entities to be linked to list",
         Notes = "The project with the specified ID must exist.")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__LIST)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class ListToBeLinkedGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

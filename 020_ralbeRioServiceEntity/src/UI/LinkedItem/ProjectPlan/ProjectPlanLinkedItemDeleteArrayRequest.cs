@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
     /// </summary>
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/projectplans/{Id}/linkeditems/removebatch", "POST")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     [DataContract]
     public class ProjectPlanLinkedItemDeleteArrayRequest : IRequestDto, IEntityIdSpecificDto<Int32>, IReturnVoid, ISequentialDto
     {

@@ -23,7 +23,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
         "GET", 
         Summary = "Returns the list of links of the specified project plan", 
         Notes = "The project with the specified ID must exist. The project plan with the specified ID must exist. The authenticating user must have the Read privilege for the ProjectPlans that contains the link.")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     [DataContract]
     public class ProjectPlanLinkedItemGetRequest : IRequestDto, IEntityIdSpecificDto<Int32>, IReturn<ResponseLinkedItemCollection>
     {

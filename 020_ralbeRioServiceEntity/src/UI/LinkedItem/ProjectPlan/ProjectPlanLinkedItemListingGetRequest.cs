@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
     /// </summary>
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/projectplans/{Id}/linkeditems/listing", "GET")]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ProjectPlans)]
     [DataContract]
     public class ProjectPlanLinkedItemListingGetRequest : LinkedItemsListingBaseGetRequest
     {

@@ -20,7 +20,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
     [Route("/ui/projects/{ProjectId}/projectplans/{Id}/linkeditems/batch", "POST", Summary = "Creates a new link", Notes = "The project with the specified ID must exist. The " +
             "project plan with the specified ID must exist. The authenticating user must have the " +
             "Update privilege for the ProjectPlans to which the link will be added")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     [DataContract]
     public class ProjectPlanLinkedItemPostArrayRequest : IRequestDto, ISequentialDto, IEntityIdSpecificDto<Int32>, IReturn<LinkedItemResponse>
     {

@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
     [Route("/ui/projects/{ProjectId}/projectplans/{Id}/linkeditems", "POST", Summary = "Creates a new link", Notes = "The project with the specified ID must exist. The " +
             "project plan with the specified ID must exist. The authenticating user must have the " +
             "Update privilege for the ProjectPlans to which the link will be added")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     [DataContract]
     public class ProjectPlanLinkedItemPostRequest : IRequestDto, ISequentialDto, IEntityIdSpecificDto<Int32>, IReturn<LinkedItemResponse>
     {

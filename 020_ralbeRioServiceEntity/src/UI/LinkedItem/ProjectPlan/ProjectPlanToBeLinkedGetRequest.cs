@@ -20,7 +20,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
     /// </summary>
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/projectplans/tobelinked/combobox", "GET", Summary = "Returns the list of available entities to be linked to project's plans", Notes = "The project with the specified ID must exist.")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     [DataContract]
     public class ProjectPlanToBeLinkedGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {

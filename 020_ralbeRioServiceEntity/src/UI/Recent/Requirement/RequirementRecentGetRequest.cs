@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Recent.Requirement
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/functionalspecs/recent", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.Requirements)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementRecentGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseRecentItemCollection>
     {
         #region Properties

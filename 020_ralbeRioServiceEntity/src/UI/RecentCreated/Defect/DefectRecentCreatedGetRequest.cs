@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.RecentCreated.Defect
     [DataContract]
 	[Api]
 	[Route("/ui/projects/{ProjectId}/bugs/recentcreated", "GET", Summary = "Returns a list of recent defects", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for the Defects.")]
-    [EntityCodeSpecificRequest(EntityCode.Bug)]
+    [EntityCodeSpecificRequest(EntityCode.Defect)]
     public class DefectRecentCreatedGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseRecentItemCollection>
 	{
 		#region Properties

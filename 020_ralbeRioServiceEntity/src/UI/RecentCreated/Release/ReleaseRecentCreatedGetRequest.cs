@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.RecentCreated.Release
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/build/recentcreated", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.Build)]
+    [EntityCodeSpecificRequest(EntityCode.Builds)]
     public class BuildRecentCreatedGetRequest : IRequestDto, IProjectSpecificDto, IReturn<UI.Recent.ResponseRecentItemCollection>
     {
         #region Properties
@@ -35,7 +35,7 @@ namespace ralbeRio.Service.Entity.UI.RecentCreated.Release
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/iteration/recentcreated", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.Iteration)]
+    [EntityCodeSpecificRequest(EntityCode.Iterations)]
     public class IterationRecentCreatedGetRequest : IRequestDto, IProjectSpecificDto, IReturn<UI.Recent.ResponseRecentItemCollection>
     {
         #region Properties

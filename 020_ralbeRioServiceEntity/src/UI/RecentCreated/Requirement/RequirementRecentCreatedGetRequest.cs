@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.RecentCreated.Requirement
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/functionalspecs/recentcreated", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.Requirements)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementRecentCreatedGetRequest : IRequestDto, IProjectSpecificDto, IReturn<UI.Recent.ResponseRecentItemCollection>
     {
         #region Properties

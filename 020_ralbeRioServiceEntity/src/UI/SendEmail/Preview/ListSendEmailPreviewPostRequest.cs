@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Preview
     [DataContract]
     [Api(Description = "SendEmail service")]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/{Id}/sendemail/preview", "POST", Summary = "Preview email body")]
-    [EntityCodeSpecificRequest(EntityCode.ListEntity)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class ListSendEmailPreviewPostRequest : SendEmailPreviewPostRequestBase, IListManagerIdDto
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Send
     [DataContract]
     [Api(Description = "SendEmail service")]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/{Id}/sendemail/send", "POST", Summary = "Send email")]
-    [EntityCodeSpecificRequest(EntityCode.ListEntity)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class ListSendEmailSendPostRequest : SendEmailSendPostRequestBase, IListManagerIdDto
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Workflow.ProjectPlan
     [DataContract]
     [Api(Description = "Workflow service")]
     [Route("/ui/projects/{ProjectId}/projectplans/workflows/editor/workflow", "GET", Summary = "Returns workflow for editor")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanWorkflowEditorWorkflowGetRequest : WorkflowEditorWorkflowGetRequestBase
     {
     }

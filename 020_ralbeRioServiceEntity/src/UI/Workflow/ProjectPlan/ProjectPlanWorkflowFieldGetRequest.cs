@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Workflow.ProjectPlan
     [DataContract]
     [Api(Description = "Workflow service")]
     [Route("/ui/projects/{ProjectId}/projectplans/workflows/fields", "GET", Summary = "Returns the fields of a workflow state")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanWorkflowFieldGetRequest : WorkflowFieldGetRequestBase
     {
     }

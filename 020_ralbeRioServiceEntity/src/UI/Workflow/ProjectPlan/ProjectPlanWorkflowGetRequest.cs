@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Workflow.ProjectPlan
     [DataContract]
     [Api(Description = "Workflow service")]
     [Route("/ui/projects/{ProjectId}/projectplans/workflows", "GET", Summary = "Returns the list of workflow states")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanWorkflowGetRequest : WorkflowGetRequestBase
     {
     }

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Workflow.ProjectPlan
     [DataContract]
     [Api(Description = "Workflow service")]
     [Route("/ui/projects/{ProjectId}/projectplans/workflows/listing/config", "GET", Summary = "Returns config for listing")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanWorkflowListingConfigGetRequest : WorkflowListingConfigGetRequestBase
     {
     }

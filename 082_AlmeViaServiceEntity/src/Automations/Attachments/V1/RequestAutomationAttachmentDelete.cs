@@ -1,5 +1,4 @@
 using ServiceStack.ServiceHost;
-using AlmeVia.Service.Entity.Automations.V1;
 
 using ZALNETIA.Common;
 namespace AlmeVia.Service.Entity.Automations.Attachments.V1

@@ -1,11 +1,9 @@
 using System.Runtime.Serialization;
 using ServiceStack.ServiceHost;
 using System.Collections.Generic;
-using AlmeVia.Service.Entity.Automations.V1;
 using System.ComponentModel;
 
 using ZALNETIA.Common;
-using ZALNETIA.Common.Serialization;
 namespace AlmeVia.Service.Entity.Automations.Attachments.V1
 {
     /// <summary>

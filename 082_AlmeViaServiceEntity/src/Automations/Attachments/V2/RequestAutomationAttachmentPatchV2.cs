@@ -1,11 +1,9 @@
 using System.Runtime.Serialization;
 using ServiceStack.ServiceHost;
 using System.Collections.Generic;
-using AlmeVia.Service.Entity.Automations.V2;
 using System.ComponentModel;
 
 using ZALNETIA.Common;
-using ZALNETIA.Common.Serialization;
 namespace AlmeVia.Service.Entity.Automations.Attachments.V2
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using ServiceStack.ServiceHost;
 
-using AlmeVia.Service.Entity.Automations.V2;
 
 using ZALNETIA.Common;
 namespace AlmeVia.Service.Entity.Automations.Attachments.V2

@@ -50,7 +50,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Edit.Workflow
     /// carries no ProjectId.
     /// </summary>
     [DataContract]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Test_Projects)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Project)]
     [Api]
     [Route("/ui/projects/workflow", "GET")]
     public class ProjectWorkflowGetRequest : IRequestDto, IReturn<WorkflowResponse>
@@ -182,7 +182,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Edit.Workflow
     /// not implement IListManagerIdDto.
     /// </summary>
     [DataContract]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ListGroup)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ListManager)]
     [Api]
     [Route("/ui/projects/{ProjectId}/listmanager/workflow", "GET")]
     public class ListManagerWorkflowGetRequest : IRequestDto, IProjectSpecificDto, IReturn<WorkflowResponse>
@@ -214,7 +214,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Edit.Workflow
     /// are always present when the route matches.
     /// </summary>
     [DataContract]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ListSetup)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.List)]
     [Api]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/workflow", "GET")]
     public class ListWorkflowGetRequest : IRequestDto, IProjectSpecificDto, IListManagerIdDto, IReturn<WorkflowResponse>
@@ -256,7 +256,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Edit.Workflow
     /// Workflow request for project tasks within one project.
     /// </summary>
     [DataContract]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestTask)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.ProjectTask)]
     [Api]
     [Route("/ui/projects/{ProjectId}/projecttasks/workflow", "GET")]
     public class ProjectTaskWorkflowGetRequest : IRequestDto, IProjectSpecificDto, IReturn<WorkflowResponse>
@@ -359,7 +359,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Edit.Workflow
     /// field service.
     /// </summary>
     [DataContract]
-    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Issues)]
+    [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Defect)]
     [Api]
     [Route("/ui/projects/{ProjectId}/bugs/workflow", "GET")]
     public class DefectWorkflowGetRequest : IRequestDto, IProjectSpecificDto, IReturn<WorkflowResponse>

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Grid.DeptPerson
 	[DataContract]
 	[Api(Description = "Grid field service")]
 	[Route(@"/ui/persons/gridfields", "PUT", Summary = "Updates the fields")]
-	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.DeptPerson)]
+	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.Person)]
 	public class DeptPersonFieldPutRequest : IRequestDto, IReturnVoid
 	{
 		/// <summary>
@@ -32,7 +32,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Grid.DeptPerson
 	[DataContract]
 	[Api(Description = "Grid field service")]
 	[Route(@"/ui/persons/gridfields", "PATCH", Summary = "Updates the specified fields")]
-	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.DeptPerson)]
+	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.Person)]
 	public class DeptPersonFieldPatchRequest : IRequestDto, IReturnVoid
 	{
 		/// <summary>
@@ -49,7 +49,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Grid.DeptPerson
 	[DataContract]
 	[Api(Description = "Grid field service")]
 	[Route(@"/ui/persons/gridfields", "GET", Summary = "Returns a list of fields of the person for grid")]
-	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.DeptPerson)]
+	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.Person)]
 	public class DeptPersonFieldGetRequest : IRequestDto, IReturn<ResponseGridFieldCollection>
 	{
 		#region Properties
@@ -90,7 +90,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Grid.DeptPerson
 	[DataContract]
 	[Api(Description = "Grid field service")]
 	[Route(@"/ui/persons/gridfields/{Name}", "GET", Summary = "Returns the field of the person for grid by field's name")]
-	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.DeptPerson)]
+	[EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.Person)]
 	public class DeptPersonFieldByNameGetRequest : IRequestDto, IReturn<GridFieldResponse>
 	{
 		#region Properties

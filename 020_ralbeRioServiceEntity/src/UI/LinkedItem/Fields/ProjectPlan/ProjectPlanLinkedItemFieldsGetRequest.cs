@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.ProjectPlan
     [DataContract]
     [Api( Description = "LinkedItem service" )]
     [Route( "/ui/projects/{ProjectId}/projectplans/linkeditems/fields", "GET" )]
-    [EntityCodeSpecificRequest( EntityCode.ProjectPlan )]
+    [EntityCodeSpecificRequest( EntityCode.ProjectPlans )]
     public class ProjectPlanLinkedItemFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
     {
     }

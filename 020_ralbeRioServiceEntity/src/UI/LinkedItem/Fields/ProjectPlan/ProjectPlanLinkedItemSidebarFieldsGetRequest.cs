@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.ProjectPlan
     [DataContract]
     [Api( Description = "LinkedItem service" )]
     [Route( "/ui/projects/{ProjectId}/projectplans/linkeditems/sidebarfields", "GET" )]
-    [EntityCodeSpecificRequest( EntityCode.ProjectPlan )]
+    [EntityCodeSpecificRequest( EntityCode.ProjectPlans )]
     public class ProjectPlanLinkedItemSidebarFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
     {
     }

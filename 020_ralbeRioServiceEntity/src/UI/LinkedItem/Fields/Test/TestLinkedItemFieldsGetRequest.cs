@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.Test
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/tests/linkeditems/fields", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     public class TestLinkedItemFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
     {
         // Left empty intentionally

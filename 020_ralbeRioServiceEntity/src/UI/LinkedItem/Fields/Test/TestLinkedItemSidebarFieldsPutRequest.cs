@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.Test
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/tests/linkeditems/sidebarfields", "PUT")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST)]
+    [EntityCodeSpecificRequest(EntityCode.Test)]
     public class TestLinkedItemSidebarFieldsPutRequest : LinkedItemsFieldsBasePutRequest
     {
         // Left empty intentionally

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestHost
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/testhosts/linkeditems/sidebarfields", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_HOST)]
+    [EntityCodeSpecificRequest(EntityCode.TestHost)]
     public class TestHostLinkedItemSidebarFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
     {
         // Left empty intentionally

@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestHost
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/testhosts/linkeditems/sidebarfields", "PUT")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_HOST)]
+    [EntityCodeSpecificRequest(EntityCode.TestHost)]
     public class TestHostLinkedItemSidebarFieldsPutRequest : LinkedItemsFieldsBasePutRequest
     {
         // Left empty intentionally

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestSchedule
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/testschedules/linkeditems/fields", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_SCHEDULE)]
+    [EntityCodeSpecificRequest(EntityCode.TestSchedule)]
     public class TestScheduleLinkedItemFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
     {
         // Left empty intentionally

@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestSchedule
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/testschedules/linkeditems/fields", "PUT")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_SCHEDULE)]
+    [EntityCodeSpecificRequest(EntityCode.TestSchedule)]
     public class TestScheduleLinkedItemFieldsPutRequest : LinkedItemsFieldsBasePutRequest
     {
         // Left empty intentionally

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestSchedule
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/testschedules/linkeditems/sidebarfields", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_SCHEDULE)]
+    [EntityCodeSpecificRequest(EntityCode.TestSchedule)]
     public class TestScheduleLinkedItemSidebarFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
     {
         // Left empty intentionally

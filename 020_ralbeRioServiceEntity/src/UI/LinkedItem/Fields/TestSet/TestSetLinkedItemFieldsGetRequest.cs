@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestSet
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/testsets/linkeditems/fields", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_SET)]
+    [EntityCodeSpecificRequest(EntityCode.TestSet)]
     public class TestSetLinkedItemFieldsGetRequest : LinkedItemsFieldsBaseGetRequest
     {
         // Left empty intentionally

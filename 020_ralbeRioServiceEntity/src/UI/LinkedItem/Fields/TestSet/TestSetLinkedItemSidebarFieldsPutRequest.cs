@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.Fields.TestSet
     [DataContract]
     [Api(Description = "LinkedItem service")]
     [Route("/ui/projects/{ProjectId}/testsets/linkeditems/sidebarfields", "PUT")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__TEST_SET)]
+    [EntityCodeSpecificRequest(EntityCode.TestSet)]
     public class TestSetLinkedItemSidebarFieldsPutRequest : LinkedItemsFieldsBasePutRequest
     {
         // Left empty intentionally

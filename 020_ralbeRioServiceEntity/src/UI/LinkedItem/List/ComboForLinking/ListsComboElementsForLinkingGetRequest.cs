@@ -19,7 +19,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.List.ComboForLinking
         "GET",
         Summary = "",
         Notes = "")]
-    [EntityCodeSpecificRequest(EntityCode.LINKED_ITEM__LIST_COMBO_ELEMENTS_FOR_LINKING)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class ListsComboElementsForLinkingGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ListsElementsForLinkingResponseCollection>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]

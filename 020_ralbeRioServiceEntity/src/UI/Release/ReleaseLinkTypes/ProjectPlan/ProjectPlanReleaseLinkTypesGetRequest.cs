@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Release.ReleaseLinkTypes.ProjectPlan
     [DataContract]
     [Api(Description = "Release service")]
     [Route("/ui/projects/{ProjectId}/projectplans/releaselinktypes", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.ProjectPlan)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     public class ProjectPlanReleaseLinkTypesGetRequest : IProjectSpecificDto, IReturn<Common.ComboboxResponse>
     {
         #region Properties

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Release.ReleaseLinkTypes.Requirement
     [DataContract]
     [Api(Description = "Requirement service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/releaselinktypes", "GET")]
-    [EntityCodeSpecificRequest(EntityCode.Requirements)]
+    [EntityCodeSpecificRequest(EntityCode.Requirement)]
     public class RequirementReleaseLinkTypesGetRequest : IProjectSpecificDto, IReturn<Common.ComboboxResponse>
     {
         #region Properties

@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Config.Defect
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/bugs/sendemail/config", "GET", Summary = "Get config for SendEmail screen")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_BUG)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Defect)]
     public class DefectSendEmailConfigGetRequest : IRequestDto, IProjectSpecificDto, IReturn<SendEmailConfigResponse>
     {
 

@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Config.List
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/sendemail/config", "GET", Summary = "Get config for SendEmail screen")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_LIST)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.List)]
     public class ListSendEmailConfigGetRequest : IRequestDto, IProjectSpecificDto, IListManagerIdDto, IReturn<SendEmailConfigResponse>
     {
 

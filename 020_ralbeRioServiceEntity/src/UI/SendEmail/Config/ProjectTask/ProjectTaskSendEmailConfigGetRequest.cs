@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Config.ProjectTask
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/projecttasks/sendemail/config", "GET", Summary = "Get config for SendEmail screen")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_PROJECTTASK)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.ProjectTask)]
     public class ProjectTaskSendEmailConfigGetRequest : IRequestDto, IProjectSpecificDto, IReturn<SendEmailConfigResponse>
     {
 

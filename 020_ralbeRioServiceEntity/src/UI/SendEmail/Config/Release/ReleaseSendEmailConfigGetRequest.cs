@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Config.Release
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/releases/sendemail/config", "GET", Summary = "Get config for SendEmail screen")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_RELEASE)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Release)]
     public class ReleaseSendEmailConfigGetRequest : IRequestDto, IProjectSpecificDto, IReturn<SendEmailConfigResponse>
     {
 

@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Config.Requirement
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/functionalspecs/sendemail/config", "GET", Summary = "Get config for SendEmail screen")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_REQUIREMENT)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.Requirement)]
     public class RequirementSendEmailConfigGetRequest : IRequestDto, IProjectSpecificDto, IReturn<SendEmailConfigResponse>
     {
 

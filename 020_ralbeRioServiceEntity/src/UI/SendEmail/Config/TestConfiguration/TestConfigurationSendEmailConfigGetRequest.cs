@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Config.TestConfiguration
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/testconfigurations/sendemail/config", "GET", Summary = "Get config for SendEmail screen")]
-    [EntityCodeSpecificRequestAttribute(EntityCode.EC_TEST_CONFIG)]
+    [EntityCodeSpecificRequestAttribute(EntityCode.TestConfiguration)]
     public class TestConfigurationSendEmailConfigGetRequest : IRequestDto, IProjectSpecificDto, IReturn<SendEmailConfigResponse>
     {
 

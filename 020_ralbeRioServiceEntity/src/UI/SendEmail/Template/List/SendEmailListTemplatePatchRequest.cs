@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Template.List
     [DataContract]
     [Api(Description = "SendEmail service")]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/sendemail/template/{Id}", "PATCH", Summary = "Update template")]
-    [EntityCodeSpecificRequest(EntityCode.ListEntity)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class SendEmailListTemplatePatchRequest : SendEmailTemplatePatchBase, IListManagerIdDto
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.SendEmail.Template.List
     [DataContract]
     [Api(Description = "SendEmail service")]
     [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/sendemail/template", "POST", Summary = "Add new template")]
-    [EntityCodeSpecificRequest(EntityCode.ListEntity)]
+    [EntityCodeSpecificRequest(EntityCode.List)]
     public class SendEmailListTemplatePostRequest : SendEmailTemplatePostBase, IRequestPost, IRequestDto, IListManagerIdDto, IReturn<SendEmailTemplateResponseSingle>
     {
         /// <summary>

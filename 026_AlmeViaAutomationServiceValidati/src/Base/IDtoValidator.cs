@@ -1,0 +1,9 @@
+namespace AlmeVia.AutomationService.Validation.Common.Base
+{
+    /// <summary>
+    /// Marker for the request validators; the host finds the validator assemblies through it.
+    /// </summary>
+    public interface IDtoValidator
+    {
+    }
+}

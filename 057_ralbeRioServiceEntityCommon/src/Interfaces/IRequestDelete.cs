@@ -1,0 +1,10 @@
+namespace ralbeRio.Service.Entity.Common.Interfaces
+{
+    /// <summary>
+    /// DTO specific to requests that delete an existing entity, addressed by its Id
+    /// </summary>
+    /// <typeparam name="TId">The type used to identify the entity that is being deleted</typeparam>
+    public interface IRequestDelete<TId> : IRequestById<TId>
+    {
+    }
+}
