@@ -181,7 +181,7 @@ namespace ZALNETIA.Core.Manager
                 allowedUsersIds = _personPrivsRepository
                 .GetCollection(x => x.AppCode == appCode && x.EntityCode == EntityCode.Project_Team.ToString() &&
                                     x.CanRead == "Y" && usersIds.Contains(x.UserId) && x.ProjectId == projectId
-                    , fields: new List<IFieldParam<PersonPrivs>>
+                    , selectFields: new List<IFieldParam<PersonPrivs>>
                     {
                         new FieldParam<PersonPrivs>{Field = x => x.UserId},
                         new FieldParam<PersonPrivs>{Field = x => x.ProjectId}

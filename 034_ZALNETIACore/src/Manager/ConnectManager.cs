@@ -75,7 +75,7 @@ namespace ZALNETIA.Core.Manager
             _lorbevelRequestContext.UserId = 0;
             try
             {
-                return base.GetCollection(whereExpression, null);
+                return base.GetCollection(whereExpression, (IPagingParams)null);
             }
             finally
             {
@@ -89,12 +89,12 @@ namespace ZALNETIA.Core.Manager
         /// </summary>
         public IEnumerable<ConnectEntity> GetCollectionBasicWithInstances(Expression<Func<ConnectEntity, bool>> whereExpression)
         {
-            return base.GetCollection(whereExpression, null).Select(LoadIntegration);
+            return base.GetCollection(whereExpression, (IPagingParams)null).Select(LoadIntegration);
         }
 
         public override IEnumerable<ConnectEntity> GetCollection(Expression<Func<ConnectEntity, bool>> whereExpression)
         {
-            return GetCollection(whereExpression, null);
+            return GetCollection(whereExpression, (IPagingParams)null);
         }
 
         public override IEnumerable<ConnectEntity> GetCollection(Expression<Func<ConnectEntity, bool>> whereExpression, IPagingParams queryParams)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using ZALNETIA.Common.Contracts;
-
+using ZALNETIA.Common;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Core.Contracts.Manager;
@@ -80,6 +80,22 @@ namespace ZALNETIA.Core.Manager
             }
 
             _listManager.Add(entities);
+        }
+
+        public void BulkAdd(IEnumerable<List> entities)
+        {
+            // Same scoping as Add: every entity gets the current list type and group first.
+            List[] arrayEntities = entities.ToArray();
+            string groupType = GetGroupType();
+            int groupId = GetGroupId();
+            foreach (List entity in arrayEntities)
+            {
+                entity.ListTypeCode = _listTypeCode;
+                entity.GroupType = groupType;
+                entity.GroupId = groupId;
+            }
+
+            _listManager.BulkAdd(arrayEntities);
         }
 
         public void Remove(int entityId)

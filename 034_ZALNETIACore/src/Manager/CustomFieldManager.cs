@@ -876,7 +876,7 @@ namespace ZALNETIA.Core.Manager
 
 
 		//Hot fix
-		void UpdateCustomFieldValuesTableForCheckBoxCustomField(int projId, string entityCode, short number)
+		void UpdateCustomFieldValuesTableForCheckBoxCustomField(int projId, string entityCode, int number)
 		{
 			IDynamicManagerContract dynMgr = this._dynamicManagerFactory.Create(entityCode.ToEntityCode());
 			if (dynMgr == null)
@@ -887,7 +887,7 @@ namespace ZALNETIA.Core.Manager
 			var originalProjId = this._lorbevelRequestContext.ProjId;
 			this._lorbevelRequestContext.ProjId = projId;
 
-			var entities = dynMgr.GetCollection();
+			var entities = dynMgr.GetCollection(null);
 
 			//restore ProjId new way
 			this._lorbevelRequestContext.ProjId = originalProjId;
@@ -928,7 +928,7 @@ namespace ZALNETIA.Core.Manager
 		}
 
 
-		void UpdateEntityTableForCheckBoxCustomField(int projId, string entityCode, short number)
+		void UpdateEntityTableForCheckBoxCustomField(int projId, string entityCode, int number)
 		{
 			IDynamicManagerContract dynMgr = this._dynamicManagerFactory.Create(entityCode.ToEntityCode());
 

@@ -77,6 +77,27 @@ namespace ZALNETIA.Core.Manager
             }
         }
 
+        public TKey Max<TKey>(LambdaExpression maxExpression, LambdaExpression filterExpression)
+        {
+            try
+            {
+                // The real manager's generic Max is closed over TKey; its entity type comes from the
+                // expressions, which must be typed for that manager's entity.
+                var method = _realManager.GetType().GetMethods()
+                    .First(mi => mi.Name == nameof(Max) && mi.IsGenericMethodDefinition && mi.GetParameters().Length == 2)
+                    .MakeGenericMethod(typeof(TKey));
+                return (TKey)method.Invoke(_realManager, new object[] { maxExpression, filterExpression });
+            }
+            catch (TargetInvocationException e)
+            {
+                if (e.InnerException != null)
+                {
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                }
+                throw;
+            }
+        }
+
         public object Add(object entity)
         {
             try

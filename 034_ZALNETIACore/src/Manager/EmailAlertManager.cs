@@ -1,6 +1,6 @@
 using System;
 using System.Linq.Expressions;
-using ZALNETIA.Common.Domain.Views;
+using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 
 namespace ZALNETIA.Core.Manager

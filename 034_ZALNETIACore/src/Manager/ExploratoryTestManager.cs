@@ -220,7 +220,7 @@ namespace ZALNETIA.Core.Manager
 
 		public override IEnumerable<ExploratoryTest> GetCollection(Expression<Func<ExploratoryTest, bool>> whereExpression)
 		{
-			return GetCollection(whereExpression, null);
+			return GetCollection(whereExpression, (IPagingParams)null);
 		}
 
 		public override IEnumerable<ExploratoryTest> GetCollection(Expression<Func<ExploratoryTest, bool>> whereExpression, IPagingParams queryParams)
@@ -465,7 +465,7 @@ namespace ZALNETIA.Core.Manager
 
 			// The notification is sent only after the test, its steps and their attachments have
 			// been saved.
-			_notificationSender.SendNotification(test.ProjectId, "Tests", test.Id, "Add");
+			_notificationSender.SendNotification(test.ProjectId, "Tests", test.Id, "Add", null, null);
 
 			return test;
 		}

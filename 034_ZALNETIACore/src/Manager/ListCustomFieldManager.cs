@@ -59,12 +59,12 @@ namespace ZALNETIA.Core.Manager
             // validation runs.
             if (_requestContext?.IsNoAccessUser != true && _requestContext?.IsSystemUser != true)
             {
-                _domainValidator?.Validate(entity);
+                _domainValidator?.Validate(entity, null);
             }
 
             if (_bizLogic != null)
             {
-                entity = _bizLogic.PreProcess(entity);
+                entity = _bizLogic.PreProcess(entity, null);
             }
 
             // Checked after PreProcess, so biz logic runs even when the request has no list type
@@ -96,7 +96,7 @@ namespace ZALNETIA.Core.Manager
             var updatedMetadata = _metadataRepository.Update(metadata);
             var result = _mapper.Map<Metadata, ListCustomField>(updatedMetadata);
 
-            _bizLogic?.PostProcess(result);
+            _bizLogic?.PostProcess(result, null);
 
             // Enrichment runs after PostProcess, so TargetScreen, TargetField and Values set here
             // are not seen by the biz logic.

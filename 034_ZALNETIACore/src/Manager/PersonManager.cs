@@ -108,12 +108,12 @@ namespace ZALNETIA.Core.Manager
 			return persons;
 		}
 
-		public IEnumerable<Person> GetUsersByDeptId(int deptId, Expression<Func<Person, bool>> domainFilter, IPagingParams pagingParams = null)
+		public IEnumerable<Person> GetUsersByDeptId(int deptId, Expression<Func<Person, bool>> domainFilter = null, IPagingParams pagingParams = null)
 		{
 			return _personDeptRepository.GetUsersByDeptId(deptId, pagingParams, domainFilter);
 		}
 
-		public IEnumerable<Person> GetUsersByProjId(int projId, Expression<Func<Person, bool>> domainFilter, IPagingParams pagingParams = null)
+		public IEnumerable<Person> GetUsersByProjId(int projId, Expression<Func<Person, bool>> domainFilter = null, IPagingParams pagingParams = null)
 		{
 			return _personCurrProjRepository.GetUsersByProjId(projId, domainFilter, pagingParams);
 		}

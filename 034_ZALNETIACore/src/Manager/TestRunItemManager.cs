@@ -298,7 +298,7 @@ namespace ZALNETIA.Core.Manager
             return result;
         }
 
-        public IEnumerable<TestRunItem> GetCollectionWithPagingWithoutResults(Expression<Func<TestRunItem, bool>> whereExpression, IPagingParams queryParams)
+        public IEnumerable<TestRunItem> GetCollectionWithPagingWithoutResults(Expression<Func<TestRunItem, bool>> whereExpression, IPagingParams queryParams = null)
         {
             // Sorted in memory after paging, so only the current page is ordered by
             // SequenceNumber.
@@ -386,8 +386,8 @@ namespace ZALNETIA.Core.Manager
         /// <param name="sorting">Sorting parameters.</param>
         /// <param name="selectFields">The list of fields to include in the result set.</param>
         public IEnumerable<TestRunItem> GetCollectionWithChildEntities(Expression<Func<TestRunItem, bool>> whereExpression,
-            IPagingParams queryParams, IEnumerable<ISortingParams<TestRunItem>> sorting,
-            IEnumerable<IFieldParam<TestRunItem>> selectFields)
+            IPagingParams queryParams = null, IEnumerable<ISortingParams<TestRunItem>> sorting = null,
+            IEnumerable<IFieldParam<TestRunItem>> selectFields = null)
         {
             // Goes through this class's GetCollection so the allowance flags are set before child
             // entities are added.

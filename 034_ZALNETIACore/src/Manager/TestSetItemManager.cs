@@ -49,9 +49,9 @@ namespace ZALNETIA.Core.Manager
             var sortingParams = _sortingParamsFactory.CreateSortingParams<TestSetItem>(i => i.Seq);
 
             // Only these columns are loaded; IsTokenized is fetched but not used in the result.
-            IEnumerable<IFieldParam<TestSetItem>> fieldsParams = fpf.CreateFieldsParams(i => i.IsTokenized);
-            fieldsParams = fieldsParams.Concat(fpf.CreateFieldsParams(i => i.TestId));
-            fieldsParams = fieldsParams.Concat(fpf.CreateFieldsParams(i => i.IsStoppedOnFail));
+            IEnumerable<IFieldParam<TestSetItem>> fieldsParams = fpf.CreateFieldsParams<TestSetItem>(i => i.IsTokenized);
+            fieldsParams = fieldsParams.Concat(fpf.CreateFieldsParams<TestSetItem>(i => i.TestId));
+            fieldsParams = fieldsParams.Concat(fpf.CreateFieldsParams<TestSetItem>(i => i.IsStoppedOnFail));
 
             var testSetItems = _testSetItemsRepository.GetCollection(i => i.TestSetId == testSetId, null, sortingParams, fieldsParams);
             List<int> resp = new List<int>();
@@ -81,8 +81,8 @@ namespace ZALNETIA.Core.Manager
             return newTestSetItem;
         }
 
-        public IEnumerable<TestSetItem> GetCollectionWithManualSettingFKId(int testSetId, Expression<Func<TestSetItem, bool>> expression,
-            IPagingParams pagingParams)
+        public IEnumerable<TestSetItem> GetCollectionWithManualSettingFKId(int testSetId, Expression<Func<TestSetItem, bool>> expression = null,
+            IPagingParams pagingParams = null)
         {
             var tempFKId = _lorbevelRequestContext.FKId;
             var tempEntityCode = _lorbevelRequestContext.EntityCode;
@@ -106,7 +106,7 @@ namespace ZALNETIA.Core.Manager
         /// </summary>
         public IEnumerable<TestSetItem> AddCollection(IEnumerable<TestSetItem> entities)
         {
-            var maxSeq = Max(x => x.Seq);
+            var maxSeq = Max(x => x.Seq, null);
             var seq = maxSeq + 1;
 
             entities.ForEach(x =>

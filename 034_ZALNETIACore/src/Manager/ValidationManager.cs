@@ -469,8 +469,8 @@ namespace ZALNETIA.Core.Manager
                 && x.EntityCode == listTypeCode
                 && x.UserId == 0
                 && x.Caption.StartsWith("Status"),
-                limit: new PagingParams { Limit = 1 },
-                sortingParams: new[] { new SortingParams<Common.Domain.Metadata> { Key = x => x.Name, Ascending = true } }).FirstOrDefault();
+                paging: new PagingParams { Limit = 1 },
+                sorting: new[] { new SortingParams<Common.Domain.Metadata> { Key = x => x.Name, Ascending = true } }).FirstOrDefault();
             if (statusCaption == null)
             {
                 // Returns null when the list type has no status column.
@@ -622,7 +622,7 @@ namespace ZALNETIA.Core.Manager
 
             var deptProjectIds = _projectRepository
                 .GetCollection(x => x.DeptId == projectDeptId,
-                    fields: new[] { new FieldParam<Common.Domain.Project>() { Field = x => x.Id } })
+                    selectFields: new[] { new FieldParam<Common.Domain.Project>() { Field = x => x.Id } })
                 .Select(x => x.Id)
                 .ToArray();
             return deptProjectIds;

@@ -153,7 +153,7 @@ namespace ZALNETIA.Core.Repository
         }
 
         public virtual TKey Max<TKey>(Expression<Func<TViewEntity, TKey>> maxExpression,
-            Expression<Func<TViewEntity, bool>> filterExpression)
+            Expression<Func<TViewEntity, bool>> filterExpression = null)
         {
             using (var con = _connectionProvider.GetReadConnection())
             {

@@ -26,5 +26,28 @@ namespace ZALNETIA.Core.Manager.Validation
                 rule.Check(newEntity, oldEntity);
             }
         }
+
+        public void Validate(T newEntity, T oldEntity, List<T> newEntities)
+        {
+            foreach (var rule in _rules)
+            {
+                rule.Check(newEntity, oldEntity, newEntities);
+            }
+        }
+
+        /// <summary>
+        /// T carries no id here, so the lists are paired by position; a missing list means all
+        /// additions (no old entities) or all deletions (no new entities).
+        /// </summary>
+        public void BulkValidate(List<T> newEntities, List<T> oldEntities)
+        {
+            var count = System.Math.Max(newEntities?.Count ?? 0, oldEntities?.Count ?? 0);
+            for (var i = 0; i < count; i++)
+            {
+                var newEntity = newEntities != null && i < newEntities.Count ? newEntities[i] : default(T);
+                var oldEntity = oldEntities != null && i < oldEntities.Count ? oldEntities[i] : default(T);
+                Validate(newEntity, oldEntity, newEntities);
+            }
+        }
     }
 }

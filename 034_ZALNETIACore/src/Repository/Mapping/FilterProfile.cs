@@ -29,7 +29,7 @@ namespace ZALNETIA.Core.Repository.Mapping
                     o.MapFrom(s => s.IsPublic == "Y" ? true : false))
                  .ForMember(d => d.AccessType, o =>
                      o.MapFrom(s => s.IsPublic == "Y" ?
-                       ((s.ProjId == null || s.ProjId == 0) ? FilterType.EntireCompany : FilterType.ProjectWide) : FilterType.Personal))
+                       ((s.ProjId == null || s.ProjId == 0) ? FilterType.CompanyWide : FilterType.ProjectSpecific) : FilterType.Private))
                 .ForMember(d => d.FilterItems, o =>
                    o.Ignore())
                  .ForMember(d => d.UserName, o =>

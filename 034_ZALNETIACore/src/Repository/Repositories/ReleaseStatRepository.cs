@@ -95,5 +95,17 @@ namespace ZALNETIA.Core.Repository.Repositories
             }
             return _mapper.Map<IEnumerable<TableReleaseStat>, IEnumerable<ReleaseStat>>(result);
         }
+
+        /// <summary>
+        /// Recalculates the stored statistics of the release (or iteration/build) id through
+        /// sp_UpdateReleaseStats; entityCode names the kind of record whose change triggers it.
+        /// </summary>
+        public void UpdateReleaseStats(int id, string entityCode)
+        {
+            using (var db = _connectionProvider.GetWriteConnection())
+            {
+                StoredProcedures.StoredProcedures.SpUpdateReleaseStats(db, id, entityCode).Statement.ExecuteNonQuery();
+            }
+        }
     }
 }

@@ -22,5 +22,11 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     [Required]
     [NotUpdatableField]
     public int Id { get; set; }
+
+    public int CrViewId { get; set; }
+
+    public string ParamName { get; set; }
+
+    public string ParamValue { get; set; }
   }
 }

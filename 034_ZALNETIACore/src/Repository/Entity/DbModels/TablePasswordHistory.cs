@@ -22,5 +22,13 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     [Required]
     [NotUpdatableField]
     public int Id { get; set; }
+
+    public int UserId { get; set; }
+
+    public string Password { get; set; }
+
+    public DateTime DateCreated { get; set; }
+
+    public int UpdateUserId { get; set; }
   }
 }

@@ -20,5 +20,11 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     [PrimaryKey]
     [NotUpdatableField]
     public string Id { get; set; }
+
+    public string UserEmail { get; set; }
+
+    public DateTime DateCreatedUtc { get; set; }
+
+    public string Salt { get; set; }
   }
 }

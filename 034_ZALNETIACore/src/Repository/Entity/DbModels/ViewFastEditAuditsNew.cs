@@ -21,5 +21,37 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     [Required]
     [NotUpdatableField]
     public int Id { get; set; }
+
+    public string FastEditFeature { get; set; }
+
+    public string EntityCode { get; set; }
+
+    public string Title { get; set; }
+
+    public int SourceId { get; set; }
+
+    public int DestinationId { get; set; }
+
+    public int SourceProjId { get; set; }
+
+    public int DestinationProjId { get; set; }
+
+    public int UpdateUserId { get; set; }
+
+    public DateTime DateCreated { get; set; }
+
+    public int? SourceFolderId { get; set; }
+
+    public int? DestinationFolderId { get; set; }
+
+    public string UserName { get; set; }
+
+    public string SourceProject { get; set; }
+
+    public string DestinationProject { get; set; }
+
+    public string SourceFolder { get; set; }
+
+    public string DestinationFolder { get; set; }
   }
 }

@@ -24,5 +24,27 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 
     [Required]
     public int ProjId { get; set; }
+
+    public string EntityCode { get; set; }
+
+    public int FKId { get; set; }
+
+    public string LinkedEntityCode { get; set; }
+
+    public int LinkedFkId { get; set; }
+
+    public string Title { get; set; }
+
+    public string Field1 { get; set; }
+
+    public string Field2 { get; set; }
+
+    public string Field3 { get; set; }
+
+    public string Field4 { get; set; }
+
+    public string Field5 { get; set; }
+
+    public string Field6 { get; set; }
   }
 }

@@ -23,5 +23,11 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     public int Id { get; set; }
 
     public string IsNotified { get; set; }
+
+    public string AppCode { get; set; }
+
+    public int UserId { get; set; }
+
+    public string Email { get; set; }
   }
 }

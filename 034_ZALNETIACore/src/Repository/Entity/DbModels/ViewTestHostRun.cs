@@ -23,5 +23,7 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
 
     [Required]
     public int ProjId { get; set; }
+
+    public int? NbrRuns { get; set; }
   }
 }

@@ -21,5 +21,17 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     [Required]
     [NotUpdatableField]
     public int Id { get; set; }
+
+    public string Title { get; set; }
+
+    public string StatusCode { get; set; }
+
+    public string AssignedToName { get; set; }
+
+    public DateTime? LastRunDate { get; set; }
+
+    public string LastRunTestSetTitle { get; set; }
+
+    public int? NbrBugs { get; set; }
   }
 }

@@ -13,6 +13,7 @@ using ZALNETIA.Core.Manager.Validation;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Contact
 {
+    using ColumnWorkflow = ZALNETIA.Common.Domain.ColumnWorkflow;
     /// <summary>
     /// Validates a contact against fixed length limits, project-level required fields and
     /// status-specific required fields, then reports every rule failure together as one exception.

@@ -12,6 +12,7 @@ using ServiceStack.FluentValidation;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Defect
 {
+    using ColumnWorkflow = ZALNETIA.Common.Domain.ColumnWorkflow;
     /// <summary>
     /// Field validator for a defect. Check rebuilds the rule set on every call from the project
     /// metadata and the column workflow for the current project and the incoming status. It then

@@ -2,6 +2,7 @@ using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager.Validation;
 using System;
 using System.Linq;
+using ServiceStack.FluentValidation;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTestStep
 {

@@ -12,6 +12,7 @@ using ServiceStack.FluentValidation;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity
 {
+    using ColumnWorkflow = ZALNETIA.Common.Domain.ColumnWorkflow;
     /// <summary>
     /// Builds FluentValidation rules per call for the up to 90 custom fields, enforcing workflow
     /// locks, project or workflow required flags and length limits, and throws one exception

@@ -11,6 +11,7 @@ using System.Linq;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.ProjectTask
 {
+    using ColumnWorkflow = ZALNETIA.Common.Domain.ColumnWorkflow;
     public class CheckFieldsForProjectTask : AbstractValidator<Common.Domain.ProjectTask>, IValidationRule<Common.Domain.ProjectTask>
     {
         private const int TaskTypeCodeLength = 100;

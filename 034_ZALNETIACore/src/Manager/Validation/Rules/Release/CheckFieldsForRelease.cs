@@ -13,6 +13,7 @@ using ZALNETIA.Core.Manager.Validation.Rules.Release;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 {
+	using ColumnWorkflow = ZALNETIA.Common.Domain.ColumnWorkflow;
 	public class CheckFieldsForRelease : AbstractValidator<ZALNETIA.Common.Domain.Release>, IValidationRule<ZALNETIA.Common.Domain.Release>
 	{
         #region Fields

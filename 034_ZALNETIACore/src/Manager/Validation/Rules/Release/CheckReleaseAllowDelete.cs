@@ -60,12 +60,12 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
             {
                 case ReleaseType.R:
                     // For R, this gathers every row whose ReleaseId is this release.
-                    releases = _releaseRepository.GetCollection(conditions: r => r.ReleaseId == releaseId).Select(r => r.Id).ToList();
+                    releases = _releaseRepository.GetCollection(query: r => r.ReleaseId == releaseId).Select(r => r.Id).ToList();
                     break;
                 case ReleaseType.I:
                     // For I, this gathers the iteration itself plus its direct children, so builds
                     // under it count too.
-                    releases = _releaseRepository.GetCollection(conditions: r => r.ParentId == releaseId || r.Id == releaseId).Select(r => r.Id).ToList();
+                    releases = _releaseRepository.GetCollection(query: r => r.ParentId == releaseId || r.Id == releaseId).Select(r => r.Id).ToList();
                     break;
                 case ReleaseType.B:
                     releases = new[] { releaseId };
@@ -77,11 +77,11 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
             var projectId = _lorbevelRequestContext.ProjId;
 
             // A limit of 1 is enough because only the existence of one linked item matters.
-            var linkedItems = _linkedItemRepository.GetCollection(conditions:
+            var linkedItems = _linkedItemRepository.GetCollection(query:
                 li => li.ProjectId == projectId
                 && li.EntityCode == EntityCode.Release.ToString()
                 && releases.Contains(li.FKId),
-                pagingParams: new PagingParams
+                paging: new PagingParams
                 {
                     Limit = 1,
                     Offset = 0

@@ -53,11 +53,11 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
             {
                 case ReleaseType.R:
                     // For R, this gathers all rows carrying this ReleaseId.
-                    releases = _releaseRepository.GetCollection(conditions: r => r.ReleaseId == releaseId).Select(r => r.Id).ToList();
+                    releases = _releaseRepository.GetCollection(query: r => r.ReleaseId == releaseId).Select(r => r.Id).ToList();
                     break;
                 case ReleaseType.I:
                     // For I, this gathers the iteration and its direct children.
-                    releases = _releaseRepository.GetCollection(conditions: r => r.ParentId == releaseId || r.Id == releaseId).Select(r => r.Id).ToList();
+                    releases = _releaseRepository.GetCollection(query: r => r.ParentId == releaseId || r.Id == releaseId).Select(r => r.Id).ToList();
                     break;
                 case ReleaseType.B:
                     releases = new[] { releaseId };
@@ -69,7 +69,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 
             // A null ReleaseId maps to 0, which matches only if 0 is in the gathered ids, so
             // unassigned runs never block a delete of a real row.
-            var testRuns = _testRunsRepository.GetCollection(conditions:
+            var testRuns = _testRunsRepository.GetCollection(query:
                 x => releases.Contains(x.ReleaseId ?? 0) && x.ProjectId == oldEntity.ProjectId).ToList();
 
             if (testRuns.Any())

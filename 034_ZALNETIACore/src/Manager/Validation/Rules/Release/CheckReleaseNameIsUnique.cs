@@ -112,7 +112,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
             if (newEntity.ParentId != null && newEntity.ParentId != 0)
             {
                 if (
-                    _releaseRepository.GetCollection(conditions: f => f.ProjectId == projectId && f.ParentId == newEntity.ParentId &&
+                    _releaseRepository.GetCollection(query: f => f.ProjectId == projectId && f.ParentId == newEntity.ParentId &&
                             f.Title == title &&
                             !excludeArray.Contains(f.Id)).Any())
                 {
@@ -123,7 +123,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
             else if (newEntity.ReleaseId != 0 && newEntity.ReleaseId != newEntity.Id)
             {
                 if (
-                    _releaseRepository.GetCollection(conditions: f =>
+                    _releaseRepository.GetCollection(query: f =>
                             f.ProjectId == projectId && f.ReleaseId == newEntity.ReleaseId &&
                             f.Title == title &&
                             !excludeArray.Contains(f.Id)).Any())
@@ -134,7 +134,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
             else
             {
                 if (
-                    _releaseRepository.GetCollection(conditions: f =>
+                    _releaseRepository.GetCollection(query: f =>
                             f.ProjectId == projectId && f.FolderId == newEntity.FolderId &&
                             f.Title == title &&
                             !excludeArray.Contains(f.Id)).Any())

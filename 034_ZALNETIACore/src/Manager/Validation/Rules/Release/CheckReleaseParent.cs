@@ -33,7 +33,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
                 // The parent is looked up within the entity's own project, so a parent id from
                 // another project is reported as not existing.
                 var parentRelease = _releaseRepository.GetCollection(
-                            conditions: x => x.Id == parentId && x.ProjectId == projId).FirstOrDefault();
+                            query: x => x.Id == parentId && x.ProjectId == projId).FirstOrDefault();
 
                 if (parentRelease == null)
                 {

@@ -13,6 +13,7 @@ using ServiceStack.FluentValidation;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Requirement
 {
+    using ColumnWorkflow = ZALNETIA.Common.Domain.ColumnWorkflow;
     /// <summary>
     /// Validator run before a requirement is saved. Rules are rebuilt on every Check call from
     /// project metadata and workflow settings, so a single instance is stateful and its rule set

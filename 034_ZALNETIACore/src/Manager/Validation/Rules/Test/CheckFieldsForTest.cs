@@ -16,6 +16,7 @@ using ServiceStack.FluentValidation.Results;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.Test
 {
+    using ColumnWorkflow = ZALNETIA.Common.Domain.ColumnWorkflow;
     public class CheckFieldsForTest : AbstractValidator<ZALNETIA.Common.Domain.Test>, IValidationRule<ZALNETIA.Common.Domain.Test>
     {
         #region Constants

@@ -12,6 +12,7 @@ using System.Linq;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.TestSet
 {
+    using ColumnWorkflow = ZALNETIA.Common.Domain.ColumnWorkflow;
     /// <summary>
     /// Defines validation rules for TestSet
     /// </summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using ServiceStack.FluentValidation;
 using ServiceStack.FluentValidation.Results;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;

@@ -43,7 +43,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre
                         throw new Exception($"Failed to get DynamicManager for EntityCode '{EntityCode.Folder}'.");
                     }
 
-                    var parentFolder = parentFolderManager.Get(newEntity.ParentId);
+                    var parentFolder = (ZALNETIA.Common.Domain.Folder)parentFolderManager.Get(newEntity.ParentId);
                     if (parentFolder != null)
                     {
                         // The full name is stored so that SetFolderParentId can later split it on

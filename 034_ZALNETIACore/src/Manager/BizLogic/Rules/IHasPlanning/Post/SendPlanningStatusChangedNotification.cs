@@ -62,10 +62,10 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Post
             // send gets a fresh request id.
             _notificationSender.SendNotification(projId,
                 $"{entityCode}-{status.ToString().ToLower()}",
-                toUserId: assigneeUserId,
-                command: "TeamTaskBoard:Update",
+                entityId: assigneeUserId,
+                eventType: "TeamTaskBoard:Update",
                 senderToken: _notificationSendContext.SenderToken,
-                notificationRequestId: Guid.NewGuid());
+                actionId: Guid.NewGuid());
 
         }
 

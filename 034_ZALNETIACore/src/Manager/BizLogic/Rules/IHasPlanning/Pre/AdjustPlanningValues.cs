@@ -99,8 +99,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
                     {
                         var entityCode = EntityExtension.GetEntityCode<TEntity>().ToString();
                         var rowId = ((IIdentifiableEntity<int>)newEntity).Id;
-                        actFinish = _workHourRepository.Max<DateTime>(select: h => h.DateWorked,
-                               where: h => h.EntityCode == entityCode && h.FKId == rowId);
+                        actFinish = _workHourRepository.Max<DateTime>(maxExpression: h => h.DateWorked,
+                               filterExpression: h => h.EntityCode == entityCode && h.FKId == rowId);
                     }
 
                     newPlanning.ActFinish = actFinish != DateTime.MinValue ? actFinish : DateTime.Today;

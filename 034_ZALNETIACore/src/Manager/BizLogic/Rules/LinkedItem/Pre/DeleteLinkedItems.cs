@@ -97,7 +97,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.LinkedItem.Pre
 
             var linkedItemIds = _linkedItemRepository.GetCollection(
                     x => fkIds.Contains(x.FKId) && x.EntityCode == filterEntityCode,
-                    fields: linkedItemFields)
+                    selectFields: linkedItemFields)
                 .Select(x => x.Id);
             // The ids are passed on as a lazy query result; it is evaluated when the repository
             // enumerates it.

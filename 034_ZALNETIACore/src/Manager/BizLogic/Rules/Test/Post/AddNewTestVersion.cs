@@ -124,7 +124,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.Post
             // Only the Code column is fetched; these codes are the property names checked above.
             return _validationManager.GetCollection(x => x.ProjectId == projectId && x.ValidationType == "TestFieldsNewVersion"
                 && x.AppCode == appCode,
-                    fields: _fieldsParamsFactory.CreateFieldsParams<Common.Domain.Validation>(x => x.Code)
+                    null, null, _fieldsParamsFactory.CreateFieldsParams<Common.Domain.Validation>(x => x.Code)
                 ).Select(x => x.Code);
         }
 
@@ -180,7 +180,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Test.Post
                 //so just setting different version number will be enough
                 //two results sets are synchronized by Id
                 foreach (var test in _testRepository.GetCollection(x => testIdsWithNewVersion.Contains(x.Id),
-                    fields: _fieldsParamsFactory.CreateFieldsParams<Common.Domain.Test>(x => x.Id, x => x.Version)))
+                    selectFields: _fieldsParamsFactory.CreateFieldsParams<Common.Domain.Test>(x => x.Id, x => x.Version)))
                 {
                     // The stored versions are copied back onto the matching entities by Id.
                     newEntities.First(x => x.Id == test.Id).Version = test.Version;

@@ -140,7 +140,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSetItem.Pre
 
             return _testSetItemRepository.GetCollection(
                 ts => ts.TestSetId == testSetId,
-                sortingParams: sortParams);
+                sorting: sortParams);
         }
     }
 }

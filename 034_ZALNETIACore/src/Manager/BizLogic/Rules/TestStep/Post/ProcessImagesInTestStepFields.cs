@@ -44,9 +44,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 				"Step",
 				$"Step #{newEntity.Seq} Steps",
 				newEntity.Id,
-				entityCode: EntityCode.TestStep,
-				attachmentId: 0,
-				overrideColorAttribute: null);
+				entityCode: EntityCode.TestStep);
 			string expectedResult = _base64ImageHelper.ReplaceBase64Images(
 				_requestContext.DeptId,
 				newEntity.ProjectId,
@@ -55,9 +53,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Post
 				"ExpectedResult",
 				$"Step #{newEntity.Seq} Expected Results",
 				newEntity.Id,
-				entityCode: EntityCode.TestStep,
-				attachmentId: 0,
-				overrideColorAttribute: null);
+				entityCode: EntityCode.TestStep);
 			// Saves again only if either field changed, so steps without inline images cost no
 			// extra update.
 			if (!String.Equals(step, newEntity.Step, StringComparison.CurrentCultureIgnoreCase)

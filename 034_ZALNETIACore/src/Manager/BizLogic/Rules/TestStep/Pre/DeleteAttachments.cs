@@ -58,7 +58,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 			// Attachments are matched by entity code and parent id, so attachments of other entity
 			// types sharing an FKId stay.
 			var attachmentIds = _attachmentRepository
-				.GetCollection(x => x.EntityCode == entityCode && testStepIds.Contains(x.FKId), page: null, sorting: null, fields: attachmentsFieldsParams)
+				.GetCollection(x => x.EntityCode == entityCode && testStepIds.Contains(x.FKId), paging: null, sorting: null, selectFields: attachmentsFieldsParams)
 				.Select(x => x.Id);
 
 			_attachmentRepository.Remove(attachmentIds);

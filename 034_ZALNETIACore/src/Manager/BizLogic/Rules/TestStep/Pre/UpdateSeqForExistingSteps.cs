@@ -128,7 +128,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 		private IEnumerable<Common.Domain.TestStep> GetStepsForTest(int testId)
 		{
 			var sortingParams = _sortingParamsFactory.CreateSortingParams<Common.Domain.TestStep>(x => x.Seq, ascending: true);
-			return _testStepRepository.GetCollection(ts => ts.TestId == testId, page: null, sorting: sortingParams, fields: null);
+			return _testStepRepository.GetCollection(ts => ts.TestId == testId, paging: null, sorting: sortingParams, selectFields: null);
 		}
 	}
 }

@@ -79,7 +79,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Folder.Pre.BeforeDelete
                     int? fkId = _context.FKId;
                     try
                     {
-                        foreach (var folder in actualFolders)
+                        foreach (dynamic folder in actualFolders)
                         {
                             // Setting FolderId to 0 detaches the item rather than deleting it
                             // along with the folder.
