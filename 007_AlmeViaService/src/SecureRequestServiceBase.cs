@@ -18,7 +18,7 @@ namespace AlmeVia.Service
     /// which checks the user, sets up security and fills the request context before running the
     /// handler.
     /// </summary>
-    public abstract class SecureRequestServiceBase : Service
+    public abstract class SecureRequestServiceBase : ServiceStack.ServiceInterface.Service
     {
         protected readonly ISecurityByRequestProvider _securityByRequestProvider;
         private readonly ILorbevelRequestContext _requestContext;

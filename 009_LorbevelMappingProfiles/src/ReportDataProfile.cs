@@ -1,6 +1,6 @@
 using AutoMapper;
 using ZALNETIA.Common.Domain;
-using Lorbevel.ReportData.Entity.JsonClasses;
+using static Lorbevel.ReportData.Entity.JsonClasses;
 
 namespace Lorbevel.Mapping.Profiles
 {

@@ -2,7 +2,7 @@ using AutoMapper;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Security;
 using Lorbevel.TestRunnerData.Entity;
-using Lorbevel.TestRunnerData.Entity.JsonClasses;
+using static Lorbevel.TestRunnerData.Entity.JsonClasses;
 using System.Net;
 
 namespace Lorbevel.Mapping.Profiles

@@ -9,6 +9,7 @@ using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
 using System.Linq;
+using IAddNewUserHelper = jalteRen.Manager.Contracts.IAddNewUserHelper;
 
 namespace jalteRen.Manager
 {
@@ -203,7 +204,7 @@ namespace jalteRen.Manager
 
 		public void AssignDept(int userId, int deptId)
 		{
-			_personManager.ConnectExistingEntities(userId, deptId);
+			((IToManyRelation<Dept>)_personManager).ConnectExistingEntities(userId, deptId);
 			_logger.Debug("Department binded.");
 		}
 

@@ -4,11 +4,11 @@ using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
 using jalteRen.Entity;
-using jalteRen.Entity.Attributes;
 using jalteRen.Manager.Contracts;
 using System;
 using System.Linq;
-using static jalteRen.Entity.Constants;
+using jalteRen.Entity.Constants;
+using IAddNewUserHelper = jalteRen.Manager.Contracts.IAddNewUserHelper;
 
 namespace jalteRen.Manager
 {
@@ -105,7 +105,7 @@ namespace jalteRen.Manager
                 // DeptId is -1 when the setting is missing or not an integer, which then fails the
                 // department check below.
                 var ownerDeptId = _ldapSettingsProvider.DeptId;
-                var depts = _personManager.GetRelatedEntitiesById(person.Id);
+                var depts = ((IToManyRelation<Dept>)_personManager).GetRelatedEntitiesById(person.Id);
                 if (!depts.Any())
                 {
                     _logger.Error("No depts for user {0}.", user.Email);

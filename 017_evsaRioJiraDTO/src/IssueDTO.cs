@@ -5,7 +5,7 @@ using ServiceStack.DataAnnotations;
 using ServiceStack.ServiceInterface;
 using qac = TorbeTo.Common.Settings;
 
-namespace evsaRio.Jira.DTO
+namespace evsaRio.Jira.DTO.JiraServer
 {
     /// <summary>
     /// Flattened issue: references to other entities are kept as keys, ids or emails, not nested

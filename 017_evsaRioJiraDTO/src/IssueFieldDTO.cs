@@ -5,7 +5,7 @@ using ServiceStack.ServiceInterface;
 using qac = TorbeTo.Common.Settings;
 using System.Collections.Generic;
 
-namespace evsaRio.Jira.DTO
+namespace evsaRio.Jira.DTO.JiraServer
 {
     /// <summary>
     /// Field definition; Id is a string because system fields have non-numeric ids.

@@ -4,7 +4,7 @@ using ServiceStack.DataAnnotations;
 using ServiceStack.ServiceInterface;
 using qac = TorbeTo.Common.Settings;
 
-namespace evsaRio.Jira.DTO
+namespace evsaRio.Jira.DTO.JiraServer
 {
     /// <summary>
     /// Plugin identity together with its version string and numeric build.

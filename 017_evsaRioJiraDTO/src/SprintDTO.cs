@@ -7,7 +7,7 @@ namespace evsaRio.Jira.DTO
     /// </summary>
     public class SprintDTO
     {
-        public int Id { get; set; }
+        public string Id { get; set; } // Numeric in the JSON; kept as text like the epic ids.
         public Uri Self { get; set; }
         public string State { get; set; }
         public string Name { get; set; }

@@ -1,6 +1,5 @@
 using AutoMapper;
 using ZALNETIA.Common.Domain;
-using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.CustomField;
 
 namespace ralbeRio.Service.Entity.Mapping
@@ -16,14 +15,14 @@ namespace ralbeRio.Service.Entity.Mapping
         /// </summary>
         public CustomFieldProfile()
         {
-            // FieldType goes through CustomFieldResponseSingle.ValueResolver instead of a direct
-            // copy. Screen, SQL and value members are ignored here, so this map always leaves them
+            // FieldType is copied as stored (the type key that create and update accept). Screen,
+            // SQL and value members are ignored here, so this map always leaves them
             // at their defaults.
             CreateMap<CustomField, CustomFieldResponseSingle>()
                 .ForMember(d => d.FieldNumber, o => o.MapFrom(s => s.Number))
                 .ForMember(d => d.FieldName, o => o.MapFrom(s => s.Name))
                 .ForMember(d => d.IsRequired, o => o.MapFrom(s => s.IsRequired))
-                .ForMember(d => d.FieldType, o => o.MapFrom(CustomFieldResponseSingle.ValueResolver))
+                .ForMember(d => d.FieldType, o => o.MapFrom(s => s.FieldType))
                 .ForMember(d => d.TargetScreen, o => o.Ignore())
                 .ForMember(d => d.TargetField, o => o.Ignore())
                 .ForMember(d => d.CustomSql, o => o.Ignore())

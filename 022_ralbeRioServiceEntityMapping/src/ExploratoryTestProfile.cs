@@ -31,7 +31,7 @@ namespace ralbeRio.Service.Entity.Mapping
                 .ForMember(d => d.StatusCode,
                     o => o.MapFrom(s =>
                         s.StatusCode != null ? s.StatusCode : ExploratoryTestStatusUtilities.ConvertToString(
-                            ExploratoryTestStatus.Planned)))
+                            ExploratoryTestStatus.AwaitingRun)))
                 .ForMember(d => d.UserName, o => o.Ignore())
                 .ForMember(d => d.DateStarted, o => o.Ignore())
                 .ForMember(d => d.DateFinished, o => o.Ignore())

@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.Mapping
             // A missing StatusCode defaults to the passed status; an empty string is not null and
             // is kept as given. UserId is ignored and must be set by the caller.
             CreateMap<ExploratoryTestStepPostRequest, ExploratoryTestStepDomainEntity>()
-                .ForMember(d => d.StatusCode, o => o.MapFrom(s => (s.StatusCode != null) ? s.StatusCode : ExploratoryTestStepStatusUtilities.ConvertToString(ExploratoryTestStepStatus.passed)))
+                .ForMember(d => d.StatusCode, o => o.MapFrom(s => (s.StatusCode != null) ? s.StatusCode : ExploratoryTestStepStatusUtilities.ConvertToString(ExploratoryTestStepStatus.Passed)))
                 .ForMember(x => x.TestId, o => o.MapFrom(s => s.Id))
                 .ForMember(x => x.UserId, o => o.Ignore());
 

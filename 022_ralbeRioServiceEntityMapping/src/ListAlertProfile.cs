@@ -13,10 +13,9 @@ namespace ralbeRio.Service.Entity.Mapping
   {
     public ListAlertProfile()
     {
-      // The record keeps EventRule as a JSON string; it is parsed into a typed rule for the
-      // response. A malformed string surfaces during mapping, not later.
+      // The record keeps EventRule as the plain alert rule name; it is passed through as is.
       CreateMap<ListAlert, ListAlertResponseSingle>()  
-        .ForMember(d => d.EventRule, o => o.MapFrom(s => s.EventRule.FromJson<ListAlertEventRuleResponseSingle>()));
+        .ForMember(d => d.EventRule, o => o.MapFrom(s => s.EventRule));
 
       // Reverse map back to a record. The grouping, channel flags, entity name and all-projects
       // flag are ignored, so a response object mapped onto an existing record leaves those stored

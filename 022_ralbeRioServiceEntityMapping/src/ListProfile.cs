@@ -1,5 +1,4 @@
 using AutoMapper;
-using ZALNETIA.Common.Core;
 using ZALNETIA.Common.Domain;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Mapping.Utils;

@@ -1,7 +1,6 @@
 using AutoMapper;
 using ralbeRio.Service.Entity.UI.SsoManagement;
 using ralbeRio.Service.Entity.SSO.Settings;
-using ralbeRio.Service.Entity.UI.UserDepartment;
 using ZALNETIA.Common.Domain;
 
 namespace ralbeRio.Service.Entity.Mapping

@@ -44,7 +44,7 @@ namespace ralbeRio.Service.Entity.Mapping
                 .ForMember(d => d.DateEnd,       o => o.Condition(s => s.DateEnd.HasValue))
                 .ForMember(d => d.LastScheduleDate, o => o.Condition(s => s.LastScheduleDate.HasValue))
                 .ForMember(d => d.Agents,        o => o.Condition(s => s.Agents != null))
-                .ForMember(d => d.DaysRun,       o => { o.Condition(s => s.DaysRun != null); o.MapFrom(s => s.DaysRun == null ? null : string.Join(",", s.DaysRun.Select(x => x.Value))); })
+                .ForMember(d => d.DaysRun,       o => { o.Condition(s => s.DaysRun != null); o.MapFrom(s => s.DaysRun == null ? null : s.DaysRun); })
                 .ForMember(d => d.TimeRun,       o => o.Condition(s => s.TimeRun != null))
                 .ForMember(d => d.Title,         o => o.Condition(s => s.Title != null))
                 .ForMember(d => d.NbrLinkedTestSets, o => o.Ignore())
@@ -89,7 +89,7 @@ namespace ralbeRio.Service.Entity.Mapping
                 .ForMember(d => d.UpdateUserId,  o => o.Ignore())
                 .ForMember(d => d.OwnerUserId,   o => o.Ignore())
                 .ForMember(d => d.CreateUserId,  o => o.Ignore())
-                .ForMember(d => d.DaysRun,       o => o.MapFrom(s => s.DaysRun == null ? null : string.Join(",", s.DaysRun.Select(x => x.Value))))
+                .ForMember(d => d.DaysRun,       o => o.MapFrom(s => s.DaysRun == null ? null : s.DaysRun))
                 .ForMember(d => d.CustomValues,  o => o.Ignore());
 
             // StatusCode is not taken from the schedule and is left at its default.

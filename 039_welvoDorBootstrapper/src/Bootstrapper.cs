@@ -150,7 +150,7 @@ namespace welvoDor.Bootstrapper
         {
             // Settings come from the registry when the provider says so, and from the config file
             // otherwise.
-            Initialize.Options.ConfigType = globalSettingsProvider.UseRegistrySettings ? ConfigType.Registry : ConfigType.ConfigFile;
+            Initialize.Options.ConfigType = globalSettingsProvider.UseRegistrySettings ? ConfigType.Registry : ConfigType.File;
             Initialize.Options.ConfigUsesSettingsProvider = true;
         }
 

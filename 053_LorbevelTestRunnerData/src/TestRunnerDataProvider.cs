@@ -4,14 +4,12 @@ using System.Linq;
 using System.Linq.Expressions;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Security;
-using ZALNETIA.Common.Operations;
 using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Business;
-using ZALNETIA.Core.Contracts.Context;
 using ZALNETIA.Core.Contracts.Manager;
 using ServiceStack.Text;
 using Lorbevel.TestRunnerData.Entity;
-using Lorbevel.TestRunnerData.Entity.JsonClasses;
+using static Lorbevel.TestRunnerData.Entity.JsonClasses;
 using Lorbevel.Mapping;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts;
@@ -118,7 +116,7 @@ namespace Lorbevel.TestRunnerData
                 if (CheckSecurity("Tests", securityInfo))
                 {
                     var testRuns = _testRunItemManager.GetCollectionWithPagingWithoutResults(x => x.TestRunId == testRunId && x.ProjectId == projId).ToList();
-                    var tests = _testManager.GetCollectionWithPagingWithoutSteps(x => testRuns.Select(t => t.TestId).Contains(x.Id)).ToList();
+                    var tests = _testManager.GetCollectionWithPagingWithoutSteps(x => testRuns.Select(t => t.TestId).Contains(x.Id), null).ToList();
                     foreach (var testRun in testRuns)
                     {
                         var t = _mapper.Map<TestRunItem, TestItem>(testRun);
@@ -800,6 +798,33 @@ namespace Lorbevel.TestRunnerData
             return ser.SerializeToString(res);
         }
 
+        public string SaveRun(int runId, string statusCode, int projId, int deptId, int userId)
+        {
+            var ser = new JsonSerializer<SaveRunResponse>();
+            var res = new SaveRunResponse();
+            try
+            {
+                FillContext(userId, projId, deptId);
+                // Only a run of the caller's project is changed, as in RestartRun.
+                if (_testRunManager.GetCollection(x => x.Id == runId && x.ProjectId == projId).FirstOrDefault() != null)
+                {
+                    _testRunManager.UpdateRunStatus(runId, statusCode, userId);
+                    res.Success = true;
+                }
+                else
+                {
+                    res.Success = false;
+                    res.Msg = "Test run not found.";
+                }
+            }
+            catch (Exception ex)
+            {
+                res.Success = false;
+                res.Msg = ex.Message;
+            }
+
+            return ser.SerializeToString(res);
+        }
         public string StopRun(int runId, int projId, int deptId, int userId, string securityInfo = null)
         {
 

@@ -4,7 +4,6 @@ using System.Security.Authentication;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Enums;
 using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Business;

@@ -9,7 +9,7 @@ using System.Security.Authentication;
 
 namespace AlmeVia.AutomationService
 {
-    public class AutomationServiceBase : Service
+    public class AutomationServiceBase : ServiceStack.ServiceInterface.Service
     {
         private readonly IAutomationSecurityByRequestProvider _securityByRequestProvider;
         private readonly ILorbevelRequestContext _lorbevelRequestContext;

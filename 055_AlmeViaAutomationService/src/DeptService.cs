@@ -4,7 +4,6 @@ using System.Security.Authentication;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Enums;
 using ZALNETIA.Core.Contracts.Manager;
 using ServiceStack.ServiceHost;
 using ServiceStack.ServiceInterface;

@@ -231,12 +231,12 @@ namespace AlmeVia.AutomationService
                 return new HttpResult(HttpStatusCode.NotFound);
             }
 
-            FillContext(EntityCode.Automations, automation.Id);
-            var fileAttachment = _attachmentsManager.Get(automation.AttachmentId);
-            if (_attachmentsManager.CanCreateLink(automation.AttachmentId))
+            FillContext(EntityCode.Automation, automation.Id);
+            var fileAttachment = _attachmentsManager.Get(automation.AttachmentId ?? 0);
+            if (_attachmentsManager.CanCreateLink(automation.AttachmentId ?? 0))
             {
                 // The link is valid for one hour.
-                var fileLink = _attachmentsManager.CreateLink(automation.AttachmentId, new TimeSpan(1, 0, 0));
+                var fileLink = _attachmentsManager.CreateLink(automation.AttachmentId ?? 0, new TimeSpan(1, 0, 0));
                 fileLink = ProcessAutomationLinkParams(fileLink, runId, ti);
                 // A local file link cannot be followed by a client, so it is returned with 404
                 // while still carrying the location.
@@ -259,7 +259,7 @@ namespace AlmeVia.AutomationService
             }
             else
             {
-                using (var fileStream = _attachmentsManager.GetFile(automation.AttachmentId))
+                using (var fileStream = _attachmentsManager.GetFile(automation.AttachmentId ?? 0))
                 {
                     if (fileStream == null)
                     {
@@ -317,15 +317,15 @@ namespace AlmeVia.AutomationService
                 var testSetItemParams = testSetItem.TestSetItemParams?.Select(x => new TestParameterValue { Name = x.Key, Value = x.Value }).ToList();
                 var resultTestRunParams = testSetItem.TestSetItemParams?.Select(x => new TestParameterDefinition { Name = x.Key, DefaultValue = x.Value }).ToList();
 
-                link = link.ReplaceRunResultParams(testSetItemParams, test.TestParams?.ToList());
-                link = link.ReplaceRunResultParams(testParams, resultTestRunParams);
+                link = TestParamsHelper.ReplaceRunResultParams(link, testSetItemParams, test.TestParams?.ToList());
+                link = TestParamsHelper.ReplaceRunResultParams(link, testParams, resultTestRunParams);
 
-                List<TestParameterDefinition> testParameterDefinitions = testSet.GetTestSetParams(new List<TestSetItem> { testSetItem }, new List<Test> { test }, testId);
-                link = link.ReplaceRunResultParams(testParams, testParameterDefinitions);
+                List<TestParameterDefinition> testParameterDefinitions = TestParamsHelper.GetTestSetParams(testSet, new List<TestSetItem> { testSetItem }, new List<Test> { test }, testId);
+                link = TestParamsHelper.ReplaceRunResultParams(link, testParams, testParameterDefinitions);
                 return link;
             }
 
-            link = link.ReplaceRunResultParams(testParams, test.TestParams?.ToList());
+            link = TestParamsHelper.ReplaceRunResultParams(link, testParams, test.TestParams?.ToList());
             return link;
         }
     }

@@ -4,6 +4,7 @@ using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.TestParams;
+using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.AutomationBridge;
 using ZALNETIA.Core.Contracts.Repository;
 using ServiceStack;

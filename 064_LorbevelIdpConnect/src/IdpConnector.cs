@@ -24,6 +24,7 @@ namespace Lorbevel.IdpConnect
 		private IdpErrorAnswer _lastErrorAnswer;
 		private string _currentAccessToken;
 		private UserTokenInfo _lastUserInfoResponse;
+		private readonly IMapper _mapper;
 
 		/// <summary>
 		/// IDP connector instance.
@@ -32,10 +33,9 @@ namespace Lorbevel.IdpConnect
 		public IdpConnector(AlmIdpClient client)
 		{
 			_client = client;
-			// AutoMapper's static configuration is global, so every new connector resets and
-			// re-registers the mapping for the whole process.
-			Mapper.Reset();
-			Mapper.Initialize(cfg => cfg.AddProfile<UserMapping>());
+			// Each connector builds its own mapper from the profile; no global AutoMapper state
+			// is shared with other users of AutoMapper in the process.
+			_mapper = new MapperConfiguration(cfg => cfg.AddProfile<UserMapping>()).CreateMapper();
 		}
 
 		/// <summary>
@@ -152,7 +152,7 @@ namespace Lorbevel.IdpConnect
 			{
 				_lastErrorAnswer = null;
 				// Relies on the UserMapping profile registered in the constructor.
-				return Mapper.Map<User>(user);
+				return _mapper.Map<User>(user);
 			}
 
 			_lastErrorAnswer = CreateErrorAnswer(error);

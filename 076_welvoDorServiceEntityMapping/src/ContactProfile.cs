@@ -2,7 +2,6 @@ using System;
 using AutoMapper;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
-using welvoDor.Service.Entity.Domain;
 using welvoDor.Service.Entity.Mapping.Utils;
 
 

@@ -1,5 +1,4 @@
 using AutoMapper;
-using ZALNETIA.Common.Domain.Extensions;
 using welvoDor.Service.Entity.Mapping.Utils;
 using DTO = welvoDor.Service.Entity.DataObjects;
 using DOM = ZALNETIA.Common.Domain;
@@ -18,7 +17,7 @@ namespace welvoDor.Service.Entity.Mapping
             // service fields cannot hold null. For example, an ActualCost of null is sent as 0.
             // Bool flags become "Y" or "N", the form the service uses. Custom fields are not
             // mapped here, so they are set elsewhere.
-            this.CreateMap<DOM.ProjectTask, DTO.ProjectTask>()
+            this.CreateMap<DOM.ProjectTask, DTO::ProjectTask>()
                 .IgnoreCustomFieldName()
                 .ForMember(x => x.TaskId, o => o.MapFrom(s => s.Id))
                 .ForMember(x => x.ProjId, o => o.MapFrom(s => s.ProjectId))
@@ -45,7 +44,7 @@ namespace welvoDor.Service.Entity.Mapping
             // gives false. A null flag string makes ToLower throw inside the map. FKId has no
             // zero-to-null rule here, so it is copied as is. The ignored members are left for the
             // server and for counters, so mapping onto an existing object keeps their values.
-            this.CreateMap<DTO.ProjectTask, DOM.ProjectTask>()
+            this.CreateMap<DTO::ProjectTask, DOM.ProjectTask>()
                 .ForMember(x => x.Id, o => o.MapFrom(s => s.TaskId))
                 .ForMember(x => x.ProjectId, o => o.MapFrom(s => s.ProjId))
                 .ForMember(d => d.MLSId, o => o.MapFrom(s => s.MLSId == 0 ? null : (int?)s.MLSId))

@@ -8,9 +8,7 @@ using Microsoft.VisualBasic.CompilerServices;
 
 using zenriVia.Application.DataObjects;
 using zenriVia.Application.ManagementObjects;
-using zenriVia.Application.PermissionsManager;
 
-using ZALNETIA.Core.Security;
 
 using System.Xml.Serialization;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using zenriVia.Application.DataSets;
 using Microsoft.VisualBasic.CompilerServices;
 using zenriVia.Application.My.Resources;
 using HttpUtility = System.Web.HttpUtility;

@@ -1,16 +1,11 @@
 using AutoMapper;
 using ralbeRio.Service.Entity.Common;
-using ralbeRio.Service.Entity.Common.Enums;
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ralbeRio.Service.Entity.Common.MetaData;
 using ralbeRio.Service.Contracts;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Extensions;
-using ZALNETIA.Common.Helpers;
-using ralbeRio.Service.Entity.Common.SystemInformation;
-using ZALNETIA.Common.Settings;
 
 namespace ralbeRio.Service.Entity.Mapping.Common
 {

@@ -26,5 +26,11 @@ namespace ralbeRio.Service.Entity.Validation
         }
 
         public IProjectValidator ProjectValidator { get; set; }
+
+        /// <summary>
+        /// True when the current user may access the project (see IProjectValidator); used by rules on
+        /// other project ids of a request, such as a target project.
+        /// </summary>
+        protected bool ProjectInAllowedProjects(int projectId) => ProjectValidator.ProjectInAllowedProjects(projectId);
     }
 }

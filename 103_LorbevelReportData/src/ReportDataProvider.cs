@@ -1,13 +1,12 @@
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Contracts.ServiceRequest;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
 using ServiceStack.Text;
 using Lorbevel.Mapping;
-using Lorbevel.ReportData.Entity.JsonClasses;
+using static Lorbevel.ReportData.Entity.JsonClasses;
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
@@ -35,6 +34,7 @@ namespace Lorbevel.ReportData
         private readonly IUnicodeConverter _unicodeConverter;
         private readonly ISecurityProvider _securityProvider;
         private readonly IListManagerEntityManager _listManager;
+        private readonly IPersonManager _personManager;
 
         public ReportDataProvider(ICrViewManager crViewManager, 
                                   IProjectManager projectManager, 
@@ -49,7 +49,8 @@ namespace Lorbevel.ReportData
                                   IMembershipManager membershipManager, 
                                   IUnicodeConverter unicodeConverter,
                                   ISecurityProvider securityProvider,
-                                  IListManagerEntityManager listManager)
+                                  IListManagerEntityManager listManager,
+                                  IPersonManager personManager)
         {
             _crViewManager = crViewManager;
             _projectManager = projectManager;
@@ -65,6 +66,7 @@ namespace Lorbevel.ReportData
             _unicodeConverter = unicodeConverter;
             _securityProvider = securityProvider;
             _listManager = listManager;
+            _personManager = personManager;
 
             JsConfig.EmitLowercaseUnderscoreNames = true;
             JsConfig.ExcludeTypeInfo = true;
@@ -312,7 +314,7 @@ namespace Lorbevel.ReportData
                 {
                     foreach (var entity in AllowedEntityCodeLinks.AllowedLinks[entityCode])
                     {
-                        if (_securityProvider.HasAccess(entity) && entity != EntityCode.Lists)
+                        if (_securityProvider.HasAccess(entity, AccessType.Read) && entity != EntityCode.Lists)
                         {
                             reportData.Allowedlinkeditems.Add(new ReportDataLinkedItem { Value = entity.ToString(), Caption = entity.GetUserFriendlyEntityNamePlural() });
                         }
@@ -605,6 +607,30 @@ namespace Lorbevel.ReportData
             return _unicodeConverter.Decode(json);
         }
 
+        public string GetUsers(int userId, int projId, int deptId, string securityInfo = null)
+        {
+            var response = new ReportUsersResponse { Users = new List<ReportDataValuesItem>() };
+            try
+            {
+                FillContext(userId, projId, deptId);
+                // Project 0 stands for all projects, as in GetProjects: then every user of the
+                // department is listed.
+                var users = projId == 0 ? _personManager.GetUsersByDeptId(deptId) : _personManager.GetUsersByProjId(projId);
+                users = users.OrderBy(x => x.LastName).ThenBy(x => x.FirstName);
+                response.Users.Add(new ReportDataValuesItem { Value = "0", Caption = "All Users" });
+                response.Users.AddRange(users.Select(x => new ReportDataValuesItem { Value = x.Id.ToString(), Caption = string.Format("{0}, {1}", x.LastName, x.FirstName) }).ToList());
+
+                response.Success = true;
+            }
+            catch (Exception ex)
+            {
+                response.Success = false;
+                response.Msg = ex.Message;
+            }
+
+            var json = _serializer.SerializeToString(response);
+            return _unicodeConverter.Decode(json);
+        }
         public string GetProjects(int deptId, int userId)
         {
             var response = new ReportProjectsResponse { Projects = new List<ReportDataValuesItem>() };

@@ -13,8 +13,10 @@ namespace AlmeVia.Service.Entity.Mapping
             // unset. Hours go from the domain type to float, which keeps about seven significant
             // digits.
             this.CreateMap<ZALNETIA.Common.Domain.Defect, ResponseSingleDefect>()
+#if DEFECT_DETAILS // members of another version: neither ResponseSingleDefect nor Defect has DefectDetails, Project, LorbevelDefectHistory or Comment, so Description maps by name
                 .ForMember(d => d.DefectDetails, o => o.MapFrom(s => s.Description))
                 .ForMember(d => d.Description, o => o.Ignore())
+#endif
                 .ForMember(d => d.EstHrs, o => o.MapFrom(s => (float)s.EstHrs))
                 .ForMember(d => d.ActHrs, o => o.MapFrom(s => (float)s.ActHrs))
                 .ForMember(d => d.EstHrsRemaining, o => o.MapFrom(s => (float)s.EstHrsRemaining));
@@ -23,11 +25,13 @@ namespace AlmeVia.Service.Entity.Mapping
             // ignored so that AutoMapper configuration validation passes. Hours are cast to
             // decimal?, keeping the destination nullable.
             this.CreateMap<ResponseSingleDefect, ZALNETIA.Common.Domain.Defect>()
+#if DEFECT_DETAILS // members of another version: neither ResponseSingleDefect nor Defect has DefectDetails, Project, LorbevelDefectHistory or Comment, so Description maps by name
                .ForMember(d => d.DefectDetails, o => o.MapFrom(s => s.Description))
                .ForMember(d => d.Description, o => o.Ignore())
                .ForMember(d => d.Project, o => o.Ignore())
                .ForMember(d => d.LorbevelDefectHistory, o => o.Ignore())
                .ForMember(d => d.Comment, o => o.Ignore())
+#endif
                .ForMember(d => d.EstHrs, o => o.MapFrom(s => (decimal?)s.EstHrs))
                .ForMember(d => d.ActHrs, o => o.MapFrom(s => (decimal?)s.ActHrs))
                .ForMember(d => d.EstHrsRemaining, o => o.MapFrom(s => (decimal?)s.EstHrsRemaining));

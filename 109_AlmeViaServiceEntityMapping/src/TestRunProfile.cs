@@ -20,7 +20,7 @@ namespace AlmeVia.Service.Entity.Mapping
                 .ForMember(d => d.ReleaseId, o => o.MapFrom(s => s.ReleaseId ?? 0))
                 .ForMember(d => d.RunByUserId, o => o.MapFrom(s => s.CreateUserId))
                 .ForMember(d => d.RunByUserName, o => o.MapFrom(s => s.CreateUserName))
-                .ForMember(d => d.TestSetId, o => o.MapFrom(s => s.TestSetId == 0 ? null : s.TestSetId))
+                .ForMember(d => d.TestSetId, o => o.MapFrom(s => s.TestSetId == 0 ? (int?)null : s.TestSetId))
                 .ForMember(d => d.RunByHostId, o => o.MapFrom(s => s.HostId))
                 .ForMember(d => d.RunTimeFormatted, o => o.MapFrom(s => s.RunTimeFormated))
                 ;

@@ -47,15 +47,15 @@ namespace AlmeVia.Service.Mapping.Common
                 // collection-level rights.
                 aclDto.__permissions = new Permissions(
                                             _provider.HasAccess<TEntity>(AccessType.Read, entity),
-                                            _provider.HasAccess<TEntity>(AccessType.Write, entity),
-                                            _provider.HasAccess<TEntity>(AccessType.Edit2, entity));
+                                            _provider.HasAccess<TEntity>(AccessType.Update, entity),
+                                            _provider.HasAccess<TEntity>(AccessType.Delete, entity));
             }
 
             if (response is IHasFolderDto hasFolderDto)
             {
                 // Users with both Read and Organize rights always get a folder id, with a missing
                 // one reported as 0; everyone else has both the folder id and the name cleared.
-                if (_provider.HasAccess<TEntity>(AccessType.Read, AccessType.Organize))
+                if (_provider.HasAccess<TEntity>(AccessType.Read, AccessType.Folders))
                 {
                     hasFolderDto.FolderId = hasFolderDto.FolderId ?? 0;
                 }
@@ -90,8 +90,8 @@ namespace AlmeVia.Service.Mapping.Common
         {
             // These rights are for the entity type as a whole and are not checked per item.
             var permissions = new Permissions(_provider.HasAccess<TEntity>(AccessType.Read),
-                                              _provider.HasAccess<TEntity>(AccessType.Write),
-                                              _provider.HasAccess<TEntity>(AccessType.Edit2));
+                                              _provider.HasAccess<TEntity>(AccessType.Update),
+                                              _provider.HasAccess<TEntity>(AccessType.Delete));
 
             // ToList forces the deferred per-item mapping to run once before paging metadata is
             // built.

@@ -13,5 +13,15 @@ namespace jalteRen.Entity.Constants
         UserIsDisabled,
         LDAPError,
         ZALNETIAError,
+        /// <summary>An exception stopped the login; added at the end so the values above keep their numbers.</summary>
+        ServerError,
+
+        // Names the login manager (011) uses for the same outcomes; each has the value of its synonym above.
+        Account_Passed = Success,
+        InvalidCredentials = NotFoundInLDAP,
+        UserIsMissing = CreatingNewUserNotAllowed,
+        AccessDenied = UserExistsInAnotherDept,
+        UserAccountDeleted = UserIsDisabled,
+        UnexpectedError = ZALNETIAError,
     }
 }

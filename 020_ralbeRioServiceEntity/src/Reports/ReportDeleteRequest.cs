@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.Reports
     [DataContract]
     [Api(Description=@"Report service")]
     [Route("/ui/projects/{ProjectId}/reports/{Id}", "DELETE", Summary=@"Delete report")]
-    public class ReportDeleteRequest : IRequestDelete<int>, IProjectSpecificDto, IReturnVoid, IRelatedTo<CrView>
+    public class ReportDeleteRequest : IRequestDelete<int>, IProjectSpecificDto, IReturnVoid, IRelatedTo<CrView>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name="ProjectId", IsRequired=true)]
         [ApiMember(Name="ProjectId", ParameterType="path", IsRequired=true)]

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.Reports
     [DataContract]
     [Api(Description=@"Report service")]
     [Route("/ui/projects/{ProjectId}/reports/{Id}", "GET", Summary=@"Get report")]
-    public class ReportGetByIdRequest : IRequestById<int>, IProjectSpecificDto, IReturn<ReportResponseSingle>, IRelatedTo<CrView>
+    public class ReportGetByIdRequest : IRequestById<int>, IProjectSpecificDto, IReturn<ReportResponseSingle>, IRelatedTo<CrView>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name="ProjectId", IsRequired=true)]
         [ApiMember(Name="ProjectId", ParameterType="path", IsRequired=true)]

@@ -5,12 +5,21 @@ namespace ZALNETIA.Common.Constants
     /// </summary>
     public enum AlertAction
     {
+        // Other names the callers use for the same actions; placed so that ToString() of each
+        // action still gives its own name (checked under Mono)
+        Assigned = Assign,
+        Created = Add,
         None = 0,
         Add = 1,
         Update = 2,
         Delete = 3,
         Assign = 4,
-        UpdateField = 5
+        UpdateField = 5,
+        // Own values: the alert subject is worded apart for these
+        AddBug = 6,
+        UpdateBug = 7,
+        Updated = Update,
+        Deleted = Delete
     }
 
     public enum AlertRule
@@ -21,6 +30,14 @@ namespace ZALNETIA.Common.Constants
         OnAssignment = 3,
         OnUpdateField = 4,
         OnPassed = 5,
-        OnFailed = 6
+        OnFailed = 6,
+        // Own values: the rule name is stored as EmailAlert.EventRule and looked up by ToString()
+        Owner = 7,
+        Assignee = 8,
+        AllUpdates = 9,
+        ChangePerField = 10,
+        AssignedToUser = 11,
+        OnTestRunBecomesPassed = 12,
+        OnTestRunBecomesFailed = 13
     }
 }

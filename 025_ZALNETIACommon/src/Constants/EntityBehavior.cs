@@ -17,6 +17,7 @@ namespace ZALNETIA.Common.Constants
         LinksOnView,
         ActionPrinter,
         ActionEMail,
-        UseStyleOfExtJS
+        UseStyleOfExtJS,
+        Traceability
     }
 }

@@ -71,6 +71,65 @@ namespace ZALNETIA.Common.Constants
         sText = 210,    // single-line text
         mText = 211,    // multi-line text
         sqlText = 212,  // either text type, as shown to callers
-        DateUnlimited = 213  // date type name stored in list field metadata
+        DateUnlimited = 213,  // date type name stored in list field metadata
+
+        // - list custom field types (ListCustomField.FieldType, stored by name); first, so that a case-insensitive
+        //   parse of "Text", "Date" ... of a custom field gives these
+        BOOLEAN = 214,
+        DATE = 215,
+        DATETIME = 216,
+        DECIMAL = 217,
+        EMAIL = 218,
+        INTEGER = 219,
+        INTEGER_AND_OPERATOR = 220,
+        INTEGER_AUTONUMBER = 221,
+        LIST = 222,
+        MULTI_SELECT = 223,
+        NOTES = 224,
+        PHONE = 225,
+        PROJECT_GRID_DROPDOWN = 226,
+        SINGLE_SELECT = 227,
+        STRING = 228,
+        TEXT = 229,
+        TEXT_MULTILINE = 230,
+        TEXT_RICH = 231,
+        URL = 232,
+        USER_GRID_DROPDOWN = 233,
+        lookupOtherTable = 234,
+        lookupUser = 235,
+        // - grid data types of custom fields (picked from the custom field type)
+        Text = 236,
+        Numeric = 237,
+        Memo255 = 238,
+        MemoUnlimited = 239,
+        Bool = 240,
+        ComboboxTextMapped = 241,
+        MultiSelect = 242,
+        UserCombobox = 243,
+        ProjectUsers = 244,
+        FixedLookup = 245,
+        SQLLookup = 246,
+        SQLLookupSub = 247,
+        // - metadata field types written by name into Metadata.FieldType or compared with it
+        TextBoxLookup = 248,
+        TextBoxReadOnly = 249,
+        NumberLabel = 250,
+        Label = 251,
+        List = 252,
+        ListView = 253,
+        DropDown = 254,
+        String = 255,
+        Stringbuilder = 256,
+        Logical = 257,
+        YesNo = 258,
+        LookUp = 259,
+        Editor = 260,
+        RteFieldIdeaPagesNotes = 261,
+        Reserved17 = 262,
+        AssignedTo = 263,
+        FieldOwner = 264,
+        FieldLookup = 265,
+        FieldSubLookup = 266,
+        FieldDependentLookup = 267
     }
 }

@@ -4,6 +4,7 @@ namespace ZALNETIA.Common.Constants
     {
         Top = 0,
         Left = 1,
-        Right = 2
+        Right = 2,
+        Sidebar = 3
     }
 }

@@ -144,10 +144,10 @@ namespace ZALNETIA.Core.Manager
 
             switch (entityCode)
             {
-                case EntityCode.Bug:
+                case EntityCode.Bugs:
                     return GetComboboxValuesForBugEntityFields(metadata);
 
-                case EntityCode.Unit:
+                case EntityCode.FunctionalSpecs:
                     return GetComboboxValuesForFunctionalSpecEntityFields(metadata);
 
                 case EntityCode.Release:
@@ -162,16 +162,16 @@ namespace ZALNETIA.Core.Manager
                 case EntityCode.TestConfiguration:
                     return GetComboboxValuesForTestConfigurationEntityFields(metadata);
 
-                case EntityCode.Host:
+                case EntityCode.TestHosts:
                     return GetComboboxValuesForTestHostEntityFields(metadata);
 
-                case EntityCode.Schedule:
+                case EntityCode.TestSchedules:
                     return GetComboboxValuesForTestSchedulesEntityFields(metadata);
 
                 case EntityCode.TestRun:
                     return GetComboboxValuesForTestRunEntityFields(metadata);
 
-                case EntityCode.TestCaseAutomation:
+                case EntityCode.TestAutomations:
                     return GetComboboxValuesForTestAutomationsEntityFields(metadata);
 
                 case EntityCode.Task:
@@ -607,7 +607,7 @@ namespace ZALNETIA.Core.Manager
                 case "statuscode":
                     // Status code is always treated as required here, so no blank entry is
                     // offered.
-                    return GetStatusCodeCombobox(EntityCode.Bug, projId, true).ToList();
+                    return GetStatusCodeCombobox(EntityCode.Bugs, projId, true).ToList();
 
                 default:
                     return new List<Combobox>();
@@ -670,7 +670,7 @@ namespace ZALNETIA.Core.Manager
                     return GetFieldValidationsCombobox("FunctionalSpecSGroup", projId, metadata.IsRequired);
 
                 case "statuscode":
-                    return GetStatusCodeCombobox(EntityCode.Unit, projId, true).ToList();
+                    return GetStatusCodeCombobox(EntityCode.FunctionalSpecs, projId, true).ToList();
 
                 default:
                     return new List<Combobox>();

@@ -637,7 +637,7 @@ namespace ZALNETIA.Core.Manager
         public string[] GetRolesWithTestHost(int userId, int projectId)
         {
             var privs = GetUserPrivs(userId, projectId)
-                .Concat(_personPrivsRepository.GetUserEntityPrivs(userId, EntityCode.Testhost, true));
+                .Concat(_personPrivsRepository.GetUserEntityPrivs(userId, EntityCode.TestHosts, true));
 
             return ToRoles(privs).ToArray();
         }
@@ -662,7 +662,7 @@ namespace ZALNETIA.Core.Manager
 
                 if (roleProjectRight.CanAdd == "Y")
                     roles.Add(entity + "-add");
-                else if (entity == EntityCode.Testhost.ToString().ToLower())
+                else if (entity == EntityCode.TestHosts.ToString().ToLower())
                     // Host can access to API, so Host wait for "add" access to register the device
                     roles.Add(entity + "-add");
 

@@ -39,7 +39,7 @@ namespace ZALNETIA.Core.Manager
         {
             {EntityCode.Bugs, "BugId"},
             {EntityCode.TestRuns, "TestRunId"},
-            {EntityCode.FunctionalSpecifications, "FunctSpecId"}
+            {EntityCode.FunctionalSpecs, "FunctSpecId"}
         };
 
         private const int DamagedGridsThreshold = 6;
@@ -330,7 +330,7 @@ namespace ZALNETIA.Core.Manager
 
                     });
                     return testCoverageFields;
-				case EntityCode.FunctionalSpecifications:
+				case EntityCode.FunctionalSpecs:
                     testCoverageFields.Add(new Metadata
                     {
                         Name = "RequirementTitle",
@@ -471,7 +471,7 @@ namespace ZALNETIA.Core.Manager
         public IEnumerable<Metadata> GetTestSetTestsTabFields(int userId, int projId)
         {
 			Preference columnsPreference = _preferenceManager.GetTestSetTestsTabColumns(userId, projId);
-			return ProcessSavedFields(columnsPreference, "UI-TestSets-TestsTab-Columns", EntityCode.Testcases, userId, projId);
+			return ProcessSavedFields(columnsPreference, "UI-TestSets-TestsTab-Columns", EntityCode.Tests, userId, projId);
 		}
 
         public void SaveTestSetTestsTabSidebarFields(IEnumerable<Metadata> fields, int userId, int projId)
@@ -492,7 +492,7 @@ namespace ZALNETIA.Core.Manager
                     new Metadata {Name="Title", Caption="Title", FieldType="TextBox", UserColWidth=250}
                 };
             }
-            return ProcessSavedFields(columnsPreference, "UI-TestSets-TestsTab-Sidebar-Columns", EntityCode.Testcases, userId, projId);
+            return ProcessSavedFields(columnsPreference, "UI-TestSets-TestsTab-Sidebar-Columns", EntityCode.Tests, userId, projId);
         }
 
         public void SaveLinkedItemsFields(IEnumerable<Metadata> fields, EntityCode linkedEntityCode, bool sidebar, int userId, int projId)
@@ -878,7 +878,7 @@ namespace ZALNETIA.Core.Manager
 
 			// The "Is Test Active?" column appears only when test cases are shown inside a test
 			// set request.
-			if (_context.EntityCode == EntityCode.TestSets && entityCode == EntityCode.Testcases)
+			if (_context.EntityCode == EntityCode.TestSets && entityCode == EntityCode.Tests)
 			{
 				specialFields.Add(new Metadata
 				{
@@ -904,12 +904,12 @@ namespace ZALNETIA.Core.Manager
 				specialFields.Add(new Metadata { Name = "NbrActualResultFiles", Caption = "Actual Result Files", FieldType = FieldTypes.NumberLabel.ToString(), EntityCode = entityCode.ToString() });
 			}
 
-			if (entityCode == EntityCode.Testcases || entityCode == EntityCode.TestSets || entityCode == EntityCode.TestSteps)
+			if (entityCode == EntityCode.Tests || entityCode == EntityCode.TestSets || entityCode == EntityCode.TestSteps)
 			{
 				specialFields.Add(new Metadata { Name = "NbrTimesRun", Caption = "Run History", FieldType = FieldTypes.NumberLabel.ToString(), EntityCode = entityCode.ToString() });
 			}
 
-			if (entityCode == EntityCode.Testcases)
+			if (entityCode == EntityCode.Tests)
 			{
 				specialFields.Add(new Metadata { Name = "NbrSteps", Caption = "Steps", FieldType = FieldTypes.NumberLabel.ToString(), EntityCode = entityCode.ToString() });
 			}
@@ -1297,7 +1297,7 @@ namespace ZALNETIA.Core.Manager
                     fields.RemoveAll(x => string.Equals(x.Name, "NbrDefects", StringComparison.CurrentCultureIgnoreCase));
                 }
 
-				if (!_securityProvider.HasAccess(EntityCode.Testcases, AccessType.Read))
+				if (!_securityProvider.HasAccess(EntityCode.Tests, AccessType.Read))
 				{
 					fields.RemoveAll(x => string.Equals(x.Name, "NbrLinkedTests", StringComparison.CurrentCultureIgnoreCase));
 					fields.RemoveAll(x => string.Equals(x.Name, "NbrTests", StringComparison.CurrentCultureIgnoreCase));
@@ -1308,7 +1308,7 @@ namespace ZALNETIA.Core.Manager
 					fields.RemoveAll(x => string.Equals(x.Name, "NbrQuickTasks", StringComparison.CurrentCultureIgnoreCase));
                 }
 				
-                if (!_securityProvider.HasAccess(EntityCode.FunctionalSpecifications, AccessType.Read))
+                if (!_securityProvider.HasAccess(EntityCode.FunctionalSpecs, AccessType.Read))
 				{
 					fields.RemoveAll(x => string.Equals(x.Name, "NbrRequirements", StringComparison.CurrentCultureIgnoreCase));
                 }

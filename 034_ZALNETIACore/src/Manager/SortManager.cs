@@ -41,7 +41,7 @@ namespace ZALNETIA.Core.Manager
                     orderBy.Add(new SortOrderBy
                     {
                         FieldName = splitOrder[0],
-                        Direction = descending ? SortDirection.Descending : SortDirection.Ascending
+                        Direction = descending ? SortDirection.Desc : SortDirection.Asc
                     });
                 }
             }

@@ -14,14 +14,14 @@ namespace ZALNETIA.Core.Manager
             : base(baseManager)
         { }
         /// <summary>
-        /// Predicate the decorator base applies to the wrapped manager; only ad hoc test runs whose
-        /// IsActive is true are exposed.
+        /// Predicate the decorator base applies to the wrapped manager. Runs carry no IsActive of
+        /// their own, so runs of an inactive test set are hidden; runs without a set stay visible.
         /// </summary>
         protected override Expression<Func<ZALNETIA.Common.Domain.TestRunAdHoc, bool>> Filter
         {
             get
             {
-                return x => x.IsActive;
+                return x => x.TestSetIsActive == null || x.TestSetIsActive != "N";
             }
         }
     }

@@ -937,7 +937,7 @@ namespace ZALNETIA.Core.Manager
 			// configuration, when one exists.
 			if (newTestRun.TestSetId <= 0 && runByHost.HasValue)
 			{
-				var linkedItem = _linkedItemRepository.GetCollection(x => x.FKId == runByHost.Value && x.EntityCode == EntityCode.Host.ToString() && x.LinkedEntityCode == EntityCode.TestConfiguration.ToString(),
+				var linkedItem = _linkedItemRepository.GetCollection(x => x.FKId == runByHost.Value && x.EntityCode == EntityCode.TestHosts.ToString() && x.LinkedEntityCode == EntityCode.TestConfiguration.ToString(),
 						selectFields: new List<IFieldParam<LinkedItem>> { new FieldParam<LinkedItem> { Field = x => x.LinkedFkId } })?
 					.FirstOrDefault();
 

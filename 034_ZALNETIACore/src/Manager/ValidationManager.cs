@@ -840,7 +840,7 @@ namespace ZALNETIA.Core.Manager
             var temporaryEntityCode = _context.EntityCode;
             var temporaryFkId = _context.FKId;
 
-            _context.EntityCode = EntityCode.LookUps;
+            _context.EntityCode = EntityCode.Validations;
             _context.FKId = id;
 
             _auditManager.Add(new Common.Domain.Audit()

@@ -14,7 +14,8 @@ namespace AlmeVia.Service.Entity.Validation.Automation
         {    
             RuleFor(x => x.TestId).GreaterThan(0);            
             // NotEmpty runs first, so an empty agent fails before the known-agent lookup.
-            RuleFor(x => x.Agent).NotEmpty().Must(TestAgents.IsValidAgent).WithMessage("Unknown agent.");
+            // Validation runs before the services map a short form (e.g. "JUnit") with ShortToNormal, so the short form is accepted here too.
+            RuleFor(x => x.Agent).NotEmpty().Must(agent => TestAgents.IsValidAgent(TestAgents.ShortToNormal(agent))).WithMessage("Unknown agent.");
         }       
     }
 }

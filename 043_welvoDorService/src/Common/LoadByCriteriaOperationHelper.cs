@@ -114,7 +114,7 @@ namespace welvoDor.Service.Common
             Expression<Func<TSoapObject, bool>> soapObjectExpression = null;
             // Like and NotLike are built here as string method calls instead of going through the
             // expression parser.
-            if (operation == Operation.Like || operation == Operation.NotLike)
+            if (operation == Operation.opLIKE || operation == Operation.opNOTLIKE)
             {
                 soapObjectExpression = GetExpressionForLikeAndNotLikeOperations<TSoapObject>(operation, expressionCondition);
             }
@@ -131,7 +131,7 @@ namespace welvoDor.Service.Common
         {
             // Stays EqualTo unless a condition is deserialized, so the caller takes the parser
             // path.
-            operation = Operation.EqualTo;
+            operation = Operation.opEQU;
             if (string.IsNullOrWhiteSpace(conditionXml))
             {
                 return "1=1";
@@ -170,7 +170,7 @@ namespace welvoDor.Service.Common
         private Expression<Func<TSoapObject, bool>> GetExpressionForLikeAndNotLikeOperations<TSoapObject>(Operation operation, string condition)
         {
             Expression<Func<TSoapObject, bool>> expression = null;
-            if (operation != Operation.Like && operation != Operation.NotLike)
+            if (operation != Operation.opLIKE && operation != Operation.opNOTLIKE)
             {
                 return expression;
             }
@@ -211,7 +211,7 @@ namespace welvoDor.Service.Common
                     }
                     var expressionArgument = Expression.Constant(compareValue);
                     Expression body;
-                    if (operation == Operation.Like)
+                    if (operation == Operation.opLIKE)
                     {
                         // The method is resolved by name on the property's type, so the property
                         // must have a one-argument Contains, StartsWith or EndsWith.

@@ -51,7 +51,7 @@ namespace welvoDor.Service.Services
                         var projectId = r.AuthenticationData.ProjId;
                         var deptId = r.AuthenticationData.DeptId;
                         var statusField =
-                            _metadataManager.GetProjectFields(EntityCode.Bug, projectId)
+                            _metadataManager.GetProjectFields(EntityCode.Bugs, projectId)
                                 .FirstOrDefault(x => x.Name == "StatusCode");
                         if (statusField != null)
                         {

@@ -42,7 +42,7 @@ namespace welvoDor.Service.Services
                     try
                     {
                         var entityCode = EntityCodeUtilities.ToEntityCode(r.EntityCode);
-                        if (entityCode == EntityCode.NONE)
+                        if (entityCode == EntityCode.Unknown)
                         {
                             throw new Exception("Invalid entity code");
                         }
@@ -131,7 +131,7 @@ namespace welvoDor.Service.Services
                     try
                     {
                         var entityCode = EntityCodeUtilities.ToEntityCode(r.Attachment.EntityCode);
-                        if (entityCode == EntityCode.NONE)
+                        if (entityCode == EntityCode.Unknown)
                         {
                             throw new Exception("Invalid entity code");
                         }

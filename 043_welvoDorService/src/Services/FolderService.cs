@@ -5,6 +5,8 @@ using welvoDor.Service.Contracts;
 using welvoDor.Service.Entity.DataObjects;
 using welvoDor.Service.Entity.DTO.Folder;
 using welvoDor.Service.Profiler;
+using ZALNETIA.Common.Constants;
+using Folder = welvoDor.Service.Entity.DataObjects.Folder;
 
 namespace welvoDor.Service.Services
 {

@@ -5,7 +5,6 @@ using welvoDor.Service.Contracts;
 using welvoDor.Service.Entity.DTO.Note;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Common.Constants;
-using ZALNETIA.Core.Contracts.Exceptions;
 using ZALNETIA.Common.Domain;
 namespace welvoDor.Service.Services
 {
@@ -93,7 +92,7 @@ namespace welvoDor.Service.Services
                     _contextProvider.SetEntityInfo(entityCode, r.FKId);
 
                     // Retrieve notes collection from manager
-                    var notes = _notesManager.GetCollection();
+                    var notes = _notesManager.GetCollection(null);
                     var mapped = _mapper.MapToSoapObject<Note, welvoDor.Service.Entity.DataObjects.Notes>(notes);
                     return new Notes_GetListResponse { Result = mapped };
                 }

@@ -3,11 +3,9 @@ using ServiceStack;
 using ServiceStack.ServiceInterface;
 using welvoDor.Host.Security.Interfaces;
 using welvoDor.Service.Contracts;
-using welvoDor.Service.Contracts.Exceptions;
 using welvoDor.Service.Entity.DTO.PerfLog;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Common.Domain;
-using welvoDor.Service.Business;
 using welvoDor.Service.Profiler;
 
 namespace welvoDor.Service.Services

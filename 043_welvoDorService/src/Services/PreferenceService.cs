@@ -1,13 +1,10 @@
 using System;
 using System.Linq;
-using welvoDor.Service.Business;
 using welvoDor.Service.Profiler;
 using ServiceStack.ServiceInterface;
 using welvoDor.Host.Security.Interfaces;
 using welvoDor.Service.Contracts;
-using welvoDor.Service.Contracts.Exceptions;
 using welvoDor.Service.Entity.DTO.Preference;
-using welvoDor.Service.Entity.DTO.Preference.Common;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Constants;

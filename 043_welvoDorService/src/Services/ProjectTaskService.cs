@@ -1,6 +1,5 @@
 using welvoDor.Host.Security.Interfaces;
 using welvoDor.Service.Contracts;
-using welvoDor.Service.Contracts.Exceptions;
 using welvoDor.Service.Entity.DataObjects;
 using welvoDor.Service.Entity.DTO.ProjectTask;
 using ZALNETIA.Core.Contracts.Manager;

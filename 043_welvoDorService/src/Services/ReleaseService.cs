@@ -1,9 +1,7 @@
 using welvoDor.Host.Security.Interfaces;
 using welvoDor.Service.Contracts;
-using welvoDor.Service.Contracts.Exceptions;
 using welvoDor.Service.Entity.DataObjects;
 using welvoDor.Service.Entity.DTO.Release;
-using welvoDor.Service.Entity.DTO.Release.Common;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;

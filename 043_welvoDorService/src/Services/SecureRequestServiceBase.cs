@@ -53,7 +53,7 @@ namespace welvoDor.Service.Services
         /// </summary>
         private void PreparatoryOperations<TRequest>(TRequest request, string webMethodName)
         {
-            var entityCode = EntityCode.Undefined;
+            var entityCode = EntityCode.Unknown;
             var specificEntityCodeAttribute = typeof(TRequest).GetCustomAttribute(typeof(EntityCodeSpecificRequestAttribute)) as EntityCodeSpecificRequestAttribute;
             if (specificEntityCodeAttribute != null)
                 entityCode = specificEntityCodeAttribute.EntityCode;

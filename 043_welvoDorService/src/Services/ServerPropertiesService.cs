@@ -1,14 +1,11 @@
 using System.Linq;
 using ZALNETIA.Core.Contracts.Manager;
 using welvoDor.Service.Entity.DataObjects;
-using welvoDor.Service.Entity.DTO.Login;
 using welvoDor.Service.Entity.DTO.ServerProperties;
 using ZALNETIA.Core.Contracts.Repository;
 using welvoDor.Host.Security;
-using welvoDor.Host.Security.Account;
 using welvoDor.Host.Security.Interfaces;
 using welvoDor.Service.Contracts;
-using welvoDor.Service.Contracts.DataAccess;
 using welvoDor.Service.Profiler;
 using ServiceStack.Configuration;
 

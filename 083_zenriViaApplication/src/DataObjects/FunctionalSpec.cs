@@ -7,7 +7,7 @@ namespace zenriVia.Application.DataObjects
     /// Data record for one functional spec. The constructor and every string setter turn null into
     /// an empty string, so string properties never return null.
     /// </summary>
-    public class FunctionalSpec : zenriVia.Core.DataObjects.Custom
+    public class FunctionalSpec : Custom
     {
         #region Constructor
 

@@ -1,5 +1,4 @@
 using System;
-using QAC.Framework;
 
 
 
@@ -11,7 +10,7 @@ namespace zenriVia.Application.DataObjects
         /// PctComplete staying within 0 to 100, or EstHrsRemaining not going below zero. The caller
         /// must apply those rules before saving.
         /// </summary>
-        public class ProjectPlanTask : QAC.Framework.Base.Custom
+        public class ProjectPlanTask : Custom
         {
             // member variables
             private int _TaskId;

@@ -1,5 +1,4 @@
 using System;
-using QAC.Framework;
 
 namespace zenriVia.Application.DataObjects
 {
@@ -9,7 +8,7 @@ namespace zenriVia.Application.DataObjects
         /// rules kept in this file. So adding or removing an attribute changes how the framework
         /// treats that field, while this file itself stays the same.
         /// </summary>
-        public class ProjectTask : QAC.Framework.Base.Custom
+        public class ProjectTask : Custom
         {
             // member variables
             private int _TaskId;

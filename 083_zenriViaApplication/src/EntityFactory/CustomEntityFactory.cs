@@ -2,8 +2,6 @@ using Microsoft.VisualBasic.CompilerServices;
 
 using zenriVia.Application.DataObjects;
 using zenriVia.Application.ManagementObjects;
-using zenriVia.Application.MiscFunctions;
-using zenriVia.Application.Props;
 
 namespace zenriVia.Application.EntityFactory
 {

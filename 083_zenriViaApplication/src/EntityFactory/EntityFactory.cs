@@ -1,7 +1,5 @@
 using zenriVia.Application.DataObjects;
 using zenriVia.Application.ManagementObjects;
-using zenriVia.Application.MiscFunctions;
-using zenriVia.Application.Props;
 
 namespace zenriVia.Application.EntityFactory
 {

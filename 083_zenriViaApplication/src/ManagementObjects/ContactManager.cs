@@ -178,7 +178,7 @@ namespace zenriVia.Application.ManagementObjects
 
 			////No date is an uninizaled variable in VBScript.  So sending date 0 (as in C#) is bad practice.   We need to send the right nothing (vbEmpty).
 
-			return Conversions.ToInteger(Interaction.CreateObject("lormeTro.Contacts", "").Add(
+			return Conversions.ToInteger(((dynamic)Interaction.CreateObject("lormeTro.Contacts", "")).Add(
 				Session: lSession,
 				ContactPerson: Contact.ContactPerson,
 				CompanyName: Contact.CompanyName,
@@ -231,7 +231,7 @@ namespace zenriVia.Application.ManagementObjects
 
 		public static void UpdateFields(string AppCode, ContactForUpdate Contact, List<string> FieldsNames)
 		{
-			Utilities.UpdateEntityFields(AppCode, Contact, FieldsNames, strEntity: "Contacts", strIdField: "ContactId", intId: Contact.ContactId);
+			Utilities.UpdateEntityFields(AppCode, Contact, FieldsNames, Table: "Contacts", PKName: "ContactId", PKId: Contact.ContactId);
 		}
 	}
 }

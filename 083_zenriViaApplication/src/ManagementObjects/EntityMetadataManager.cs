@@ -3,13 +3,9 @@ using System.Collections.Generic;
 
 using zenriVia.Application.DataObjects;
 using zenriVia.Application.Exceptions;
-using zenriVia.Application.Extenders;
-using zenriVia.Application.MiscFunctions;
-using zenriVia.Application.Props;
 using zenriVia.Application.Services;
 using zenriVia.Application.Services.Implementations;
 
-using QAC.EnterpriseDevFoundation.SQLEngine;
 
 namespace zenriVia.Application.ManagementObjects
 {

@@ -47,7 +47,7 @@ namespace zenriVia.Application.ManagementObjects
 					Scripting.Dictionary dict = (Scripting.Dictionary)rsGrid.GetComboBoxValuesAsDictionary(session, grid.ColName, grid.FormName);
 					// Keys and values are converted to strings; two keys with the same string form
 					// make ToDictionary throw.
-					var kvpList = dict.Cast<object>().ToDictionary((i) => Conversions.ToString(i), (i) => { object key = i; return Conversions.ToString(dict[ref key]); });
+					var kvpList = dict.Cast<object>().ToDictionary((i) => Conversions.ToString(i), (i) => { object key = i; return Conversions.ToString(dict[key]); });
 					// ListOfValues is left unset when the dropdown returns no entries.
 					if (kvpList.Any())
 					{

@@ -213,7 +213,7 @@ namespace zenriVia.Application.ManagementObjects
 
             if (rstPersons.EOF == false && Utilities.RecordSetContainsField(rstPersons, "IsADAccount") && Conversions.ToString(Operators.ConcatenateObject(null, rstPersons["IsADAccount"].Value)) == "Y" && dalPreferences.GetDeptPref(dctSession, "ActiveDirectory-UseADAuthentication") == "Y")
             {
-                IActiveDirectoryAuthProvider objActiveDirectory = new ZALNETIA.Core.Business.legacy.ActiveDirectoryAuthProvider();
+                IActiveDirectoryAuthProvider objActiveDirectory = new ZALNETIA.Core.Business.legacy.ActiveDirectoryAuthProvider(new ZALNETIA.Common.LogManagerStub());
                 string STR_PASSWORD = DecryptPassword(AuthenticationData.AppCode, Conversions.ToString(dalPreferences.GetDeptPref(dctSession, "ActiveDirectory-LookupUserPassword")));
                 string LDAP_URL = Conversions.ToString(dalPreferences.GetDeptPref(dctSession, "ActiveDirectory-LDAPConnectionURL"));
                 string USERBASE = Conversions.ToString(dalPreferences.GetDeptPref(dctSession, "ActiveDirectory-UserBase"));
@@ -443,7 +443,7 @@ namespace zenriVia.Application.ManagementObjects
                 if ((Utilities.RecordSetContainsField(rstInfo, "IsADAccount") && Conversions.ToString(Operators.ConcatenateObject(null, rstInfo["IsADAccount"].Value)) == "Y") &&
                     dalPreferences.GetDeptPref(dctSession, "ActiveDirectory-UseADAuthentication") == "Y")
                 {
-                    IActiveDirectoryAuthProvider objActiveDirectory = new ZALNETIA.Core.Business.legacy.ActiveDirectoryAuthProvider();
+                    IActiveDirectoryAuthProvider objActiveDirectory = new ZALNETIA.Core.Business.legacy.ActiveDirectoryAuthProvider(new ZALNETIA.Common.LogManagerStub());
                     string STR_PASSWORD = DecryptPassword(AppCode, Conversions.ToString(dalPreferences.GetDeptPref(dctSession, "ActiveDirectory-LookupUserPassword")));
                     string LDAP_URL = Conversions.ToString(dalPreferences.GetDeptPref(dctSession, "ActiveDirectory-LDAPConnectionURL"));
                     string USERBASE = Conversions.ToString(dalPreferences.GetDeptPref(dctSession, "ActiveDirectory-UserBase"));

@@ -85,5 +85,11 @@ namespace ralbeRio.Service.Entity.Validation.Common
       public static readonly string InvalidCustomFieldType = @"Invalid custom field type: '{0}'";
 
       public static readonly string InvalidTeamTaskBoardStatus = @"Invalid team task board status: '{0}'";
+
+      public static readonly string ModelsCharacterLimit = @"The {0} field must be no longer than {{MaxLength}} characters. {{TotalLength}} characters were entered.";
+
+      public static readonly string EntityCodeMustNotBeEmpty = @"The EntityCode field must not be empty.";
+
+      public static readonly string InvalidEntityCode = @"Invalid entity code";
    }
 }

@@ -7,7 +7,7 @@ namespace ralbeRio.Service.Entity.Validation.Common
    {
       public bool OutputFormatIsValid(string outputFormat)
       {
-         return OutputFormatUtilities.ToOutputFormat(outputFormat) != OutputFormatEnum.Parameter;
+         return OutputFormatUtilities.ToOutputFormat(outputFormat) != OutputFormat.Unknown;
       }
    }
 }

@@ -197,6 +197,25 @@ namespace ServiceStack.FluentValidation
 			return rule;
 		}
 
+		/// <summary>
+		/// Replaces the message of the last check; {0}, {1}... take the given fixed values (named placeholders are
+		/// filled in as well).
+		/// </summary>
+		public static IRuleBuilderOptions<T, TProperty> WithMessage<T, TProperty>(this IRuleBuilderOptions<T, TProperty> rule, string errorMessage, params object[] formatArgs)
+		{
+			if (errorMessage == null)
+				throw new ArgumentNullException("errorMessage", "A message must be specified when calling WithMessage.");
+			var validator = CurrentValidator(rule);
+			validator.ErrorMessageTemplate = errorMessage;
+			validator.CustomMessageFormatArguments.Clear();
+			foreach (var arg in formatArgs ?? new object[0])
+			{
+				var value = arg;
+				validator.CustomMessageFormatArguments.Add(instance => value);
+			}
+			return rule;
+		}
+
 		/// <summary>Name used for {PropertyName} in every message of the rule.</summary>
 		public static IRuleBuilderOptions<T, TProperty> WithName<T, TProperty>(this IRuleBuilderOptions<T, TProperty> rule, string overridePropertyName)
 		{

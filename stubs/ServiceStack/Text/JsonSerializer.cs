@@ -146,7 +146,7 @@ namespace ServiceStack.Text
 	}
 
 	/// <summary>JSON serializer bound to one type.</summary>
-	public class JsonSerializer<T>
+	public class JsonSerializer<T> : ITypeSerializer<T>
 	{
 		public string SerializeToString(T value)
 		{

@@ -61,7 +61,7 @@ namespace AlmeVia.Service.Services.V1 {
       request.Agent = TestAgents.ShortToNormal(request.Agent);
       var attachmentMeta = ExecuteRequest(request, r => {
         var automation = GetAutomationAndFillRequestContext(r.ProjectId, r.TestId, r.Agent);
-        attachmentId = automation.AttachmentId;
+        attachmentId = automation.AttachmentId ?? 0;
         var fileAttachment = _attachmentManager.Get(attachmentId);
 
         return _mapper.MapToResponse<ResponseAutomationAttachmentSingle, FileAttachment>(fileAttachment);
@@ -144,7 +144,7 @@ namespace AlmeVia.Service.Services.V1 {
           streamToSave = new MemoryStream(fileData);
         }
 
-        var newAttachment = _attachmentManager.Add(fileAttachment, streamToSave);
+        var newAttachment = _attachmentManager.Add(fileAttachment, streamToSave, true);
 
         // The new attachment ID is written back to the automation. Get and Delete find the
         // attachment only through this field.
@@ -166,7 +166,7 @@ namespace AlmeVia.Service.Services.V1 {
 
         // Loads the current record so the mapper overlays the request onto it instead of building
         // a fresh entity.
-        var dbEntity = _attachmentManager.Get(automation.AttachmentId);
+        var dbEntity = _attachmentManager.Get(automation.AttachmentId ?? 0);
 
         var attachmentToSave = _mapper.MapFromRequest(r, dbEntity);
 
@@ -197,7 +197,7 @@ namespace AlmeVia.Service.Services.V1 {
       return ExecuteRequest(request, r => {
         var attachment = GetAutomationAndFillRequestContext(r.ProjectId, r.TestId, r.Agent);
 
-        var dbEntity = _attachmentManager.Get(attachment.AttachmentId);
+        var dbEntity = _attachmentManager.Get(attachment.AttachmentId ?? 0);
 
         // Only fields flagged as supplied are changed, so an explicit null or empty value can
         // still clear a field.
@@ -225,7 +225,7 @@ namespace AlmeVia.Service.Services.V1 {
       ExecuteRequest(request, r => {
         var automation = GetAutomationAndFillRequestContext(r.ProjectId, r.TestId, r.Agent);
 
-        var attachment = _attachmentManager.Get(automation.AttachmentId);
+        var attachment = _attachmentManager.Get(automation.AttachmentId ?? 0);
 
         // The automation's reference is cleared and saved before the attachment is removed. If
         // removal fails, the automation no longer points at the attachment.

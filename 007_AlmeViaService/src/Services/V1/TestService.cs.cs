@@ -51,7 +51,7 @@ namespace AlmeVia.Service.Services.V1
                     }
                     // Steps are loaded with each test so the response can include them without a
                     // query per test.
-                    var items = _manager.GetCollectionWithSteps(filter, pagingParams);
+                    var items = _manager.GetCollectionWithSteps(filter, pagingParams, null);
                     // Count uses the same filter, so the total matches the paged result.
                     var n = _manager.Count(filter);
                     var response = _mapper.MapToResponse<ResponseTestSingle, ZALNETIA.Common.Domain.Test>(items, pagingParams, n);
@@ -74,7 +74,7 @@ namespace AlmeVia.Service.Services.V1
                         filter = _mapper.MapExpression<ResponseTestSingle, ZALNETIA.Common.Domain.Test>(responseExpression);
                     }
                     // Loads steps too, so posted searches return the same shape as the GET list.
-                    var items = _manager.GetCollectionWithSteps(filter, pagingParams);
+                    var items = _manager.GetCollectionWithSteps(filter, pagingParams, null);
                     var n = _manager.Count(filter);
                     var response = _mapper.MapToResponse<ResponseTestSingle, ZALNETIA.Common.Domain.Test>(items, pagingParams, n);
                     return response;

@@ -90,7 +90,7 @@ namespace AlmeVia.Service.Services.V1
                 var testSetItems = MapItems(r.Items, r.Id, r.ProjectId);
                 // Every item the manager returns is selected here, with no filter on the request's
                 // test set.
-                var allTestSetItems = _testSetItemManager.GetCollection().Select(x => x.Id);
+                var allTestSetItems = _testSetItemManager.GetCollection(null).Select(x => x.Id);
 
                 // Existing items are removed before the new ones are added, so the call replaces
                 // the whole item list rather than merging into it.
@@ -119,7 +119,7 @@ namespace AlmeVia.Service.Services.V1
 
                 // Request items are matched to stored items by position only, so the request must
                 // list them in the order GetCollection returns them.
-                var testSetItems = _testSetItemManager.GetCollection().ToList();
+                var testSetItems = _testSetItemManager.GetCollection(null).ToList();
 
                 // A count mismatch rejects the whole request before anything is mapped, so a
                 // partial update never happens.
@@ -147,7 +147,7 @@ namespace AlmeVia.Service.Services.V1
         {
             ExecuteRequest(request, r =>
             {
-                var testSetItems = _testSetItemManager.GetCollection();
+                var testSetItems = _testSetItemManager.GetCollection(null);
                 _testSetItemManager.RemoveCollection(testSetItems);
             });
         }

@@ -47,7 +47,7 @@ namespace AlmeVia.Service.Services.V2 {
 
             var attachmentMeta = ExecuteRequest(request, r => {
                 var automation = GetAutomationAndFillRequestContext(r.ProjectId, r.TestId, r.Agent);
-                attachmentId = automation.AttachmentId;
+                attachmentId = automation.AttachmentId ?? 0;
                 var attachment = _attachmentManager.Get(attachmentId);
                 var dto = _mapper.MapToResponse<ResponseAutomationAttachmentSingle, FileAttachment>(attachment);
                 return dto;
@@ -140,7 +140,7 @@ namespace AlmeVia.Service.Services.V2 {
             return ExecuteRequest(request, r => {
                 var automation = GetAutomationAndFillRequestContext(r.ProjectId, r.TestId, r.Agent);
 
-                var attachment = _attachmentManager.Get(automation.AttachmentId);
+                var attachment = _attachmentManager.Get(automation.AttachmentId ?? 0);
                 var entity = _mapper.MapFromRequest<FileAttachment, RequestAutomationAttachmentPutV2>(r, attachment);
 
                 MemoryStream file = null;
@@ -165,7 +165,7 @@ namespace AlmeVia.Service.Services.V2 {
             return ExecuteRequest(request, r => {
                 var automation = GetAutomationAndFillRequestContext(r.ProjectId, r.TestId, r.Agent);
 
-                var entity = _attachmentManager.Get(automation.AttachmentId);
+                var entity = _attachmentManager.Get(automation.AttachmentId ?? 0);
                 // The HasValue flags separate an omitted field from one sent as null, so only
                 // fields present in the request change.
                 if (r.CommentsHasValue) {
@@ -185,7 +185,7 @@ namespace AlmeVia.Service.Services.V2 {
             request.Agent = TestAgents.ShortToNormal(request.Agent);
             ExecuteRequest(request, r => {
                 var automation = GetAutomationAndFillRequestContext(r.ProjectId, r.TestId, r.Agent);
-                var attachment = _attachmentManager.Get(automation.AttachmentId);
+                var attachment = _attachmentManager.Get(automation.AttachmentId ?? 0);
                 // The automation's reference is cleared and saved before the attachment row is
                 // removed.
                 automation.AttachmentId = 0;

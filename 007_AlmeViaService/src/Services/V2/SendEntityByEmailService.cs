@@ -91,12 +91,12 @@ namespace AlmeVia.Service.Services.V2
                     throw new Exception($"EntityCode '{entityCode}' is not supported");
                 }
 
-                string subject = $"{entityCode.ToString().EntityCodeToResponse()} # {entity.Id.ToString()}";
+                string subject = $"{EntityCodeUtilities.EntityCodeToResponse(entityCode.ToString())} # {((IIdentifiableEntity<int>)entity).Id.ToString()}";
 
                 foreach (var user in users)
                 {
                     // The body is built per recipient from that user's id, with history left out.
-                    dynamic body = _alertBodyGenerator.GetBody(entity, user.Id, skipHistory: true);
+                    dynamic body = _alertBodyGenerator.GetBody((IEntity)entity, user.Id, skipHistory: true);
 
                     // A failed send stops the loop, so users later in the list get no email while
                     // earlier ones already have.

@@ -1,7 +1,6 @@
 using ServiceStack;
 
 using AlmeVia.Service.Contracts;
-using AlmeVia.Service.Events;
 using AlmeVia.Service.Entity.Common;
 using AlmeVia.Service.Entity.TestParams;
 using AlmeVia.Service.Entity.TestParams.Test;
@@ -11,13 +10,10 @@ using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.TestParams;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
-using Test = AlmeVia.Service.Entity.Test;
 
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using ZALNETIA.Common.Extensions;
-using ZALNETIA.Common.Proxies;
-using ResponseTest = AlmeVia.Service.Entity.TestParams.Test.ResponseTest;
 
 namespace AlmeVia.Service.Services.V2 {
 	public class TestParamsService : SecureRequestServiceBase

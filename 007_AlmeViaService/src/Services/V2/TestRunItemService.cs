@@ -455,7 +455,7 @@ namespace AlmeVia.Service.Services.V2
                 FillParentEntityInfo(EntityCode.TestRunItem, itemId);
                 // Any earlier file with the same base name and any extension is removed first.
                 // This keeps one log and one report per item, so GetFile can take the first match.
-                var files = _attachmentManager.GetCollection(attach => attach.FKId == itemId && attach.EntityCode == entityCode && attach.FileName.StartsWith(startName), null);
+                var files = _attachmentManager.GetCollection(attach => attach.FKId == itemId && attach.EntityCode == entityCode && attach.FileName.StartsWith(startName), (IPagingParams)null);
                 foreach (var file in files)
                 {
                     if (file.FileName.StartsWith(logFileName))
@@ -522,7 +522,7 @@ namespace AlmeVia.Service.Services.V2
                 // Matches on the base name plus a dot, so a "logs" request never matches a file
                 // named "logsfoo".
                 var file = _attachmentManager.GetCollection(
-                    attach => attach.FKId == itemId && attach.EntityCode == entityCode && attach.FileName.StartsWith(startName), null).FirstOrDefault();
+                    attach => attach.FKId == itemId && attach.EntityCode == entityCode && attach.FileName.StartsWith(startName), (IPagingParams)null).FirstOrDefault();
 
                 if (file == null)
                 {

@@ -100,7 +100,7 @@ namespace AlmeVia.Service.Services.V2
                 // restart work begins.
                 _testRunManager.CheckIsExist(id);
 
-                var restartedRun = _testRunManager.RestartRun(id, _requestContext.UserId);
+                var restartedRun = _testRunManager.RestartRun(id, _requestContext.UserId, null, false);
 
                 return _mapper.MapToResponse<ResponseTestRunSingle, ZALNETIA.Common.Domain.TestRun>(restartedRun);
             });

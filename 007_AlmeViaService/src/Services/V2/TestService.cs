@@ -65,7 +65,7 @@ namespace AlmeVia.Service.Services.V2
                     // apply it.
                     expression = _mapper.MapExpression<ResponseTestSingle, Test>(filterExpression);
                 }
-                var entities = _manager.GetCollectionWithSteps(expression, pagingParams);
+                var entities = _manager.GetCollectionWithSteps(expression, pagingParams, null);
                 // Counts with the same predicate but without paging, giving the total across all
                 // pages, not the size of this page.
                 var count = _manager.Count(expression);
@@ -90,7 +90,7 @@ namespace AlmeVia.Service.Services.V2
                     var filterExpression = parser.Parse<ResponseTestSingle>(r.Filter);
                     expression = _mapper.MapExpression<ResponseTestSingle, Test>(filterExpression);
                 }
-                var entities = _manager.GetCollectionWithSteps(expression, pagingParams);
+                var entities = _manager.GetCollectionWithSteps(expression, pagingParams, null);
                 var count = _manager.Count(expression);
 
                 return _mapper.MapToResponse<ResponseTestSingle, Test>(entities, pagingParams, count);

@@ -19,7 +19,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.Test
     [DataContract]
     [Api(Description = "Test service")]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}", "DELETE", Summary = "Delete test", Notes = "*test service notes*")]
-    public class ExploratoryTestDeleteRequest : IRequestDelete<int>, IRequestById<int>, IReturnVoid, IRelatedTo<ExploratoryTest>
+    public class ExploratoryTestDeleteRequest : IRequestDelete<int>, IRequestById<int>, IReturnVoid, IRelatedTo<ExploratoryTest>, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         #region DataMembers
         /// <summary>

@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.Test
     [Api(Description = "Test service")]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}", "GET", Summary = "Get test",
         Notes = "*test service notes*")]
-    public class ExploratoryTestGetByIdRequest : IRequestById<int>, IReturn<ExploratoryTestResponseSingle>, IRelatedTo<ExploratoryTest>
+    public class ExploratoryTestGetByIdRequest : IRequestById<int>, IReturn<ExploratoryTestResponseSingle>, IRelatedTo<ExploratoryTest>, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         #region DataMembers
         /// <summary>

@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.Test
     [DataContract]
     [Api(Description = "Test service")]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}", "PATCH", Summary = "Update test", Notes = "*test service notes*")]
-    public class ExploratoryTestPatchRequest : IRequestPatch<int>, IRequestById<int>, ICustomSpecificDto, IReturn<ExploratoryTestResponseSingle>, IRelatedTo<ExploratoryTest>
+    public class ExploratoryTestPatchRequest : IRequestPatch<int>, IRequestById<int>, ICustomSpecificDto, IReturn<ExploratoryTestResponseSingle>, IRelatedTo<ExploratoryTest>, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         #region DataMembers
         /// <summary>

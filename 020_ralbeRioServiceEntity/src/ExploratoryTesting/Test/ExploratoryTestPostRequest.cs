@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.Test
     [ServiceStack.ServiceHost.Api("Test service")]    
     [Route("/ui/projects/{ProjectId}/exploratorytests", "POST", Summary = "Add test", Notes = "*test service notes*")]     
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTest)]
-    public class ExploratoryTestPostRequest : IRequestPost, IReturn<ExploratoryTestResponseSingle>, IRelatedTo<ExploratoryTest>
+    public class ExploratoryTestPostRequest : IRequestPost, IReturn<ExploratoryTestResponseSingle>, IRelatedTo<ExploratoryTest>, IProjectSpecificDto
     {
         /// <summary>
         /// ProjectId

@@ -24,7 +24,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.TestStep
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTest)]
     public class ExploratoryTestStepDeleteRequest :
         IRequestDelete<int>,
-        IRelatedTo<ExploratoryTestStep>
+        IRelatedTo<ExploratoryTestStep>, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         /// <summary>
         /// Id is the test, not the step, even though IRequestDelete is keyed by it; StepId picks

@@ -20,7 +20,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.TestStep
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/steps", "GET", Summary = "Get teststeps from exploratory test", Notes =
         "The project with the specified ID must exist. " +
         "The authenticating user must have the Read privilege for Tests.")]
-    public class ExploratoryTestStepGetAllByTestIdRequest : IRequestAll, IEntityIdSpecificDto<int>, IReturn<ExploratoryTestStepCollectionResponse>, IRelatedTo<ExploratoryTestStep>
+    public class ExploratoryTestStepGetAllByTestIdRequest : IRequestAll, IEntityIdSpecificDto<int>, IReturn<ExploratoryTestStepCollectionResponse>, IRelatedTo<ExploratoryTestStep>, IProjectSpecificDto
     {
         /// <summary>
         /// The Id reffers to the test
@@ -63,7 +63,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.TestStep
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/steps/{StepId}", "GET", Summary = "Get teststep from exploratory test", Notes =
         "The project with the specified ID must exist. " +
         "The authenticating user must have the Read privilege for Tests.")]
-    public class ExploratoryTestStepGetByIdByTestIdRequest : IRequestById<int>, IReturn<ExploratoryTestStepResponseSingle>, IRelatedTo<ExploratoryTestStep>
+    public class ExploratoryTestStepGetByIdByTestIdRequest : IRequestById<int>, IReturn<ExploratoryTestStepResponseSingle>, IRelatedTo<ExploratoryTestStep>, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         /// <summary>
         /// The Id reffers to the test
@@ -90,7 +90,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.TestStep
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/steps", "PATCH", Summary = "Update array of the teststep in exploratory test", Notes =
         "The project with the specified ID must exist. " +
         "The authenticating user must have the Read privilege for Tests.")]
-    public class ExploratoryTestStepPatchArrayRequest : IRequestPatch<int>, IReturnVoid, IRelatedTo<ExploratoryTestStep>
+    public class ExploratoryTestStepPatchArrayRequest : IRequestPatch<int>, IReturnVoid, IRelatedTo<ExploratoryTestStep>, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         /// <summary>
         /// The Id reffers to the test
@@ -165,7 +165,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.TestStep
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/steps/{StepId}", "PATCH", Summary = "Update teststep in exploratory test", Notes =
         "The project with the specified ID must exist. " +
         "The authenticating user must have the Read privilege for Tests.")]
-    public class ExploratoryTestStepPatchRequest : IRequestPatch<int>, IReturn<ExploratoryTestStepResponseSingle>, IRelatedTo<ExploratoryTestStep>
+    public class ExploratoryTestStepPatchRequest : IRequestPatch<int>, IReturn<ExploratoryTestStepResponseSingle>, IRelatedTo<ExploratoryTestStep>, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         /// <summary>
         /// The Id reffers to the test
@@ -218,7 +218,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.TestStep
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/steps", "POST", Summary = "Add teststep to exploratory test", Notes = 
         "The project with the specified ID must exist. " +
         "The authenticating user must have the Read privilege for Tests.")]
-    public class ExploratoryTestStepPostRequest : IRequestPost, IEntityIdSpecificDto<int>, IReturn<ExploratoryTestStepResponseSingle>, IRelatedTo<ExploratoryTestStep>
+    public class ExploratoryTestStepPostRequest : IRequestPost, IEntityIdSpecificDto<int>, IReturn<ExploratoryTestStepResponseSingle>, IRelatedTo<ExploratoryTestStep>, IProjectSpecificDto
     {
         /// <summary>
         /// The Id reffers to the test

@@ -10,7 +10,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField
     /// Shared shape for custom field DELETE requests. Subclasses supply the route and entity code,
     /// so one base serves both tests and test sets.
     /// </summary>
-    public class CustomFieldDeleteRequestBase : IRequestDelete<int>, IProjectSpecificDto
+    public class CustomFieldDeleteRequestBase : IRequestDelete<int>, IProjectSpecificDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the custom field belongs",ParameterType = "path", IsRequired = true)]

@@ -19,7 +19,7 @@ namespace ralbeRio.Service.Entity.UI.Defect
     [Route("/ui/projects/{ProjectId}/bugs/{Id}", "DELETE", Summary = "Deletes defect", Notes = "The defect with the specified ID must exist. The authenticating user must have the Delete privilege for Defects.")]
     [EntityCodeSpecificRequest(EntityCode.Defect)]
     [DataContract]
-    public class DefectDeleteRequest : IRequestDelete<int>, IProjectSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.Defect>
+    public class DefectDeleteRequest : IRequestDelete<int>, IProjectSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.Defect>, IEntityIdSpecificDto<int>
     {
         ///<summary>
         /// Id of the project the defect belongs to

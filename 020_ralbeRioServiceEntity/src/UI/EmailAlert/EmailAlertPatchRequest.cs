@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.EmailAlert
     [Api("Email Alert Service")]
     [EntityCodeSpecificRequest(EntityCode.Alert)]
     [Route("/ui/projects/{ProjectId}/emailalerts" + "/{" + nameof(Id) + "}", "PATCH")]
-    public class EmailAlertPatchRequest : IRequestPatch<int>, IReturn<EmailAlertResponseSingle>, ISequentialDto, IRelatedTo<Alert>
+    public class EmailAlertPatchRequest : IRequestPatch<int>, IReturn<EmailAlertResponseSingle>, ISequentialDto, IRelatedTo<Alert>, IProjectSpecificDto
     {
         /// <summary>
         /// The ID of the email alert to update

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.EntityLinkedToTest
     [Api(Description = "TestStep service")]
     [Route("/ui/projects/{ProjectId}/tests/{Id}/EntitiesLinkedToTest", "GET", Summary = "Get test sets and tests containing this test", Notes = "*Test service notes*")]
     [EntityCodeSpecificRequest(EntityCode.Test)]
-    public class EntityLinkedToTestGetAllByTestIdRequest : IRequestAll, IEntityIdSpecificDto<int>, IReturn<TestOwnEntityCollectionResponse>, IRelatedTo<ZALNETIA.Common.Domain.EntityLinkedToTest>
+    public class EntityLinkedToTestGetAllByTestIdRequest : IRequestAll, IEntityIdSpecificDto<int>, IReturn<TestOwnEntityCollectionResponse>, IRelatedTo<ZALNETIA.Common.Domain.EntityLinkedToTest>, IProjectSpecificDto
     {
         [DataMember(Name = "Id", IsRequired = true)]
         [ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Release
     [Route("/ui/projects/{ProjectId}/releases/{Id}", "DELETE", Summary = "Delete release",
         Notes = "*release service notes*")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
-    public class ReleaseDeleteRequest : IRequestDelete<int>, IRelatedTo<ZALNETIA.Common.Domain.Release>, ISequentialDto
+    public class ReleaseDeleteRequest : IRequestDelete<int>, IRelatedTo<ZALNETIA.Common.Domain.Release>, ISequentialDto, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         /// <summary>
         /// Both Id and ProjectId come from the route path.

@@ -18,7 +18,7 @@ namespace ralbeRio.Service.Entity.UI.Release
     [Api(Description = "Release service")]
     [RouteAttribute("/ui/projects/{ProjectId}/releases/{Id}", "GET", Summary = "Get release", Notes = "*release service notes*")]
     [EntityCodeSpecificRequest(EntityCode.Release)]
-    public class ReleaseGetByIdRequest : IRequestById<int>, IProjectSpecificDto, IReturn<ReleaseResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.Release>
+    public class ReleaseGetByIdRequest : IRequestById<int>, IProjectSpecificDto, IReturn<ReleaseResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.Release>, IEntityIdSpecificDto<int>
     {
         #region Public Properties
 

@@ -26,7 +26,7 @@ namespace ralbeRio.Service.Entity.UI.Requirement
 	[ServiceStack.ServiceHost.Api(Description = "Requirement service")]
 	[Route("/ui/projects/{ProjectId}/functionalspecs", "GET", Summary = "Get list of Requirements", Notes = "*Requirement service notes*")]
 	[EntityCodeSpecificRequest(EntityCode.Requirement)]
-	public class RequirementGetAllRequest : IRequestAll, IReturn<RequirementCollectionResponse>, IGroupingDto, IFilterDto, IFilterIdDto, IFolderIdDto, IReleaseDto, IReleaseIdDto, ISearchDto, ISortingDto, IShowInactiveDto, IOutputFormatDto, IRelatedTo<ZALNETIA.Common.Domain.Requirement>, IIncludeLinkedItemsDto
+	public class RequirementGetAllRequest : IRequestAll, IReturn<RequirementCollectionResponse>, IGroupingDto, IFilterDto, IFilterIdDto, IFolderIdDto, IReleaseDto, IReleaseIdDto, ISearchDto, ISortingDto, IShowInactiveDto, IOutputFormatDto, IRelatedTo<ZALNETIA.Common.Domain.Requirement>, IIncludeLinkedItemsDto, IProjectSpecificDto
 	{
 		/// <summary>
 		/// Nullable so that an omitted page position or size stays null instead of becoming zero.

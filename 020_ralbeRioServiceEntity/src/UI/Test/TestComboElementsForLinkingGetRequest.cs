@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Test
     [Api(Description = "Test service")]
     [Route("/ui/projects/{ProjectId}/tests/comboelementsforlinking", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Test)]
-    public class TestComboElementsForLinkingGetRequest : IRequestComboForLinking, IFolderIdDto, IReturn<ElementsForLinkingResponseCollection>, IRelatedTo<ZALNETIA.Common.Domain.Test>
+    public class TestComboElementsForLinkingGetRequest : IRequestComboForLinking, IFolderIdDto, IReturn<ElementsForLinkingResponseCollection>, IRelatedTo<ZALNETIA.Common.Domain.Test>, IProjectSpecificDto
     {
         /// <summary>
         /// Gets or sets ProjectId of the test.

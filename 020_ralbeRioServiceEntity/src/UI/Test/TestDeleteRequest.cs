@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Test
     [Route("/ui/projects/{ProjectId}/tests/{Id}", "DELETE",
         Summary = "Delete test", Notes = "*test service notes*")]
     [EntityCodeSpecificRequest(EntityCode.Test)]
-    public class TestDeleteRequest : IRequestDelete<int>, IReturnVoid, IRelatedTo<ZALNETIA.Common.Domain.Test>, ISequentialDto
+    public class TestDeleteRequest : IRequestDelete<int>, IReturnVoid, IRelatedTo<ZALNETIA.Common.Domain.Test>, ISequentialDto, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         [DataMember(Name = "Id", IsRequired = true)]
         [ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]

@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.TestConfiguration
 	[Route("/ui/projects/{ProjectId}/testconfigurations/comboelementsforlinking", "GET")]
 	[EntityCodeSpecificRequest(EntityCode.TestConfiguration)]
 
-	public class TestConfigurationComboElementsForLinkingGetRequest : IRequestComboForLinking, IReturn<ElementsForLinkingResponseCollection>, IRelatedTo<ZALNETIA.Common.Domain.TestConfiguration>
+	public class TestConfigurationComboElementsForLinkingGetRequest : IRequestComboForLinking, IReturn<ElementsForLinkingResponseCollection>, IRelatedTo<ZALNETIA.Common.Domain.TestConfiguration>, IProjectSpecificDto
 	{
 		#region Properties
 		/// <summary>

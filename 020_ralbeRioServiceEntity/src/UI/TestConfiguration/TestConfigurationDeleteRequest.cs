@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.TestConfiguration
 	[Route("/ui/projects/{ProjectId}/testconfigurations/{Id}", "DELETE")]
 	[EntityCodeSpecificRequest(EntityCode.TestConfiguration)]
 
-	public class TestConfigurationDeleteRequest : IRequestDelete<int>, IProjectSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.TestConfiguration>, ISequentialDto
+	public class TestConfigurationDeleteRequest : IRequestDelete<int>, IProjectSpecificDto, IRelatedTo<ZALNETIA.Common.Domain.TestConfiguration>, ISequentialDto, IEntityIdSpecificDto<int>
 	{
 		#region Properties
 		/// <summary>

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.TestHost
     [Route(
         "/ui/projects/{ProjectId}/testhosts/{Id}", "DELETE")]
     [EntityCodeSpecificRequest(EntityCode.TestHost)]
-    public class TestHostDeleteRequest : IRequestDelete<int>, IRelatedTo<ZALNETIA.Common.Domain.TestHost>, ISequentialDto
+    public class TestHostDeleteRequest : IRequestDelete<int>, IRelatedTo<ZALNETIA.Common.Domain.TestHost>, ISequentialDto, IProjectSpecificDto
     {
         [DataMember(Name = "Id", IsRequired = true)]
         [ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]

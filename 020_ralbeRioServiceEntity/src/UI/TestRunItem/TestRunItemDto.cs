@@ -29,7 +29,7 @@ namespace ralbeRio.Service.Entity.UI.TestRunItem
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/testruns/{TestRunId}/items/{Id}", "GET")]
-    public class TestRunItemGetByIdRequest : IProjectSpecificDto, IRequestById<int>, IReturn<TestRunItemResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestRunItem>, ITestRunIdDto
+    public class TestRunItemGetByIdRequest : IProjectSpecificDto, IRequestById<int>, IReturn<TestRunItemResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestRunItem>, ITestRunIdDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", Description = "Id of the project the test run belongs to", IsRequired = true)]

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.TestRunResult
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/testruns/{TestRunId}/items/{TestRunItemId}/results/{Id}", "GET")]
-    public class TestRunResultGetByIdRequest : IProjectSpecificDto, IRequestById<int>, IReturn<TestRunResultResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestRunResult>, ITestRunItemIdDto, ITestRunIdDto
+    public class TestRunResultGetByIdRequest : IProjectSpecificDto, IRequestById<int>, IReturn<TestRunResultResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestRunResult>, ITestRunItemIdDto, ITestRunIdDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", Description = "Id of the project the test run belongs to", IsRequired = true)]
@@ -38,7 +38,7 @@ namespace ralbeRio.Service.Entity.UI.TestRunResult
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/testruns/{TestRunId}/items/{TestRunItemId}/results/{Id}", "PATCH")]
-    public class TestRunResultPatchRequest : IProjectSpecificDto, IRequestPatch<int>, IReturn<TestRunResultResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestRunResult>, ITestRunItemIdDto, ITestRunIdDto
+    public class TestRunResultPatchRequest : IProjectSpecificDto, IRequestPatch<int>, IReturn<TestRunResultResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestRunResult>, ITestRunItemIdDto, ITestRunIdDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", Description = "Id of the project the test run belongs to", IsRequired = true)]
@@ -189,7 +189,7 @@ namespace ralbeRio.Service.Entity.UI.TestRunResult
     [DataContract]
     [Api]
     [Route("/ui/projects/{ProjectId}/testruns/{TestRunId}/items/{TestRunItemId}/results/{Id}", "DELETE")]
-    public class TestRunResultDeleteRequest : IProjectSpecificDto, IRequestDelete<int>, IReturnVoid, IRelatedTo<ZALNETIA.Common.Domain.TestRunResult>, ITestRunItemIdDto, ITestRunIdDto, ISequentialDto
+    public class TestRunResultDeleteRequest : IProjectSpecificDto, IRequestDelete<int>, IReturnVoid, IRelatedTo<ZALNETIA.Common.Domain.TestRunResult>, ITestRunItemIdDto, ITestRunIdDto, ISequentialDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", Description = "Id of the project the test run belongs to", IsRequired = true)]

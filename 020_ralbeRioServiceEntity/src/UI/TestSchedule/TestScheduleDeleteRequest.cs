@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.TestSchedule
     [EntityCodeSpecificRequest(EntityCode.TestSchedule)] 
     public class TestScheduleDeleteRequest : IProjectSpecificDto, IRequestDelete<int>, 
         IRelatedTo<ZALNETIA.Common.Domain.TestSchedule>, 
-        ISequentialDto
+        ISequentialDto, IEntityIdSpecificDto<int>
     {
         /// <summary>
         /// ProjectId is bound from the route path, so the value in the URL wins for clients that

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.TestSchedule
     [Route("/ui/projects/{ProjectId}/testschedules/{Id}", "GET")]
     [EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.TestSchedule)]
     public class TestScheduleGetByIdRequest : IProjectSpecificDto, IRequestById<int>,
-                                    IReturn<TestScheduleResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestSchedule>
+                                    IReturn<TestScheduleResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestSchedule>, IEntityIdSpecificDto<int>
     {
         /// <inheritdoc />
         [DataMember(Name = "ProjectId", IsRequired = true)]

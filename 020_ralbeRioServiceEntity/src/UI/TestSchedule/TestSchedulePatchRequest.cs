@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.TestSchedule
     [Route("/ui/projects/{ProjectId}/testschedules/{Id}", "PATCH")]
     [EntityCodeSpecificRequestAttribute(ZALNETIA.Common.Constants.EntityCode.TestSchedule)]
     public class TestSchedulePatchRequest : IProjectSpecificDto, IRequestPatch<int>, IRequestById<int>,
-                                    IReturn<TestScheduleResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestSchedule>, ICustomSpecificDto, ISequentialDto
+                                    IReturn<TestScheduleResponseSingle>, IRelatedTo<ZALNETIA.Common.Domain.TestSchedule>, ICustomSpecificDto, ISequentialDto, IEntityIdSpecificDto<int>
     {
         /// <inheritdoc/>
         [DataMember(Name = "ProjectId", IsRequired = true)]

@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.TestSetItem
     [Api]
     [Route("/ui/projects/{ProjectId}/testsets/{Id}/items/{TestSetItemId}", "DELETE")]
     [EntityCodeSpecificRequest(EntityCode.TestSet)]
-    public class TestSetItemDeleteRequest : IRequestDelete<int>, IRelatedTo<TestSetItem>, ISequentialDto
+    public class TestSetItemDeleteRequest : IRequestDelete<int>, IRelatedTo<TestSetItem>, ISequentialDto, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         [DataMember(Name = "Id", IsRequired = true)]
         [ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]

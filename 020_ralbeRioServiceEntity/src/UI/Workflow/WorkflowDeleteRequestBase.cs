@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Workflow
     /// <inheritdoc cref="IRequestDto" />
     /// <inheritdoc cref="IProjectSpecificDto" />
     /// <inheritdoc cref="IRequestById" />
-    public class WorkflowDeleteRequestBase : IReturnVoid, IRequestDelete<int>, IProjectSpecificDto
+    public class WorkflowDeleteRequestBase : IReturnVoid, IRequestDelete<int>, IProjectSpecificDto, IEntityIdSpecificDto<int>
     {
         /// <summary>
         ///     ProjectId

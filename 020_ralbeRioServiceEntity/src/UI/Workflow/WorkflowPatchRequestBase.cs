@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Workflow
     /// <inheritdoc cref="IRequestDto" />
     /// <inheritdoc cref="IProjectSpecificDto" />
     /// <inheritdoc cref="IRequestById" />
-    public class WorkflowPatchRequestBase : IReturn<WorkflowResponseSingle>, IRequestPatch<int>, IProjectSpecificDto
+    public class WorkflowPatchRequestBase : IReturn<WorkflowResponseSingle>, IRequestPatch<int>, IProjectSpecificDto, IEntityIdSpecificDto<int>
     {
         /// <summary>
         ///     ProjectId

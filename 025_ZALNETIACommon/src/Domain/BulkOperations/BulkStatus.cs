@@ -8,6 +8,10 @@ namespace ZALNETIA.Common.Domain.BulkOperations
         None = 0,
         Success = 1,
         Warning = 2,
-        Error = 3
+        Error = 3,
+        /// <summary>
+        /// Another name for Error: the item failed.
+        /// </summary>
+        Failed = Error
     }
 }

@@ -37,10 +37,10 @@ namespace ZALNETIA.Core.Business.Security
             // A list type code takes precedence over any special operation, giving
             // "itemsettingslist-{code}-{operation}".
             if (entityCode == EntityCode.ItemSettingsList && !string.IsNullOrWhiteSpace(listTypeCode))
-                return string.Format("{0}-{1}-{2}", EntityCode.ItemSettingsList, listTypeCode, operation).ToLower();
+                return string.Format("{0}-{1}-{2}", EntityCode.ItemSettingsList, listTypeCode, RoleWord(operation)).ToLower();
 
             if (specialOperation != AccessType.None)
-                return string.Format("{0}-{1}-{2}", entityCode, specialOperation, operation).ToLower();
+                return string.Format("{0}-{1}-{2}", entityCode, RoleWord(specialOperation), RoleWord(operation)).ToLower();
 
             string entityName;
             // Alert and ActivityAlert share the AlertSetup roles.
@@ -52,9 +52,29 @@ namespace ZALNETIA.Core.Business.Security
             // Only these four operations map to a two-part role; every other operation gets a
             // "-read" suffix.
             if (operation == AccessType.Add || operation == AccessType.Delete || operation == AccessType.Update || operation == AccessType.Move)
-                return string.Format("{0}-{1}", entityName, operation).ToLower();
+                return string.Format("{0}-{1}", entityName, RoleWord(operation)).ToLower();
 
-            return string.Format("{0}-{1}-Read", entityName, operation).ToLower();
+            return string.Format("{0}-{1}-Read", entityName, RoleWord(operation)).ToLower();
+        }
+
+        /// <summary>
+        /// The role word of an access type. Aliases (View, Edit, Create, Private ...) share the values
+        /// of these members, so ToString() may give the alias name; roles keep the member's own name.
+        /// </summary>
+        private static string RoleWord(AccessType operation)
+        {
+            switch (operation)
+            {
+                case AccessType.Read: return "Read";
+                case AccessType.Update: return "Update";
+                case AccessType.Add: return "Add";
+                case AccessType.AllowAssign: return "AllowAssign";
+                case AccessType.AllowApprove: return "AllowApprove";
+                case AccessType.AllowClose: return "AllowClose";
+                case AccessType.AccessOwnOnly: return "AccessOwnOnly";
+                case AccessType.Folders: return "Folders";
+                default: return operation.ToString();
+            }
         }
 
         public void CheckAccess<TEntity>(AccessType operation) where TEntity : class, IEntity

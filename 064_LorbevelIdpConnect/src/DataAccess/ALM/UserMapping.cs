@@ -23,17 +23,17 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
 
             CreateMap<Person, User>()
                 .ForMember(t => t.UserId, a => a.MapFrom(b => b.GlobalID))
-                .ForMember(t => t.FirstName, a => a.ResolveUsing(p => HttpUtility.HtmlDecode(p.FirstName)))
-                .ForMember(t => t.LastName, a => a.ResolveUsing(p => HttpUtility.HtmlDecode(p.LastName)))
-                .ForMember(t => t.MiddleName, a => a.ResolveUsing(p => HttpUtility.HtmlDecode(p.MI)))
-                .ForMember(t => t.Password, a => a.ResolveUsing(p => _encryptDecryptLibrary.Decrypt("AES", p.Password, _masterPassword)));
+                .ForMember(t => t.FirstName, a => a.MapFrom(p => HttpUtility.HtmlDecode(p.FirstName)))
+                .ForMember(t => t.LastName, a => a.MapFrom(p => HttpUtility.HtmlDecode(p.LastName)))
+                .ForMember(t => t.MiddleName, a => a.MapFrom(p => HttpUtility.HtmlDecode(p.MI)))
+                .ForMember(t => t.Password, a => a.MapFrom(p => _encryptDecryptLibrary.Decrypt("AES", p.Password, _masterPassword)));
 
             CreateMap<User, Person>()
                 .ForMember(t => t.Password, a => a.Ignore())
                 .ForMember(t => t.GlobalID, a => a.MapFrom(p => p.UserId))
-                .ForMember(t => t.FirstName, a => a.ResolveUsing(p => HttpUtility.HtmlEncode(p.FirstName)))
-                .ForMember(t => t.LastName, a => a.ResolveUsing(p => HttpUtility.HtmlEncode(p.LastName)))
-                .ForMember(t => t.MI, a => a.ResolveUsing(p => HttpUtility.HtmlEncode(p.MiddleName)))
+                .ForMember(t => t.FirstName, a => a.MapFrom(p => HttpUtility.HtmlEncode(p.FirstName)))
+                .ForMember(t => t.LastName, a => a.MapFrom(p => HttpUtility.HtmlEncode(p.LastName)))
+                .ForMember(t => t.MI, a => a.MapFrom(p => HttpUtility.HtmlEncode(p.MiddleName)))
                 .ForMember(t => t.UserId, a => a.Ignore())
                 .ForMember(t => t.IsActive, a => a.Ignore());
         }

@@ -55,6 +55,7 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
         /// </summary>
         private readonly HashSet<Person> _dirtyUsers;
         private readonly string _emailRestrictBy;
+        private readonly IMapper _mapper;
 
         public UserRepository(IEncryptDecryptLibrary encryptDecryptLibrary, string connectionString, string masterPassword, string emailRestrictBy = null)
         {
@@ -65,10 +66,9 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
             _dbFactory = new OrmLiteConnectionFactory(connectionString, SqlServerDialect.Provider);
             InitValidators();
 
-            // The mapper is global: resetting it here replaces the configuration of any other
-            // repository, and the latest constructor's password is the one used.
-            Mapper.Reset();
-            Mapper.Initialize(cfg => cfg.AddProfile(new UserMapping(encryptDecryptLibrary, masterPassword)));
+            // Each repository builds its own mapper, so the password given to this constructor is
+            // the one its mappings use.
+            _mapper = new MapperConfiguration(cfg => cfg.AddProfile(new UserMapping(encryptDecryptLibrary, masterPassword))).CreateMapper();
 
             _emailRestrictBy = emailRestrictBy;
         }
@@ -225,7 +225,7 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
                 // Must be set before the User map is built so both caches hold the same keys.
                 _innerCache = results;
                 // create instance of User for every Person
-                AllUsersCache = new Dictionary<string, User>(Mapper.Map<Dictionary<string, User>>(results), StringComparer.OrdinalIgnoreCase);
+                AllUsersCache = new Dictionary<string, User>(_mapper.Map<Dictionary<string, User>>(results), StringComparer.OrdinalIgnoreCase);
             }
         }
 
@@ -307,7 +307,7 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
             {
                 // Maps into the cached row itself, so the inner cache and the dirty set point to
                 // the same object.
-                Person targetPerson = Mapper.Map<User, Person>(dstUser, sourcePerson);
+                Person targetPerson = _mapper.Map<User, Person>(dstUser, sourcePerson);
                 _innerCache[dstUser.Email] = targetPerson;
                 _allUsersCache[dstUser.Email] = dstUser;
                 _dirtyUsers.Add(targetPerson);

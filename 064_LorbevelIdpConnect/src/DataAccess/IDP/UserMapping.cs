@@ -34,7 +34,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
                 .ForMember(m => m.is_active, a => a.MapFrom(t => t.Active))
                 .ForMember(m => m.first_name, a => a.MapFrom(t => t.FirstName))
                 .ForMember(m => m.last_name, a => a.MapFrom(t => t.LastName))
-                .ForSourceMember(m => m.Password, e => e.Ignore())
+                .ForSourceMember(m => m.Password, e => e.DoNotValidate())
                 .ForMember(m => m.guid, a => a.MapFrom(t => t.UserId))
                 .ForMember(m => m.middle_name, a => a.MapFrom(t => t.MiddleName))
                 .ForMember(m => m.home_phone, a => a.MapFrom(t => t.HomePhone))

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using AutoMapper;
 using ServiceStack.RestAccessControl.OpenIdConnect;
+using ServiceStack.RestAccessControl.OpenIdConnect.JsonObjects;
 using Lorbevel.IdpConnect.DomainModel;
 
 namespace Lorbevel.IdpConnect.DataAccess.IDP
@@ -19,6 +20,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
         private readonly HashSet<IdpUser> _dirtyUsersToUpdate;
         private bool _cached;
         private readonly string _emailRestrictBy;
+        private readonly IMapper _mapper;
         private Dictionary<string, User> _allUsersCache;
 
         public event EventHandler<ProgressEventArgs> ProgressEvent;
@@ -41,11 +43,10 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
             _allUsersCache = new Dictionary<string, User>(StringComparer.OrdinalIgnoreCase);
             _emailRestrictBy = emailRestrictBy;
 
-            // This resets the static AutoMapper configuration shared by everything that uses
-            // Mapper.
-            Mapper.Reset();
-            Mapper.Initialize(cfg =>
-                cfg.AddProfile<UserMapping>());
+            // This repository's own mapper; no AutoMapper configuration is shared with other
+            // users of Mapper.
+            _mapper = new MapperConfiguration(cfg =>
+                cfg.AddProfile<UserMapping>()).CreateMapper();
         }
 
 
@@ -99,7 +100,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
 
                 // Two IDP users whose emails match ignoring case make ToDictionary throw.
                 var allUsersRaw = users.ToDictionary(idpUser => idpUser.email,
-                    idpUser => Mapper.Map<User>(idpUser), StringComparer.OrdinalIgnoreCase);
+                    idpUser => _mapper.Map<User>(idpUser), StringComparer.OrdinalIgnoreCase);
 
                 AllUsersCache = allUsersRaw;
 
@@ -141,7 +142,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
                 ErrorAnswer error;
                 if (_client.TryGetUserByIdOrEmail(userId, _accessToken, out user, out error))
                 {
-                    var domainUser = Mapper.Map<User>(user);
+                    var domainUser = _mapper.Map<User>(user);
                     _allUsersCache.Add(user.email, domainUser);
                     return domainUser;
                 }
@@ -161,7 +162,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
             if (dstUser == null)
                 throw new ArgumentNullException(@"dstUser");
 
-            IdpUser idpUser = Mapper.Map<IdpUser>(dstUser);
+            IdpUser idpUser = _mapper.Map<IdpUser>(dstUser);
 
             // A password is sent only for new users, those without a UserId.
             if (dstUser.UserId == null)
@@ -170,7 +171,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
             // A user already cached, including one queued for creation earlier, is queued for
             // update instead.
             User existingUser = GetByKey(dstUser.Email);
-            User addedUser = Mapper.Map<User>(dstUser);
+            User addedUser = _mapper.Map<User>(dstUser);
             if (existingUser != null)
             {
                 _dirtyUsersToUpdate.Add(idpUser);
@@ -212,7 +213,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
                     {
                         // The cache takes the user as returned by the IDP rather than the one
                         // sent.
-                        _allUsersCache[inserted.email] = Mapper.Map<User>(inserted);
+                        _allUsersCache[inserted.email] = _mapper.Map<User>(inserted);
                         addedCount++;
                         Trace.TraceInformation($"{DateTime.Now} - Added {idpUser.email} successfully");
                     }
@@ -247,7 +248,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
                     IdpUser updated;
                     if (_client.TryUpdateUser(idpUser, _accessToken, out updated, out error))
                     {
-                        _allUsersCache[idpUser.email] = Mapper.Map<User>(idpUser);
+                        _allUsersCache[idpUser.email] = _mapper.Map<User>(idpUser);
                         updatedCount++;
                         Trace.TraceInformation($"{DateTime.Now} - Updated {idpUser.email} successfully");
                     }

@@ -1,8 +1,6 @@
 namespace ralbeRio.Service.Entity.Validation.BulkOperations.BaseRequests
 {
     using ralbeRio.Service.Entity.BulkOperations.BaseRequests;
-    using ralbeRio.Service.Entity.Validation.Common.Extensions;
-    using ralbeRio.Service.Entity.Validation.Common.Validators;
     using ralbeRio.Service.Entity.Validation.Common;
 
     /// <summary>

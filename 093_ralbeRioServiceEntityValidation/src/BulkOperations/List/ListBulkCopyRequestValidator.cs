@@ -2,7 +2,6 @@ namespace ralbeRio.Service.Entity.Validation.BulkOperations.List
 {
     using ralbeRio.Service.Entity.BulkOperations.List;
     using ralbeRio.Service.Entity.Validation.BulkOperations.BaseRequestss;
-    using ralbeRio.Service.Entity.Validation.Common.Validators;
     using ralbeRio.Service.Entity.Validation.Common;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace ralbeRio.Service.Entity.Validation.BulkOperations.Requirement
 {
     using ralbeRio.Service.Entity.BulkOperations.Requirement;
     using ralbeRio.Service.Entity.Validation.BulkOperations.BaseRequestss;
-    using ralbeRio.Service.Entity.Validation.Common.Validators;
     using ralbeRio.Service.Entity.Validation.Common;
 
     /// <summary>

@@ -37,20 +37,20 @@ namespace ralbeRio.Service.Entity.Validation.UI.CustomField
     /// the field rules.
     /// </summary>
     public class ContactCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.Contact.ContactCustomFieldPatchRequest> { }
-    public class DefectCustomFieldPatchRequestValidator : CustomFieldPatchValidator<Defect.DefectCustomFieldPatchRequest> { }
-    public class ProjectPlanCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ProjectPlan.ProjectPlanCustomFieldPatchRequest> { }
-    public class ProjectTaskCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ProjectTask.ProjectTaskCustomFieldPatchRequest> { }
-    public class ReleaseCustomFieldPatchRequestValidator : CustomFieldPatchValidator<Release.ReleaseCustomFieldPatchRequest> { }
-    public class RequirementCustomFieldPatchRequestValidator : CustomFieldPatchValidator<Requirement.RequirementCustomFieldPatchRequest> { }
-    public class TestCustomFieldPatchRequestValidator : CustomFieldPatchValidator<Test.TestCustomFieldPatchRequest> { }
-    public class TestConfigurationCustomFieldPatchRequestValidator : CustomFieldPatchValidator<TestConfiguration.TestConfigurationCustomFieldPatchRequest> { }
-    public class TestHostCustomFieldPatchRequestValidator : CustomFieldPatchValidator<TestHost.TestHostCustomFieldPatchRequest> { }
-    public class TestScheduleCustomFieldPatchRequestValidator : CustomFieldPatchValidator<TestSchedule.TestScheduleCustomFieldPatchRequest> { }
-    public class TestSetCustomFieldPatchRequestValidator : CustomFieldPatchValidator<TestSet.TestSetCustomFieldPatchRequest> { }
+    public class DefectCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.Defect.DefectCustomFieldPatchRequest> { }
+    public class ProjectPlanCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.ProjectPlan.ProjectPlanCustomFieldPatchRequest> { }
+    public class ProjectTaskCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.ProjectTask.ProjectTaskCustomFieldPatchRequest> { }
+    public class ReleaseCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.Release.ReleaseCustomFieldPatchRequest> { }
+    public class RequirementCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.Requirement.RequirementCustomFieldPatchRequest> { }
+    public class TestCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.Test.TestCustomFieldPatchRequest> { }
+    public class TestConfigurationCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.TestConfiguration.TestConfigurationCustomFieldPatchRequest> { }
+    public class TestHostCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.TestHost.TestHostCustomFieldPatchRequest> { }
+    public class TestScheduleCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.TestSchedule.TestScheduleCustomFieldPatchRequest> { }
+    public class TestSetCustomFieldPatchRequestValidator : CustomFieldPatchValidator<ralbeRio.Service.Entity.UI.CustomField.TestSet.TestSetCustomFieldPatchRequest> { }
 
     /// <summary>
     /// Project and person fields skip the project-specific base and get only the field rules.
     /// </summary>
-    public class ProjectCustomFieldPatchRequestValidator : CustomFieldPatchBaseValidator<Project.ProjectCustomFieldPatchRequest> { }
-    public class DeptPersonCustomFieldPatchRequestValidator : CustomFieldPatchBaseValidator<DeptPerson.DeptPersonCustomFieldPatchRequest> { }
+    public class ProjectCustomFieldPatchRequestValidator : CustomFieldPatchBaseValidator<ralbeRio.Service.Entity.UI.CustomField.Project.ProjectCustomFieldPatchRequest> { }
+    public class DeptPersonCustomFieldPatchRequestValidator : CustomFieldPatchBaseValidator<ralbeRio.Service.Entity.UI.CustomField.DeptPerson.DeptPersonCustomFieldPatchRequest> { }
 }

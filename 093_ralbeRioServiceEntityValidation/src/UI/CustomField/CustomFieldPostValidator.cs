@@ -45,20 +45,20 @@ namespace ralbeRio.Service.Entity.Validation.UI.CustomField
 
 
     public class ContactCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.Contact.ContactCustomFieldPostRequest> { }
-    public class DefectCustomFieldPostRequestValidator : CustomFieldPostValidator<Defect.DefectCustomFieldPostRequest> { }
-    public class ProjectPlanCustomFieldPostRequestValidator : CustomFieldPostValidator<ProjectPlan.ProjectPlanCustomFieldPostRequest> { }
-    public class ProjectTaskCustomFieldPostRequestValidator : CustomFieldPostValidator<ProjectTask.ProjectTaskCustomFieldPostRequest> { }
-    public class ReleaseCustomFieldPostRequestValidator : CustomFieldPostValidator<Release.ReleaseCustomFieldPostRequest> { }
-    public class RequirementCustomFieldPostRequestValidator : CustomFieldPostValidator<Requirement.RequirementCustomFieldPostRequest> { }
-    public class TestCustomFieldPostRequestValidator : CustomFieldPostValidator<Test.TestCustomFieldPostRequest> { }
-    public class TestConfigurationCustomFieldPostRequestValidator : CustomFieldPostValidator<TestConfiguration.TestConfigurationCustomFieldPostRequest> { }
-    public class TestHostCustomFieldPostRequestValidator : CustomFieldPostValidator<TestHost.TestHostCustomFieldPostRequest> { }
-    public class TestScheduleCustomFieldPostRequestValidator : CustomFieldPostValidator<TestSchedule.TestScheduleCustomFieldPostRequest> { }
-    public class TestSetCustomFieldPostRequestValidator : CustomFieldPostValidator<TestSet.TestSetCustomFieldPostRequest> { }
+    public class DefectCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.Defect.DefectCustomFieldPostRequest> { }
+    public class ProjectPlanCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.ProjectPlan.ProjectPlanCustomFieldPostRequest> { }
+    public class ProjectTaskCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.ProjectTask.ProjectTaskCustomFieldPostRequest> { }
+    public class ReleaseCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.Release.ReleaseCustomFieldPostRequest> { }
+    public class RequirementCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.Requirement.RequirementCustomFieldPostRequest> { }
+    public class TestCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.Test.TestCustomFieldPostRequest> { }
+    public class TestConfigurationCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.TestConfiguration.TestConfigurationCustomFieldPostRequest> { }
+    public class TestHostCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.TestHost.TestHostCustomFieldPostRequest> { }
+    public class TestScheduleCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.TestSchedule.TestScheduleCustomFieldPostRequest> { }
+    public class TestSetCustomFieldPostRequestValidator : CustomFieldPostValidator<ralbeRio.Service.Entity.UI.CustomField.TestSet.TestSetCustomFieldPostRequest> { }
 
     /// <summary>
     /// Project and person fields are validated without the project-specific base rules.
     /// </summary>
-    public class ProjectCustomFieldPostRequestValidator : CustomFieldPostBaseValidator<Project.ProjectCustomFieldPostRequest> { }
-    public class DeptPersonCustomFieldPostRequestValidator : CustomFieldPostBaseValidator<DeptPerson.DeptPersonCustomFieldPostRequest> { }
+    public class ProjectCustomFieldPostRequestValidator : CustomFieldPostBaseValidator<ralbeRio.Service.Entity.UI.CustomField.Project.ProjectCustomFieldPostRequest> { }
+    public class DeptPersonCustomFieldPostRequestValidator : CustomFieldPostBaseValidator<ralbeRio.Service.Entity.UI.CustomField.DeptPerson.DeptPersonCustomFieldPostRequest> { }
 }

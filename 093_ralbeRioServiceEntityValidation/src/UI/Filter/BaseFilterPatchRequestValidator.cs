@@ -9,7 +9,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Filter
 	/// so its id and project rules run as well.
 	/// </summary>
 	public class BaseFilterPatchRequestValidator<T> : EntityIdAndProjectSpecificDtoRequestBaseValidator<T>
-		where T : BaseFilterPatchRequest
+		where T : BaseFilterPatchRequest, ralbeRio.Service.Entity.Common.Interfaces.IProjectSpecificDto
 	{
 		private const int title_min_characters = 1;
 		private const int title_max_characters = 255;

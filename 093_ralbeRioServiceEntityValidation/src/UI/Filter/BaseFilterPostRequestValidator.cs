@@ -9,7 +9,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Filter
 	/// Shared rules for creating filters. It extends the project-specific base validator.
 	/// </summary>
 	public class BaseFilterPostRequestValidator<T> : ProjectSpecificDtoRequestBaseValidator<T>
-		where T : BaseFilterPostRequest
+		where T : BaseFilterPostRequest, ralbeRio.Service.Entity.Common.Interfaces.IProjectSpecificDto
 	{
 		private const int title_min_characters = 1;
 		private const int title_max_characters = 255;

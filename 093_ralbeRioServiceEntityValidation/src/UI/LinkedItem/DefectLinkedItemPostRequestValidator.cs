@@ -32,7 +32,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.LinkedItem
             // Length limit of 100 is checked only for non-blank codes, independent of the format
             // check above.
             RuleFor(x => x.LinkedEntityCode)
-                .Length(min: 1, max: 100)
+                .Length(1, 100)
                 .When(x => NotNullOrWhitespace(x.LinkedEntityCode));
         }
     }

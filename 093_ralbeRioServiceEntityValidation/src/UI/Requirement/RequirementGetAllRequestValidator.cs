@@ -29,20 +29,20 @@ namespace ralbeRio.Service.Entity.Validation.UI.Requirement
             // Always checked, with -1 as the lowest allowed value; -2 and below fail.
             RuleFor(x => x.ReleaseId).GreaterThanOrEqualTo(-1);
 
-            When(t => t.ReleaseType.NotNullOrWhitespace(), () => RuleFor(t => t.ReleaseType)
+            When(t => NotNullOrWhitespace(t.ReleaseType), () => RuleFor(t => t.ReleaseType)
                                          .Must(x => releaseTypeValidator.ValidReleaseType(x))
                                          .WithMessage(InvalidReleaseTypeFieldMessage + " '{0}'", x => x.ReleaseType));
-            When(t => t.OutputFormat.NotNullOrWhitespace(), () => RuleFor(t => t.OutputFormat)
+            When(t => NotNullOrWhitespace(t.OutputFormat), () => RuleFor(t => t.OutputFormat)
                                          .Must(x => outputFormatValidator.OutputFormatIsValid(x))
                                          .WithMessage(InvalidOutputFormatFieldMessage + " '{0}'", x => x.OutputFormat));
             // Letters, digits and whitespace only, so a value such as "Ids" passes and "Ids;"
             // fails.
-            When(t => t.SearchWhere.NotNullOrWhitespace(), () => RuleFor(x => x.SearchWhere)
+            When(t => NotNullOrWhitespace(t.SearchWhere), () => RuleFor(x => x.SearchWhere)
                                          .Matches(@"^[a-zA-Z0-9\s]+$")
                                          .WithMessage(SearchWhereFieldMessage + " '{0}'.", x => x.SearchWhere));
             // Runs only when SearchWhere is exactly "Ids" (case-sensitive). "1, 2 ,3" passes;
             // "1,,2" and "1,a" fail.
-            When(t => t.SearchWhat.NotNullOrWhitespace() && t.SearchWhere == "Ids", () => RuleFor(x => x.SearchWhat)
+            When(t => NotNullOrWhitespace(t.SearchWhat) && t.SearchWhere == "Ids", () => RuleFor(x => x.SearchWhat)
                                          .Matches(@"^\s*\d+(\s*\,\s*\d+)*\s*$")
                                          .WithMessage(SearchIdsMustBeIntegers));
         }

@@ -2,7 +2,6 @@ using ServiceStack.FluentValidation;
 using ralbeRio.Service.Entity.UI.Test;
 using ralbeRio.Service.Entity.Validation.Common;
 using ralbeRio.Service.Entity.Validation.Common.Interfaces;
-using ZALNETIA.Common.Enums;
 using ZALNETIA.Common.Extensions;
 
 namespace ralbeRio.Service.Entity.Validation.UI.Test
@@ -43,7 +42,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Test
 
             // Only when searching by ids, the search text must be a comma-separated list of whole
             // numbers, e.g. " 12, 7 ,3 " passes and "12;7" fails.
-            When(t => NotNullOrWhitespace(t.SearchWhat) && (t.SearchWhere == SearchBy.Ids.GetDescription()), () =>
+            When(t => NotNullOrWhitespace(t.SearchWhat) && (t.SearchWhere == "Ids"), () =>
                     RuleFor(x => x.SearchWhat).Matches(@"^\s*\d+(\s*\,\s*\d+)*\s*$")
                     .WithMessage(MessagesForValidators.SearchIdsMustBeIntegers));
         }

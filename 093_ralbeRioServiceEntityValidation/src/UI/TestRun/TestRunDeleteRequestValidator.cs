@@ -1,4 +1,3 @@
-using ralbeRio.Service.Entity.Results;
 using ralbeRio.Service.Entity.UI.TestRun;
 
 namespace ralbeRio.Service.Entity.Validation.UI.TestRun

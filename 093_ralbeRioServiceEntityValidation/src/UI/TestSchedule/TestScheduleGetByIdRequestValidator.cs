@@ -1,4 +1,3 @@
-using ralbeRio.Service.Entity.Results;
 using ralbeRio.Service.Entity.UI.TestSchedule;
 
 namespace ralbeRio.Service.Entity.Validation.UI.TestSchedule

@@ -16,11 +16,11 @@ namespace ralbeRio.Service.Entity.Validation.UI.Workflow
         public WorkflowAutoAssigneeFieldComboboxGetRequestValidator()
         {
             // With ListManagerId zero or less, EntityCode is not checked at all here.
-            RuleFor(x => x.EntityCode).Equal(ZALNETIA.Common.Constants.EntityCode.DefectList)
+            RuleFor(x => x.EntityCode).Equal(ZALNETIA.Common.Constants.EntityCode.List)
                 .When(x => x.ListManagerId > 0);
 
             RuleFor(x => x.ListManagerId).GreaterThan(0)
-                .When(x => x.EntityCode == ZALNETIA.Common.Constants.EntityCode.DefectList);
+                .When(x => x.EntityCode == ZALNETIA.Common.Constants.EntityCode.List);
         }
     }
 }

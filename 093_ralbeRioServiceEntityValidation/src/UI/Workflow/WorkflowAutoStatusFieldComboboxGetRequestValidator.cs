@@ -16,12 +16,12 @@ namespace ralbeRio.Service.Entity.Validation.UI.Workflow
         {
             // The When applies to both Equal and NotEmpty, so an empty code passes when
             // ListManagerId is not positive.
-            RuleFor(x => x.EntityCode).Equal(ZALNETIA.Common.Constants.EntityCode.DefectList)
+            RuleFor(x => x.EntityCode).Equal(ZALNETIA.Common.Constants.EntityCode.List)
                 .When(x => x.ListManagerId > 0)
                 .NotEmpty();
 
             RuleFor(x => x.ListManagerId).GreaterThan(0)
-                .When(x => x.EntityCode == ZALNETIA.Common.Constants.EntityCode.DefectList);
+                .When(x => x.EntityCode == ZALNETIA.Common.Constants.EntityCode.List);
         }
     }
 }

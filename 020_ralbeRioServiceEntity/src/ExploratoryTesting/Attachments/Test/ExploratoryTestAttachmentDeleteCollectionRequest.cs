@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.Attachments.Test
     [Api]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/deleteattachments", "POST")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTest)]
-    public class ExploratoryTestAttachmentDeleteCollectionRequest: IRequestDto, IEntityIdSpecificDto<int>
+    public class ExploratoryTestAttachmentDeleteCollectionRequest: IRequestDto, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         /// <summary>
         /// The ID of the project to which the entity belongs

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.ExploratoryTesting.Attachments.Test
     [Api]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/attachments/{FileName*}", "DELETE")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTest)]
-    public class ExploratoryTestAttachmentDeleteRequest: IRequestDto, IEntityIdSpecificDto<int>
+    public class ExploratoryTestAttachmentDeleteRequest: IRequestDto, IEntityIdSpecificDto<int>, IProjectSpecificDto
     {
         /// <summary>
         /// The ID of the project to which the entity belongs

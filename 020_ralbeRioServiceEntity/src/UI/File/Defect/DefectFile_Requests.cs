@@ -55,7 +55,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/bulkadd", "POST", Summary = "Adds collection of the attachments", Notes = "The project with the specified ID must exist. The entity with the specified ID must exist. The authenticating user must have the Add privilege for the Defects.")]
     [EntityCodeSpecificRequest(EntityCode.Defect)]
-    public class DefectFileBulkAddRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturn<ResponseFilesCollection>
+    public class DefectFileBulkAddRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturn<ResponseFilesCollection>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the entity belongs", ParameterType = "path", IsRequired = true)]
@@ -85,7 +85,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/bulkdelete", "POST", Summary = "Removes collection of the attachments", Notes = "The project with the specified ID must exist. The entity with the specified ID must exist. The authenticating user must have the Add privilege for the Bugs.")]
     [EntityCodeSpecificRequest(EntityCode.Defect)]
-    public class DefectFileBulkDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid
+    public class DefectFileBulkDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the entity belongs", ParameterType = "path", IsRequired = true)]
@@ -114,7 +114,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/{FileId}", "DELETE", Summary = "Deletes an attachment", Notes = "The project with the specified ID must exist. The defect with the specified ID must exist. The authenticating user must have the Update privilege for the Defects.")]
     [EntityCodeSpecificRequest(EntityCode.Defect)]
-    public class DefectFileDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid
+    public class DefectFileDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "Id of the project the defect belongs to", ParameterType = "path", IsRequired = true)]
@@ -147,7 +147,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/{FileId}/{FileName}", "GET", Summary = "Returns file stream")]
     [EntityCodeSpecificRequest(EntityCode.Defect)]
-    public class DefectFileDownloadRequest : IRequestDto, IProjectSpecificDto
+    public class DefectFileDownloadRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The Id of the project the defect belongs to", ParameterType = "path", IsRequired = true)]
@@ -194,7 +194,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files/{FileId}", "GET", Summary = "Returns information on an attachment", Notes = "The project with the specified ID must exist. The defect with the specified ID must exist. The authenticating user must have the Read privilege for the Defects.")]
     [EntityCodeSpecificRequest(EntityCode.Defect)]
-    public class DefectFileGetByIdRequest : IRequestDto, IProjectSpecificDto, IReturn<FileResponse>
+    public class DefectFileGetByIdRequest : IRequestDto, IProjectSpecificDto, IReturn<FileResponse>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The Id of the project the defect belongs to", ParameterType = "path", IsRequired = true)]
@@ -217,7 +217,7 @@ namespace ralbeRio.Service.Entity.UI.File.Defect
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/bugs/{Id}/files", "GET", Summary = "Returns a list of attachments of the defect", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for the Defects.")]
     [EntityCodeSpecificRequest(EntityCode.Defect)]
-    public class DefectFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>
+    public class DefectFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "Id of the project the defect belongs to", ParameterType = "path", IsRequired = true)]

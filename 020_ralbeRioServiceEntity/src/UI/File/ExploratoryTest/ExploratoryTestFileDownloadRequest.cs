@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTest
     [Api(Description = "File service")]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/files/{FileId}/{FileName}", "GET", Summary = "Returns file stream")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTests)]
-    public class ExploratoryTestFileDownloadRequest : IRequestDto, IProjectSpecificDto
+    public class ExploratoryTestFileDownloadRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The Id of the project the exploratory test belongs to", ParameterType = "path", IsRequired = true)]

@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTest
     [Api(Description = "File service")]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/files", "GET", Summary = "Returns information on an attachments", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for the entity (Defects, Tests and so on) that contains the attachment.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTests)]
-    public class ExploratoryTestFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>
+    public class ExploratoryTestFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the item belongs", ParameterType = "path", IsRequired = true)]

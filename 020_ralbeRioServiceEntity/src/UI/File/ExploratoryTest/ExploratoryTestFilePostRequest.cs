@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTest
     [Api(Description = "File service")]
     [Route("/ui/projects/{ProjectId}/exploratorytests/{Id}/files", "POST", Summary = "Adds a new attachment", Notes = "The project with the specified ID must exist. The exploratory test with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTests)]
-    public class ExploratoryTestFilePostRequest : IRequestDto, IProjectSpecificDto, IReturn<FileResponse>, ISequentialDto
+    public class ExploratoryTestFilePostRequest : IRequestDto, IProjectSpecificDto, IReturn<FileResponse>, ISequentialDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the exploratory test belongs", ParameterType = "path", IsRequired = true)]

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTestResult
     [Route("/ui/projects/{ProjectId}/exploratorytestresults/{Id}/files/bulkadd", "POST", Summary = "Adds collection of the attachments",
         Notes = "The project with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTestResults)]
-    public class ExploratoryTestResultFileBulkAddRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>, ISequentialDto
+    public class ExploratoryTestResultFileBulkAddRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>, ISequentialDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the exploratory test step belongs", ParameterType = "path", IsRequired = true)]

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTestResult
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/exploratorytestresults/{Id}/files/bulkdelete", "POST", Summary = "Removes collection of the attachments", Notes = "The project with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTestResult)]
-    public class ExploratoryTestResultFileBulkDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid
+    public class ExploratoryTestResultFileBulkDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid, IEntityIdSpecificDto<int>
     {
         /// <summary>
         /// The Name given to DataMember fixes the wire name, so renaming the property does not
@@ -61,7 +61,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTestResult
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/exploratorytestresults/{Id}/files/{FileId}", "DELETE", Summary = "Deletes an attachment", Notes = "The project with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTestResult)]
-    public class ExploratoryTestResultFileDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid
+    public class ExploratoryTestResultFileDeleteRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturnVoid, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project the exploratory test step belongs to", ParameterType = "path", IsRequired = true)]
@@ -88,7 +88,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTestResult
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/exploratorytestresults/{Id}/files/{FileId}/{FileName}", "GET", Summary = "Returns file stream", Notes = "The project with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTestResult)]
-    public class ExploratoryTestResultFileDownloadRequest : IRequestDto, IProjectSpecificDto
+    public class ExploratoryTestResultFileDownloadRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project the exploratory test step belongs to", ParameterType = "path", IsRequired = true)]
@@ -138,7 +138,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTestResult
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/exploratorytestresults/{Id}/files", "GET", Summary = "Returns information on an attachments", Notes = "The project with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTestResult)]
-    public class ExploratoryTestResultFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>
+    public class ExploratoryTestResultFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the item belongs", ParameterType = "path", IsRequired = true)]
@@ -157,7 +157,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTestResult
     [Api("File service")]
     [Route("/ui/projects/{ProjectId}/exploratorytestresults/{Id}/files", "POST", Summary = "Adds a new attachment", Notes = "The project with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTestResult)]
-    public class ExploratoryTestResultFilePostRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturn<FileResponse>
+    public class ExploratoryTestResultFilePostRequest : IRequestDto, IProjectSpecificDto, ISequentialDto, IReturn<FileResponse>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the exploratory test step belongs", ParameterType = "path", IsRequired = true)]

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTestStep
     [Route("/ui/projects/{ProjectId}/exploratoryteststeps/{Id}/files/{FileId}", "DELETE", Summary = "Deletes an attachment",
         Notes = "The project with the specified ID must exist. The exploratory test step with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTestSteps)]
-    public class ExploratoryTestStepFileDeleteRequest : IRequestDto, IProjectSpecificDto, IReturnVoid, ISequentialDto
+    public class ExploratoryTestStepFileDeleteRequest : IRequestDto, IProjectSpecificDto, IReturnVoid, ISequentialDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project the exploratory test step belongs to", ParameterType = "path", IsRequired = true)]

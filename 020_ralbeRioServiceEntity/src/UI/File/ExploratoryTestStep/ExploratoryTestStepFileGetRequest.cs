@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.File.ExploratoryTestStep
     [Route("/ui/projects/{ProjectId}/exploratoryteststeps/{Id}/files", "GET", Summary = "Returns information on an attachments",
         Notes = "The project with the specified ID must exist. The exploratory test step with the specified ID must exist. The authenticating user must have the Reed privilege for the Tests.")]
     [EntityCodeSpecificRequest(EntityCode.ExploratoryTestSteps)]
-    public class ExploratoryTestStepFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>
+    public class ExploratoryTestStepFileGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFilesCollection>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project to which the item belongs", ParameterType = "path", IsRequired = true)]

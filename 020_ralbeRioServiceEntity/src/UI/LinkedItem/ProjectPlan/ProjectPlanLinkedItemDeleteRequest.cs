@@ -20,7 +20,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
             "Update privilege for the ProjectPlans to which the link will be added")]
     [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     [DataContract]
-    public class ProjectPlanLinkedItemDeleteRequest : IRequestDto, IEntityIdSpecificDto<Int32>, IReturnVoid, ISequentialDto
+    public class ProjectPlanLinkedItemDeleteRequest : IRequestDto, IEntityIdSpecificDto<Int32>, IReturnVoid, ISequentialDto, IProjectSpecificDto
     {
         /// <summary>
         /// Gets or sets the id of the project to which the project plan belongs.

@@ -25,7 +25,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
         Notes = "The project with the specified ID must exist. The project plan with the specified ID must exist. The authenticating user must have the Read privilege for the ProjectPlans that contains the link.")]
     [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     [DataContract]
-    public class ProjectPlanLinkedItemGetRequest : IRequestDto, IEntityIdSpecificDto<Int32>, IReturn<ResponseLinkedItemCollection>
+    public class ProjectPlanLinkedItemGetRequest : IRequestDto, IEntityIdSpecificDto<Int32>, IReturn<ResponseLinkedItemCollection>, IProjectSpecificDto
     {
         /// <summary>
         /// Gets or sets the id of the project to which the project plan belongs.

@@ -20,7 +20,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan
             "Update privilege for the ProjectPlans to which the link will be added")]
     [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
     [DataContract]
-    public class ProjectPlanLinkedItemPostRequest : IRequestDto, ISequentialDto, IEntityIdSpecificDto<Int32>, IReturn<LinkedItemResponse>
+    public class ProjectPlanLinkedItemPostRequest : IRequestDto, ISequentialDto, IEntityIdSpecificDto<Int32>, IReturn<LinkedItemResponse>, IProjectSpecificDto
     {
         /// <summary>
         /// Gets or sets the entity code of the item to which the link belongs.

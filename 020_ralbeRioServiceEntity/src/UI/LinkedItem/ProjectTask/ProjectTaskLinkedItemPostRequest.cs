@@ -20,7 +20,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem.ProjectTask
             "Update privilege for the ProjectTasks to which the link will be added")]
     [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
     [DataContract]
-    public class ProjectTaskLinkedItemPostRequest : IRequestDto, ISequentialDto, IEntityIdSpecificDto<Int32>, IReturn<LinkedItemResponse>
+    public class ProjectTaskLinkedItemPostRequest : IRequestDto, ISequentialDto, IEntityIdSpecificDto<Int32>, IReturn<LinkedItemResponse>, IProjectSpecificDto
     {
         /// <summary>
         /// Gets or sets the entity code of the item to which the link belongs.

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Project.Person
     [DataContract]
     [Route("/ui/projects/{ProjectId}/persons/{Id}", "DELETE", Summary = "Remove person from security group in project")]
     [Api("... related to projects")]
-    public class ProjectPersonDeleteRequest: IRequestDelete<int>, ISecurityAdminDto, IRelatedTo<ZALNETIA.Common.Domain.Security.Person>, IProjectSpecificDto
+    public class ProjectPersonDeleteRequest: IRequestDelete<int>, ISecurityAdminDto, IRelatedTo<ZALNETIA.Common.Domain.Security.Person>, IProjectSpecificDto, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "Id", IsRequired = true)]
         [ApiMember(Name = "Id", ParameterType = "path", IsRequired = true)]

@@ -13,7 +13,7 @@ namespace ralbeRio.Service.Entity.UI.Project.Person
     [DataContract]
     [Route("/ui/projects/{ProjectId}/persons/{Id}", "PATCH", Summary = "Update person security group in project")]
     [Api("... related to projects")]
-    public class ProjectPersonPatchRequest : IRequestPatch<int>, IProjectSpecificDto, ISecurityAdminDto, IRelatedTo<ZALNETIA.Common.Domain.Security.Person>
+    public class ProjectPersonPatchRequest : IRequestPatch<int>, IProjectSpecificDto, ISecurityAdminDto, IRelatedTo<ZALNETIA.Common.Domain.Security.Person>, IEntityIdSpecificDto<int>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

@@ -9,6 +9,9 @@ namespace ZALNETIA.Common.Domain.Connector.Constants
 
         JiraToQac,
 
-        Both
+        Both,
+
+        // Direction given to new connections (stored as its number, 3)
+        DataSourceToTarget
     }
 }

@@ -1,6 +1,5 @@
 using ralbeRio.Service.Entity.UI.File;
 using ralbeRio.Service.Entity.UI.File.TestConfiguration;
-using ralbeRio.Service.Entity.UI.Common;
 using ServiceStack.FluentValidation;
 
 namespace ralbeRio.Service.Entity.Validation.UI.File.TestConfiguration

@@ -1,4 +1,3 @@
-using ralbeRio.Service.Entity.UI.Common;
 using ralbeRio.Service.Entity.UI.File.TestConfiguration;
 using ServiceStack.FluentValidation;
 

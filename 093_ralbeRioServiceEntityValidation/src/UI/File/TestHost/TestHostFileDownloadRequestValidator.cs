@@ -1,4 +1,3 @@
-using ralbeRio.Service.Entity.UI.Common;
 using ralbeRio.Service.Entity.UI.File.TestHost;
 using ralbeRio.Service.Entity.Validation.Common;
 using ServiceStack.FluentValidation;

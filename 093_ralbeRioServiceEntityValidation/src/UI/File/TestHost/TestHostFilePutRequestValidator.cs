@@ -1,6 +1,4 @@
-using ralbeRio.Service.Entity.UI.Common;
 using ralbeRio.Service.Entity.UI.File.TestHost;
-using ralbeRio.Service.Entity.UI.ProjectConfiguration.ProjectSetUp;
 using ralbeRio.Service.Entity.Validation.Common;
 using ServiceStack.FluentValidation;
 

@@ -1,4 +1,3 @@
-using ralbeRio.Service.Entity.Lib.Extensions;
 using ralbeRio.Service.Entity.UI.LinkedItem.Requirement;
 using ralbeRio.Service.Entity.Validation.Common;
 using ServiceStack.FluentValidation;

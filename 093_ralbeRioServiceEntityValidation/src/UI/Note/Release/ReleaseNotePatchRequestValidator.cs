@@ -30,7 +30,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Note.Release
             // Applies only to non-blank text to avoid stacking a length error on top of the
             // blank-text error.
             RuleFor(x => x.Description)
-               .Length(min: 1, max: DescriptionMaxLength)
+               .Length(1, DescriptionMaxLength)
                .When(x => NotNullOrWhitespace(x.Description))
                .WithName("Notes")
                .WithMessage(string.Format(MessagesForValidators.ModelsCharacterLimit, "Notes"));

@@ -26,7 +26,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Note.Release
             // Guarded by the blank check so invalid text produces a single error; max is
             // DescriptionMaxLength.
             RuleFor(x => x.Description)
-               .Length(min: 1, max: DescriptionMaxLength)
+               .Length(1, DescriptionMaxLength)
                .When(x => NotNullOrWhitespace(x.Description))
                .WithName("Notes")
                .WithMessage(string.Format(MessagesForValidators.ModelsCharacterLimit, "Notes"));

@@ -1,6 +1,5 @@
 using ServiceStack.FluentValidation;
 using ralbeRio.Service.Entity.UI.Note.TestConfiguration;
-using ralbeRio.Service.Entity.Validation.RequestSpecific.Common;
 
 namespace ralbeRio.Service.Entity.Validation.UI.Note.TestConfiguration
 {

@@ -31,7 +31,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Note.TestHost
             // Runs only for non-blank text, so a blank value reports just the message above, not a
             // second length error.
             RuleFor(x => x.Description)
-               .Length(min: 1, max: DescriptionMaxLength)
+               .Length(1, DescriptionMaxLength)
                .When(x => NotNullOrWhitespace(x.Description))
                .WithName("Notes")
                .WithMessage(string.Format(MessagesForValidators.ModelsCharacterLimit, "Notes"));

@@ -27,7 +27,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Note.TestHost
             // Guarded so blank text yields one error; the upper bound is DescriptionMaxLength
             // characters.
             RuleFor(x => x.Description)
-               .Length(min: 1, max: DescriptionMaxLength)
+               .Length(1, DescriptionMaxLength)
                .When(x => NotNullOrWhitespace(x.Description))
                .WithName("Notes")
                .WithMessage(string.Format(MessagesForValidators.ModelsCharacterLimit, "Notes"));

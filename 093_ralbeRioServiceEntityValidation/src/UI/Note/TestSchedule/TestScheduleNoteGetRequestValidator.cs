@@ -1,5 +1,4 @@
 using ralbeRio.Service.Entity.UI.Note.TestSchedule;
-using ralbeRio.Service.Entity.Validation.RequestSpecific.Common;
 
 namespace ralbeRio.Service.Entity.Validation.UI.Note.TestSchedule
 {

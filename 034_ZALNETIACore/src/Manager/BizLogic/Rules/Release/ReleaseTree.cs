@@ -22,8 +22,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Release
             var parentIds = new[] { releaseId };
             while (parentIds.Length > 0)
             {
-                var ids = parentIds;
-                var level = releaseRepository.GetCollection(r => r.ParentId != null && ids.Contains(r.ParentId.Value))
+                var ids = parentIds.Select(i => (int?)i).ToArray();
+                var level = releaseRepository.GetCollection(r => ids.Contains(r.ParentId))
                     .Where(r => seen.Add(r.Id))
                     .ToList();
                 result.AddRange(level);

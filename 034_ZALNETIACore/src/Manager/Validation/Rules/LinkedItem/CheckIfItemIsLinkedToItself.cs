@@ -19,7 +19,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.LinkedItem
 
             var sameCode = string.Equals(newEntity.EntityCode, newEntity.LinkedEntityCode, StringComparison.OrdinalIgnoreCase)
                 || (newEntity.EntityCode != null && newEntity.LinkedEntityCode != null
-                    && newEntity.EntityCode.ToEntityCode() != EntityCode.Undefined
+                    && newEntity.EntityCode.ToEntityCode() != EntityCode.Unknown
                     && newEntity.EntityCode.ToEntityCode() == newEntity.LinkedEntityCode.ToEntityCode());
             if (sameCode)
             {

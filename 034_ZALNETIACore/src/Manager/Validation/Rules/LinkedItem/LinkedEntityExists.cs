@@ -39,7 +39,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.LinkedItem
             // look up.
             var linkedEntityCode = newEntity.LinkedEntityCode.ToEntityCode();
             // Undefined means the link points at no typed entity, so no existence lookup is done.
-            if (linkedEntityCode == EntityCode.Undefined)
+            if (linkedEntityCode == EntityCode.Unknown)
             {
                 return;
             }

@@ -49,7 +49,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestHost
                 return;
             }
 
-            var fields = _metadataManager.GetProjectFields(EntityCode.Host, _context.ProjId).ToArray();
+            var fields = _metadataManager.GetProjectFields(EntityCode.TestHosts, _context.ProjId).ToArray();
 
             // This validator keeps its rules between calls. Without clearing them, rules from
             // earlier calls would pile up and run again.

@@ -97,16 +97,16 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestSet
             // Project metadata is fetched once per Check; only fields that are required and not
             // locked at project level count as project-required, so a locked column is never
             // enforced as required here.
-            var projectRequiredColumns = _metadataManager.GetProjectFields(EntityCode.TSTESET, _context.ProjId).ToArray();
+            var projectRequiredColumns = _metadataManager.GetProjectFields(EntityCode.TestSets, _context.ProjId).ToArray();
             _projectRequiredColumns = projectRequiredColumns.Where(f => !f.IsColLocked && f.IsRequired);
             // Workflow rules are keyed by the new status, so moving a test set into a status can
             // make extra columns required or locked even if those columns were not edited.
             _workflowRequiredColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId
-                                                                                 && c.EntityCode == EntityCode.TSTESET.ToString()
+                                                                                 && c.EntityCode == EntityCode.TestSets.ToString()
                                                                                  && c.Status == newEntity.StatusCode
                                                                                  && c.Type == WorkflowColumnType.Required);
             _workflowLockedColumns = _columnWorkflowManager.GetCollection(c => c.ProjectId == _context.ProjId
-                                                                                 && c.EntityCode == EntityCode.TSTESET.ToString()
+                                                                                 && c.EntityCode == EntityCode.TestSets.ToString()
                                                                                  && c.Status == newEntity.StatusCode
                                                                                  && c.Type == WorkflowColumnType.Locked);
 

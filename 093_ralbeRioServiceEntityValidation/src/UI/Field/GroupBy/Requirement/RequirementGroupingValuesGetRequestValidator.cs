@@ -11,11 +11,11 @@ namespace ralbeRio.Service.Entity.Validation.UI.Field.GroupBy.Requirement
         public RequirementGroupingValuesGetRequestValidator()
         {
             RuleFor(x => x.FieldName1).Matches("^[a-zA-Z0-9]+$")
-                .WithMessage(MessagesForValidators.FieldNameMessage, x => new object[] { "FieldName1" });
+                .WithMessage(MessagesForValidators.FieldNameMessage, x => "FieldName1");
             RuleFor(x => x.FieldName2).Matches("^[a-zA-Z0-9]+$")
-                .WithMessage(MessagesForValidators.FieldNameMessage, x => new object[] { "FieldName2" });
+                .WithMessage(MessagesForValidators.FieldNameMessage, x => "FieldName2");
             RuleFor(x => x.FieldName3).Matches("^[a-zA-Z0-9]+$")
-                .WithMessage(MessagesForValidators.FieldNameMessage, x => new object[] { "FieldName3" });
+                .WithMessage(MessagesForValidators.FieldNameMessage, x => "FieldName3");
             RuleFor(x => x.FilterId).GreaterThanOrEqualTo(0);
             RuleFor(x => x.FolderId).GreaterThanOrEqualTo(0);
             // -1 is the lowest accepted value, unlike the filter and folder ids, which start at 0.

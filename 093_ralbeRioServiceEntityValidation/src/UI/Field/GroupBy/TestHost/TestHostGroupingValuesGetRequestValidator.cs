@@ -13,11 +13,11 @@ namespace ralbeRio.Service.Entity.Validation.UI.Field.GroupBy.TestHost
             // Matches skips null, so an omitted field name passes and only one that is given must
             // be letters and digits, for example "Priority2".
             RuleFor(x => x.FieldName1).Matches("^[a-zA-Z0-9]+$")
-                .WithMessage(MessagesForValidators.FieldNameMessage, x => new object[] { "FieldName1" });
+                .WithMessage(MessagesForValidators.FieldNameMessage, x => "FieldName1");
             RuleFor(x => x.FieldName2).Matches("^[a-zA-Z0-9]+$")
-                .WithMessage(MessagesForValidators.FieldNameMessage, x => new object[] { "FieldName2" });
+                .WithMessage(MessagesForValidators.FieldNameMessage, x => "FieldName2");
             RuleFor(x => x.FieldName3).Matches("^[a-zA-Z0-9]+$")
-                .WithMessage(MessagesForValidators.FieldNameMessage, x => new object[] { "FieldName3" });
+                .WithMessage(MessagesForValidators.FieldNameMessage, x => "FieldName3");
             RuleFor(x => x.FilterId).GreaterThanOrEqualTo(0);
             RuleFor(x => x.FolderId).GreaterThanOrEqualTo(0);
             // The When guard lets a null, empty or blank SearchWhere through; otherwise only

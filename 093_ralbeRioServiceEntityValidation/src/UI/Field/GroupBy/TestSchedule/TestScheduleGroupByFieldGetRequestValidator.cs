@@ -1,4 +1,3 @@
-using ralbeRio.Service.Entity.UI.Field.GroupBy.Project;
 using ralbeRio.Service.Entity.UI.Field.GroupBy.TestSchedule;
 
 namespace ralbeRio.Service.Entity.Validation.UI.Field.GroupBy.TestSchedule

@@ -11,6 +11,7 @@ using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
 {
+    using Automation = ZALNETIA.Common.Domain.Automation;
     /// <summary>
     /// Post-bulk rule that copies child data from each source item to its clone. It does nothing
     /// unless the bulk action is one of the four clone actions.

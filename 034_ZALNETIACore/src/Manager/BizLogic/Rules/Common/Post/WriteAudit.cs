@@ -19,6 +19,7 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
 {
+    using Automation = ZALNETIA.Common.Domain.Automation;
     using Audit = ZALNETIA.Common.Domain.Audit;
     using FileAttachment = ZALNETIA.Common.Domain.FileAttachment;
     using TestSetItem = ZALNETIA.Common.Domain.TestSetItem;

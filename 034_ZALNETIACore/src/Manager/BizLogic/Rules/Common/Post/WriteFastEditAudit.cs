@@ -10,6 +10,7 @@ using ZALNETIA.Common.Constants;
 
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
 {
+    using FastEditAudit = ZALNETIA.Common.Domain.FastEditAudit;
     using Audit = ZALNETIA.Common.Domain.Audit;
 
     /// <summary>

@@ -29,7 +29,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Pre {
             // Allowed resolution codes are loaded per call; the bulk overload loads them once for
             // the whole list.
             var possibleResolutionValues = _validationManager.GetFieldValues(_lorbevelRequestContext.ProjId,
-                EntityCode.Defects, nameof(newEntity.ResolutionCode)).ToList();
+                EntityCode.Bugs, nameof(newEntity.ResolutionCode)).ToList();
             ProcessEntity(newEntity, oldEntity, possibleResolutionValues);
             return newEntity;
         }
@@ -37,7 +37,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Defect.Pre {
         public List<Common.Domain.Defect> Process(List<Common.Domain.Defect> newEntities, List<Common.Domain.Defect> oldEntities) {
             if (newEntities == null) return null;
             var possibleResolutionValues = _validationManager.GetFieldValues(_lorbevelRequestContext.ProjId,
-                EntityCode.Defects, nameof(Common.Domain.Defect.ResolutionCode)).ToList();
+                EntityCode.Bugs, nameof(Common.Domain.Defect.ResolutionCode)).ToList();
             for (var idx = 0; idx < newEntities.Count; ++idx) {
                 ProcessEntity(newEntities[idx], oldEntities?[idx], possibleResolutionValues);
             }

@@ -6,7 +6,6 @@ using AutoMapper;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.DataTransfer;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Interface;
 using ZALNETIA.Common.Domain.Security;

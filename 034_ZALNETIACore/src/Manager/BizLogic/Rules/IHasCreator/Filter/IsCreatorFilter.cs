@@ -4,7 +4,7 @@ using System.Linq;
 using System.Security;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.DataTransfer;
+using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;

@@ -40,11 +40,13 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Release.Pre
 
             var projectId = newEntity.ProjectId;
             var id = newEntity.Id;
-            int? maxSeq = parentId == 0
-                ? _releaseRepository.Max(r => (int?)r.SeqNum, r => r.ProjectId == projectId && (r.ParentId == null || r.ParentId == 0) && r.Id != id)
-                : _releaseRepository.Max(r => (int?)r.SeqNum, r => r.ProjectId == projectId && r.ParentId == parentId && r.Id != id);
+            // As the other sequence rules, an empty sibling set gives a maximum of 0, so the first
+            // release gets 1.
+            var maxSeq = parentId == 0
+                ? _releaseRepository.Max(r => r.SeqNum, r => r.ProjectId == projectId && (r.ParentId == null || r.ParentId == 0) && r.Id != id)
+                : _releaseRepository.Max(r => r.SeqNum, r => r.ProjectId == projectId && r.ParentId == parentId && r.Id != id);
 
-            newEntity.SeqNum = (maxSeq ?? 0) + 1;
+            newEntity.SeqNum = maxSeq + 1;
             return newEntity;
         }
     }

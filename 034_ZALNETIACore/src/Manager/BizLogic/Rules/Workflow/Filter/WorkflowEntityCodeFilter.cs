@@ -23,7 +23,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Filter
 		public Expression<Func<ZALNETIA.Common.Domain.Workflow, bool>> Filter()
 		{
 			// Validation workflows are keyed by list type rather than by the entity code itself.
-			if (_requestContext.EntityCode == EntityCode.Validation)
+			if (_requestContext.EntityCode == EntityCode.Validations)
 			{
 				var listTypeCode = _requestContext.ListTypeCode;
 				if (string.IsNullOrWhiteSpace(listTypeCode))

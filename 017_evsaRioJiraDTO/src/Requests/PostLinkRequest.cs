@@ -1,0 +1,16 @@
+namespace evsaRio.Jira.DTO.Requests
+{
+    using System.Collections.Generic;
+    using evsaRio.Jira.DTO.JiraServer;
+    using ServiceStack.ServiceHost;
+
+    /// <summary>
+    /// New web link; only Body is sent as the JSON body.
+    /// </summary>
+    [Route("/rest/connector/1.0/issue/{IssueKey}/links", "POST")]
+    public class PostLinkRequest : IReturn<LinkDTO>
+    {
+        public string IssueKey { get; set; }
+        public Dictionary<string, object> Body { get; set; }
+    }
+}

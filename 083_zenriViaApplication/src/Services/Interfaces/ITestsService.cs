@@ -1,0 +1,11 @@
+using zenriVia.Application.DataObjects;
+
+namespace zenriVia.Application.Services.Interfaces
+{
+    /// <summary>
+    /// Test service built on the generic contract for Test.
+    /// </summary>
+    public interface ITestsService : IGenericService<Test>
+    {
+    }
+}

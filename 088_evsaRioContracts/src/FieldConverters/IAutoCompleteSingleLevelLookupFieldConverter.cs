@@ -1,0 +1,9 @@
+namespace evsaRio.Contracts.FieldConverters
+{
+    /// <summary>
+    /// Auto-complete lookup converter bound to its own lookup core.
+    /// </summary>
+    public interface IAutoCompleteSingleLevelLookupFieldConverter : IAutoCompleteLookupFieldConverter
+    {
+    }
+}
