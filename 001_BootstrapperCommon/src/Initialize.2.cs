@@ -10,7 +10,6 @@ using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Core.Repository;
 using ZALNETIA.Core.Repository.Mapping;
 using ZALNETIA.Core.Repository.Repositories;
-using ZALNETIA.Core.Repository.Repositories.Connector;
 using ZALNETIA.Core.Repository.SpecialRepositories;
 using SimpleInjector;
 

@@ -138,8 +138,8 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestCaseManager.LoadByCriteria(AppCode: AuthenticationData,
-                                                                 Condition: Condition,
+                    ReturnValue = TestCaseManager.LoadByCriteria(AuthenticationData: AuthenticationData,
+                                                                 strXML: Condition,
                                                                  Sorting: Sorting,
                                                                  PageSize: PageSize,
                                                                  PageNumber: PageNumber);
@@ -168,7 +168,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestCaseManager.Delete(AppCode: AuthenticationData,
+                    TestCaseManager.Delete(AuthenticationData: AuthenticationData,
                                            TestCaseId: TestCaseId);
                 }
                 finally
@@ -197,7 +197,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestCaseManager.LoadByUNC(AppCode: AuthenticationData,
+                    ReturnValue = TestCaseManager.LoadByUNC(AuthenticationData: AuthenticationData,
                                                             AutomationScriptUNC: AutomationScriptUNC);
                 }
                 finally
@@ -225,7 +225,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestCaseManager.Update(AppCode: AuthenticationData,
+                    TestCaseManager.Update(AuthenticationData: AuthenticationData,
                                            TestCase: TestCase,
                                            SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0,
                                            CreateDefectUponFailedTestCase: StringType.StrCmp(CreateDefectUponFailedTestCase.ToLower(), "y", false) == 0 | StringType.StrCmp(CreateDefectUponFailedTestCase.ToLower(), "true", false) == 0);
@@ -287,7 +287,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    AuditManager.Add(AppCode: AuthenticationData,
+                    AuditManager.Add(AuthenticationData: AuthenticationData,
                                      Audit: Audit);
                 }
                 finally
@@ -314,9 +314,9 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = AuditManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = AuditManager.Load(AuthenticationData: AuthenticationData,
                                                     EntityCode: EntityCode,
-                                                    Select: "*",
+                                                    Fields: "*",
                                                     Where: Where,
                                                     OrderBy: OrderBy);
                     return ReturnValue;
@@ -349,8 +349,8 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = NotesManager.Add(AppCode: AuthenticationData,
-                                                   Notes: Notes);
+                    ReturnValue = NotesManager.Add(AuthenticationData: AuthenticationData,
+                                                   note: Notes);
                     return ReturnValue;
                 }
                 finally
@@ -377,9 +377,9 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = NotesManager.GetNotesList(AppCode: AuthenticationData,
+                    ReturnValue = NotesManager.GetNotesList(AuthenticationData: AuthenticationData,
                                                             EntityCode: EntityCode,
-                                                            FK: FKId);
+                                                            FKId: FKId);
                     return ReturnValue;
                 }
                 finally
@@ -406,7 +406,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = NotesManager.GetNote(AppCode: AuthenticationData,
+                    ReturnValue = NotesManager.GetNote(AuthenticationData: AuthenticationData,
                                                        EntityCode: EntityCode,
                                                        NoteId: NoteId);
                     return ReturnValue;
@@ -435,7 +435,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = NotesManager.UpdateNote(AppCode: AuthenticationData,
+                    ReturnValue = NotesManager.UpdateNote(AuthenticationData: AuthenticationData,
                                                           Note: Note);
                     return ReturnValue;
                 }
@@ -458,7 +458,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Notes_Delete");
-                NotesManager.DeleteNote(AppCode: AuthenticationData,
+                NotesManager.DeleteNote(AuthenticationData: AuthenticationData,
                                         EntityCode: EntityCode,
                                         NoteId: NoteId);
             }
@@ -483,7 +483,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    DbLogManager.Add(AppCode: AuthenticationData,
+                    DbLogManager.Add(AuthenticationData: AuthenticationData,
                                      DbLog: DbLog);
                 }
                 finally
@@ -512,7 +512,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    PerfLogManager.Add(AppCode: AuthenticationData,
+                    PerfLogManager.Add(AuthenticationData: AuthenticationData,
                                        PerfLog: PerfLog);
                 }
                 finally
@@ -542,7 +542,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = UserManager.Add(AppCode: AuthenticationData,
+                    ReturnValue = UserManager.Add(AuthenticationData: AuthenticationData,
                                                   User: User);
                     return ReturnValue;
                 }
@@ -570,7 +570,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = UserManager.GetIdByEmail(AppCode: AuthenticationData,
+                    ReturnValue = UserManager.GetIdByEmail(AuthenticationData: AuthenticationData,
                                                             Email: Email);
                     return ReturnValue;
                 }
@@ -599,7 +599,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = UserManager.GetEmailById(AppCode: AuthenticationData,
+                    ReturnValue = UserManager.GetEmailById(AuthenticationData: AuthenticationData,
                                                            UserId: UserId);
                     return ReturnValue;
                 }
@@ -656,7 +656,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    EmailManager.SendEmail(AppCode: AuthenticationData,
+                    EmailManager.SendEmail(AuthenticationData: AuthenticationData,
                                            From: From,
                                            To: To,
                                            CC: CC,
@@ -694,7 +694,7 @@ namespace zenriVia
                     ReturnValue = PersonManager.GetLoginInfo(AppCode: AppCode,
                                                              Email: Email,
                                                              Password: Password,
-                                                             Entity: "");
+                                                             EntityCode: "");
                     if (ReturnValue.DeptId == 0 | ReturnValue.ProjId == 0 | ReturnValue.UserId == 0)
                     {
                         throw new zenriVia.Application.Exceptions.AuthenticationException(zenriVia.Application.My.Resources.MessageStrings.InvalidUser);
@@ -733,7 +733,7 @@ namespace zenriVia
                     ReturnValue = PersonManager.GetLoginInfo(AppCode: AppCode,
                                                              Email: Email,
                                                              Password: Password,
-                                                             Entity: EntityCode);
+                                                             EntityCode: EntityCode);
                     if (ReturnValue.DeptId == 0 | ReturnValue.ProjId == 0 | ReturnValue.UserId == 0)
                     {
                         throw new zenriVia.Application.Exceptions.AuthenticationException(zenriVia.Application.My.Resources.MessageStrings.InvalidUser);
@@ -768,7 +768,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Bugs_Load");
-                return CreateDefectsService(AuthenticationData).Bugs_Load(BugId: BugId);
+                return CreateDefectsService(AuthenticationData).LoadById(EntityId: BugId);
             }
             catch (Exception ex)
             {
@@ -784,7 +784,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Bugs_Update");
-                CreateDefectsService(AuthenticationData).Bugs_Update(Bug: Bug,
+                CreateDefectsService(AuthenticationData).Update(Bug: Bug,
                                                                      SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
             }
             catch (Exception ex)
@@ -801,7 +801,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Bugs_GetStatuses");
-                return CreateDefectsService(AuthenticationData).Bugs_GetStatuses();
+                return CreateDefectsService(AuthenticationData).GetStatuses();
             }
             catch (Exception ex)
             {
@@ -820,7 +820,7 @@ namespace zenriVia
                 BasicAuthentication(AuthenticationData, "Bugs_Add");
                 DefectsService DefectsService = CreateDefectsService(AuthenticationData);
                 bool SendEmailAlertBoolean = SendEmailAlert != null && StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0;
-                ReturnValue = DefectsService.Bugs_Add(Bug: Bug,
+                ReturnValue = DefectsService.Add(Bug: Bug,
                                                       SendEmailAlert: SendEmailAlertBoolean,
                                                       NewNotes: NewNotes);
                 return ReturnValue;
@@ -839,7 +839,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Bugs_Delete");
-                CreateDefectsService(AuthenticationData).Bugs_Delete(BugId: BugId);
+                CreateDefectsService(AuthenticationData).Delete(EntityId: BugId);
             }
             catch (Exception ex)
             {
@@ -855,7 +855,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Bugs_LoadByCriteria");
-                return CreateDefectsService(AuthenticationData).Bugs_LoadByCriteria(Condition: Condition,
+                return CreateDefectsService(AuthenticationData).LoadByCriteria(Condition: Condition,
                                                                                     Sorting: Sorting,
                                                                                     PageSize: GetLimit(PageSize, PageNumber),
                                                                                     PageNumber: GetOffset(PageSize, PageNumber)).Items;
@@ -877,7 +877,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "FunctionalSpecs_Load");
-                return CreateFunctionalSpecsService(AuthenticationData).FunctionalSpecs_Load(FunctionalSpecId: FunctionalSpecId);
+                return CreateFunctionalSpecsService(AuthenticationData).LoadById(EntityId: FunctionalSpecId);
             }
             catch (Exception ex)
             {
@@ -893,7 +893,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "FunctionalSpecs_LoadByCriteria");
-                return CreateFunctionalSpecsService(AuthenticationData).FunctionalSpecs_LoadByCriteria(Condition: Condition,
+                return CreateFunctionalSpecsService(AuthenticationData).LoadByCriteria(Condition: Condition,
                                                                                                         Sorting: Sorting,
                                                                                                         PageSize: GetLimit(PageSize, PageNumber),
                                                                                                         PageNumber: GetOffset(PageSize, PageNumber)).Items;
@@ -912,7 +912,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "FunctionalSpecs_Update");
-                CreateFunctionalSpecsService(AuthenticationData).FunctionalSpecs_Update(FunctionalSpec: FunctionalSpec,
+                CreateFunctionalSpecsService(AuthenticationData).Update(FunctionalSpec: FunctionalSpec,
                                                                                         SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
             }
             catch (Exception ex)
@@ -929,7 +929,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "FunctionalSpecs_Add");
-                return CreateFunctionalSpecsService(AuthenticationData).FunctionalSpecs_Add(FunctionalSpec: FunctionalSpec,
+                return CreateFunctionalSpecsService(AuthenticationData).Add(FunctionalSpec: FunctionalSpec,
                                                                                             SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0,
                                                                                             NewNotes: NewNotes);
             }
@@ -947,7 +947,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "FunctionalSpecs_Delete");
-                CreateFunctionalSpecsService(AuthenticationData).FunctionalSpecs_Delete(FunctionalSpecId: FunctionalSpecId);
+                CreateFunctionalSpecsService(AuthenticationData).Delete(EntityId: FunctionalSpecId);
             }
             catch (Exception ex)
             {
@@ -971,7 +971,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ContactManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = ContactManager.Load(AuthenticationData: AuthenticationData,
                                                       ContactId: ContactId);
                     return ReturnValue;
                 }
@@ -999,8 +999,8 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ContactManager.LoadByCriteria(AppCode: AuthenticationData,
-                                                                Condition: Condition,
+                    ReturnValue = ContactManager.LoadByCriteria(AuthenticationData: AuthenticationData,
+                                                                strXML: Condition,
                                                                 Sorting: Sorting,
                                                                 PageSize: PageSize,
                                                                 PageNumber: PageNumber);
@@ -1110,7 +1110,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "ProjectTasks_Load");
-                return CreateProjecTasksService(AuthenticationData).ProjectTasks_Load(TaskId: TaskId);
+                return CreateProjecTasksService(AuthenticationData).LoadById(EntityId: TaskId);
             }
             catch (Exception ex)
             {
@@ -1126,7 +1126,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "ProjectTasks_LoadByCriteria");
-                return CreateProjecTasksService(AuthenticationData).ProjectTasks_LoadByCriteria(Condition: Condition,
+                return CreateProjecTasksService(AuthenticationData).LoadByCriteria(Condition: Condition,
                                                                                                 Sorting: Sorting,
                                                                                                 PageSize: GetLimit(PageSize, PageNumber),
                                                                                                 PageNumber: GetOffset(PageSize, PageNumber)).Items;
@@ -1145,7 +1145,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "ProjectTasks_Update");
-                CreateProjecTasksService(AuthenticationData).ProjectTasks_Update(ProjectTask: ProjectTask,
+                CreateProjecTasksService(AuthenticationData).Update(ProjectTask: ProjectTask,
                                                                                  SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
             }
             catch (Exception ex)
@@ -1162,7 +1162,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "ProjectTasks_Add");
-                return CreateProjecTasksService(AuthenticationData).ProjectTasks_Add(ProjectTask: ProjectTask,
+                return CreateProjecTasksService(AuthenticationData).Add(ProjectTask: ProjectTask,
                                                                                      SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0,
                                                                                      NewNotes: NewNotes);
             }
@@ -1180,7 +1180,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "ProjectTasks_Delete");
-                CreateProjecTasksService(AuthenticationData).ProjectTasks_Delete(TaskId: TaskId);
+                CreateProjecTasksService(AuthenticationData).Delete(EntityId: TaskId);
             }
             catch (Exception ex)
             {
@@ -1232,8 +1232,8 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ProjectPlanTaskManager.LoadByCriteria(AppCode: AuthenticationData,
-                                                                        Condition: Condition,
+                    ReturnValue = ProjectPlanTaskManager.LoadByCriteria(AuthenticationData: AuthenticationData,
+                                                                        strXML: Condition,
                                                                         Sorting: Sorting,
                                                                         PageSize: PageSize,
                                                                         PageNumber: PageNumber);
@@ -1291,7 +1291,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ProjectPlanTaskManager.Add(AppCode: AuthenticationData,
+                    ReturnValue = ProjectPlanTaskManager.Add(AuthenticationData: AuthenticationData,
                                                              ProjectPlanTask: ProjectPlanTask,
                                                              SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0,
                                                              NewNotes: NewNotes);
@@ -1350,7 +1350,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ProjectPlanTaskManager.GetListOfProjectPlans(AppCode: AuthenticationData,
+                    ReturnValue = ProjectPlanTaskManager.GetListOfProjectPlans(AuthenticationData: AuthenticationData,
                                                                                IncludeInactive: IncludeInactive);
                     return ReturnValue;
                 }
@@ -1378,7 +1378,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ProjectPlanTaskManager.ImportMSProject(AppCode: AuthenticationData,
+                    ReturnValue = ProjectPlanTaskManager.ImportMSProject(AuthenticationData: AuthenticationData,
                                                                          ProjectPlan: ProjectPlan);
                     return ReturnValue;
                 }
@@ -1406,7 +1406,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ProjectPlanTaskManager.ExportMSProject(AppCode: AuthenticationData,
+                    ReturnValue = ProjectPlanTaskManager.ExportMSProject(AuthenticationData: AuthenticationData,
                                                                          ProjPlanId: ProjPlanId);
                     return ReturnValue;
                 }
@@ -1434,7 +1434,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ProjectPlanTaskManager.GetListOfResources(AppCode: AuthenticationData,
+                    ReturnValue = ProjectPlanTaskManager.GetListOfResources(AuthenticationData: AuthenticationData,
                                                                              Entity: Entity);
                     return ReturnValue;
                 }
@@ -1465,10 +1465,10 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = AttachmentManager.Add(AppCode: AuthenticationData,
-                                                        Attachment: Attachment,
-                                                        File: File,
-                                                        SaveOriginal: SaveOriginal);
+                    ReturnValue = AttachmentManager.Add(AuthenticationData: AuthenticationData,
+                                                        objAttach: Attachment,
+                                                        objFile: File,
+                                                        blnSaveOriginal: SaveOriginal);
                     return ReturnValue;
                 }
                 finally
@@ -1495,9 +1495,9 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = AttachmentManager.GetAttachmentsList(AppCode: AuthenticationData,
+                    ReturnValue = AttachmentManager.GetAttachmentsList(AuthenticationData: AuthenticationData,
                                                                        EntityCode: EntityCode,
-                                                                       FK: FKId);
+                                                                       FKId: FKId);
                     return ReturnValue;
                 }
                 finally
@@ -1524,7 +1524,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = AttachmentManager.GetAttachment(AppCode: AuthenticationData,
+                    ReturnValue = AttachmentManager.GetAttachment(AuthenticationData: AuthenticationData,
                                                                   AttachmentId: AttachmentId);
                     return ReturnValue;
                 }
@@ -1551,7 +1551,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    AttachmentManager.Delete(AppCode: AuthenticationData,
+                    AttachmentManager.Delete(AuthenticationData: AuthenticationData,
                                              AttachmentId: AttachmentId);
                 }
                 finally
@@ -1581,9 +1581,9 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = _linksService.LoadById(AppCode: AuthenticationData,
+                    ReturnValue = _linksService.LoadById(AuthenticationData: AuthenticationData,
                                                          EntityCode: EntityCode,
-                                                         EntityId: FKId);
+                                                         FKId: FKId);
                     return ReturnValue;
                 }
                 finally
@@ -1610,8 +1610,8 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = _linksService.Add(AppCode: AuthenticationData,
-                                                    TraceabilityLink: TraceabilityLink);
+                    ReturnValue = _linksService.Add(AuthenticationData: AuthenticationData,
+                                                    Entity: TraceabilityLink);
                     return ReturnValue;
                 }
                 finally
@@ -1637,8 +1637,8 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    _linksService.Add(AppCode: AuthenticationData,
-                                      TraceabilityLink: TraceabilityLink);
+                    _linksService.Add(AuthenticationData: AuthenticationData,
+                                      Entity: TraceabilityLink);
                 }
                 finally
                 {
@@ -1664,7 +1664,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = _linksService.LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = _linksService.LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                Condition: Condition,
                                                                Sorting: Sorting,
                                                                PageSize: PageSize,
@@ -1724,8 +1724,8 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    CreateFoldersService(AuthenticationData).Update(folder: Folder,
-                                                                    webLink: true);
+                    CreateFoldersService(AuthenticationData).Update(Folder: Folder,
+                                                                    SendEmailAlert: true);
                 }
                 finally
                 {
@@ -1751,9 +1751,9 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = CreateFoldersService(AuthenticationData).Add(folder: Folder,
-                                                                               webLink: true,
-                                                                               newNotes: "");
+                    ReturnValue = CreateFoldersService(AuthenticationData).Add(Folder: Folder,
+                                                                               SendEmailAlert: true,
+                                                                               NewNotes: "");
                     return ReturnValue;
                 }
                 finally
@@ -1805,10 +1805,10 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = CreateFoldersService(AuthenticationData).LoadByCriteria(condition: Condition,
-                                                                                          sorting: Sorting,
-                                                                                          pageSize: PageSize,
-                                                                                          pageNumber: PageNumber).Items;
+                    ReturnValue = CreateFoldersService(AuthenticationData).LoadByCriteria(Condition: Condition,
+                                                                                          Sorting: Sorting,
+                                                                                          PageSize: PageSize,
+                                                                                          PageNumber: PageNumber).Items;
                     return ReturnValue;
                 }
                 finally
@@ -2243,7 +2243,7 @@ namespace zenriVia
                 try
                 {
                     ReturnValue = AutomationTestItemManager.LoadByCriteria(AuthenticationData: AuthenticationData,
-                                                                           Condition: Condition,
+                                                                           strXML: Condition,
                                                                            Sorting: Sorting,
                                                                            PageSize: PageSize,
                                                                            PageNumber: PageNumber);
@@ -2596,7 +2596,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = ServerPropertiesManager.GetProperty(AppCode: AuthenticationData);
+                    ReturnValue = ServerPropertiesManager.GetProperty(AuthenticationData: AuthenticationData);
                     return ReturnValue;
                 }
                 finally
@@ -2628,7 +2628,7 @@ namespace zenriVia
                 {
                     ReturnValue = LocksManager.CheckLock(AuthenticationData: AuthenticationData,
                                                          EntityCode: EntityCode,
-                                                         FK: FKId);
+                                                         FKId: FKId);
                     return ReturnValue;
                 }
                 finally
@@ -2721,7 +2721,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = CustomFieldsManager.Add(AppCode: AuthenticationData,
+                    ReturnValue = CustomFieldsManager.Add(AuthenticationData: AuthenticationData,
                                                           CustomField: CustomField,
                                                           LookUpsValues: LookUpsValues);
                 }
@@ -2749,7 +2749,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    CustomFieldsManager.Delete(AppCode: AuthenticationData,
+                    CustomFieldsManager.Delete(AuthenticationData: AuthenticationData,
                                                Entity: Entity,
                                                CustomFieldNumber: CustomFieldNumber);
                 }
@@ -2830,7 +2830,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Releases_Add");
-                return CreateReleasesService(AuthenticationData).Releases_Add(Release: Release,
+                return CreateReleasesService(AuthenticationData).Add(Release: Release,
                                                                               SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0,
                                                                               NewNotes: NewNotes);
             }
@@ -2848,7 +2848,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Releases_Delete");
-                CreateReleasesService(AuthenticationData).Releases_Delete(ReleaseId: ReleaseId);
+                CreateReleasesService(AuthenticationData).Delete(ReleaseId: ReleaseId);
             }
             catch (Exception ex)
             {
@@ -2864,7 +2864,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Releases_Load");
-                return CreateReleasesService(AuthenticationData).Releases_Load(ReleaseId: ReleaseId);
+                return CreateReleasesService(AuthenticationData).LoadById(ReleaseId: ReleaseId);
             }
             catch (Exception ex)
             {
@@ -2880,7 +2880,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Releases_LoadByCriteria");
-                return CreateReleasesService(AuthenticationData).Releases_LoadByCriteria(Condition: Condition,
+                return CreateReleasesService(AuthenticationData).LoadByCriteria(Condition: Condition,
                                                                                          Sorting: Sorting,
                                                                                          PageSize: GetLimit(PageSize, PageNumber),
                                                                                          PageNumber: GetOffset(PageSize, PageNumber)).Items;
@@ -2899,7 +2899,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Releases_Update");
-                CreateReleasesService(AuthenticationData).Releases_Update(Release: Release,
+                CreateReleasesService(AuthenticationData).Update(Release: Release,
                                                                           SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
             }
             catch (Exception ex)
@@ -2919,7 +2919,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Tests_Add");
-                return CreateTestsService(AuthenticationData).Tests_Add(Test: Test,
+                return CreateTestsService(AuthenticationData).Add(Test: Test,
                                                                         SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0,
                                                                         NewNotes: NewNotes);
             }
@@ -2937,7 +2937,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Tests_Delete");
-                CreateTestsService(AuthenticationData).Tests_Delete(TestId: TestId);
+                CreateTestsService(AuthenticationData).Delete(TestId: TestId);
             }
             catch (Exception ex)
             {
@@ -2953,7 +2953,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Tests_Load");
-                return CreateTestsService(AuthenticationData).Tests_Load(TestId: TestId);
+                return CreateTestsService(AuthenticationData).LoadById(TestId: TestId);
             }
             catch (Exception ex)
             {
@@ -2969,7 +2969,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Tests_LoadByCriteria");
-                return CreateTestsService(AuthenticationData).Tests_LoadByCriteria(Condition: Condition,
+                return CreateTestsService(AuthenticationData).LoadByCriteria(Condition: Condition,
                                                                                    Sorting: Sorting,
                                                                                    PageSize: GetLimit(PageSize, PageNumber),
                                                                                    PageNumber: GetOffset(PageSize, PageNumber)).Items;
@@ -2988,7 +2988,7 @@ namespace zenriVia
             try
             {
                 BasicAuthentication(AuthenticationData, "Tests_Update");
-                CreateTestsService(AuthenticationData).Tests_Update(Test: Test,
+                CreateTestsService(AuthenticationData).Update(Test: Test,
                                                                     SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
             }
             catch (Exception ex)
@@ -3013,7 +3013,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestStepManager.Add(AppCode: AuthenticationData,
+                    ReturnValue = TestStepManager.Add(AuthenticationData: AuthenticationData,
                                                       TestStep: TestStep,
                                                       SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3041,7 +3041,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestStepManager.Delete(AppCode: AuthenticationData,
+                    TestStepManager.Delete(AuthenticationData: AuthenticationData,
                                            TestStepId: TestStepId);
                 }
                 finally
@@ -3068,7 +3068,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestStepManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = TestStepManager.Load(AuthenticationData: AuthenticationData,
                                                        TestStepId: TestStepId);
                     return ReturnValue;
                 }
@@ -3097,7 +3097,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestStepManager.LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = TestStepManager.LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                  Condition: Condition,
                                                                  Sorting: Sorting,
                                                                  PageSize: PageSize,
@@ -3127,7 +3127,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestStepManager.Update(AppCode: AuthenticationData,
+                    TestStepManager.Update(AuthenticationData: AuthenticationData,
                                            TestStep: TestStep,
                                            SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3158,7 +3158,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestSetManager.Add(AppCode: AuthenticationData,
+                    ReturnValue = TestSetManager.Add(AuthenticationData: AuthenticationData,
                                                      TestSet: TestSet,
                                                      SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0,
                                                      NewNotes: NewNotes);
@@ -3187,7 +3187,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestSetManager.Delete(AppCode: AuthenticationData,
+                    TestSetManager.Delete(AuthenticationData: AuthenticationData,
                                           TestSetId: TestSetId);
                 }
                 finally
@@ -3214,7 +3214,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestSetManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = TestSetManager.Load(AuthenticationData: AuthenticationData,
                                                       TestSetId: TestSetId);
                     return ReturnValue;
                 }
@@ -3242,7 +3242,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestSetManager.LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = TestSetManager.LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                 Condition: Condition,
                                                                 Sorting: Sorting,
                                                                 PageSize: PageSize,
@@ -3272,7 +3272,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestSetManager.Update(AppCode: AuthenticationData,
+                    TestSetManager.Update(AuthenticationData: AuthenticationData,
                                           TestSet: TestSet,
                                           SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3303,7 +3303,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestSetItemManager.Add(AppCode: AuthenticationData,
+                    ReturnValue = TestSetItemManager.Add(AuthenticationData: AuthenticationData,
                                                          TestSetItem: TestSetItem,
                                                          SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3331,7 +3331,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestSetItemManager.Delete(AppCode: AuthenticationData,
+                    TestSetItemManager.Delete(AuthenticationData: AuthenticationData,
                                               TestSetItemId: TestSetItemId);
                 }
                 finally
@@ -3358,7 +3358,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestSetItemManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = TestSetItemManager.Load(AuthenticationData: AuthenticationData,
                                                           TestSetItemId: TestSetItemId);
                     return ReturnValue;
                 }
@@ -3386,7 +3386,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestSetItemManager.LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = TestSetItemManager.LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                     Condition: Condition,
                                                                     Sorting: Sorting,
                                                                     PageSize: PageSize,
@@ -3416,7 +3416,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestSetItemManager.Update(AppCode: AuthenticationData,
+                    TestSetItemManager.Update(AuthenticationData: AuthenticationData,
                                               TestSetItem: TestSetItem,
                                               SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3447,7 +3447,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestConfigurationManager.Add(AppCode: AuthenticationData,
+                    ReturnValue = TestConfigurationManager.Add(AuthenticationData: AuthenticationData,
                                                                TestConfiguration: TestConfiguration,
                                                                SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0,
                                                                NewNotes: NewNotes);
@@ -3476,7 +3476,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestConfigurationManager.Delete(AppCode: AuthenticationData,
+                    TestConfigurationManager.Delete(AuthenticationData: AuthenticationData,
                                                     TestConfigurationId: TestConfigurationId);
                 }
                 finally
@@ -3503,7 +3503,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestConfigurationManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = TestConfigurationManager.Load(AuthenticationData: AuthenticationData,
                                                                 TestConfigurationId: TestConfigurationId);
                     return ReturnValue;
                 }
@@ -3532,7 +3532,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestConfigurationManager.LoadByCriteriaArray(AppCode: AuthenticationData,
+                    ReturnValue = TestConfigurationManager.LoadByCriteriaArray(AuthenticationData: AuthenticationData,
                                                                                Condition: Condition,
                                                                                Sorting: Sorting,
                                                                                PageSize: PageSize,
@@ -3562,7 +3562,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestConfigurationManager.Update(AppCode: AuthenticationData,
+                    TestConfigurationManager.Update(AuthenticationData: AuthenticationData,
                                                     TestConfiguration: TestConfiguration,
                                                     SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3593,7 +3593,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestRunManager.Add(AppCode: AuthenticationData,
+                    ReturnValue = TestRunManager.Add(AuthenticationData: AuthenticationData,
                                                      TestRun: TestRun,
                                                      SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3622,7 +3622,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestRunManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = TestRunManager.Load(AuthenticationData: AuthenticationData,
                                                       TestRunId: TestRunId);
                     return ReturnValue;
                 }
@@ -3650,7 +3650,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestRunManager.LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = TestRunManager.LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                 Condition: Condition,
                                                                 Sorting: Sorting,
                                                                 PageSize: PageSize,
@@ -3680,7 +3680,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestRunManager.Update(AppCode: AuthenticationData,
+                    TestRunManager.Update(AuthenticationData: AuthenticationData,
                                           TestRun: TestRun,
                                           SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3711,7 +3711,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestRunItemManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = TestRunItemManager.Load(AuthenticationData: AuthenticationData,
                                                           TestRunItemId: TestRunItemId);
                     return ReturnValue;
                 }
@@ -3739,7 +3739,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestRunItemManager.LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = TestRunItemManager.LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                     Condition: Condition,
                                                                     Sorting: Sorting,
                                                                     PageSize: PageSize,
@@ -3769,7 +3769,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestRunItemManager.Update(AppCode: AuthenticationData,
+                    TestRunItemManager.Update(AuthenticationData: AuthenticationData,
                                               TestRunItem: TestRunItem,
                                               SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3800,7 +3800,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestRunResultManager.Load(AppCode: AuthenticationData,
+                    ReturnValue = TestRunResultManager.Load(AuthenticationData: AuthenticationData,
                                                             TestRunResultId: TestRunResultId);
                     return ReturnValue;
                 }
@@ -3828,7 +3828,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = TestRunResultManager.LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = TestRunResultManager.LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                       Condition: Condition,
                                                                       Sorting: Sorting,
                                                                       PageSize: PageSize,
@@ -3858,7 +3858,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    TestRunResultManager.Update(AppCode: AuthenticationData,
+                    TestRunResultManager.Update(AuthenticationData: AuthenticationData,
                                                 TestRunResult: TestRunResult,
                                                 SendEmailAlert: StringType.StrCmp(SendEmailAlert.ToLower(), "y", false) == 0 | StringType.StrCmp(SendEmailAlert.ToLower(), "true", false) == 0);
                 }
@@ -3890,7 +3890,7 @@ namespace zenriVia
                 serviceProfiler.Start();
                 try
                 {
-                    result = EntityMetadataManager.GetAll(authenticationData: authenticationData,
+                    result = EntityMetadataManager.GetAll(authData: authenticationData,
                                                           formName: formName);
                     return result;
                 }
@@ -3954,7 +3954,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = SCMManager.SCMChangeList_Add(AppCode: AuthenticationData,
+                    ReturnValue = SCMManager.SCMChangeList_Add(AuthenticationData: AuthenticationData,
                                                                Description: Description);
                     return ReturnValue;
                 }
@@ -3987,7 +3987,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    SCMManager.SCMChangeList_Delete(AppCode: AuthenticationData,
+                    SCMManager.SCMChangeList_Delete(AuthenticationData: AuthenticationData,
                                                     ChangeListId: ChangeListId);
                 }
                 finally
@@ -4021,7 +4021,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = SCMManager.SCMChangeList_Load(AppCode: AuthenticationData,
+                    ReturnValue = SCMManager.SCMChangeList_Load(AuthenticationData: AuthenticationData,
                                                                 ChangeListId: ChangeListId);
                     return ReturnValue;
                 }
@@ -4054,7 +4054,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = SCMManager.SCMChangeList_LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = SCMManager.SCMChangeList_LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                           Condition: Condition,
                                                                           Sorting: Sorting,
                                                                           PageSize: PageSize,
@@ -4090,7 +4090,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = SCMManager.SCMChangeListFile_Add(AppCode: AuthenticationData,
+                    ReturnValue = SCMManager.SCMChangeListFile_Add(AuthenticationData: AuthenticationData,
                                                                    Comment: Comment,
                                                                    Revision: Revision,
                                                                    Author: Author,
@@ -4126,7 +4126,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    SCMManager.SCMChangeListFile_Delete(AppCode: AuthenticationData,
+                    SCMManager.SCMChangeListFile_Delete(AuthenticationData: AuthenticationData,
                                                         ChangeListFileId: ChangeListFileId);
                 }
                 finally
@@ -4159,7 +4159,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = SCMManager.SCMChangeListFile_Load(AppCode: AuthenticationData,
+                    ReturnValue = SCMManager.SCMChangeListFile_Load(AuthenticationData: AuthenticationData,
                                                                     ChangeListFileId: ChangeListFileId);
                     return ReturnValue;
                 }
@@ -4192,7 +4192,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    ReturnValue = SCMManager.SCMChangeListFile_LoadByCriteria(AppCode: AuthenticationData,
+                    ReturnValue = SCMManager.SCMChangeListFile_LoadByCriteria(AuthenticationData: AuthenticationData,
                                                                               Condition: Condition,
                                                                               Sorting: Sorting,
                                                                               PageSize: PageSize,

@@ -5,7 +5,7 @@ using ServiceStack.ServiceInterface;
 using qac = TorbeTo.Common.Settings;
 using System.Collections.Generic;
 
-namespace evsaRio.Jira.DTO.JiraServer
+namespace evsaRio.Jira.DTO
 {
     /// <summary>
     /// Field definition; Id is a string because system fields have non-numeric ids.

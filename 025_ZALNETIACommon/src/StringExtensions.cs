@@ -313,7 +313,7 @@ namespace ZALNETIA.Common
         /// <summary>
         /// True only for gif, bmp, jpg, jpeg and png.
         /// </summary>
-        public static bool FileHasImageExtension(string fileName)
+        public static bool FileHasImageExtension(this string fileName)
         {
             return GetQACFileTypeByFileExtension(fileName) == "Image";
         }

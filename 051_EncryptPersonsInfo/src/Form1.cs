@@ -134,7 +134,7 @@ namespace EncryptPersonsInfo
             var integrationIds = new List<Guid>();
             var count = 0;
             IQueryable<Person> persons = entities.Persons.OrderBy(p => p.UserId).Select(p => p);
-            IQueryable<Integration> integrations = entities.Integrations.OrderBy(p => p.Id).Select(p => p);
+            IQueryable<itgInstance> integrations = entities.Integrations.OrderBy(p => p.Id).Select(p => p);
             using (DbConnection connection = entities.Connection)
             {
                 connection.Open();

@@ -155,6 +155,8 @@ namespace lannoVex
             container.Register<ITableTestHostRepository, TableTestHostRepository>();
 
             container.Register<IValidationRepository, ValidationRepository>();
+
+            container.Register<IPersonDeptRepository, ZALNETIA.Core.Repository.SpecialRepositories.PersonDeptRepository>();
         }
 
         public static void InitManager(Container container)
@@ -236,7 +238,9 @@ namespace lannoVex
                         container.GetInstance<IManagerContract<ZALNETIA.Common.Domain.Dept, int>>(),
                         container.GetInstance<ILorbevelRequestContext>()),
                     container.GetInstance<IDeptAppRepository>(),
-                    container.GetInstance<IProductRepository>()));
+                    container.GetInstance<IProductRepository>(),
+                    container.GetInstance<IProjectRepository>(),
+                    container.GetInstance<IPersonDeptRepository>()));
 
             container.Register<IPasswordHistoryManager, PasswordHistoryManager>();
         }
@@ -245,6 +249,7 @@ namespace lannoVex
         {
             container.Register<IEncryptStrategy, LorbevelEncryptStrategy>();
             container.Register<IEncryptDecryptLibrary, LorbevelCryptoObject>();
+            container.RegisterSingleton<ILogManager, LogManagerStub>();
             container.Register<IActiveDirectoryAuthProvider, ActiveDirectoryAuthProvider>();
 
             container.Register<IMasterPasswordProvider, MasterPasswordProvider>();
@@ -289,9 +294,11 @@ namespace lannoVex
                     container.GetInstance<IActiveDirectoryAuthProvider>(),
                     container.GetInstance<IDeptManager>(),
                     container.GetInstance<IPasswordHistoryManager>(),
-                    container.GetInstance<IGlobalPasswordProvider>()),
+                    container.GetInstance<IGlobalPasswordProvider>(),
+                    container.GetInstance<IAddNewUserHelper>()),
                 container.GetInstance<ICacheClient>(),
-                container.GetInstance<IPersonPrivsRepository>()));
+                container.GetInstance<IPersonPrivsRepository>(),
+                container.GetInstance<IGlobalSettingsProvider>()));
         }
 
         /// <summary>
@@ -304,14 +311,16 @@ namespace lannoVex
         }
 
         /// <summary>
-        /// Loads every mapping profile from every array into the static AutoMapper configuration.
-        /// Reset clears any previous static setup first, so calling this again rebuilds the mapping
+        /// Loads every mapping profile from every array into one AutoMapper configuration kept by
+        /// the bootstrapper (AutoMapper 9 has no static Mapper). Each call builds a new
+        /// configuration that replaces the previous one, so calling this again rebuilds the mapping
         /// from scratch rather than failing or adding to it.
         /// </summary>
+        static MapperConfiguration _mapperConfiguration;
+
         static void InitMapping(params Profile[][] profiles)
         {
-            Mapper.Reset();
-            Mapper.Initialize(cfg =>
+            _mapperConfiguration = new MapperConfiguration(cfg =>
             {
                 foreach (var profile in profiles)
                 {

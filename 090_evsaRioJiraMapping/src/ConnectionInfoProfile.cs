@@ -5,7 +5,7 @@ namespace evsaRio.Jira.Mapping
     using System;
     using welnoVo.Webhooks.DTO.Requests;
     using Models.Jira;
-    using DTO;
+    using DTO.JiraServer;
 
     public class ConnectionInfoProfile : Profile
     {
@@ -26,10 +26,12 @@ namespace evsaRio.Jira.Mapping
             // hyphenated "D" form.
             CreateMap<AddOnConnectResponse, ConnectionInfo>()
                .ForMember(d => d.GUID, o => o.MapFrom(s => s.ConnectId.ToString()))
+               .ForMember(d => d.Fields, o => o.MapFrom(s => ParseFields(s.Fields)))
                .ForMember(d => d.Template, o => o.MapFrom(s => s.LinkTemplate));
 
             CreateMap<AddOnConnectRequestPost, ConnectionInfo>()
                .ForMember(d => d.GUID, o => o.MapFrom(s => s.ConnectId.ToString()))
+               .ForMember(d => d.Fields, o => o.MapFrom(s => ParseFields(s.Fields)))
                .ForMember(d => d.Template, o => o.MapFrom(s => s.LinkTemplate));
 
             // Fields, AddOnBaseUrl and AddOnSecret stay unset and must be filled by the caller
@@ -40,6 +42,14 @@ namespace evsaRio.Jira.Mapping
                 .ForMember(d => d.LinkTemplate, o => o.MapFrom(s => s.Template))
                 .ForMember(d => d.AddOnBaseUrl, o => o.Ignore())
                 .ForMember(d => d.AddOnSecret, o => o.Ignore());
+        }
+
+        /// <summary>
+        /// The add-on keeps Fields as the JSON text of the field id list.
+        /// </summary>
+        private static string[] ParseFields(string fields)
+        {
+            return string.IsNullOrWhiteSpace(fields) ? new string[0] : ServiceStack.Text.JsonSerializer.DeserializeFromString<string[]>(fields);
         }
     }
 }

@@ -2,7 +2,7 @@ namespace evsaRio.Jira.Mapping
 {
     using System.Collections.Generic;
     using AutoMapper;
-    using DTO;
+    using DTO.JiraServer;
     using Models.Jira;
 
     public class IssueFieldProfile : Profile

@@ -1,6 +1,6 @@
 namespace evsaRio.Jira.Mapping
 {
-    using DTO;
+    using DTO.JiraServer;
     using AutoMapper;
     using Models.Jira;
 

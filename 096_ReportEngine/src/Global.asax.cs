@@ -21,6 +21,7 @@ namespace ReportEngine
                 _container = new Container();
                 _container.Options.DefaultScopedLifestyle = new WebRequestLifestyle();
                 Bootstrapper.Bootstrapper.Init(_container);
+                ReportEngineBootstrapper.Init(_container);
                 // so that app remembers it doesnt need to initialize again
             }
 

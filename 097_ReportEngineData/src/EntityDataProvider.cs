@@ -71,7 +71,7 @@ namespace ReportEngine.Data
             foreach (var projectId in projectIds)
             {
                 string whereClause = _filterManager.GetFilterString(filterId, EntityCode.ToString(),
-                    Domain.Enum.FilterType.AllOpened, deptId, userId);
+                    projectId, deptId, userId);
                 // An empty filter becomes "1=1" so the project and release clauses can always be
                 // joined with AND.
                 if (String.IsNullOrWhiteSpace(whereClause))
@@ -349,8 +349,8 @@ namespace ReportEngine.Data
                     Order = (int) equalField.ColNbr,
                     ColumnType =
                         String.IsNullOrWhiteSpace(equalField.SubFormName)
-                        ? FieldTypeHelper.GetColumnTypeFromInt(equalField.IntFieldType, useRtePref)
-                        : FieldTypeHelper.GetColumnTypeFromInt(equalField.IntFieldType,
+                        ? ReportEngine.Entity.FieldTypeHelper.GetColumnTypeFromInt(equalField.IntFieldType, useRtePref)
+                        : ReportEngine.Entity.FieldTypeHelper.GetColumnTypeFromInt(equalField.IntFieldType,
                             GetUseRtePref(equalField.SubFormName, deptId)),
                     IsChildField = !String.IsNullOrWhiteSpace(equalField.SubFormName),
                     IsNbrLinkedField = equalField.Name.StartsWith("NbrLinked", StringComparison.CurrentCultureIgnoreCase),

@@ -306,7 +306,7 @@ namespace ReportEngine.Data
 
                         if (reportRequest.TestRunAdHocReport)
                         {
-                            if (reportRequest.LinkedItems.Any(x => x == EntityCode.Run))
+                            if (reportRequest.LinkedItems.Any(x => x == EntityCode.TestRuns))
                             {
                                 LoadTestRunResultLinkedItems(ret.DataList);
                             }
@@ -465,7 +465,7 @@ namespace ReportEngine.Data
             var entityType = -1;
             // The code passes 0 for Defects and -1 for every other entity code. The same value is
             // used for both the update and the query.
-            if (entityCode == EntityCode.Defects)
+            if (entityCode == EntityCode.Bugs)
             {
                 entityType = 0;
             }
@@ -653,7 +653,7 @@ namespace ReportEngine.Data
                         {
                             switch (linkedEntityCode)
                             {
-                                case EntityCode.Defects:
+                                case EntityCode.Bugs:
                                     // The generic Field1 to Field6 columns carry different data
                                     // for each linked type. The mapping in each case must match
                                     // the per-type layout returned by GetLinkedItemsWithInfo.
@@ -668,7 +668,7 @@ namespace ReportEngine.Data
                                     });
 
                                     break;
-                                case EntityCode.SpecificationRequirements:
+                                case EntityCode.FunctionalSpecs:
                                     {
                                         dataItem.LinkedItems.Add(new RequirementLinkedItem
                                         {
@@ -738,7 +738,7 @@ namespace ReportEngine.Data
                                     }
 
                                     break;
-                                case EntityCode.Cycles:
+                                case EntityCode.TestSets:
                                     {
                                         dataItem.LinkedItems.Add(new TestSetLinkedItem
                                         {
@@ -800,11 +800,11 @@ namespace ReportEngine.Data
             dataItem.LinkedItems = dataItem.LinkedItems ?? new List<IReportLinkedItem>();
             var releaseId = (dataItem.Item as IIdentifiableEntity<int>)?.Id ?? 0;
             Expression<Func<LinkedItemWithInfo, bool>> baseExpression = x => x.EntityCode == entityCode.ToString() && x.FKId == releaseId && projectIds.Contains(x.ProjectId);
-            if (selectedLinkedItems.Contains(EntityCode.ReleaseAdHocRunForRequirements))
+            if (selectedLinkedItems.Contains(EntityCode.LinkedTestsToRequirements))
             {
                 // Two hops are made: from the release to its linked requirements or defects, then
                 // to their linked tests or test sets.
-                var childItems = GetChildLinkedItems(baseExpression, EntityCode.SpecificationRequirements, EntityCode.Tests);
+                var childItems = GetChildLinkedItems(baseExpression, EntityCode.FunctionalSpecs, EntityCode.Tests);
                 foreach (var item in childItems)
                 {
                     dataItem.LinkedItems.Add(new TestOfRequirementLinkedItem
@@ -820,9 +820,9 @@ namespace ReportEngine.Data
                 }
             }
 
-            if (selectedLinkedItems.Contains(EntityCode.ReleaseAdHocTestSetForRequirements))
+            if (selectedLinkedItems.Contains(EntityCode.LinkedTestSetsToRequirements))
             {
-                var childItems = GetChildLinkedItems(baseExpression, EntityCode.SpecificationRequirements, EntityCode.Cycles);
+                var childItems = GetChildLinkedItems(baseExpression, EntityCode.FunctionalSpecs, EntityCode.TestSets);
                 foreach (var item in childItems)
                 {
                     dataItem.LinkedItems.Add(new TestSetOfRequirementLinkedItem
@@ -837,9 +837,9 @@ namespace ReportEngine.Data
                 }
             }
 
-            if (selectedLinkedItems.Contains(EntityCode.ReleaseAdHocRunForDefects))
+            if (selectedLinkedItems.Contains(EntityCode.LinkedTestsToDefects))
             {
-                var childItems = GetChildLinkedItems(baseExpression, EntityCode.Defects, EntityCode.Tests);
+                var childItems = GetChildLinkedItems(baseExpression, EntityCode.Bugs, EntityCode.Tests);
                 foreach (var item in childItems)
                 {
                     dataItem.LinkedItems.Add(new TestOfDefectLinkedItem
@@ -855,9 +855,9 @@ namespace ReportEngine.Data
                 }
             }
 
-            if (selectedLinkedItems.Contains(EntityCode.ReleaseAdHocTestSetForDefects))
+            if (selectedLinkedItems.Contains(EntityCode.LinkedTestSetsToDefects))
             {
-                var childItems = GetChildLinkedItems(baseExpression, EntityCode.Defects, EntityCode.Cycles);
+                var childItems = GetChildLinkedItems(baseExpression, EntityCode.Bugs, EntityCode.TestSets);
                 foreach (var item in childItems)
                 {
                     dataItem.LinkedItems.Add(new TestSetOfDefectLinkedItem

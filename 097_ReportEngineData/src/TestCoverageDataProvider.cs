@@ -98,7 +98,7 @@ namespace ReportEngine.Data
                     string idColumn;
                     switch (this.EntityCode)
                     {
-                        case EntityCode.FunctionalSpecification:
+                        case EntityCode.FunctionalSpecs:
                             idColumn = "FunctSpecId";
                             break;
                         case EntityCode.TestConfiguration:
@@ -130,7 +130,7 @@ namespace ReportEngine.Data
                             customWhereClause = string.Format("TestSetId IN (SELECT TestSetId FROM View_TestSets WHERE {0}) AND {1}", customWhereClause, isNotExecutedClause);
                             break;
                         }
-                    case EntityCode.FunctionalSpecification:
+                    case EntityCode.FunctionalSpecs:
                         {
                             customWhereClause = string.Format("RequirementId IN (SELECT FunctSpecId FROM View_FunctionalSpecs WHERE {0}) AND {1}", customWhereClause, isNotExecutedClause);
                             break;
@@ -185,7 +185,7 @@ namespace ReportEngine.Data
                     }
                 });
             }
-            else if (this.EntityCode == EntityCode.FunctionalSpecification)
+            else if (this.EntityCode == EntityCode.FunctionalSpecs)
             {
                 domainSorting.AddRange(new[]
                 {

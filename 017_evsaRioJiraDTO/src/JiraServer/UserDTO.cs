@@ -6,6 +6,7 @@ namespace evsaRio.Jira.DTO.JiraServer
     public class UserDTO : PluginDTOBase
     {
         public string AccountId { get; set; }
+        public string Key { get; set; }
         public string Name { get; set; }
         public string EmailAddress { get; set; }
         public string DisplayName { get; set; }

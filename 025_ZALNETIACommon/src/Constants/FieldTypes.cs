@@ -130,6 +130,32 @@ namespace ZALNETIA.Common.Constants
         FieldOwner = 264,
         FieldLookup = 265,
         FieldSubLookup = 266,
-        FieldDependentLookup = 267
+        FieldDependentLookup = 267,
+
+        // - list and custom field type names matched by the DTO correctors and list field mappings
+        Boolean = 268,
+        BooleanCustomFields = 269,
+        BoxDate = 270,
+        BoxDateTime = 271,
+        Multiselect = 272,
+        SQLLookUp = 273,
+        SQLSubLookUp = 274,
+        SQLLookUpSub = 275,
+        FieldLookUp = 276,
+        User = 277,
+        MultipleUser = 278,
+        NumericDecimalPlace0 = 279,
+        NumericDecimalPlace1 = 280,
+        NumericDecimalPlace2 = 281,
+        NumericDecimalPlace3 = 282,
+        NumericDecimalPlace4 = 283,
+        NumericDecimalPlace5 = 284,
+        StateList = 285,
+        CountryList = 286,
+        Combobox = 287,
+        UsersAllUsers = 288,
+        UsersProjectMembers = 289,
+        Autocomplete = 290,
+        ListLookup = 291
     }
 }

@@ -30,6 +30,11 @@ namespace ZALNETIA.Common.Domain
 
 		public string Token { get; set; }
 
+		/// <summary>
+		/// When the report last ran.
+		/// </summary>
+		public DateTime? DateRuns { get; set; }
+
 		public List<CrViewItem> CrViewItems { get; set; }
 	}
 }

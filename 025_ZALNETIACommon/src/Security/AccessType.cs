@@ -112,6 +112,7 @@ namespace ZALNETIA.Common.Security
         // Other names the callers use for the same rights (never turned into text)
         View = Read,
         Edit = Update,
+        Write = Update,
         Modify = Update,
         Create = Add,
         CreateEdit = Add | Update,

@@ -1,5 +1,4 @@
 using DevExpress.XtraReports.UI;
-using ReportEngine.Entity.CustomEntity;
 
 namespace ReportEngine.Reports.LinkedItems
 {

@@ -1,5 +1,4 @@
 using evsaRio.Common.Utils;
-using evsaRio.Contracts.DataFields;
 
 namespace evsaRio.Common.DataFields
 {

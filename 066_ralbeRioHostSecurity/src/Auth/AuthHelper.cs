@@ -9,7 +9,7 @@ using ServiceStack.Logging;
 using ServiceStack.ServiceHost;
 using ServiceStack.ServiceInterface;
 using ServiceStack.ServiceInterface.Auth;
-using ralbeRio.Service.Entity.Common.Auth;
+using ZALNETIA.Common.Auth;
 
 
 namespace ralbeRio.Host.Security.Auth

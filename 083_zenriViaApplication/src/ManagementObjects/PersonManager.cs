@@ -527,10 +527,10 @@ namespace zenriVia.Application.ManagementObjects
             return result;
         }
 
-        public static void CheckTrialAndLicense(string appCode, int DeptId)
+        public static void CheckTrialAndLicense(string AppCode, int DeptId)
         {
             dynamic dalPersons = Microsoft.VisualBasic.Interaction.CreateObject("lormeTro.Persons");
-            dalPersons.CheckTrialAndLicense(appCode, DeptId);
+            dalPersons.CheckTrialAndLicense(AppCode, DeptId);
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq.Expressions;
 using ZALNETIA.Common.Contracts;
 
 namespace ZALNETIA.Core.Contracts.Manager
@@ -41,6 +42,19 @@ namespace ZALNETIA.Core.Contracts.Manager
             where TId : IEquatable<TId>
         {
             return manager.Get(entity.Id);
+        }
+
+        /// <summary>
+        /// GetCollection that loads only the listed fields, which can be given one by one;
+        /// paging and sorting stay optional.
+        /// </summary>
+        public static IEnumerable<TEntity> GetCollection<TEntity, TId>(this IManagerContract<TEntity, TId> manager,
+            Expression<Func<TEntity, bool>> whereExpression, IPagingParams queryParams = null,
+            IEnumerable<ISortingParams<TEntity>> sorting = null, params IFieldParam<TEntity>[] field_params)
+            where TEntity : class, IIdentifiableEntity<TId>, new()
+            where TId : IEquatable<TId>
+        {
+            return manager.GetCollection(whereExpression, queryParams, sorting, field_params);
         }
     }
 }

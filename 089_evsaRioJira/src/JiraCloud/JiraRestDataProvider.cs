@@ -11,11 +11,9 @@ using System.Text;
 using System.Threading.Tasks;
 using ModelServer = evsaRio.Models.Jira;
 using ZALNETIA.Common.Domain.Connector;
-using ZALNETIA.Common.Mapper;
 using evsaRio.Jira.Contracts;
 using evsaRio.Jira.Contracts.Exceptions;
 using evsaRio.Jira.DTO.JiraRest;
-using evsaRio.Jira.DTO.JiraRest.Exceptions;
 using evsaRio.Jira.DTO.JiraRest.MetadataDTO;
 using evsaRio.Jira.DTO.JiraRest.Requests;
 using evsaRio.Jira.JiraCloud.JiraRestClient;
@@ -29,20 +27,17 @@ using ServiceStack.ServiceClient.Web;
 using ZALNETIA.Common;
 using evsaRio.Contracts;
 using evsaRio.Contracts.Utils;
-using evsaRio.Jira.DTO.JiraRest.Requests.JiraServer;
-using evsaRio.Jira.DTO.JiraServer;
+using SprintArrayDTO = evsaRio.Jira.DTO.JiraServer.SprintArrayDTO;
 using evsaRio.Contracts.JiraWorkflow;
 using evsaRio.Common.Utils;
 using welnoVo.Authorization.Contracts;
 using evsaRio.Common;
 using evsaRio.Common.Extensions;
 using evsaRio.Jira.DTO.CloudAddOn;
-using evsaRio.Jira.DTO.JiraServer.Exceptions;
 using welnoVo.Webhooks.DTO.AddonToQacDTO;
-using evsaRio.Jira.JiraCloud.Responses;
-using evsaRio.Jira.DTO.JiraCloud.WorkflowAndTransitionsDTO;
-using evsaRio.Jira.DTO.Requests;
-using evsaRio.Jira.JiraCloudConnector;
+using GetBoardsRequest = evsaRio.Jira.DTO.Requests.GetBoardsRequest;
+using GetEpicsRequest = evsaRio.Jira.DTO.Requests.GetEpicsRequest;
+using GetSprintsRequest = evsaRio.Jira.DTO.Requests.GetSprintsRequest;
 
 namespace evsaRio.Jira.JiraCloud
 {

@@ -1,5 +1,6 @@
 using AutoMapper;
 using evsaRio.Jira.DTO.JiraRest;
+using MetadataDTO = evsaRio.Jira.DTO.JiraRest.MetadataDTO;
 using evsaRio.Models.Jira;
 
 namespace evsaRio.Jira.Mapping.JiraCloud

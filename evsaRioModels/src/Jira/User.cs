@@ -7,6 +7,7 @@ namespace evsaRio.Models.Jira
     {
         public int Id { get; set; }
         public string AccountId { get; set; }
+        public string Key { get; set; }
         public string Name { get; set; }
         public string EmailAddress { get; set; }
         public string DisplayName { get; set; }

@@ -22,5 +22,11 @@ namespace ServiceStack.Text
 				return null;
 			return type.GetCustomAttributes(typeof(TAttr), true).OfType<TAttr>().FirstOrDefault();
 		}
+
+		/// <summary>All interfaces the type implements (inherited ones included).</summary>
+		public static Type[] Interfaces(this Type type)
+		{
+			return type.GetInterfaces();
+		}
 	}
 }

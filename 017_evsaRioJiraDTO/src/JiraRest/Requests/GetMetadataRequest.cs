@@ -31,7 +31,9 @@ namespace evsaRio.Jira.DTO.JiraRest.Requests
 
         public enum RequestType
         {
-            Fields, Projects
+            Fields, Projects,
+            // Synonym of Fields: the full metadata, with the fields of every issue type.
+            Expand = Fields
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace ServiceStack.WebHost.Endpoints
 				MapExceptionToStatusCode = new Dictionary<Type, int>();
 				AllowRouteContentTypeExtensions = true;
 				SoapServiceName = "SyncReply";
+				ApiVersion = "1.0";
 				WsdlServiceNamespace = "http://schemas.servicestack.net/types";
 				WsdlSoapActionNamespace = WsdlServiceNamespace;
 				return;
@@ -49,7 +50,11 @@ namespace ServiceStack.WebHost.Endpoints
 			WsdlServiceNamespace = current.WsdlServiceNamespace;
 			WsdlSoapActionNamespace = current.WsdlSoapActionNamespace;
 			SoapServiceName = current.SoapServiceName;
+			ApiVersion = current.ApiVersion;
 		}
+
+		/// <summary>Version of the API as the metadata (Swagger resource listing) reports it; "1.0" by default.</summary>
+		public string ApiVersion { get; set; }
 
 		public string ServiceName { get; set; }
 

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="zenriVia.Global_asax" Language="C#" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="Service.cs" Class="zenriVia.Service" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="ServiceForUpdate.cs" Class="zenriVia.ServiceForUpdate" %>
