@@ -1058,7 +1058,7 @@ namespace Bootstrapper.Common
             container.RegisterForScope<SendNotificationForTestHost>();
             container.RegisterForScope<ProcessImagesInRteFields<TestHost>>();
             // ContextAllowedDeptsFilter is registered at the end of the host block.
-            container.RegisterForScope<ContextAllowedDeptsFilter>();
+            container.RegisterForScope<ZALNETIA.Core.Manager.BizLogic.Rules.Dept.Filter.ContextAllowedDeptsFilter>();
 
             container.RegisterForScope<CheckFieldsForExploratoryTest>();
             container.RegisterForScope<CheckCustomFields<ExploratoryTest>>();

@@ -44,7 +44,10 @@ namespace Bootstrapper.Common
             // The OrComposite for Defect is registered here, before the BizLogic factory below,
             // which resolves it as its first argument.
             container.RegisterForScope(
-                () => container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<Defect>>());
+                () => new Manager.BizLogic.Rules.Common.Filter.OrComposite<Defect>(
+                    container.GetInstance<Manager.BizLogic.Rules.IHasAssignee.Filter.IsAssigneeFilter<Defect>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasOwner.Filter.IsOwnerFilter<Defect>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasCreator.Filter.IsCreatorFilter<Defect>>()));
 
             container.RegisterForScope<IDomainValidator<Defect>>(
                 () => new Manager.Validation.DomainValidator<Defect, int>(container.GetInstance<ILorbevelRequestContext>()));
@@ -54,9 +57,6 @@ namespace Bootstrapper.Common
             container.RegisterForScope<Core.BizLogic.IBizLogic<Defect>>(
                 () => new Manager.BizLogic.BizLogic<Defect>(
                     container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<Defect>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IEmbeddedDomainEntity.Filter.ParentEntityInfoFilter<Defect>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IHasFKId.Pre.SetFKIdFromContext<Defect>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<Defect>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Defect>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Defect>>()));
         }
@@ -70,7 +70,10 @@ namespace Bootstrapper.Common
             // This registration supplies the OrComposite<Requirement> that the pipeline below
             // resolves.
             container.RegisterForScope(
-                () => container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<Requirement>>());
+                () => new Manager.BizLogic.Rules.Common.Filter.OrComposite<Requirement>(
+                    container.GetInstance<Manager.BizLogic.Rules.IHasAssignee.Filter.IsAssigneeFilter<Requirement>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasOwner.Filter.IsOwnerFilter<Requirement>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasCreator.Filter.IsCreatorFilter<Requirement>>()));
 
             container.RegisterForScope<IDomainValidator<Requirement>>(
                 () => new Manager.Validation.DomainValidator<Requirement, int>(container.GetInstance<ILorbevelRequestContext>()));
@@ -78,9 +81,6 @@ namespace Bootstrapper.Common
             container.RegisterForScope<Core.BizLogic.IBizLogic<Requirement>>(
                 () => new Manager.BizLogic.BizLogic<Requirement>(
                     container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<Requirement>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IEmbeddedDomainEntity.Filter.ParentEntityInfoFilter<Requirement>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IHasFKId.Pre.SetFKIdFromContext<Requirement>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<Requirement>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Requirement>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Requirement>>()));
         }
@@ -160,7 +160,10 @@ namespace Bootstrapper.Common
             // This registration supplies the OrComposite<Release> that the pipeline below
             // resolves.
             container.RegisterForScope(
-                () => container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<Release>>());
+                () => new Manager.BizLogic.Rules.Common.Filter.OrComposite<Release>(
+                    container.GetInstance<Manager.BizLogic.Rules.IHasAssignee.Filter.IsAssigneeFilter<Release>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasOwner.Filter.IsOwnerFilter<Release>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasCreator.Filter.IsCreatorFilter<Release>>()));
 
             container.RegisterForScope<IDomainValidator<Release>>(
                 () => new Manager.Validation.DomainValidator<Release, int>(container.GetInstance<ILorbevelRequestContext>()));
@@ -168,9 +171,6 @@ namespace Bootstrapper.Common
             container.RegisterForScope<Core.BizLogic.IBizLogic<Release>>(
                 () => new Manager.BizLogic.BizLogic<Release>(
                     container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<Release>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IEmbeddedDomainEntity.Filter.ParentEntityInfoFilter<Release>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IHasFKId.Pre.SetFKIdFromContext<Release>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<Release>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Release>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Release>>()));
         }
@@ -225,10 +225,6 @@ namespace Bootstrapper.Common
             container.RegisterForScope<Core.BizLogic.IBizLogic<Test>>(
                 () => new Manager.BizLogic.BizLogic<Test>(
                 container.GetInstance<Manager.BizLogic.Rules.ITest.Filter.TestFilter>(),
-                container.GetInstance<Manager.BizLogic.Rules.IEmbeddedDomainEntity.Filter.ParentEntityInfoFilter<Test>>(),
-                container.GetInstance<Manager.BizLogic.Rules.ITest.Pre.SetTestSeq>(),
-                container.GetInstance<Manager.BizLogic.Rules.IHasFKId.Pre.SetFKIdFromContext<Test>>(),
-                container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<Test>>(),
                 container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Test>>(),
                 container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Test>>()));
         }
@@ -245,10 +241,7 @@ namespace Bootstrapper.Common
             container.RegisterForScope<Core.BizLogic.IBizLogic<TestStep>>(
                 () => new Manager.BizLogic.BizLogic<TestStep>(
                 container.GetInstance<Manager.BizLogic.Rules.ITestStep.Filter.TestFilter>(),
-                container.GetInstance<Manager.BizLogic.Rules.IEmbeddedDomainEntity.Filter.ParentEntityInfoFilter<TestStep>>(),
                 container.GetInstance<Manager.BizLogic.Rules.ITestStep.Pre.SetStepSeq>(),
-                container.GetInstance<Manager.BizLogic.Rules.IHasFKId.Pre.SetFKIdFromContext<TestStep>>(),
-                container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<TestStep>>(),
                 container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<TestStep>>()));
         }
 
@@ -277,7 +270,6 @@ namespace Bootstrapper.Common
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<TestVersion>>(
                 () => new Manager.BizLogic.BizLogic<TestVersion>(
-                    container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<TestVersion>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<TestVersion>>()));
         }
 
@@ -359,17 +351,18 @@ namespace Bootstrapper.Common
             // This registration supplies the OrComposite<TestSet> that the pipeline below
             // resolves.
             container.RegisterForScope(
-                () => container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<TestSet>>());
+                () => new Manager.BizLogic.Rules.Common.Filter.OrComposite<TestSet>(
+                    container.GetInstance<Manager.BizLogic.Rules.IHasAssignee.Filter.IsAssigneeFilter<TestSet>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasOwner.Filter.IsOwnerFilter<TestSet>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasCreator.Filter.IsCreatorFilter<TestSet>>()));
 
             container.RegisterForScope<IDomainValidator<TestSet>>(
                 () => new Manager.Validation.DomainValidator<TestSet, int>(container.GetInstance<ILorbevelRequestContext>()));
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<TestSet>>(
                 () => new Manager.BizLogic.BizLogic<TestSet>(
-                    container.GetInstance<Manager.BizLogic.Rules.TestSet.Filter.TestSetArchiveFilter>(),
                     container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<TestSet>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<TestSet>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.ITestSet.Pre.SetTestSetSequenceNumber>(),
                     container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<TestSet>>()));
         }
 
@@ -381,7 +374,10 @@ namespace Bootstrapper.Common
             // This registration supplies the OrComposite<TestSetItem> that the pipeline below
             // resolves.
             container.RegisterForScope(
-                () => container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<TestSetItem>>());
+                () => new Manager.BizLogic.Rules.Common.Filter.OrComposite<TestSetItem>(
+                    container.GetInstance<Manager.BizLogic.Rules.IHasAssignee.Filter.IsAssigneeFilter<TestSetItem>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasOwner.Filter.IsOwnerFilter<TestSetItem>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasCreator.Filter.IsCreatorFilter<TestSetItem>>()));
 
             container.RegisterForScope<IDomainValidator<TestSetItem>>(
                 () => new Manager.Validation.DomainValidator<TestSetItem, int>(container.GetInstance<ILorbevelRequestContext>()));
@@ -402,7 +398,9 @@ namespace Bootstrapper.Common
             // This registration supplies the OrComposite<TestConfiguration> that the pipeline
             // below resolves.
             container.RegisterForScope(
-                () => container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<TestConfiguration>>());
+                () => new Manager.BizLogic.Rules.Common.Filter.OrComposite<TestConfiguration>(
+                    container.GetInstance<Manager.BizLogic.Rules.IHasOwner.Filter.IsOwnerFilter<TestConfiguration>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasCreator.Filter.IsCreatorFilter<TestConfiguration>>()));
 
             container.RegisterForScope<IDomainValidator<TestConfiguration>>(
                 () => new Manager.Validation.DomainValidator<TestConfiguration, int>(container.GetInstance<ILorbevelRequestContext>()));
@@ -424,8 +422,7 @@ namespace Bootstrapper.Common
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<TestRun>>(
                 () => new Manager.BizLogic.BizLogic<TestRun>(
-                    container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<TestRun>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<TestRun>>()));
+                    container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<TestRun>>()));
         }
 
         /// <summary>
@@ -438,8 +435,7 @@ namespace Bootstrapper.Common
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<TestRunItem>>(
                 () => new Manager.BizLogic.BizLogic<TestRunItem>(
-                    container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<TestRunItem>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<TestRunItem>>()));
+                    container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<TestRunItem>>()));
         }
 
         /// <summary>
@@ -474,11 +470,10 @@ namespace Bootstrapper.Common
         private static void BizLogicForProject(Container container)
         {
             container.RegisterForScope<IDomainValidator<Project>>(
-                () => new Manager.Validation.DomainValidator<Project, string>(container.GetInstance<ILorbevelRequestContext>()));
+                () => new Manager.Validation.DomainValidator<Project, int>(container.GetInstance<ILorbevelRequestContext>()));
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<Project>>(
                 () => new Manager.BizLogic.BizLogic<Project>(
-                    container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Project>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Project>>()));
         }
 
@@ -506,7 +501,9 @@ namespace Bootstrapper.Common
             // This registration supplies the OrComposite<TestSchedule> that the pipeline below
             // resolves.
             container.RegisterForScope(
-                () => container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<TestSchedule>>());
+                () => new Manager.BizLogic.Rules.Common.Filter.OrComposite<TestSchedule>(
+                    container.GetInstance<Manager.BizLogic.Rules.IHasOwner.Filter.IsOwnerFilter<TestSchedule>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasCreator.Filter.IsCreatorFilter<TestSchedule>>()));
 
             container.RegisterForScope<IDomainValidator<TestSchedule>>(
                 () => new Manager.Validation.DomainValidator<TestSchedule, int>(container.GetInstance<ILorbevelRequestContext>()));

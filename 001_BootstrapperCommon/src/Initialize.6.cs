@@ -5,6 +5,7 @@ using ZALNETIA.Common.Domain;
 using ZALNETIA.Core;
 using ZALNETIA.Core.Contracts;
 using ZALNETIA.Core.Contracts.Manager.BizLogic;
+using ZALNETIA.Core.Contracts.Manager.BizLogic.Rules;
 using ZALNETIA.Core.Contracts.Manager.Validation;
 using ZALNETIA.Core.Manager.BizLogic;
 using ZALNETIA.Core.Manager.BizLogic.Rules.Common.Filter;
@@ -149,7 +150,6 @@ namespace Bootstrapper.Common {
                     container.GetInstance<CurrentProjectFilter<WorkHour>>(),
 
                     container.GetInstance<SetProjectFromContext<WorkHour>>(),
-                    container.GetInstance<SetDateCreated<WorkHour>>(),
                     container.GetInstance<SetDateUpdated<WorkHour>>(),
                     container.GetInstance<SetUpdateUserId<WorkHour>>(),
                 })
@@ -171,7 +171,6 @@ namespace Bootstrapper.Common {
             // records that carry no project.
             container.RegisterForScope<IBizLogic<ColumnWorkflow>>(() =>
                 new BizLogic<ColumnWorkflow>(new IBizRule[] {
-                    container.GetInstance<IsOwnerFilter<ColumnWorkflow>>(),
                     container.GetInstance<SetDateUpdated<ColumnWorkflow>>(),
                     container.GetInstance<SetUpdateUserId<ColumnWorkflow>>(),
                 })

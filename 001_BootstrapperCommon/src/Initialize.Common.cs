@@ -108,8 +108,7 @@ namespace Bootstrapper.Common
             // AppCodeFilter<ProjectTask> are joined in an OrComposite that the BizLogic below
             // resolves.
             container.RegisterForScope<ZALNETIA.Core.Manager.BizLogic.Rules.Common.Filter.OrComposite<ProjectTask>>(() => new ZALNETIA.Core.Manager.BizLogic.Rules.Common.Filter.OrComposite<ProjectTask>( 
-                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.ProjectTask.Filter.ContextAllowedDeptsFilter>(),
-                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IAppCodeSpecificEntity.Filter.AppCodeFilter<ProjectTask>>())); 
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.ProjectTask.Filter.ContextAllowedDeptsFilter>())); 
             container.RegisterForScope<IDomainValidator<ProjectTask>>(() => new DomainValidator<ProjectTask, int>(container.GetInstance<ILorbevelRequestContext>()));
             container.RegisterForScope<IBizLogic<ProjectTask>>(() => new BizLogic<ProjectTask>(container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.Common.Filter.OrComposite<ProjectTask>>()));
         }

@@ -62,7 +62,7 @@ namespace Bootstrapper
 			container.RegisterSingleton<IDeptRepository, DeptRepository>();
 			container.RegisterSingleton<ILogManager, LorbevelLogManager>();
 			container.RegisterSingleton<ILDAPManager, LDAPManager>();
-			container.RegisterSingleton<IAddNewUserHelper, AddNewUserHelper>();
+			container.RegisterSingleton<jalteRen.Manager.Contracts.IAddNewUserHelper, jalteRen.Manager.AddNewUserHelper>();
 			container.RegisterSingleton<ILDAPLoginManager, LDAPLoginManager>();
 		}
 
@@ -173,7 +173,7 @@ namespace Bootstrapper
 
 			container.RegisterSingleton<IViewTitleForListsRepository, ViewTitleForListsRepository>();
 			container.RegisterSingleton( () => container.GetInstance<IViewTitleForListsRepository>()
-				as IDataRepository<ViewTitleForList, int> );
+				as IDataRepository<ZALNETIA.Common.Domain.Views.ViewTitleForList, int> );
 
 			container.RegisterSingleton<IListManagerRepository, ListManagerRepository>();
 			container.RegisterSingleton( () => container.GetInstance<IListManagerRepository>()

@@ -601,7 +601,7 @@ namespace Swagger2.Export
 
             // The first generic argument of the IReturn interface is taken as the 200 response
             // type.
-            var itfc = type.GetInterfaces().FirstOrDefault(i => typeof(IReturn).IsAssignableFrom(i))?.GetGenericArguments();
+            var itfc = type.GetInterfaces().FirstOrDefault(i => i.IsGenericType && typeof(IReturn).IsAssignableFrom(i))?.GetGenericArguments();
 
             if (itfc != null && itfc.Length > 0)
             {

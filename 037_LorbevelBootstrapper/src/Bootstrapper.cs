@@ -6,6 +6,7 @@ using Lorbevel.Configuration;
 using Lorbevel.CryptoLibrary;
 using Lorbevel.DashboardData;
 using Lorbevel.FilterData;
+using Lorbevel.IdpConnect;
 using Lorbevel.Mapping;
 using Lorbevel.Notification;
 using Lorbevel.ReportData;
@@ -120,6 +121,9 @@ namespace Lorbevel.Bootstrapper
             //SSO
             container.RegisterForScope<ISSODataProvider, SSODataProvider>();
             container.RegisterSingleton<ISSODataFactory, SSODataFactory>();
+
+            //IdP connect
+            container.RegisterSingleton<IIdpConnectorFactory, IdpConnectorFactory>();
 
 
             // Provide override in the project specific environment

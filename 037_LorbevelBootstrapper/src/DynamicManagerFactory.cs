@@ -21,7 +21,7 @@ namespace Lorbevel.Bootstrapper
         /// </summary>
         public IDynamicManagerContract Create(EntityCode entityCode)
         {
-            var managerType = entityCode.ManagerTypeByEntityCode();
+            var managerType = ManagerContractHelper.ManagerTypeByEntityCode(entityCode);
             if (managerType == null)
             {
                 return null;

@@ -460,7 +460,7 @@ namespace BatchJobs
                             var ppInfo = _pagingParamsFactory.CreatePagingParam(position, PageSize);
                             // Tests are loaded with their steps, because each step becomes its own
                             // CSV row.
-                            var tests = _testRepository.GetCollectionWithSteps(filter, ppInfo).ToList();
+                            var tests = _testRepository.GetCollectionWithSteps(filter, ppInfo, null, null).ToList();
                             WriteEntitiesToFile<Test>(fileName, tests, fieldsInfo, projAndTheirNameCache);
                             recCount -= PageSize;
                             position += PageSize;
@@ -669,7 +669,7 @@ namespace BatchJobs
             // Columns are sorted by ColNbr. Only the global definitions are taken (ProjectId 0,
             // UserId 0), and names starting with "PlaceHolder" are left out.
             var sorting = _sortingParamsFactory.CreateSortingParams<Metadata>(x => x.ColNbr, true).ToList();
-            var fieldsInfo = _metadataRepository.GetCollection(x => x.EntityCode == entityCode.ToString() && x.ProjectId == 0 && x.UserId == 0 && (!x.Name.StartsWith("PlaceHolder")), sortingParams: sorting).ToList();
+            var fieldsInfo = _metadataRepository.GetCollection(x => x.EntityCode == entityCode.ToString() && x.ProjectId == 0 && x.UserId == 0 && (!x.Name.StartsWith("PlaceHolder")), sorting: sorting).ToList();
 
             // Returning early keeps the list empty, so the caller can tell there is no metadata.
             // Otherwise the custom and project columns below would always make it non-empty.
@@ -736,7 +736,7 @@ namespace BatchJobs
                 && x.UserId == 0
                 && ((x.Name.StartsWith("Custom") && x.Name != x.Caption)
                     || (x.Name.StartsWith("Field") && x.Name != x.Caption)
-                    || (!x.Name.StartsWith("Custom") && !x.Name.StartsWith("Field"))), sortingParams: sortingList).ToList();
+                    || (!x.Name.StartsWith("Custom") && !x.Name.StartsWith("Field"))), sorting: sortingList).ToList();
 
             var fieldsInfoForList = new List<FieldInfo>();
 
@@ -765,12 +765,12 @@ namespace BatchJobs
 
             var sortingParamsForList = _sortingParamsFactory.CreateSortingParams<List>(x => x.Id, true).ToList();
             // Only lists with IsNewList "N" are exported, in id order.
-            var lists = _listRepository.GetCollectionNoLock(x => x.ListManagerId == listManagerId && x.IsNewList == "N", sortingParams: sortingParamsForList).ToList();
+            var lists = _listRepository.GetCollectionNoLock(x => x.ListManagerId == listManagerId && x.IsNewList == "N", sorting: sortingParamsForList).ToList();
 
             // Lists grouped by project carry the project id in GroupId. Null and non-positive ids
             // are ignored.
             var listsProjectsIds = lists.Where(x =>
-                string.Equals(x.GroupType, "ProjId", StringComparison.CurrentCultureIgnoreCase)).Select(x => x.GroupId ?? 0).Where(x => x > 0).ToArray();
+                string.Equals(x.GroupType, "ProjId", StringComparison.CurrentCultureIgnoreCase)).Select(x => x.GroupId).Where(x => x > 0).ToArray();
 
             List<Project> projects = null;
             if (listsProjectsIds.Any())
@@ -795,7 +795,7 @@ namespace BatchJobs
                     if (string.Equals(list.GroupType, "ProjId", StringComparison.CurrentCultureIgnoreCase))
                         list.ProjectName = projects?.FirstOrDefault(x => x.Id == list.GroupId)?.ProjName;
                 }
-                fileContent = ContentForExportToFileCreator.GetCSVFileContent(lists, fieldsInfo, DateFormatForValuesIntoFile);
+                fileContent = ContentForExportToFileCreator.GetCSVFileContent(lists, fieldsInfo, DateFormatForValuesIntoFile, 0);
             }
             var fileName = $"{BatchJobsDirectoryName}List-{formName}-{deptId}.csv";
             if (File.Exists(fileName))

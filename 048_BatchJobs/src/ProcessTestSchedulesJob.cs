@@ -1,8 +1,8 @@
 using BatchJobs.Common.Interfaces;
 using BatchJobs.Interfaces;
 using Bootstrapper;
-using zalnetiaServiceManager.Logger;
-using zalnetiaServiceManager.Logger.Inteface;
+using qacServiceManager.Logger;
+using qacServiceManager.Logger.Inteface;
 using System;
 using System.Threading;
 using SimpleInjector;

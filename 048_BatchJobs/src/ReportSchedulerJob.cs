@@ -1,7 +1,7 @@
 using BatchJobs.Interfaces;
 using Bootstrapper;
-using zalnetiaServiceManager.Logger;
-using zalnetiaServiceManager.Logger.Inteface;
+using qacServiceManager.Logger;
+using qacServiceManager.Logger.Inteface;
 using System;
 using System.Threading;
 using SimpleInjector;

@@ -17,8 +17,8 @@ using ZALNETIA.Common.Domain.Views;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Business.Email;
 using ZALNETIA.Core.Contracts.Repository;
-using zalnetiaServiceManager.Logger;
-using zalnetiaServiceManager.Logger.Inteface;
+using qacServiceManager.Logger;
+using qacServiceManager.Logger.Inteface;
 
 namespace BatchJobs
 {

@@ -1,10 +1,8 @@
 using BatchJobs.Common.Interfaces;
 using BatchJobs.Manager;
-using BatchJobs.Manager.Helpers;
 using qacServiceManager.Logger;
 using qacServiceManager.Logger.Inteface;
 using ZALNETIA.Common;
-using ZALNETIA.Common.Contracts.Sorting;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Business.Email;
 using ZALNETIA.Core.Contracts.Manager.Helpers;
@@ -182,7 +180,7 @@ namespace BatchJobs
         {
             _contextProvider.FillContext(userId, projId);
             var userTaskDate = _dateTimeFormattedHelper.GetDateTimeUsingTzOffset(taskDate);
-            return _dateTimeFormattedHelper.GetFormattedValueForDateTimeProp(userTaskDate, dispTime: false);
+            return _dateTimeFormattedHelper.GetFormattedValueForDateProp(userTaskDate);
         }
 
         private string GetBody(string appName, string dateBegin, string url, string email, ProjectTask task)

@@ -7,7 +7,6 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Interface;
 using ZALNETIA.Common.Extensions;
-using ZALNETIA.Common.Utilities;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
 using qacServiceManager.Logger.Inteface;
@@ -92,7 +91,7 @@ namespace BatchJobs
                     
                     // LastScheduleDate is stamped even when the host is inactive or nothing was
                     // created, so the schedule is not retried until its next TimeRun.
-                    _contextProvider.SetEntityInfo(EntityCode.ScheduleManager, schedule.Id);
+                    _contextProvider.SetEntityInfo(EntityCode.TestSchedules, schedule.Id);
                     schedule.LastScheduleDate = DateTime.Now;
                     _testScheduleManager.Update(schedule);
                 }
@@ -136,7 +135,7 @@ namespace BatchJobs
                 return;
             }
             
-            var scheduleLinks = _linkedItemRepository.GetCollection(x => x.FKId == schedule.Id && x.EntityCode == EntityCode.ScheduleManager.ToString() && (x.LinkedEntityCode == EntityCode.TestManager.ToString() || x.LinkedEntityCode == EntityCode.TestSetManager.ToString()));
+            var scheduleLinks = _linkedItemRepository.GetCollection(x => x.FKId == schedule.Id && x.EntityCode == EntityCode.TestSchedules.ToString() && (x.LinkedEntityCode == EntityCode.Tests.ToString() || x.LinkedEntityCode == EntityCode.TestSets.ToString()));
 
             if (scheduleLinks.Any())
             {
@@ -148,7 +147,7 @@ namespace BatchJobs
                 // host is used, and that value is shared by every link of this schedule.
                 if (!configId.HasValue && schedule.HostId.HasValue)
                 {
-                    configId = GetItemIdByLinkedItem(schedule.HostId.Value, schedule.ProjectId, EntityCode.TestHostManager, EntityCode.TestConfigManager);
+                    configId = GetItemIdByLinkedItem(schedule.HostId.Value, schedule.ProjectId, EntityCode.TestHosts, EntityCode.TestConfigurations);
                 } 
 
                 foreach (var scheduleLink in scheduleLinks)
@@ -176,7 +175,7 @@ namespace BatchJobs
 
                 // A release is looked up per link only when the schedule has none, so different
                 // links can end up with different releases.
-                if (!releaseId.HasValue) releaseId = GetItemIdByLinkedItem(scheduleLink.LinkedFkId, projectId, entityCode, EntityCode.ReleaseManager);
+                if (!releaseId.HasValue) releaseId = GetItemIdByLinkedItem(scheduleLink.LinkedFkId, projectId, entityCode, EntityCode.Releases);
                 
                 if (testSetId.HasValue && !TestSetContainsActiveTests(testSetId.Value))
                 { 
@@ -187,7 +186,7 @@ namespace BatchJobs
                 
                 _logger.LogDebug($"Creating a new test run with the following parameters: TestSetId: {testSetId?.ToString() ?? "null"}, ConfigID: {configId?.ToString() ?? "null"}, ReleaseId: {releaseId?.ToString() ?? "null"}, ProjId: {scheduleLink.ProjectId}, UpdateUserId: {updateUserId}, TestId: {testId?.ToString() ?? "null"}, HostId: {hostId?.ToString() ?? "null"}, ScheduleId: {scheduleId}.");
                 
-                _contextProvider.SetEntityInfo(EntityCode.TestRunManager);
+                _contextProvider.SetEntityInfo(EntityCode.TestRuns);
                 // CreateRun takes 0 for "no test set" and takes the test ID only for single-test
                 // links.
                 var testRun = _testRunManager.CreateRun(testId, testSetId ?? 0, configId, releaseId, hostId, scheduleId, null, false, false, null);
@@ -198,7 +197,7 @@ namespace BatchJobs
 
                     // The run is updated a second time to store the schedule's agents, because
                     // CreateRun takes no agents argument.
-                    _contextProvider.SetEntityInfo(EntityCode.TestRunManager, testRun.Id);
+                    _contextProvider.SetEntityInfo(EntityCode.TestRuns, testRun.Id);
                     testRun.Agents = agents;
                     _testRunManager.Update(testRun);
                     
@@ -224,7 +223,7 @@ namespace BatchJobs
         /// </summary>
         private bool IsLinkedItemActive(LinkedItem link, out int? testId, out int? testSetId)
         {
-            if (EntityCodeUtilities.ToEntityCode(link.LinkedEntityCode) == EntityCode.TestSetManager)
+            if (EntityCodeUtilities.ToEntityCode(link.LinkedEntityCode) == EntityCode.TestSets)
             {
                 testId = null;
                 testSetId = link.LinkedFkId;
@@ -250,7 +249,7 @@ namespace BatchJobs
 
                 if (entity == null)
                 {
-                    var entityName = EntityCodeUtilities.GetUserFriendlyEntityNameSingular(typeof(TEntity).GetEntityCode());
+                    var entityName = EntityCodeUtilities.GetUserFriendlyEntityNameSingular(ZALNETIA.Common.Extensions.EntityExtension.GetEntityCode<TEntity>());
                     throw new Exception($"The entity {entityName} with the ID {entityId} was not found.");
                 }
 
@@ -265,12 +264,12 @@ namespace BatchJobs
 
         private void AddNote(int scheduleId, string description)
         {
-            _contextProvider.SetEntityInfo(EntityCode.ScheduleManager, scheduleId);
+            _contextProvider.SetEntityInfo(EntityCode.TestSchedules, scheduleId);
             
             var note = new Note
             {
                 FKId = scheduleId,
-                EntityCode = EntityCode.ScheduleManager.ToString(),
+                EntityCode = EntityCode.TestSchedules.ToString(),
                 Description = description
             };
 
@@ -279,7 +278,7 @@ namespace BatchJobs
 
         private bool HasRunningTestRuns(int? hostId, int scheduleId)
         {
-            _contextProvider.SetEntityInfo(EntityCode.TestRunManager);
+            _contextProvider.SetEntityInfo(EntityCode.TestRuns);
             
             // Only runs in the statuses Awaiting Run, In Progress or Paused count as open.
             var runningRuns = _testRunManager.GetCollection(x => (x.StatusCode == "Awaiting Run" || x.StatusCode == "In Progress" || x.StatusCode == "Paused") && x.ScheduleId == scheduleId);
@@ -292,7 +291,7 @@ namespace BatchJobs
                 // run item.
                 if (run.TestSetId != 0)
                 {
-                    if (run.HostId == hostId && _linkedItemRepository.IsLinkExists(projectId, run.TestSetId, EntityCode.TestSetManager, scheduleId, EntityCode.ScheduleManager)) return true;
+                    if (run.HostId == hostId && _linkedItemRepository.IsLinkExists(projectId, run.TestSetId, EntityCode.TestSets, scheduleId, EntityCode.TestSchedules)) return true;
                     continue;
                 }
                 
@@ -305,7 +304,7 @@ namespace BatchJobs
                     // back to the test's own host when the schedule has none.
                     var hostIdToCheck = test.IsAutomated ? (hostId ?? test.HostId) : null;
                     
-                    if (run.HostId == hostIdToCheck && _linkedItemRepository.IsLinkExists(projectId, testRunItem.TestId, EntityCode.TestManager, scheduleId, EntityCode.ScheduleManager)) return true;
+                    if (run.HostId == hostIdToCheck && _linkedItemRepository.IsLinkExists(projectId, testRunItem.TestId, EntityCode.Tests, scheduleId, EntityCode.TestSchedules)) return true;
                 }
             }
 

@@ -8,7 +8,6 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 using ralbeRio.Service.Entity.UI.Test;
-using ralbeRio.Service.Entity.UI.TestLog;
 using ralbeRio.Service.Entity.UI.TestSchedule;
 using ServiceStack.Text;
 using FieldInfo = ZALNETIA.Common.ContentForExportToFileCreator.FieldInfo;

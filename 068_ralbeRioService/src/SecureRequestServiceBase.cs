@@ -18,7 +18,6 @@ using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ExtensionMethods = ServiceStack.FluentValidation.ExtensionMethods;
-using ResourceContext = ralbeRio.Service.Contracts.ResourceContext;
 using ServiceStack;
 using ServiceStack.Configuration;
 using ServiceStack.FluentValidation;

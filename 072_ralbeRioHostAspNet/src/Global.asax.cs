@@ -4,15 +4,10 @@ using ralbeRio.Host;
 using SimpleInjector;
 using System.Web;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Core.Business.Monitor.Perform;
 using ZALNETIA.Core.Contracts.Repository;
-using ZALNETIA.Core.Contracts.Repository.Monitor;
 using ralbeRio.Bootstrapper;
 using ZALNETIA.Common;
 using ZALNETIA.Core.Business.Email;
-using ZALNETIA.Core.Managers;
-using ZALNETIA.Core.Contracts.MailGeneration;
-using ZALNETIA.Core.Managers.Backup;
 
 namespace ralbeRio.Host.AspNet
 {

@@ -48,8 +48,8 @@ namespace evsaRio.WebHooks
                 }
                 var finishDTOffset = DateTimeOffset.Now;
                 var cancelTokenSource = new CancellationTokenSource();
-                if (connect.ConnectDirection == ConnectDirectionEnum.One_Way_QAC_to_Jira ||
-                    connect.ConnectDirection == ConnectDirectionEnum.Bi_Directional)
+                if (connect.ConnectDirection == ConnectDirectionEnum.QacToJira ||
+                    connect.ConnectDirection == ConnectDirectionEnum.Both)
                 {
                     Task.Factory.StartNew(() =>
                     {
@@ -61,8 +61,8 @@ namespace evsaRio.WebHooks
                         }
                     }, cancelTokenSource.Token, TaskCreationOptions.AttachedToParent, TaskScheduler.Default);
                 }
-                if (connect.ConnectDirection == ConnectDirectionEnum.One_Way_Jira_to_QAC ||
-                    connect.ConnectDirection == ConnectDirectionEnum.Bi_Directional)
+                if (connect.ConnectDirection == ConnectDirectionEnum.JiraToQac ||
+                    connect.ConnectDirection == ConnectDirectionEnum.Both)
                 {
                     Task.Factory.StartNew(() =>
                     {

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ZALNETIA.Common.Config;
-using ZALNETIA.Common.Config.ConfigurationProviders;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
-using ZALNETIA.Common.Contracts.Connectors;
-using ZALNETIA.Common.Contracts.Helpers;
 using ZALNETIA.Common.Domain.Connector;
+using ZALNETIA.Common.Domain.Connector.Constants;
 using ZALNETIA.Core.Contracts.Manager;
 using evsaRio.Contracts;
 using evsaRio.Contracts.Queue;
@@ -284,7 +281,7 @@ namespace evsaRio.WebHooks
                             subEntityCode = EntityCode.Note;
                             break;
                         case "Attachment":
-                            subEntityCode = EntityCode.Attach;
+                            subEntityCode = EntityCode.Attachments;
                             break;
                         default:
                             _logger.Warn("SubEntityType {0} is not supported.", connectTypeParts[1]);
@@ -296,7 +293,7 @@ namespace evsaRio.WebHooks
 
                 // Each attachment listed in an attachment event becomes its own queue item, each
                 // with a separate shallow copy so they do not overwrite each other's JiraKey.
-                if (changedFields.ContainsKey("Attachments") && processingInfo.EntityCode == EntityCode.Attach)
+                if (changedFields.ContainsKey("Attachments") && processingInfo.EntityCode == EntityCode.Attachments)
                 {
                     var attachments =
                         JsonSerializer.DeserializeFromString<Dictionary<string, string>[]>(
@@ -360,7 +357,7 @@ namespace evsaRio.WebHooks
             IEnumerable<string> mappedJiraFields;
             switch (processingInfo.EntityCode)
             {
-                case EntityCode.Attach:
+                case EntityCode.Attachments:
                     mappedJiraFields = connect.AttachmentsFieldMappings().Select(fm => fm.ExternalFieldName);
                     break;
                 case EntityCode.Note:
@@ -371,7 +368,7 @@ namespace evsaRio.WebHooks
                     break;
             }
 
-            if (processingInfo.EntityCode == EntityCode.Note || processingInfo.EntityCode == EntityCode.Attach)
+            if (processingInfo.EntityCode == EntityCode.Note || processingInfo.EntityCode == EntityCode.Attachments)
             {
                 // For comments and attachments, the parent issue key moves to JiraParentIssueKey
                 // and JiraKey becomes the sub-item's "id", or an empty string when there is no
@@ -422,7 +419,7 @@ namespace evsaRio.WebHooks
                 {
                     var internalProcessingInfo = new ProcessingInfo
                     {
-                        EntityCode = EntityCode.Attach,
+                        EntityCode = EntityCode.Attachments,
                         EventType = "Add",
                         Direction = processingInfo.Direction,
                         ProjectId = processingInfo.ProjectId,

@@ -295,7 +295,10 @@ namespace lannoVex
                     container.GetInstance<IDeptManager>(),
                     container.GetInstance<IPasswordHistoryManager>(),
                     container.GetInstance<IGlobalPasswordProvider>(),
-                    container.GetInstance<IAddNewUserHelper>()),
+                    // No IAddNewUserHelper: it only serves the e-mail login that creates Active
+                    // Directory users, which this container (user id and pass code checks of
+                    // BasicAuthenticator) never reaches, and its graph spans the whole manager layer.
+                    null),
                 container.GetInstance<ICacheClient>(),
                 container.GetInstance<IPersonPrivsRepository>(),
                 container.GetInstance<IGlobalSettingsProvider>()));

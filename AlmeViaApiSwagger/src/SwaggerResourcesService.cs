@@ -140,6 +140,11 @@ namespace AlmeVia.Api.Swagger
         /// </summary>
         internal static string GetBasePath(IHttpRequest httpReq)
         {
+            if (httpReq == null)
+            {
+                return null;
+            }
+
             var url = httpReq.AbsoluteUri ?? string.Empty;
             var queryIndex = url.IndexOf('?');
             if (queryIndex >= 0)

@@ -6,6 +6,8 @@ namespace ZALNETIA.Common.Contracts
     public enum CacheProviders
     {
         Memory = 0,
-        Redis
+        Redis,
+        // No cache client is registered
+        NoCache
     }
 }

@@ -9,6 +9,8 @@ namespace ZALNETIA.Common.Contracts
         Unspecified = 0,
         None = 1,
         Lax = 2,
-        Strict = 3
+        Strict = 3,
+        // Not set: no SameSite attribute is sent
+        NoneSet = Unspecified
     }
 }

@@ -12,7 +12,12 @@ namespace ZALNETIA.Common.Contracts
         Info,
         Warn,
         Error,
-        Fatal
+        Fatal,
+        // Above every level: nothing is logged
+        Off,
+        // Other names for the same levels
+        Information = Info,
+        Warning = Warn
     }
 
     public interface ILogManager

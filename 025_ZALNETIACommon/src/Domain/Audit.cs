@@ -9,7 +9,7 @@ namespace ZALNETIA.Common.Domain
 	/// new value) of the record named by EntityCode and FKId. IsRTE marks note changes, whose values
 	/// are rich text.
 	/// </summary>
-	public class Audit : IEntity, IIdentifiableEntity<Guid>, IEntityCodeSpecificEntity, IHasFKId, IProjectSpecificDomainEntity, IHasDateCreated, IHasUpdateUser
+	public class Audit : IEntity, IIdentifiableEntity<Guid>, IEntityCodeSpecificEntity, IHasFKId, IProjectSpecificDomainEntity, IHasDateCreated, IHasUpdateUser, IEmbeddedDomainEntity
 	{
 		public Guid Id { get; set; }
 

@@ -11,7 +11,7 @@ namespace ZALNETIA.Common.Domain
 	/// IsSaaS, ServiceURL and IntegrationSettings come from the integration type.
 	/// </summary>
 	[OpenApiTag("Integrations")]
-	public class Integration : IEntity, IIdentifiableEntity<Guid>, IHasIsActive
+	public class Integration : IEntity, IIdentifiableEntity<Guid>, IHasIsActive, IDeptSpecificDomainEntity
 	{
 		[PrimaryKey]
 		public Guid Id { get; set; }

@@ -11,7 +11,7 @@ namespace ZALNETIA.Common.Domain
     /// beside a copy of the test's own fields and run statistics. Fields marked NonAuditable are
     /// left out of the change audit, and every unmarked field is tracked.
     /// </summary>
-    public class TestSetItem : CustomSpecificDomainEntityBase, IHasFolder, IHasTestSetId, IHasTestId, IHasHostId,IIdentifiableEntity<int>, IEntity, IHasDateCreated, IHasDateUpdated, IHasUpdateUser, IHasStatusCode, IHasAssignee, IHasOwner, IHasCreator, IHasEscalationRule
+    public class TestSetItem : CustomSpecificDomainEntityBase, IHasFolder, IHasTestSetId, IHasTestId, IHasHostId,IIdentifiableEntity<int>, IEntity, IHasDateCreated, IHasDateUpdated, IHasUpdateUser, IHasStatusCode, IHasAssignee, IHasOwner, IHasCreator, IHasEscalationRule, IProjectSpecificDomainEntity
     {
         /// <summary>
         /// Keys, timestamps and user ids carry NonAuditable, so a change to them alone leaves no

@@ -9,7 +9,7 @@ namespace ZALNETIA.Common.Domain
     /// One version of a test: the test's fields, run statistics, step versions and parameter
     /// definitions. Only NotesDescription is marked NonAuditable.
     /// </summary>
-    public class TestVersion : CustomSpecificDomainEntityBase, Contracts.IEntity, Contracts.IIdentifiableEntity<int>, IHasTitle, IHasTestId , IHasEscalationRule, IHasDateCreated, IHasDateUpdated
+    public class TestVersion : CustomSpecificDomainEntityBase, Contracts.IEntity, Contracts.IIdentifiableEntity<int>, IHasTitle, IHasTestId , IHasEscalationRule, IHasDateCreated, IHasDateUpdated, IProjectSpecificDomainEntity, IHasUpdateUser
     {
         public string FolderName { get; set; }
         public string AssignedToName { get; set; }

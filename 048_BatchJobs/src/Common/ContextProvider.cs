@@ -66,7 +66,7 @@ namespace BatchJobs.Common
             }
         }
 
-        public void SetEntityInfo(ZALNETIA.Common.Constants.EntityCode entityCode, int? id)
+        public void SetEntityInfo(ZALNETIA.Common.Constants.EntityCode entityCode, int? id = null)
         {
             _context.FKId = id;
             _context.EntityCode = entityCode;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BatchJobs.Common.Context;
 using BatchJobs.Common.Interfaces;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
@@ -10,7 +9,6 @@ using ZALNETIA.Common.Domain.Interface;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Business.Email;
-using ZALNETIA.Core.Contracts.Business.Email.Parser;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
 using qacServiceManager.Logger.Inteface;
@@ -265,7 +263,7 @@ namespace BatchJobs.EscalationRulesExecutor
 
             switch (rule.EntityCode.ToEntityCode())
             {
-                case EntityCode.Defects:
+                case EntityCode.Bugs:
                     table = "View_Bugs";
                     idField = "BugId";
                     idCondition = "(A.EntityCode='Defects' or A.EntityCode='Bugs')";

@@ -6,7 +6,6 @@ using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using ZALNETIA.Common;
-using ZALNETIA.Core.Contracts.Data.Repositories;
 using ZALNETIA.Core.Contracts.Manager.Helpers;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Manager.BizLogic;

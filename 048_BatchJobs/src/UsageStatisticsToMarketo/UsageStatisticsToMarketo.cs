@@ -138,7 +138,7 @@ namespace BatchJobs.UsageStatisticsToMarketo
 
                     Bootstrapper.Bootstrapper.Init(container);
 
-                    var usageStatistics = Bootstrapper.Bootstrapper.GetInstance<IUsageStatistics>();
+                    var usageStatistics = container.GetInstance<IUsageStatistics>();
                     // Missed leads are created first, so the later steps that only update can find
                     // those leads.
                     usageStatistics.ProcessMissedLeads(processAll);

@@ -6,7 +6,6 @@ using ralbeRio.Service.Entity;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.BulkOperations;
-using ralbeRio.Service.Entity.BulkOperations.Request;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Domain;
@@ -18,8 +17,6 @@ using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Common.Domain.Interface;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Common.Domain.BulkOperations;
-using ZALNETIA.Common.BulkOperations;
-using ZALNETIA.Common.Contracts.Domain.Interfaces;
 using ralbeRio.Service.Entity.BulkOperations.BaseRequests;
 using ralbeRio.Service.Entity.BulkOperations.Response;
 using ServiceStack.Text;
@@ -58,7 +55,7 @@ namespace ralbeRio.Service.BulkOperations
             ISecurityByRequestProvider securityByRequestProvider,
             ILorbevelRequestContext requestContext,
             INotificationSendContext notificationSendContext,
-            IZalnetiaServiceCache zalnetiaServiceCache,
+            IQacServiceCache zalnetiaServiceCache,
             ICachingContext cachingContext,
             TManager manager,
             IDtoMapper mapper,

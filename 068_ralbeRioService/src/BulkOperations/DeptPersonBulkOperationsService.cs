@@ -1,5 +1,4 @@
 using System.Linq;
-using ZALNETIA.Common.BulkOperations;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain.BulkOperations;

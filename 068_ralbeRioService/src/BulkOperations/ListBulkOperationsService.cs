@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ZALNETIA.Common.BulkOperations;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;

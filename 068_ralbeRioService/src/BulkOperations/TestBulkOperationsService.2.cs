@@ -4,7 +4,6 @@ using System.Linq;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.BulkOperations.BaseRequests;
 using ralbeRio.Service.Entity.BulkOperations.Response;
-using ZALNETIA.Common.BulkOperations;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;

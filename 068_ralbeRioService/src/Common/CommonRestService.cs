@@ -1197,7 +1197,7 @@ namespace ralbeRio.Service.Common
 
         #region Post
 
-        public TSingleResponse Post(TPostRequest request)
+        public virtual TSingleResponse Post(TPostRequest request)
         {
             return ExecuteRequest(request, r =>
             {

@@ -22,7 +22,6 @@ using ServiceStack.OrmLite;
 using ServiceStack.Text;
 using System.Linq;
 using System.Linq.Expressions;
-using ZALNETIA.Common.Constants.Models;
 using ZALNETIA.Core.Contracts.Manager.Helpers;
 using ZALNETIA.Common.Security;
 

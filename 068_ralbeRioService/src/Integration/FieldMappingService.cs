@@ -16,6 +16,7 @@ using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ralbeRio.Service.Contracts;
+using ISecurityByRequestProvider = ralbeRio.Service.Contracts.ISecurityByRequestProvider;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Integration.Instances.ById.FieldMapping;
 

@@ -4,6 +4,7 @@ using ZALNETIA.Common.Domain.Connector.Constants;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
 using ServiceStack.ServiceHost;
+using ServiceStack.ServiceInterface;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Integration.FieldTypes;

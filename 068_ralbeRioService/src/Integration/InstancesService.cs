@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using evsaRio.Jira.Contracts;
-using evsaRio.Jira.Contracts.DtoExtensions;
 using evsaRio.Jira.Contracts.Exceptions;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
@@ -15,7 +14,7 @@ using ralbeRio.Service.Entity.Integration.Instances.ById;
 
 namespace ralbeRio.Service.Integration
 {
-    public class InstancesService : SecureRequestServiceBase
+    public partial class InstancesService : SecureRequestServiceBase
     {
         private readonly IJiraDataProviderFactory _jiraDataProviderFactory;
         private readonly IJiraCloudAddOnProviderFactory _jiraCloudAddOnProviderFactory;

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using evsaRio.Jira.Contracts;
-using evsaRio.Jira.Contracts.DtoExtensions;
 using evsaRio.Models.Jira;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Business;

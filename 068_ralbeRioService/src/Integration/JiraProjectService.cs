@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Security.Cryptography;
 using evsaRio.Jira.Contracts;
-using evsaRio.Jira.Contracts.DtoExtensions;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Business;
@@ -9,6 +8,7 @@ using ZALNETIA.Core.Contracts.Caching;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ServiceStack.ServiceHost;
+using ServiceStack.ServiceInterface;
 using ralbeRio.Service.Entity.Integration.Instances.ById.Projects;
 
 namespace ralbeRio.Service.Integration

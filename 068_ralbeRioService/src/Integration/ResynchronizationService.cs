@@ -1,7 +1,6 @@
 using evsaRio.WebHooks.DTO;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Integration.Resynchronization;
-using ralbeRio.Service.Entity.Integration.Reverse;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
@@ -11,7 +10,6 @@ using System.Linq;
 using System;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Connector;
-using ZALNETIA.Common.Domain.Jira;
 using ServiceStack.ServiceClient.Web;
 
 

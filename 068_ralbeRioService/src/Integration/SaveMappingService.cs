@@ -13,7 +13,6 @@ using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Integration.SaveMapping;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Caching;
-using ZALNETIA.Core.Contracts.Log;
 using ZALNETIA.Core.Contracts.Repository;
 using ralbeRio.Service.Entity.Integration;
 using ServiceStack.ServiceClient.Web;

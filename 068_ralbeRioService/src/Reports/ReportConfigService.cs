@@ -2,12 +2,12 @@
 
 using System.Collections.Generic;
 using ralbeRio.Service.Entity.Reports.Config;
-using evsaRio.Constants.Common;
 using ralbeRio.Service.Entity.Reports;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
+using ralbeRio.Service.Contracts;
 
 #endregion
 

@@ -21,7 +21,7 @@ namespace ralbeRio.Service.Reports
         private readonly ILinkGenerator _linkGenerator;
 
         public ReportExternalLinkService(ISecurityByRequestProvider securityByRequestProvider, ILorbevelRequestContext requestContext,
-            INotificationSendContext notificationSendContext, IZalnetiaServiceCache zalnetiaServiceCache, ICachingContext cachingContext,ISharedReportManager sharedReportManager,
+            INotificationSendContext notificationSendContext, IQacServiceCache zalnetiaServiceCache, ICachingContext cachingContext,ISharedReportManager sharedReportManager,
             IDtoMapper mapper, ILinkGenerator linkGenerator)
             : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
         {

@@ -14,7 +14,6 @@ using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.BizLogic;
 using ralbeRio.Service.Entity.Reports;
-using ZALNETIA.Common.Security.ServiceStack;
 using ServiceStack.Text;
 using ISecurityProvider = ZALNETIA.Core.Contracts.Business.ISecurityProvider;
 using ILorbevelRequestContext = ZALNETIA.Common.Contracts.ILorbevelRequestContext;

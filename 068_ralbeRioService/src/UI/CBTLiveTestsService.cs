@@ -14,7 +14,6 @@ using System.Net;
 using System.Collections.Specialized;
 using System.Text;
 using ServiceStack.Text;
-using ZALNETIA.Core.Contracts.Business.Cbt;
 
 namespace ralbeRio.Service.UI
 {

@@ -8,10 +8,8 @@ using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ServiceStack.ServiceInterface;
-using ralbeRio.Service.Common.Indexes;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ralbeRio.Service.Entity.UI.Common;
 using ralbeRio.Service.Entity.UI.Config;
 
 namespace ralbeRio.Service.UI

@@ -11,13 +11,10 @@ namespace ralbeRio.Service.UI
     using ZALNETIA.Common.Domain.Views;
     using ZALNETIA.Common.Constants;
     using ZALNETIA.Common.Contracts;
-    using ZALNETIA.Common.Contracts.Configuration;
     using ZALNETIA.Common.Domain.Security;
     using ZALNETIA.Common.Extensions;
-    using ZALNETIA.Core.Contracts.Manager.Data;
     using ralbeRio.Service.Entity.Common;
     using ralbeRio.Service.Entity.UI.Config;
-    using ralbeRio.Service.Entity.UI.Config.Editor;
     using ralbeRio.Service.Entity.UI.Config.EmailAlert;
     using ralbeRio.Service.Entity.UI.Config.FastEdit;
     using ralbeRio.Service.Entity.UI.Config.List;

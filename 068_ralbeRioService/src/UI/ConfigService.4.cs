@@ -12,8 +12,6 @@ using ralbeRio.Service.Entity.Common;
 using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Manager;
 using Exception = System.Exception;
-using ZALNETIA.Common.Domain.Grid;
-using ralbeRio.Service.Entity.Permissions;
 using ZALNETIA.Common.Contracts;
 
 

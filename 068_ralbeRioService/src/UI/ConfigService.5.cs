@@ -2,7 +2,6 @@ namespace ralbeRio.Service.UI {
 #region
 	using ralbeRio.Service.Entity;
 	using ralbeRio.Service.Entity.Common;
-	using AlmeVia.Extensions;
 	using System.Collections.Generic;
 	using System.Linq;
 	using ServiceStack.ServiceInterface;
@@ -15,9 +14,7 @@ namespace ralbeRio.Service.UI {
 	using ZALNETIA.Common.Security;
 	using ZALNETIA.Common.Extensions;
 	using System;
-	using ZALNETIA.Common.Utilities;
 	using ZALNETIA.Core.Contracts.Business;
-	using AlmeVia.Extensions.StringExtension;
 	using ZALNETIA.Common.Contracts;
 
 	#endregion

@@ -1,5 +1,4 @@
 using ralbeRio.Service.Entity.UI.Config;
-using ralbeRio.Service.Contracts.UI;
 using ralbeRio.Service.Entity.Common;
 using System;
 using System.Collections.Generic;
@@ -8,12 +7,7 @@ using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ServiceStack;
 using System.Web.Hosting;
-using ralbeRio.Service.Helpers;
-using ralbeRio.Service.Contracts.Data;
 using ZALNETIA.Core.Contracts;
-using ralbeRio.Service.Entity.Data.Grid;
-using ZALNETIA.Core.Entity.Report;
-using ZALNETIA.Core.Settings.Report;
 using evsaRio.WebHooks.DTO;
 
 namespace ralbeRio.Service.UI

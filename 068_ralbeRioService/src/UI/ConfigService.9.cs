@@ -16,10 +16,7 @@ namespace ralbeRio.Service.UI
     using ZALNETIA.Common.Contracts;
     using ZALNETIA.Common.Domain;
     using ZALNETIA.Common.Extensions;
-    using ZALNETIA.Common.Helpers;
-    using ZALNETIA.Core.Contracts.Collections;
     using ZALNETIA.Core.Contracts.Manager;
-    using ZALNETIA.Core.Entity;
     using ServiceStack;
     using ralbeRio.Service.Entity.UI.Config.Release;
     using ralbeRio.Service.Entity.UI.Config.Requirement;

@@ -3,13 +3,11 @@ using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Entity;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity;
-using ralbeRio.Service.Entity.Base;
 using ralbeRio.Service.Entity.UI.Config;
 using ralbeRio.Service.Entity.UI.Config.Defect;
 using ralbeRio.Service.Entity.UI.Config.FastEdit;
@@ -25,10 +23,6 @@ using ralbeRio.Service.Entity.UI.Config.TestSchedule;
 using ralbeRio.Service.Entity.UI.Config.RunHistory;
 using System.Collections.Generic;
 using ServiceStack;
-using static ralbeRio.Service.Entity.UI.Config.FastEditConfig;
-using static ralbeRio.Service.Entity.UI.Config.ListingConfig;
-using Operations = ralbeRio.Service.Entity.Base.Operations;
-using SortDirection = ZALNETIA.Common.Constants.SortDirection;
 
 namespace ralbeRio.Service.UI
 {

@@ -4,24 +4,16 @@ using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ralbeRio.Service.Entity.UI.Contact;
-using ralbeRio.Service.Entity.UI.Device;
-using ralbeRio.Service.Entity.UI.Domain;
-using ralbeRio.Service.Exceptions;
 using evsaRio.WebHooks.DTO;
-using welnoVo.Webhooks.DTO;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Exceptions;
-using ZALNETIA.Common.Grids;
 using ZALNETIA.Core.Contracts;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ServiceStack.ServiceInterface;
-using Value = ralbeRio.Service.Entity.UI.Contact.Value;
-using AlmeVia;
-using Metadata = ralbeRio.Service.Entity.Common.Metadata;
 namespace ralbeRio.Service.UI
 {
     /// <summary>

@@ -10,22 +10,10 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Contracts.Caching;
-using ZALNETIA.Core.Contracts.Communication;
 using ZALNETIA.Core.Contracts.Manager;
-using evsaRio.Contracts.UI.Sync.SoftwareConnector;
-using evsaRio.Contracts.UI.Sync.SoftwareConnector.Request;
-using evsaRio.Contracts.UI.Sync.SoftwareConnector.Request.ByRange;
-using evsaRio.Contracts.UI.Sync.SoftwareConnector.Request.ByGridSelections;
-using evsaRio.Contracts.UI.Sync.SoftwareConnector.Response;
-using evsaRio.Models.UI.Sync.SoftwareConnector.Request;
-using ralbeRio.Service._Common;
-using ralbeRio.Service.Common.Exceptions;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;
-using ralbeRio.Service.Entity.UI.Common;
 using ralbeRio.Service.Entity.UI.Contact;
-using ralbeRio.Service.Entity.UI.Relationship;
-using ralbeRio.Service.Entity.UI.StateStorage;
 
 
 namespace ralbeRio.Service.UI

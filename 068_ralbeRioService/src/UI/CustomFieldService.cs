@@ -30,6 +30,7 @@ using ralbeRio.Service.Entity.UI.Field.Edit;
 using ralbeRio.Service.Entity.UI.Field.Edit.Workflow;
 using ServiceStack.Text;
 using Combobox = ZALNETIA.Common.Domain.Combobox;
+using CustomField = ZALNETIA.Common.Domain.CustomField;
 
 namespace ralbeRio.Service.UI
 {

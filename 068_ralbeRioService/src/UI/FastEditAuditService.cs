@@ -9,7 +9,6 @@ using ZALNETIA.Core.Contracts.Manager;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.FastEditAudit;
-using ralbeRio.Service.Service.Common;
 
 namespace ralbeRio.Service.UI
 {
@@ -29,7 +28,7 @@ namespace ralbeRio.Service.UI
         public FastEditAuditService(ISecurityByRequestProvider securityByRequestProvider, IDtoMapper mapper,
             IFastEditAuditNewManager manager, IListManagerEntityManager listManagerEntityManager,
             ILorbevelRequestContext requestContext, INotificationSendContext notificationSendContext, IUnicodeHelper unicodeHelper,
-            ISortingParamsFactory sortingParamsFactory, IZalnetiaServiceCache zalnetiaServiceCache, ICachingContext cachingContext)
+            ISortingParamsFactory sortingParamsFactory, IQacServiceCache zalnetiaServiceCache, ICachingContext cachingContext)
             : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
         {
             _mapper = mapper;

@@ -49,7 +49,7 @@ namespace ralbeRio.Service.UI
             ILorbevelRequestContext requestContext, INotificationSendContext notificationSendContext,
             IPreferenceManager preferenceManager, IUnicodeHelper unicodeHelper, IDynamicManagerFactory dynamicManagerFactory,
             IServiceHelpers serviceHelpers, IFolderRepository folderRepository, ISecurityProvider securityProvider,
-            IMembershipManager membershipManager, IFieldsParamsFactory fieldsParamsFactory, IZalnetiaServiceCache zalnetiaServiceCache, ICachingContext cachingContext, IStringWithNumbersComparer stringWithNumbersComparer) : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
+            IMembershipManager membershipManager, IFieldsParamsFactory fieldsParamsFactory, IQacServiceCache zalnetiaServiceCache, ICachingContext cachingContext, IStringWithNumbersComparer stringWithNumbersComparer) : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
         {
             _folderManager = folderManager;
             _mapper = mapper;

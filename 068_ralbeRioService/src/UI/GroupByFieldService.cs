@@ -7,7 +7,6 @@ using ZALNETIA.Common.Domain;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.Defect;
-using ralbeRio.Service.Entity.UI.Field.Fields.Base;
 using ralbeRio.Service.Entity.UI.Field.GroupBy;
 using ralbeRio.Service.Entity.UI.Field.GroupBy.Defect;
 using ralbeRio.Service.Entity.UI.Field.GroupBy.List;

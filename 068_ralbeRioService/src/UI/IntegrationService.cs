@@ -8,19 +8,19 @@ using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.Integration;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Settings;
 using ZALNETIA.Core.Business;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Business.IntegrationConnection;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Manager;
-using ZALNETIA.Core.Settings;
 
 #endregion
 
 namespace ralbeRio.Service.UI
 {
+    using Integration = ZALNETIA.Common.Domain.Integration;
+
     public class IntegrationService : SecureRequestServiceBase
     {
         private readonly IIntegrationManager _integrationManager;

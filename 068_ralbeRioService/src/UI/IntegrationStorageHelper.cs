@@ -2,22 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ralbeRio.Service.Contracts;
-using ralbeRio.Service.DataAccess;
 using evsaRio.Models;
-using evsaRio.Models.SampleData;
 using ralbeRio.Service.Entity;
 using ralbeRio.Service.Entity.Common;
-using ralbeRio.Service.DataAccess.Repository.Common;
 using System.Xml.Linq;
 using ZALNETIA.Common.Constants;
-using evsaRio.Jira.Contracts.Dto.JsonExchange;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Business.IntegrationConnection;
-using ZALNETIA.Core.Contracts.Data;
-using evsaRio.Common.Interop.Encryption;
 using ZALNETIA.Common;
 using evsaRio.Jira.Contracts;
 using evsaRio.Jira.Contracts.Exceptions;
@@ -29,9 +23,7 @@ namespace ralbeRio.Service.UI
 {
 	using ZALNETIA.Common.Domain;
 	using ZALNETIA.Common.Domain.Connector;
-	using ralbeRio.Service.Contracts.UI;
 	using Connect = ZALNETIA.Common.Domain.Connector.Connect;
-	using evsaRio.Common.Contracts;
 	using evsaRio.WebHooks.DTO;
 
 	public class IntegrationStorageHelper : IIntegrationStorageHelper

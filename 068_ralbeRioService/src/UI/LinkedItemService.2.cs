@@ -1,15 +1,10 @@
 using ZALNETIA.Common;
 using ralbeRio.Service.Contracts;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Domain.UI;
 using ZALNETIA.Common.Domain.Views;
-using ZALNETIA.Common.Extension;
 using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Manager;
-using ZALNETIA.Core.Contracts.UI;
-using ZALNETIA.Core.Domain.UI.LinkedItem;
-using ZALNETIA.Core.Domain.UI.LinkedItem.Fields;
 using ServiceStack.CacheAccess.Providers;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.LinkedItem;

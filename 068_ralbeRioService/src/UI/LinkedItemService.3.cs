@@ -1,6 +1,3 @@
-using ZALNETIA.Common.CMS.Status;
-using ralbeRio.Service.Contracts.UI;
-using ralbeRio.Service.Entity.RequirementResultDefect;
 using ralbeRio.Service.Entity.UI.LinkedItem.Fields;
 using ralbeRio.Service.Entity.UI.LinkedItem.Fields.Contact;
 using ralbeRio.Service.Entity.UI.LinkedItem.Fields.Defect;
@@ -17,7 +14,6 @@ using ServiceStack.Common;
 using ServiceStack.ServiceHost;
 using ralbeRio.Service.Entity.UI;
 using ralbeRio.Service.Entity;
-using ralbeRio.Service.Entity.RequirementResultContactItemLink;
 
 namespace ralbeRio.Service.UI 
 {

@@ -17,7 +17,6 @@ using ralbeRio.Service.Entity.UI.LinkedItem.ProjectPlan;
 using ralbeRio.Service.Entity.UI.LinkedItem.ProjectTask;
 using ralbeRio.Service.Entity.UI.LinkedItem.TestHost;
 using ralbeRio.Service.Entity.UI.LinkedItem.TestSet;
-using ralbeRio.Service.Management;
 using ServiceStack.Common.Extensions;
 using ServiceStack.Common.Web;
 using ZALNETIA.Common;

@@ -15,7 +15,6 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Text.RegularExpressions;
 using ralbeRio.Service.Entity.Common;
-using ZALNETIA.Core.Contracts.Filtering;
 
 namespace ralbeRio.Service.UI
 {

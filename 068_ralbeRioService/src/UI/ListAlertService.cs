@@ -6,7 +6,6 @@ using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Business;
 using AlertRuleHelper = ZALNETIA.Common.AlertRuleHelper;
 using ZALNETIA.Core.Contracts.Caching;
-using ZALNETIA.Core.Contracts.Filtering;
 using ZALNETIA.Core.Contracts.Manager;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.ListAlert;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using ralbeRio.Service.Common;
-using ralbeRio.Service.Common.Extensions;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;

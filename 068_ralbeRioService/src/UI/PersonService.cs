@@ -16,7 +16,6 @@ using ralbeRio.Service.Entity.UI.Config.FastEdit;
 using ralbeRio.Service.Entity.UI.Person;
 using ralbeRio.Service.Entity.UI.Person.DeptPerson;
 using ralbeRio.Service.Entity.UI.Person.DeptPerson.Config;
-using ralbeRio.Service.Entity.UI.Person.Config;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

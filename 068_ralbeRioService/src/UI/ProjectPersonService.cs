@@ -7,7 +7,6 @@ using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ralbeRio.Service.Common;
 using ralbeRio.Service.Contracts;
-using ralbeRio.Service.Contracts.Service;
 using ralbeRio.Service.Entity.UI.Person;
 using ralbeRio.Service.Entity.UI.Project.Person;
 using System;

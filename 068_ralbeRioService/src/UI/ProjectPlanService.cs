@@ -5,7 +5,6 @@ using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ralbeRio.Service.Contracts;
-using ralbeRio.Service.Contracts.Service;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.ProjectPlan;
 using System;

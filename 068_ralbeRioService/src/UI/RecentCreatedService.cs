@@ -13,7 +13,6 @@ using ralbeRio.Service.Entity.UI.RecentCreated.TestSet;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.Recent;
-using ExecutionContext = ZALNETIA.Common.Constants.ExecutionContext;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Core.Contracts.Manager;
@@ -35,7 +34,7 @@ namespace ralbeRio.Service.UI
 
         public RecentCreatedService(ISecurityByRequestProvider securityByRequestProvider,
             ILorbevelRequestContext requestContext, INotificationSendContext notificationSendContext,
-            IUnicodeHelper unicodeHelper, IRecentItemManager recentItemManager, IZalnetiaServiceCache zalnetiaServiceCache,
+            IUnicodeHelper unicodeHelper, IRecentItemManager recentItemManager, IQacServiceCache zalnetiaServiceCache,
             ICachingContext cachingContext, IPreferenceManager preferenceManager)
             : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
         {

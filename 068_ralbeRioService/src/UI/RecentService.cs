@@ -19,8 +19,6 @@ using ZALNETIA.Common.Constants;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Business;
-using ZALNETIA.Logger;
-using ExecutionContext = ZALNETIA.Common.Constants.ExecutionContext;
 using ZALNETIA.Common;
 
 namespace ralbeRio.Service.UI
@@ -46,7 +44,7 @@ namespace ralbeRio.Service.UI
             IDefectManager defectManager, IReleaseManager releaseManager, IRequirementManager requirementManager,
             ISortingParamsFactory sortingParamsFactory, IPagingParamsFactory pagingParamsFactory,
             ILorbevelRequestContext requestContext, INotificationSendContext notificationSendContext,
-            IUnicodeHelper unicodeHelper, IRecentItemManager recentItemManager, IZalnetiaServiceCache zalnetiaServiceCache,
+            IUnicodeHelper unicodeHelper, IRecentItemManager recentItemManager, IQacServiceCache zalnetiaServiceCache,
             ICachingContext cachingContext)
             : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
         {

@@ -27,7 +27,7 @@ namespace ralbeRio.Service.UI
         public SsoManagementService(ISecurityByRequestProvider securityByRequestProvider,
             ILorbevelRequestContext requestContext,
             INotificationSendContext notificationSendContext,
-            IZalnetiaServiceCache zalnetiaServiceCache,
+            IQacServiceCache zalnetiaServiceCache,
             ICachingContext cachingContext,
             ISsoSettingsManager ssoSettingsManager,
             ISecurityGroupManager securityGroupManager,

@@ -41,7 +41,7 @@ namespace ralbeRio.Service.UI
             IMetadataManager metadataManager,
             IUnicodeHelper unicodeHelper,
             IDtoMapper mapper,
-            IZalnetiaServiceCache zalnetiaServiceCache, 
+            IQacServiceCache zalnetiaServiceCache, 
             ICachingContext cachingContext) : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
         {
             _syncItemManager = syncItemManager;

@@ -13,6 +13,7 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Security;
 using ZALNETIA.Core.Contracts.Manager;
+using CustomField = ZALNETIA.Common.Domain.CustomField;
 
 namespace ralbeRio.Service.UI
 {

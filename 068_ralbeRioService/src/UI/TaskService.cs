@@ -3,7 +3,6 @@ using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Common.Utils;
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.UI.Task;
 using ZALNETIA.Core.Contracts.Business;

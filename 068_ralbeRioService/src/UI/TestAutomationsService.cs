@@ -6,13 +6,11 @@ using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.UI.TestAutomations;
 using ServiceStack.ServiceInterface;
 using ralbeRio.Service.Entity.Common;
-using ralbeRio.Service.Entity.UI.Attachment.File.Request;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Common.Domain;
-using ZALNETIA.Core.Contracts.Manager.DialogData;
 using System.IO;
 
 namespace ralbeRio.Service.UI

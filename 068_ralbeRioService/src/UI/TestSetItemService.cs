@@ -53,7 +53,7 @@ namespace ralbeRio.Service.UI
         /// <param name="unicodeHelper">Объект для работы с Юникодировкой.</param>
         public TestSetItemService(ISecurityByRequestProvider securityByRequestProvider, ILorbevelRequestContext requestContext,
             INotificationSendContext notificationSendContext, ITestSetItemManager manager, IDtoMapper mapper,
-            IUnicodeHelper unicodeHelper, ISortingParamsFactory sortingParamsFactory, IZalnetiaServiceCache zalnetiaServiceCache, ICachingContext cachingContext)
+            IUnicodeHelper unicodeHelper, ISortingParamsFactory sortingParamsFactory, IQacServiceCache zalnetiaServiceCache, ICachingContext cachingContext)
             : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
         {
             _requestContext = requestContext;

@@ -39,7 +39,7 @@ namespace ralbeRio.Service.UI
         /// <param name="testSetManager">Менеджер наборов испытаний.</param>
         /// <param name="mapper">Объект для маппинга. </param>
         public TestSetParamsService(ISecurityByRequestProvider securityByRequestProvider, ILorbevelRequestContext requestContext,
-            INotificationSendContext notificationSendContext, IZalnetiaServiceCache zalnetiaServiceCache, ICachingContext cachingContext,
+            INotificationSendContext notificationSendContext, IQacServiceCache zalnetiaServiceCache, ICachingContext cachingContext,
             ITestSetManager testSetManager, IDtoMapper mapper)
             : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
         {

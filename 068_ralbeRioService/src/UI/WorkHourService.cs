@@ -16,7 +16,6 @@ using ZALNETIA.Common.Domain.BulkOperations;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Common.Extensions;
 using ZALNETIA.Common.Security;
-using ZALNETIA.Common.Validation;
 using ZALNETIA.Core.Contracts;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;

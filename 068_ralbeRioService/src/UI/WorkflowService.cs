@@ -17,7 +17,6 @@ using ralbeRio.Service.Entity.UI.Workflow.Requirement;
 using ralbeRio.Service.Entity.UI.Workflow.Test;
 using ralbeRio.Service.Entity.UI.Workflow.TestSet;
 using ralbeRio.Service.Entity.UI.Workflow.List;
-using ralbeRio.Service.Entity.UI.Metadata;
 using ZALNETIA.Core.Contracts.Business;
 using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
@@ -28,7 +27,7 @@ using ServiceStack.Text;
 using Microsoft.VisualBasic;
 using ZALNETIA.Common;
 using ralbeRio.Service.Entity.UI.Field.Edit;
-using ralbeRio.Service.Entity.UI.Field.Edit.Workflow;
+using WorkflowResponse = ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowResponse;
 
 namespace ralbeRio.Service.UI
 {

@@ -41,7 +41,7 @@ namespace ralbeRio.Service.ViewIntegration
       ILorbevelRequestContext requestContext,
       IScopeSupportProvider scopeSupportProvider,
       INotificationSendContext notificationSendContext,
-      IZalnetiaServiceCache zalnetiaServiceCache,
+      IQacServiceCache zalnetiaServiceCache,
       ICachingContext cachingContext)
       : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
     {

@@ -43,7 +43,7 @@ namespace ralbeRio.Service.ViewIntegration
       IEncryptStrategy encryptStrategy,
       ILorbevelRequestContext requestContext,
       INotificationSendContext notificationSendContext,
-      IZalnetiaServiceCache zalnetiaServiceCache,
+      IQacServiceCache zalnetiaServiceCache,
       ICachingContext cachingContext)
       : base(securityByRequestProvider, requestContext, notificationSendContext, zalnetiaServiceCache, cachingContext)
     {

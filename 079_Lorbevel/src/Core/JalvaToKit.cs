@@ -56,7 +56,7 @@ namespace Lorbevel.Core
 
         public IIdpConnectorFactory IdpClientFactory
         {
-            get { return null; }
+            get { return _container.GetInstance<IIdpConnectorFactory>(); }
         }
 
         public ICryptoLibraryFactory CryptoLibraryFactory

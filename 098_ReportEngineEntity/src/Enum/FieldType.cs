@@ -12,5 +12,11 @@ namespace ReportEngine.Entity.Enum
         /// </summary>
         RichText,
         DetailField,
+        // The names the report layouts and data providers use for the same column kinds.
+        Int = Integer,
+        Numeric = Double,
+        DateTime = Date,
+        Html = RichText,
+        TextArea = RichText,
     }
 }

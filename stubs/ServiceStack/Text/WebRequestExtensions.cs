@@ -37,5 +37,28 @@ namespace ServiceStack.Text
 				}
 			}
 		}
+
+		/// <summary>The HTTP status of the failed call; null when the exception carries no HTTP answer.</summary>
+		public static HttpStatusCode? GetStatus(this WebException webException)
+		{
+			var response = webException.Response as HttpWebResponse;
+			return response == null ? (HttpStatusCode?)null : response.StatusCode;
+		}
+
+		/// <summary>The body text of the failed call's answer; null when there is none.</summary>
+		public static string GetResponseBody(this WebException webException)
+		{
+			if (webException.Response == null)
+				return null;
+			using (var stream = webException.Response.GetResponseStream())
+			{
+				if (stream == null)
+					return null;
+				using (var reader = new StreamReader(stream, Encoding.UTF8))
+				{
+					return reader.ReadToEnd();
+				}
+			}
+		}
 	}
 }

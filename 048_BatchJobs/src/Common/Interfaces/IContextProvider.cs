@@ -21,7 +21,7 @@ namespace BatchJobs.Common.Interfaces
 		/// </summary>
 		void FillContext(int userId, int projectId);
 
-		void SetEntityInfo(EntityCode entityCode, int? id);
+		void SetEntityInfo(EntityCode entityCode, int? id = null);
 
 		/// <summary>
 		/// Add appends to the current required roles. Set replaces them.

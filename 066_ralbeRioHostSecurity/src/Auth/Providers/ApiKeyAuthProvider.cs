@@ -5,7 +5,6 @@ using ZALNETIA.Common.Auth;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Exceptions;
 using ZALNETIA.Common.Extensions;
-using ZALNETIA.Common.Helpers;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.Helpers;
 using ServiceStack.Common.Web;
@@ -14,6 +13,9 @@ using ServiceStack.ServiceInterface.Auth;
 
 namespace ralbeRio.Host.Security.Auth.Providers
 {
+    // The enclosing namespace ralbeRio.Host.Security.Auth would hide the ServiceStack request DTO of that name.
+    using Auth = ServiceStack.ServiceInterface.Auth.Auth;
+
     /// <summary>
     /// Auth provider for the "apikey" realm. It stores the key in the session and saves the session
     /// for one day.

@@ -14,6 +14,9 @@ using ServiceStack.WebHost.Endpoints;
 
 namespace ralbeRio.Host.Security.Auth.Providers
 {
+    // The enclosing namespace ralbeRio.Host.Security.Auth would hide the ServiceStack request DTO of that name.
+    using Auth = ServiceStack.ServiceInterface.Auth.Auth;
+
     /// <summary>
     /// Provider that only authorizes. It rebuilds an authenticated session from an open login
     /// record that matches the session id.

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using ralbeRio.Service.Contracts;
 using ZALNETIA.Common;
-using ZALNETIA.Common.Administration.Utility;
 using ZALNETIA.Common.Auth;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Extensions;
@@ -13,6 +12,9 @@ using ServiceStack.ServiceInterface.Auth;
 using ServiceStack.WebHost.Endpoints;
 namespace ralbeRio.Host.Security.Auth.Providers
 {
+    // The enclosing namespace ralbeRio.Host.Security.Auth would hide the ServiceStack request DTO of that name.
+    using Auth = ServiceStack.ServiceInterface.Auth.Auth;
+
     public class RestoreIdlePermanentSessionProvider : IAuthProvider
     {
         public string AuthRealm { get; set; }

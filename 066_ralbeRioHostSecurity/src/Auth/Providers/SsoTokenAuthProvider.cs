@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ralbeRio.Service.Contracts;
-using ZALNETIA.Common.Administration.Utility;
 using ZALNETIA.Common.Auth;
 using ZALNETIA.Core.Contracts.Manager;
 using ServiceStack.Common.Web;
@@ -9,6 +8,9 @@ using ServiceStack.ServiceInterface;
 using ServiceStack.ServiceInterface.Auth;
 namespace ralbeRio.Host.Security.Auth.Providers
 {
+    // The enclosing namespace ralbeRio.Host.Security.Auth would hide the ServiceStack request DTO of that name.
+    using Auth = ServiceStack.ServiceInterface.Auth.Auth;
+
     public class SsoTokenAuthProvider : IAuthProvider
     {
         public string AuthRealm { get; set; }

@@ -10,6 +10,9 @@ using ServiceStack.WebHost.Endpoints;
 
 namespace ralbeRio.Host.Security.Auth.Providers
 {
+    // The enclosing namespace ralbeRio.Host.Security.Auth would hide the ServiceStack request DTO of that name.
+    using Auth = ServiceStack.ServiceInterface.Auth.Auth;
+
     /// <summary>
     /// Credentials login provider registered under the name "credentials".
     /// </summary>

@@ -10,7 +10,7 @@ namespace ralbeRio.Service.Common.NoRequest
     /// Use to indicate that a certain TDomainEntity (that inherits from IIdentifiableEntity) does not require a sync items request
     /// </summary>
     [DataContract]
-    public class NoSyncItemsRequest<TDomainEntity> : IRequestSyncItems, IReturn<SyncItemsReponseCollection>, IRelatedTo<TDomainEntity>
+    public class NoSyncItemsRequest<TDomainEntity> : IRequestSyncItems, IReturn<SyncItemsReponseCollection>, IRelatedTo<TDomainEntity>, IProjectSpecificDto, IEntityIdSpecificDto<int>
         where TDomainEntity : class, IEntity, IIdentifiableEntity<int>, new()
     {
         /// <summary>

@@ -40,6 +40,8 @@ namespace DevExpress.XtraReports.UI
 
         public new void Add(SubBand band)
         {
+            if (Contains(band))
+                return;
             band.Parent = _owner;
             base.Add(band);
         }
@@ -112,8 +114,13 @@ namespace DevExpress.XtraReports.UI
             _owner = owner;
         }
 
+        /// <summary>
+        /// A band already in the report is not added again (a derived report's designer code adds its base's bands once more).
+        /// </summary>
         public new void Add(Band band)
         {
+            if (Contains(band))
+                return;
             band.Parent = _owner;
             base.Add(band);
         }

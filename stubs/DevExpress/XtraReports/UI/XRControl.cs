@@ -275,8 +275,9 @@ namespace DevExpress.XtraReports.UI
 
         public virtual void Add(XRControl control)
         {
-            if (control == null)
+            if (control == null || _items.Contains(control))
                 return;
+            control.Parent?.Controls.Remove(control);
             control.Parent = _owner;
             _items.Add(control);
         }

@@ -24,8 +24,8 @@ namespace ServiceStack.ServiceInterface.Auth
 		[DataMember(Order = 13)] public string nc { get; set; }
 		[DataMember(Order = 14)] public string cnonce { get; set; }
 
-		/// <summary>Department to sign in to.</summary>
-		[DataMember(Order = 15)] public int? DeptId { get; set; }
+		/// <summary>Department to sign in to; 0 when none is given (the user's primary department is taken).</summary>
+		[DataMember(Order = 15)] public int DeptId { get; set; }
 
 		/// <summary>API key of the caller (api-key provider).</summary>
 		[DataMember(Order = 16)] public Guid ApiKey { get; set; }
