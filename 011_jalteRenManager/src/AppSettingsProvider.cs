@@ -64,7 +64,7 @@ namespace jalteRen.Manager
         {
             get
             {
-                throw new NotImplementedException();
+                return ConfigurationManager.AppSettings["PathToConfigurationFile"];
             }
         }
 

@@ -107,7 +107,7 @@ namespace AlmeVia.Host
             container.RegisterValidators(typeof(IDtoValidator).Assembly, typeof(RequestAllRunsValidatorV2).Assembly, typeof(RequestDefectsAllValidator).Assembly, typeof(TrialSignup.Service.Validation.RequestTrialSignupPostValidator).Assembly);
 
             container.Register<IGlobalSettingsProvider>(SettingsProvider);
-            Bootstrapper.Init(container);
+            Service.Bootstrapper.Bootstrapper.Init(container);
 
             // The log manager is passed as a factory, so it is resolved for each database write
             // rather than when the logger is built.

@@ -91,7 +91,7 @@ namespace ralbeRio.Service
             {
                 string entityName = EntityExtension.GetEntityName<T>();
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                 {
@@ -109,7 +109,7 @@ namespace ralbeRio.Service
             {
                 string entityName = EntityExtension.GetEntityName<T>();
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -126,7 +126,7 @@ namespace ralbeRio.Service
             {
                 string entityName = EntityExtension.GetEntityName<T>();
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -143,7 +143,7 @@ namespace ralbeRio.Service
             {
                 string entityName = EntityExtension.GetEntityName<T>();
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -160,7 +160,7 @@ namespace ralbeRio.Service
             {
                 string entityName = EntityExtension.GetEntityName<T>();
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -176,7 +176,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -192,7 +192,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -270,7 +270,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -286,7 +286,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -302,7 +302,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -318,7 +318,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -334,7 +334,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -350,7 +350,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -366,7 +366,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -382,7 +382,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -398,7 +398,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {
@@ -414,7 +414,7 @@ namespace ralbeRio.Service
             if (typeof(T).GetInterfaces().Any(x => x.GetTypeInfo() == typeof(IIdentifiableEntity<int>)))
             {
                 var param = Expression.Parameter(typeof(T), "entity");
-                Expression<Func<IIdentifiableEntity, object>> idExpression = (x) => x.Id;
+                Expression<Func<IIdentifiableEntity<int>, object>> idExpression = (x) => x.Id;
                 var member = Expression.Property(param, idExpression.GetMember().Name);
                 return Expression.Lambda<Func<T, bool>>(Expression.Call(typeof(Sql), "CustomIn", new Type[] { typeof(int) }, new Expression[]
                     {

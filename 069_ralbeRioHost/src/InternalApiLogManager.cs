@@ -4,7 +4,7 @@ using ZALNETIA.Common.Contracts;
 using evsaRio.Common;
 using ILogger = ZALNETIA.Common.Contracts.ILogger;
 
-namespace ralbeRio.Host
+namespace ralbeRio.Common
 {
     /// <summary>
     /// NLog-based log manager of the internal API (targets and rules come from NLog.config beside

@@ -148,28 +148,28 @@ namespace AlmeVia.Service.Bootstrapper
                 dataRepository: c.Resolve<Core.Contracts.Repository.IDataRepository<Common.Domain.Defect, int>>(),
                 domainValidator: c.Resolve<Core.Contracts.Manager.Validation.IDomainValidator<Common.Domain.Defect>>(),
                 bizLogic: c.Resolve<Core.Contracts.Manager.BizLogic.IBizLogic<Common.Domain.Defect>>(),
-                lorbevelRequestContext: c.Resolve<Common.Contracts.ILorbevelRequestContext>())).ReusedWithin(ReuseScope.Request);
+                requestContext: c.Resolve<Common.Contracts.ILorbevelRequestContext>())).ReusedWithin(ReuseScope.Request);
             // Depends on the FileAttachment validator and business logic registered near the end
             // of this method.
             container.Register<Core.Contracts.Manager.IManagerContract<Common.Domain.FileAttachment, int>>(c => new Core.Manager.ManagerBase<Common.Domain.FileAttachment, int>(
                 dataRepository: c.Resolve<Core.Contracts.Repository.IDataRepository<Common.Domain.FileAttachment, int>>(),
                 domainValidator: c.Resolve<Core.Contracts.Manager.Validation.IDomainValidator<Common.Domain.FileAttachment>>(),
                 bizLogic: c.Resolve<Core.Contracts.Manager.BizLogic.IBizLogic<Common.Domain.FileAttachment>>(),
-                lorbevelRequestContext: c.Resolve<Common.Contracts.ILorbevelRequestContext>())).ReusedWithin(ReuseScope.Request);
+                requestContext: c.Resolve<Common.Contracts.ILorbevelRequestContext>())).ReusedWithin(ReuseScope.Request);
             // Depends on the Note validator and business logic registered near the end of this
             // method.
             container.Register<Core.Contracts.Manager.IManagerContract<Common.Domain.Note, int>>(c => new Core.Manager.ManagerBase<Common.Domain.Note, int>(
                 dataRepository: c.Resolve<Core.Contracts.Repository.IDataRepository<Common.Domain.Note, int>>(),
                 domainValidator: c.Resolve<Core.Contracts.Manager.Validation.IDomainValidator<Common.Domain.Note>>(),
                 bizLogic: c.Resolve<Core.Contracts.Manager.BizLogic.IBizLogic<Common.Domain.Note>>(),
-                lorbevelRequestContext: c.Resolve<Common.Contracts.ILorbevelRequestContext>())).ReusedWithin(ReuseScope.Request);
+                requestContext: c.Resolve<Common.Contracts.ILorbevelRequestContext>())).ReusedWithin(ReuseScope.Request);
             // Depends on the Requirement validator and business logic registered near the end of
             // this method.
             container.Register<Core.Contracts.Manager.IManagerContract<Common.Domain.Requirement, int>>(c => new Core.Manager.ManagerBase<Common.Domain.Requirement, int>(
                 dataRepository: c.Resolve<Core.Contracts.Repository.IDataRepository<Common.Domain.Requirement, int>>(),
                 domainValidator: c.Resolve<Core.Contracts.Manager.Validation.IDomainValidator<Common.Domain.Requirement>>(),
                 bizLogic: c.Resolve<Core.Contracts.Manager.BizLogic.IBizLogic<Common.Domain.Requirement>>(),
-                lorbevelRequestContext: c.Resolve<Common.Contracts.ILorbevelRequestContext>())).ReusedWithin(ReuseScope.Request);
+                requestContext: c.Resolve<Common.Contracts.ILorbevelRequestContext>())).ReusedWithin(ReuseScope.Request);
             // From here on, base managers get only a repository. Any other constructor parameters
             // of ManagerBase keep their defaults.
             container.Register<Core.Contracts.Manager.IManagerContract<Common.Domain.TestSet, int>>(c => new Core.Manager.ManagerBase<Common.Domain.TestSet, int>(
@@ -1027,13 +1027,13 @@ namespace AlmeVia.Service.Bootstrapper
 			// DeptId.
 			container.Register<Core.Contracts.Repository.IDataRepository<Common.Domain.Security.Person, int>>(c => new Core.Repository.Repositories.PersonRepository(
                 connectionProvider: c.Resolve<Core.Contracts.Repository.IConnectionProvider>(),
-                domainMapper: c.Resolve<Core.Contracts.Repository.IDomainMapper>(),
-                deptRepository: new Core.Repository.HasRelationWithMappingBase<Common.Domain.Dept, Core.Repository.Entity.DbModels.ViewDept, Core.Repository.Entity.DbModels.TablePersonDept>(
+                mapper: c.Resolve<Core.Contracts.Repository.IDomainMapper>(),
+                deptRelation: new Core.Repository.HasRelationWithMappingBase<Common.Domain.Dept, Core.Repository.Entity.DbModels.ViewDept, Core.Repository.Entity.DbModels.TablePersonDept>(
                     connectionProvider: c.Resolve<Core.Contracts.Repository.IConnectionProvider>(),
-                    domainMapper: c.Resolve<Core.Contracts.Repository.IDomainMapper>(),
-                    fkSourceFieldExpression: pd => pd.UserId,
-                    fkTargetFieldExpression: pd => pd.DeptId),
-                  cache: c.Resolve<Core.Contracts.Caching.IQacRepositoryCache>()
+                    mapper: c.Resolve<Core.Contracts.Repository.IDomainMapper>(),
+                    leftEntityId: pd => pd.UserId,
+                    rightEntityId: pd => pd.DeptId),
+                  zalnetiaRepositoryCache: c.Resolve<Core.Contracts.Caching.IQacRepositoryCache>()
                 )).ReusedWithin(ReuseScope.Request);
 			// IPersonRepository forwards to the IDataRepository registration with a cast, so both
 			// return the same per-request instance. PersonRepository must implement

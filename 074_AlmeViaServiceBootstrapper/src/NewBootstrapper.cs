@@ -105,7 +105,9 @@ namespace AlmeVia.Service.Bootstrapper
         /// </summary>
         public static void SetLifestyle(Container container)
         {
-            container.Options.DefaultScopedLifestyle = new SimpleInjector.Integration.Web.WebRequestLifestyle();
+            // The self-hosted (HttpListener) AppHost has no HttpContext: there each request runs in
+            // an async scope that the host opens around it.
+            container.Options.DefaultScopedLifestyle = Lifestyle.CreateHybrid(() => System.Web.HttpContext.Current != null, new SimpleInjector.Integration.Web.WebRequestLifestyle(), new SimpleInjector.Lifestyles.AsyncScopedLifestyle());
         }
 
         private static void SetInitOptions()

@@ -128,7 +128,7 @@ namespace ZALNETIA.Core.Repository
         }
 
         /// <summary>
-        /// Connection strings are parsed with the OLE DB builder so an OLE DB style "Provider" key
+        /// Connection strings are parsed with the generic builder so an OLE DB style "Provider" key
         /// can be dropped before SqlClient sees it. Any parse failure returns null instead of
         /// throwing.
         /// </summary>
@@ -136,7 +136,7 @@ namespace ZALNETIA.Core.Repository
         {
             try
             {
-                var OleConnString = new OleDbConnectionStringBuilder(connectionString);
+                var OleConnString = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = connectionString };
                 OleConnString.Remove("Provider");
                 // An empty name removes Application Name entirely; a non-empty one overwrites
                 // whatever the setting held.

@@ -269,7 +269,7 @@ namespace ralbeRio.Service.Common {
 
    Expression<Func<TDomainEntity, bool>> result = null;
    if (id > 0) {
-    string filterString = _filterManager.GetFilterString(id, _context.ProjId, _context.DeptId, _context.UserId);
+    string filterString = _filterManager.GetFilterString(id, _entityCode.ToString(), _context.ProjId, _context.DeptId, _context.UserId);
     result = x => Sql.CustomWhere(filterString);
    }
 
@@ -301,6 +301,11 @@ namespace ralbeRio.Service.Common {
    }
 
    return GetFolderIdExpression(folderId, showInactive);
+  }
+
+  private Expression<Func<TDomainEntity, bool>> GetReleaseExpression(IReleaseDto request, bool saveSettings) {
+   return _serviceHelpers.GetReleaseExpression<TDomainEntity>(request, _entityCode, _context.ProjId, _context.DeptId,
+    _context.UserId, saveSettings);
   }
 
   private Expression<Func<TDomainEntity, bool>> GetFolderIdExpression(int folderId, bool showInactive) {
@@ -909,7 +914,7 @@ namespace ralbeRio.Service.Common {
     int id = r.Id;
     int projectId = _context.ProjId;
     List<SyncItem> entities =
-     _syncItemManager.GetCollection(x => x.ProjectId == projectId && x.Id == id && x.EntityCode == _entityCode.ToString()).ToList();
+     _syncItemManager.GetCollection(x => x.ProjectId == projectId && x.Id == id && x.EntityCode == _entityCode.ToString(), null).ToList();
 
     CollectionResponseBase<SyncItemResponse> response =
      _mapper.MapToResponse<SyncItemResponse, SyncItem>(

@@ -389,6 +389,12 @@ namespace ralbeRio.Service.Common
             return GetFolderIdExpression(folderId, showInactive);
         }
 
+        private Expression<Func<TDomainEntity, bool>> GetReleaseExpression(IReleaseDto request, bool saveSettings)
+        {
+            return _serviceHelpers.GetReleaseExpression<TDomainEntity>(request, _entityCode, _context.ProjId,
+                _context.DeptId, _context.UserId, saveSettings);
+        }
+
         private Expression<Func<TDomainEntity, bool>> GetFolderIdExpression(int folderId, bool showInactive)
         {
             if (folderId < 0)

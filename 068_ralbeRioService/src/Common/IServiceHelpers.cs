@@ -47,6 +47,10 @@ namespace ralbeRio.Service.Contracts
             EntityCode entityCode, int projectId, int deptId, int userId, bool saveSettings, string listTypeCode = null)
             where TDomainEntity : class, IEntity;
 
+        Expression<Func<TDomainEntity, bool>> GetReleaseExpression<TDomainEntity>(IReleaseDto request,
+            EntityCode entityCode, int projectId, int deptId, int userId, bool saveSettings)
+            where TDomainEntity : class, IEntity, IIdentifiableEntity<int>;
+
         Expression<Func<TDomainEntity, bool>> GetFolderIdExpression<TDomainEntity>(IFolderIdDto request,
             EntityCode entityCode, int userId, int projectId, bool saveSettings, bool showInactive = true,
             bool expandFolders = true)

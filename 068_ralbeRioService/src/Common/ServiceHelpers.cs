@@ -438,6 +438,46 @@ namespace ralbeRio.Service.Common
         }
 
         /// <summary>
+        /// Returns an expression with the records linked to the release chosen in the release selector (or to
+        /// one of its sub-releases). A release id of -1 means "(No Releases)": records linked to no release.
+        /// Zero or any other non-positive value means "(All Releases)": no condition.
+        /// </summary>
+        public Expression<Func<TDomainEntity, bool>> GetReleaseExpression<TDomainEntity>(IReleaseDto request,
+            EntityCode entityCode, int projectId, int deptId, int userId, bool saveSettings)
+            where TDomainEntity : class, IEntity, IIdentifiableEntity<int>
+        {
+            if (request == null)
+            {
+                return null;
+            }
+
+            int releaseId = request.ReleaseId ?? 0;
+            if (releaseId < -1)
+            {
+                releaseId = 0;
+            }
+
+            if (saveSettings)
+            {
+                _preferenceManager.SaveLastRelease(releaseId, entityCode, userId, projectId);
+            }
+
+            string releaseFilter = _releaseManager.GetFilterByReleases<TDomainEntity>(releaseId, request.ReleaseType,
+                userId, projectId, deptId);
+            if (string.IsNullOrWhiteSpace(releaseFilter))
+            {
+                return null;
+            }
+
+            if (releaseId == -1)
+            {
+                return x => !Sql.CustomIn(x.Id, releaseFilter);
+            }
+
+            return x => Sql.CustomIn(x.Id, releaseFilter);
+        }
+
+        /// <summary>
         /// Returns an expression with folders. If the user specifies a folderId in the query, the expression will look for records belonging to specified folder and all nested folders. If folderId is not specified and expandFolders is set, records from inactive folders are excluded unless showInactive is set.
         /// </summary>
         public Expression<Func<TDomainEntity, bool>> GetFolderIdExpression<TDomainEntity>(IFolderIdDto request,

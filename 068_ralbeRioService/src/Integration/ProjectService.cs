@@ -62,7 +62,7 @@ namespace ralbeRio.Service.Integration
                 var preferences = _preferenceManager.GetCollection(x => projects.Select(p => p.Id).Contains(x.ProjectId) && (x.Code == "Syncing-ExternalMask-Bugs" || x.Code == "Syncing-ExternalMask-FunctionalSpecs")).ToList();
 
                 // The total equals the full filtered count, since no paging is applied here.
-                var response = _mapper.MapToResponse<ProjectResponse, Project>(projects, totalRecords: projects.Count);
+                var response = _mapper.MapToResponse<ProjectResponse, Project>(projects, null, projects.Count);
 
                 foreach (var responseProject in response.Results)
                 {

@@ -296,11 +296,11 @@ namespace ralbeRio.Service.Login
                     continue;
                 }
 
-                var dtoDept = _mapper.Map<LoginDeptResponseSingle>(dept);
+                var dtoDept = _mapper.Map<Dept, LoginDeptResponseSingle>(dept);
                 dtoDept.LastVisit = lastLogins.FirstOrDefault(x => x.DeptId == dept.Id)?.DateLogin;
                 dtoDept.DateFormat = _requestContext.UserDateFormat;
-                dtoDept.TimeZoneOffset = _requestContext.UserTimeZoneCodeOffset - _requestContext.ServerTimeOffset;
-                dtoDept.ServerTimeOffset = _requestContext.ServerTimeOffset;
+                dtoDept.TimeZoneOffset = (float)(_requestContext.UserTimeZoneCodeOffset - _requestContext.ServerTimeOffset);
+                dtoDept.ServerTimeOffset = (float)_requestContext.ServerTimeOffset;
                 var editionLogoPath = _preferenceManager.GetEditionLogoPath(dept.Id);
                 if (editionLogoPath.ToLower().Contains("almcomplete"))
                 {
@@ -396,7 +396,7 @@ namespace ralbeRio.Service.Login
 
                     Request.SaveSession(session);
 
-                    _authHelper.SendAuthNotification(Notifications.Facts.AuthType.LogIn, session);
+                    _authHelper.SendAuthNotification("LogIn", session);
                 });
         }
 

@@ -141,8 +141,8 @@ namespace ralbeRio.Service.Reports
                     // SkipAllReleases is also set.
                     if (!r.AllProjects && !r.AllActiveProjects)
                     {
-                        var releases = _releaseManager.GetCollection(
-                            fieldParams: new List<IFieldParam<Release>>
+                        var releases = _releaseManager.GetCollection(null, null, null,
+                            new List<IFieldParam<Release>>
                             {
                                 new FieldParam<Release> { Field = x => x.Id },
                                 new FieldParam<Release> { Field = x => x.FullReleaseName },
@@ -230,7 +230,7 @@ namespace ralbeRio.Service.Reports
                         foreach (var link in AllowedEntityCodeLinks.AllowedLinks[entityCode])
                         {
                             // Activity is never offered, even when access allows it.
-                            if (_securityProvider.HasAccess(link)
+                            if (_securityProvider.HasAccess(link, AccessType.Read)
                                 && link != EntityCode.Activity)
                             {
                                 reportsLinkItems.Add(new ComboboxItem
@@ -334,7 +334,7 @@ namespace ralbeRio.Service.Reports
             // project and "Severity" in another, Custom3 is left out entirely.
             if (projId == 0)
             {
-                var allAllowedProjects = _projectManager.GetAllowedProjects(deptId, userId, allActiveProjects: r.AllActiveProjects);
+                var allAllowedProjects = _projectManager.GetAllowedProjects(deptId, userId, onlyActive: r.AllActiveProjects);
                 foreach (var customMetadataGroup in
                     _metadataManager
                         .GetCollection(x => allAllowedProjects.Select(p => p.Id).Contains(x.ProjectId) && x.Name.StartsWith("Custom") && x.Name != x.Caption && x.EntityCode == entityCode.ToString())

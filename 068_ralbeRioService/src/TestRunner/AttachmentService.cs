@@ -82,7 +82,7 @@ namespace ralbeRio.Service.TestRunner
 						FileName = fileName,
 						Title = fileName,
 						ProjectId = r.ProjectId
-					}, file.InputStream);
+					}, file.InputStream, true);
 
 					// The stored attachment is decoded before mapping so the response carries
 					// readable names.

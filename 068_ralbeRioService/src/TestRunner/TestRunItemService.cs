@@ -117,8 +117,8 @@ namespace ralbeRio.Service.TestRunner
 			        // Only steps that call another test are fetched, and only their TestId. Any
 			        // match means the test calls another test.
 			        var testSteps =
-			            _testStepManager.GetCollection(x => testIds.Contains(x.TestId) && x.CallToTestId > 0,
-			                fields: new IFieldParam<TestStep>[]
+			            _testStepManager.GetCollection(x => testIds.Contains(x.TestId) && x.CallToTestId > 0, null, null,
+			                new IFieldParam<TestStep>[]
 			                {
 			                    new FieldParam<TestStep>() {Field = x => x.TestId}
 			                });

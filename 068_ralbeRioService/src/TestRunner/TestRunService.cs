@@ -14,6 +14,7 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Security;
 using ralbeRio.Service.Entity.TestRunner;
+using TestRunCustomFieldDefinition = ZALNETIA.Common.Domain.TestRunCustomFieldDefinition;
 
 namespace ralbeRio.Service.TestRunner
 {
@@ -179,6 +180,14 @@ namespace ralbeRio.Service.TestRunner
         public void Post(TestRunSaveRunPostRequest request)
         {
             ExecuteRequest(request, SaveRun);
+        }
+
+        /// <summary>
+        /// Saves the run with the status the runner chose (the validator allows only the runner's statuses).
+        /// </summary>
+        private void SaveRun(TestRunSaveRunPostRequest request)
+        {
+            _testRunManager.UpdateRunStatus(request.TestRunId, request.StatusCode, _requestContext.UserId);
         }
 
         public TestRunRestartRunResponse Post(TestRunRestartRunRequest request)

@@ -68,15 +68,15 @@ namespace ralbeRio.Service.UI {
 			_requestContext.ListCaption = lme.ListCaption;
 			// Read access is required to view the list; the create, modify and delete checks that
 			// follow only trim the offered actions.
-			_securityProvider.CheckAccessForLists(_requestContext.ListTypeCode, entityAccess: AccessType.Read);
+			_securityProvider.CheckAccessForLists(_requestContext.ListTypeCode, AccessType.Read);
 
-			var isAuthorizedToAdd = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, entityAccess: AccessType.Create);
-			var isAuthorizedToChange = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, entityAccess: AccessType.Modify);
-			var isAuthorizedToDelete = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, entityAccess: AccessType.Delete);
-			var isAuthorizedToManageChoiceLists = _securityProvider.HasAccess(EntityCode.ChoiceList, entityAccess: AccessType.Read);
-			var isAuthorizedToManageLists = _securityProvider.HasAccess(EntityCode.ListManager, entityAccess: AccessType.Read);
-			var isAuthorizedToManageFields = _securityProvider.HasAccess(EntityCode.Field, entityAccess: AccessType.Read);
-			var isAuthorizedToManageWorkflows = _securityProvider.HasAccess(EntityCode.Workflow, entityAccess: AccessType.Read);
+			var isAuthorizedToAdd = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, AccessType.Create);
+			var isAuthorizedToChange = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, AccessType.Modify);
+			var isAuthorizedToDelete = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, AccessType.Delete);
+			var isAuthorizedToManageChoiceLists = _securityProvider.HasAccess(EntityCode.ChoiceList, AccessType.Read);
+			var isAuthorizedToManageLists = _securityProvider.HasAccess(EntityCode.ListManager, AccessType.Read);
+			var isAuthorizedToManageFields = _securityProvider.HasAccess(EntityCode.Field, AccessType.Read);
+			var isAuthorizedToManageWorkflows = _securityProvider.HasAccess(EntityCode.Workflow, AccessType.Read);
 
 			var enabledBehaviors = _listManagerEntityManager.GetEnabledBehaviors(lme.ListTypeCode);
 

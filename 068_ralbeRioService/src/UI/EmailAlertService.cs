@@ -157,12 +157,12 @@ namespace ralbeRio.Service.UI
             {
                 List<string> ec = _manager.GetCollection(x => x.ListTypeCode == null && !x.EntityCode.StartsWith("Lists-")
                  && x.EntityCode != EntityCode.All.ToString(),
-                    param: new List<IFieldParam<Alert>>() { new FieldParam<Alert>() { Field = x => x.EntityCode } })
+                    null, null, new List<IFieldParam<Alert>>() { new FieldParam<Alert>() { Field = x => x.EntityCode } })
                     .Select(x => x.EntityCode)
                     .Distinct()
                     .ToList();
 
-                ec = ec.Where(x => _securityProvider.HasAccess(EntityCodeUtilities.ToEntityCode(x)))
+                ec = ec.Where(x => _securityProvider.HasAccess(EntityCodeUtilities.ToEntityCode(x), AccessType.Read))
                        .ToList();
 
                 ComboboxResponse result = new ComboboxResponse()

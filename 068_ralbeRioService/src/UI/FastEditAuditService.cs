@@ -87,10 +87,10 @@ namespace ralbeRio.Service.UI
         {
             // Newest first: sorts on DateCreated descending, so the most recent inline edit is at
             // index 0.
-            var sortingParams =_sortingParamsFactory.CreateSortingParams<FastEditAudit>(a => a.DateCreated, sortByAsc: false);
+            var sortingParams =_sortingParamsFactory.CreateSortingParams<FastEditAudit>(a => a.DateCreated, ascending: false);
 
             var results = _manager
-                .GetCollection(sortByClause: sortingParams)
+                .GetCollection(null, sortingParams)
                 .ToList();
 
             // Passes results.Count as the total, so the metadata total always equals the number of

@@ -1151,7 +1151,7 @@ namespace ralbeRio.Service.UI
             where T : class, IEntity
         {
             List<Metadata> metadata;
-            var entityCode = typeof(T).GetEntityCode();
+            var entityCode = ZALNETIA.Common.Domain.Extension.EntityExtension.GetEntityCode<T>();
 
             // Either flag selects the project definitions rather than the user's saved columns, so
             // the userId passed in is ignored on this branch.

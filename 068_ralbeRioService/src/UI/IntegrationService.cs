@@ -71,8 +71,8 @@ namespace ralbeRio.Service.UI
                     integrationTypes = _integrationTypeManager.GetCollection().ToList();
                 }
 
-                var integrationResponse = _mapper.MapToResponse<IntegrationResponse, ZALNETIA.Common.Domain.Integration>(integrations, count: integrations.Count());
-                var integrationTypeResponse = _mapper.MapToResponse<IntegrationResponse, IntegrationType>(integrationTypes, count: integrationTypes.Count());
+                var integrationResponse = _mapper.MapToResponse<IntegrationResponse, ZALNETIA.Common.Domain.Integration>(integrations, null, integrations.Count());
+                var integrationTypeResponse = _mapper.MapToResponse<IntegrationResponse, IntegrationType>(integrationTypes, null, integrationTypes.Count());
 
                 var response = new List<IntegrationResponse>();
                 response.AddRange(integrationResponse.Results);

@@ -579,12 +579,12 @@ namespace ralbeRio.Service.UI
 
             // ToList materialises the query once, so the count passed to the mapper and the mapped
             // rows come from the same snapshot rather than two separate reads.
-            var queryResult = _notesManager.GetCollection(sortingParams: sortingParams).ToList();
+            var queryResult = _notesManager.GetCollection(null, sortingParams).ToList();
 
             // The total count is the size of this one fetched list, not a separate count query.
             // With no paging applied here, a result of 7 notes reports 7 as the total; an empty
             // result reports 0 and yields an empty Results list.
-            var result = _mapper.MapToResponse<Entity.UI.Note.NoteResponse, ZALNETIA.Common.Domain.Note>(queryResult, totalResultsCount: queryResult.Count);
+            var result = _mapper.MapToResponse<Entity.UI.Note.NoteResponse, ZALNETIA.Common.Domain.Note>(queryResult, null, queryResult.Count);
 
             // Decoding happens after mapping, on the response objects, so the stored domain notes
             // keep their encoded text and only what leaves the service is decoded.

@@ -615,7 +615,7 @@ namespace ralbeRio.Service.UI
                 // Inactive projects are included only when the request explicitly sets
                 // ShowInactive to true. A null or false value lists active projects only.
                 var projects = _projectManager.GetCollection(x => x.DeptId == deptId && (r.ShowInactive == true || x.IsActive)).ToList();
-                var personSecurityGroups = _personSecurityGroupManager.GetUserSecurityGroups(personId, deptId).ToList();
+                var personSecurityGroups = _personSecurityGroupManager.GetUserSecurityGroups(personId, deptId, null).ToList();
                 var responseSingles = new List<DeptPersonProjectsResponseSingle>();
 
                 foreach (var project in projects)

@@ -75,7 +75,7 @@ namespace ralbeRio.Service.UI
 					persons.Remove(personToRemove);
 				}
 
-				var personResult = _mapper.MapToResponse<PersonResponseSingle, Person>(persons, count: persons.Count);
+				var personResult = _mapper.MapToResponse<PersonResponseSingle, Person>(persons, null, persons.Count);
 
 				var personsIds = persons.Select(x => x.Id).Distinct().ToArray();
 				var groups = _personSecurityGroupManager.GetCollection(x => x.ProjectId == projectId && personsIds.Contains(x.UserId)).ToList();

@@ -46,7 +46,7 @@ namespace ralbeRio.Service.UI
 
 			    var entities = _projectPlanManager.GetCollection(filter).ToList();
 
-			    var response = _mapper.MapToResponse<ElementsForLinkingResponse, ProjectPlan>(entities, count: entities.Count);
+			    var response = _mapper.MapToResponse<ElementsForLinkingResponse, ProjectPlan>(entities, null, entities.Count);
 
 			    foreach (ElementsForLinkingResponse e in response.Results)
 			    {

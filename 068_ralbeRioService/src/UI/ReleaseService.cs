@@ -576,7 +576,7 @@ namespace ralbeRio.Service.UI
                 var fieldsParams = _fieldsParamsFactory.CreateFieldsParams<Release>(x => x.Id, x => x.ParentId, x => x.Title, x => x.StatusCode, x => x.FullReleaseName, x => x.SeqNum, x => x.ReleaseType);
 
                 var releases =
-                    _releaseManager.GetCollection(predicate, fieldsParams: fieldsParams).ToList();
+                    _releaseManager.GetCollection(predicate, null, null, fieldsParams).ToList();
 
                 var combosResult = _mapper.MapToResponse<ReleasesForLinkingResponse, Release>(releases, null, releases.Count);
                 var items = combosResult.Results.ToList();
@@ -620,7 +620,7 @@ namespace ralbeRio.Service.UI
 
             var releasesParams = _fieldsParamsFactory.CreateFieldsParams<Release>(fieldsParams);
 
-            var releases = _releaseManager.GetCollection(predicate, fieldsParams: releasesParams).ToList();
+            var releases = _releaseManager.GetCollection(predicate, null, null, releasesParams).ToList();
 
             var filteredreleases = new List<Release>();
             var filter = request.Filter;

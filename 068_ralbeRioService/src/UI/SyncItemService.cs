@@ -1,6 +1,7 @@
 using ralbeRio.Service.Contracts;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.SyncLog;
+using ZALNETIA.Common;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
@@ -125,7 +126,7 @@ namespace ralbeRio.Service.UI
             {
                 case Entity.Common.OutputFormat.CSV:
                 case Entity.Common.OutputFormat.Excel:
-                    return GetCSVResult(data, request.OutputFormat?.ToOutputFormat().Value);
+                    return GetCSVResult(data, request.OutputFormat.ToOutputFormat());
             }
 
             return data;

@@ -297,7 +297,7 @@ namespace ralbeRio.Service.UI
                 // field.
                 results.Add(new ProjectSynchronizeEntityCustomFieldResponse
                 {
-                    FieldNumber = sourceEntityField.Number,
+                    FieldNumber = (short)sourceEntityField.Number,
                     FieldName = sourceEntityField.Name,
                     FieldType = sourceEntityField.FieldType,
                     Error = fieldError

@@ -138,14 +138,14 @@ namespace ralbeRio.Service.UI
                 _requestContext.FKId = model.Id;
                 // With no file type sent, AddFile returns 0, so AttachmentId stays 0 after this
                 // branch.
-                if (model.AttachmentId == 0)
+                if ((model.AttachmentId ?? 0) == 0)
                 {
                     var attachmentId = AddFile(r.TemporaryFileName, r.FileName, r.FileType, r.ProjectId);
                     model.AttachmentId = attachmentId;
                 }
                 else
                 {
-                    UpdateFile(model.AttachmentId, r.TemporaryFileName, r.FileName, r.FileType);
+                    UpdateFile(model.AttachmentId.Value, r.TemporaryFileName, r.FileName, r.FileType);
                 }
 
                 // Restores the test as the context target, as in Post, before the automation is

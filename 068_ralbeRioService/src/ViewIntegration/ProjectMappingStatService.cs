@@ -94,7 +94,7 @@ namespace ralbeRio.Service.ViewIntegration
               if (int.TryParse(connect.ExternalIssueType, out var externalIssueType))
               {
                 issueType = provider.GetIssueTypes(connect.ExternalProject)
-                  .FirstOrDefault(it => it.Id == externalIssueType)
+                  .FirstOrDefault(it => it.Id == externalIssueType.ToString())
                   ?.Name;
               }
 

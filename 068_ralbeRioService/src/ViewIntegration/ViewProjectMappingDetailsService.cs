@@ -70,11 +70,11 @@ namespace ralbeRio.Service.ViewIntegration
               l =>
                 l.ConnectId == request.ConnectId &&
                 l.SubEntityCode == (string)null,
-                new SortingParams<IntegrationLink>
+                new ISortingParams<IntegrationLink>[] { new SortingParams<IntegrationLink>
                 {
                   Ascending = false,
                   Key = link => link.ForeignId
-                });
+                } });
 
           var resultItems = new List<ProjectMappingDetailsResponse>();
 

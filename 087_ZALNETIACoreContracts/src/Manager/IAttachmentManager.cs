@@ -9,7 +9,7 @@ namespace ZALNETIA.Core.Contracts.Manager
     /// <summary>
     /// Attachments carry revisions, and isNewRevision controls whether Add creates one.
     /// </summary>
-    public interface IAttachmentManager : IManagerContract<FileAttachment, int>, IDeletedItemsContract<FileAttachment, int>
+    public interface IAttachmentManager : IManagerContract<FileAttachment, int>, IDeletedItemsContract<FileAttachment, int>, ITempAttachmentManager
     {
 
         /// <summary>

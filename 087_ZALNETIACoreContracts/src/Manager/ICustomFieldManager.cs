@@ -77,6 +77,6 @@ namespace ZALNETIA.Core.Contracts.Manager
         /// Overload of the base GetCollection that skips business logic, so the business-logic
         /// filter is not applied to the results.
         /// </summary>
-        IEnumerable<CustomField> GetCollectionWithoutBizLogic(System.Linq.Expressions.Expression<System.Func<CustomField, bool>> whereExpression, IPagingParams queryParams, IEnumerable<ISortingParams<CustomField>> sorting, IEnumerable<IFieldParam<CustomField>> selectFields);
+        IEnumerable<CustomField> GetCollectionWithoutBizLogic(System.Linq.Expressions.Expression<System.Func<CustomField, bool>> whereExpression, IPagingParams queryParams = null, IEnumerable<ISortingParams<CustomField>> sorting = null, IEnumerable<IFieldParam<CustomField>> selectFields = null);
     }
 }

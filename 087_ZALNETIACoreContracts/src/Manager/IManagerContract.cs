@@ -121,9 +121,9 @@ namespace ZALNETIA.Core.Contracts.Manager
         /// <summary>
         /// Gets entities collection
         /// </summary>
-        /// <param name="whereExpression">Filtering expression</param>
+        /// <param name="whereExpression">Filtering expression; null (the default) returns all entities</param>
         /// <returns></returns>
-        IEnumerable<TEntity> GetCollection(Expression<Func<TEntity, bool>> whereExpression);
+        IEnumerable<TEntity> GetCollection(Expression<Func<TEntity, bool>> whereExpression = null);
 
         /// <summary>
         /// Gets entities collection

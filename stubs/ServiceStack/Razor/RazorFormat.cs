@@ -119,7 +119,8 @@ namespace ServiceStack.Razor
 	}
 
 	/// <summary>
-	/// The host's HTML view format: HttpResult.View (or the request's operation name) selects the view,
+	/// The host's HTML view format: HttpResult.View (else the client's pick, see ClientCanSwapTemplatesAttribute,
+	/// else the request's operation name) selects the view,
 	/// which the stand-in renders as the view name plus the model.
 	/// </summary>
 	public class RazorFormat : IPlugin
@@ -178,7 +179,8 @@ namespace ServiceStack.Razor
 
 		private bool RenderHtml(IHttpRequest req, IHttpResponse res, object model, string viewName)
 		{
-			var page = GetPageByName(viewName ?? req.OperationName);
+			object clientView;
+			var page = GetPageByName(viewName ?? (req.Items.TryGetValue("View", out clientView) ? clientView as string : null) ?? req.OperationName);
 			if (page == null)
 				return false;
 			res.Write(new RazorStandInView(page.Name, model).Render());

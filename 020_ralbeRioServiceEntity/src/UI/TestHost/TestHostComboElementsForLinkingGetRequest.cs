@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.TestHost
     [Route(
         "/ui/projects/{ProjectId}/testhosts/comboelementsforlinking", "GET")]
     [EntityCodeSpecificRequest(EntityCode.TestHost)]
-    public class TestHostComboElementsForLinkingGetRequest : IRequestComboForLinking, IRelatedTo<ZALNETIA.Common.Domain.TestHost>, IProjectSpecificDto
+    public class TestHostComboElementsForLinkingGetRequest : IRequestComboForLinking, IReturn<ElementsForLinkingResponseCollection>, IRelatedTo<ZALNETIA.Common.Domain.TestHost>, IProjectSpecificDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project, to which the test's hosts belongs",

@@ -96,8 +96,8 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
         /// <returns></returns>
         private static string RemoveProviderFromConnectionString(string connectionString)
         {
-            // Parsed with OLE DB rules; Remove does nothing when there is no Provider key.
-            var olb = new OleDbConnectionStringBuilder(connectionString);
+            // Remove does nothing when there is no Provider key.
+            var olb = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = connectionString };
             olb.Remove("Provider");
             return olb.ToString();
         }

@@ -8,42 +8,6 @@ using ServiceStack.WebHost.Endpoints;
 
 namespace ServiceStack.ServiceInterface.Auth
 {
-	/// <summary>
-	/// Adds sign-in: the AuthService at ServiceRoutes ("/auth", "/auth/{provider}" by default), the
-	/// providers, the session type, and the session cookies (SessionFeature).
-	/// </summary>
-	public class AuthFeature : IPlugin
-	{
-		private readonly Func<IAuthSession> sessionFactory;
-		private readonly IAuthProvider[] authProviders;
-
-		public AuthFeature(Func<IAuthSession> sessionFactory, IAuthProvider[] authProviders, string htmlRedirect = "~/login")
-		{
-			this.sessionFactory = sessionFactory;
-			this.authProviders = authProviders;
-			HtmlRedirect = htmlRedirect;
-			ServiceRoutes = new Dictionary<Type, string[]>
-			{
-				{ typeof(AuthService), new[] { "/auth", "/auth/{provider}" } },
-			};
-		}
-
-		/// <summary>Where HTML requests that are not signed in are sent.</summary>
-		public static string HtmlRedirect { get; set; }
-
-		public Dictionary<Type, string[]> ServiceRoutes { get; set; }
-
-		public bool IncludeAssignRoleServices { get; set; }
-
-		public void Register(IAppHost appHost)
-		{
-			AuthService.Init(sessionFactory, authProviders);
-			foreach (var route in ServiceRoutes)
-				appHost.RegisterService(route.Key, route.Value);
-			appHost.LoadPlugin(new SessionFeature());
-		}
-	}
-
 	/// <summary>Signs in (GET/POST /auth/{provider}), signs out (/auth/logout, DELETE /auth).</summary>
 	public class AuthService : Service
 	{
