@@ -12,6 +12,7 @@ using evsaRio.Contracts.FieldConverters;
 using evsaRio.FieldConverters.Exceptions;
 using evsaRio.Models;
 using evsaRio.Models.Constants;
+using ILogger = ZALNETIA.Common.Contracts.ILogger;
 
 namespace evsaRio
 {
@@ -69,7 +70,7 @@ namespace evsaRio
             // connection's general field mappings.
             switch (processingInfo.EntityCode)
             {
-                case EntityCode.Attachment:
+                case EntityCode.Attachments:
                     {
                         // Materialized once because the collection is searched again for every
                         // changed field.

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using evsaRio.Jira.Contracts;
 using evsaRio.WebHooks.DTO;
-using ZALNETIA.Common.Config.Connector;
 using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Connector;
@@ -218,14 +217,14 @@ namespace evsaRio
                 .GetCollection(c => c.ExternalProject == oldProject && c.ExternalIssueType == oldIssueType)
                 .Where(c => c.IsActive && c.Integration.IsActive).ToArray();
             // Connections where issues can be sent to Jira
-            oldConnects = oldConnects.Where(c => c.ConnectDirection == ConnectDirectionEnum.ToJiraOnly || c.ConnectDirection == ConnectDirectionEnum.BothDirection).ToArray();
+            oldConnects = oldConnects.Where(c => c.ConnectDirection == ConnectDirectionEnum.QacToJira || c.ConnectDirection == ConnectDirectionEnum.Both).ToArray();
 
             // Loading compounds having the new value of fields
             newConnects = _connectManager
                 .GetCollection(c => c.ExternalProject == newProject && c.ExternalIssueType == newIssueType)
                 .Where(c => c.IsActive && c.Integration.IsActive).ToArray();
             // Connections where issues can be sent to Jira
-            newConnects = newConnects.Where(c => c.ConnectDirection == ConnectDirectionEnum.ToJiraOnly || c.ConnectDirection == ConnectDirectionEnum.BothDirection).ToArray();
+            newConnects = newConnects.Where(c => c.ConnectDirection == ConnectDirectionEnum.QacToJira || c.ConnectDirection == ConnectDirectionEnum.Both).ToArray();
 
             // Integrations are reloaded and attached before the second activity check; connects
             // whose integration does not exist keep their earlier value.

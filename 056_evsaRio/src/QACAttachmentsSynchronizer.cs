@@ -46,7 +46,7 @@ namespace evsaRio
                 var intLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, toSync.Id, EntityExtension.GetEntityName<FileAttachment>());
                 var packedEntityForSync =
                     _entityProcessingInfoHelper.PackEntityForSync(
-                        ProcessingInfo.CreateFromQACSubEntity(EntityCode.Event,
+                        ProcessingInfo.CreateFromQACSubEntity(EntityCode.Attachments,
                             connect.ProjectId,
                             parentEntityId,
                             toSync.Id,

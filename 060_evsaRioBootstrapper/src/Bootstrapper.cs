@@ -27,7 +27,6 @@ using ZALNETIA.Core.Manager.BizLogic.Rules.IHasDateOpened.Pre;
 using ZALNETIA.Core.Manager.BizLogic.Rules.ICustomSpecificDomainEntity.Post;
 using ZALNETIA.Core.Manager.Helpers;
 using ZALNETIA.Core.Manager.Validation;
-using ZALNETIA.Core.Repositories;
 
 using Bootstrapper.Common;
 
@@ -44,8 +43,6 @@ using welnoVo.Authorization.Contracts;
 using welnoVo.Authorization;
 using evsaRio.DataProviderAdapters;
 using evsaRio.Contracts.DataProviderAdapters;
-using evsaRio.Jira.Contracts.JiraDataStructures;
-using ZALNETIA.Common.Domain.Core;
 using evsaRio.Contracts.JiraWorkflow;
 using evsaRio.Jira.JiraCloud;
 using evsaRio.Contracts.InitialSynchronization;
@@ -57,26 +54,11 @@ using evsaRio.Notifications;
 using evsaRio.FieldsSynchronization;
 using evsaRio.SettingsChange;
 using evsaRio.Utils;
-using ZALNETIA.Common.Domain.Core.Enums;
 using evsaRio.OneToMany;
 using evsaRio.Contracts.OneToMany;
-using evsaRio.ConnInfo;
-using ZALNETIA.Core.Contracts.Repositories;
-using ZALNETIA.Core.Manager.Helpers.CustomFieldValues;
-using evsaRio.Contracts.Models;
-using evsaRio.Common.Models;
 using zenteRix.Client.Contracts;
 using zenteRix.Client;
-using wrappers = ZALNETIA.Common.Domain.Core.Wrappers;
-using evsaRio.Contracts.Configuration;
-using evsaRio.Mapping.Models;
-using evsaRio.FieldConverters.MappedFieldValueMatchers;
-using evsaRio.Contracts.Workflows;
-using evsaRio.Workflows;
 using ZALNETIA.Common.Constants;
-using ZALNETIA.Core.Contracts.Utils;
-using ZALNETIA.Core.Manager.Utils;
-using evsaRio.ClearMappings;
 
 namespace evsaRio.Bootstrapper
 {

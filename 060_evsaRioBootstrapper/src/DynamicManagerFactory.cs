@@ -1,4 +1,5 @@
 using ZALNETIA.Common.Constants;
+using ZALNETIA.Common.Contracts;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.Utils;
 using ZALNETIA.Core.Manager;

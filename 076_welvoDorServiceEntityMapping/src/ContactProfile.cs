@@ -53,9 +53,9 @@ namespace welvoDor.Service.Entity.Mapping
                     .ForMember(x => x.Date1stContact, o => o.MapFrom(s => s.Date1stContact ?? DateTime.MinValue))
                     .ForMember(x => x.DateCallBack, o => o.MapFrom(s => s.DateCallBack ?? DateTime.MinValue))
                     .ForMember(x => x.ImportId, o => o.MapFrom(s => s.ImportId ?? 0))
-                    .ForMember(x => x.NbrFiles, o => o.MapFrom(s => s.NbrFiles ?? 0))
-                    .ForMember(x => x.NbrNotes, o => o.MapFrom(s => s.NbrNotes ?? 0))
-                    .ForMember(x => x.NbrEvents, o => o.MapFrom(s => s.NbrEvents ?? 0))
+                    .ForMember(x => x.NbrFiles, o => o.MapFrom(s => s.NbrFiles))
+                    .ForMember(x => x.NbrNotes, o => o.MapFrom(s => s.NbrNotes))
+                    .ForMember(x => x.NbrEvents, o => o.MapFrom(s => s.NbrEvents))
                     .ForMember(d => d.CustomFields,            o => o.Ignore())
                     .ForMember(d => d.CustomFieldNames,        o => o.Ignore()));
                     

@@ -95,7 +95,9 @@ namespace evsaRio.WinService
         {
             // Asks for 60000 ms (60 s) of extra start time to cover bootstrapping and container
             // verification.
-            RequestAdditionalTime(60000);
+            // Only a Windows service control manager takes the request; mono-service throws on it.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                RequestAdditionalTime(60000);
             LogManager.EnableLogging();
             _logger = LogManager.GetLogger("Service");
             _logger.Debug("Init host.");

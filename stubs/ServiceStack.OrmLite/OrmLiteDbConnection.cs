@@ -89,7 +89,9 @@ namespace ServiceStack.OrmLite
 
 		public override void Open()
 		{
-			_inner.Open();
+			// As the library's connection does: opening an open connection is a no-op, a broken one is reopened.
+			if (_inner.State == ConnectionState.Broken) _inner.Close();
+			if (_inner.State == ConnectionState.Closed) _inner.Open();
 		}
 
 		public override void Close()

@@ -38,6 +38,15 @@ namespace ZALNETIA.Common.Constants
         ChangePerField = 10,
         AssignedToUser = 11,
         OnTestRunBecomesPassed = 12,
-        OnTestRunBecomesFailed = 13
+        OnTestRunBecomesFailed = 13,
+        AnyChange = 14,
+        AssignedToMe = 15,
+        Changes = 16,
+        CheckinCheckout = 17,
+        FieldChange = 18,
+        ModifyAssignedTo = 19,
+        ModifyItem = 20,
+        NewItem = 21,
+        OwnedByMe = 22
     }
 }

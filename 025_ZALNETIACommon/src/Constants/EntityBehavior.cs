@@ -18,6 +18,12 @@ namespace ZALNETIA.Common.Constants
         ActionPrinter,
         ActionEMail,
         UseStyleOfExtJS,
-        Traceability
+        Traceability,
+        Attachments,
+        FieldChangeTracking,
+        DoLogQuickEdit,
+        LinkItems,
+        Linkables,
+        Traceable
     }
 }

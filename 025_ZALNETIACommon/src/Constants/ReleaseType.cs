@@ -15,6 +15,11 @@ namespace ZALNETIA.Common.Constants
         // Release stage names offered for the "releasetype" field; stored by name.
         ALPHA = 6,
         BETA = 7,
-        RELEASE = 8
+        RELEASE = 8,
+
+        // Kinds of release tree nodes (folder, project, planned release); stored by name.
+        Folder = 9,
+        Project = 10,
+        PlannedRelease = 11
     }
 }

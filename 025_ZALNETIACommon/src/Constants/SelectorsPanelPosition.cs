@@ -5,6 +5,7 @@ namespace ZALNETIA.Common.Constants
         Top = 0,
         Left = 1,
         Right = 2,
-        Sidebar = 3
+        Sidebar = 3,
+        Off = 4
     }
 }

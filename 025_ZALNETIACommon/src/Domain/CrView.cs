@@ -35,6 +35,10 @@ namespace ZALNETIA.Common.Domain
 		/// </summary>
 		public DateTime? DateRuns { get; set; }
 
+		public bool IsPublic { get; set; }
+
+		public int DeptId { get; set; }
+
 		public List<CrViewItem> CrViewItems { get; set; }
 	}
 }

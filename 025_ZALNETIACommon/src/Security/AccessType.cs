@@ -108,6 +108,13 @@ namespace ZALNETIA.Common.Security
         /// Allows to delete test run history (checked on tests)
         /// </summary>
         AllowTestDelete = 0x100000,
+        CanAccessTest = 0x200000,
+        CanEditTest = 0x400000,
+        CreateNewSteps = 0x800000,
+        SystemAdmin = 0x1000000,
+        Manager = 0x2000000,
+        UploadGridData = 0x4000000,
+        ReadList = 0x8000000,
 
         // Other names the callers use for the same rights (never turned into text)
         View = Read,
@@ -125,6 +132,14 @@ namespace ZALNETIA.Common.Security
         /// The user sees only own objects, so the private (own records) filter applies.
         /// </summary>
         PrivateFilter = AccessOwnOnly,
-        Private = AccessOwnOnly
+        Private = AccessOwnOnly,
+        Access = Read,
+        Access_View = Read,
+        BasicView = Read,
+        Listing = Read,
+        ViewProject = Read,
+        CreateFolder = Folders,
+        UpdateFolder = Folders,
+        FoldersPermission = Folders
     }
 }

@@ -92,7 +92,7 @@ namespace welvoDor.Service.Services
                     _contextProvider.SetEntityInfo(entityCode, r.FKId);
 
                     // Retrieve notes collection from manager
-                    var notes = _notesManager.GetCollection(null);
+                    var notes = _notesManager.GetCollection();
                     var mapped = _mapper.MapToSoapObject<Note, welvoDor.Service.Entity.DataObjects.Notes>(notes);
                     return new Notes_GetListResponse { Result = mapped };
                 }

@@ -94,7 +94,7 @@ namespace welvoDor.Service.Services
                     }
                     _contextProvider.SetEntityInfo(entityCode, r.FKId);
 
-                    List<LinkedItem> linkedItems = _linkedItemManager.GetCollection(null).ToList();
+                    List<LinkedItem> linkedItems = _linkedItemManager.GetCollection().ToList();
                     List<DataObjects.TraceabilityLink> traceabilityLinks = _mapper.MapToSoapObject<LinkedItem, DataObjects.TraceabilityLink>(linkedItems).ToList();
                     return new TraceabilityLinks_LoadResponse { Result = traceabilityLinks };
                 }

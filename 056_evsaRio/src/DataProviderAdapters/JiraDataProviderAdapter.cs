@@ -83,10 +83,10 @@ namespace evsaRio.DataProviderAdapters
                 // type; every other entity code is handled as a whole issue.
                 switch (processingInfo.EntityCode)
                 {
-                    case EntityCode.StepAttachment:
+                    case EntityCode.Attachments:
                         ApplyEntityChildAttachmentChanges(connect, processingInfo, jiraDataProvider, out integrationLinkId);
                         break;
-                    case EntityCode.StepNote:
+                    case EntityCode.Notes:
                         ApplyEntityChildNoteChanges(connect, processingInfo, jiraDataProvider, out integrationLinkId);
                         break;
                     default:
@@ -111,7 +111,7 @@ namespace evsaRio.DataProviderAdapters
         {
             var connectLogger = _logManager.GetConnectLogger();
             var parentEntityIntegrationLink =
-                _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, processingInfo.ParentEntityId);
+                _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, processingInfo.ParentEntityId, null);
             integrationLinkId = Guid.Empty;
             if (parentEntityIntegrationLink != null)
             {
@@ -316,7 +316,7 @@ namespace evsaRio.DataProviderAdapters
         {
             var connectLogger = _logManager.GetConnectLogger();
             var parentEntityIntegrationLink =
-                _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, processingInfo.ParentEntityId);
+                _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, processingInfo.ParentEntityId, null);
             integrationLinkId = Guid.Empty;
             if (parentEntityIntegrationLink != null)
             {
@@ -445,7 +445,7 @@ namespace evsaRio.DataProviderAdapters
             IJiraDataProvider providerForConnect, out Guid integrationLinkId)
         {
             var connectLogger = _logManager.GetConnectLogger();
-            var integrationLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, processingInfo.EntityId);
+            var integrationLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, processingInfo.EntityId, null);
             integrationLinkId = Guid.Empty;
 
             switch (processingInfo.EventType)

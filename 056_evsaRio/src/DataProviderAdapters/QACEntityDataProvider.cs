@@ -96,7 +96,7 @@ namespace evsaRio.DataProviderAdapters
             string subEntityCode = null;
             switch (processingInfo.EntityCode)
             {
-                case EntityCode.Attachment:
+                case EntityCode.Attachments:
                     subEntityCode = EntityExtension.GetEntityName<FileAttachment>();
                     break;
                 case EntityCode.Notes:
@@ -180,7 +180,7 @@ namespace evsaRio.DataProviderAdapters
                     }
 
                     TEntity addedEntity;
-                    if (processingInfo.EntityCode == EntityCode.Attachment)
+                    if (processingInfo.EntityCode == EntityCode.Attachments)
                     {
                         var newAttachment = newEntity as FileAttachment;
                         if (newAttachment == null)
@@ -249,7 +249,7 @@ namespace evsaRio.DataProviderAdapters
 
                     if (entity is IEmbeddedDomainEntity)
                     {
-                        parentIntegrationLink = _integrationLinkManager.SearchIntegrationLinkByExternalId(connect.Id, processingInfo.JiraParentIssueKey);
+                        parentIntegrationLink = _integrationLinkManager.SearchIntegrationLinkByExternalId(connect.Id, processingInfo.JiraParentIssueKey, null);
                         if (parentIntegrationLink != null)
                         {
                             lorbevelRequestContext.FKId = parentIntegrationLink.InternalId;
@@ -278,12 +278,12 @@ namespace evsaRio.DataProviderAdapters
                         }
                     }
 
-                    if (processingInfo.EntityCode == EntityCode.Attachment && !(entity is FileAttachment))
+                    if (processingInfo.EntityCode == EntityCode.Attachments && !(entity is FileAttachment))
                     {
                         throw new Exception(string.Format("Expected type '{0}' but '{1}' occurred", typeof(FileAttachment).Name, entity.GetType().Name));
                     }
 
-                    var updEntity = processingInfo.EntityCode == EntityCode.Attachment
+                    var updEntity = processingInfo.EntityCode == EntityCode.Attachments
                         ? _attachmentSynchronizer.UpdateQACAttachmentFromJira(connect, processingInfo.JiraParentIssueKey, processingInfo.JiraKey, entity as FileAttachment) as TEntity
                         : managerContract.Update(entity);
 
@@ -348,7 +348,7 @@ namespace evsaRio.DataProviderAdapters
 
                     if (entityToDelete is IEmbeddedDomainEntity)
                     {
-                        parentIntegrationLink = _integrationLinkManager.SearchIntegrationLinkByExternalId(connect.Id, processingInfo.JiraParentIssueKey);
+                        parentIntegrationLink = _integrationLinkManager.SearchIntegrationLinkByExternalId(connect.Id, processingInfo.JiraParentIssueKey, null);
                         if (parentIntegrationLink != null)
                         {
                             lorbevelRequestContext.FKId = parentIntegrationLink.InternalId;
@@ -380,7 +380,7 @@ namespace evsaRio.DataProviderAdapters
                     {
                         _logger.Debug("Entity {0} with Id={1} has been already deleted in QAComplete.", processingInfo.EntityCode, integrationLink.InternalId);
                     }
-                    if (processingInfo.EntityCode == EntityCode.Attachment)
+                    if (processingInfo.EntityCode == EntityCode.Attachments)
                     {
                         TEntity param = new TEntity();
                         _entityProcessingInfoHelper.UnpackProcessingInfoToEntity(processingInfo, param);
@@ -460,7 +460,7 @@ namespace evsaRio.DataProviderAdapters
                 _qacAttachmentManager.Remove(id);
                 var attachmentIntegrationLink =
                     _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, id,
-                        EntityCode.Attachment.ToString());
+                        EntityCode.Attachments.ToString());
                 if (attachmentIntegrationLink != null)
                 {
                     UnlinkDbLogsFromIntegrationLink(attachmentIntegrationLink.Id);
@@ -498,7 +498,7 @@ namespace evsaRio.DataProviderAdapters
             IManagerContract<TEntity, int> managerContract)
         {
             //searching for the local (parent) entity
-            var localParentIntegrationLink = _integrationLinkManager.SearchIntegrationLinkByExternalId(connect.Id, processingInfo.JiraParentIssueKey);
+            var localParentIntegrationLink = _integrationLinkManager.SearchIntegrationLinkByExternalId(connect.Id, processingInfo.JiraParentIssueKey, null);
 
             if (localParentIntegrationLink == null)
             {
@@ -565,7 +565,7 @@ namespace evsaRio.DataProviderAdapters
         /// </summary>
         private IntegrationLink FillEmbeddedDomainEntityValues(Connect connect, ProcessingInfo processingInfo, IManagerContract<TEntity, int> managerContract, IEmbeddedDomainEntity newEntity, IConnectLogger connLogger)
         {
-            var parentIntegrationLink = _integrationLinkManager.SearchIntegrationLinkByExternalId(connect.Id, processingInfo.JiraParentIssueKey);
+            var parentIntegrationLink = _integrationLinkManager.SearchIntegrationLinkByExternalId(connect.Id, processingInfo.JiraParentIssueKey, null);
 
             if (parentIntegrationLink != null)
             {
@@ -573,7 +573,7 @@ namespace evsaRio.DataProviderAdapters
                 lorbevelContext.FKId = parentIntegrationLink.InternalId;
                 switch (processingInfo.EntityCode)
                 {
-                    case EntityCode.Attachment:
+                    case EntityCode.Attachments:
                         FillAttachmentWithDefaultValues(connect, managerContract, newEntity, parentIntegrationLink);
                         break;
                     case EntityCode.Notes:

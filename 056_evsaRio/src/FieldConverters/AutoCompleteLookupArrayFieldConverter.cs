@@ -27,7 +27,7 @@ namespace evsaRio.FieldConverters
         public AutoCompleteLookupArrayFieldConverter(IJiraLookupInfoProvider jiraLookupInfoProvider,
             IAutoCompleteSingleLevelLookupFieldConverterCore autoCompleteLookupFieldConverterCore,
             ILogManager logManager)
-            : base(ConvertableFieldType.AutoCompleteLookupMulti)
+            : base(ConvertableFieldType.AutoCompleteLookupArray)
         {
             _jiraLookupInfoProvider = jiraLookupInfoProvider;
             _autoCompleteLookupFieldConverterCore = autoCompleteLookupFieldConverterCore;

@@ -74,9 +74,9 @@ namespace evsaRio.FieldConverters
             {
                 case ConvertableFieldType.String:
                     return _stringFieldConverter;
-                case ConvertableFieldType.Number:
+                case ConvertableFieldType.Numeric:
                     return _numericFieldConverter;
-                case ConvertableFieldType.LargeText:
+                case ConvertableFieldType.RichText:
                     // Cloud large text needs rich-text conversion; other Jira types take it as a
                     // plain string.
                     if (string.Equals(JiraType, "JiraCloud", StringComparison.InvariantCultureIgnoreCase))
@@ -85,23 +85,23 @@ namespace evsaRio.FieldConverters
                         return _stringFieldConverter;
                 case ConvertableFieldType.DateTime:
                     return _dateTimeFieldConverter;
-                case ConvertableFieldType.Date:
+                case ConvertableFieldType.DateTimeOffset:
                     return _dateTimeOffsetFieldConverter;
-                case ConvertableFieldType.Person:
+                case ConvertableFieldType.UserInfo:
                     return _userInfoFieldConverter;
-                case ConvertableFieldType.LookupTable:
+                case ConvertableFieldType.Lookup:
                     return _lookupFieldConverter;
                 case ConvertableFieldType.StringArray:
                     return _stringArrayFieldConverter;
                 case ConvertableFieldType.LookupArray:
                     return _lookupArrayFieldConverter;
-                case ConvertableFieldType.AutoCompleteLookupTable:
+                case ConvertableFieldType.AutoCompleteLookup:
                     return _autoCompleteSingleLevelLookupFieldConverter;
                 case ConvertableFieldType.AutoCompleteLookupArray:
                     return _autoCompleteLookupArrayFieldConverter;
                 case ConvertableFieldType.CheckBox:
                     return _checkBoxFieldConverter;
-                case ConvertableFieldType.AutoComplete2LevelLookupTable:
+                case ConvertableFieldType.CascadeSelectList:
                     return _autoComplete2LevelLookupFieldConverter;
                 case ConvertableFieldType.EpicKey:
                     return _epicKeyFieldConverter;

@@ -22,7 +22,7 @@ namespace evsaRio.FieldConverters
         /// </summary>
         /// <param name="logManager">Log manager to contain our logger.</param>
         public LookupArrayFieldConverter(ILogManager logManager)
-            : base(ConvertableFieldType.LookupList)
+            : base(ConvertableFieldType.LookupArray)
         {
             _logger = logManager.GetLogger("LookupArray Field Converter");
         }

@@ -20,7 +20,7 @@ namespace evsaRio.FieldConverters
 
 
         public NumericFieldConverter()
-            : base(ZALNETIA.Common.Domain.Connector.Constants.ConvertableFieldType.Number)
+            : base(ZALNETIA.Common.Domain.Connector.Constants.ConvertableFieldType.Numeric)
         {
             _qacServerCulture = CultureInfo.GetCultureInfo(_cultureInfoName);
             _enUsCulture = CultureInfo.GetCultureInfo("en-US");

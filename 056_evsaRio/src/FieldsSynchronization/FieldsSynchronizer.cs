@@ -195,7 +195,7 @@ namespace evsaRio.FieldsSynchronization
             {
                 // The bulk state is marked started only when there is work, so an empty connection
                 // leaves no started state behind.
-                _bulkSyncStateHelper.SetSynchronizationStarted(connect, direction, syncId, BulkSyncType.Update);
+                _bulkSyncStateHelper.SetSynchronizationStarted(connect, direction, syncId, BulkSyncType.MappingUpdatedSync);
             }
 
             var pagingParams = new PagingParams();

@@ -42,7 +42,7 @@ namespace evsaRio.InitialSynchronization
 
             try
             {
-                _lorbevelRequestContext.EntityCode = ZALNETIA.Common.Constants.EntityCode.ProjectConnect;
+                _lorbevelRequestContext.EntityCode = ZALNETIA.Common.Constants.EntityCode.ConnectorConnection;
                 _lorbevelRequestContext.ProjId = connect.ProjectId;
 
                 var oldConnect = _connectManager.LazyGet(connect.Id);
@@ -83,7 +83,7 @@ namespace evsaRio.InitialSynchronization
 
             try
             {
-                _lorbevelRequestContext.EntityCode = ZALNETIA.Common.Constants.EntityCode.ProjectConnect;
+                _lorbevelRequestContext.EntityCode = ZALNETIA.Common.Constants.EntityCode.ConnectorConnection;
                 _lorbevelRequestContext.ProjId = connect.ProjectId;
 
                 var oldConnect = _connectManager.LazyGet(connect.Id);
@@ -137,7 +137,7 @@ namespace evsaRio.InitialSynchronization
             // Notifies every project in the integration's department, not just the connect's own
             // project. This needs connect.Integration to be loaded.
             var projectIds = _projectManager.GetCollection(p => p.DeptId == deptId).Select(p => p.Id).ToList();
-            _notificationSender.SendNotificationForProjects(projectIds, ZALNETIA.Common.Constants.EntityCode.ProjectConnect.ToString(), connect.Id, "Update", connect.Id, Guid.Empty, true);
+            _notificationSender.SendNotificationForProjects(projectIds, ZALNETIA.Common.Constants.EntityCode.ConnectorConnection.ToString(), connect.Id, "Update", connect.Id, Guid.Empty, true);
         }
 
         private void LogUnknownSyncMarkerError(Guid connectId, Guid syncId)

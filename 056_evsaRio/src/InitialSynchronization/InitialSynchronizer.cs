@@ -156,7 +156,7 @@ namespace evsaRio.InitialSynchronization
             });
         }
 
-        private DateTimeOffset InternalSynchronizeConnection(QAC.Common.Domain.Connector.Connect connect, bool syncUpdated, CancellationToken token)
+        private DateTimeOffset InternalSynchronizeConnection(ZALNETIA.Common.Domain.Connector.Connect connect, bool syncUpdated, CancellationToken token)
         {
             // Taken before any work starts, so changes made during this run are later than the
             // saved time and are picked up next time.
@@ -168,16 +168,16 @@ namespace evsaRio.InitialSynchronization
 
                 // Bidirectional runs both blocks, QAC to Jira first and then Jira to QAC; any
                 // other direction value runs neither and still returns the time.
-                if (connect.ConnectDirection == ConnectDirectionEnum.QacPriority
-                    || connect.ConnectDirection == ConnectDirectionEnum.Bidirectional)
+                if (connect.ConnectDirection == ConnectDirectionEnum.QacToJira
+                    || connect.ConnectDirection == ConnectDirectionEnum.Both)
                 {
 					// The previous OnlyUpdatedAfter is the lower bound and the time taken above is
 					// the upper bound of the window.
 					_initialSynchronizerQacToJira.SynchronizeConnection(connect.OnlyUpdatedAfter, onlyUpdatedAfter, syncUpdated, connect, token);
                 }
 
-                if (connect.ConnectDirection == ConnectDirectionEnum.ExternalPriority
-                    || connect.ConnectDirection == ConnectDirectionEnum.Bidirectional)
+                if (connect.ConnectDirection == ConnectDirectionEnum.JiraToQac
+                    || connect.ConnectDirection == ConnectDirectionEnum.Both)
                 {
 					_initialSynchronizerJiraToQac.SynchronizeConnection(connect.OnlyUpdatedAfter, onlyUpdatedAfter, syncUpdated, connect, token);
                 }

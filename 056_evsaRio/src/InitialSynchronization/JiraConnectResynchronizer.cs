@@ -81,7 +81,7 @@ namespace evsaRio.InitialSynchronization
 			// empty connect leaves no trace of a run.
 			if (links.Length > 0)
 			{
-				_bulkSyncStateHelper.SetSynchronizationStarted(connect, DirectionEnum.ToDev, bulkSyncId, BulkSyncType.ExportFromJira);
+				_bulkSyncStateHelper.SetSynchronizationStarted(connect, DirectionEnum.ToDev, bulkSyncId, BulkSyncType.ReSync);
 			}
 			for (var i = 0; i < links.Length; i++)
 			{
@@ -197,7 +197,7 @@ namespace evsaRio.InitialSynchronization
 
 				var item1 = _entityProcessingInfoHelper.PackJiraObjectForSync(
 					ProcessingInfo.CreateFromJiraSubIssue(
-						EntityCode.FileAttachment,
+						EntityCode.Attachments,
 						_connect.ProjectId,
 						attachment.IssueKey,
 						jiraIssue.Project,

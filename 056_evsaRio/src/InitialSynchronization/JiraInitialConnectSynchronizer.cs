@@ -90,7 +90,7 @@ namespace evsaRio.InitialSynchronization
                 // The started state is set only when something was found, so an empty window
                 // leaves the bulk sync state untouched and queues no end marker.
                 if (issues.Length>0) _bulkSyncStateHelper.SetSynchronizationStarted(connect, DirectionEnum.JiraToQac, guid,
-                    BulkSyncType.SchedullerJob);
+                    BulkSyncType.InitialSync);
 
                 
                 for (int i = 0; i < issues.Length; i++)
@@ -119,7 +119,7 @@ namespace evsaRio.InitialSynchronization
 
                     var existingIntegrationLink = _integrationLinkManager
                         .SearchIntegrationLinkByExternalId(connect.Id,
-                            issue.IssueKey);
+                            issue.IssueKey, null);
                     // Already linked issues are re-queued as updates only when syncUpdated is set;
                     // otherwise they are skipped without moving lastsynced.
                     if (existingIntegrationLink != null && !syncUpdated)
@@ -180,7 +180,7 @@ namespace evsaRio.InitialSynchronization
             var issue = provider.GetIssue(itemKey);
 
             var existingIntegrationLink = _integrationLinkManager
-                .SearchIntegrationLinkByExternalId(connect.Id, itemKey);
+                .SearchIntegrationLinkByExternalId(connect.Id, itemKey, null);
 
             if (existingIntegrationLink != null)
             {
@@ -218,7 +218,7 @@ namespace evsaRio.InitialSynchronization
             var issue = provider.GetIssue(itemKey);
 
             var existingIntegrationLink = _integrationLinkManager
-                .SearchIntegrationLinkByExternalId(connect.Id, itemKey);
+                .SearchIntegrationLinkByExternalId(connect.Id, itemKey, null);
 
             if (existingIntegrationLink == null)
             {
@@ -265,7 +265,7 @@ namespace evsaRio.InitialSynchronization
 
                 // Sub-items carry the parent's issue key and the issue's project rather than a
                 // link to the parent entity.
-                var commentPi = ProcessingInfo.CreateFromJiraSubIssue(EntityCode.JiraIssueComment,
+                var commentPi = ProcessingInfo.CreateFromJiraSubIssue(EntityCode.Note,
                     connect.ProjectId,
                     comment.IssueKey,
                     issue.Project,
@@ -293,7 +293,7 @@ namespace evsaRio.InitialSynchronization
                     EntityExtension.GetEntityName<FileAttachment>());
 
                 var attachmentPi = ProcessingInfo.CreateFromJiraSubIssue(
-                    EntityCode.JiraIssueAttachment,
+                    EntityCode.Attachments,
                     connect.ProjectId,
                     attachment.IssueKey,
                     issue.Project,

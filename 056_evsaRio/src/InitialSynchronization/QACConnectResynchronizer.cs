@@ -80,7 +80,7 @@ namespace evsaRio.InitialSynchronization
 			{
 				// Both resynchronizers record BulkSyncType.ExportFromJira, and only the direction
 				// tells them apart.
-				_bulkSyncStateHelper.SetSynchronizationStarted(connect, DirectionEnum.FromDev, bulkSyncId, BulkSyncType.ExportFromJira);
+				_bulkSyncStateHelper.SetSynchronizationStarted(connect, DirectionEnum.FromDev, bulkSyncId, BulkSyncType.ReSync);
 			}
 
 			var contextEntityType = _requestContext.EntityCode;

@@ -100,7 +100,7 @@ namespace evsaRio.InitialSynchronization
                 // Connects that only run from the tracker to QAC are left out, because this class
                 // only pushes from QAC.
                 var connects = _connectorSettingsProvider.GetActiveConnectsByProject(connect.ProjectId)
-                    .Where(c => c.ConnectDirection != ConnectDirectionEnum.JIRAtoQAC && c.EntityCode == connectEntityCode).ToArray();
+                    .Where(c => c.ConnectDirection != ConnectDirectionEnum.JiraToQac && c.EntityCode == connectEntityCode).ToArray();
                 // With two or more active QAC-to-tracker connects for the same entity code, each
                 // item must go through the one-to-many routing.
                 var oneToManyLogic = connects.Length > 1;
@@ -190,7 +190,7 @@ namespace evsaRio.InitialSynchronization
                         continue;
                     }
 
-                    var integrationLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, item.Id);
+                    var integrationLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, item.Id, null);
                     // An item that already has a link is queued again only when syncUpdated is
                     // true. Otherwise it is left as it is and is not counted.
                     if (integrationLink == null || syncUpdated)
@@ -282,7 +282,7 @@ namespace evsaRio.InitialSynchronization
             if (int.TryParse(itemKey, out var entityId))
             {
                 var item = _entityManager.Get(entityId);
-                var integrationLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, item.Id);
+                var integrationLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, item.Id, null);
                 if (integrationLink != null)
                 {
                     if (dropOldLink)
@@ -316,7 +316,7 @@ namespace evsaRio.InitialSynchronization
             if (int.TryParse(itemKey, out var entityId))
             {
                 var item = _entityManager.Get(entityId);
-                var integrationLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, item.Id);
+                var integrationLink = _integrationLinkManager.SearchIntegrationLinkByInternalId(connect.Id, item.Id, null);
                 if (integrationLink == null)
                 {
                     throw new Exception($"Integration link should exist for update operation. ConnectID={connect.Id} and InternalID={item.Id}.");

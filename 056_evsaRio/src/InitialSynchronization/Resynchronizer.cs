@@ -58,7 +58,7 @@ namespace evsaRio.InitialSynchronization
 			var syncId = Guid.NewGuid();
 			// A run from Jira is allowed unless the connect only flows FromDev. The FromDev run
 			// below is the mirror case and is blocked when the connect only flows ToDev.
-			if (connect.ConnectDirection != ZALNETIA.Common.Domain.Connector.Constants.ConnectDirectionEnum.FromDev
+			if (connect.ConnectDirection != ZALNETIA.Common.Domain.Connector.Constants.ConnectDirectionEnum.QacToJira
 			    && direction == DirectionEnum.ToDev)
 			{
 				// The work runs in the background and the method returns at once. An exception
@@ -91,7 +91,7 @@ namespace evsaRio.InitialSynchronization
 				}, cancelTokenSource.Token, TaskCreationOptions.AttachedToParent, TaskScheduler.Default);
 			}
 
-			if (connect.ConnectDirection != ZALNETIA.Common.Domain.Connector.Constants.ConnectDirectionEnum.ToDev
+			if (connect.ConnectDirection != ZALNETIA.Common.Domain.Connector.Constants.ConnectDirectionEnum.JiraToQac
 			    && direction == DirectionEnum.FromDev)
 			{
 				Task.Factory.StartNew(() =>

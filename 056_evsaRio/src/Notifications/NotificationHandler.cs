@@ -224,7 +224,7 @@ namespace evsaRio.Notifications
 
             var connectsOfType = _connectorSettingsProvider
                     .GetActiveConnectsBasicByProjectWithInstances(notificationObj.ProjectId)
-                    .Where(conn => conn.ConnectDirection != ZALNETIA.Common.Domain.Connector.Constants.ConnectDirectionEnum.QacOnly)
+                    .Where(conn => conn.ConnectDirection != ZALNETIA.Common.Domain.Connector.Constants.ConnectDirectionEnum.JiraToQac)
                     .Where(conn => conn.EntityCode == entityCode);
 
             var suitableConnects = connectsOfType;

@@ -5,7 +5,6 @@ using ZALNETIA.Common.Domain.Connector;
 using evsaRio.Contracts.OneToMany;
 using evsaRio.Contracts.Utils;
 using evsaRio.Jira.Contracts;
-using evsaRio.Models.Entities;
 using ServiceStack.Net30.Collections.Concurrent;
 using System;
 using System.Collections.Generic;
@@ -107,11 +106,11 @@ namespace evsaRio.OneToMany
                 {
                     if (i == 0)
                     {
-                        orderedConnects[i].Connect.OneToManyStatus = ConnectOneToManyStatus.IsCurrent;
+                        orderedConnects[i].Connect.OneToManyStatus = ConnectOneToManyStatus.Primary;
                     }
                     else
                     {
-                        orderedConnects[i].Connect.OneToManyStatus = ConnectOneToManyStatus.LinkedOutdated;
+                        orderedConnects[i].Connect.OneToManyStatus = ConnectOneToManyStatus.Secondary;
                     }
                 }
             }

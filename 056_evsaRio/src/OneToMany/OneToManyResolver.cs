@@ -80,7 +80,7 @@ namespace evsaRio.OneToMany
                     continue;
                 }
 
-                if (connect.OneToManyStatus == ConnectOneToManyStatus.Explicit)
+                if (connect.OneToManyStatus == ConnectOneToManyStatus.Primary)
                 {
                     // filter out all other OneToMany connects with the same integration
                     var otherConnectsToFilter =

@@ -289,7 +289,7 @@ namespace evsaRio.Queue
                             // Attachment records that reach the main queue are forwarded to the
                             // attachment queue, or dropped when file sync is off. They are never
                             // applied on the main queue.
-                            if (currentProcessingInfo.EntityCode == ZALNETIA.Common.Constants.EntityCode.Attachement && !isAttachementQueue)
+                            if (currentProcessingInfo.EntityCode == ZALNETIA.Common.Constants.EntityCode.Attachments && !isAttachementQueue)
                             {
                                 if (connect.SynchronizeFiles)
                                 {

@@ -49,12 +49,12 @@ namespace evsaRio.SettingsChange
             // Bypass mappings are only marked applied, with no values copied.
             var byassMappings =
                 unappliedMappings.Where(
-                    fm => fm.UpdateDirection == FieldMappingUpdateDirectionEnum.BypassUpdate);
+                    fm => fm.UpdateDirection == FieldMappingUpdateDirectionEnum.DoNotApply);
             _logger.Trace("Number of bypassed fields: {0}", byassMappings.Count());
 
             var jiraToQacMappings =
                 unappliedMappings.Where(
-                    fm => fm.UpdateDirection == FieldMappingUpdateDirectionEnum.JiraToQAC);
+                    fm => fm.UpdateDirection == FieldMappingUpdateDirectionEnum.JiraToQac);
             _logger.Trace("Number of fields moving data to QAC: {0}", jiraToQacMappings.Count());
 
             var qacToJiraMappings =

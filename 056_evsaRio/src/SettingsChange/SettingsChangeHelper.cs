@@ -106,7 +106,7 @@ namespace evsaRio.SettingsChange
                             // The entity code is switched only while field mappings are processed
                             // and restored in the finally block, so later work in this request
                             // still sees the connection's own code.
-                            lorbevelRequestContext.EntityCode = EntityCode.ConnectFieldMap;
+                            lorbevelRequestContext.EntityCode = EntityCode.ConnectorMappingItem;
                             _fieldMappingChangesHelper.ProcessFieldMappingChanges(connect);
                         }
                         finally
@@ -192,7 +192,7 @@ namespace evsaRio.SettingsChange
 
             var cancelTokenSource = new CancellationTokenSource();
 
-            if (connect.ConnectDirection == ConnectDirectionEnum.BiDirectional || connect.ConnectDirection == ConnectDirectionEnum.QAC2Jira)
+            if (connect.ConnectDirection == ConnectDirectionEnum.Both || connect.ConnectDirection == ConnectDirectionEnum.QacToJira)
             {
                 qacToJiraSyncTask = new Task(() =>
                     {
@@ -211,7 +211,7 @@ namespace evsaRio.SettingsChange
                     }
                     , cancelTokenSource.Token, TaskCreationOptions.AttachedToParent);
             }
-            if (connect.ConnectDirection == ConnectDirectionEnum.BiDirectional || connect.ConnectDirection == ConnectDirectionEnum.Jira2QAC)
+            if (connect.ConnectDirection == ConnectDirectionEnum.Both || connect.ConnectDirection == ConnectDirectionEnum.JiraToQac)
             {
                 jiraToQacSyncTask = new Task(() =>
                     {

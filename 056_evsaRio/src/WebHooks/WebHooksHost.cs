@@ -4,7 +4,6 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Exceptions;
 using evsaRio.Common;
 using evsaRio.Contracts;
-using evsaRio.Contracts.Integration.ItemChanged;
 using evsaRio.WebHooks.DTO;
 using ServiceStack.Common;
 using ServiceStack.Common.Extensions;

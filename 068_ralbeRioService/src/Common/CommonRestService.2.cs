@@ -1008,8 +1008,8 @@ namespace ralbeRio.Service.Common {
     Expression<Func<TDomainEntity, object>> expressionForFieldsForCollection = null;
     if (typeof(TDomainEntity).HasInterface(typeof(IHasTitle))) {
      hasTitleEntity = true;
-     if (!string.IsNullOrWhiteSpace(request.Search)) {
-      predicate = predicate.And(CreateIHasTitleExpressionForSearchByTitle(request.Search));
+     if (!string.IsNullOrWhiteSpace(request.Filter)) {
+      predicate = predicate.And(CreateIHasTitleExpressionForSearchByTitle(request.Filter));
      }
 
      expressionForFieldsForCollection = CreateIHasTitleExpression();

@@ -90,7 +90,7 @@ namespace ralbeRio.Service.Integration
             }
             var jiraProvider = _jiraDataProviderFactory.CreateProvider(integration);
             string extProjectKey = string.Empty;
-            Project extProject = null;
+            evsaRio.Models.Jira.Project extProject = null;
             var extIssueTypes = new Dictionary<string, IssueType>();
             var qacProjects = new Dictionary<int, string>();
             var results = new List<ProjectMappingCheckResult>();

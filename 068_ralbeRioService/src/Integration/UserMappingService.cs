@@ -85,7 +85,7 @@ namespace ralbeRio.Service.Integration
                     // This query is lazy, and both the ToList below and the response mapping run
                     // it again, so each request item is mapped more than once.
                     var userMappings =
-                        r.Items.Select(x => _mapper.MapFromRequest<ZALNETIA.Common.Domain.UserMapping, UserMapping>(x));
+                        r.Items.Select(x => _mapper.MapFromRequest<ZALNETIA.Common.Domain.UserMapping, ralbeRio.Service.Entity.Integration.SaveMapping.UserMapping>(x));
                     _userMappingManager.Add(instanceId, userMappings.ToList());
 
                     return _mapper.MapToResponse<InstancesByIdUserMappingResponse, ZALNETIA.Common.Domain.UserMapping>(

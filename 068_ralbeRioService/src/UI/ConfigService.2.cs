@@ -125,7 +125,7 @@ namespace ralbeRio.Service.UI
 
             foreach (var gridField in gridFields)
             {
-                if (entityCode == EntityCode.Iterations && gridField.Name == nameof(Iteration.IsActive))
+                if (entityCode == EntityCode.Iterations && gridField.Name == nameof(ZALNETIA.Common.Domain.Interface.IHasIsActive.IsActive))
                 {
                     defaults.Add(new ListingConfigFieldDefaultValue
                     {
@@ -136,7 +136,7 @@ namespace ralbeRio.Service.UI
                 }
 
                 // ModuleField Preloaded with CompanyWide for ListDataSeparatedBy field.
-                if (entityCode == EntityCode.ModuleField && gridField.Name == nameof(ModuleField.ListDataSeparatedBy))
+                if (entityCode == EntityCode.ModuleField && gridField.Name == nameof(ListManagerEntity.ListDataSeparatedBy))
                 {
                     // The CompanyWide item is matched on Value, ignoring case. If it is absent,
                     // nothing is added, and the generic default handling is skipped for this
@@ -211,11 +211,11 @@ namespace ralbeRio.Service.UI
                 {
                     // For a folder, FolderName gets the raw metadata default text. The resolved
                     // FolderId value is still added further down.
-                    if (gridField.Name == nameof(IEntityWithFolderName.FolderId))
+                    if (gridField.Name == nameof(ZALNETIA.Common.Domain.Interface.IHasFolder.FolderId))
                     {
                         defaults.Add(new ListingConfigFieldDefaultValue
                         {
-                            FieldName = nameof(IEntityWithFolderName.FolderName),
+                            FieldName = nameof(ZALNETIA.Common.Domain.Interface.IHasFolder.FolderName),
                             DefaultValue = gridField.DefaultValue
                         });
                     }
@@ -236,11 +236,11 @@ namespace ralbeRio.Service.UI
                         // keeps the raw metadata default, so the host id and the host name are
                         // both sent. Changing the order of these two steps would send the raw text
                         // as the id.
-                        if (gridField.Name == nameof(IRemoteEntity.DefaultHostName))
+                        if (gridField.Name == nameof(TestAdHoc.DefaultHostName))
                         {
                             defaults.Add(new ListingConfigFieldDefaultValue
                             {
-                                FieldName = nameof(IRemoteEntity.DefaultHostId),
+                                FieldName = nameof(TestAdHoc.DefaultHostId),
                                 DefaultValue = defaultValue2.DefaultValue,
                             });
 

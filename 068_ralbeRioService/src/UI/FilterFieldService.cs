@@ -30,13 +30,13 @@ namespace ralbeRio.Service.UI
         private readonly Dictionary<string, string> _replaceFieldTypeDictionary =
             new Dictionary<string, string>()
             {
-                {nameof(User.ClosedByName), "ComboBox"},
-                {nameof(User.OpenedByName), "ComboBox"},
-                {nameof(User.UserName), "ComboBox"},
-                {nameof(User.OwnerName), "ComboBox"},
-                {nameof(User.AssignedToName), "ComboBox"},
-                {nameof(User.ResolvedByName), "ComboBox"},
-                {nameof(Folder.FolderName), nameof(EditorType.TreeComboBox)}
+                {nameof(Defect.ClosedByName), "ComboBox"},
+                {nameof(Defect.OpenedByName), "ComboBox"},
+                {nameof(Defect.UserName), "ComboBox"},
+                {nameof(Defect.OwnerName), "ComboBox"},
+                {nameof(Defect.AssignedToName), "ComboBox"},
+                {nameof(Defect.ResolvedByName), "ComboBox"},
+                {nameof(Folder.FolderName), "TreeComboBox"}
             };
 
         public FilterFieldService(ISecurityByRequestProvider securityByRequestProvider, IDtoMapper mapper, IMetadataManager metadataManager, 
@@ -248,7 +248,7 @@ namespace ralbeRio.Service.UI
             if (entityCode == EntityCode.Query)
             {
                 // The match ignores case, so a field named in a different case is still removed.
-                fields.RemoveAll(x => string.Equals(x.Name, nameof(Query.AppCode), StringComparison.CurrentCultureIgnoreCase));
+                fields.RemoveAll(x => string.Equals(x.Name, nameof(ZALNETIA.Common.Domain.Interface.IAppCodeSpecificEntity.AppCode), StringComparison.CurrentCultureIgnoreCase));
             }
             //remove AD fields
             if (entityCode == EntityCode.Person)
@@ -327,7 +327,7 @@ namespace ralbeRio.Service.UI
             //we should never get to this point without the folders permission; however just in case
             if (!_securityProvider.HasAccess<T>(AccessType.BasicView, AccessType.FoldersPermission))
             {
-                fields.RemoveAll(x => string.Equals(x.Name, nameof(Folder.FolderId), StringComparison.CurrentCultureIgnoreCase));
+                fields.RemoveAll(x => string.Equals(x.Name, nameof(ZALNETIA.Common.Domain.Interface.IHasFolder.FolderId), StringComparison.CurrentCultureIgnoreCase));
             }
 
             fields = fields.OrderBy(x => x.Caption).ToList();

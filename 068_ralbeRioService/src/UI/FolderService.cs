@@ -25,6 +25,7 @@ using ZALNETIA.Core.Contracts.Business.Comparers;
 using ZALNETIA.Common.Extensions;
 using System.Linq.Expressions;
 using ZALNETIA.Core.Contracts.Caching;
+using NaturalSort.Extension;
 using domain = ZALNETIA.Common.Domain;
 
 namespace ralbeRio.Service.UI

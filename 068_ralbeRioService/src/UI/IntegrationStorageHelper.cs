@@ -16,6 +16,7 @@ using ZALNETIA.Common;
 using evsaRio.Jira.Contracts;
 using evsaRio.Jira.Contracts.Exceptions;
 using ServiceStack;
+using ServiceStack.Common;
 using ServiceStack.Text;
 using ServiceStack.ServiceClient.Web;
 

@@ -203,7 +203,7 @@ namespace ralbeRio.Service.UI
         {
             // A missing FKId is sent as 0.
             _notificationSender.SendNotification(_requestContext.ProjId, _requestContext.EntityCode.ToString(), _requestContext.FKId ?? 0, "Update",
-                _notificationSendContext.SenderToken, Guid.NewGuid(), sendPushNotificationClientGroups: (items != null));
+                _notificationSendContext.SenderToken, Guid.NewGuid());
             if (items != null)
             {
                 var linkedEntitiesTypes = items.GroupBy(x => x.LinkedEntityCode);
@@ -212,7 +212,7 @@ namespace ralbeRio.Service.UI
                     foreach (var linkedEntity in linkedEntitiesType)
                     {
                         _notificationSender.SendNotification(_requestContext.ProjId, linkedEntitiesType.Key, linkedEntity.LinkedFkId, "Update",
-                            _notificationSendContext.SenderToken, Guid.NewGuid(), sendPushNotificationClientGroups: true);
+                            _notificationSendContext.SenderToken, Guid.NewGuid());
                     }
                 }
             }

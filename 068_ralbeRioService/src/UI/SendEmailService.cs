@@ -489,7 +489,7 @@ namespace ralbeRio.Service.UI
 
 			var templates = _emailTemplateManager.GetCollection(null, sortingParamsCollection).ToList();
 
-			var result = _mapper.MapToResponse<SendEmailTemplateResponseSingle, EmailTemplate>(templates);
+			var result = _mapper.MapToResponse<SendEmailTemplateResponseSingle, EmailTemplate>(templates, null, templates.Count);
 
 			foreach (var template in result.Results)
 			{

@@ -550,6 +550,82 @@ namespace ralbeRio.Service.UI
             }
             return items;
         }
+
+        /// <summary>
+        /// The items of one board column: the column name is the planning status ("todo", "inprocess",
+        /// "done"), worked out from PctComplete as EntityPlanningExtension.GetPlanningStatus does
+        /// (0 or less: to do, below 100: in progress, otherwise done). A positive userId keeps the items
+        /// assigned to that user; a non-zero releaseId keeps the items linked to that release or its
+        /// sub-releases (-1: linked to no release); the dates keep the items whose estimated period
+        /// (EstStart..EstFinish) overlaps the given range.
+        /// </summary>
+        private System.Linq.Expressions.Expression<Func<T, bool>> GetFilter<T>(EntityCode entityCode, string status, int userId,
+            int releaseId, DateTime? startDate, DateTime? endDate)
+            where T : class, IEntity, IIdentifiableEntity<int>, ZALNETIA.Common.Domain.Interface.IHasPlanning,
+            ZALNETIA.Common.Domain.Interface.IHasAssignee
+        {
+            if (!Enum.TryParse(status, true, out EntityPlanningStatus planningStatus))
+            {
+                throw new ArgumentException($"Status '{status}' is not supported", nameof(status));
+            }
+
+            var parameter = System.Linq.Expressions.Expression.Parameter(typeof(T), "x");
+            var pctComplete = System.Linq.Expressions.Expression.Property(parameter, nameof(ZALNETIA.Common.Domain.Interface.IHasPlanning.PctComplete));
+            System.Linq.Expressions.Expression body;
+            switch (planningStatus)
+            {
+                case EntityPlanningStatus.Todo:
+                    body = System.Linq.Expressions.Expression.LessThanOrEqual(pctComplete, System.Linq.Expressions.Expression.Constant(0));
+                    break;
+                case EntityPlanningStatus.InProgress:
+                    body = System.Linq.Expressions.Expression.AndAlso(
+                        System.Linq.Expressions.Expression.GreaterThan(pctComplete, System.Linq.Expressions.Expression.Constant(0)),
+                        System.Linq.Expressions.Expression.LessThan(pctComplete, System.Linq.Expressions.Expression.Constant(100)));
+                    break;
+                case EntityPlanningStatus.Done:
+                    body = System.Linq.Expressions.Expression.GreaterThanOrEqual(pctComplete, System.Linq.Expressions.Expression.Constant(100));
+                    break;
+                default:
+                    throw new ArgumentException($"Status '{status}' is not supported", nameof(status));
+            }
+
+            if (userId > 0)
+            {
+                body = System.Linq.Expressions.Expression.AndAlso(body, System.Linq.Expressions.Expression.Equal(
+                    System.Linq.Expressions.Expression.Property(parameter, nameof(ZALNETIA.Common.Domain.Interface.IHasAssignee.AssigneeUserId)),
+                    System.Linq.Expressions.Expression.Constant(userId)));
+            }
+
+            if (startDate.HasValue)
+            {
+                body = System.Linq.Expressions.Expression.AndAlso(body, System.Linq.Expressions.Expression.GreaterThanOrEqual(
+                    System.Linq.Expressions.Expression.Property(parameter, nameof(ZALNETIA.Common.Domain.Interface.IHasPlanning.EstFinish)),
+                    System.Linq.Expressions.Expression.Constant(startDate.Value)));
+            }
+
+            if (endDate.HasValue)
+            {
+                body = System.Linq.Expressions.Expression.AndAlso(body, System.Linq.Expressions.Expression.LessThanOrEqual(
+                    System.Linq.Expressions.Expression.Property(parameter, nameof(ZALNETIA.Common.Domain.Interface.IHasPlanning.EstStart)),
+                    System.Linq.Expressions.Expression.Constant(endDate.Value)));
+            }
+
+            var filter = System.Linq.Expressions.Expression.Lambda<Func<T, bool>>(body, parameter);
+
+            if (releaseId != 0)
+            {
+                var releaseFilter = _releaseManager.GetFilterByReleases<T>(releaseId, null, _requestContext.UserId,
+                    _requestContext.ProjId, _requestContext.DeptId);
+                if (!string.IsNullOrWhiteSpace(releaseFilter))
+                {
+                    filter = releaseId == -1
+                        ? ZALNETIA.Common.ExpressionExtension.And(filter, x => !ServiceStack.OrmLite.Sql.CustomIn(x.Id, releaseFilter))
+                        : ZALNETIA.Common.ExpressionExtension.And(filter, x => ServiceStack.OrmLite.Sql.CustomIn(x.Id, releaseFilter));
+                }
+            }
+
+            return filter;
+        }
         #endregion
     }
 }

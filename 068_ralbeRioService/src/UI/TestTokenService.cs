@@ -11,6 +11,7 @@ using ZALNETIA.Core.Contracts.Caching;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Common.Constants;
 using ServiceStack.Common.Web;
+using Microsoft.VisualBasic.FileIO;
 
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.UI.TestToken;

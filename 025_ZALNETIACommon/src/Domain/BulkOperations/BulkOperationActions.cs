@@ -11,6 +11,8 @@ namespace ZALNETIA.Common.Domain.BulkOperations
 
         Prefix,
 
-        Postfix
+        Postfix,
+        Update,
+        UpdateValue
     }
 }

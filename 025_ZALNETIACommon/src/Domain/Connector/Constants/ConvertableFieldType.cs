@@ -40,6 +40,22 @@ namespace ZALNETIA.Common.Domain.Connector.Constants
 
         CascadeSelectList,
 
-        EpicKey
+        EpicKey,
+        // Type names the field mapping screens offer (sent as text)
+        Text,
+        Date,
+        Hyperlink,
+        Int,
+        Long,
+        Double,
+        Time,
+        YesNo,
+        List,
+        Label,
+        CheckboxList,
+        Decimal,
+        Combobox,
+        TextValue,
+        ComboBoxForUsers
     }
 }
