@@ -1,3 +1,5 @@
+using ZALNETIA.Common.Contracts;
+
 namespace ZALNETIA.Common.Domain
 {
 	/// <summary>
@@ -5,7 +7,7 @@ namespace ZALNETIA.Common.Domain
 	/// text shown for it, Values the codes in display order; Sort means the values are kept in
 	/// alphabetical order instead of a stored sort order.
 	/// </summary>
-	public class ChoiceList
+	public class ChoiceList : IEntity
 	{
 		public string Name { get; set; }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ZALNETIA.Common.Contracts;
 
 namespace ZALNETIA.Common.Domain
 {
@@ -6,7 +7,7 @@ namespace ZALNETIA.Common.Domain
 	/// One choice of a drop-down: the stored Value and the shown Caption. Items holds the sub
 	/// choices of a grouped choice.
 	/// </summary>
-	public class Combobox
+	public class Combobox : IEntity
 	{
 		public string Value { get; set; }
 

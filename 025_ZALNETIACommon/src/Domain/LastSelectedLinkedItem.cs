@@ -1,3 +1,5 @@
+using ZALNETIA.Common.Contracts;
+
 namespace ZALNETIA.Common.Domain
 {
 	/// <summary>
@@ -5,7 +7,7 @@ namespace ZALNETIA.Common.Domain
 	/// picked Titles, LinkAs and whether inactive items were shown). Saved as JSON in a preference so
 	/// the link dialog can start from them again.
 	/// </summary>
-	public class LastSelectedLinkedItem
+	public class LastSelectedLinkedItem : IEntity
 	{
 		public ValueCaption Type { get; set; }
 

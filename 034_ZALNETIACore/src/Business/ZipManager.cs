@@ -73,7 +73,8 @@ namespace ZALNETIA.Core.Business
                 {
                     zip.RemoveEntry(entryName);
                 }
-                zip.AddEntry(entryName, fileStream);
+                // Written through a delegate so the caller's stream stays open after Save.
+                zip.AddEntry(entryName, (name, output) => fileStream.CopyTo(output));
                 zip.Save(fullZippedFileName);
             }
         }

@@ -210,4 +210,14 @@ namespace ServiceStack.FluentValidation.Internal
 			return additionalArguments.Length > 0 ? string.Format(result, additionalArguments) : result;
 		}
 	}
+
+	/// <summary>Expression helpers under the name the rule internals give them (FluentValidation.Internal.Extensions).</summary>
+	public static class Extensions
+	{
+		/// <summary>The member a lambda reads, e.g. Id for x => x.Id; null for other bodies.</summary>
+		public static MemberInfo GetMember(this LambdaExpression expression)
+		{
+			return ExtensionMethods.GetMember(expression);
+		}
+	}
 }

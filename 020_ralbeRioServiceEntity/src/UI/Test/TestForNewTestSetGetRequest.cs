@@ -19,7 +19,7 @@ namespace ralbeRio.Service.Entity.UI.Test
     [Route("/ui/projects/{ProjectId}/tests/fornewtestset", "GET", 
         Summary = "Get list of tests for new test set")]
     [EntityCodeSpecificRequest(EntityCode.Test)]
-    public class TestForNewTestSetGetRequest : IRequestAll, IReturn<TestSetItemResponseSingle>, IProjectSpecificDto
+    public class TestForNewTestSetGetRequest : IRequestAll, IReturn<TestSetItemResponseSingle>, IProjectSpecificDto, ISortingDto, IFilterDto, IFilterIdDto, IFolderIdDto, IReleaseDto, ISearchDto, IGroupingDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "Id of the project the test belongs to", ParameterType = "path", IsRequired = true)]

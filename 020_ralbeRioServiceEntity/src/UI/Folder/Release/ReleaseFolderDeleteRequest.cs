@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Release
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/releases/folders/{Id}", "DELETE")]
     [EntityCodeSpecificRequest(EntityCode.Release)]
-    public class ReleaseFolderDeleteRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
+    public class ReleaseFolderDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]

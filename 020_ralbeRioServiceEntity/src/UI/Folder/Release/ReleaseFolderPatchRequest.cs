@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Release
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/releases/folders/{Id}", "PATCH")]
     [EntityCodeSpecificRequest(EntityCode.Release)]
-    public class ReleaseFolderPatchRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
+    public class ReleaseFolderPatchRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
     {
         [DataMember(Name = "FolderName")]
         [Description("The name of the folder")]

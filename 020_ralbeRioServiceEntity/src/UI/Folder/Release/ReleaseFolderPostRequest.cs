@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Release
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/releases/folders", "POST")]
     [EntityCodeSpecificRequest(EntityCode.Release)]
-    public class ReleaseFolderPostRequest : IProjectSpecificDto, IReturnVoid
+    public class ReleaseFolderPostRequest : IRequestDto, IProjectSpecificDto, IReturnVoid
     {
         [DataMember(Name = "ParentId")]
         [Description("The ID of the parent folder")]

@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Requirement
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/folders/{Id}", "DELETE")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementFolderDeleteRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
+    public class RequirementFolderDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]

@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Requirement
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/folders/{Id}", "PATCH")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementFolderPatchRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
+    public class RequirementFolderPatchRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturnVoid
     {
         [DataMember(Name = "FolderName")]
         [Description("The name of the folder")]

@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Requirement
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/folders", "POST")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementFolderPostRequest : IProjectSpecificDto, IReturnVoid
+    public class RequirementFolderPostRequest : IRequestDto, IProjectSpecificDto, IReturnVoid
     {
         [DataMember(Name = "ParentId")]
         [Description("The ID of the parent folder")]

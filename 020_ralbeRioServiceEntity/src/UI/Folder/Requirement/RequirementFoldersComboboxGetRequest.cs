@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Requirement
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/folders/combobox", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementFoldersComboboxGetRequest : IProjectSpecificDto, IReturn<ComboboxResponse>, IFilterIdDto, IFolderIdDto, IReleaseDto, IReleaseIdDto, ISearchDto, IGroupingDto, IShowInactiveDto
+    public class RequirementFoldersComboboxGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>, IFilterIdDto, IFolderIdDto, IReleaseDto, IReleaseIdDto, ISearchDto, IGroupingDto, IShowInactiveDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The Id of the project", ParameterType = "path", IsRequired = true)]

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Note.Release
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/releases/{Id}/notes/{NoteId}", "DELETE")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Release)]
-    public class ReleaseNoteDeleteRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, ISequentialDto
+    public class ReleaseNoteDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, ISequentialDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Note.Requirement
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/{Id}/notes/{NoteId}", "DELETE")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Requirement)]
-    public class RequirementNoteDeleteRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, ISequentialDto
+    public class RequirementNoteDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, ISequentialDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

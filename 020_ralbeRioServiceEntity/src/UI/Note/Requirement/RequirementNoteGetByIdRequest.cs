@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Note.Requirement
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/{Id}/notes/{NoteId}", "GET")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Requirement)]
-    public class RequirementNoteGetByIdRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>
+    public class RequirementNoteGetByIdRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

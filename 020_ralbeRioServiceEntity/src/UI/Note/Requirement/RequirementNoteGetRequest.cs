@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Note.Requirement
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/{Id}/notes", "GET")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Requirement)]
-    public class RequirementNoteGetRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ResponseNoteCollection>
+    public class RequirementNoteGetRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ResponseNoteCollection>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

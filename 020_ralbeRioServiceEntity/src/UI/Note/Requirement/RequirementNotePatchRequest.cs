@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Note.Requirement
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/{Id}/notes/{NoteId}", "PATCH")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Requirement)]
-    public class RequirementNotePatchRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>, ISequentialDto
+    public class RequirementNotePatchRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>, ISequentialDto
     {
         /// <summary>
         /// Optional; null when omitted.

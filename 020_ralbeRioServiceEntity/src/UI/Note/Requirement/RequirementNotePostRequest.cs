@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Note.Requirement
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/{Id}/notes", "POST")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Requirement)]
-    public class RequirementNotePostRequest : IProjectSpecificDto, IReturn<NoteResponse>, IEntityIdSpecificDto<int>, ISequentialDto
+    public class RequirementNotePostRequest : IRequestDto, IProjectSpecificDto, IReturn<NoteResponse>, IEntityIdSpecificDto<int>, ISequentialDto
     {
         /// <summary>
         /// Not required, so it may be null.

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestHost
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testhosts/{Id}/notes/{NoteId}", "DELETE")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestHost)]
-    public class TestHostNoteDeleteRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, ISequentialDto
+    public class TestHostNoteDeleteRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, ISequentialDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

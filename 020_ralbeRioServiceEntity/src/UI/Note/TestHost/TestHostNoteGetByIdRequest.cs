@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestHost
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testhosts/{Id}/notes/{NoteId}", "GET")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestHost)]
-    public class TestHostNoteGetByIdRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>
+    public class TestHostNoteGetByIdRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

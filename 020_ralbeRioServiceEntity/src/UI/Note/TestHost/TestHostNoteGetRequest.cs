@@ -14,7 +14,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestHost
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testhosts/{Id}/notes", "GET")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestHost)]
-    public class TestHostNoteGetRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ResponseNoteCollection>
+    public class TestHostNoteGetRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ResponseNoteCollection>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

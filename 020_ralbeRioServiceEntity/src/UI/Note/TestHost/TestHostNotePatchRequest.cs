@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestHost
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testhosts/{Id}/notes/{NoteId}", "PATCH")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestHost)]
-    public class TestHostNotePatchRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>, ISequentialDto
+    public class TestHostNotePatchRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>, ISequentialDto
     {
         /// <summary>
         /// Optional; a missing value deserializes to null.

@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestHost
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testhosts/{Id}/notes", "POST")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestHost)]
-    public class TestHostNotePostRequest : IProjectSpecificDto, IReturn<NoteResponse>, IEntityIdSpecificDto<int>, ISequentialDto
+    public class TestHostNotePostRequest : IRequestDto, IProjectSpecificDto, IReturn<NoteResponse>, IEntityIdSpecificDto<int>, ISequentialDto
     {
         /// <summary>
         /// Not required, so it may arrive null.

@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestSchedule
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testschedules/{Id}/notes/{NoteId}", "GET")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestSchedule)]
-    public class TestScheduleNoteGetByIdRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>
+    public class TestScheduleNoteGetByIdRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>
     {
         /// <summary>
         /// Required path value; a request missing it is not routed here.

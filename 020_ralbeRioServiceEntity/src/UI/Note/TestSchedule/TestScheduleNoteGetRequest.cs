@@ -15,7 +15,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestSchedule
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testschedules/{Id}/notes", "GET")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestSchedule)]
-    public class TestScheduleNoteGetRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ResponseNoteCollection>
+    public class TestScheduleNoteGetRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<ResponseNoteCollection>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]

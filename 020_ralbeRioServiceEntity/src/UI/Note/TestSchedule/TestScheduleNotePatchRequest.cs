@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestSchedule
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testschedules/{Id}/notes/{NoteId}", "PATCH")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestSchedule)]
-    public class TestScheduleNotePatchRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>, ISequentialDto
+    public class TestScheduleNotePatchRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<NoteResponse>, ISequentialDto
     {
         /// <summary>
         /// Optional body field with no IsRequired, so an omitted value arrives as null rather than

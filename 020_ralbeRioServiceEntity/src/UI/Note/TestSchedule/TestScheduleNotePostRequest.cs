@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Note.TestSchedule
     [Api(Description = "Note service")]
     [Route("/ui/projects/{ProjectId}/testschedules/{Id}/notes", "POST")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.TestSchedule)]
-    public class TestScheduleNotePostRequest : IProjectSpecificDto, IReturn<NoteResponse>, IEntityIdSpecificDto<int>, ISequentialDto
+    public class TestScheduleNotePostRequest : IRequestDto, IProjectSpecificDto, IReturn<NoteResponse>, IEntityIdSpecificDto<int>, ISequentialDto
     {
         /// <summary>
         /// Not marked required, so a post without it yields a null Description.

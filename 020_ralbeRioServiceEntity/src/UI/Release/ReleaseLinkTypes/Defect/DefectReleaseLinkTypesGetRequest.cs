@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Release.ReleaseLinkTypes.Defect
     [Api(Description = "Defect service")]
     [Route("/ui/projects/{ProjectId}/bugs/releaselinktypes", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Defect)]
-    public class DefectReleaseLinkTypesGetRequest : IProjectSpecificDto, IReturn<Common.ComboboxResponse>
+    public class DefectReleaseLinkTypesGetRequest : IRequestDto, IProjectSpecificDto, IReturn<Common.ComboboxResponse>
     {
         #region Properties
         /// <summary>

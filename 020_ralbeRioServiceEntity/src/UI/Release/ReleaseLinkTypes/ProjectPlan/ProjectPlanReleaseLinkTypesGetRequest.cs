@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.Release.ReleaseLinkTypes.ProjectPlan
     [Api(Description = "Release service")]
     [Route("/ui/projects/{ProjectId}/projectplans/releaselinktypes", "GET")]
     [EntityCodeSpecificRequest(EntityCode.ProjectPlans)]
-    public class ProjectPlanReleaseLinkTypesGetRequest : IProjectSpecificDto, IReturn<Common.ComboboxResponse>
+    public class ProjectPlanReleaseLinkTypesGetRequest : IRequestDto, IProjectSpecificDto, IReturn<Common.ComboboxResponse>
     {
         #region Properties
         /// <summary>

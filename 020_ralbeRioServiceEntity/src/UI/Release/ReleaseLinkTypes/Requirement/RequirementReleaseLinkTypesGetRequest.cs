@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.Release.ReleaseLinkTypes.Requirement
     [Api(Description = "Requirement service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/releaselinktypes", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementReleaseLinkTypesGetRequest : IProjectSpecificDto, IReturn<Common.ComboboxResponse>
+    public class RequirementReleaseLinkTypesGetRequest : IRequestDto, IProjectSpecificDto, IReturn<Common.ComboboxResponse>
     {
         #region Properties
         /// <summary>
