@@ -96,7 +96,7 @@ namespace ralbeRio.Service
             }
             else if (_lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.GLOBAL ||
                 _lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.PROJECT ||
-                _lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.USER)
+                _lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.Users)
             {
                 // For global, project and user entity codes, the first allowed project in the
                 // caller's department supplies the roles and project context. With no such

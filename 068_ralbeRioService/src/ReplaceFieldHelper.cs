@@ -33,7 +33,7 @@ namespace ralbeRio.Service
         {
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.BUG,
+                CodeOfEntity = EntityCode.Bugs,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "BugId", "Id" },
@@ -42,7 +42,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.FUNCTIONALSPEC,
+                CodeOfEntity = EntityCode.FunctionalSpecs,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "FunctSpecId", "Id" },
@@ -60,7 +60,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TESTSET,
+                CodeOfEntity = EntityCode.TestSet,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "TestSetId", "Id" },
@@ -69,7 +69,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.CONFIGURATION,
+                CodeOfEntity = EntityCode.TestConfigurations,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "ConfigId", "Id" },
@@ -79,7 +79,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TESTRUN,
+                CodeOfEntity = EntityCode.TestRun,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "TestRunId", "Id" }
@@ -87,7 +87,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.CONTACT,
+                CodeOfEntity = EntityCode.Contact,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "ContactId", "Id" },
@@ -96,7 +96,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TASK,
+                CodeOfEntity = EntityCode.Task,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "TaskId", "Id" },
@@ -122,7 +122,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TESTRUNRESULT,
+                CodeOfEntity = EntityCode.TestRunResult,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "TestRunResultId", "Id" },
@@ -138,7 +138,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.DEPARTMENT,
+                CodeOfEntity = EntityCode.Depts,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "DeptId", "Id" },
@@ -146,7 +146,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.USER,
+                CodeOfEntity = EntityCode.Users,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "UserId", "Id" },
@@ -154,7 +154,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TESTSETITEM,
+                CodeOfEntity = EntityCode.TestSetItem,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "TestSetItemId", "Id" },
@@ -195,7 +195,7 @@ namespace ralbeRio.Service
         {
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.BUG,
+                CodeOfEntity = EntityCode.Bugs,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "BugId" },
@@ -204,7 +204,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.FUNCTIONALSPEC,
+                CodeOfEntity = EntityCode.FunctionalSpecs,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "FunctSpecId" },
@@ -222,7 +222,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TESTSET,
+                CodeOfEntity = EntityCode.TestSet,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "TestSetId" },
@@ -231,7 +231,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.CONFIGURATION,
+                CodeOfEntity = EntityCode.TestConfigurations,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "ConfigId" },
@@ -241,7 +241,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TESTRUN,
+                CodeOfEntity = EntityCode.TestRun,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "TestRunId" }
@@ -249,7 +249,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.CONTACT,
+                CodeOfEntity = EntityCode.Contact,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "ContactId" },
@@ -258,7 +258,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TASK,
+                CodeOfEntity = EntityCode.Task,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "TaskId" },
@@ -284,7 +284,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TESTRUNRESULT,
+                CodeOfEntity = EntityCode.TestRunResult,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "TestRunResultId" },
@@ -300,7 +300,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.DEPARTMENT,
+                CodeOfEntity = EntityCode.Depts,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "DeptId" },
@@ -308,7 +308,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.USER,
+                CodeOfEntity = EntityCode.Users,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "UserId" },
@@ -316,7 +316,7 @@ namespace ralbeRio.Service
             },
             new InformationForReplaceOperation
             {
-                CodeOfEntity = EntityCode.TESTSETITEM,
+                CodeOfEntity = EntityCode.TestSetItem,
                 FieldsForReplace = new Dictionary<string, string>
                 {
                     { "Id", "TestSetItemId" },

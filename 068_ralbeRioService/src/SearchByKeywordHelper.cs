@@ -39,32 +39,32 @@ namespace ralbeRio.Service
             if (searchWhere.ToLower() == "description")
             {
                 var entityCode = EntityExtension.GetEntityName<T>().ToEntityCode();
-                if (entityCode == EntityCode.TEST || entityCode == EntityCode.LIBRARY || entityCode == EntityCode.TESTCYCLE || entityCode == EntityCode.DEFECT || entityCode == EntityCode.RISK || entityCode == EntityCode.IDEA)
+                if (entityCode == EntityCode.Test || entityCode == EntityCode.LIBRARY || entityCode == EntityCode.Testcycle || entityCode == EntityCode.Defect || entityCode == EntityCode.RISK || entityCode == EntityCode.IDEA)
                 {
                     return SearchPhraseInDescriptions(searchWhat, projId);
                 }
             }
-            if (searchWhere.ToLower() == "stepstorepro" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.DEFECT)
+            if (searchWhere.ToLower() == "stepstorepro" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.Defect)
             {
                 return SearchPhraseInDefectSteps(searchWhat, projId);
             }
-            if (searchWhere.ToLower() == "expectedresults" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.DEFECT)
+            if (searchWhere.ToLower() == "expectedresults" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.Defect)
             {
                 return SearchPhraseInDefectExpectedResults(searchWhat, projId);
             }
-            if (searchWhere.ToLower() == "actualresults" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.DEFECT)
+            if (searchWhere.ToLower() == "actualresults" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.Defect)
             {
                 return SearchPhraseInDefectActualResults(searchWhat, projId);
             }
-            if (searchWhere.ToLower() == "resolution" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.DEFECT)
+            if (searchWhere.ToLower() == "resolution" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.Defect)
             {
                 return SearchPhraseInDefectResolution(searchWhat, projId);
             }
-            if (searchWhere.ToLower() == "expectedresult" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.TESTCYCLE)
+            if (searchWhere.ToLower() == "expectedresult" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.Testcycle)
             {
                 return SearchPhraseInTestExpectedResult(searchWhat, projId);
             }
-            if (searchWhere.ToLower() == "steps" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.TESTCYCLE)
+            if (searchWhere.ToLower() == "steps" && EntityExtension.GetEntityName<T>().ToEntityCode() == EntityCode.Testcycle)
             {
                 return SearchPhraseInSteps(searchWhat, projId);
             }

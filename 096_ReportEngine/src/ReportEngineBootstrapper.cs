@@ -11,6 +11,7 @@ using ZALNETIA.Common.Domain.Views;
 using ZALNETIA.Common.Domain.Views.Report;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Manager.Helpers;
+using ZALNETIA.Core.Manager.Helpers;
 
 namespace ReportEngine
 {
@@ -24,6 +25,23 @@ namespace ReportEngine
     {
         public static void Init(Container container)
         {
+            // The core managers the report pages use (saved report views, logins, metadata,
+            // filters, releases, the ad hoc managers ...) come from the shared registrations; they
+            // replace the few that Bootstrapper.Init made for the same services (its IConfigProvider,
+            // chosen from the application settings, stays).
+            container.Options.AllowOverridingRegistrations = true;
+            container.RegisterSingleton<IScopeSupportProvider, Bootstrapper.ScopeSupportProvider>();
+            container.RegisterSingleton<IDynamicManagerFactory, Bootstrapper.DynamicManagerFactory>();
+            container.Register<IContextSecurityHelper, DummySecurityHelper>(Lifestyle.Scoped);
+            Bootstrapper.Common.Initialize.Common(container);
+            Bootstrapper.Common.Initialize.Repositories(container);
+            Bootstrapper.Common.Initialize.Business(container);
+            Bootstrapper.Common.Initialize.Managers(container);
+            // These two use the (now per-request) person and security group managers.
+            container.Register<jalteRen.Manager.Contracts.IAddNewUserHelper, jalteRen.Manager.AddNewUserHelper>(Lifestyle.Scoped);
+            container.Register<jalteRen.Manager.Contracts.ILDAPLoginManager, jalteRen.Manager.LDAPLoginManager>(Lifestyle.Scoped);
+            container.Options.AllowOverridingRegistrations = false;
+
             container.RegisterSingleton<IReportSelector, ReportSelector>();
             container.Register<IReportRequestValidator, ReportRequestValidator>(Lifestyle.Scoped);
             container.Register<IReportRequestHelper, ReportRequestHelper>(Lifestyle.Scoped);

@@ -28,14 +28,14 @@ namespace AlmeVia.Host.Start
                 stop.Set();
             };
 
-            using (var host = new RequestScopedAppHost(settings.ApplicationName, settings, new DebugLogger(typeof(Program))))
-            {
-                host.Init();
-                host.Start(settings.AppPort);
-                Console.WriteLine("{0} listening on {1}; Ctrl+C stops it.", settings.ApplicationName, settings.AppPort);
-                stop.WaitOne();
-                host.Stop();
-            }
+            var host = new RequestScopedAppHost(settings.ApplicationName, settings, new DebugLogger(typeof(Program)));
+            host.Init();
+            host.Start(settings.AppPort);
+            Console.WriteLine("{0} listening on {1}; Ctrl+C stops it.", settings.ApplicationName, settings.AppPort);
+            stop.WaitOne();
+            host.Stop();
+            // AppHost.Dispose also disposes the SimpleInjector container.
+            host.Dispose();
         }
     }
 

@@ -37,7 +37,7 @@ namespace ZALNETIA.Common.Domain
 
 		public bool IsPublic { get; set; }
 
-		public int DeptId { get; set; }
+		public int? DeptId { get; set; }
 
 		public List<CrViewItem> CrViewItems { get; set; }
 	}

@@ -73,8 +73,11 @@ namespace ZALNETIA.Core.Business
                 {
                     zip.RemoveEntry(entryName);
                 }
-                // Written through a delegate so the caller's stream stays open after Save.
-                zip.AddEntry(entryName, (name, output) => fileStream.CopyTo(output));
+                // Written through a delegate so the caller's stream stays open after Save. DotNetZip
+                // calls it again (storing) when deflating makes the entry bigger, so a seekable stream
+                // is rewound to where the caller left it for every pass.
+                var start = fileStream.CanSeek ? fileStream.Position : -1;
+                zip.AddEntry(entryName, (name, output) => { if (start >= 0) fileStream.Position = start; fileStream.CopyTo(output); });
                 zip.Save(fullZippedFileName);
             }
         }

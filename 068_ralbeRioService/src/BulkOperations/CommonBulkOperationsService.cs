@@ -473,7 +473,7 @@ namespace ralbeRio.Service.BulkOperations
                     case BulkOperationActions.UpdateValue:
                         switch (_requestContext.EntityCode)
                         {
-                            case EntityCode.Schedule:
+                            case EntityCode.TestSchedules:
                                 switch (op.FieldName)
                                 {
                                     // For schedules, DaysRun arrives as a JSON string array and is

@@ -47,7 +47,7 @@ namespace ralbeRio.Service.BulkOperations
 					// set permission denied for all
 					foreach (var id in r.Ids)
 					{
-						_requestContext.BulkContext.SetResult(id, BulkStatus.PermissionDenied, e.Message);
+						_requestContext.BulkContext.SetResult(id, BulkStatus.Error, e.Message);
 					}
 
 					return CreateResponse();
@@ -60,7 +60,7 @@ namespace ralbeRio.Service.BulkOperations
                     foreach (var model in deviceModelsToDelete)
                     {
                         _deptPersonManager.SoftDeletePerson(model.Id, _requestContext.DeptId, _requestContext.UserId);
-                        _requestContext.BulkContext.SetResult(model.Id, BulkStatus.Successful, null);
+                        _requestContext.BulkContext.SetResult(model.Id, BulkStatus.Success, null);
                     }
 				}
 

@@ -71,7 +71,7 @@ namespace ralbeRio.Service.BulkOperations
 					// set permission denied for all
 					foreach (var id in r.Ids)
 					{
-						_requestContext.BulkContext.SetResult(id, BulkStatus.PermissionDenied, e.Message);
+						_requestContext.BulkContext.SetResult(id, BulkStatus.Error, e.Message);
 					}
 
 					return CreateResponse();

@@ -429,7 +429,7 @@ namespace ralbeRio.Service.Common
                 // sends for each event.
                 foreach (var project in qacSession.RequestContext.AllowedProjects)
                 {
-                    _notificationSender.SendNotification(project.ProjectId, EntityCode.User.ToString(),
+                    _notificationSender.SendNotification(project.ProjectId, EntityCode.Users.ToString(),
                         qacSession.RequestContext.UserId, eventType);
                 }
             }

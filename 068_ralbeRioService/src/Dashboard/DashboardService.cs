@@ -60,7 +60,7 @@ namespace ralbeRio.Service.Dashboard
         {
             return ExecuteRequest(request, r =>
             {
-                _securityProvider.CheckAccess(AccessType.Add, EntityCode.SharedCharts);
+                _securityProvider.CheckAccess(AccessType.Add, EntityCode.ShareCharts);
                 var sharedChart = _sharedChartManager.ShareChart(r.PageItemId);
                 if (sharedChart == null)
                     throw new Exception("Unable to share the chart");
@@ -249,7 +249,7 @@ namespace ralbeRio.Service.Dashboard
         {
             ExecuteRequest(request, r =>
             {
-                _securityProvider.CheckAccess(AccessType.Add, EntityCode.SharedCharts);
+                _securityProvider.CheckAccess(AccessType.Add, EntityCode.ShareCharts);
 
                 var projectId = _requestContext.ProjId;
                 var userId = _requestContext.UserId;
@@ -269,7 +269,7 @@ namespace ralbeRio.Service.Dashboard
         {
             return ExecuteRequest(request, r =>
             {
-                _securityProvider.CheckAccess(AccessType.Add, EntityCode.SharedCharts);
+                _securityProvider.CheckAccess(AccessType.Add, EntityCode.ShareCharts);
 
                 var projectId = _requestContext.ProjId;
                 var userId = _requestContext.UserId;
@@ -286,7 +286,7 @@ namespace ralbeRio.Service.Dashboard
         {
             ExecuteRequest(request, r =>
             {
-                _securityProvider.CheckAccess(AccessType.Add, EntityCode.SharedCharts);
+                _securityProvider.CheckAccess(AccessType.Add, EntityCode.ShareCharts);
 
                 var projectId = _requestContext.ProjId;
                 var userId = _requestContext.UserId;
@@ -699,7 +699,7 @@ namespace ralbeRio.Service.Dashboard
             ExecuteRequest(
                 request, r =>
                 {
-                    _securityProvider.CheckAccess(AccessType.Add, EntityCode.SharedDashboard);
+                    _securityProvider.CheckAccess(AccessType.Add, EntityCode.ShareDashboards);
                     var projId = _requestContext.ProjId;
                     var deptId = _requestContext.DeptId;
                     var userId = _requestContext.UserId;
@@ -810,8 +810,8 @@ namespace ralbeRio.Service.Dashboard
         {
             return this.ExecuteRequest(request, r =>
             {
-                var updateOtherUsersDashboards = this._securityProvider.HasAccess(EntityCode.SharedDashboard, AccessType.Add);
-                var allowToShareCharts = this._securityProvider.HasAccess(EntityCode.SharedCharts, AccessType.Add);
+                var updateOtherUsersDashboards = this._securityProvider.HasAccess(EntityCode.ShareDashboards, AccessType.Add);
+                var allowToShareCharts = this._securityProvider.HasAccess(EntityCode.ShareCharts, AccessType.Add);
                 var showReleasesSelector = this._securityProvider.HasAccess(EntityCode.ClientRelease, AccessType.Add);
                 var showInactive = this._preferenceManager.GetListingShowInactive(EntityCode.DashboardVersion, this._requestContext.UserId, this._requestContext.ProjId);
 

@@ -245,7 +245,7 @@ namespace ralbeRio.Service.Integration
                     }
                 }
 
-                if (!Enum.TryParse(intEntity, out EntityCode entityCode) || entityCode == EntityCode.NONE)
+                if (!Enum.TryParse(intEntity, out EntityCode entityCode) || entityCode == EntityCode.None)
                 {
                     throw new Exception("Unknown QAC entity code.");
                 }

@@ -219,8 +219,8 @@ namespace ralbeRio.Service.Integration
               InternalFieldName = intFieldName,
               ExternalFieldName = extFieldName,
               FieldType = fieldType,
-              Direction = FieldMappingDirectionEnum.Outbound,
-              UpdateDirection = updateDirection ?? FieldMappingUpdateDirectionEnum.OutboundOnly,
+              Direction = FieldMappingDirectionEnum.QacToJira,
+              UpdateDirection = updateDirection ?? FieldMappingUpdateDirectionEnum.QacToJira,
               IsApplyed = false
             });
           }
@@ -229,7 +229,7 @@ namespace ralbeRio.Service.Integration
             if (mapping.FieldType != fieldType)
             {
               mapping.IsApplyed = false;
-              mapping.UpdateDirection = updateDirection ?? FieldMappingUpdateDirectionEnum.OutboundOnly;
+              mapping.UpdateDirection = updateDirection ?? FieldMappingUpdateDirectionEnum.QacToJira;
               mapping.FieldType = fieldType;
               mappingsUpdateList.Add(mapping);
             }
@@ -331,7 +331,7 @@ namespace ralbeRio.Service.Integration
         foreach (var fieldMapping in changedMappingElements)
         {
           fieldMapping.IsApplyed = false;
-          fieldMapping.UpdateDirection = updateDirection ?? FieldMappingUpdateDirectionEnum.OutboundOnly;
+          fieldMapping.UpdateDirection = updateDirection ?? FieldMappingUpdateDirectionEnum.QacToJira;
 
           _mappingItemManager.Update(fieldMapping);
         }

@@ -108,7 +108,7 @@ namespace ralbeRio.Service.Login
                     DateTime expiration;
                     if (pocValidation == null || DateTime.TryParse(pocValidation.Description, out expiration) && expiration <= DateTime.Now)
                     {
-                        throw new Exception(ZALNETIA.Common.Constants.ErrorMessages.Login.EnterpriseLicenseExpired);
+                        throw new Exception(ZALNETIA.Common.Constants.ErrorMessages.Common.EnterpriseLicenseExpired);
                     }
                 }
 
@@ -129,14 +129,14 @@ namespace ralbeRio.Service.Login
 
                     if (dept.DeptApp?.DateSubEnd != null)
                     {
-                        throw new Exception(ZALNETIA.Common.Constants.ErrorMessages.Login.EnterpriseLicenseExpired);
+                        throw new Exception(ZALNETIA.Common.Constants.ErrorMessages.Common.EnterpriseLicenseExpired);
                     }
 
                     if (string.Equals(dept.DeptApp?.CCNbr, "Trial", StringComparison.CurrentCultureIgnoreCase))
                     {
                         if (dept.DeptApp?.CCExpireDate != null && dept.DeptApp?.CCExpireDate < DateTime.Now)
                         {
-                            throw new Exception(ErrorMessages.Login.TrialExpired);
+                            throw new Exception(ErrorMessages.Common.TrialExpired);
                         }
                     }
                 }
@@ -432,7 +432,7 @@ namespace ralbeRio.Service.Login
             if (person == null)
             {
                 _dbLogManager.Add(Log.Common.Severities.Error, Log.Common.Codes.InternalServerError, "InternalAPI",
-                    $"RequestResetPassword: '{request.Email}'. Error: '{ErrorMessages.Login.ResetPasswordInvalidEmail}'");
+                    $"RequestResetPassword: '{request.Email}'. Error: '{ErrorMessages.Common.ResetPasswordInvalidEmail}'");
 
                 return;
             }
@@ -524,7 +524,7 @@ namespace ralbeRio.Service.Login
             var userInfo = _membershipManager.AuthenticateWithEmailAndPassword(request.Email, request.OldPassword, null, true, false);
             if (userInfo == null || string.IsNullOrWhiteSpace(request.NewPassword))
             {
-                throw new Exception(ErrorMessages.Login.InvalidCredentials);
+                throw new Exception(ErrorMessages.Common.CannotRecognizeEmailAndPassword);
             }
 
             SetNewPassword(userInfo.UserId, userInfo.Email, userInfo.DeptId, request.NewPassword);
@@ -539,7 +539,7 @@ namespace ralbeRio.Service.Login
                 var minLengthForUserDept = _preferenceManager.GetPasswordMinLength(deptId);
                 if (newPassword.Length < minLengthForUserDept)
                 {
-                    throw new Exception(string.Format(ErrorMessages.Login.AdvancedSecurityMinPasswordLength,
+                    throw new Exception(string.Format(ErrorMessages.Common.AdvancedSecurityMinPasswordLength,
                         minLengthForUserDept));
                 }
 
@@ -558,14 +558,14 @@ namespace ralbeRio.Service.Login
                     daysSinceLastPasswordChange < minDaysRequiredForUserDept)
                 {
                     throw new Exception(string.Format(
-                        ErrorMessages.Login
+                        ErrorMessages.Common
                             .AdvancedSecurityPasswordChangeNotAllowedMinDays,
                         minDaysRequiredForUserDept - daysSinceLastPasswordChange));
                 }
 
                 if (string.Equals(newPassword, email, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    throw new Exception(ErrorMessages.Login.AdvancedSecurityPasswordSameAsEmail);
+                    throw new Exception(ErrorMessages.Common.AdvancedSecurityPasswordSameAsEmail);
                 }
 
                 var numPasswordsToMaintain = _preferenceManager.GetNumPasswordsToMaintain(deptId);
@@ -575,7 +575,7 @@ namespace ralbeRio.Service.Login
                     if (_membershipManager.IsPasswordInHistory(userId, newPassword))
                     {
                         throw new Exception(string.Format(
-                            ErrorMessages.Login.AdvancedSecurityNewPasswordIsInHistory,
+                            ErrorMessages.Common.AdvancedSecurityNewPasswordIsInHistory,
                             numPasswordsToMaintain));
                     }
                 }

@@ -56,12 +56,12 @@ namespace ralbeRio.Service.TestRunner
 					TestRunId = r.TestRunId,
 					UseRte = useRte,
 					TimeZoneOffset = _serviceHelpers.GetTzOffset(),
-					AllowEditTestsDuringRun = _securityProvider.HasAccess<Test>(AccessType.Edit, AccessType.Execute)
+					AllowEditTestsDuringRun = _securityProvider.HasAccess<Test>(AccessType.Edit, AccessType.Run)
 				};
 
 				// Null, not true, is returned when every check passes, so the client can tell "no
 				// restriction" from an explicit false.
-				response.AllowSaveToLibrary = _securityProvider.HasAccess<Test>(AccessType.Edit, AccessType.Execute)
+				response.AllowSaveToLibrary = _securityProvider.HasAccess<Test>(AccessType.Edit, AccessType.Run)
 					&& _securityProvider.HasAccess<Test>(AccessType.Edit, AccessType.Delete)
 					&& _securityProvider.HasAccess<Test>(AccessType.Edit)
 						? (bool?)null

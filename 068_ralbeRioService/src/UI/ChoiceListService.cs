@@ -410,7 +410,7 @@ namespace ralbeRio.Service.UI
             string entityName = entityCode == EntityCode.List ? _requestContext.ListCaption : EntityCodeUtilities.GetUserFriendlyEntityNameSingular(entityCode);
             // Workflow management needs Execute access on the Workflow entity. Without it, the
             // "manageworkflows" action is removed even when the entity has a status code.
-            bool useWorkflow = _securityProvider.HasAccess(EntityCode.Workflow, AccessType.Execute);
+            bool useWorkflow = _securityProvider.HasAccess(EntityCode.Workflow, AccessType.Run);
 
             // All three actions are built first, and "manageworkflows" is removed afterwards if it
             // does not apply. So "cancel" and "save" always come back, in that order.

@@ -28,17 +28,17 @@ namespace ralbeRio.Service.UI
             _securityProvider.CheckAccess<T>(AccessType.Access);
             var hasAddAccess = _securityProvider.HasAccess<T>(AccessType.Add);
             var hasUpdateAccess = _securityProvider.HasAccess<T>(AccessType.Update);
-            var hasRemoveAccess = _securityProvider.HasAccess<T>(AccessType.Remove);
+            var hasRemoveAccess = _securityProvider.HasAccess<T>(AccessType.Delete);
             var canAccessTestsTab = _securityProvider.HasAccess<Test>(AccessType.Access, AccessType.CanAccessTest);
             var hasTestEditAccess = _securityProvider.HasAccess<T>(AccessType.Update, AccessType.CanEditTest);
-            var canAccessTestVersionsTab = _securityProvider.HasAccess<TestVersion>(AccessType.Remove);
-            var hasAutomationRemoveAccess = _securityProvider.HasAccess<Automation>(AccessType.Remove);
+            var canAccessTestVersionsTab = _securityProvider.HasAccess<TestVersion>(AccessType.Delete);
+            var hasAutomationRemoveAccess = _securityProvider.HasAccess<Automation>(AccessType.Delete);
             var hasAutomationAccess = _securityProvider.HasAccess<Automation>(AccessType.Access);
             var hasTestAddAccess = _securityProvider.HasAccess<Test>(AccessType.Add);
             var hasTestAccess = _securityProvider.HasAccess<Test>(AccessType.Access);
             var hasTestUpdateAccess = _securityProvider.HasAccess<Test>(AccessType.Update);
-            var canAccessRunTestSet = _securityProvider.HasAccess<Test>(AccessType.Access, AccessType.RunAndEditTest);
-            var canAccessRunTestRun = _securityProvider.HasAccess<TestSet>(AccessType.Access, AccessType.RunAndEditTest);
+            var canAccessRunTestSet = _securityProvider.HasAccess<Test>(AccessType.Access, AccessType.AllowEditDuringRun);
+            var canAccessRunTestRun = _securityProvider.HasAccess<TestSet>(AccessType.Access, AccessType.AllowEditDuringRun);
             var canAccessLinkedItemsTab = _securityProvider.HasAccess(EntityCode.LinkedItems, AccessType.Access);
 
             var entityCode = EntityExtension.GetEntityCode<T>();
@@ -293,7 +293,7 @@ namespace ralbeRio.Service.UI
                 // apply only when viewing runs from another entity.
                 if (entityCode != EntityCode.TestRun)
                 {
-                    var canAccessRunTestRunTab = _securityProvider.HasAccess<ZALNETIA.Common.Domain.TestRun>(AccessType.Remove);
+                    var canAccessRunTestRunTab = _securityProvider.HasAccess<ZALNETIA.Common.Domain.TestRun>(AccessType.Delete);
                     runHistoryTab.Actions.Add(new EditorConfigTabAction {Type = "viewrun"});
                     runHistoryTab.Actions.Add(new EditorConfigTabAction {Type = "continuerun"});
                     runHistoryTab.Actions.Add(new EditorConfigTabAction {Type = "restartrun"});
@@ -364,7 +364,7 @@ namespace ralbeRio.Service.UI
             _securityProvider.CheckAccess<List>(AccessType.Access);
             var hasAddAccess = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, AccessType.Add);
             var hasUpdateAccess = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, AccessType.Update);
-            var hasRemoveAccess = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, AccessType.Remove);
+            var hasRemoveAccess = _securityProvider.HasAccessForLists(_requestContext.ListTypeCode, AccessType.Delete);
 
             var entityCode = EntityCode.List;
             // The result is dereferenced below without a null check, so an unknown listManagerId
@@ -546,7 +546,7 @@ namespace ralbeRio.Service.UI
                 case EntityCode.TestRun:
                     titleFieldName = "ConfigurationName";
                     break;
-                case EntityCode.Host:
+                case EntityCode.TestHosts:
                     titleFieldName = "HostName";
                     break;
                 case EntityCode.ListManager:
@@ -589,7 +589,7 @@ namespace ralbeRio.Service.UI
             });
             // The host title is never editable, and a list manager name can only be set when the
             // record is created.
-            editorTabField.Editable = canEdit && entityCode != EntityCode.Host;
+            editorTabField.Editable = canEdit && entityCode != EntityCode.TestHosts;
 
             if (entityCode == EntityCode.ListManager && !isAddNew)
             {
@@ -598,7 +598,7 @@ namespace ralbeRio.Service.UI
 
             // TestRun and Host read metadata under their own column names, but the field is sent
             // to the client as "Title". ListManager keeps the name "ListName".
-            if (entityCode == EntityCode.TestRun || entityCode == EntityCode.Host)
+            if (entityCode == EntityCode.TestRun || entityCode == EntityCode.TestHosts)
             {
                 editorTabField.Name = "Title";
             }

@@ -30,19 +30,19 @@ namespace ralbeRio.Service.UI
 
             var canAdd = _securityProvider.HasAccess<T>(AccessType.Add);
             var canEdit = _securityProvider.HasAccess<T>(AccessType.Edit);
-            var canDel = _securityProvider.HasAccess<T>(AccessType.Del);
+            var canDel = _securityProvider.HasAccess<T>(AccessType.Delete);
 
             var canViewFolder = _securityProvider.HasAccess<T>(AccessType.View, AccessType.Folder);
             var canAddFolder = _securityProvider.HasAccess<T>(AccessType.Add, AccessType.Folder);
             var canEditFolder = _securityProvider.HasAccess<T>(AccessType.Edit, AccessType.Folder);
-            var canDelFolder = _securityProvider.HasAccess<T>(AccessType.Del, AccessType.Folder);
+            var canDelFolder = _securityProvider.HasAccess<T>(AccessType.Delete, AccessType.Folder);
 
             var canManageChoiceLists = _securityProvider.HasAccess(EntityCode.ChoiceList, AccessType.View);
             var canAccessTraceability = _securityProvider
                 .HasAccess(EntityCode.EntityPreference, AccessType.View);
             var canAccessCustomFields = _securityProvider.HasAccess(EntityCode.EntityMetadata, AccessType.View);
             var canAccessManageWorkflows = _securityProvider.HasAccess(EntityCode.Workflow, AccessType.View);
-            var canManageSchedules = _securityProvider.HasAccess(EntityCode.Schedule, AccessType.Edit);
+            var canManageSchedules = _securityProvider.HasAccess(EntityCode.TestSchedules, AccessType.Edit);
             
             // Run-now on tests and resume on test sets require view access at system-admin level,
             // not ordinary view access.
@@ -311,7 +311,7 @@ namespace ralbeRio.Service.UI
                 listingConfigActions.RemoveAll(x => x.Type == "runnowaction" || x.Type == "resumerunaction");
             }
 
-            if (entityCode == EntityCode.Schedule && !canManageSchedules)
+            if (entityCode == EntityCode.TestSchedules && !canManageSchedules)
             {
                 listingConfigActions.RemoveAll(x => x.Type == "managefieldsaction");
             }
@@ -346,7 +346,7 @@ namespace ralbeRio.Service.UI
             // Entity types listed here never get a release selector, whatever the user's
             // permissions.
             if (entityCode != EntityCode.Task && entityCode != EntityCode.QAReq && entityCode != EntityCode.Release && entityCode != EntityCode.TestAgent && 
-                entityCode != EntityCode.Config && entityCode != EntityCode.Schedule)
+                entityCode != EntityCode.Config && entityCode != EntityCode.TestSchedules)
             {
                 // The release selector also requires view access to releases. Without it, no
                 // release preference is read at all.
@@ -476,7 +476,7 @@ namespace ralbeRio.Service.UI
 
             // Removed after building, so schedules keep the rest of the selectors toolbar. Remove
             // on a missing item simply returns false.
-            if (entityCode == EntityCode.Schedule)
+            if (entityCode == EntityCode.TestSchedules)
             {
                 var selectorsToolbar = config.ToolBars.Find(x => x.Type == "selectors");
 
@@ -485,7 +485,7 @@ namespace ralbeRio.Service.UI
             }
 
             // Projects and schedules have no recent-item selector.
-            if (entityCode == EntityCode.Project || entityCode == EntityCode.Schedule)
+            if (entityCode == EntityCode.Project || entityCode == EntityCode.TestSchedules)
             {
                 var selectorsToolbar = config.ToolBars.Find(x => x.Type == "selectors");
 

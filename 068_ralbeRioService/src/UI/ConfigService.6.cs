@@ -36,7 +36,7 @@ namespace ralbeRio.Service.UI
             var hasDelete = _securityProvider.HasAccess<T>(AccessType.Delete);
             // Moving between folders requires both project view and relocation rights. This flag
             // gates the move and copy actions and also the whole folder selector further down.
-            var hasMove = _securityProvider.HasAccess<T>(AccessType.ViewProject, AccessType.ProjectReLocation);
+            var hasMove = _securityProvider.HasAccess<T>(AccessType.ViewProject, AccessType.Move);
 
             var userId = _requestContext.UserId;
             var entityCode = EntityExtension.GetEntityCode<T>();

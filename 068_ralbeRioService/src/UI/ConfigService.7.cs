@@ -227,7 +227,7 @@ namespace ralbeRio.Service.UI
             switch (entityCode)
             {
                 case EntityCode.Tickets:
-                case EntityCode.Requirements:
+                case EntityCode.FunctionalSpecs:
                 case EntityCode.Tests:
                 case EntityCode.TestShells:
                 case EntityCode.TestSets:

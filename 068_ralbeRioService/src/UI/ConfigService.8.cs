@@ -28,8 +28,8 @@ namespace ralbeRio.Service.UI
             var tab = new EditorConfigTab
             {
                 Type = "files",
-                EntityCode = EntityCode.FILE.ToString(),
-                Name = EntityCodeUtilities.GetUserFriendlyEntityNamePlural(EntityCode.FILE),
+                EntityCode = EntityCode.File.ToString(),
+                Name = EntityCodeUtilities.GetUserFriendlyEntityNamePlural(EntityCode.File),
                 CounterColumn = "NbrFiles",
                 Fields = new List<EditorConfigTabField>
                 {
@@ -42,7 +42,7 @@ namespace ralbeRio.Service.UI
             };
 
             // Test Step Files should start with a Steps column
-            if (_requestContext.EntityCode == EntityCode.TESTSTEP)
+            if (_requestContext.EntityCode == EntityCode.TestStep)
             {
                 // Inserted at index 0 so the step column comes before File Name; this happens only
                 // when the request's entity is a test step.
@@ -85,7 +85,7 @@ namespace ralbeRio.Service.UI
             // A saved per-user, per-project width overrides a column's default width. Each lookup
             // below matches field names with current-culture, case-insensitive comparison and
             // falls back to the literal when nothing is found, e.g. 70 for Seq.
-            var stepsFilters = _preferenceManager.GetTestStepsFilters(EntityCode.TESTSTEP, _requestContext.UserId, _requestContext.ProjId);
+            var stepsFilters = _preferenceManager.GetTestStepsFilters(EntityCode.TestStep, _requestContext.UserId, _requestContext.ProjId);
             var stepFieldsWidth = _preferenceManager.GetTestStepsFieldsWidth(_requestContext.UserId, _requestContext.ProjId);
             var savedFilters = _serviceHelpers.ConvertTestStepsFiltersToDictionary(stepsFilters);
 
@@ -124,7 +124,7 @@ namespace ralbeRio.Service.UI
             var tab = new EditorConfigTab
             {
                 CounterColumn = "NbrAutomations",
-                EntityCode = EntityCode.AUTOMATION.ToString(),
+                EntityCode = EntityCode.Automation.ToString(),
                 Name = "Automation",
                 Type = "automations",
                 WorkflowFields = workflowFields,
@@ -199,7 +199,7 @@ namespace ralbeRio.Service.UI
         {
             var tab = new EditorConfigTab
             {
-                EntityCode = EntityCode.TESTSTEP.ToString(),
+                EntityCode = EntityCode.TestStep.ToString(),
                 Name = "Token Values",
                 Type = "tokenvalues",
             };
@@ -228,7 +228,7 @@ namespace ralbeRio.Service.UI
         {
             var tab = new EditorConfigTab
             {
-                EntityCode = EntityCode.TESTSTEP.ToString(),
+                EntityCode = EntityCode.TestStep.ToString(),
                 Fields = new List<EditorConfigTabField>
                 {
                     new EditorConfigTabField { Caption = "Version", Name = "Version", Type = FieldTypes.TINYTEXT, Width = 60 },
@@ -283,7 +283,7 @@ namespace ralbeRio.Service.UI
             var tab = new EditorConfigTab
             {
                 EntityCode = EntityCode.TESTLINK.ToString(),
-                Name = _requestContext.EntityCode == EntityCode.TESTSET ? "Items to Run" : "Linked Items",
+                Name = _requestContext.EntityCode == EntityCode.TestSet ? "Items to Run" : "Linked Items",
                 Type = "linkeditems",
             };
 
@@ -292,7 +292,7 @@ namespace ralbeRio.Service.UI
 
         private EditorConfigTab GetTestsTab(bool canUpdate, bool canDoOperationWithFolder)
         {
-            var entityCode = EntityCode.TESTSTEP;
+            var entityCode = EntityCode.TestStep;
 
             var userId = _requestContext.UserId;
             var projId = _requestContext.ProjId;
@@ -387,7 +387,7 @@ namespace ralbeRio.Service.UI
             var tab = new EditorConfigTab
             {
                 CounterColumn = "NbrTests",
-                EntityCode = EntityCode.TESTSTEP.ToString(),
+                EntityCode = EntityCode.TestStep.ToString(),
                 Name = "Tests",
                 Type = "tests",
                 Fields = fields,
@@ -512,7 +512,7 @@ namespace ralbeRio.Service.UI
             // Milestones, config-item milestones, test sets and deployment entities get no
             // StatusCode workflow field; every other entity code gets StatusCode first.
             if (entityCode != EntityCode.MILESTONE && entityCode != EntityCode.CONFIGITEMMILESTONE
-                    && entityCode != EntityCode.TESTSET && entityCode != EntityCode.DEPLOYMENT
+                    && entityCode != EntityCode.TestSet && entityCode != EntityCode.DEPLOYMENT
                     && entityCode != EntityCode.DEPLOYMENTENVIRONMENT && entityCode != EntityCode.DEPLOYMENTSTEP)
             {
                 workflowFields.Add("StatusCode");
@@ -521,12 +521,12 @@ namespace ralbeRio.Service.UI
             // Id is always present, whatever the entity code.
             workflowFields.Add("Id");
 
-            if (entityCode == EntityCode.RELEASE)
+            if (entityCode == EntityCode.Release)
             {
                 workflowFields.Add("ReleaseType");
             }
 
-            if (entityCode == EntityCode.TESTSTEP)
+            if (entityCode == EntityCode.TestStep)
             {
                 workflowFields.Add("Agent");
             }

@@ -786,7 +786,7 @@ namespace ralbeRio.Service.UI
             switch (_requestContext.EntityCode)
             {
                 case EntityCode.Project:
-                case EntityCode.DeptPersonnel:
+                case EntityCode.DeptPerson:
                 case EntityCode.Contact:
                 case EntityCode.Defect:
                 case EntityCode.Release:

@@ -333,7 +333,7 @@ namespace ralbeRio.Service.UI
                         AllowDelete = true,
                         AllowEdit = true,
                         LinkId = 0,
-                        LinkedEntityCode = EntityCode.TestConfig.ToString(),
+                        LinkedEntityCode = EntityCode.TestConfigurations.ToString(),
                         LinkedFKId = testRunItem.TestConfigId.Value,
                         Title = testRunItem.ConfigurationName
                     });
@@ -405,7 +405,7 @@ namespace ralbeRio.Service.UI
                         AllowDelete = true,
                         AllowEdit = true,
                         LinkId = 0,
-                        LinkedEntityCode = EntityCode.TestConfig.ToString(),
+                        LinkedEntityCode = EntityCode.TestConfigurations.ToString(),
                         LinkedFKId = exploratoryTest.TestConfigId.Value,
                         Title = exploratoryTest.ConfigurationName
                     });

@@ -462,7 +462,7 @@ namespace ralbeRio.Service.UI
             return ExecuteRequest(request, r =>
                                            {
                                                int projId = r.ProjectId;
-                                               return GetWorkflow(r.WorkflowValues, EntityCode.TestAutomation, projId, r.Editable, r.Type);
+                                               return GetWorkflow(r.WorkflowValues, EntityCode.TestAutomations, projId, r.Editable, r.Type);
                                            });
         }
 
@@ -542,7 +542,7 @@ namespace ralbeRio.Service.UI
             return ExecuteRequest(request, r =>
                                            {
                                                int projId = _requestContext.ProjId;
-                                               return GetComboboxValuesByFieldName(EntityCode.DepartmentUser, r.Name, projId, r.CurrentValue, r.ShowAll ?? false);
+                                               return GetComboboxValuesByFieldName(EntityCode.DeptPerson, r.Name, projId, r.CurrentValue, r.ShowAll ?? false);
                                            });
         }
 
@@ -629,7 +629,7 @@ namespace ralbeRio.Service.UI
             return ExecuteRequest(request, r =>
                                            {
                                                int projId = r.ProjectId;
-                                               return GetComboboxValuesByFieldName(EntityCode.TestAutomation, r.Name, projId, r.CurrentValue, r.ShowAll ?? false);
+                                               return GetComboboxValuesByFieldName(EntityCode.TestAutomations, r.Name, projId, r.CurrentValue, r.ShowAll ?? false);
                                            });
         }
 
@@ -831,7 +831,7 @@ namespace ralbeRio.Service.UI
         {
             var fields = GetFieldsForPersons().ToList();
 
-            return GetWorkflow(workflowValues, EntityCode.DepartmentUser, fields, 0, editable, fieldType);
+            return GetWorkflow(workflowValues, EntityCode.DeptPerson, fields, 0, editable, fieldType);
         }
 
         /// <summary>
@@ -1024,7 +1024,7 @@ namespace ralbeRio.Service.UI
             // Test automation forms keep only the fields of the chosen agent. They also get rules
             // that set RunInplace from FileName or LinkName, defaults, and a required ReportType
             // for ReadyAPI.
-            if (entityCode == EntityCode.TestAutomation)
+            if (entityCode == EntityCode.TestAutomations)
             {
                 resultFields.RemoveAll(x => !editFieldsByTestAutomationAgent[agentName].Contains(x.Name));
                 SetTransitionsRulesForAutomation(response);
@@ -1071,7 +1071,7 @@ namespace ralbeRio.Service.UI
                 ProcessFieldsForProjects(resultFields, isEditPage, sourceProj);
             }
 
-            if (entityCode == EntityCode.DepartmentUser)
+            if (entityCode == EntityCode.DeptPerson)
             {
                 ProcessFieldsForPersons(resultFields, isEditPage);
             }
@@ -1083,10 +1083,10 @@ namespace ralbeRio.Service.UI
                 resultFields.ForEach(x => { x.Editable = false; });
             }
 
-            if (canLinkTests && entityCode !=EntityCode.TestAutomation 
+            if (canLinkTests && entityCode !=EntityCode.TestAutomations 
                              && entityCode != EntityCode.ListManager && entityCode != EntityCode.ListAlert 
                              && entityCode != EntityCode.MasterAlert && entityCode != EntityCode.PersonWorkHour 
-                             && entityCode != EntityCode.Project && entityCode != EntityCode.DepartmentUser && !editable)
+                             && entityCode != EntityCode.Project && entityCode != EntityCode.DeptPerson && !editable)
             {
                 // LinkedItems is added after the lock, so its Editable is set from canEditData
                 // directly. Test schedules label it "Items to Run".
@@ -2373,17 +2373,17 @@ namespace ralbeRio.Service.UI
                     continue;
                 }
 
-                if (workflowColumn.Type == WorkflowColumnType.HideColumn)
+                if (workflowColumn.Type == WorkflowColumnType.Hidden)
                 {
                     field.Hidden = true;
                 }
 
-                if (workflowColumn.Type == WorkflowColumnType.ReadOnlyColumn)
+                if (workflowColumn.Type == WorkflowColumnType.Locked)
                 {
                     field.Editable = false;
                 }
 
-                if (workflowColumn.Type != WorkflowColumnType.Mandatory)
+                if (workflowColumn.Type != WorkflowColumnType.Required)
                 {
                     continue;
                 }
@@ -2687,7 +2687,7 @@ namespace ralbeRio.Service.UI
                 case EntityCode.Project:
                     fields = _metadataManager.GetFieldsForProjects().ToList();
                     break;
-                case EntityCode.DepartmentUser:
+                case EntityCode.DeptPerson:
                     fields = _metadataManager.GetFieldsForPersons().ToList();
                     break;
                 default:
@@ -2867,7 +2867,7 @@ namespace ralbeRio.Service.UI
         private IEnumerable<Metadata> GetFieldsForPersons()
         {
             var fields = _metadataManager.GetFieldsForPersons().ToList();
-            return GetFields(EntityCode.DepartmentUser, fields);
+            return GetFields(EntityCode.DeptPerson, fields);
         }
 
         /// <summary>

@@ -485,7 +485,7 @@ namespace ralbeRio.Service.UI
 
         private void DeleteAlert(int id)
         {
-            _securityProvider.CheckAccess<EmailAlert>(AccessType.Remove);
+            _securityProvider.CheckAccess<EmailAlert>(AccessType.Delete);
             _manager.Remove(id);
         }
 

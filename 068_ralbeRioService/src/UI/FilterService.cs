@@ -97,7 +97,7 @@ namespace ralbeRio.Service.UI
 
         public FilterResponseFull Get(TestConfigurationFilterGetByIdRequest request)
         {
-            return ExecuteRequest(request, r => GetFilterFullById(EntityCode.TestConfig, r.Id));
+            return ExecuteRequest(request, r => GetFilterFullById(EntityCode.TestConfigurations, r.Id));
         }
 
         public FilterResponseFull Get(TestRunFilterGetByIdRequest request)
@@ -112,7 +112,7 @@ namespace ralbeRio.Service.UI
 
         public FilterResponseFull Get(TestScheduleFilterGetByIdRequest request)
         {
-            return ExecuteRequest(request, r => GetFilterFullById(EntityCode.TestCycle, r.Id));
+            return ExecuteRequest(request, r => GetFilterFullById(EntityCode.Testcycle, r.Id));
         }
 
         public FilterResponseFull Get(TestHostFilterGetByIdRequest request)
@@ -127,12 +127,12 @@ namespace ralbeRio.Service.UI
 
         public FilterResponseFull Get(ListFilterGetByIdRequest request)
         {
-            return ExecuteRequest(request, r => GetFilterFullById(EntityCode.list, r.Id));
+            return ExecuteRequest(request, r => GetFilterFullById(EntityCode.List, r.Id));
         }
 
         public FilterResponseFull Get(ListManagerFilterGetByIdRequest request)
         {
-            return ExecuteRequest(request, r => GetFilterFullById(EntityCode.listmanager, r.Id));
+            return ExecuteRequest(request, r => GetFilterFullById(EntityCode.ListManager, r.Id));
         }
         #endregion
 
@@ -174,7 +174,7 @@ namespace ralbeRio.Service.UI
 
         public ResponseFilterCollection Get(TestConfigurationFilterGetRequest request)
         {
-            return ExecuteRequest(request, r =>  GetFilters(EntityCode.TestConfig));
+            return ExecuteRequest(request, r =>  GetFilters(EntityCode.TestConfigurations));
         }
 
         public ResponseFilterCollection Get(TestRunFilterGetRequest request)
@@ -189,7 +189,7 @@ namespace ralbeRio.Service.UI
 
         public ResponseFilterCollection Get(TestScheduleFilterGetRequest request)
         {
-            return ExecuteRequest(request, r =>  GetFilters(EntityCode.TestCycle));
+            return ExecuteRequest(request, r =>  GetFilters(EntityCode.Testcycle));
         }
 
         public ResponseFilterCollection Get(TestHostFilterGetRequest request)
@@ -204,12 +204,12 @@ namespace ralbeRio.Service.UI
 
         public ResponseFilterCollection Get(ListFilterGetRequest request)
         {
-            return ExecuteRequest(request, r =>  GetFilters($"{EntityCode.list}-{_requestContext.ListTypeCode}"));
+            return ExecuteRequest(request, r =>  GetFilters($"{EntityCode.List}-{_requestContext.ListTypeCode}"));
         }
 
         public ResponseFilterCollection Get(ListManagerFilterGetRequest request)
         {
-            return ExecuteRequest(request, r =>  GetFilters(EntityCode.listmanager));
+            return ExecuteRequest(request, r =>  GetFilters(EntityCode.ListManager));
         }
         #endregion
 
@@ -251,7 +251,7 @@ namespace ralbeRio.Service.UI
 
         public ComboboxResponse Get(TestConfigurationFiltersComboboxGetRequest request)
         {
-            return ExecuteRequest(request, r =>  GetFiltersCombobox(EntityCode.TestConfig));
+            return ExecuteRequest(request, r =>  GetFiltersCombobox(EntityCode.TestConfigurations));
         }
 
         public ComboboxResponse Get(TestRunFiltersComboboxGetRequest request)
@@ -266,7 +266,7 @@ namespace ralbeRio.Service.UI
 
         public ComboboxResponse Get(TestScheduleFiltersComboboxGetRequest request)
         {
-            return ExecuteRequest(request, r =>  GetFiltersCombobox(EntityCode.TestCycle));
+            return ExecuteRequest(request, r =>  GetFiltersCombobox(EntityCode.Testcycle));
         }
 
         public ComboboxResponse Get(TestHostFiltersComboboxGetRequest request)
@@ -281,12 +281,12 @@ namespace ralbeRio.Service.UI
 
         public ComboboxResponse Get(ListFiltersComboboxGetRequest request)
         {
-            return ExecuteRequest(request, r =>  GetFiltersCombobox($"{EntityCode.list}-{_requestContext.ListTypeCode}"));
+            return ExecuteRequest(request, r =>  GetFiltersCombobox($"{EntityCode.List}-{_requestContext.ListTypeCode}"));
         }
 
         public ComboboxResponse Get(ListManagerFiltersComboboxGetRequest request)
         {
-            return ExecuteRequest(request, r =>  GetFiltersCombobox(EntityCode.listmanager));
+            return ExecuteRequest(request, r =>  GetFiltersCombobox(EntityCode.ListManager));
         }
 
         #endregion
@@ -384,7 +384,7 @@ namespace ralbeRio.Service.UI
                     var userId = _requestContext.UserId;
                     var deptId = _requestContext.DeptId;
 
-                    return AddFilter(EntityCode.TestConfig, r.Title, r.Conditions, r.FilterType, userId, projId, deptId);
+                    return AddFilter(EntityCode.TestConfigurations, r.Title, r.Conditions, r.FilterType, userId, projId, deptId);
                 });
         }
 
@@ -420,7 +420,7 @@ namespace ralbeRio.Service.UI
                     var userId = _requestContext.UserId;
                     var deptId = _requestContext.DeptId;
 
-                    return AddFilter(EntityCode.TestCycle, r.Title, r.Conditions, r.FilterType, userId, projId, deptId);
+                    return AddFilter(EntityCode.Testcycle, r.Title, r.Conditions, r.FilterType, userId, projId, deptId);
                 });
         }
 
@@ -455,9 +455,9 @@ namespace ralbeRio.Service.UI
                     var projId = r.ProjectId;
                     var userId = _requestContext.UserId;
                     var deptId = _requestContext.DeptId;
-                    var entityCode = $"{EntityCode.list}-{_requestContext.ListTypeCode}";
+                    var entityCode = $"{EntityCode.List}-{_requestContext.ListTypeCode}";
 
-                    return AddFilter(EntityCode.list, entityCode, r.Title, r.Conditions, r.FilterType, userId, projId, deptId);
+                    return AddFilter(EntityCode.List, entityCode, r.Title, r.Conditions, r.FilterType, userId, projId, deptId);
                 });
         }
 
@@ -469,7 +469,7 @@ namespace ralbeRio.Service.UI
                     var userId = _requestContext.UserId;
                     var deptId = _requestContext.DeptId;
 
-                    return AddFilter(EntityCode.listmanager, r.Title, r.Conditions, r.FilterType, userId, projId, deptId);
+                    return AddFilter(EntityCode.ListManager, r.Title, r.Conditions, r.FilterType, userId, projId, deptId);
                 });
         }
 
@@ -552,7 +552,7 @@ namespace ralbeRio.Service.UI
                 {
                     var id = r.Id;
 
-                    return UpdateFilter(EntityCode.TestConfig, id, r.Title, r.FilterType, r.Conditions);
+                    return UpdateFilter(EntityCode.TestConfigurations, id, r.Title, r.FilterType, r.Conditions);
                 });
         }
 
@@ -582,7 +582,7 @@ namespace ralbeRio.Service.UI
                 {
                     var id = r.Id;
 
-                    return UpdateFilter(EntityCode.TestCycle, id, r.Title, r.FilterType, r.Conditions);
+                    return UpdateFilter(EntityCode.Testcycle, id, r.Title, r.FilterType, r.Conditions);
                 });
         }
 
@@ -612,7 +612,7 @@ namespace ralbeRio.Service.UI
                 {
                     var id = r.Id;
 
-                    return UpdateFilter(EntityCode.list, id, r.Title, r.FilterType, r.Conditions);
+                    return UpdateFilter(EntityCode.List, id, r.Title, r.FilterType, r.Conditions);
                 });
         }
 
@@ -622,7 +622,7 @@ namespace ralbeRio.Service.UI
                 {
                     var id = r.Id;
 
-                    return UpdateFilter(EntityCode.listmanager, id, r.Title, r.FilterType, r.Conditions);
+                    return UpdateFilter(EntityCode.ListManager, id, r.Title, r.FilterType, r.Conditions);
                 });
         }
 
@@ -784,7 +784,7 @@ namespace ralbeRio.Service.UI
 
         private List<Metadata> GetFields(EntityCode entityCode, int projectId, string listTypeCode)
         {
-            return entityCode == EntityCode.list
+            return entityCode == EntityCode.List
                 ? _metadataManager.GetProjectFieldsForList(projectId, listTypeCode).ToList()
                 : entityCode == EntityCode.Project
                     ? _metadataManager.GetFieldsForProjects().ToList()
@@ -1201,19 +1201,19 @@ namespace ralbeRio.Service.UI
             Filter filter;
             switch (filterType)
             {
-                case ZALNETIA.Common.Constants.FilterType.Public_Project_Specific:
+                case ZALNETIA.Common.Constants.FilterType.CompanyWide:
                     filter = _filterManager.GetCollection(x => x.IsPublic && x.Title == filterTitle && x.EntityCode == strEntityCode && x.DeptId == deptId && x.ProjectId == 0).FirstOrDefault();
                     break;
 
-                case ZALNETIA.Common.Constants.FilterType.Public_Project:
+                case ZALNETIA.Common.Constants.FilterType.ProjectSpecific:
                     filter = _filterManager.GetCollection(x => x.IsPublic && x.Title == filterTitle && x.EntityCode == strEntityCode && x.DeptId == deptId && x.ProjectId == projId).FirstOrDefault();
                     break;
 
-                case ZALNETIA.Common.Constants.FilterType.Private_Per_Project:
+                case ZALNETIA.Common.Constants.FilterType.Private:
                     filter = _filterManager.GetCollection(x => !x.IsPublic && x.Title == filterTitle && x.EntityCode == strEntityCode && x.DeptId == deptId && x.ProjectId == projId && x.UpdateUserId == userId).FirstOrDefault();
                     break;
 
-                case ZALNETIA.Common.Constants.FilterType.Private_Project_Specific:
+                case ZALNETIA.Common.Constants.FilterType.PrivateCompanyWide:
                     filter = _filterManager.GetCollection(x => !x.IsPublic && x.Title == filterTitle && x.EntityCode == strEntityCode && x.DeptId == deptId && x.ProjectId == 0 && x.UpdateUserId == userId).FirstOrDefault();
                     break;
 
@@ -1227,12 +1227,12 @@ namespace ralbeRio.Service.UI
                 {
                     EntityCode = strEntityCode,
                     DeptId = deptId,
-                    IsPublic = filterType == ZALNETIA.Common.Constants.FilterType.Public_Project || filterType == ZALNETIA.Common.Constants.FilterType.Public_Project_Specific,
+                    IsPublic = filterType == ZALNETIA.Common.Constants.FilterType.ProjectSpecific || filterType == ZALNETIA.Common.Constants.FilterType.CompanyWide,
                     Title = filterTitle,
                     UpdateUserId = userId,
                     DateCreated = DateTime.Now,
                     DateUpdated = DateTime.Now,
-                    ProjectId = filterType == ZALNETIA.Common.Constants.FilterType.Public_Project_Specific || filterType == ZALNETIA.Common.Constants.FilterType.Private_Project_Specific ? 0 : projId,
+                    ProjectId = filterType == ZALNETIA.Common.Constants.FilterType.CompanyWide || filterType == ZALNETIA.Common.Constants.FilterType.PrivateCompanyWide ? 0 : projId,
                     CreateUserId = userId,
                     AccessType = filterType
                 });
@@ -1371,19 +1371,19 @@ namespace ralbeRio.Service.UI
             Filter filter;
             switch (filterType)
             {
-                case ZALNETIA.Common.Constants.FilterType.Public_Project_Specific:
+                case ZALNETIA.Common.Constants.FilterType.CompanyWide:
                     filter = _filterManager.GetCollection(x => x.IsPublic && x.Title == title && x.EntityCode == entityCode.ToString() && x.DeptId == deptId && x.ProjectId == 0 && x.Id != filterId).FirstOrDefault();
                     break;
 
-                case ZALNETIA.Common.Constants.FilterType.Public_Project:
+                case ZALNETIA.Common.Constants.FilterType.ProjectSpecific:
                     filter = _filterManager.GetCollection(x => x.IsPublic && x.Title == title && x.EntityCode == entityCode.ToString() && x.DeptId == deptId && x.ProjectId == projId && x.Id != filterId).FirstOrDefault();
                     break;
 
-                case ZALNETIA.Common.Constants.FilterType.Private_Per_Project:
+                case ZALNETIA.Common.Constants.FilterType.Private:
                     filter = _filterManager.GetCollection(x => !x.IsPublic && x.Title == title && x.EntityCode == entityCode.ToString() && x.DeptId == deptId && x.ProjectId == projId && x.UpdateUserId == userId && x.Id != filterId).FirstOrDefault();
                     break;
 
-                case ZALNETIA.Common.Constants.FilterType.Private_Project_Specific:
+                case ZALNETIA.Common.Constants.FilterType.PrivateCompanyWide:
                     filter = _filterManager.GetCollection(x => !x.IsPublic && x.Title == title && x.EntityCode == entityCode.ToString() && x.DeptId == deptId && x.ProjectId == 0 && x.UpdateUserId == userId && x.Id != filterId).FirstOrDefault();
                     break;
 
@@ -1397,8 +1397,8 @@ namespace ralbeRio.Service.UI
             if (updatedFilter != null)
             {
                 updatedFilter.Title = title;
-                updatedFilter.IsPublic = filterType == ZALNETIA.Common.Constants.FilterType.Public_Project || filterType == ZALNETIA.Common.Constants.FilterType.Public_Project_Specific;
-                updatedFilter.ProjectId = filterType == ZALNETIA.Common.Constants.FilterType.Public_Project_Specific || filterType == ZALNETIA.Common.Constants.FilterType.Private_Project_Specific ? 0 : _requestContext.ProjId;
+                updatedFilter.IsPublic = filterType == ZALNETIA.Common.Constants.FilterType.ProjectSpecific || filterType == ZALNETIA.Common.Constants.FilterType.CompanyWide;
+                updatedFilter.ProjectId = filterType == ZALNETIA.Common.Constants.FilterType.CompanyWide || filterType == ZALNETIA.Common.Constants.FilterType.PrivateCompanyWide ? 0 : _requestContext.ProjId;
 
                 updatedFilter = _filterManager.Update(updatedFilter);
                 SaveConditions(updatedFilter, filterItems);
@@ -1441,12 +1441,12 @@ namespace ralbeRio.Service.UI
 
             var prefix = "Public - ";
 
-            if (filterType == ZALNETIA.Common.Constants.FilterType.Public_Project_Specific)
+            if (filterType == ZALNETIA.Common.Constants.FilterType.CompanyWide)
             {
                 if (!title.StartsWith(prefix))
                     return prefix + title;
             }
-            else if (filterType != ZALNETIA.Common.Constants.FilterType.Public_Project)
+            else if (filterType != ZALNETIA.Common.Constants.FilterType.ProjectSpecific)
             {
                 if (title.StartsWith(prefix))
                     return title.Substring(prefix.Length);

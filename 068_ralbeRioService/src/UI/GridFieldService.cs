@@ -440,7 +440,7 @@ namespace ralbeRio.Service.UI
 
                 var name = r.Name;
 
-                return GetField(EntityCode.TestConfig, name, projectId);
+                return GetField(EntityCode.TestConfigurations, name, projectId);
             });
         }
 
@@ -629,7 +629,7 @@ namespace ralbeRio.Service.UI
                 int userId = _requestContext.UserId;
                 var deptId = _requestContext.DeptId;
 
-                UpdateAndSaveUserFields(EntityCode.TestConfig, r.Fields, projectId, userId, deptId);
+                UpdateAndSaveUserFields(EntityCode.TestConfigurations, r.Fields, projectId, userId, deptId);
             });
         }
 
@@ -830,7 +830,7 @@ namespace ralbeRio.Service.UI
                 int userId = _requestContext.UserId;
                 var deptId = _requestContext.DeptId;
 
-                SaveUserFields(EntityCode.TestConfig, r.Fields, userId, projectId, deptId);
+                SaveUserFields(EntityCode.TestConfigurations, r.Fields, userId, projectId, deptId);
             });
         }
 

@@ -134,24 +134,24 @@ namespace ralbeRio.Service.UI
             // The list type code is read from text after the "EntityCodeList" name plus one
             // separator character; for a name of 14 characters the code starts at index 15.
             // Renaming the enum member shifts this index and breaks parsing of list type codes.
-            _listTypeCodeStartIndex = EntityCode.EntityCodeList.ToString().Length + 1;
+            _listTypeCodeStartIndex = EntityCode.Lists.ToString().Length + 1;
 
             // Maps each linkable entity code to the response type used when listing linked items
             // of that kind. An entity code missing here has no listing response type, so add an
             // entry whenever a new linkable entity is introduced.
             _linkedEntitiesListingResponses = new Dictionary<EntityCode, Type>
             {
-                { EntityCode.EntityCodeTest,  typeof(TestResponseSingle) },
-                { EntityCode.EntityCodeTestSet,  typeof(TestSetResponseSingle) },
-                { EntityCode.EntityCodeTestConfiguration,  typeof(TestConfigurationResponseSingle) },
-                { EntityCode.EntityCodeTestSchedule,  typeof(TestScheduleResponseSingle) },
-                { EntityCode.EntityCodeTestHost,  typeof(TestHostResponseSingle) },
-                { EntityCode.EntityCodeDefect,  typeof(DefectDataResponse) },
-                { EntityCode.EntityCodeRelease,  typeof(ReleaseResponseSingle) },
-                { EntityCode.EntityCodeRequirement,  typeof(RequirementResponseSingle) },
-                { EntityCode.EntityCodeList, typeof(ListDataResponse) },
-                { EntityCode.EntityCodeProjectTask, typeof(TaskResponseSingle) },
-                { EntityCode.EntityCodeProjectPlan, typeof(ProjectPlanResponseSingle) }
+                { EntityCode.Tests,  typeof(TestResponseSingle) },
+                { EntityCode.TestSets,  typeof(TestSetResponseSingle) },
+                { EntityCode.TestConfigurations,  typeof(TestConfigurationResponseSingle) },
+                { EntityCode.TestSchedules,  typeof(TestScheduleResponseSingle) },
+                { EntityCode.TestHosts,  typeof(TestHostResponseSingle) },
+                { EntityCode.Bugs,  typeof(DefectDataResponse) },
+                { EntityCode.Releases,  typeof(ReleaseResponseSingle) },
+                { EntityCode.FunctionalSpecs,  typeof(RequirementResponseSingle) },
+                { EntityCode.Lists, typeof(ListDataResponse) },
+                { EntityCode.ProjectTasks, typeof(TaskResponseSingle) },
+                { EntityCode.ProjectPlans, typeof(ProjectPlanResponseSingle) }
             };
         }
 

@@ -171,7 +171,7 @@ namespace ralbeRio.Service.UI
             {
                 var deptId = _requestContext.DeptId;
                 var userId = _requestContext.UserId;
-                var entityCode = EntityCode.PERSONS;
+                var entityCode = EntityCode.Persons;
 
                 // A filter id sent in the request takes priority over the user's saved last filter
                 // for persons.
@@ -297,7 +297,7 @@ namespace ralbeRio.Service.UI
         {
             return ExecuteRequest(request, r =>
             {
-                var entityCode = EntityCode.PERSONS;
+                var entityCode = EntityCode.Persons;
                 var isSecurityAdmin = _requestContext.IsSecurityAdmin;
 
                 var ret = new EditorConfigResponse
@@ -320,7 +320,7 @@ namespace ralbeRio.Service.UI
                         new EditorConfigTab
                         {
                             Type = StandardDtoTypes.EntityUserSecurityRights.ToString(),
-                            EntityCode = EntityCode.PERSONS.ToString(),
+                            EntityCode = EntityCode.Persons.ToString(),
                             Name = "Project Permissions",
                             WorkflowFields = new List<string> { "Id" },
                             LayoutColumns = 2,
@@ -521,7 +521,7 @@ namespace ralbeRio.Service.UI
                 // returned.
                 var writePersons = _securityProvider.HasAccess<Person>(AccessType.Write);
                 var userId = _requestContext.UserId;
-                var entityCode = EntityCode.PERSONS;
+                var entityCode = EntityCode.Persons;
                 var deptId = _requestContext.DeptId;
                 var fields = GetFields(userId, deptId);
                 var columns = _mapper.MapToResponse<ListingConfigColumn, Metadata>(fields).ToList();
@@ -658,7 +658,7 @@ namespace ralbeRio.Service.UI
         {
             // The saved sort flag maps true to Ascending and false to Descending. The saved order
             // of the entries sets the sort priority.
-            return _preferenceManager.GetSortingForPersons(userId, deptId).Select(x => new ListingConfigSorting { ColName = x.Key, Direction = x.Value ? SortingDirection.Ascending : SortingDirection.Descending }).ToArray();
+            return _preferenceManager.GetSortingForPersons(userId, deptId).Select(x => new ListingConfigSorting { ColName = x.Key, Direction = x.Value ? SortingDirection.Asc : SortingDirection.Desc }).ToArray();
         }
 
         /// <summary>
@@ -671,7 +671,7 @@ namespace ralbeRio.Service.UI
             // Internal field names in the saved fields are swapped for their replacement names
             // before mapping, so the column names the client gets match those used elsewhere for
             // persons.
-            ReplaceFieldHelper.ReplaceInternalValueOfFieldName(EntityCode.PERSONS, savedFields);
+            ReplaceFieldHelper.ReplaceInternalValueOfFieldName(EntityCode.Persons, savedFields);
             return savedFields;
         }
     }

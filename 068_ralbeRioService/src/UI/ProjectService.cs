@@ -921,7 +921,7 @@ namespace ralbeRio.Service.UI
                 .Select(x => new ListingConfigSorting
                 {
                     ColName = x.Key,
-                    Direction = x.Value ? SortingDirection.Ascending : SortingDirection.Descending
+                    Direction = x.Value ? SortingDirection.Asc : SortingDirection.Desc
                 })
                 .ToArray();
         }

@@ -45,7 +45,7 @@ namespace ralbeRio.Service.UI
         {
             // People and projects are not project-scoped, so project id 0 is passed instead of a
             // value from the request.
-            return ExecuteRequest(request, r => GetSearchFields(EntityCode.Dept_Person, 0));
+            return ExecuteRequest(request, r => GetSearchFields(EntityCode.DeptPerson, 0));
         }
 
         public ComboboxResponse Get(ProjectSearchFieldGetRequest request)

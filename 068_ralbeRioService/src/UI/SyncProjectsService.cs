@@ -357,7 +357,7 @@ namespace ralbeRio.Service.UI
                 case EntityCode.Process:
                 case EntityCode.Defect:
                 case EntityCode.Feature:
-                case EntityCode.TestCycle:
+                case EntityCode.Testcycle:
                 case EntityCode.Environment:
                 case EntityCode.HPQcAttachment:
                 case EntityCode.HPQcTest:
@@ -378,7 +378,7 @@ namespace ralbeRio.Service.UI
                 case EntityCode.Process:
                 case EntityCode.Defect:
                 case EntityCode.Feature:
-                case EntityCode.TestCycle:
+                case EntityCode.Testcycle:
                 case EntityCode.Environment:
                 case EntityCode.HPQcAttachment:
                 case EntityCode.HPQcTest:

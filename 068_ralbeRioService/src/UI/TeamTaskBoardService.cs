@@ -54,10 +54,10 @@ namespace ralbeRio.Service.UI
                 var currentEntityCode = GetTaskBoardEntity(r.EntityCode);
                 var currentEntityName = currentEntityCode.GetUserFriendlyEntityNamePlural();
 
-                _securityProvider.CheckAccess(AccessType.READ, currentEntityCode);
+                _securityProvider.CheckAccess(AccessType.Read, currentEntityCode);
 
-                var hasProjectAccess = _securityProvider.HasAccess(EntityCode.QAC_PROJECT, AccessType.READ);
-                var canPostHours = _securityProvider.HasAccess(currentEntityCode, AccessType.UPDATE);
+                var hasProjectAccess = _securityProvider.HasAccess(EntityCode.Projects, AccessType.Read);
+                var canPostHours = _securityProvider.HasAccess(currentEntityCode, AccessType.Update);
 
                 var CurrentUserId = _requestContext.UserId;
                 var CurrentProjId = _requestContext.ProjId;
@@ -172,7 +172,7 @@ namespace ralbeRio.Service.UI
                     {
                         new TeamTaskBoardListingConfigColumn
                         {
-                            Name = EntityPlanningStatus.TODO.ToString().ToLower(),
+                            Name = EntityPlanningStatus.Todo.ToString().ToLower(),
                             Caption = "TODO",
                             Transitions = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem>
                             {
@@ -185,7 +185,7 @@ namespace ralbeRio.Service.UI
                                             Condition = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleConditionItem
                                             {
                                                 ColName = groupingColName,
-                                                Value = EntityPlanningStatus.INPROCESS.ToString().ToLower()
+                                                Value = EntityPlanningStatus.InProgress.ToString().ToLower()
                                             },
                                             Action = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionItem
                                             {
@@ -232,7 +232,7 @@ namespace ralbeRio.Service.UI
                         },
                         new TeamTaskBoardListingConfigColumn
                         {
-                            Name = EntityPlanningStatus.INPROCESS.ToString().ToLower(),
+                            Name = EntityPlanningStatus.InProgress.ToString().ToLower(),
                             Caption = "In Progress",
                             Transitions = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem>
                             {
@@ -245,7 +245,7 @@ namespace ralbeRio.Service.UI
                                             Condition = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleConditionItem
                                             {
                                                 ColName = groupingColName,
-                                                Value = EntityPlanningStatus.TODO.ToString().ToLower()
+                                                Value = EntityPlanningStatus.Todo.ToString().ToLower()
                                             },
                                             Action = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionItem
                                             {
@@ -268,7 +268,7 @@ namespace ralbeRio.Service.UI
                                             Condition = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleConditionItem
                                             {
                                                 ColName = groupingColName,
-                                                Value = EntityPlanningStatus.DONE.ToString().ToLower()
+                                                Value = EntityPlanningStatus.Done.ToString().ToLower()
                                             },
                                             Action = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionItem
                                             {
@@ -316,7 +316,7 @@ namespace ralbeRio.Service.UI
                         },
                         new TeamTaskBoardListingConfigColumn
                         {
-                            Name = EntityPlanningStatus.DONE.ToString().ToLower(),
+                            Name = EntityPlanningStatus.Done.ToString().ToLower(),
                             Caption = "Done",
                             Transitions = new List<ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionItem>
                             {
@@ -329,7 +329,7 @@ namespace ralbeRio.Service.UI
                                             Condition = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionRuleConditionItem
                                             {
                                                 ColName = groupingColName,
-                                                Value = EntityPlanningStatus.INPROCESS.ToString().ToLower()
+                                                Value = EntityPlanningStatus.InProgress.ToString().ToLower()
                                             },
                                             Action = new ralbeRio.Service.Entity.UI.Field.Edit.Workflow.WorkflowTransitionActionItem
                                             {
@@ -409,7 +409,7 @@ namespace ralbeRio.Service.UI
                 var userId = _requestContext.UserId;
                 var projId = _requestContext.ProjId;
 
-                _securityProvider.CheckAccess(AccessType.READ, entityCode);
+                _securityProvider.CheckAccess(AccessType.Read, entityCode);
 
                 if (string.Equals(r.Status, "todo", StringComparison.CurrentCultureIgnoreCase))
                 {
@@ -441,17 +441,17 @@ namespace ralbeRio.Service.UI
         {
             var retList = new List<TeamTaskBoardListingConfigEntityItem>();
 
-            var hasBacklogAccess = _securityProvider.HasAccess(EntityCode.QAC_TASK, AccessType.READ);
-            var hasDefectAccess = _securityProvider.HasAccess(EntityCode.QAC_DEFECT, AccessType.READ);
-            var hasRequirementAccess = _securityProvider.HasAccess(EntityCode.QAC_REQUIREMENT, AccessType.READ);
+            var hasBacklogAccess = _securityProvider.HasAccess(EntityCode.ProjectTasks, AccessType.Read);
+            var hasDefectAccess = _securityProvider.HasAccess(EntityCode.Bugs, AccessType.Read);
+            var hasRequirementAccess = _securityProvider.HasAccess(EntityCode.FunctionalSpecs, AccessType.Read);
 
             if (hasBacklogAccess)
             {
                 retList.Add(new TeamTaskBoardListingConfigEntityItem()
                 {
-                    Value = EntityCode.QAC_TASK.ToString(),
-                    Caption = EntityCode.QAC_TASK.GetUserFriendlyEntityNamePlural(),
-                    CanUpdate = _securityProvider.HasAccess(EntityCode.QAC_TASK, AccessType.UPDATE)
+                    Value = EntityCode.ProjectTasks.ToString(),
+                    Caption = EntityCode.ProjectTasks.GetUserFriendlyEntityNamePlural(),
+                    CanUpdate = _securityProvider.HasAccess(EntityCode.ProjectTasks, AccessType.Update)
                 });
             }
 
@@ -459,9 +459,9 @@ namespace ralbeRio.Service.UI
             {
                 retList.Add(new TeamTaskBoardListingConfigEntityItem()
                 {
-                    Value = EntityCode.QAC_DEFECT.ToString(),
-                    Caption = EntityCode.QAC_DEFECT.GetUserFriendlyEntityNamePlural(),
-                    CanUpdate = _securityProvider.HasAccess(EntityCode.QAC_DEFECT, AccessType.UPDATE)
+                    Value = EntityCode.Bugs.ToString(),
+                    Caption = EntityCode.Bugs.GetUserFriendlyEntityNamePlural(),
+                    CanUpdate = _securityProvider.HasAccess(EntityCode.Bugs, AccessType.Update)
                 });
             }
 
@@ -469,9 +469,9 @@ namespace ralbeRio.Service.UI
             {
                 retList.Add(new TeamTaskBoardListingConfigEntityItem()
                 {
-                    Value = EntityCode.QAC_REQUIREMENT.ToString(),
-                    Caption = EntityCode.QAC_REQUIREMENT.GetUserFriendlyEntityNamePlural(),
-                    CanUpdate = _securityProvider.HasAccess(EntityCode.QAC_REQUIREMENT, AccessType.UPDATE)
+                    Value = EntityCode.FunctionalSpecs.ToString(),
+                    Caption = EntityCode.FunctionalSpecs.GetUserFriendlyEntityNamePlural(),
+                    CanUpdate = _securityProvider.HasAccess(EntityCode.FunctionalSpecs, AccessType.Update)
                 });
             }
 
@@ -499,24 +499,24 @@ namespace ralbeRio.Service.UI
             var userId = _requestContext.UserId;
             var projId = _requestContext.ProjId;
 
-            if (string.IsNullOrWhiteSpace(requestEntityCode) || entityCode == EntityCode.NOT_SET)
+            if (string.IsNullOrWhiteSpace(requestEntityCode) || entityCode == EntityCode.Unknown)
             {
                 entityCode = _preferenceManager.GetLastTeamTaskBoardEntity(userId, projId);
             }
 
-            if (entityCode == EntityCode.NOT_SET || !_securityProvider.HasAccess(entityCode, AccessType.READ))
+            if (entityCode == EntityCode.Unknown || !_securityProvider.HasAccess(entityCode, AccessType.Read))
             {
-                if (_securityProvider.HasAccess(EntityCode.QAC_TASK, AccessType.READ))
+                if (_securityProvider.HasAccess(EntityCode.ProjectTasks, AccessType.Read))
                 {
-                    entityCode = EntityCode.QAC_TASK;
+                    entityCode = EntityCode.ProjectTasks;
                 }
-                else if (_securityProvider.HasAccess(EntityCode.QAC_DEFECT, AccessType.READ))
+                else if (_securityProvider.HasAccess(EntityCode.Bugs, AccessType.Read))
                 {
-                    entityCode = EntityCode.QAC_DEFECT;
+                    entityCode = EntityCode.Bugs;
                 }
-                else if (_securityProvider.HasAccess(EntityCode.QAC_REQUIREMENT, AccessType.READ))
+                else if (_securityProvider.HasAccess(EntityCode.FunctionalSpecs, AccessType.Read))
                 {
-                    entityCode = EntityCode.QAC_REQUIREMENT;
+                    entityCode = EntityCode.FunctionalSpecs;
                 }
                 else
                 {
@@ -534,15 +534,15 @@ namespace ralbeRio.Service.UI
 
             switch (entityCode)
             {
-                case EntityCode.QAC_DEFECT:
+                case EntityCode.Bugs:
                     items = _mapper.MapToResponse<TeamTaskBoardResponseSingle, Defect>(_defectManager.GetCollection(GetFilter<Defect>(entityCode, status, userId, releaseId, startDate, endDate))).ToList();
                     break;
 
-                case EntityCode.QAC_REQUIREMENT:
+                case EntityCode.FunctionalSpecs:
                     items = _mapper.MapToResponse<TeamTaskBoardResponseSingle, Requirement>(_requirementManager.GetCollection(GetFilter<Requirement>(entityCode, status, userId, releaseId, startDate, endDate))).ToList();
                     break;
 
-                case EntityCode.QAC_TASK:
+                case EntityCode.ProjectTasks:
                     items = _mapper.MapToResponse<TeamTaskBoardResponseSingle, ProjectTask>(_projectTaskManager.GetCollection(GetFilter<ProjectTask>(entityCode, status, userId, releaseId, startDate, endDate))).ToList();
                     break;
                 default:

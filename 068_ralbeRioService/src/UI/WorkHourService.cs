@@ -246,7 +246,7 @@ namespace ralbeRio.Service.UI
                 var defaultSorting = _preferenceManager.GetSorting(EntityCode.WorkHour, userId, projId).Select(x => new ListingConfigSorting()
                 {
                     ColName = x.Key,
-                    Direction = x.Value ? SortingDirection.asc : SortingDirection.desc,
+                    Direction = x.Value ? SortingDirection.Asc : SortingDirection.Desc,
                 }).ToList();
 
                 // Columns

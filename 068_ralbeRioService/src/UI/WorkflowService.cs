@@ -1231,7 +1231,7 @@ namespace ralbeRio.Service.UI
                 }
                 else if (!fieldMetadata.IsColVisibleQuickEdit)
                 {
-                    defaultType = WorkflowColumnType.ReadOnly;
+                    defaultType = WorkflowColumnType.Locked;
                 }
                 else if (fieldMetadata.IsRequired)
                 {
@@ -1239,7 +1239,7 @@ namespace ralbeRio.Service.UI
                 }
                 else
                 {
-                    defaultType = WorkflowColumnType.NotRequired;
+                    defaultType = WorkflowColumnType.Optional;
                 }
 
                 if (!fieldMetadata.IsColVisibleQuickEdit || fieldMetadata.IsRequired || (fieldMetadata.Name.EndsWith("Id", StringComparison.CurrentCultureIgnoreCase) && string.Equals(fieldMetadata.Caption, "Id", StringComparison.CurrentCultureIgnoreCase)))

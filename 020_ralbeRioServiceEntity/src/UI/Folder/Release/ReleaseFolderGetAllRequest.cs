@@ -10,7 +10,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Release
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/releases/folders", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Release)]
-    public class ReleaseFolderGetAllRequest : IProjectSpecificDto, IReturn<ResponseFolderCollection>
+    public class ReleaseFolderGetAllRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFolderCollection>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]

@@ -10,7 +10,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Release
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/releases/folders/{Id}", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Release)]
-    public class ReleaseFolderGetRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FolderResponseFull>
+    public class ReleaseFolderGetRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FolderResponseFull>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]

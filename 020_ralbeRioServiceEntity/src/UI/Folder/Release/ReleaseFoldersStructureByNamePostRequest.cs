@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Release
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/releases/folders/structurebyname", "POST", Summary = "Returns the structure of folders by FullFolderName")]
     [EntityCodeSpecificRequest(EntityCode.Release)]
-    public class ReleaseFoldersStructureByNamePostRequest : IProjectSpecificDto, IReturn<ComboboxResponse>
+    public class ReleaseFoldersStructureByNamePostRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The Id of the project", ParameterType = "path", IsRequired = true)]

@@ -10,7 +10,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Requirement
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/folders", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementFolderGetAllRequest : IProjectSpecificDto, IReturn<ResponseFolderCollection>
+    public class RequirementFolderGetAllRequest : IRequestDto, IProjectSpecificDto, IReturn<ResponseFolderCollection>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]

@@ -10,7 +10,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Requirement
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/folders/{Id}", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementFolderGetRequest : IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FolderResponseFull>
+    public class RequirementFolderGetRequest : IRequestDto, IProjectSpecificDto, IEntityIdSpecificDto<int>, IReturn<FolderResponseFull>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The ID of the project", ParameterType = "path", IsRequired = true)]

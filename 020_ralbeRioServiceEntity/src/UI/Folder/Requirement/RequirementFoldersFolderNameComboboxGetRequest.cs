@@ -11,7 +11,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Requirement
     [Api]
     [Route("/ui/projects/{ProjectId}/functionalspecs/editfields/FolderName/combobox", "GET")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementFoldersFolderNameComboboxGetRequest : IProjectSpecificDto, IReturn<ComboboxResponse>
+    public class RequirementFoldersFolderNameComboboxGetRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The Id of the project", ParameterType = "path", IsRequired = true)]

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.Requirement
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/functionalspecs/folders/structurebyname", "POST", Summary = "Returns the structure of folders by FullFolderName")]
     [EntityCodeSpecificRequest(EntityCode.Requirement)]
-    public class RequirementFoldersStructureByNamePostRequest : IProjectSpecificDto, IReturn<ComboboxResponse>
+    public class RequirementFoldersStructureByNamePostRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The Id of the project", ParameterType = "path", IsRequired = true)]

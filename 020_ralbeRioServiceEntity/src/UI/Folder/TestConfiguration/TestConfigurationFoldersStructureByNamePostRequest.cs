@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.UI.Folder.TestConfiguration
     [Api(Description = "Folder service")]
     [Route("/ui/projects/{ProjectId}/testconfigurations/folders/structurebyname", "POST", Summary = "Returns the structure of folders by FullFolderName")]
     [EntityCodeSpecificRequest(EntityCode.TestConfiguration)]
-    public class TestConfigurationFoldersStructureByNamePostRequest : IProjectSpecificDto, IReturn<ComboboxResponse>
+    public class TestConfigurationFoldersStructureByNamePostRequest : IRequestDto, IProjectSpecificDto, IReturn<ComboboxResponse>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", Description = "The Id of the project", ParameterType = "path", IsRequired = true)]
