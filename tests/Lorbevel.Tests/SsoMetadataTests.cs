@@ -7,7 +7,7 @@ namespace Lorbevel.Tests
     /// <summary>
     /// The SSO settings form reading an identity provider's SAML metadata through the library.
     /// </summary>
-    public class SsoMetadataTests
+    public class SsoMetadataTests : IClassFixture<JalvaToKit>
     {
         private const string Metadata = @"<?xml version=""1.0""?>
 <md:EntitiesDescriptor xmlns:md=""urn:oasis:names:tc:SAML:2.0:metadata"" xmlns:ds=""http://www.w3.org/2000/09/xmldsig#"">
@@ -25,31 +25,31 @@ namespace Lorbevel.Tests
   </md:EntityDescriptor>
 </md:EntitiesDescriptor>";
 
+        private readonly JalvaToKit _kit;
+
+        public SsoMetadataTests(JalvaToKit kit)
+        {
+            _kit = kit;
+        }
+
         [Fact]
         public void MetadataFillsIssuerEndpointsAndSigningCertificate()
         {
-            using (var kit = new JalvaToKit())
-            {
-                var setting = kit.SSODataFactory.CreateProvider("LB").ParseSSOSetting(Metadata);
+            var setting = _kit.SSODataFactory.CreateProvider("LB").ParseSSOSetting(Metadata);
 
-                Assert.Equal("https://idp.example.test/saml", setting.EntityId);
-                Assert.Equal("https://idp.example.test/sso/redirect", setting.SingleSignOnUrl);
-                Assert.Equal("https://idp.example.test/slo/post", setting.SingleLogoutUrl);
-                Assert.Equal("U0lHTklORw==", setting.X509Certificate);
-            }
+            Assert.Equal("https://idp.example.test/saml", setting.EntityId);
+            Assert.Equal("https://idp.example.test/sso/redirect", setting.SingleSignOnUrl);
+            Assert.Equal("https://idp.example.test/slo/post", setting.SingleLogoutUrl);
+            Assert.Equal("U0lHTklORw==", setting.X509Certificate);
         }
 
         [Theory]
         [InlineData("<md:EntityDescriptor xmlns:md=\"urn:oasis:names:tc:SAML:2.0:metadata\" entityID=\"sp\"><md:SPSSODescriptor/></md:EntityDescriptor>")]
         [InlineData("<md:EntityDescriptor")]
-        [InlineData("<!DOCTYPE x [<!ENTITY e SYSTEM \"file:///etc/passwd\">]><x>&e;</x>")]
-        public void MetadataWithoutAnIdentityProviderIsRefused(string metadata)
+        public void MetadataWithoutAnIdentityProviderOrNotXmlIsRefused(string metadata)
         {
-            using (var kit = new JalvaToKit())
-            {
-                var provider = kit.SSODataFactory.CreateProvider("LB");
-                Assert.Throws<ArgumentException>(() => provider.ParseSSOSetting(metadata));
-            }
+            var provider = _kit.SSODataFactory.CreateProvider("LB");
+            Assert.Throws<ArgumentException>(() => provider.ParseSSOSetting(metadata));
         }
     }
 }

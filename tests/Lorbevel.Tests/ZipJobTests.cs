@@ -8,12 +8,15 @@ namespace Lorbevel.Tests
     /// <summary>
     /// The zip job as the ASP UI runs it: the library's container, its zip manager factory, files on disk.
     /// </summary>
-    public class ZipJobTests : IDisposable
+    public class ZipJobTests : IClassFixture<JalvaToKit>, IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "lorbevel-zip-" + Guid.NewGuid().ToString("N"));
 
-        public ZipJobTests()
+        private readonly JalvaToKit _kit;
+
+        public ZipJobTests(JalvaToKit kit)
         {
+            _kit = kit;
             Directory.CreateDirectory(_folder);
         }
 
@@ -32,15 +35,12 @@ namespace Lorbevel.Tests
             var archive = Path.Combine(_folder, "out", "note.zip");
             var target = Path.Combine(_folder, "unzipped");
 
-            using (var kit = new JalvaToKit())
-            {
-                var zip = kit.ZipManagerFactory.CreateZipManager();
-                zip.Zip(archive, source, password, 6);
+            var zip = _kit.ZipManagerFactory.CreateZipManager();
+            zip.Zip(archive, source, password, 6);
 
-                Assert.Equal(new[] { "note.txt" }, zip.Files(archive, password));
+            Assert.Equal(new[] { "note.txt" }, zip.Files(archive, password));
 
-                zip.Unzip(archive, null, target, password);
-            }
+            zip.Unzip(archive, null, target, password);
 
             Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(Path.Combine(target, "note.txt")));
         }
@@ -56,13 +56,10 @@ namespace Lorbevel.Tests
             }
             var target = Path.Combine(_folder, "unzipped");
 
-            using (var kit = new JalvaToKit())
-            {
-                var zip = kit.ZipManagerFactory.CreateZipManager();
-                Assert.Equal(new[] { "../escaped.txt" }, zip.Files(archive, null));
+            var zip = _kit.ZipManagerFactory.CreateZipManager();
+            Assert.Equal(new[] { "../escaped.txt" }, zip.Files(archive, null));
 
-                Assert.Throws<InvalidDataException>(() => zip.Unzip(archive, null, target, null));
-            }
+            Assert.Throws<InvalidDataException>(() => zip.Unzip(archive, null, target, null));
 
             Assert.False(File.Exists(Path.Combine(_folder, "escaped.txt")));
             Assert.False(Directory.Exists(target));

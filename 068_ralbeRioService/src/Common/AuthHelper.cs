@@ -430,7 +430,7 @@ namespace ralbeRio.Service.Common
                 foreach (var project in qacSession.RequestContext.AllowedProjects)
                 {
                     _notificationSender.SendNotification(project.ProjectId, EntityCode.Users.ToString(),
-                        qacSession.RequestContext.UserId, eventType);
+                        qacSession.RequestContext.UserId, eventType, null, null);
                 }
             }
         }

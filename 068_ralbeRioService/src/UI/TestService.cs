@@ -167,7 +167,7 @@ namespace ralbeRio.Service.UI
                 // A null ShowInactive counts as false, so inactive tests are hidden unless the
                 // flag is explicitly true.
                 var showInactive = r.ShowInactive == true;
-                var where = base.AND(_serviceHelpers.GetFilterExpression<TestResponseSingle, Test>(r),
+                var where = AND(_serviceHelpers.GetFilterExpression<TestResponseSingle, Test>(r),
                     _serviceHelpers.GetFilterIdExpression<Test>(r, EntityCode.Test, projectId, deptId, userId, r.SaveSettings),
                     _serviceHelpers.GetFolderIdExpression<Test>(r, EntityCode.Test, userId, projectId, r.SaveSettings, showInactive, true),
                     _serviceHelpers.GetReleaseExpression<Test>(r, EntityCode.Test, projectId, deptId, userId, r.SaveSettings),

@@ -218,13 +218,13 @@ namespace ralbeRio.Service.UI
 			// first match of each is renamed.
 			if (id != null)
 			{
-				id.Name = nameof(TestSetTest.TestId);
+				id.Name = nameof(TestSetItem.TestId);
 			}
 
 			var parentId = fields.FirstOrDefault(x => x.Name == "FolderName");
 			if (parentId != null)
 			{
-				parentId.Name = nameof(TestSetTest.FolderId);
+				parentId.Name = nameof(TestSetItem.FolderId);
 			}
 		}
 
