@@ -44,6 +44,11 @@ namespace ServiceStack.WebHost.Endpoints
 			var slash = hostAndPath.IndexOf('/');
 			basePath = slash < 0 ? "/" : hostAndPath.Substring(slash);
 
+			if (System.Web.HttpRuntime.AppDomainAppVirtualPath == null)
+			{
+				AppDomain.CurrentDomain.SetData(".appVPath", "/");
+				AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
+			}
 			listener = new HttpListener();
 			listener.Prefixes.Add(urlBase);
 			listener.Start();
@@ -106,9 +111,20 @@ namespace ServiceStack.WebHost.Endpoints
 		/// <summary>Serves one request; hosts override it to prepare per-request state (HostContext items) first.</summary>
 		protected virtual void ProcessRequest(HttpListenerContext context)
 		{
-			var req = new HttpListenerRequestWrapper(context.Request, GetPathInfo(context.Request.Url.AbsolutePath));
-			var res = new HttpListenerResponseWrapper(context.Response);
-			RequestPipeline.Run(req, res, () => RequestPipeline.ProcessRequest(req, res));
+			var httpContext = new System.Web.HttpContext(new HttpListenerWorkerRequest(context.Request));
+			System.Web.HttpContext.Current = httpContext;
+			try
+			{
+				var req = new HttpListenerRequestWrapper(context.Request, GetPathInfo(context.Request.Url.AbsolutePath));
+				var res = new HttpListenerResponseWrapper(context.Response);
+				RequestPipeline.Run(req, res, () => RequestPipeline.ProcessRequest(req, res));
+			}
+			finally
+			{
+				foreach (var disposable in System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<IDisposable>(httpContext.Items.Values)))
+					disposable.Dispose();
+				System.Web.HttpContext.Current = null;
+			}
 		}
 
 		/// <summary>The path below the listener's prefix and below Config.ServiceStackHandlerFactoryPath.</summary>
@@ -161,6 +177,33 @@ namespace ServiceStack.WebHost.Endpoints
 		protected override void OnContextReceived(HttpListenerContext context)
 		{
 			ThreadPool.QueueUserWorkItem(_ => ProcessRequestSafely(context));
+		}
+	}
+}
+
+namespace ServiceStack.WebHost.Endpoints
+{
+	internal class HttpListenerWorkerRequest : System.Web.Hosting.SimpleWorkerRequest
+	{
+		private readonly HttpListenerRequest request;
+
+		public HttpListenerWorkerRequest(HttpListenerRequest request)
+			: base("/", AppDomain.CurrentDomain.BaseDirectory, request.Url.AbsolutePath.TrimStart('/'), request.Url.Query.TrimStart('?'), System.IO.TextWriter.Null)
+		{
+			this.request = request;
+		}
+
+		public override string GetUriPath() { return "/"; }
+		public override string GetHttpVerbName() { return request.HttpMethod; }
+		public override string GetKnownRequestHeader(int index) { return request.Headers[GetKnownRequestHeaderName(index)]; }
+		public override string GetUnknownRequestHeader(string name) { return request.Headers[name]; }
+		public override string[][] GetUnknownRequestHeaders()
+		{
+			var list = new System.Collections.Generic.List<string[]>();
+			foreach (string name in request.Headers)
+				if (GetKnownRequestHeaderIndex(name) < 0)
+					list.Add(new[] { name, request.Headers[name] });
+			return list.ToArray();
 		}
 	}
 }
