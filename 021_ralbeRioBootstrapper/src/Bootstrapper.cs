@@ -115,6 +115,7 @@ using ZALNETIA.Core.Manager.BizLogic.Rules.ProjectTask.Filter;
 using ZALNETIA.Core.Manager.BizLogic.Rules.ProjectTask.Pre;
 using ZALNETIA.Core.Manager.Validation.Rules.List;
 using ZALNETIA.Core.Manager.BizLogic.Rules.List.Pre;
+using ISecurityByRequestProvider = ralbeRio.Service.Contracts.ISecurityByRequestProvider;
 
 namespace ralbeRio.Bootstrapper
 {

@@ -14,6 +14,7 @@ namespace evsaRio.Models.Jira
         public string ColumnHeadingKey { get; set; }
         public FieldSchema Schema { get; set; }
         public FieldTypeInfo TypeInfo { get; set; }
+        public bool Required { get; set; }
     }
 
     public class FieldSchema
