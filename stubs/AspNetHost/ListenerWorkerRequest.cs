@@ -165,6 +165,12 @@ namespace AspNetHost
 			ended.Set();
 		}
 
+		/// <summary>Mono ends a request that failed before the application ran (HttpRuntime.FinishWithException) here, not in EndOfRequest.</summary>
+		public override void CloseConnection()
+		{
+			ended.Set();
+		}
+
 		public void WaitForEnd()
 		{
 			ended.WaitOne();

@@ -20,6 +20,23 @@ namespace ZALNETIA.Core.Repository.Mapping
    {
       private readonly IMapper _mapper;
 
+      private static Profile[] _mappingProfiles;
+
+      /// <summary>
+      /// One instance of every profile in this assembly, built on first use, for hosts that set up
+      /// AutoMapper themselves.
+      /// </summary>
+      public static Profile[] MappingProfiles
+      {
+         get
+         {
+            return _mappingProfiles ?? (_mappingProfiles = typeof(DomainMapper).Assembly.GetTypes()
+               .Where(t => typeof(Profile).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+               .Select(t => (Profile)Activator.CreateInstance(t))
+               .ToArray());
+         }
+      }
+
       public DomainMapper()
       {
          // Expression mapping has to be registered before AddMaps so that filter and sort lambdas
