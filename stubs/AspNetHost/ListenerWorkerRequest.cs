@@ -76,6 +76,12 @@ namespace AspNetHost
 			return request.IsSecureConnection;
 		}
 
+		/// <summary>The host frames the body itself (Content-Length); Mono's HttpResponse chunks HTTP/1.1 output unless the gateway is CGI.</summary>
+		public override string GetServerVariable(string name)
+		{
+			return name == "GATEWAY_INTERFACE" ? "CGI/1.1" : base.GetServerVariable(name);
+		}
+
 		public override string GetKnownRequestHeader(int index)
 		{
 			return request.Headers[GetKnownRequestHeaderName(index)];
