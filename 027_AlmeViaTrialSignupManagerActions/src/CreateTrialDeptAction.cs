@@ -3,21 +3,24 @@ using AlmeVia.TrialSignup.Contracts;
 using AlmeVia.TrialSignup.Contracts.Constants;
 using AlmeVia.TrialSignup.Entity;
 using AlmeVia.TrialSignup.Exceptions;
+using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 
 namespace AlmeVia.TrialSignup.Manager.Actions
 {
     /// <summary>
-    /// Creates the department of the trial inside the new company.
+    /// Creates the department of the trial inside the new company; the later steps work in it.
     /// </summary>
     public class CreateTrialDeptAction : ISignupAction
     {
         private readonly IDeptManager _deptManager;
+        private readonly ILorbevelRequestContext _requestContext;
 
-        public CreateTrialDeptAction(IDeptManager deptManager)
+        public CreateTrialDeptAction(IDeptManager deptManager, ILorbevelRequestContext requestContext)
         {
             _deptManager = deptManager;
+            _requestContext = requestContext;
         }
 
         public void PerformAction(TrialInfo trialInfo, ISignupContext actionContext)
@@ -35,6 +38,7 @@ namespace AlmeVia.TrialSignup.Manager.Actions
                     UpdateUserId = 0
                 });
                 actionContext[SignupContextKeys.DeptId] = dept.Id.ToString();
+                _requestContext.DeptId = dept.Id;
             }
             catch (Exception e)
             {

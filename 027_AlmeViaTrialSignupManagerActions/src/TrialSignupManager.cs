@@ -28,15 +28,17 @@ namespace AlmeVia.TrialSignup.Manager
         private readonly List<ISignupAction> _actions;
         private readonly IEditionManager _editionManager;
         private readonly IPersonManager _personManager;
+        private readonly IDeptManager _deptManager;
         private readonly IGlobalSettingsProvider _globalSettingsProvider;
         private readonly ILorbevelRequestContext _requestContext;
 
         public TrialSignupManager(List<ISignupAction> actions, IEditionManager editionManager, IPersonManager personManager,
-            IGlobalSettingsProvider globalSettingsProvider, ILorbevelRequestContext requestContext)
+            IDeptManager deptManager, IGlobalSettingsProvider globalSettingsProvider, ILorbevelRequestContext requestContext)
         {
             _actions = actions;
             _editionManager = editionManager;
             _personManager = personManager;
+            _deptManager = deptManager;
             _globalSettingsProvider = globalSettingsProvider;
             _requestContext = requestContext;
         }
@@ -112,8 +114,9 @@ namespace AlmeVia.TrialSignup.Manager
             }
 
             // A trial of the applicant is a department whose trial subscription the applicant pays
-            // for.
-            var depts = ((IToManyRelation<Dept>)_personManager).GetRelatedEntitiesById(person.Id) ?? Enumerable.Empty<Dept>();
+            // for. The person's departments come without their subscriptions, so each one is loaded.
+            var depts = (((IToManyRelation<Dept>)_personManager).GetRelatedEntitiesById(person.Id) ?? Enumerable.Empty<Dept>())
+                .Select(_deptManager.LoadDeptApp);
             var trialDept = depts
                 .Where(d => d.DeptApp != null && d.DeptApp.CCNbr == TrialCCNbr && d.DeptApp.PayerUserId == person.Id)
                 .OrderByDescending(d => d.DeptApp.CCExpireDate)

@@ -755,6 +755,7 @@ namespace AlmeVia.Service.Bootstrapper
 					},
 				c.Resolve<IEditionManager>(),
 				c.Resolve<Core.Contracts.Manager.IPersonManager>(),
+				c.Resolve<Core.Contracts.Manager.IDeptManager>(),
 				c.Resolve<Common.Contracts.IGlobalSettingsProvider>(),
 				c.Resolve<Common.Contracts.ILorbevelRequestContext>()
 			)).ReusedWithin(ReuseScope.Request);

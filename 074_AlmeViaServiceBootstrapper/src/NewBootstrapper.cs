@@ -231,7 +231,7 @@ namespace AlmeVia.Service.Bootstrapper
                                        container.GetInstance<TrialSignup.Manager.Actions.FillSampleDataAction>(),
                                        container.GetInstance<TrialSignup.Manager.Actions.CreateFirstLogonTokenAction>()
                                    }, container.GetInstance<IEditionManager>(), container.GetInstance<IPersonManager>(),
-                    container.GetInstance<IGlobalSettingsProvider>(), container.GetInstance<ILorbevelRequestContext>()));
+                    container.GetInstance<IDeptManager>(), container.GetInstance<IGlobalSettingsProvider>(), container.GetInstance<ILorbevelRequestContext>()));
             // Registered after the factory above. This works because the lambda resolves
             // IEditionManager only when a scope asks for ITrialSignupManager.
             container.RegisterForScope<IEditionManager, EditionManager>();
