@@ -140,8 +140,9 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- sp_CreateSampleData: sets up the new trial project for its first user: the department's "Administrators" security
--- group with every right on the project's items, and the user in that group with its rights on the project. The
--- project itself stays read-only until the first logon (PreparePersonForFirstLogin gives that right).
+-- group with access to the project (the 'PROJECT' right that GetAllowedProjects reads) and every right on its items,
+-- and the user in that group with its rights on the project. The Projects entity itself gets its read-only right at
+-- the first logon (PreparePersonForFirstLogin).
 CREATE OR REPLACE FUNCTION dbo.sp_CreateSampleData(p_ProjId integer, p_UserId integer)
 RETURNS void LANGUAGE plpgsql AS $$
 DECLARE
@@ -159,7 +160,7 @@ BEGIN
   INSERT INTO dbo.securitygroupprivs (securitygroupid, entitycode, canread, canadd, canupdate, candelete, datecreated,
                                       dateupdated, updateuserid)
   SELECT v_GroupId, e.code, 'Y', 'Y', 'Y', 'Y', dbo.getdate(), dbo.getdate(), p_UserId
-  FROM unnest(ARRAY['Bugs', 'Contacts', 'CustomFields', 'Tests', 'TestSets', 'TestConfigurations', 'TestRuns',
+  FROM unnest(ARRAY['PROJECT', 'Bugs', 'Contacts', 'CustomFields', 'Tests', 'TestSets', 'TestConfigurations', 'TestRuns',
                     'TestSchedules', 'Releases', 'Attachments', 'AutomationHosts', 'TestHosts', 'TestAutomations',
                     'FunctionalSpecs', 'Notes', 'ProjectTasks', 'Folders', 'Filters', 'LinkedItems', 'TestTokens', 'Lists',
                     'ExploratoryTests']) AS e(code);
