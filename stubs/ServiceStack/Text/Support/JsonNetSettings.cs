@@ -213,7 +213,8 @@ namespace ServiceStack.Text.Support
 		public SsNamingStrategy(NameCase nameCase)
 		{
 			this.nameCase = nameCase;
-			OverrideSpecifiedNames = true;
+			// A [DataMember(Name = ...)] is written as given, whatever the name case.
+			OverrideSpecifiedNames = false;
 			ProcessDictionaryKeys = false;
 		}
 
