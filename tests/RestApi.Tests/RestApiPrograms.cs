@@ -13,8 +13,16 @@ namespace RestApi.Tests
 		public RestApiPrograms()
 		{
 			RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
-			InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
-				"http://127.0.0.1:8797/", "/api/login/status");
+			try
+			{
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+					"http://127.0.0.1:8797/", "/api/login/status");
+			}
+			catch
+			{
+				RestApi.Dispose();
+				throw;
+			}
 		}
 
 		public RunningProgram RestApi { get; }

@@ -34,7 +34,12 @@ namespace Backend.Tests
 			_process.BeginErrorReadLine();
 			for (var tries = 0; Send("GET", probe, null, null).Status == 0; tries++)
 			{
-				if (tries > 120 || _process.HasExited) throw new InvalidOperationException("The program did not answer:\n" + Output);
+				if (tries > 120 || _process.HasExited)
+				{
+					// A program that does not answer is ended here: no Dispose follows a failed constructor.
+					Dispose();
+					throw new InvalidOperationException("The program did not answer:\n" + Output);
+				}
 				Thread.Sleep(500);
 			}
 		}
