@@ -2,6 +2,7 @@ using AutoMapper;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ralbeRio.Service.Contracts;
+using ralbeRio.Service.Entity.Mapping;
 using ZALNETIA.Common;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Contracts;
@@ -15,11 +16,11 @@ namespace ralbeRio.Service.Entity.Mapping.Common
 
         public DtoMapperConfig(IScopeSupportProvider scopeSupportProvider)
         {
-            // The configuration registers no maps, so every Map call through this instance depends
-            // on AutoMapper creating maps at run time. scopeSupportProvider is not used here.
+            // The maps are the profiles of the mapping assembly (requests and responses to domain
+            // records). scopeSupportProvider is not used here.
             var mapperConfiguration = new MapperConfiguration(cfg =>
             {
-
+                cfg.AddMaps(typeof(DeptProfile).Assembly);
             });
 
             // This one mapper instance is shared by every DtoMapper built from this config.
