@@ -365,7 +365,8 @@ namespace ServiceStack.OrmLite
 			Prepare(true);
 			try
 			{
-				return _inner.ExecuteReader(behavior);
+				var reader = _inner.ExecuteReader(behavior);
+				return CommandType == CommandType.StoredProcedure ? (DbDataReader)reader : new OrmLiteDataReader(reader, CommandText);
 			}
 			finally
 			{

@@ -29,6 +29,7 @@ namespace ServiceStack.OrmLite
 		{
 			public Kind Kind;
 			public string Text;
+			public string Written;
 
 			public bool Is(string word)
 			{
@@ -64,6 +65,31 @@ namespace ServiceStack.OrmLite
 					return Exec(toks, toks.IndexOf(first) + 1);
 				return Emit(toks);
 			});
+		}
+
+		/// <summary>
+		/// The names as the T-SQL text writes them, by their lower case: PostgreSQL folds the unquoted names of a result's
+		/// columns to lower case where SQL Server keeps them as written (an alias after AS first, else the first use).
+		/// </summary>
+		public static Dictionary<string, string> WrittenNames(string sql)
+		{
+			var names = new Dictionary<string, string>();
+			if (string.IsNullOrEmpty(sql))
+				return names;
+			var toks = Tokenize(sql);
+			for (var i = 0; i < toks.Count; i++)
+			{
+				var tok = toks[i];
+				var written = tok.Kind == Kind.Word ? tok.Text : tok.Written;
+				if (written == null)
+					continue;
+				var p = Prev(toks, i);
+				if (p >= 0 && toks[p].Is("AS"))
+					names[written.ToLowerInvariant()] = written;
+				else if (!names.ContainsKey(written.ToLowerInvariant()))
+					names.Add(written.ToLowerInvariant(), written);
+			}
+			return names;
 		}
 
 		private static List<Tok> Tokenize(string s)
@@ -113,7 +139,7 @@ namespace ServiceStack.OrmLite
 						else if (s[i] == close) { i++; break; }
 						else sb.Append(s[i++]);
 					}
-					list.Add(new Tok { Kind = Kind.Ident, Text = "\"" + sb.ToString().ToLowerInvariant().Replace("\"", "\"\"") + "\"" });
+					list.Add(new Tok { Kind = Kind.Ident, Text = "\"" + sb.ToString().ToLowerInvariant().Replace("\"", "\"\"") + "\"", Written = sb.ToString() });
 					continue;
 				}
 				else if (c == '@')
