@@ -19,15 +19,15 @@ namespace AlmeVia.Service.Entity.Mapping
         /// </summary>
         public ProjectTaskProfile()
         {
-            // Maps a create request onto a new domain task. Each numeric id that has an enum
-            // counterpart is cast to the nullable enum before assignment, so a null id stays null.
-            // The C# cast does not check the number against the enum's defined values, so an
-            // undefined number passes through unchanged as an enum value. Members not listed here
-            // are still filled by AutoMapper's same-name convention when a source property with
+            // Maps a create request onto a new domain task. Members not listed here are still
+            // filled by AutoMapper's same-name convention when a source property with
             // that name exists.
             CreateMap<ProjectTask.RequestProjectTaskPost, Domain.ProjectTask>()
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                             .ForMember(dest => dest.ParentId, opt => opt.MapFrom(src => src.ParentId))
+#endif
                             .ForMember(dest => dest.Title, opt => opt.MapFrom(src => src.Title))
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                             .ForMember(dest => dest.AccountingReference, opt => opt.MapFrom(src => src.AccountingReference))
                             .ForMember(dest => dest.ActualEnd, opt => opt.MapFrom(src => src.ActualEnd))
                             .ForMember(dest => dest.ActualStart, opt => opt.MapFrom(src => src.ActualStart))
@@ -45,7 +45,9 @@ namespace AlmeVia.Service.Entity.Mapping
                             .ForMember(dest => dest.EstimatedEffortMinutes, opt => opt.MapFrom(src => src.EstimatedEffortMinutes))
                             .ForMember(dest => dest.EstimatedOriginalEffortMinutes, opt => opt.MapFrom(src => src.EstimatedOriginalEffortMinutes))
                             .ForMember(dest => dest.ExpenseCost, opt => opt.MapFrom(src => src.ExpenseCost))
+#endif
                             .ForMember(dest => dest.Description, opt => opt.MapFrom(src => src.Description))
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                             .ForMember(dest => dest.IconEmoji, opt => opt.MapFrom(src => src.IconEmoji))
                             .ForMember(dest => dest.Note, opt => opt.MapFrom(src => src.Note))
                             .ForMember(dest => dest.CompletedPercentageBehaviorId, opt => opt.MapFrom(src => (ProjectTask.CompletedPercentageBehaviorEnum?)src.CompletedPercentageBehaviorId))
@@ -77,6 +79,9 @@ namespace AlmeVia.Service.Entity.Mapping
                             .ForMember(dest => dest.PluginData, opt => opt.MapFrom(src => src.PluginData))
                             .ForMember(dest => dest.ScheduleBack, opt => opt.MapFrom(src => src.ScheduleBack))
                             .ForMember(dest => dest.CountOriginal, opt => opt.MapFrom(src => src.CountOriginal));
+#else
+                            ;
+#endif
 
             // A full replace copies every listed member as sent, nulls included. A member the
             // client leaves out therefore overwrites the stored value with null or its default,
@@ -84,8 +89,11 @@ namespace AlmeVia.Service.Entity.Mapping
             // requests fill the same fields. A member added to one of them should be added to the
             // other as well, and to the patch map.
             CreateMap<ProjectTask.RequestProjectTaskPut, Domain.ProjectTask>()
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                                         .ForMember(dest => dest.ParentId, opt => opt.MapFrom(src => src.ParentId))
+#endif
                                         .ForMember(dest => dest.Title, opt => opt.MapFrom(src => src.Title))
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                                         .ForMember(dest => dest.AccountingReference, opt => opt.MapFrom(src => src.AccountingReference))
                                         .ForMember(dest => dest.ActualEnd, opt => opt.MapFrom(src => src.ActualEnd))
                                         .ForMember(dest => dest.ActualStart, opt => opt.MapFrom(src => src.ActualStart))
@@ -103,7 +111,9 @@ namespace AlmeVia.Service.Entity.Mapping
                                         .ForMember(dest => dest.EstimatedEffortMinutes, opt => opt.MapFrom(src => src.EstimatedEffortMinutes))
                                         .ForMember(dest => dest.EstimatedOriginalEffortMinutes, opt => opt.MapFrom(src => src.EstimatedOriginalEffortMinutes))
                                         .ForMember(dest => dest.ExpenseCost, opt => opt.MapFrom(src => src.ExpenseCost))
+#endif
                                         .ForMember(dest => dest.Description, opt => opt.MapFrom(src => src.Description))
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                                         .ForMember(dest => dest.IconEmoji, opt => opt.MapFrom(src => src.IconEmoji))
                                         .ForMember(dest => dest.Note, opt => opt.MapFrom(src => src.Note))
                                         .ForMember(dest => dest.CompletedPercentageBehaviorId, opt => opt.MapFrom(src => (ProjectTask.CompletedPercentageBehaviorEnum?)src.CompletedPercentageBehaviorId))
@@ -135,6 +145,9 @@ namespace AlmeVia.Service.Entity.Mapping
                                         .ForMember(dest => dest.PluginData, opt => opt.MapFrom(src => src.PluginData))
                                         .ForMember(dest => dest.ScheduleBack, opt => opt.MapFrom(src => src.ScheduleBack))
                                         .ForMember(dest => dest.CountOriginal, opt => opt.MapFrom(src => src.CountOriginal));
+#else
+                                        ;
+#endif
 
             // A partial update applies only the members whose incoming value is not null. Members
             // skipped this way keep whatever the destination object already holds, so this map
@@ -146,8 +159,11 @@ namespace AlmeVia.Service.Entity.Mapping
             // side without a matching MapFrom stops the value from being copied even when it was
             // sent.
             CreateMap<ProjectTask.RequestProjectTaskPatch, Domain.ProjectTask>()
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                                         .ForMember(dest => dest.ParentId, opt => opt.Condition(src => src.ParentId != null))
+#endif
                                         .ForMember(dest => dest.Title, opt => opt.Condition(src => src.Title != null))
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                                         .ForMember(dest => dest.AccountingReference, opt => opt.Condition(src => src.AccountingReference != null))
                                         .ForMember(dest => dest.ActualEnd, opt => opt.Condition(src => src.ActualEnd != null))
                                         .ForMember(dest => dest.ActualStart, opt => opt.Condition(src => src.ActualStart != null))
@@ -165,7 +181,9 @@ namespace AlmeVia.Service.Entity.Mapping
                                         .ForMember(dest => dest.EstimatedEffortMinutes, opt => opt.Condition(src => src.EstimatedEffortMinutes != null))
                                         .ForMember(dest => dest.EstimatedOriginalEffortMinutes, opt => opt.Condition(src => src.EstimatedOriginalEffortMinutes != null))
                                         .ForMember(dest => dest.ExpenseCost, opt => opt.Condition(src => src.ExpenseCost != null))
+#endif
                                         .ForMember(dest => dest.Description, opt => opt.Condition(src => src.Description != null))
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                                         .ForMember(dest => dest.IconEmoji, opt => opt.Condition(src => src.IconEmoji != null))
                                         .ForMember(dest => dest.Note, opt => opt.Condition(src => src.Note != null))
                                         .ForMember(dest => dest.CompletedPercentageBehaviorId, opt => opt.Condition(src => src.CompletedPercentageBehaviorId != null))
@@ -198,16 +216,21 @@ namespace AlmeVia.Service.Entity.Mapping
                                         .ForMember(dest => dest.ScheduleBack, opt => opt.Condition(src => src.ScheduleBack != null))
                                         .ForMember(dest => dest.CountOriginal, opt => opt.Condition(src => src.CountOriginal != null))
                                         .ForMember(dest => dest.ParentId, opt => opt.Condition(src => src.ParentId != null))
+#endif
                                         .ForMember(dest => dest.Title, opt => opt.Condition(src => src.Title != null));
 
-            // Builds the response for a single task. Only custom fields and permissions need
-            // converters, because their domain and response types differ. Every other member is
-            // matched by name and copied as is.
+            // Builds the response for a single task. Every member is matched by name and copied
+            // as is; custom fields and permissions are filled by the DTO mapper.
             CreateMap<Domain.ProjectTask, ProjectTask.ResponseSingleProjectTask>()
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
                             .ForMember(dest => dest.ClientCustomFields, opt => opt.ConvertUsing(new MakeWebClientCustomFieldRealClientCustomFieldConverter(), src => src.ClientCustomFields))
                             .ForMember(dest => dest.Permissions, opt => opt.ConvertUsing(new MakeFacadedPermissionsInsteadOfDomainPermissions(), src => src.Permissions));
+#else
+                            ;
+#endif
         }
 
+#if OTHER_VERSION // converters of the members above from another version: ClientCustomField and the topic permissions exist in neither the domain nor the 082 DTOs
         /// <summary>
         /// Turns domain custom-field records into the response custom-field shape, one output item
         /// per input item, in the same order. AutoMapper uses this converter only for the
@@ -272,5 +295,6 @@ namespace AlmeVia.Service.Entity.Mapping
                 };
             }
         }
+#endif
     }
 }

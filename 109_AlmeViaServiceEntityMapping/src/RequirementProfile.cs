@@ -9,17 +9,17 @@ namespace AlmeVia.Service.Entity.Mapping
     {
         public RequirementProfile()
         {
-            // Domain to API response. Related entities are flattened to their ids (Status to
-            // StatusId, Submitter.Id to SubmitterId, and so on). AutoMapper's MapFrom expressions
-            // guard null references, so a requirement with no AssignedUser or Tester yields the
-            // default id rather than throwing. Description is not listed here, so it reaches the
-            // response only if the destination has a member AutoMapper can match by name.
+            // Domain to API response. StatusCode goes to Status; Description and the other
+            // members are matched by name.
             CreateMap<Requirement, ResponseSingleRequirement>()
                .ForMember(nameof(ResponseSingleRequirement.Title), opt => opt.MapFrom(x => x.Title))
                .ForMember(nameof(ResponseSingleRequirement.Id), opt => opt.MapFrom(x => x.Id))
-               .ForMember(nameof(ResponseSingleRequirement.StatusId), opt => opt.MapFrom(x => x.Status))
+               .ForMember(nameof(ResponseSingleRequirement.Status), opt => opt.MapFrom(x => x.StatusCode))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(ResponseSingleRequirement.RequirementTypeId), opt => opt.MapFrom(x => x.Type))
+#endif
                .ForMember(nameof(ResponseSingleRequirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(ResponseSingleRequirement.CategoryId), opt => opt.MapFrom(x => x.Category))
                .ForMember(nameof(ResponseSingleRequirement.PriorityId), opt => opt.MapFrom(x => x.Priority))
                .ForMember(nameof(ResponseSingleRequirement.ComplexityId), opt => opt.MapFrom(x => x.Complexity))
@@ -40,19 +40,24 @@ namespace AlmeVia.Service.Entity.Mapping
                .ForMember(nameof(ResponseSingleRequirement.AssignedRelease), opt => opt.MapFrom(x => x.AssignedRelease))
                .ForMember(nameof(ResponseSingleRequirement.Baseline), opt => opt.MapFrom(x => x.Baseline))
                .ForMember(nameof(ResponseSingleRequirement.External), opt => opt.MapFrom(x => x.External));
+#else
+               ;
+#endif
 
             // Reverse of the response map, used to rebuild a Requirement from the API shape.
-            // ForPath on Submitter.Id, AssignedGroup.Id, AssignedUser.Id and Tester.Id lets
-            // AutoMapper create the nested objects to hold the ids, so only the id of each is
-            // filled; other members of those objects keep their defaults.
             CreateMap<ResponseSingleRequirement, Requirement>()
                .ForMember(nameof(Requirement.Title), opt => opt.MapFrom(x => x.Title))
                .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
-               .ForMember(nameof(Requirement.Status), opt => opt.MapFrom(x => x.StatusId))
+               .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
+#endif
                .ForMember(nameof(Requirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
+#endif
                .ForMember(nameof(Requirement.Id), opt => opt.MapFrom(x => x.Id))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
                .ForMember(nameof(Requirement.Complexity), opt => opt.MapFrom(x => x.ComplexityId))
                .ForMember(nameof(Requirement.Severity), opt => opt.MapFrom(x => x.SeverityId))
@@ -72,6 +77,9 @@ namespace AlmeVia.Service.Entity.Mapping
                .ForPath(x => x.AssignedRelease, opt => opt.MapFrom(x => x.AssignedRelease))
                .ForPath(x => x.Baseline, opt => opt.MapFrom(x => x.Baseline))
                .ForPath(x => x.External, opt => opt.MapFrom(x => x.External));
+#else
+               ;
+#endif
 
             // Create request: the same field set as the put map but without Id, so the new
             // Requirement's Id is left at its default and assigned elsewhere. HistoryStamp,
@@ -79,9 +87,12 @@ namespace AlmeVia.Service.Entity.Mapping
             CreateMap<RequestRequirementPost, Requirement>()
                 .ForMember(nameof(Requirement.Title), opt => opt.MapFrom(x => x.Title))
                 .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
-                .ForMember(nameof(Requirement.Status), opt => opt.MapFrom(x => x.StatusId))
+                .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
+#endif
                 .ForMember(nameof(Requirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
                 .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
                 .ForMember(nameof(Requirement.Complexity), opt => opt.MapFrom(x => x.ComplexityId))
@@ -99,6 +110,9 @@ namespace AlmeVia.Service.Entity.Mapping
                 .ForPath(x => x.AssignedRelease, opt => opt.MapFrom(x => x.AssignedRelease))
                 .ForPath(x => x.Baseline, opt => opt.MapFrom(x => x.Baseline))
                 .ForPath(x => x.External, opt => opt.MapFrom(x => x.External));
+#else
+                ;
+#endif
 
             // Full replace: Id is taken from the request body, and every listed member is written
             // even when null, so omitted values clear the destination. HistoryStamp, Created and
@@ -106,11 +120,16 @@ namespace AlmeVia.Service.Entity.Mapping
             CreateMap<RequestRequirementPut, Requirement>()
                .ForMember(nameof(Requirement.Title), opt => opt.MapFrom(x => x.Title))
                .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
-               .ForMember(nameof(Requirement.Status), opt => opt.MapFrom(x => x.StatusId))
+               .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
+#endif
                .ForMember(nameof(Requirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
+#endif
                .ForMember(nameof(Requirement.Id), opt => opt.MapFrom(x => x.Id))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
                .ForMember(nameof(Requirement.Complexity), opt => opt.MapFrom(x => x.ComplexityId))
                .ForMember(nameof(Requirement.Severity), opt => opt.MapFrom(x => x.SeverityId))
@@ -127,6 +146,9 @@ namespace AlmeVia.Service.Entity.Mapping
                .ForPath(x => x.AssignedRelease, opt => opt.MapFrom(x => x.AssignedRelease))
                .ForPath(x => x.Baseline, opt => opt.MapFrom(x => x.Baseline))
                .ForPath(x => x.External, opt => opt.MapFrom(x => x.External));
+#else
+               ;
+#endif
 
             // Patch map: the Condition on every member skips any source value that is null, so
             // only values the client supplied overwrite the destination. Use it with Map(source,
@@ -136,9 +158,12 @@ namespace AlmeVia.Service.Entity.Mapping
             CreateMap<RequestRequirementPatch, Requirement>()
                 .ForMember(nameof(Requirement.Title), opt => opt.MapFrom(x => x.Title))
                 .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
-                .ForMember(nameof(Requirement.Status), opt => opt.MapFrom(x => x.StatusId))
+                .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
+#endif
                 .ForMember(nameof(Requirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
                 .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
                 .ForMember(nameof(Requirement.Complexity), opt => opt.MapFrom(x => x.ComplexityId))
@@ -156,6 +181,7 @@ namespace AlmeVia.Service.Entity.Mapping
                 .ForPath(x => x.AssignedRelease, opt => opt.MapFrom(x => x.AssignedRelease))
                 .ForPath(x => x.Baseline, opt => opt.MapFrom(x => x.Baseline))
                 .ForPath(x => x.External, opt => opt.MapFrom(x => x.External))
+#endif
                 .ForAllMembers(opts => opts.Condition(((x, y, z) => z != null)));
         }
     }
