@@ -15,6 +15,8 @@ namespace AlmeVia.Service.Entity.Mapping
                .ForMember(nameof(ResponseSingleRequirement.Title), opt => opt.MapFrom(x => x.Title))
                .ForMember(nameof(ResponseSingleRequirement.Id), opt => opt.MapFrom(x => x.Id))
                .ForMember(nameof(ResponseSingleRequirement.Status), opt => opt.MapFrom(x => x.StatusCode))
+               .ForMember(nameof(ResponseSingleRequirement.Active), opt => opt.MapFrom(x => x.IsActive))
+               .ForMember(nameof(ResponseSingleRequirement.OpenedBy), opt => opt.MapFrom(x => x.CreateUserId))
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(ResponseSingleRequirement.RequirementTypeId), opt => opt.MapFrom(x => x.Type))
 #endif
@@ -88,6 +90,7 @@ namespace AlmeVia.Service.Entity.Mapping
                 .ForMember(nameof(Requirement.Title), opt => opt.MapFrom(x => x.Title))
                 .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
                 .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
+                .ForMember(nameof(Requirement.IsActive), opt => opt.MapFrom(x => x.Active))
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
@@ -121,6 +124,7 @@ namespace AlmeVia.Service.Entity.Mapping
                .ForMember(nameof(Requirement.Title), opt => opt.MapFrom(x => x.Title))
                .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
                .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
+               .ForMember(nameof(Requirement.IsActive), opt => opt.MapFrom(x => x.Active))
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
