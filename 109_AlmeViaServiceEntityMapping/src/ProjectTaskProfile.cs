@@ -149,7 +149,8 @@ namespace AlmeVia.Service.Entity.Mapping
                                         ;
 #endif
 
-            // A partial update applies only the members whose incoming value is not null. Members
+            // A partial update applies only the members the request sent (not null, or their
+            // *HasValue flag for the values that cannot be null). Members
             // skipped this way keep whatever the destination object already holds, so this map
             // must run against the stored task loaded first, as in Map(request, existingTask).
             // Mapping into a fresh object would leave every unsent member at its default. Because
@@ -217,6 +218,29 @@ namespace AlmeVia.Service.Entity.Mapping
                                         .ForMember(dest => dest.CountOriginal, opt => opt.Condition(src => src.CountOriginal != null))
                                         .ForMember(dest => dest.ParentId, opt => opt.Condition(src => src.ParentId != null))
 #endif
+                                        .ForMember(dest => dest.ActFinish, opt => opt.Condition(src => src.ActFinishHasValue))
+                                        .ForMember(dest => dest.ActHrs, opt => opt.Condition(src => src.ActHrsHasValue))
+                                        .ForMember(dest => dest.ActStart, opt => opt.Condition(src => src.ActStartHasValue))
+                                        .ForMember(dest => dest.ActualCost, opt => opt.Condition(src => src.ActualCostHasValue))
+                                        .ForMember(dest => dest.ActualHrs, opt => opt.Condition(src => src.ActualHrsHasValue))
+                                        .ForMember(dest => dest.AssigneeUserId, opt => opt.Condition(src => src.AssigneeUserIdHasValue))
+                                        .ForMember(dest => dest.EstCost, opt => opt.Condition(src => src.EstCostHasValue))
+                                        .ForMember(dest => dest.EstFinish, opt => opt.Condition(src => src.EstFinishHasValue))
+                                        .ForMember(dest => dest.EstHrs, opt => opt.Condition(src => src.EstHrsHasValue))
+                                        .ForMember(dest => dest.EstHrsRemaining, opt => opt.Condition(src => src.EstHrsRemainingHasValue))
+                                        .ForMember(dest => dest.EstStart, opt => opt.Condition(src => src.EstStartHasValue))
+                                        .ForMember(dest => dest.FolderId, opt => opt.Condition(src => src.FolderIdHasValue))
+                                        .ForMember(dest => dest.Grouping, opt => opt.Condition(src => src.GroupingHasValue))
+                                        .ForMember(dest => dest.ImportId, opt => opt.Condition(src => src.ImportIdHasValue))
+                                        .ForMember(dest => dest.Keywords, opt => opt.Condition(src => src.KeywordsHasValue))
+                                        .ForMember(dest => dest.OriginalId, opt => opt.Condition(src => src.OriginalIdHasValue))
+                                        .ForMember(dest => dest.OwnerUserId, opt => opt.Condition(src => src.OwnerUserIdHasValue))
+                                        .ForMember(dest => dest.PctComplete, opt => opt.Condition(src => src.PctCompleteHasValue))
+                                        .ForMember(dest => dest.PriorityCode, opt => opt.Condition(src => src.PriorityCodeHasValue))
+                                        .ForMember(dest => dest.RequestedBy, opt => opt.Condition(src => src.RequestedByHasValue))
+                                        .ForMember(dest => dest.SortOrder, opt => opt.Condition(src => src.SortOrderHasValue))
+                                        .ForMember(dest => dest.StatusCode, opt => opt.Condition(src => src.StatusCodeHasValue))
+                                        .ForMember(dest => dest.SubGrouping, opt => opt.Condition(src => src.SubGroupingHasValue))
                                         .ForMember(dest => dest.Title, opt => opt.Condition(src => src.Title != null));
 
             // Builds the response for a single task. Every member is matched by name and copied
