@@ -1,0 +1,65 @@
+-- Procedures of departments' people, project users and security groups (R2, R3, I9, I13): each written from what its
+-- wrapper (034 Repository/StoredProcedures) sends and what its callers read back.
+
+-- sp_Add_PersonSecurityGroups: puts the person in a security group for a project; retval = PersonSecurityGroupId.
+CREATE OR REPLACE FUNCTION dbo.sp_Add_PersonSecurityGroups(p_UserId integer, p_ProjId integer, p_SecurityGroupId integer,
+  p_UpdateUserId integer, INOUT p_retval integer DEFAULT 0)
+LANGUAGE plpgsql AS $$
+BEGIN
+  IF p_UserId IS NULL OR p_ProjId IS NULL OR p_SecurityGroupId IS NULL THEN
+    RAISE EXCEPTION 'sp_Add_PersonSecurityGroups: UserId, ProjId and SecurityGroupId are required';
+  END IF;
+  INSERT INTO dbo.personsecuritygroups (userid, projid, securitygroupid, datecreated, dateupdated, updateuserid)
+  VALUES (p_UserId, p_ProjId, p_SecurityGroupId, dbo.getdate(), dbo.getdate(), COALESCE(p_UpdateUserId, 0))
+  RETURNING personsecuritygroupid INTO p_retval;
+END $$;
+
+-- sp_UpdatePersonPrivsCurrProject: the person's rights on the project become those of the security group.
+CREATE OR REPLACE FUNCTION dbo.sp_UpdatePersonPrivsCurrProject(p_ProjId integer, p_UserId integer, p_SecurityGroupId integer,
+  p_UpdateUserId integer)
+RETURNS void LANGUAGE sql AS $$
+  DELETE FROM dbo.personprivs WHERE userid = p_UserId AND projid = p_ProjId AND folderid IS NULL AND forumid IS NULL;
+  INSERT INTO dbo.personprivs (userid, projid, entitycode, canread, canadd, canupdate, candelete, updateuserid, datecreated,
+                               dateupdated)
+  SELECT p_UserId, p_ProjId, g.entitycode, g.canread, g.canadd, g.canupdate, g.candelete, COALESCE(p_UpdateUserId, 0),
+         dbo.getdate(), dbo.getdate()
+  FROM dbo.securitygroupprivs g
+  WHERE g.securitygroupid = p_SecurityGroupId;
+$$;
+
+-- sp_UpdatePersonPrivsFromSecGroupPrivs: after a security group's rights change, every member takes them again in each
+-- project where the member is in that group.
+CREATE OR REPLACE FUNCTION dbo.sp_UpdatePersonPrivsFromSecGroupPrivs(p_SecurityGroupId integer, p_UpdateUserId integer)
+RETURNS void LANGUAGE sql AS $$
+  SELECT dbo.sp_UpdatePersonPrivsCurrProject(psg.projid, psg.userid, psg.securitygroupid, p_UpdateUserId)
+  FROM dbo.personsecuritygroups psg
+  WHERE psg.securitygroupid = p_SecurityGroupId;
+$$;
+
+-- sp_Add_SecurityGroups: adds a security group of a department; retval = SecurityGroupId.
+CREATE OR REPLACE FUNCTION dbo.sp_Add_SecurityGroups(p_AppCode text, p_DeptId integer, p_GroupName text, p_Description text,
+  p_UpdateUserId integer, INOUT p_retval integer DEFAULT 0)
+LANGUAGE plpgsql AS $$
+BEGIN
+  IF p_DeptId IS NULL OR p_GroupName IS NULL OR btrim(p_GroupName) = '' THEN
+    RAISE EXCEPTION 'sp_Add_SecurityGroups: DeptId and GroupName are required';
+  END IF;
+  INSERT INTO dbo.securitygroups (appcode, deptid, groupname, description, datecreated, dateupdated, updateuserid)
+  VALUES (p_AppCode, p_DeptId, p_GroupName, p_Description, dbo.getdate(), dbo.getdate(), COALESCE(p_UpdateUserId, 0))
+  RETURNING securitygroupid INTO p_retval;
+END $$;
+
+-- sp_Add_SecurityGroupPrivs: gives a security group its rights ('Y'/'N') on an entity; retval = SecurityGroupPrivId.
+CREATE OR REPLACE FUNCTION dbo.sp_Add_SecurityGroupPrivs(p_SecurityGroupId integer, p_EntityCode text, p_CanRead text,
+  p_CanAdd text, p_CanUpdate text, p_CanDelete text, p_UpdateUserId integer, INOUT p_retval integer DEFAULT 0)
+LANGUAGE plpgsql AS $$
+BEGIN
+  IF p_SecurityGroupId IS NULL OR p_EntityCode IS NULL THEN
+    RAISE EXCEPTION 'sp_Add_SecurityGroupPrivs: SecurityGroupId and EntityCode are required';
+  END IF;
+  INSERT INTO dbo.securitygroupprivs (securitygroupid, entitycode, canread, canadd, canupdate, candelete, datecreated,
+                                      dateupdated, updateuserid)
+  VALUES (p_SecurityGroupId, p_EntityCode, COALESCE(p_CanRead, 'N'), COALESCE(p_CanAdd, 'N'), COALESCE(p_CanUpdate, 'N'),
+          COALESCE(p_CanDelete, 'N'), dbo.getdate(), dbo.getdate(), COALESCE(p_UpdateUserId, 0))
+  RETURNING securitygroupprivid INTO p_retval;
+END $$;
