@@ -117,7 +117,7 @@ BEGIN
          lastrunstatus, lastruntestconfigid, lastrunreleaseid, isautomated, projid, testparams, formatversion)
   SELECT v.testid, v_version, v.folderid, v.title, v.isactive, v.statuscode, v.executiontype, v.testtype, v.priority,
          v.description, dbo.getdate(), dbo.getdate(), v.createuserid, COALESCE(p_UpdateUserId, v.updateuserid),
-         v.assigneeuserid, v.owneruserid, v.originalid, v.importid, v.scriptsourceid, true, v.istokenized = 'Y',
+         v.assigneeuserid, v.owneruserid, v.originalid, v.importid, v.scriptsourceid, true, COALESCE(v.istokenized = 'Y', false),
          v.tokenfiletitle, v.testtokens, v.iterationcnt, v.avgruntime, v.avgruntimeformated, v.lastrunbyuserid,
          v.lastruntestset, v.lastruntestsettitle, v.lastrundate, v.lastrunstatus, v.lastruntestconfigid,
          v.lastrunreleaseid, v.isautomated = 'Y', v.projid, v.testparams, v.formatversion
