@@ -409,3 +409,22 @@ CREATE OR REPLACE VIEW dbo.view_testsforresume AS
   FROM dbo.testrunitems i
   WHERE i.datestarted IS NOT NULL AND i.datefinished IS NULL;
 
+
+-- ViewExploratoryTest over ExploratoryTests (NotifySocketURL is filled by ExploratoryTestManager from the settings)
+CREATE OR REPLACE VIEW dbo.view_exploratorytests AS
+  SELECT e.id, e.title, e.statuscode, e.datestarted, e.datefinished, e.runtime,
+         dbo.fn_runtimeformated(e.runtime) AS runtimeformated,
+         e.sourcetestid, e.releaseid, rl.title AS releasename, e.testconfigid, c.configurationname,
+         e.userid, dbo.fn_personname(e.userid) AS username, e.runningsince,
+         NULL::text AS notifysocketurl,
+         e.projid, e.formatversion::text AS formatversion
+  FROM dbo.exploratorytests e
+  LEFT JOIN dbo.releases rl ON rl.id = e.releaseid
+  LEFT JOIN dbo.testconfigurations c ON c.configid = e.testconfigid;
+
+-- ViewExploratoryTestStep over ExploratoryTestSteps (with its session's user, project and title)
+CREATE OR REPLACE VIEW dbo.view_exploratoryteststeps AS
+  SELECT s.id, s.testid, s.seq, s.isstoppedonfail, s.statuscode, s.step, s.expectedresult, s.actualresult,
+         e.userid, e.projid, e.title, s.formatversion::text AS formatversion
+  FROM dbo.exploratoryteststeps s
+  LEFT JOIN dbo.exploratorytests e ON e.id = s.testid;

@@ -269,3 +269,140 @@ LANGUAGE plpgsql AS $$
 BEGIN
   UPDATE dbo.testhosts SET lastactivitydate = dbo.getdate(), lastactivitystatus = p_ActivityStatus WHERE id = p_HostId;
 END $$;
+
+-- sp_Add_TestRuns: a new run ("Awaiting Run", started now) of one test (@TestId) or of the active items of a test set,
+-- with an item per test and a result per step; retval gets the new TestRunId.
+CREATE OR REPLACE FUNCTION dbo.sp_Add_TestRuns(p_TestSetId integer, p_TestConfigId integer, p_ReleaseId integer,
+  p_ProjId integer, p_RunByUserId integer, p_TestId integer, p_RunByHostId integer, p_ScheduleId integer,
+  p_RunningSince timestamp, INOUT p_retval integer DEFAULT 0)
+LANGUAGE plpgsql AS $$
+DECLARE
+  v_item record;
+  v_itemid integer;
+  v_seq integer := 0;
+BEGIN
+  IF COALESCE(p_TestId, 0) = 0 AND NOT EXISTS (SELECT 1 FROM dbo.testsets WHERE testsetid = p_TestSetId) THEN
+    RAISE EXCEPTION 'sp_Add_TestRuns: a test or an existing test set is required';
+  END IF;
+  IF COALESCE(p_TestId, 0) <> 0 AND NOT EXISTS (SELECT 1 FROM dbo.tests WHERE testid = p_TestId) THEN
+    RAISE EXCEPTION 'Invalid test ID (''%''), please try again.', p_TestId;
+  END IF;
+  INSERT INTO dbo.testruns (testsetid, testconfigid, releaseid, projid, runbyuserid, issequential, statuscode,
+         executiontype, datestarted, runbyhostid, scheduleid, runningsince, nbrtests, nbrpassed, nbrfailed, nbrblocked,
+         nbrskipped, nbrnotapplicable, nbrawaitingrun, runtime)
+  SELECT CASE WHEN COALESCE(p_TestId, 0) = 0 THEN p_TestSetId END, NULLIF(p_TestConfigId, 0), NULLIF(p_ReleaseId, 0),
+         p_ProjId, p_RunByUserId, COALESCE(s.issequential, 'N'), 'Awaiting Run',
+         COALESCE(CASE WHEN COALESCE(p_TestId, 0) = 0 THEN s.executiontype ELSE t.executiontype END, ''), dbo.getdate(),
+         NULLIF(p_RunByHostId, 0), NULLIF(p_ScheduleId, 0), p_RunningSince, 0, 0, 0, 0, 0, 0, 0, 0
+    FROM (SELECT 1) one
+    LEFT JOIN dbo.testsets s ON s.testsetid = p_TestSetId AND COALESCE(p_TestId, 0) = 0
+    LEFT JOIN dbo.tests t ON t.testid = p_TestId
+  RETURNING testrunid INTO p_retval;
+  FOR v_item IN
+    SELECT t.testid, t.version, COALESCE(i.isstoppedonfail, 'N') AS isstoppedonfail, i.assigneeuserid,
+           COALESCE(NULLIF(p_RunByHostId, 0), i.defaulthostid, t.defaulthostid) AS hostid,
+           t.custom1, t.custom2, t.custom3, t.custom4, t.custom5, t.custom6, t.custom7, t.custom8, t.custom9, t.custom10
+      FROM dbo.tests t
+      LEFT JOIN dbo.testsetitems i ON i.testid = t.testid AND i.testsetid = p_TestSetId AND COALESCE(p_TestId, 0) = 0
+     WHERE (COALESCE(p_TestId, 0) <> 0 AND t.testid = p_TestId)
+        OR (COALESCE(p_TestId, 0) = 0 AND i.testsetitemid IS NOT NULL AND i.isactive = 'Y' AND t.isactive = 'Y')
+     ORDER BY i.seq, t.testid
+  LOOP
+    v_seq := v_seq + 1;
+    INSERT INTO dbo.testrunitems (testrunid, seq, isstoppedonfail, statuscode, testid, version, runbyuserid, runbyhostid,
+           custom1, custom2, custom3, custom4, custom5, custom6, custom7, custom8, custom9, custom10)
+    VALUES (p_retval, v_seq, v_item.isstoppedonfail, 'Awaiting Run', v_item.testid, v_item.version,
+            CASE WHEN v_item.hostid IS NULL THEN v_item.assigneeuserid END, v_item.hostid,
+            v_item.custom1, v_item.custom2, v_item.custom3, v_item.custom4, v_item.custom5, v_item.custom6,
+            v_item.custom7, v_item.custom8, v_item.custom9, v_item.custom10)
+    RETURNING testrunitemid INTO v_itemid;
+    INSERT INTO dbo.testrunresults (testrunitemid, seq, isstoppedonfail, statuscode, step, expectedresult, teststepid, stepcriteria)
+    SELECT v_itemid, row_number() OVER (ORDER BY s.seq, s.teststepid), s.isstoppedonfail, 'Awaiting Run', s.step,
+           s.expectedresult, s.teststepid, s.stepcriteria
+      FROM dbo.teststeps s WHERE s.testid = v_item.testid;
+  END LOOP;
+  UPDATE dbo.testruns SET nbrtests = v_seq, nbrawaitingrun = v_seq WHERE testrunid = p_retval;
+END $$;
+
+-- sp_CopyTestSteps @FromTest, @ToTest, @UpdateUserId: the steps of one test copied onto another (a cloned test).
+CREATE OR REPLACE FUNCTION dbo.sp_CopyTestSteps(p_FromTest integer, p_ToTest integer, p_UpdateUserId integer) RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+  INSERT INTO dbo.teststeps (testid, title, seq, isstoppedonfail, step, expectedresult, datecreated, dateupdated,
+         createuserid, updateuserid, projectid, scriptsourceid, calltotestid, calltotesttitle, stepcriteria,
+         formatversion, calltotestparams)
+  SELECT p_ToTest, s.title, s.seq, s.isstoppedonfail, s.step, s.expectedresult, dbo.getdate(), dbo.getdate(),
+         p_UpdateUserId, p_UpdateUserId, t.projid, s.scriptsourceid, s.calltotestid, s.calltotesttitle, s.stepcriteria,
+         s.formatversion, s.calltotestparams
+    FROM dbo.teststeps s JOIN dbo.tests t ON t.testid = p_ToTest
+   WHERE s.testid = p_FromTest
+   ORDER BY s.seq, s.teststepid;
+END $$;
+
+-- sp_CopyTestAutomations @FromTest, @ToTest, @UpdateUserId: the automations of one test copied onto another.
+CREATE OR REPLACE FUNCTION dbo.sp_CopyTestAutomations(p_FromTest integer, p_ToTest integer, p_UpdateUserId integer)
+RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+  INSERT INTO dbo.testautomations (agent, isactive, testid, attachmentid, entrypoint, title, timeout, dateupdated,
+         datecreated, createuserid, updateuserid, startclass, usemaven, testfixture, runinplace, testsuite, testcase,
+         reporttype, customargs, formatversion)
+  SELECT a.agent, a.isactive, p_ToTest, a.attachmentid, a.entrypoint, a.title, a.timeout, dbo.getdate(), dbo.getdate(),
+         p_UpdateUserId, p_UpdateUserId, a.startclass, a.usemaven, a.testfixture, a.runinplace, a.testsuite, a.testcase,
+         a.reporttype, a.customargs, a.formatversion
+    FROM dbo.testautomations a
+   WHERE a.testid = p_FromTest AND EXISTS (SELECT 1 FROM dbo.tests WHERE testid = p_ToTest)
+   ORDER BY a.id;
+END $$;
+
+-- sp_CopyTokenFile @OldTestId, @NewTestId: the token values (data-driven iterations) of one test copied onto another.
+CREATE OR REPLACE FUNCTION dbo.sp_CopyTokenFile(p_OldTestId integer, p_NewTestId integer) RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+  IF NOT EXISTS (SELECT 1 FROM dbo.tests WHERE testid = p_NewTestId) THEN
+    RETURN;
+  END IF;
+  INSERT INTO dbo.tokens (seq, testid, tokenvalue, tokenname)
+  SELECT k.seq, p_NewTestId, k.tokenvalue, k.tokenname FROM dbo.tokens k WHERE k.testid = p_OldTestId ORDER BY k.tokenid;
+  UPDATE dbo.tests n SET tokenfiletitle = o.tokenfiletitle, iterationcnt = o.iterationcnt
+    FROM dbo.tests o WHERE o.testid = p_OldTestId AND n.testid = p_NewTestId;
+END $$;
+
+-- sp_CopyTestSetItems @FromTestSet, @ToTestSet, @UpdateUserId: the items of one test set copied onto another.
+CREATE OR REPLACE FUNCTION dbo.sp_CopyTestSetItems(p_FromTestSet integer, p_ToTestSet integer, p_UpdateUserId integer)
+RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+  INSERT INTO dbo.testsetitems (testsetid, testid, seq, isactive, isstoppedonfail, datecreated, dateupdated,
+         createuserid, updateuserid, assigneeuserid, defaulthostid, testsetitemparams)
+  SELECT p_ToTestSet, i.testid, i.seq, i.isactive, i.isstoppedonfail, dbo.getdate(), dbo.getdate(), p_UpdateUserId,
+         p_UpdateUserId, i.assigneeuserid, i.defaulthostid, i.testsetitemparams
+    FROM dbo.testsetitems i
+   WHERE i.testsetid = p_FromTestSet AND EXISTS (SELECT 1 FROM dbo.testsets WHERE testsetid = p_ToTestSet)
+   ORDER BY i.seq, i.testsetitemid;
+END $$;
+
+-- sp_ExploratoryTests_StartRun / _StopRun / _ResetTime @TestId: the clock of an exploratory session, as for runs.
+CREATE OR REPLACE FUNCTION dbo.sp_ExploratoryTests_StartRun(p_TestId integer) RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+  UPDATE dbo.exploratorytests SET runningsince = dbo.getdate() WHERE id = p_TestId;
+END $$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_ExploratoryTests_StopRun(p_TestId integer) RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+  UPDATE dbo.exploratorytests
+     SET runtime = COALESCE(runtime, 0) + CASE WHEN runningsince IS NOT NULL AND runningsince <= dbo.getdate()
+                   THEN extract(epoch FROM dbo.getdate() - runningsince)::integer ELSE 0 END,
+         runningsince = NULL
+   WHERE id = p_TestId;
+END $$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_ExploratoryTests_ResetTime(p_TestId integer) RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+  UPDATE dbo.exploratorytests
+     SET runtime = 0, runningsince = CASE WHEN runningsince IS NOT NULL THEN dbo.getdate() END
+   WHERE id = p_TestId;
+END $$;
