@@ -23,10 +23,10 @@ LANGUAGE sql STABLE AS $$
       OR (l.entitycode2 = p_entitycode AND l.fkid2 = p_fkid AND l.entitycode1 = p_linkedcode)
 $$;
 
--- A person's name as the lists show it.
+-- A person's name as the lists show it ("LastName, FirstName MI").
 CREATE OR REPLACE FUNCTION dbo.fn_personname(p_userid integer) RETURNS text
 LANGUAGE sql STABLE AS $$
-  SELECT p.lastname || ', ' || p.firstname FROM dbo.persons p WHERE p.userid = p_userid
+  SELECT rtrim(p.lastname || ', ' || p.firstname || ' ' || COALESCE(p.mi, '')) FROM dbo.persons p WHERE p.userid = p_userid
 $$;
 
 -- ViewTest over Tests (+ TestStats kept by sp_UpdateTestStats)
