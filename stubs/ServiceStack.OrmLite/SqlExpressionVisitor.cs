@@ -304,7 +304,7 @@ namespace ServiceStack.OrmLite
 		private bool UsesParameter(Expression e)
 		{
 			var finder = new ParameterFinder(_params);
-			finder.Visit(e);
+			finder.Visit(e is LambdaExpression lambda ? lambda.Body : e);
 			return finder.Found;
 		}
 
@@ -587,11 +587,24 @@ namespace ServiceStack.OrmLite
 				_params = parameters;
 			}
 
+			// Parameters of lambdas inside the visited expression (list.Select(i => i.Id)): bound there, so the
+			// expression can still be computed in .NET.
+			private readonly HashSet<ParameterExpression> _bound = new HashSet<ParameterExpression>();
+
+			protected override Expression VisitLambda<T>(Expression<T> node)
+			{
+				var added = node.Parameters.Where(_bound.Add).ToList();
+				Visit(node.Body);
+				added.ForEach(x => _bound.Remove(x));
+				return node;
+			}
+
 			protected override Expression VisitParameter(ParameterExpression node)
 			{
-				// Any parameter: the row's (also when a caller rebuilt the lambda around a new parameter object) or one of
-				// a nested lambda; neither can be computed in .NET.
-				Found = true;
+				// Any other parameter: the row's (also when a caller rebuilt the lambda around a new parameter object)
+				// or one of an enclosing lambda; neither can be computed in .NET.
+				if (!_bound.Contains(node))
+					Found = true;
 				return node;
 			}
 

@@ -192,7 +192,7 @@ namespace AlmeVia.Service.Entity.Tests.V1
     [Route("/api/v1/projects/{ProjectId}/tests/search", "POST", Summary = @"Returns the list of tests in a project", Notes = @"The authenticating user must have the <i>Read</i> privilege for the <i>Test Library</i>. This method fully equivalent to GET method, but this one allows you to send large filter string.")]
     [EntityCodeSpecificRequest(EntityCode.Test)]
     [ExcludeFromSwagger]
-    public class RequestTestsAllPost : IReturn<ResponseTestCollection>, IRequestAll
+    public class RequestTestsAllPost : IReturn<ResponseTestCollection>, IRequestAll, IProjectSpecificDto
     {
         [ApiMember(Name = "ProjectId", Description = "The ID of the project that contains tests", ParameterType = "path", DataType = "int", IsRequired = true)]
         public Int32 ProjectId { get; set; }
