@@ -428,3 +428,12 @@ CREATE OR REPLACE VIEW dbo.view_exploratoryteststeps AS
          e.userid, e.projid, e.title, s.formatversion::text AS formatversion
   FROM dbo.exploratoryteststeps s
   LEFT JOIN dbo.exploratorytests e ON e.id = s.testid;
+
+-- ViewEmailAlert over Alerts: the alerts sent by e-mail, with the address and name of the person they go to (read by
+-- the alerts a test run's change sends, TestRunAlertGenerator through AlertRecipientProvider)
+CREATE OR REPLACE VIEW dbo.view_emailalerts AS
+  SELECT a.alertid, a.appcode, a.userid, a.entitycode, a.eventrule, a.colname, a.onupdatevalue, a.alertmessage,
+         a.listtypecode, a.deptid, a.projid, p.email, dbo.fn_personname(a.userid) AS username
+  FROM dbo.alerts a
+  LEFT JOIN dbo.persons p ON p.userid = a.userid
+  WHERE a.isemail = 'Y';
