@@ -49,3 +49,23 @@ BEGIN
                      LIMIT GREATEST(COALESCE(p_RowsToDelete, 0), 0));
   GET DIAGNOSTICS p_RowsAffected = ROW_COUNT;
 END $$;
+
+-- sp_ProcessDuplicatedEmailBatches @BatchId, @EmailSubject, @SendToFilterSql, @NbrRecipients (SendEmailBatchesJob
+-- through AlertSender, after it sent the newest alert batch of a subject and recipient filter): the older alert batches
+-- still awaiting send with the same subject and filter (matched without case, as the sender groups them) were covered
+-- by that sending, so they take its outcome: status, recipients, number sent and date.
+CREATE OR REPLACE FUNCTION dbo.sp_ProcessDuplicatedEmailBatches(p_BatchId integer, p_EmailSubject text,
+  p_SendToFilterSql text, p_NbrRecipients integer) RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+  UPDATE dbo.emailbatches d
+     SET statuscode = s.statuscode, emailsentto = s.emailsentto, nbrrecipients = COALESCE(p_NbrRecipients, 0),
+         datesent = COALESCE(s.datesent, dbo.getdate()), dateupdated = dbo.getdate()
+    FROM dbo.emailbatches s
+   WHERE s.emailbatchid = p_BatchId
+     AND d.emailbatchid <> p_BatchId
+     AND d.emailtype = 'Alert'
+     AND d.statuscode = 'Awaiting Send'
+     AND upper(d.emailsubject) = upper(p_EmailSubject)
+     AND upper(d.sendtofiltersql) = upper(p_SendToFilterSql);
+END $$;
