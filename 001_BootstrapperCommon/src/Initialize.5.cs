@@ -138,8 +138,8 @@ namespace Bootstrapper.Common
         }
 
         /// <summary>
-        /// LinkedItem only stamps project and update user. It has no filter and no entity-code
-        /// rule.
+        /// LinkedItem is limited to the current project and to the item the request names, and
+        /// stamps project, date and update user. It has no entity-code rule.
         /// </summary>
         private static void BizLogicForLinkedItem(Container container)
         {
@@ -148,7 +148,10 @@ namespace Bootstrapper.Common
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<LinkedItem>>(
                 () => new Manager.BizLogic.BizLogic<LinkedItem>(
+                    container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Filter.CurrentProjectFilter<LinkedItem>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IEmbeddedDomainEntity.Filter.ParentEntityInfoFilter<LinkedItem>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<LinkedItem>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasDateUpdated.Pre.SetDateUpdated<LinkedItem>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<LinkedItem>>()));
         }
 

@@ -30,6 +30,8 @@ namespace AlmeVia.Host.Start
 
             var host = new RequestScopedAppHost(settings.ApplicationName, settings, new DebugLogger(typeof(Program)));
             host.Init();
+            // E-mails are rendered with this host, as the other ServiceStack hosts do.
+            ZALNETIA.Core.Business.Email.RazorPageGenerator.GlobalAppHost = host;
             host.Start(settings.AppPort);
             Console.WriteLine("{0} listening on {1}; Ctrl+C stops it.", settings.ApplicationName, settings.AppPort);
             stop.WaitOne();
