@@ -63,3 +63,16 @@ BEGIN
           COALESCE(p_CanDelete, 'N'), dbo.getdate(), dbo.getdate(), COALESCE(p_UpdateUserId, 0))
   RETURNING securitygroupprivid INTO p_retval;
 END $$;
+
+-- sp_Get_PersonbyDeptId: the people of a department (PersonDepts) as View_Persons has them; IsActive and
+-- IsSecurityAdmin ('Y'/'N', the department's administrator flag), when given, keep only the people who match.
+CREATE OR REPLACE FUNCTION dbo.sp_Get_PersonbyDeptId(p_DeptId integer, p_IsActive text, p_IsSecurityAdmin text)
+RETURNS SETOF dbo.view_persons
+LANGUAGE sql STABLE AS $$
+  SELECT v.*
+  FROM dbo.view_persons v
+  JOIN dbo.persondepts pd ON pd.userid = v.userid AND pd.deptid = p_DeptId
+  WHERE (p_IsActive IS NULL OR COALESCE(v.isactive, 'N') = p_IsActive)
+    AND (p_IsSecurityAdmin IS NULL OR COALESCE(pd.isadministrator, 'N') = p_IsSecurityAdmin)
+  ORDER BY v.userid;
+$$;

@@ -357,7 +357,7 @@ namespace ServiceStack.OrmLite
 			var type = typeof(T);
 			var simple = type.IsPrimitive || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(Guid)
 				|| Nullable.GetUnderlyingType(type) != null || type.IsEnum;
-			FieldDefinition[] map = null;
+			FieldDefinition[][] map = null;
 			while (reader.Read())
 			{
 				if (simple)
@@ -367,20 +367,23 @@ namespace ServiceStack.OrmLite
 				}
 				if (map == null)
 				{
+					// Every field whose column this is takes its value: an [Alias("UserId")] Id beside a UserId property
+					// both read the one UserId column, as OrmLite finds each field's column by name.
 					var def = ModelDefinition.For(type);
-					map = new FieldDefinition[reader.FieldCount];
+					map = new FieldDefinition[reader.FieldCount][];
 					for (var i = 0; i < reader.FieldCount; i++)
 					{
 						var name = reader.GetName(i);
-						map[i] = def.FieldDefinitions.FirstOrDefault(f => string.Equals(f.FieldName, name, StringComparison.OrdinalIgnoreCase))
-							?? def.FieldDefinitions.FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
+						map[i] = def.FieldDefinitions.Where(f => string.Equals(f.FieldName, name, StringComparison.OrdinalIgnoreCase)).ToArray();
+						if (map[i].Length == 0)
+							map[i] = def.FieldDefinitions.Where(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase)).ToArray();
 					}
 				}
 				var row = (T)Activator.CreateInstance(type);
 				for (var i = 0; i < map.Length; i++)
 				{
-					if (map[i] != null)
-						map[i].SetValue(row, reader.GetValue(i));
+					foreach (var field in map[i])
+						field.SetValue(row, reader.GetValue(i));
 				}
 				list.Add(row);
 			}

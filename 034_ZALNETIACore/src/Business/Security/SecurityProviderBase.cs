@@ -49,9 +49,9 @@ namespace ZALNETIA.Core.Business.Security
             else
                 entityName = entityCode.ToString();
 
-            // Only these four operations map to a two-part role; every other operation gets a
-            // "-read" suffix.
-            if (operation == AccessType.Add || operation == AccessType.Delete || operation == AccessType.Update || operation == AccessType.Move)
+            // Only these five operations map to a two-part role (the form MembershipManager gives
+            // the privileges: "bugs-read", "bugs-add" ...); every other operation gets a "-read" suffix.
+            if (operation == AccessType.Read || operation == AccessType.Add || operation == AccessType.Delete || operation == AccessType.Update || operation == AccessType.Move)
                 return string.Format("{0}-{1}", entityName, RoleWord(operation)).ToLower();
 
             return string.Format("{0}-{1}-Read", entityName, RoleWord(operation)).ToLower();

@@ -23,11 +23,12 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Person
         }
 
         /// <summary>
-        /// Applies when an active user is added, or when an inactive user is made active again.
+        /// Applies when a user is added (SetPersonIsActive makes every new user active after this
+        /// check runs), or when an inactive user is made active again.
         /// </summary>
         public override void Check(TPerson newEntity, TPerson oldEntity)
         {
-            if (newEntity == null || !newEntity.IsActive)
+            if (newEntity == null || (oldEntity != null && !newEntity.IsActive))
             {
                 return;
             }
