@@ -76,3 +76,41 @@ LANGUAGE sql STABLE AS $$
     AND (p_IsSecurityAdmin IS NULL OR COALESCE(pd.isadministrator, 'N') = p_IsSecurityAdmin)
   ORDER BY v.userid;
 $$;
+
+-- sp_Copy_UsersToProject: the listed users ("3,7") get in the destination project the security groups and rights they
+-- have in the source project (ProjectManager.CopyProjectData, when a new project copies another's users).
+CREATE OR REPLACE FUNCTION dbo.sp_Copy_UsersToProject(p_SourceProjectId integer, p_DestinationProjectId integer,
+  p_UserIdsToCopy text, p_UpdateUserId integer)
+RETURNS void LANGUAGE sql AS $$
+  INSERT INTO dbo.personsecuritygroups (userid, projid, securitygroupid, datecreated, dateupdated, updateuserid)
+  SELECT s.userid, p_DestinationProjectId, s.securitygroupid, dbo.getdate(), dbo.getdate(), COALESCE(p_UpdateUserId, 0)
+  FROM dbo.personsecuritygroups s
+  WHERE s.projid = p_SourceProjectId
+    AND s.userid IN (SELECT btrim(u)::integer FROM unnest(string_to_array(p_UserIdsToCopy, ',')) u WHERE btrim(u) <> '')
+    AND NOT EXISTS (SELECT 1 FROM dbo.personsecuritygroups d WHERE d.userid = s.userid AND d.projid = p_DestinationProjectId);
+  DELETE FROM dbo.personprivs d
+  WHERE d.projid = p_DestinationProjectId
+    AND d.userid IN (SELECT btrim(u)::integer FROM unnest(string_to_array(p_UserIdsToCopy, ',')) u WHERE btrim(u) <> '');
+  INSERT INTO dbo.personprivs (userid, projid, entitycode, canread, canadd, canupdate, candelete, updateuserid, datecreated,
+                               dateupdated, folderid, forumid)
+  SELECT s.userid, p_DestinationProjectId, s.entitycode, s.canread, s.canadd, s.canupdate, s.candelete,
+         COALESCE(p_UpdateUserId, 0), dbo.getdate(), dbo.getdate(), s.folderid, s.forumid
+  FROM dbo.personprivs s
+  WHERE s.projid = p_SourceProjectId
+    AND s.userid IN (SELECT btrim(u)::integer FROM unnest(string_to_array(p_UserIdsToCopy, ',')) u WHERE btrim(u) <> '');
+$$;
+
+-- sp_Create_ProjectGrids: the destination project's grid of an entity (FormName, user 0) becomes a copy of the source
+-- project's, or of the defaults (project 0) when the source is 0 or has none.
+CREATE OR REPLACE FUNCTION dbo.sp_Create_ProjectGrids(p_SourceProjectId integer, p_DestinationProjectId integer,
+  p_EntityCode text)
+RETURNS void LANGUAGE sql AS $$
+  DELETE FROM dbo.grids WHERE projid = p_DestinationProjectId AND formname = p_EntityCode AND userid = 0;
+  INSERT INTO dbo.grids (userid, formname, gridname, quickeditsection, colnbr, colnbrquickedit, colname, colcaption, colwidth, coldatatype, iscollocked, iscolvisible, iscolvisiblequickedit, isrequired, dropdownsql, rowheight, defaultvalue, formula, listtypecode, minvalue, maxvalue, isfieldbasedchoicelist, basedongridid, isdetailedlinkvisible, dbconnection, coldescription, allowgrouping, displaywidthpx, isinternaluseonly, rptcolwidth, rptcoldatatype, subformname, projid, datecreated)
+  SELECT userid, formname, gridname, quickeditsection, colnbr, colnbrquickedit, colname, colcaption, colwidth, coldatatype, iscollocked, iscolvisible, iscolvisiblequickedit, isrequired, dropdownsql, rowheight, defaultvalue, formula, listtypecode, minvalue, maxvalue, isfieldbasedchoicelist, basedongridid, isdetailedlinkvisible, dbconnection, coldescription, allowgrouping, displaywidthpx, isinternaluseonly, rptcolwidth, rptcoldatatype, subformname, p_DestinationProjectId, dbo.getdate()
+  FROM dbo.grids g
+  WHERE g.formname = p_EntityCode AND g.userid = 0
+    AND g.projid = CASE WHEN COALESCE(p_SourceProjectId, 0) > 0
+                             AND EXISTS (SELECT 1 FROM dbo.grids s WHERE s.projid = p_SourceProjectId AND s.formname = p_EntityCode AND s.userid = 0)
+                        THEN p_SourceProjectId ELSE 0 END;
+$$;
