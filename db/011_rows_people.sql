@@ -16,3 +16,26 @@ CREATE TABLE IF NOT EXISTS dbo.versionlogs (
   changetype text,
   fkid integer
 );
+
+-- CrView: the saved reports and the report templates (UserId and DeptId NULL) that InternalAPI's report service lists,
+-- copies, runs and the report engine reads by token; the columns of CrView that TableCrView names beside the first ones.
+ALTER TABLE dbo.crview ADD COLUMN IF NOT EXISTS rptname text;
+ALTER TABLE dbo.crview ADD COLUMN IF NOT EXISTS username text;
+ALTER TABLE dbo.crview ADD COLUMN IF NOT EXISTS dateruns timestamp;
+ALTER TABLE dbo.crview ADD COLUMN IF NOT EXISTS ispublic boolean NOT NULL DEFAULT false;
+ALTER TABLE dbo.crview ADD COLUMN IF NOT EXISTS deptid integer;
+
+-- Report templates (CrView rows without a user or department, RptSource of the report engine's ReportEngine.Reports):
+-- the ad-hoc report of each item list. A saved report copies its template's parameters (EntityCode: whose View right
+-- the report needs; FormName: whose grid fields it shows) and adds its own (ProjId, FieldsList, Sorting ...).
+INSERT INTO dbo.crview (rptname, rptsource, appcode, ispublic)
+SELECT t.rptname, 'ReportEngine.Reports.AdHocReport', NULL, false
+FROM (VALUES ('Defects Report'), ('Requirements Report'), ('Tests Report')) AS t(rptname)
+WHERE NOT EXISTS (SELECT 1 FROM dbo.crview c WHERE c.rptname = t.rptname AND c.userid IS NULL AND c.deptid IS NULL);
+
+INSERT INTO dbo.crviewitems (crviewid, paramname, paramvalue)
+SELECT c.crviewid, p.paramname, t.entitycode
+FROM (VALUES ('Defects Report', 'Bugs'), ('Requirements Report', 'FunctionalSpecs'), ('Tests Report', 'Tests')) AS t(rptname, entitycode)
+JOIN dbo.crview c ON c.rptname = t.rptname AND c.userid IS NULL AND c.deptid IS NULL
+CROSS JOIN (VALUES ('EntityCode'), ('FormName')) AS p(paramname)
+WHERE NOT EXISTS (SELECT 1 FROM dbo.crviewitems i WHERE i.crviewid = c.crviewid AND i.paramname = p.paramname);

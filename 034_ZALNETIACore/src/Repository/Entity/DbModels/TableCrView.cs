@@ -23,9 +23,13 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     [NotUpdatableField]
     public int Id { get; set; }
 
+    public string RptName { get; set; }
+
     public string RptSource { get; set; }
 
     public string AppCode { get; set; }
+
+    public string UserName { get; set; }
 
     public string UserEmail { get; set; }
 
@@ -34,5 +38,11 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     public int? PersonLoginId { get; set; }
 
     public string Token { get; set; }
+
+    public DateTime? DateRuns { get; set; }
+
+    public bool IsPublic { get; set; }
+
+    public int? DeptId { get; set; }
   }
 }
