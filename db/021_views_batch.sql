@@ -57,3 +57,15 @@ CREATE OR REPLACE VIEW dbo.view_alerts_byuserproj AS
   JOIN dbo.persons p ON p.userid = a.userid
   JOIN dbo.deptapps da ON da.deptid = a.deptid AND da.appcode = a.appcode
   LEFT JOIN dbo.persons u ON u.userid = a.updateuserid;
+
+-- ViewBaseAlert (034 AlertRepository reads a subscription back through it): the alert with its updater's name; it
+-- belongs to its department (GroupType "DeptId", as SetAlertFields sets it), EntityName is its entity code and a
+-- subscription of project 0 is one for all projects.
+CREATE OR REPLACE VIEW dbo.view_basealerts AS
+  SELECT a.alertid, a.appcode, a.userid, a.entitycode, a.title, a.description, a.eventrule, a.colname, a.onupdatevalue,
+         a.alertmessage, a.listtypecode, a.deptid, a.updateuserid,
+         NULLIF(btrim(concat_ws(' ', u.firstname, u.lastname)), '') AS username, a.isemail, a.isinbox, a.isfax,
+         a.datecreated, a.dateupdated, 'DeptId'::text AS grouptype, a.deptid AS groupid, a.entitycode AS entityname,
+         (a.projid = 0) AS isemailforallprojects, a.projid
+  FROM dbo.alerts a
+  LEFT JOIN dbo.persons u ON u.userid = a.updateuserid;

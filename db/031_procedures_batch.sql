@@ -54,8 +54,10 @@ END $$;
 -- through AlertSender, after it sent the newest alert batch of a subject and recipient filter): the older alert batches
 -- still awaiting send with the same subject and filter (matched without case, as the sender groups them) were covered
 -- by that sending, so they take its outcome: status, recipients, number sent and date.
+-- retval: the number of batches settled.
+DROP FUNCTION IF EXISTS dbo.sp_ProcessDuplicatedEmailBatches(integer, text, text, integer);
 CREATE OR REPLACE FUNCTION dbo.sp_ProcessDuplicatedEmailBatches(p_BatchId integer, p_EmailSubject text,
-  p_SendToFilterSql text, p_NbrRecipients integer) RETURNS void
+  p_SendToFilterSql text, p_NbrRecipients integer, INOUT p_retval integer DEFAULT 0)
 LANGUAGE plpgsql AS $$
 BEGIN
   UPDATE dbo.emailbatches d
@@ -68,4 +70,82 @@ BEGIN
      AND d.statuscode = 'Awaiting Send'
      AND upper(d.emailsubject) = upper(p_EmailSubject)
      AND upper(d.sendtofiltersql) = upper(p_SendToFilterSql);
+  GET DIAGNOSTICS p_retval = ROW_COUNT;
+END $$;
+
+-- The daily / weekly summary of DailyWeeklySummaryReportsJob (034 DailySummaryRepository, ActiveDefectsByUserRepository):
+-- for a person, the active projects of the departments the person belongs to that subscribe to @AppCode. The three
+-- summaries count the items of each project by status (Indicator "<items> by Status", Statistic the status, NbrRecs
+-- the count) as DailySummary rows, ordered by project and indicator as the report groups them.
+CREATE OR REPLACE FUNCTION dbo.batch_summaryprojects(p_UserId integer, p_AppCode text)
+RETURNS TABLE (projid integer, projname text)
+LANGUAGE sql STABLE AS $$
+  SELECT DISTINCT p.projid, p.projname
+    FROM dbo.persondepts pd
+    JOIN dbo.deptapps da ON da.deptid = pd.deptid AND da.appcode = p_AppCode
+    JOIN dbo.projects p ON p.deptid = pd.deptid AND p.isactive = 'Y'
+   WHERE pd.userid = p_UserId;
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Get_agDailySummaryDefects(p_UserId integer, p_AppCode text)
+RETURNS TABLE (UserId integer, ProjId integer, ProjName text, Indicator text, Statistic text, NbrRecs integer)
+LANGUAGE sql STABLE AS $$
+  SELECT p_UserId, p.projid, p.projname, 'Defects by Status', COALESCE(b.statuscode, ''), count(*)::integer
+    FROM dbo.batch_summaryprojects(p_UserId, p_AppCode) p
+    JOIN dbo.bugs b ON b.projectid = p.projid
+   GROUP BY p.projid, p.projname, b.statuscode
+   ORDER BY p.projname, p.projid, 4, 5;
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Get_agDailySummaryFunctionalSpecs(p_UserId integer, p_AppCode text)
+RETURNS TABLE (UserId integer, ProjId integer, ProjName text, Indicator text, Statistic text, NbrRecs integer)
+LANGUAGE sql STABLE AS $$
+  SELECT p_UserId, p.projid, p.projname, 'Functional Specs by Status', COALESCE(f.statuscode, ''), count(*)::integer
+    FROM dbo.batch_summaryprojects(p_UserId, p_AppCode) p
+    JOIN dbo.functionalspecs f ON f.projid = p.projid
+   GROUP BY p.projid, p.projname, f.statuscode
+   ORDER BY p.projname, p.projid, 4, 5;
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Get_agDailySummaryTestCases(p_UserId integer, p_AppCode text)
+RETURNS TABLE (UserId integer, ProjId integer, ProjName text, Indicator text, Statistic text, NbrRecs integer)
+LANGUAGE sql STABLE AS $$
+  SELECT p_UserId, p.projid, p.projname, 'Test Cases by Status', COALESCE(t.statuscode, ''), count(*)::integer
+    FROM dbo.batch_summaryprojects(p_UserId, p_AppCode) p
+    JOIN dbo.tests t ON t.projid = p.projid
+   GROUP BY p.projid, p.projname, t.statuscode
+   ORDER BY p.projname, p.projid, 4, 5;
+$$;
+
+-- sp_Get_agActiveDefectsByUserId: the defects of those projects assigned to the person that are not closed, oldest first.
+CREATE OR REPLACE FUNCTION dbo.sp_Get_agActiveDefectsByUserId(p_UserId integer, p_AppCode text)
+RETURNS TABLE (UserId integer, ProjId integer, ProjName text, BugId integer, Title text, SeverityCode text,
+               PriorityCode text, DateOpened timestamp)
+LANGUAGE sql STABLE AS $$
+  SELECT p_UserId, p.projid, p.projname, b.bugid, b.title, b.severitycode, b.prioritycode, b.dateopened
+    FROM dbo.batch_summaryprojects(p_UserId, p_AppCode) p
+    JOIN dbo.bugs b ON b.projectid = p.projid
+   WHERE b.assigneeuserid = p_UserId
+     AND COALESCE(b.statuscode, '') <> 'Closed'
+   ORDER BY p.projname, p.projid, b.dateopened, b.bugid;
+$$;
+
+-- sp_Add_Alerts (034 AlertRepository.Add; the summary reports and alert e-mails are sent to the people who subscribed
+-- this way): a person's subscription to an alert of an application in a department and project ('Y'/'N' flags as the
+-- repository sends them); retval = AlertId.
+CREATE OR REPLACE FUNCTION dbo.sp_Add_Alerts(p_AppCode text, p_UserId integer, p_Title text, p_Description text,
+  p_IsEmail text, p_IsInbox text, p_IsFax text, p_EntityCode text, p_EventRule text, p_UpdateUserId integer,
+  p_ColName text, p_OnUpdateValue text, p_AlertMessage text, p_ListTypeCode text, p_DeptId integer, p_ProjId integer,
+  INOUT p_retval integer DEFAULT 0)
+LANGUAGE plpgsql AS $$
+BEGIN
+  IF p_UserId IS NULL OR p_DeptId IS NULL THEN
+    RAISE EXCEPTION 'sp_Add_Alerts: UserId and DeptId are required';
+  END IF;
+  INSERT INTO dbo.alerts (appcode, userid, title, description, isemail, isinbox, isfax, entitycode, eventrule, updateuserid,
+                          datecreated, dateupdated, colname, onupdatevalue, alertmessage, listtypecode, deptid, projid)
+  VALUES (p_AppCode, p_UserId, p_Title, p_Description, COALESCE(p_IsEmail, 'N'), COALESCE(p_IsInbox, 'N'),
+          COALESCE(p_IsFax, 'N'), p_EntityCode, p_EventRule, COALESCE(p_UpdateUserId, 0), dbo.getdate(), dbo.getdate(),
+          p_ColName, p_OnUpdateValue, p_AlertMessage, p_ListTypeCode, p_DeptId, COALESCE(p_ProjId, 0))
+  RETURNING alertid INTO p_retval;
 END $$;

@@ -13,6 +13,7 @@ using ZALNETIA.Common.Contracts;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Core.Contracts.Manager;
+using ZALNETIA.Core.Contracts.Repository;
 
 namespace Batch.Tests
 {
@@ -67,6 +68,24 @@ namespace Batch.Tests
 		}
 
 		public T Get<T>() where T : class { return Container.GetInstance<T>(); }
+
+		/// <summary>Makes a row older: its DateCreated set back, as time would (inside a scope).</summary>
+		public void SetDateCreated(string table, string idColumn, int id, DateTime value)
+		{
+			using (var db = Get<IConnectionProvider>().GetWriteConnection())
+			using (var command = db.CreateCommand())
+			{
+				command.CommandText = "UPDATE dbo." + table + " SET DateCreated = @DateCreated WHERE " + idColumn + " = @Id";
+				foreach (var parameter in new[] { Tuple.Create("DateCreated", (object)value), Tuple.Create("Id", (object)id) })
+				{
+					var p = command.CreateParameter();
+					p.ParameterName = parameter.Item1;
+					p.Value = parameter.Item2;
+					command.Parameters.Add(p);
+				}
+				command.ExecuteNonQuery();
+			}
+		}
 
 		/// <summary>A department on a trial subscription with its first person and a project, made as the trial signup
 		/// (027 actions) makes them; the request context is that person's, as after a login.</summary>

@@ -6,6 +6,7 @@ using Xunit;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
+using ZALNETIA.Common.Domain.Views;
 
 namespace Batch.Tests
 {
@@ -57,6 +58,175 @@ namespace Batch.Tests
 			// A reminder already sent is not sent again.
 			_batch.RunJob("TaskReminders");
 			Assert.Single(_batch.MailsTo(account.Person.Email));
+		}
+
+		[Fact]
+		public void SendEmailBatches_sends_the_newest_alert_batch_settles_its_duplicates_and_cancels_stale_sending()
+		{
+			Account account;
+			EmailBatch older, newer, stale;
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				account = _batch.NewAccount(_tag);
+				var batches = _batch.Get<IEmailBatchRepository>();
+				Func<string, DateTime, EmailBatch> batch = (status, submitted) => batches.Add(new EmailBatch { EmailType = "Alert",
+					StatusCode = status, DateSubmitted = submitted, FormName = "Defects", EmailSendFrom = account.Person.Email,
+					EmailSubject = "Defect " + _tag + " changed", EmailBody = "<b>Defect changed</b> for [EMAILADDRESS]",
+					SendToFilterSQL = "Select Email From View_Persons Where UserId = " + account.Person.Id,
+					// The second address is no e-mail address: the sender skips it and the batch is a partial send.
+					EmailSentTo = account.Person.Email + "; not-an-address", DeptId = account.Dept.Id,
+					DateUpdated = DateTime.Now, UpdateUserId = account.Person.Id });
+				older = batch("Awaiting Send", DateTime.Now.AddMinutes(-10));
+				newer = batch("Awaiting Send", DateTime.Now.AddMinutes(-5));
+				stale = batch("Sending now...", DateTime.Now.AddDays(-15));
+			}
+
+			var log = _batch.RunJob("SendEmailBatches");
+
+			var mail = Assert.Single(_batch.MailsTo(account.Person.Email));
+			Assert.Contains("Subject: Defect " + _tag + " changed", mail);
+			Assert.Contains("Defect changed</b> for " + account.Person.Email, mail);
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var batches = _batch.Get<IEmailBatchRepository>();
+				var sent = batches.Get(newer.Id);
+				Assert.True(sent.StatusCode == "Partial Send", log);
+				Assert.Equal(account.Person.Email, sent.EmailSentTo);
+				Assert.Equal(1, sent.NbrRecipients);
+				Assert.NotNull(sent.DateSent);
+				Assert.Equal("Partial Send", batches.Get(older.Id).StatusCode);
+				Assert.Equal("Cancelled", batches.Get(stale.Id).StatusCode);
+			}
+		}
+
+		[Fact]
+		public void DeleteOldEmailBatches_deletes_the_batches_older_than_six_months()
+		{
+			EmailBatch old, recent;
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var account = _batch.NewAccount(_tag);
+				var batches = _batch.Get<IEmailBatchRepository>();
+				Func<string, EmailBatch> batch = subject => batches.Add(new EmailBatch { EmailType = "Template", StatusCode = "Sent",
+					DateSubmitted = DateTime.Now, EmailSendFrom = account.Person.Email, EmailSubject = subject + " " + _tag,
+					EmailBody = "Hello", DeptId = account.Dept.Id, DateUpdated = DateTime.Now, UpdateUserId = account.Person.Id });
+				old = batch("Spring newsletter");
+				recent = batch("Autumn newsletter");
+				_batch.SetDateCreated("EmailBatches", "EmailBatchId", old.Id, DateTime.Now.AddMonths(-7));
+			}
+
+			var log = _batch.RunJob("DeleteOldEmailBatches");
+
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var batches = _batch.Get<IEmailBatchRepository>();
+				Assert.True(batches.Get(old.Id) == null, log);
+				Assert.NotNull(batches.Get(recent.Id));
+			}
+		}
+
+		[Fact]
+		public void RemoveOldData_removes_db_logs_and_email_batches_older_than_the_days_given()
+		{
+			DbLog oldLog, newLog;
+			EmailBatch oldBatch;
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var account = _batch.NewAccount(_tag);
+				var logs = _batch.Get<IDbLogRepository>();
+				Func<string, DbLog> entry = text => logs.Add(new DbLog { UserId = account.Person.Id, AppCode = BatchFixture.AppCode,
+					ProjectId = account.Project.Id, SeverityCode = "Error", ErrorSource = "Batch.Tests", ErrorNumber = 1,
+					Description = text + " " + _tag, DateCreated = DateTime.Now });
+				oldLog = entry("Old failure");
+				newLog = entry("New failure");
+				_batch.SetDateCreated("DbLogs", "DbLogId", oldLog.Id, DateTime.Now.AddDays(-91));
+				oldBatch = _batch.Get<IEmailBatchRepository>().Add(new EmailBatch { EmailType = "Template", StatusCode = "Sent",
+					DateSubmitted = DateTime.Now, EmailSendFrom = account.Person.Email, EmailSubject = "Old " + _tag, EmailBody = "Hello",
+					DeptId = account.Dept.Id, DateUpdated = DateTime.Now, UpdateUserId = account.Person.Id });
+				_batch.SetDateCreated("EmailBatches", "EmailBatchId", oldBatch.Id, DateTime.Now.AddDays(-91));
+			}
+
+			var log = _batch.RunJob("RemoveOldData");
+
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var logs = _batch.Get<IDbLogRepository>();
+				Assert.True(logs.Get(oldLog.Id) == null, log);
+				Assert.NotNull(logs.Get(newLog.Id));
+				Assert.Null(_batch.Get<IEmailBatchRepository>().Get(oldBatch.Id));
+			}
+		}
+
+		[Fact]
+		public void TimeZoneOffsets_sets_each_time_zone_to_its_current_offset_and_skips_an_unknown_zone()
+		{
+			Validation sydney, unknown;
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var account = _batch.NewAccount(_tag);
+				var validations = _batch.Get<IValidationRepository>();
+				// A project's own time zone rows: one that is off by an hour, one whose id the system does not know.
+				Func<string, string, Validation> zone = (code, id) => validations.Add(new Validation { AppCode = "ALL", ProjectId = account.Project.Id,
+					ValidationType = "TimeZone", Code = code + " " + _tag, Description = "3", Description2 = id, IsActive = true,
+					SortOrder = 1, UpdateUserId = account.Person.Id });
+				sydney = zone("Sydney", "Australia/Sydney");
+				unknown = zone("Nowhere", "Nowhere Standard Time");
+			}
+
+			var log = _batch.RunJob("TimeZoneOffsets");
+
+			var expected = TimeZoneInfo.FindSystemTimeZoneById("Australia/Sydney").GetUtcOffset(DateTime.UtcNow).TotalHours.ToString();
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var validations = _batch.Get<IValidationRepository>();
+				Assert.True(validations.Get(sydney.Id).Description == expected, log);
+				Assert.Equal("3", validations.Get(unknown.Id).Description);
+			}
+			Assert.Contains("Nowhere Standard Time", log);
+		}
+
+		[Fact]
+		public void DeleteTempFiles_deletes_the_files_and_empty_folders_of_FEDir_Temp_older_than_an_hour()
+		{
+			// FEDir as the jobs read it (HKLM\SOFTWARE\SydeNor\Server Information, FEDir).
+			var feDir = (string)Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\SydeNor\Server Information", "FEDir", null);
+			Assert.False(string.IsNullOrEmpty(feDir));
+			var temp = Path.Combine(feDir, "Temp", "upload-" + _tag);
+			Directory.CreateDirectory(Path.Combine(temp, "old"));
+			var old = Path.Combine(temp, "old", "report.pdf");
+			var fresh = Path.Combine(temp, "today.txt");
+			File.WriteAllText(old, "old");
+			File.WriteAllText(fresh, "new");
+			File.SetLastWriteTime(old, DateTime.Now.AddHours(-3));
+			Directory.SetLastWriteTime(Path.Combine(temp, "old"), DateTime.Now.AddHours(-3));
+
+			var log = _batch.RunJob("DeleteTempFiles");
+
+			Assert.False(File.Exists(old), log);
+			Assert.False(Directory.Exists(Path.Combine(temp, "old")));
+			Assert.True(File.Exists(fresh));
+		}
+
+		[Fact]
+		public void DailyWeeklySummaryReports_mails_each_subscriber_the_summary_of_their_projects()
+		{
+			Account account;
+			// On Sundays the job sends the weekly report, on other days the daily one.
+			var title = DateTime.Now.DayOfWeek == DayOfWeek.Sunday ? "Weekly Summary Report" : "Daily Summary Report";
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				account = _batch.NewAccount(_tag);
+				_batch.Get<IAlertRepository>().Add(new Alert { AppCode = BatchFixture.AppCode, UserId = account.Person.Id,
+					DeptId = account.Dept.Id, ProjectId = account.Project.Id, Title = title, EntityCode = "Bugs", IsEmail = true,
+					UpdateUserId = account.Person.Id });
+			}
+
+			var log = _batch.RunJob("DailyWeeklySummaryReports");
+
+			var mail = Assert.Single(_batch.MailsTo(account.Person.Email));
+			Assert.Contains("Subject: ", mail);
+			Assert.Contains(" - " + title, mail.Replace("=\r\n", ""));
+			Assert.Contains("Summary Report", mail);
 		}
 	}
 }
