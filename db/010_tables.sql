@@ -3261,3 +3261,7 @@ CREATE TABLE IF NOT EXISTS dbo.__refactorlog (
   operationkey uuid PRIMARY KEY
 );
 
+
+-- PersonDepts carries the department-admin flag that sp_Add_PersonDepts (@IsAdministrator) and
+-- sp_GetPersonDeptAdmin / sp_SetPersonDeptAdmin read and write; the DbModel does not map it.
+ALTER TABLE dbo.persondepts ADD COLUMN IF NOT EXISTS isadministrator text;

@@ -6,10 +6,6 @@
 -- LastUserActivity is a DateTimeOffset (timestamptz); Persons.DateFirstLogon/DateLastLogon are server time.
 -- Flags are 'Y'/'N' text as the mapping profiles read them (PersonLoginProfile, PersonProfile).
 
--- PersonDepts carries the department-admin flag that sp_Add_PersonDepts (@IsAdministrator) and
--- sp_GetPersonDeptAdmin / sp_SetPersonDeptAdmin read and write; the DbModel does not map it.
-ALTER TABLE dbo.persondepts ADD COLUMN IF NOT EXISTS isadministrator text;
-
 -- sp_LogIn @UserId: marks a successful logon of the person (after the login row was added). Called only once the
 -- C# checks (password, licence, trial, number of users) passed; refuses a missing, unknown or disabled account.
 CREATE OR REPLACE FUNCTION dbo.sp_LogIn(p_UserId integer) RETURNS void
