@@ -17,16 +17,26 @@ namespace SoapApi.Tests
 
 		public SoapPrograms()
 		{
-			RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
-			InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
-				"http://127.0.0.1:8797/", "/api/login/status");
-			Soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/", "/zenrivia.asmx");
-			ZenriVia = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 016_zenriVia/src --port 8790",
-				"http://127.0.0.1:8790/", "/Service.asmx");
-			Account = TrialAccount.Create(RestApi, InternalApi);
-			var login = Call12("<GetLoginInfo xmlns=\"" + Alvora + "\"><Email>" + Account.Email + "</Email><Password>" + Account.Password +
-				"</Password></GetLoginInfo>");
-			LoginInfo = login.Descendants(XName.Get("GetLoginInfoResult", Alvora)).Single();
+			try
+			{
+				RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+					"http://127.0.0.1:8797/", "/api/login/status");
+				Soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/",
+					"/zenrivia.asmx");
+				ZenriVia = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 016_zenriVia/src --port 8790",
+					"http://127.0.0.1:8790/", "/Service.asmx");
+				Account = TrialAccount.Create(RestApi, InternalApi);
+				var login = Call12("<GetLoginInfo xmlns=\"" + Alvora + "\"><Email>" + Account.Email + "</Email><Password>" + Account.Password +
+					"</Password></GetLoginInfo>");
+				LoginInfo = login.Descendants(XName.Get("GetLoginInfoResult", Alvora)).Single();
+			}
+			catch
+			{
+				// No Dispose follows a failed constructor: the programs started so far are ended here.
+				Dispose();
+				throw;
+			}
 		}
 
 		public RunningProgram RestApi { get; }
@@ -86,10 +96,11 @@ namespace SoapApi.Tests
 
 		public void Dispose()
 		{
-			ZenriVia.Dispose();
-			Soap.Dispose();
-			InternalApi.Dispose();
-			RestApi.Dispose();
+			foreach (var program in new[] { ZenriVia, Soap, InternalApi, RestApi })
+			{
+				if (program != null)
+					program.Dispose();
+			}
 		}
 	}
 
