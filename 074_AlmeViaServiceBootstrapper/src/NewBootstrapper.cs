@@ -260,6 +260,15 @@ namespace AlmeVia.Service.Bootstrapper
             BizLogicForFileAttachment(container);
             BizLogicForNote(container);
             BizLogicForRequirement(container);
+            // Releases keep the shared validators; their chain is the shared one, with reads limited to the
+            // request's project.
+            container.RegisterForScope<IBizLogic<Release>>(() => new BizLogic<Release>(new IBizRule[]
+            {
+                container.GetInstance<BizRules.IProjectSpecificDomainEntity.Filter.CurrentProjectFilter<Release>>(),
+                container.GetInstance<BizRules.Common.Filter.OrComposite<Release>>(),
+                container.GetInstance<BizRules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Release>>(),
+                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Release>>()
+            }));
 
             BizLogicForFolder(container);
             BizLogicForProject(container);
@@ -300,6 +309,14 @@ namespace AlmeVia.Service.Bootstrapper
                 container.GetInstance<ValidationRules.IHasPlanning.CheckActStartAndActFinish<Defect>>(),
                 container.GetInstance<ValidationRules.IHasPlanning.CheckEstStartAndEstFinish<Defect>>(),
                 container.GetInstance<ValidationRules.ICustomSpecificDomainEntity.CheckCustomFieldsFormat<Defect>>(),
+            }));
+            // The shared chain, with reads limited to the request's project.
+            container.RegisterForScope<IBizLogic<Defect>>(() => new BizLogic<Defect>(new IBizRule[]
+            {
+                container.GetInstance<BizRules.IProjectSpecificDomainEntity.Filter.CurrentProjectFilter<Defect>>(),
+                container.GetInstance<BizRules.Common.Filter.OrComposite<Defect>>(),
+                container.GetInstance<BizRules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Defect>>(),
+                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Defect>>()
             }));
         }
 
@@ -389,6 +406,14 @@ namespace AlmeVia.Service.Bootstrapper
                 container.GetInstance<ValidationRules.IHasPlanning.CheckActStartAndActFinish<Requirement>>(),
                 container.GetInstance<ValidationRules.IHasPlanning.CheckEstStartAndEstFinish<Requirement>>(),
                 container.GetInstance<ValidationRules.ICustomSpecificDomainEntity.CheckCustomFieldsFormat<Requirement>>(),
+            }));
+            // The shared chain, with reads limited to the request's project.
+            container.RegisterForScope<IBizLogic<Requirement>>(() => new BizLogic<Requirement>(new IBizRule[]
+            {
+                container.GetInstance<BizRules.IProjectSpecificDomainEntity.Filter.CurrentProjectFilter<Requirement>>(),
+                container.GetInstance<BizRules.Common.Filter.OrComposite<Requirement>>(),
+                container.GetInstance<BizRules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Requirement>>(),
+                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Requirement>>()
             }));
         }
 
