@@ -166,6 +166,10 @@ namespace ZALNETIA.Core.Business.Security
 
         public bool HasAccess(EntityCode entityCode, AccessType operation, AccessType specialOperation)
         {
+            // CreateEdit names two rights at once (Add | Update): it is held when both are.
+            if (operation == AccessType.CreateEdit)
+                return HasAccess(entityCode, AccessType.Add, specialOperation) && HasAccess(entityCode, AccessType.Update, specialOperation);
+
             var role = GetRole(operation, entityCode, specialOperation);
             return HasAccess(role);
         }
