@@ -26,6 +26,7 @@ namespace Common.Tests
 		public CommonPrograms()
 		{
 			Directory.CreateDirectory(MailDir);
+			if (Listening(2525)) throw new InvalidOperationException("Another program holds the SMTP port 2525.");
 			var start = new ProcessStartInfo("mono", "\"" + Path.Combine(RunningProgram.Root, "stubs/SmtpServer/bin/Debug/SmtpServer.exe") +
 				"\" --port 2525 --dir \"" + MailDir + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
 			_smtp = Process.Start(start);
@@ -34,16 +35,25 @@ namespace Common.Tests
 				if (tries > 60 || _smtp.HasExited) throw new InvalidOperationException("The SMTP stand-in did not start.");
 				Thread.Sleep(250);
 			}
-			RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
-			InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
-				"http://127.0.0.1:8797/", "/api/login/status");
-			Account = TrialAccount.Create(RestApi, InternalApi);
-			var projects = RestApi.Send("GET", "/api/v1/projects", null, Account.BasicAuth);
-			Assert.True(projects.Status == 200, projects.ToString());
-			ProjectId = (int)JObject.Parse(projects.Body)["results"].Single(p => (string)p["name"] == "Sample Project")["id"];
-			Project = "/api/v1/projects/" + ProjectId;
-			DefectIds = new[] { "Crash on save", "Wrong total" }
-				.Select(t => (int)Send("POST", Project + "/defects", "{\"title\":\"" + t + "\",\"status\":\"Active\"}", 200)["id"]).ToArray();
+			try
+			{
+				RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+					"http://127.0.0.1:8797/", "/api/login/status");
+				Account = TrialAccount.Create(RestApi, InternalApi);
+				var projects = RestApi.Send("GET", "/api/v1/projects", null, Account.BasicAuth);
+				Assert.True(projects.Status == 200, projects.ToString());
+				ProjectId = (int)JObject.Parse(projects.Body)["results"].Single(p => (string)p["proj_name"] == "Sample Project")["id"];
+				Project = "/api/v1/projects/" + ProjectId;
+				DefectIds = new[] { "Crash on save", "Wrong total" }
+					.Select(t => (int)Send("POST", Project + "/defects", "{\"title\":\"" + t + "\",\"status\":\"Active\"}", 200)["id"]).ToArray();
+			}
+			catch
+			{
+				// xunit disposes no fixture whose constructor failed: the programs started so far end here.
+				Dispose();
+				throw;
+			}
 		}
 
 		public RunningProgram RestApi { get; }
@@ -145,8 +155,8 @@ namespace Common.Tests
 
 		public void Dispose()
 		{
-			RestApi.Dispose();
-			InternalApi.Dispose();
+			RestApi?.Dispose();
+			InternalApi?.Dispose();
 			try { if (!_smtp.HasExited) _smtp.Kill(); _smtp.WaitForExit(10000); } catch (InvalidOperationException) { }
 			_smtp.Dispose();
 		}
