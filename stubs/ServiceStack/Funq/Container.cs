@@ -278,7 +278,7 @@ namespace Funq
 				{
 					if (property.GetValue(instance, null) != null)
 						continue;
-					var value = c.FindEntry(property.PropertyType, null) != null ? c.TryResolve(property.PropertyType) : null;
+					var value = c.FindEntry(property.PropertyType, null) != null || property.PropertyType.IsInterface ? c.TryResolve(property.PropertyType) : null;
 					if (value != null)
 						property.SetValue(instance, value, null);
 				}
@@ -286,7 +286,8 @@ namespace Funq
 			};
 		}
 
-		/// <summary>Sets the public settable properties of the instance whose types are registered here.</summary>
+		/// <summary>Sets the public settable properties of the instance whose types are registered here, or are interfaces
+		/// that the adapter's container answers.</summary>
 		public void AutoWire(object instance)
 		{
 			if (instance == null)
@@ -295,11 +296,13 @@ namespace Funq
 			{
 				if (!property.CanWrite || property.GetSetMethod() == null || property.GetIndexParameters().Length > 0 || !IsInjectable(property.PropertyType))
 					continue;
-				if (FindEntry(property.PropertyType, null) == null)
+				if (FindEntry(property.PropertyType, null) == null && !property.PropertyType.IsInterface)
 					continue;
 				if (property.GetValue(instance, null) != null)
 					continue;
-				property.SetValue(instance, TryResolve(property.PropertyType), null);
+				var value = TryResolve(property.PropertyType);
+				if (value != null)
+					property.SetValue(instance, value, null);
 			}
 		}
 
