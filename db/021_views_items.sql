@@ -748,3 +748,11 @@ CREATE OR REPLACE VIEW dbo.view_tasksadhoc AS
   LEFT JOIN dbo.projects pj ON pj.projid = t.projid
   LEFT JOIN dbo.customfieldvalues cfv ON cfv.entitycode = 'ProjectTasks' AND cfv.fkid = t.taskid;
 
+
+-- ViewBugsHistory: the field changes of defects (Audits rows of entity Bugs: the audit's title names the field); the
+-- audit row's id stands for its action, Audits keeping no separate action id.
+CREATE OR REPLACE VIEW dbo.view_bugshistory AS
+  SELECT a.auditid AS id, a.auditid AS actionid, a.fkid, a.title AS colname, a.oldvalue, a.newvalue, a.updateuserid,
+         a.datecreated, NULL::text AS operation, a.projid
+  FROM dbo.audits a
+  WHERE a.entitycode = 'Bugs';
