@@ -225,8 +225,10 @@ namespace Bootstrapper.Common
             container.RegisterForScope<Core.BizLogic.IBizLogic<Test>>(
                 () => new Manager.BizLogic.BizLogic<Test>(
                 container.GetInstance<Manager.BizLogic.Rules.ITest.Filter.TestFilter>(),
+                container.GetInstance<Manager.BizLogic.Rules.IHasCreator.Pre.SetCreateUserId<Test>>(),
                 container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Test>>(),
-                container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Test>>()));
+                container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Test>>(),
+                container.GetInstance<Manager.BizLogic.Rules.Test.Post.AddNewTestVersion>()));
         }
 
         /// <summary>

@@ -22,6 +22,7 @@ namespace Testing.Tests
 				"{\"seq\":2,\"step\":\"Sign in as [?user]\",\"expected_result\":\"The home page shows\"}]}");
 			Assert.Equal(200, login.Status);
 			Assert.Contains("\"nbr_steps\":2", login.Body);
+			Assert.Contains("\"version\":1", login.Body);
 			var logout = _p.Rest("POST", "/api/v2/projects/{p}/tests", "{\"title\":\"Logout works\",\"status\":\"New\",\"test_steps\":[" +
 				"{\"seq\":1,\"step\":\"Click Log out\",\"expected_result\":\"The login page shows\"}]}");
 			Assert.Equal(200, logout.Status);
@@ -39,7 +40,7 @@ namespace Testing.Tests
 			var read = _p.Rest("GET", "/api/v2/projects/{p}/tests/" + logoutId);
 			Assert.Contains("\"title\":\"Logout works everywhere\"", read.Body);
 			Assert.Contains("\"nbr_steps\":2", read.Body);
-			Assert.Contains("\"version\":1", read.Body);
+			Assert.Contains("\"version\":2", read.Body);
 
 			var parameters = _p.Rest("PUT", "/api/v2/projects/{p}/tests/" + TestingPrograms.Id(login) + "/params",
 				"{\"test_params_definition\":[{\"name\":\"user\",\"default_value\":\"terry\"}]}");
