@@ -15,7 +15,7 @@ namespace AlmeVia.Service.Entity.TestSetItems
     /// </summary>
     [Api("TestSetItem Service")]
     [Route("/api/v1/projects/{ProjectId}/testsets/{Id}/items", ApiVerb.Patch, Summary = "Updates the fields of test set items in the specified test set", Notes = "The authenticating user must have the <i>Update</i> privilege for the <i>Test Sets</i>.")]
-    [EntityCodeSpecificRequest(EntityCode.TestSetItem)]
+    [EntityCodeSpecificRequest(EntityCode.TestSet)]
     public class RequestTestSetItemPatch : IRequestDto, IIdentifiableDto, IProjectSpecificDto, IReturnVoid
     {
         /// <summary>

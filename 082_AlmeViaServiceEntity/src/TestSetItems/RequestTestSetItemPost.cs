@@ -13,7 +13,7 @@ namespace AlmeVia.Service.Entity.TestSetItems
     /// </summary>
     [Api("TestSetItem Service")]
     [Route("/api/v1/projects/{ProjectId}/testsets/{Id}/items", ApiVerb.Post, Summary = "Adds test set items (tests) to a test set", Notes = "The authenticating user must have the <i>Update</i> privilege for the <i>Test Sets</i>.")]
-    [EntityCodeSpecificRequest(EntityCode.TestSetItem)]
+    [EntityCodeSpecificRequest(EntityCode.TestSet)]
     public class RequestTestSetItemPost : IRequestDto, IIdentifiableDto, IProjectSpecificDto, IReturn<ResponseTestSetItemCollection>
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace AlmeVia.Service.Entity.TestSetItems
     /// </summary>
     [Api("TestSetItem Service")]
     [Route("/api/v1/projects/{ProjectId}/testsets/{Id}/items", ApiVerb.Put, Summary = "Updates a list of test set items (tests)", Notes = "The authenticating user must have the <i>Update</i> privilege for the <i>Test Sets</i>.")]
-    [EntityCodeSpecificRequest(EntityCode.TestSetItem)]
+    [EntityCodeSpecificRequest(EntityCode.TestSet)]
     public class RequestTestSetItemPut : IRequestDto, IIdentifiableDto, IProjectSpecificDto, IReturnVoid
     {
         /// <summary>
