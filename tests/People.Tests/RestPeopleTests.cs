@@ -41,7 +41,7 @@ namespace People.Tests
 			Assert.Contains("\"rest_version\":\"", info.Body);
 
 			var unknown = rest.Send("GET", "/api/v1/projects/" + (projectId + 100000), null, account.BasicAuth);
-			Assert.Equal(403, unknown.Status);
+			Assert.True(unknown.Status == 403, unknown.ToString());
 			var noEntity = rest.Send("GET", "/api/v1/projects/" + projectId + "/metadata", null, account.BasicAuth);
 			Assert.Equal(400, noEntity.Status);
 			Assert.Contains("Please specify Entity Code", noEntity.Body);
