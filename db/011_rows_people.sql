@@ -1,6 +1,10 @@
 -- People, departments, projects, dashboards and reports: tables the code's own SQL names that no DbModel holds, and the
 -- fixed rows these areas read before any user acts. Runs again on an existing database.
 
+-- PersonDepts.IsAdministrator: the department's administrator flag (sp_SetPersonDeptAdmin writes it); the views of the
+-- department's people read it, and they load before the procedures' file that adds it too.
+ALTER TABLE dbo.persondepts ADD COLUMN IF NOT EXISTS isadministrator text;
+
 -- VersionLogs: one row per database script applied (dbo.sp_Add_VersionLogs writes them); the server information reads the
 -- highest Major.Minor.Revision as the database version (SysInfoRepository.GetDbVersion), "" while none is logged.
 CREATE TABLE IF NOT EXISTS dbo.versionlogs (
