@@ -228,5 +228,42 @@ namespace Batch.Tests
 			Assert.Contains(" - " + title, mail.Replace("=\r\n", ""));
 			Assert.Contains("Summary Report", mail);
 		}
+
+		[Fact]
+		public void ProcessTestSchedules_creates_a_run_of_a_due_schedules_test_and_notes_one_without_linked_items()
+		{
+			TestSchedule linked, empty;
+			Test test;
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var account = _batch.NewAccount(_tag);
+				test = _batch.Get<ITestManager>().Add(new Test { ProjectId = account.Project.Id, Title = "Login works " + _tag, IsActive = true,
+					StatusCode = "New", ExecutionType = "Manual", CreateUserId = account.Person.Id, UpdateUserId = account.Person.Id });
+				var schedules = _batch.Get<ITestScheduleManager>();
+				// Due: it runs every day at midnight and last ran yesterday.
+				Func<string, TestSchedule> schedule = title => schedules.Add(new TestSchedule { ProjectId = account.Project.Id,
+					Title = title + " " + _tag, DaysRun = "(All Days)", TimeRun = "00:00", IsActive = true, Agents = "",
+					LastScheduleDate = DateTime.Today.AddDays(-1).AddHours(1), CreateUserId = account.Person.Id,
+					OwnerUserId = account.Person.Id, UpdateUserId = account.Person.Id });
+				linked = schedule("Nightly smoke");
+				empty = schedule("Nightly nothing");
+				_batch.Get<ILinkedItemManager>().Add(new LinkedItem { ProjectId = account.Project.Id, EntityCode = "TestSchedules",
+					FKId = linked.Id, LinkedEntityCode = "Tests", LinkedFkId = test.Id, UpdateUserId = account.Person.Id });
+			}
+
+			var log = _batch.RunJob("ProcessTestSchedules");
+
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				var runs = _batch.Get<ITestRunManager>().GetCollection(x => x.ScheduleId == linked.Id).ToList();
+				Assert.True(runs.Count == 1, log);
+				Assert.Equal(1, runs[0].NbrTests);
+				var schedules = _batch.Get<ITestScheduleRepository>();
+				Assert.Equal(DateTime.Today, schedules.Get(linked.Id).LastScheduleDate?.Date);
+				Assert.Equal(DateTime.Today, schedules.Get(empty.Id).LastScheduleDate?.Date);
+				Assert.Contains(_batch.Get<INotesRepository>().GetCollection(x => x.FKId == empty.Id && x.EntityCode == "TestSchedules"),
+					x => x.Description.Contains("no linked items were found"));
+			}
+		}
 	}
 }
