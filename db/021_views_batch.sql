@@ -69,3 +69,25 @@ CREATE OR REPLACE VIEW dbo.view_basealerts AS
          (a.projid = 0) AS isemailforallprojects, a.projid
   FROM dbo.alerts a
   LEFT JOIN dbo.persons u ON u.userid = a.updateuserid;
+
+-- ViewEscalationRule (EscalationRulesExecutorJob): the rule with the names of its updater, its owner (the person who
+-- made it) and its e-mail template.
+CREATE OR REPLACE VIEW dbo.view_escalationrules AS
+  SELECT r.ruleid, r.projid, r.entitycode, r.title, r.isactive, r.applyorder, r.status, r.duration, r.durationunits,
+         r.filterid, r.templateid, r.emailsubject, r.fromname, r.notifyemails, r.description, r.createuserid,
+         r.datecreated, r.updateuserid, r.dateupdated,
+         NULLIF(btrim(concat_ws(' ', u.firstname, u.lastname)), '') AS username,
+         NULLIF(btrim(concat_ws(' ', o.firstname, o.lastname)), '') AS ownername, t.templatename
+  FROM dbo.escalationrules r
+  LEFT JOIN dbo.persons u ON u.userid = r.updateuserid
+  LEFT JOIN dbo.persons o ON o.userid = r.createuserid
+  LEFT JOIN dbo.emailtemplates t ON t.emailtemplateid = r.templateid;
+
+-- ViewEscalationRuleAction: a field change a rule makes, with its rule's project, entity and title.
+CREATE OR REPLACE VIEW dbo.view_escalationruleactions AS
+  SELECT a.actionid, a.ruleid, a.fieldname, a.value, a.updateuserid, a.dateupdated,
+         NULLIF(btrim(concat_ws(' ', u.firstname, u.lastname)), '') AS username, r.projid, r.entitycode,
+         r.title AS ruletitle
+  FROM dbo.escalationruleactions a
+  JOIN dbo.escalationrules r ON r.ruleid = a.ruleid
+  LEFT JOIN dbo.persons u ON u.userid = a.updateuserid;
