@@ -44,12 +44,18 @@ namespace ServiceStack.ServiceHost
 			}
 		}
 
-		/// <summary>Disposes the disposable items of the request and clears the bag.</summary>
+		/// <summary>Disposes the disposable items of the request and clears the bag, and the thread's own bag too: a
+		/// listener host may fill that one before the request's HttpContext is set.</summary>
 		public void EndRequest()
 		{
 			var current = Items;
 			var values = new List<object>(current.Values);
 			current.Clear();
+			if (items != null && !ReferenceEquals(items, current))
+			{
+				values.AddRange(items.Values);
+				items.Clear();
+			}
 			foreach (var value in values)
 			{
 				var disposable = value as IDisposable;
