@@ -18,12 +18,12 @@ using ZALNETIA.Core.Contracts.Repository;
 namespace Batch.Tests
 {
 	/// <summary>What the batch jobs run with: the console runner started by its README command (002/src/bin/Debug,
-	/// Settings.xml beside it, application code agSPPSC), the SMTP stand-in on the loopback port of the runner's
+	/// Settings.xml beside it, application code agSP), the SMTP stand-in on the loopback port of the runner's
 	/// config writing each message to a folder, and the jobs' own container (031 JobBootstrapper) on the database of
 	/// .ci/run, through whose managers the tests make their data as the programs do.</summary>
 	public sealed class BatchFixture : IDisposable
 	{
-		public const string AppCode = "agSPPSC";
+		public const string AppCode = "agSP";
 		public readonly Container Container = new Container();
 		public readonly string MailDir = Path.Combine(Path.GetTempPath(), "batch-mail-" + Guid.NewGuid().ToString("N"));
 		private readonly Process _smtp;
