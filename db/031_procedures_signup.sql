@@ -140,7 +140,8 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- sp_CreateSampleData: sets up the new trial project for its first user: the department's "Administrators" security
--- group with access to the project (the 'PROJECT' right that GetAllowedProjects reads) and every right on its items,
+-- group with access to the project (the 'PROJECT' right that GetAllowedProjects reads) and every right on its items
+-- (their folders and moves between folders too),
 -- and the user in that group with its rights on the project. The Projects entity itself gets its read-only right at
 -- the first logon (PreparePersonForFirstLogin).
 CREATE OR REPLACE FUNCTION dbo.sp_CreateSampleData(p_ProjId integer, p_UserId integer)
@@ -163,7 +164,9 @@ BEGIN
   FROM unnest(ARRAY['PROJECT', 'Bugs', 'Contacts', 'CustomFields', 'Tests', 'TestSets', 'TestConfigurations', 'TestRuns',
                     'TestSchedules', 'Releases', 'Attachments', 'AutomationHosts', 'TestHosts', 'TestAutomations',
                     'FunctionalSpecs', 'Notes', 'ProjectTasks', 'Folders', 'Filters', 'LinkedItems', 'TestTokens', 'Lists',
-                    'ExploratoryTests']) AS e(code);
+                    'ExploratoryTests', 'Bugs-Folders', 'Bugs-MoveEntities', 'FunctionalSpecs-Folders',
+                    'FunctionalSpecs-MoveEntities', 'Tests-Folders', 'Tests-MoveEntities', 'TestSets-Folders',
+                    'TestSets-MoveEntities']) AS e(code);
   INSERT INTO dbo.personsecuritygroups (userid, projid, securitygroupid, datecreated, dateupdated, updateuserid)
   VALUES (p_UserId, p_ProjId, v_GroupId, dbo.getdate(), dbo.getdate(), p_UserId);
   INSERT INTO dbo.personprivs (userid, projid, entitycode, canread, canadd, canupdate, candelete, updateuserid, datecreated,
