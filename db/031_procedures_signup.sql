@@ -141,7 +141,7 @@ $$;
 
 -- sp_CreateSampleData: sets up the new trial project for its first user: the department's "Administrators" security
 -- group with access to the project (the 'PROJECT' right that GetAllowedProjects reads) and every right on its items
--- (their folders and moves between folders too),
+-- (their folders, moves between folders and runs too),
 -- and the user in that group with its rights on the project. The Projects entity itself gets its read-only right at
 -- the first logon (PreparePersonForFirstLogin).
 CREATE OR REPLACE FUNCTION dbo.sp_CreateSampleData(p_ProjId integer, p_UserId integer)
@@ -166,7 +166,7 @@ BEGIN
                     'FunctionalSpecs', 'Notes', 'ProjectTasks', 'Folders', 'Filters', 'LinkedItems', 'TestTokens', 'Lists',
                     'ExploratoryTests', 'Bugs-Folders', 'Bugs-MoveEntities', 'FunctionalSpecs-Folders',
                     'FunctionalSpecs-MoveEntities', 'Tests-Folders', 'Tests-MoveEntities', 'TestSets-Folders',
-                    'TestSets-MoveEntities']) AS e(code);
+                    'TestSets-MoveEntities', 'Tests-Run', 'TestSets-Run']) AS e(code);
   INSERT INTO dbo.personsecuritygroups (userid, projid, securitygroupid, datecreated, dateupdated, updateuserid)
   VALUES (p_UserId, p_ProjId, v_GroupId, dbo.getdate(), dbo.getdate(), p_UserId);
   INSERT INTO dbo.personprivs (userid, projid, entitycode, canread, canadd, canupdate, candelete, updateuserid, datecreated,
