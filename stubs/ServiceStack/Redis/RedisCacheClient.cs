@@ -7,11 +7,12 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using ServiceStack.CacheAccess;
-using ServiceStack.Text;
+using ServiceStack.Text.Support;
 
 namespace ServiceStack.Redis
 {
-	/// <summary>ICacheClient over one Redis connection (RESP protocol); values are stored as JSON.</summary>
+	/// <summary>ICacheClient over one Redis connection (RESP protocol); values are stored as JSON, with the type
+	/// names of values kept under an interface or abstract type (e.g. an IAuthSession) so they read back.</summary>
 	public class RedisCacheClient : ICacheClient
 	{
 		private readonly TcpClient tcp;
@@ -107,9 +108,23 @@ namespace ServiceStack.Redis
 			return ((long)expiresIn.TotalMilliseconds).ToString(CultureInfo.InvariantCulture);
 		}
 
+		private static string ToJson<T>(T value)
+		{
+			var settings = JsonNetSettings.ForWrite();
+			settings.TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto;
+			return value == null ? "null" : Newtonsoft.Json.JsonConvert.SerializeObject(value, typeof(T), settings);
+		}
+
+		private static T FromJson<T>(string json)
+		{
+			var settings = JsonNetSettings.ForRead();
+			settings.TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto;
+			return json == null ? default(T) : Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, settings);
+		}
+
 		private bool Store<T>(string key, T value, TimeSpan? expiresIn, string condition)
 		{
-			var args = new List<string> { "SET", key, JsonSerializer.SerializeToString(value) ?? "null" };
+			var args = new List<string> { "SET", key, ToJson(value) };
 			if (expiresIn.HasValue && expiresIn.Value > TimeSpan.Zero)
 			{
 				args.Add("PX");
@@ -136,8 +151,7 @@ namespace ServiceStack.Redis
 
 		public T Get<T>(string key)
 		{
-			var json = Call("GET", key) as string;
-			return json == null ? default(T) : JsonSerializer.DeserializeFromString<T>(json);
+			return FromJson<T>(Call("GET", key) as string);
 		}
 
 		public long Increment(string key, uint amount) { return (long)Call("INCRBY", key, amount.ToString(CultureInfo.InvariantCulture)); }
@@ -168,15 +182,14 @@ namespace ServiceStack.Redis
 
 		public void HashSet<T>(string hashKey, string field, T value, TimeSpan expiresIn)
 		{
-			Call("HSET", hashKey, field, JsonSerializer.SerializeToString(value) ?? "null");
+			Call("HSET", hashKey, field, ToJson(value));
 			if (expiresIn > TimeSpan.Zero)
 				Call("PEXPIRE", hashKey, Ms(expiresIn));
 		}
 
 		public T HashGet<T>(string hashKey, string field)
 		{
-			var json = Call("HGET", hashKey, field) as string;
-			return json == null ? default(T) : JsonSerializer.DeserializeFromString<T>(json);
+			return FromJson<T>(Call("HGET", hashKey, field) as string);
 		}
 
 		public bool HashRemove(string hashKey) { return Remove(hashKey); }
