@@ -38,6 +38,8 @@ namespace Batch.Tests
 			}
 
 			var bin = Path.Combine(RunningProgram.Root, "067_SoltaVo/src/bin/Debug");
+			// mono-service does not start while the lock file of an ended earlier run is still there.
+			File.Delete("/tmp/soltavo-tests.lock");
 			var start = new ProcessStartInfo("mono-service", "--no-daemon -d:\"" + bin + "\" -l:/tmp/soltavo-tests.lock \"" + Path.Combine(bin, "SoltaVo.exe") + "\"")
 			{
 				WorkingDirectory = RunningProgram.Root, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true

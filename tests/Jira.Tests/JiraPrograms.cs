@@ -16,14 +16,25 @@ namespace Jira.Tests
 	{
 		public JiraPrograms()
 		{
-			var bin = Path.Combine(RunningProgram.Root, "081_evsaRioWinService/src/bin/Debug");
-			RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
-			InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
-				"http://127.0.0.1:8797/", "/api/login/status");
-			Jira = new RunningProgram("stubs/JiraServer/bin/Debug/JiraServer.exe", "--port 8270 --admin " + JiraAdmin, "http://127.0.0.1:8270/",
-				"/rest/connector/1.0/version");
-			Connector = new RunningProgram("/usr/lib/mono/4.5/mono-service.exe", "-d:" + bin + " -l:/tmp/evsario-tests.lock " + bin +
-				"/evsaRio.WinService.exe", "http://127.0.0.1:8089/", "/Version");
+			try
+			{
+				var bin = Path.Combine(RunningProgram.Root, "081_evsaRioWinService/src/bin/Debug");
+				RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+					"http://127.0.0.1:8797/", "/api/login/status");
+				Jira = new RunningProgram("stubs/JiraServer/bin/Debug/JiraServer.exe", "--port 8270 --admin " + JiraAdmin, "http://127.0.0.1:8270/",
+					"/rest/connector/1.0/version");
+				// mono-service does not start while the lock file of an ended earlier run is still there.
+				File.Delete("/tmp/evsario-tests.lock");
+				Connector = new RunningProgram("/usr/lib/mono/4.5/mono-service.exe", "-d:" + bin + " -l:/tmp/evsario-tests.lock " + bin +
+					"/evsaRio.WinService.exe", "http://127.0.0.1:8089/", "/Version");
+			}
+			catch
+			{
+				// A fixture whose constructor fails is not disposed: the programs it started are ended here.
+				Dispose();
+				throw;
+			}
 		}
 
 		public RunningProgram RestApi { get; }
@@ -62,10 +73,10 @@ namespace Jira.Tests
 
 		public void Dispose()
 		{
-			Connector.Dispose();
-			Jira.Dispose();
-			RestApi.Dispose();
-			InternalApi.Dispose();
+			Connector?.Dispose();
+			Jira?.Dispose();
+			RestApi?.Dispose();
+			InternalApi?.Dispose();
 		}
 	}
 
