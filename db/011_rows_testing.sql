@@ -51,13 +51,12 @@ WHERE NOT EXISTS (SELECT 1 FROM dbo.grids x
                   WHERE x.formname = g.formname AND x.colname = g.colname AND x.projid = 0 AND x.userid = 0);
 
 -- The automation agents a test can be automated with (CheckAgent: ValidationType "TestAutomationAgent", project 0, the
--- program's AppCode), under the names TestAgents gives them, for the AppCodes of the REST and InternalAPI programs
--- (agSPPSC) and of the SOAP API (agspent).
+-- program's AppCode), under the names TestAgents gives them, for agSP, the AppCode that every program runs under.
 INSERT INTO dbo.validations (appcode, validationtype, code, description, sortorder, isactive, updateuserid, datecreated,
                              dateupdated, projid)
 SELECT a.appcode, 'TestAutomationAgent', g.code, g.code, g.sortorder, 'Y', 0, dbo.getdate(), dbo.getdate(), 0
 FROM (VALUES ('JUnit (Selenium)', 1), ('TestNG (Selenium)', 2), ('NUnit (Selenium)', 3), ('TestComplete/TestExecute', 4),
              ('ReadyAPI / SoapUI OS', 5)) AS g(code, sortorder)
-CROSS JOIN (VALUES ('agSPPSC'), ('agspent')) AS a(appcode)
+CROSS JOIN (VALUES ('agSP')) AS a(appcode)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.validations v
                   WHERE v.appcode = a.appcode AND v.validationtype = 'TestAutomationAgent' AND v.projid = 0 AND v.code = g.code);
