@@ -35,11 +35,18 @@ namespace lormeTro
 			return value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture);
 		}
 
-		public static NpgsqlConnection Open(string appCode)
+		public static string ConnectionString(string appCode)
 		{
 			var connectionString = Setting(appCode ?? "", ConnectionKey);
 			if (string.IsNullOrEmpty(connectionString))
 				throw new InvalidOperationException("No database connection string for application " + appCode);
+			return connectionString;
+		}
+
+		/// <summary>The connection of the AppCode, or of the given SQL Server connection string ("Data Source=...").</summary>
+		public static NpgsqlConnection Open(string appCode)
+		{
+			var connectionString = appCode != null && appCode.Contains("=") ? appCode : ConnectionString(appCode);
 			var connection = new NpgsqlConnection(PostgreSqlConnectionString.FromSqlServer(connectionString));
 			connection.Open();
 			return connection;
