@@ -90,13 +90,11 @@ namespace lormeTro
 			}
 		}
 
-		/// <summary>Values as the product's code reads them: whole numbers as Integer where they fit.</summary>
+		/// <summary>Values as the product's code reads them: counts (bigint) as Integer where they fit.</summary>
 		private static object Plain(object value)
 		{
 			if (value is long && (long)value >= int.MinValue && (long)value <= int.MaxValue)
 				return (int)(long)value;
-			if (value is short)
-				return (int)(short)value;
 			return value;
 		}
 
@@ -120,7 +118,7 @@ namespace lormeTro
 			return Tables.GetOrAdd(table, t =>
 			{
 				var rs = Query(appCode, "SELECT column_name, data_type, is_nullable, column_default, is_identity FROM information_schema.columns " +
-					"WHERE table_schema = 'dbo' AND table_name = @p0", t);
+					"WHERE table_schema = 'dbo' AND table_name = @p0 ORDER BY ordinal_position", t);
 				var columns = new Dictionary<string, Column>();
 				while (!rs.EOF)
 				{

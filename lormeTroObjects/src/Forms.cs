@@ -25,20 +25,59 @@ namespace lormeTro
 			if (string.IsNullOrEmpty(sql))
 				sql = "SELECT code AS Code, description AS Description FROM dbo.validations WHERE appcode = '" + SessionValues.AppCode(Session).Replace("'", "''") +
 					"' AND validationtype = '" + Convert.ToString(rs["ListTypeCode"].Value).Replace("'", "''") + "' AND isactive = 'Y' ORDER BY sortorder, code";
-			return RunDropDownSQL(Session, sql.Replace("@ProjId", SessionValues.Int(Session, "ProjId").ToString()));
+			// &Name stands for the session's value of Name (a number as it is, text quoted).
+			sql = System.Text.RegularExpressions.Regex.Replace(sql, @"&(\w+)", m =>
+			{
+				var value = Convert.ToString(SessionValues.Get(Session, m.Groups[1].Value)) ?? "";
+				int number;
+				return int.TryParse(value, out number) ? value : "'" + value.Replace("'", "''") + "'";
+			});
+			return RunDropDownSQL(Session, sql);
 		}
 	}
 
-	public class Grids : TableObject
+	/// <summary>The grid (field) rows of the forms. A project without rows of its own for a form has the template's
+	/// (project 0) rows.</summary>
+	public class Grids
 	{
-		public Grids() : base("Grids", "grids", "gridid")
+		private readonly GridRows _rows = new GridRows();
+
+		public Recordset Load(object Session, string Where = "", string Fields = "*", string OrderBy = "ColNbr")
 		{
+			return _rows.Load(Session, Fields, Where, OrderBy);
 		}
 
 		/// <summary>The criteria of the grid rows that hold an item's status.</summary>
 		public string GetStatusFilter()
 		{
 			return "ColName = 'StatusCode'";
+		}
+
+		private class GridRows : TableObject
+		{
+			public GridRows() : base("Grids", "grids", "gridid")
+			{
+			}
+
+			protected override string Source
+			{
+				get
+				{
+					var columns = string.Join(", ", Db.Columns("", "grids").Keys.Where(c => c != "projid").Select(c => "t." + c));
+					return "(SELECT " + columns + ", t.projid FROM dbo.grids t UNION ALL SELECT " + columns + ", p.projid FROM dbo.grids t JOIN dbo.projects p " +
+						"ON t.projid = 0 WHERE NOT EXISTS (SELECT 1 FROM dbo.grids o WHERE o.projid = p.projid AND o.formname = t.formname))";
+				}
+			}
+		}
+	}
+
+	/// <summary>Edit locks of items: the product keeps none (its SOAP API answers every lock check with false, 043
+	/// LocksService), so no item is locked.</summary>
+	public class Locks
+	{
+		public bool CheckLock(object Session, string EntityCode, int FKId)
+		{
+			return false;
 		}
 	}
 }
@@ -68,6 +107,30 @@ namespace psProducts
 				}
 				grid.MoveNext();
 			}
+		}
+	}
+
+	/// <summary>The web forms' script helpers.</summary>
+	public class psCommonWebJS
+	{
+		/// <summary>The choices of a field's drop-down (its grid row's DropDownSQL, else the lookup list of its
+		/// ListTypeCode): code and text, in order.</summary>
+		public Scripting.Dictionary GetComboBoxValuesAsDictionary(object Session, string ColName, string FormName)
+		{
+			var grid = new lormeTro.Grids().Load(Session, "FormName = '" + (FormName ?? "").Replace("'", "''") + "' AND ColName = '" + (ColName ?? "").Replace("'", "''") +
+				"' AND UserId = 0 AND ProjId = " + lormeTro.SessionValues.Int(Session, "ProjId"));
+			var values = new Scripting.Dictionary();
+			if (grid.EOF)
+				return values;
+			var rs = new lormeTro.QuickForms().GetDropDownRecordset(Session, grid);
+			while (!rs.EOF)
+			{
+				object key = Convert.ToString(rs[0].Value), text = Convert.ToString(rs[rs.Fields.Count > 1 ? 1 : 0].Value);
+				if (values[key] == null)
+					values[key] = text;
+				rs.MoveNext();
+			}
+			return values;
 		}
 	}
 }

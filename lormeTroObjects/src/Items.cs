@@ -25,7 +25,7 @@ namespace lormeTro
 	/// <summary>Defects (table Bugs).</summary>
 	public class Bugs : TableObject
 	{
-		public Bugs() : base("Bugs", "bugs", "bugid", "t.projectid AS ProjId, t.createuserid AS OpenedBy, " + ItemNames.Person("assigneeuserid", "AssignedToName") + ", " +
+		public Bugs() : base("Bugs", "bugs", "bugid", "t.projectid AS ProjId, t.createuserid AS OpenedBy, t.pctcomplete::integer AS PctComplete, " + ItemNames.Person("assigneeuserid", "AssignedToName") + ", " +
 			ItemNames.Person("createuserid", "OpenedByName") + ", " + ItemNames.Person("owneruserid", "OwnerName") + ", " + ItemNames.Person("closedby", "ClosedByName") + ", " +
 			ItemNames.Person("resolvedby", "ResolvedByName") + ", " + ItemNames.Person("updateuserid", "UserName") + ", " +
 			"(SELECT e.email FROM dbo.persons e WHERE e.userid = t.createuserid) AS OpenedByEmail, " +

@@ -13,7 +13,7 @@ namespace lormeTro
 		private readonly string _entityName;
 		protected readonly string Table;
 		protected readonly string KeyColumn;
-		private readonly string _select;
+		private readonly string _names;
 		private readonly Dictionary<string, string> _renames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
 		/// <param name="names">More fields of the entity over the table's row t: "t.column AS Name" (a column under the
@@ -23,14 +23,27 @@ namespace lormeTro
 			_entityName = entityName;
 			Table = table;
 			KeyColumn = keyColumn;
-			_select = "t.*" + (names.Length > 0 ? ", " + names : "");
-			foreach (Match m in Regex.Matches(names, @"(?<![\w.(])t\.(\w+) AS (\w+)"))
+			_names = names;
+			foreach (Match m in Regex.Matches(names, @"(?<![\w.(])t\.(\w+)(?:::\w+)? AS (\w+)"))
 				_renames[m.Groups[2].Value] = m.Groups[1].Value;
 		}
 
+		/// <summary>The rows the entity reads: its table.</summary>
+		protected virtual string Source
+		{
+			get { return "dbo." + Table; }
+		}
+
+		/// <summary>The table's columns (but those that a name of the entity reads in another form) and the entity's names.</summary>
 		protected string From
 		{
-			get { return string.Format("(SELECT {0} FROM dbo.{1} t) AS {2}", _select, Table, _entityName); }
+			get
+			{
+				var aliases = new HashSet<string>(Regex.Matches(_names, @" AS (\w+)").Cast<Match>().Select(m => m.Groups[1].Value), StringComparer.OrdinalIgnoreCase);
+				var columns = Db.Columns("", Table).Keys.Where(c => !aliases.Contains(c)).Select(c => "t." + c);
+				var select = string.Join(", ", columns) + (_names.Length > 0 ? ", " + _names : "");
+				return string.Format("(SELECT {0} FROM {1} t) AS {2}", select, Source, _entityName);
+			}
 		}
 
 		public Recordset Load(object Session, string Fields = "*", string Where = "", string OrderBy = "", int BeginRange = 0, int EndRange = 0, string PKName = "")

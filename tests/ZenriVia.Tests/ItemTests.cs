@@ -27,6 +27,8 @@ namespace ZenriVia.Tests
 			Assert.Equal("UpdateException: Title is required.", Fault(_programs.Call("Bugs_Add", auth + "<Bug><Title></Title><StatusCode>New</StatusCode>" +
 				"</Bug><SendEmailAlert>false</SendEmailAlert>")));
 
+			Assert.Contains("New", Values(_programs.Call("Bugs_GetStatuses", auth), "string"));
+
 			var loaded = _programs.Call("Bugs_Load", auth + "<BugId>" + second + "</BugId>");
 			Assert.Equal("Logout slow", Value(loaded, "Title"));
 			Assert.Equal("1", Value(loaded, "NbrNotes"));

@@ -14,7 +14,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z1: login info of the trial account (refused for a wrong password), the server's time, users of the project.</summary>
+		/// <summary>Z1: login info of the trial account (refused for a wrong password), the server's time, users, locks and the forms' fields.</summary>
 		[Fact]
 		public void LoginInfoServerAndUsers()
 		{
@@ -37,6 +37,17 @@ namespace ZenriVia.Tests
 
 			var users = _programs.Call("User_GetByProject", _programs.AuthenticationData("authData"));
 			Assert.Contains(_programs.Account.Email, Values(users, "Email"));
+
+			Assert.Equal("false", Value(_programs.Call("Locks_CheckLock", auth + "<EntityCode>Bugs</EntityCode><FKId>1</FKId>"), "Locks_CheckLockResult"));
+			var byEntity = _programs.Call("GetLoginInfoByEntity", "<AppCode>agSP</AppCode><Email>" + _programs.Account.Email + "</Email><Password>" +
+				_programs.Account.Password + "</Password><EntityCode>Bugs</EntityCode>");
+			Assert.Equal(Value(_programs.LoginInfo, "ProjId"), Value(byEntity, "ProjId"));
+
+			var metadata = _programs.Call("EntityMetadata_GetAll", _programs.AuthenticationData("authenticationData") + "<formName>Bugs</formName>");
+			Assert.Contains("StatusCode", Values(metadata, "ColName"));
+			Assert.Contains("Active", Values(metadata, "Key"));
+			Assert.Equal("LoadException: Invalid form name.", Fault(_programs.Call("EntityMetadata_GetAll", _programs.AuthenticationData("authenticationData") +
+				"<formName>Nothing</formName>")));
 		}
 	}
 }
