@@ -46,7 +46,7 @@ namespace lormeTro
 			}
 		}
 
-		public Recordset Load(object Session, string Fields = "*", string Where = "", string OrderBy = "", int BeginRange = 0, int EndRange = 0, string PKName = "")
+		public Recordset Load(object Session, string Fields = "*", string Where = "", string OrderBy = "", int BeginRange = 0, int EndRange = 0, string PKName = "", bool CheckSize = false)
 		{
 			var sql = "SELECT " + (string.IsNullOrEmpty(Fields) ? "*" : Fields) + " FROM " + From;
 			if (!string.IsNullOrEmpty(Where))
