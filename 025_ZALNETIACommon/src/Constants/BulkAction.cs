@@ -20,9 +20,11 @@ namespace ZALNETIA.Common.Constants
 
         // Actions named by the callers (request handlers, audit, alerts, validation). Each has its
         // own value: several of them are cases of the same switch, and the name reaches cache keys.
+        // The bulk services' record and folder actions, and the link rule's DELETE, COPY and
+        // UPDATE_MULTIPLE_FIELDS, are the actions above under their callers' names.
         ADD_TO_PROJECT = 11,
         AddRuns = 12,
-        COPY = 13,
+        COPY = Clone,
         CREATE = 14,
         CloneAttachmentsToSelf = 15,
         CloneStepsToSelf = 16,
@@ -39,14 +41,14 @@ namespace ZALNETIA.Common.Constants
         CopyToProjectEntities = 27,
         CopyToProjectFolderEntities = 28,
         Create = 29,
-        DELETE = 30,
+        DELETE = Delete,
         DeleteEntities = 31,
         EDIT_TEMPLATE = 32,
         Edit = 33,
-        FolderCloned = 34,
-        FolderCopied = 35,
-        FolderMoved = 36,
-        FolderUpdated = 37,
+        FolderCloned = CopyFolder,
+        FolderCopied = CopyProjectFolder,
+        FolderMoved = MoveProjectFolder,
+        FolderUpdated = MoveFolder,
         IMPORT = 38,
         Insert = 39,
         LorbevelQAC_DataAccess_Services_DefectNew_BulkMove = 40,
@@ -68,14 +70,14 @@ namespace ZALNETIA.Common.Constants
         MoveToProjectKeepIds = 56,
         Paste = 57,
         RENAME = 58,
-        RecordCloned = 59,
-        RecordCopied = 60,
-        RecordMoved = 61,
-        RecordRemoved = 62,
-        RecordUpdated = 63,
+        RecordCloned = Clone,
+        RecordCopied = CopyProject,
+        RecordMoved = MoveProject,
+        RecordRemoved = Delete,
+        RecordUpdated = Update,
         Split = 64,
         TransitionTo = 65,
-        UPDATE_MULTIPLE_FIELDS = 66,
+        UPDATE_MULTIPLE_FIELDS = Update,
         UPDATE_SINGLE_FIELD = 67
     }
 }

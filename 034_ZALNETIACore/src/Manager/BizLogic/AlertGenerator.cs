@@ -169,10 +169,10 @@ namespace ZALNETIA.Core.Manager.BizLogic
             //// Alert also sent to Field listowner Defect 1257104
             // Prepare Alert recipient
             var entityCode = EntityExtension.GetEntityCode<TEntity>();
-            // Defect owners live in a configurable list column holding a person name, not a user
+            // List owners live in a configurable list column holding a person name, not a user
             // id, so the column is found through list metadata and the name is matched to a user
             // in the current department.
-            if (entityCode == Common.Constants.EntityCode.Defect)
+            if (entityCode == Common.Constants.EntityCode.List)
             {
                 var listOwnerField = _metadataManager.GetListOwnerField(_requestContext.ProjId, _requestContext.ListTypeCode);
                 if (listOwnerField != null)
@@ -219,7 +219,7 @@ namespace ZALNETIA.Core.Manager.BizLogic
             }
 
             // Same name-based lookup as the owner, using the list's assign-to column.
-            if (entityCode == Common.Constants.EntityCode.Defect)
+            if (entityCode == Common.Constants.EntityCode.List)
             {
                 var listAssignToField = _metadataManager.GetListAssignToField(_requestContext.ProjId, _requestContext.ListTypeCode);
                 if (listAssignToField != null)
@@ -285,7 +285,7 @@ namespace ZALNETIA.Core.Manager.BizLogic
             List<Metadata> metadataColumns = null;
             // Defect columns are named FieldN, and subscriptions store the caption, so list
             // metadata is needed to map those names before matching.
-            if (entityCode == Common.Constants.EntityCode.Defect)
+            if (entityCode == Common.Constants.EntityCode.List)
             {
                 if (string.IsNullOrWhiteSpace(_requestContext.ListTypeCode))
                 {
@@ -299,7 +299,7 @@ namespace ZALNETIA.Core.Manager.BizLogic
                 var propertyName = prop.Name;
                 // Unanchored match, so any property name that contains FieldN is looked up; names
                 // without a metadata entry are kept unchanged.
-                if (entityCode == Common.Constants.EntityCode.Defect && Regex.IsMatch(propertyName, "Field[0-9]+", RegexOptions.IgnoreCase))
+                if (entityCode == Common.Constants.EntityCode.List && Regex.IsMatch(propertyName, "Field[0-9]+", RegexOptions.IgnoreCase))
                 {
                     propertyName = metadataColumns?.FirstOrDefault(x => x.Name == propertyName)?.Caption ?? propertyName;
                 }

@@ -59,15 +59,15 @@ namespace ZALNETIA.Core.Manager.BizLogic
             var appCode = _global.AppCode;
             var disregardMyUpdates = _preferenceManager.GetAlertsDisregardMyChanges(currentUserId, projectId);
             var eventRule = rule.ToString();
-            // Defect subscriptions are stored per list type, so the key becomes "Defect-" plus the
+            // List subscriptions are stored per list type, so the key becomes "Lists-" plus the
             // list type code, and a list type is required.
-            if (string.Equals(entityCode, $"{Common.Constants.EntityCode.Defect}", StringComparison.CurrentCultureIgnoreCase))
+            if (string.Equals(entityCode, $"{Common.Constants.EntityCode.List}", StringComparison.CurrentCultureIgnoreCase))
             {
                 if (string.IsNullOrWhiteSpace(_context.ListTypeCode))
                 {
                     throw new ArgumentException("ListTypeCode is missing in the request context.");
                 }
-                entityCode = $"{Common.Constants.EntityCode.Defect}-{_context.ListTypeCode}";
+                entityCode = $"{Common.Constants.EntityCode.List}-{_context.ListTypeCode}";
             }
 
             Expression<Func<EmailAlert, bool>> expression = alert =>
