@@ -756,3 +756,28 @@ CREATE OR REPLACE VIEW dbo.view_bugshistory AS
          a.datecreated, NULL::text AS operation, a.projid
   FROM dbo.audits a
   WHERE a.entitycode = 'Bugs';
+
+-- ViewFunctionalSpecsHistory: the field changes of requirements, the rows of FunctionalSpecsHistory (which keeps no
+-- operation name).
+CREATE OR REPLACE VIEW dbo.view_functionalspecshistory AS
+  SELECT h.id, h.actionid, h.fkid, h.colname, h.oldvalue, h.newvalue, h.updateuserid, h.datecreated, NULL::text AS operation
+  FROM dbo.functionalspecshistory h;
+
+-- ViewWorkHour over TableWorkHour: the title, project and active flag of the item the hours were worked on (project
+-- tasks, project plan tasks with their plan, defects, requirements), who entered them and who worked them.
+CREATE OR REPLACE VIEW dbo.view_workhours AS
+  SELECT w.workhoursid, w.fkid, w.entitycode, w.hrsworked, w.dateworked, w.dateupdated, w.updateuserid, w.description, w.userid,
+         pp.projplanid, pp.projplanname,
+         COALESCE(t.title, ppt.taskname, b.title, fs.title) AS title,
+         COALESCE(t.projid, pp.projid, b.projectid, fs.projid) AS projid,
+         COALESCE(pp.isactive, fs.isactive, 'Y') AS isactive,
+         rtrim(pu.lastname || ', ' || pu.firstname || ' ' || COALESCE(pu.mi, '')) AS username,
+         rtrim(pw.lastname || ', ' || pw.firstname || ' ' || COALESCE(pw.mi, '')) AS teammember
+  FROM dbo.workhours w
+  LEFT JOIN dbo.tasks t ON w.entitycode IN ('ProjectTasks', 'Tasks') AND t.taskid = w.fkid
+  LEFT JOIN dbo.projectplantasks ppt ON w.entitycode = 'ProjectPlanTasks' AND ppt.taskid = w.fkid
+  LEFT JOIN dbo.projectplans pp ON pp.projplanid = ppt.projplanid
+  LEFT JOIN dbo.bugs b ON w.entitycode IN ('Bugs', 'Defects') AND b.bugid = w.fkid
+  LEFT JOIN dbo.functionalspecs fs ON w.entitycode IN ('FunctionalSpecs', 'Requirements') AND fs.functspecid = w.fkid
+  LEFT JOIN dbo.persons pu ON pu.userid = w.updateuserid
+  LEFT JOIN dbo.persons pw ON pw.userid = w.userid;
