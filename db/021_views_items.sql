@@ -781,3 +781,31 @@ CREATE OR REPLACE VIEW dbo.view_workhours AS
   LEFT JOIN dbo.functionalspecs fs ON w.entitycode IN ('FunctionalSpecs', 'Requirements') AND fs.functspecid = w.fkid
   LEFT JOIN dbo.persons pu ON pu.userid = w.updateuserid
   LEFT JOIN dbo.persons pw ON pw.userid = w.userid;
+
+-- ViewProjectPlan over ProjectPlans: the names of the persons, counts of files, notes and meetings, and the planning of
+-- its tasks (ProjectPlanTasks: dates, hours, costs; estimated % complete as worked hours of the estimate).
+CREATE OR REPLACE VIEW dbo.view_projectplans AS
+  SELECT p.projplanid, p.deptid, p.projplanname, p.statuscode, p.owneruserid, p.assigneeuserid, p.actpctcomplete, p.importid,
+         p.datecreated, p.dateupdated, p.updateuserid, p.isactive, p.dateburndownstart, p.dateburndownend, p.isautoadjustburndown,
+         rtrim(pa.lastname || ', ' || pa.firstname || ' ' || COALESCE(pa.mi, '')) AS assignedtoname,
+         (SELECT count(*)::int FROM dbo.attachments c WHERE c.entitycode = 'ProjectPlans' AND c.fkid = p.projplanid) AS nbrfiles,
+         (SELECT count(*)::int FROM dbo.notes c WHERE c.entitycode = 'ProjectPlans' AND c.fkid = p.projplanid) AS nbrnotes,
+         (SELECT count(*)::int FROM dbo.scheduledevents c JOIN dbo.tasks t ON t.taskid = c.taskid WHERE c.entitycode = 'ProjectPlans' AND c.fkid = p.projplanid AND t.ismeeting = 'Y') AS nbrevents,
+         CASE WHEN pt.esthrs > 0 THEN round(100 * pt.acthrs / pt.esthrs)::int END AS estpctcomplete,
+         pt.eststart AS dateeststart, pt.estfinish AS dateestfinish, pt.actstart AS dateactstart, pt.actfinish AS dateactfinish,
+         COALESCE(pt.esthrs, 0) AS esthrs,
+         (SELECT string_agg(n.description, E'\n' ORDER BY n.seq, n.notesid) FROM dbo.notes n WHERE n.entitycode = 'ProjectPlans' AND n.fkid = p.projplanid) AS notesdescription,
+         COALESCE(pt.acthrs, 0) AS acthrs, COALESCE(pt.esthrsremaining, 0) AS esthrsremaining,
+         COALESCE(pt.estcostint, 0) AS estcostinternal, COALESCE(pt.actcostint, 0) AS actcostinternal,
+         COALESCE(pt.estcostext, 0) AS estcostexternal, COALESCE(pt.actcostext, 0) AS actcostexternal,
+         rtrim(pu.lastname || ', ' || pu.firstname || ' ' || COALESCE(pu.mi, '')) AS username,
+         p.projid,
+         rtrim(po.lastname || ', ' || po.firstname || ' ' || COALESCE(po.mi, '')) AS ownerusername
+  FROM dbo.projectplans p
+  LEFT JOIN LATERAL (SELECT min(t.eststart) eststart, max(t.estfinish) estfinish, min(t.actstart) actstart, max(t.actfinish) actfinish,
+       sum(t.esthrs) esthrs, sum(t.acthrs) acthrs, sum(t.esthrsremaining) esthrsremaining, sum(t.estcostint) estcostint,
+       sum(t.actcostint) actcostint, sum(t.estcostext) estcostext, sum(t.actcostext) actcostext
+     FROM dbo.projectplantasks t WHERE t.projplanid = p.projplanid AND COALESCE(t.isparent, 'N') <> 'Y') pt ON true
+  LEFT JOIN dbo.persons pu ON pu.userid = p.updateuserid
+  LEFT JOIN dbo.persons po ON po.userid = p.owneruserid
+  LEFT JOIN dbo.persons pa ON pa.userid = p.assigneeuserid;

@@ -380,6 +380,9 @@ namespace ServiceStack.OrmLite
 			if (b.NodeType == ExpressionType.Equal || b.NodeType == ExpressionType.NotEqual)
 			{
 				var isEq = b.NodeType == ExpressionType.Equal;
+				// The row itself (x == null in a mapped member) is never null.
+				if (b.Left.NodeType == ExpressionType.Parameter && right.IsValue && right.Value == null || b.Right.NodeType == ExpressionType.Parameter && left.IsValue && left.Value == null)
+					return Sql(isEq ? "false" : "true", typeof(bool), true);
 				if (right.IsValue && right.Value == null)
 					return Sql("(" + left.Sql + (isEq ? " IS NULL)" : " IS NOT NULL)"), typeof(bool), true);
 				if (left.IsValue && left.Value == null)
@@ -557,6 +560,9 @@ namespace ServiceStack.OrmLite
 				}
 			}
 
+			if (method.Name == "GetValueOrDefault" && mc.Object != null && Nullable.GetUnderlyingType(mc.Object.Type) != null)
+				return Sql("COALESCE(" + ToSql(mc.Object).Sql + ", " + (args.Count == 1 ? ToSql(args[0]).Sql
+					: _dialect.GetQuotedValues(new[] { Activator.CreateInstance(mc.Type) })) + ")", mc.Type);
 			if (method.Name == "ToString" && mc.Object != null && args.Count == 0)
 				return Sql("CAST(" + ToSql(mc.Object).Sql + " AS text)", typeof(string));
 			if (method.Name == "Equals" && mc.Object != null && args.Count == 1)

@@ -142,7 +142,11 @@ namespace ServiceStack.Text.Support
 			var members = base.GetSerializableMembers(objectType);
 			var isDataContract = objectType.GetCustomAttributes(typeof(DataContractAttribute), true).Length > 0;
 			if (isDataContract)
-				return members;
+			{
+				// Two members under one [DataMember] name: ServiceStack.Text maps the name to the last of them.
+				Func<MemberInfo, string> name = m => ((DataMemberAttribute)m.GetCustomAttributes(typeof(DataMemberAttribute), true).FirstOrDefault())?.Name ?? m.Name;
+				return members.Where((m, i) => !members.Skip(i + 1).Any(later => name(later) == name(m))).ToList();
+			}
 
 			// Without [DataContract] only public properties are written, never fields.
 			return members.Where(m => m.MemberType == MemberTypes.Property).ToList();
