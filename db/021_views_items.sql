@@ -756,3 +756,56 @@ CREATE OR REPLACE VIEW dbo.view_bugshistory AS
          a.datecreated, NULL::text AS operation, a.projid
   FROM dbo.audits a
   WHERE a.entitycode = 'Bugs';
+
+-- ViewFunctionalSpecsHistory: the field changes of requirements, the rows of FunctionalSpecsHistory (which keeps no
+-- operation name).
+CREATE OR REPLACE VIEW dbo.view_functionalspecshistory AS
+  SELECT h.id, h.actionid, h.fkid, h.colname, h.oldvalue, h.newvalue, h.updateuserid, h.datecreated, NULL::text AS operation
+  FROM dbo.functionalspecshistory h;
+
+-- ViewWorkHour over TableWorkHour: the title, project and active flag of the item the hours were worked on (project
+-- tasks, project plan tasks with their plan, defects, requirements), who entered them and who worked them.
+CREATE OR REPLACE VIEW dbo.view_workhours AS
+  SELECT w.workhoursid, w.fkid, w.entitycode, w.hrsworked, w.dateworked, w.dateupdated, w.updateuserid, w.description, w.userid,
+         pp.projplanid, pp.projplanname,
+         COALESCE(t.title, ppt.taskname, b.title, fs.title) AS title,
+         COALESCE(t.projid, pp.projid, b.projectid, fs.projid) AS projid,
+         COALESCE(pp.isactive, fs.isactive, 'Y') AS isactive,
+         rtrim(pu.lastname || ', ' || pu.firstname || ' ' || COALESCE(pu.mi, '')) AS username,
+         rtrim(pw.lastname || ', ' || pw.firstname || ' ' || COALESCE(pw.mi, '')) AS teammember
+  FROM dbo.workhours w
+  LEFT JOIN dbo.tasks t ON w.entitycode IN ('ProjectTasks', 'Tasks') AND t.taskid = w.fkid
+  LEFT JOIN dbo.projectplantasks ppt ON w.entitycode = 'ProjectPlanTasks' AND ppt.taskid = w.fkid
+  LEFT JOIN dbo.projectplans pp ON pp.projplanid = ppt.projplanid
+  LEFT JOIN dbo.bugs b ON w.entitycode IN ('Bugs', 'Defects') AND b.bugid = w.fkid
+  LEFT JOIN dbo.functionalspecs fs ON w.entitycode IN ('FunctionalSpecs', 'Requirements') AND fs.functspecid = w.fkid
+  LEFT JOIN dbo.persons pu ON pu.userid = w.updateuserid
+  LEFT JOIN dbo.persons pw ON pw.userid = w.userid;
+
+-- ViewProjectPlan over ProjectPlans: the names of the persons, counts of files, notes and meetings, and the planning of
+-- its tasks (ProjectPlanTasks: dates, hours, costs; estimated % complete as worked hours of the estimate).
+CREATE OR REPLACE VIEW dbo.view_projectplans AS
+  SELECT p.projplanid, p.deptid, p.projplanname, p.statuscode, p.owneruserid, p.assigneeuserid, p.actpctcomplete, p.importid,
+         p.datecreated, p.dateupdated, p.updateuserid, p.isactive, p.dateburndownstart, p.dateburndownend, p.isautoadjustburndown,
+         rtrim(pa.lastname || ', ' || pa.firstname || ' ' || COALESCE(pa.mi, '')) AS assignedtoname,
+         (SELECT count(*)::int FROM dbo.attachments c WHERE c.entitycode = 'ProjectPlans' AND c.fkid = p.projplanid) AS nbrfiles,
+         (SELECT count(*)::int FROM dbo.notes c WHERE c.entitycode = 'ProjectPlans' AND c.fkid = p.projplanid) AS nbrnotes,
+         (SELECT count(*)::int FROM dbo.scheduledevents c JOIN dbo.tasks t ON t.taskid = c.taskid WHERE c.entitycode = 'ProjectPlans' AND c.fkid = p.projplanid AND t.ismeeting = 'Y') AS nbrevents,
+         CASE WHEN pt.esthrs > 0 THEN round(100 * pt.acthrs / pt.esthrs)::int END AS estpctcomplete,
+         pt.eststart AS dateeststart, pt.estfinish AS dateestfinish, pt.actstart AS dateactstart, pt.actfinish AS dateactfinish,
+         COALESCE(pt.esthrs, 0) AS esthrs,
+         (SELECT string_agg(n.description, E'\n' ORDER BY n.seq, n.notesid) FROM dbo.notes n WHERE n.entitycode = 'ProjectPlans' AND n.fkid = p.projplanid) AS notesdescription,
+         COALESCE(pt.acthrs, 0) AS acthrs, COALESCE(pt.esthrsremaining, 0) AS esthrsremaining,
+         COALESCE(pt.estcostint, 0) AS estcostinternal, COALESCE(pt.actcostint, 0) AS actcostinternal,
+         COALESCE(pt.estcostext, 0) AS estcostexternal, COALESCE(pt.actcostext, 0) AS actcostexternal,
+         rtrim(pu.lastname || ', ' || pu.firstname || ' ' || COALESCE(pu.mi, '')) AS username,
+         p.projid,
+         rtrim(po.lastname || ', ' || po.firstname || ' ' || COALESCE(po.mi, '')) AS ownerusername
+  FROM dbo.projectplans p
+  LEFT JOIN LATERAL (SELECT min(t.eststart) eststart, max(t.estfinish) estfinish, min(t.actstart) actstart, max(t.actfinish) actfinish,
+       sum(t.esthrs) esthrs, sum(t.acthrs) acthrs, sum(t.esthrsremaining) esthrsremaining, sum(t.estcostint) estcostint,
+       sum(t.actcostint) actcostint, sum(t.estcostext) estcostext, sum(t.actcostext) actcostext
+     FROM dbo.projectplantasks t WHERE t.projplanid = p.projplanid AND COALESCE(t.isparent, 'N') <> 'Y') pt ON true
+  LEFT JOIN dbo.persons pu ON pu.userid = p.updateuserid
+  LEFT JOIN dbo.persons po ON po.userid = p.owneruserid
+  LEFT JOIN dbo.persons pa ON pa.userid = p.assigneeuserid;
