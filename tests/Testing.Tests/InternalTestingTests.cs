@@ -1,0 +1,75 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Backend.Tests;
+using Xunit;
+
+namespace Testing.Tests
+{
+	/// <summary>The test library, test sets and runs of InternalAPI (/api/ui/...), as the trial's person after a login,
+	/// behind the department switch.</summary>
+	[Collection("Testing")]
+	public class InternalTestingTests
+	{
+		private readonly TestingPrograms _p;
+		private readonly CookieContainer _cookies = new CookieContainer();
+
+		public InternalTestingTests(TestingPrograms programs)
+		{
+			_p = programs;
+			var api = _p.InternalApi;
+			api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + _p.Account.Email + "\",\"Password\":\"" + _p.Account.Password + "\"}",
+				null, cookies: _cookies);
+			var depts = api.Send("GET", "/api/login/depts", null, null, cookies: _cookies).Body;
+			DeptSession.Select(api, _cookies, int.Parse(Regex.Match(depts, "\"DeptId\":(\\d+)").Groups[1].Value));
+		}
+
+		private RunningProgram.Reply Ui(string method, string path, string body = null)
+		{
+			return _p.InternalApi.Send(method, "/api/ui/projects/" + _p.ProjectId + path, body, null, cookies: _cookies);
+		}
+
+		/// <summary>The first "Id" of a reply.</summary>
+		private static int Id(RunningProgram.Reply reply)
+		{
+			return int.Parse(Regex.Match(reply.Body ?? "", "\"Id\":(\\d+)").Groups[1].Value);
+		}
+
+		/// <summary>I5: a test gets steps (one by one and as a collection), a changed step, a new version, parameters,
+		/// the tokens its steps name and an automation; a test without a title gets the code's own error.</summary>
+		[Fact]
+		public void TestsGetStepsVersionsParametersTokensAndAutomations()
+		{
+			var test = Ui("POST", "/tests", "{\"Title\":\"Sign in works\",\"StatusCode\":\"New\",\"IsActive\":true}");
+			Assert.Equal(200, test.Status);
+			var id = Id(test);
+			var steps = Ui("POST", "/tests/" + id + "/steps/collection", "{\"Items\":[{\"Seq\":2,\"Step\":\"Sign in as [?user]\",\"ExpectedResult\":\"Home shows\"}," +
+				"{\"Seq\":1,\"Step\":\"Open the login page\",\"ExpectedResult\":\"The form shows\"}]}");
+			Assert.Contains("\"Total\":2", steps.Body);
+			var last = Ui("POST", "/tests/" + id + "/steps", "{\"Seq\":3,\"Step\":\"Log out\",\"ExpectedResult\":\"The login page shows\"}");
+			Assert.Equal(200, last.Status);
+			var second = Regex.Match(steps.Body, "\"Id\":(\\d+),\"TestId\":\\d+,\"Seq\":2").Groups[1].Value;
+			Assert.Contains("[?password]", Ui("PATCH", "/tests/" + id + "/steps/" + second, "{\"Step\":\"Sign in as [?user] with [?password]\"}").Body);
+			Assert.Equal(204, Ui("POST", "/tests/" + id + "/newversion", "{}").Status);
+
+			var parameters = Ui("PUT", "/tests/" + id + "/params", "{\"TestParams\":[{\"Name\":\"user\",\"DefaultValue\":\"terry\"},{\"Name\":\"password\"}]}");
+			Assert.Contains("\"Total\":2", parameters.Body);
+			var tokens = Ui("GET", "/tests/" + id + "/tokens").Body;
+			Assert.Contains("\"TokenName\":\"user\"", tokens);
+			Assert.Contains("\"TokenName\":\"password\"", tokens);
+			var automation = Ui("POST", "/tests/" + id + "/automations", "{\"Agent\":\"JUnit (Selenium)\",\"Title\":\"Sign in suite\",\"TimeOut\":600," +
+				"\"IsActive\":true,\"StartClass\":\"LoginTest\"}");
+			Assert.Contains("\"StartClass\":\"LoginTest\"", automation.Body);
+
+			var read = Ui("GET", "/tests/" + id).Body;
+			Assert.Contains("\"NbrSteps\":3", read);
+			Assert.Contains("\"NbrAutomations\":1", read);
+			Assert.Contains("\"NbrTestParameters\":2", read);
+			var version = Regex.Match(read, "\"Version\":(\\d+)").Groups[1].Value;
+			Assert.Contains("\"TestId\":" + id + ",\"Version\":" + version, Ui("GET", "/tests/" + id + "/versions").Body);
+
+			var untitled = Ui("POST", "/tests", "{\"Title\":\"\",\"StatusCode\":\"New\"}");
+			Assert.Equal(400, untitled.Status);
+			Assert.Contains("The Title field must not be empty.", untitled.Body);
+		}
+	}
+}
