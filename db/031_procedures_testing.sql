@@ -406,3 +406,25 @@ BEGIN
      SET runtime = 0, runningsince = CASE WHEN runningsince IS NOT NULL THEN dbo.getdate() END
    WHERE id = p_TestId;
 END $$;
+
+-- sp_UpdateEntity @EntityCode, @FKId, @UserId: marks an item as changed by the user now (034 CustomSQLRepository
+-- UpdateEntity: a test set when its items change, both ends of a link). The code is the name of the EntityCode value,
+-- under any of its aliases.
+CREATE OR REPLACE FUNCTION dbo.sp_UpdateEntity(p_EntityCode text, p_FKId integer, p_UserId integer) RETURNS void
+LANGUAGE plpgsql AS $$
+DECLARE
+  v_table text; v_key text;
+BEGIN
+  SELECT t, k INTO v_table, v_key FROM (VALUES
+    ('bugs', 'bugid', ARRAY['Bugs', 'DEFECTS', 'Entity_Issue', 'Defect']),
+    ('tests', 'testid', ARRAY['Tests', 'Test', 'TestLibrary']),
+    ('testsets', 'testsetid', ARRAY['TestSets', 'TestSet', 'TestPass', 'ELSTest']),
+    ('functionalspecs', 'functspecid', ARRAY['FunctionalSpecs', 'Requirement']),
+    ('releases', 'id', ARRAY['Releases', 'Release'])) AS e(t, k, codes)
+   WHERE p_EntityCode = ANY (codes);
+  IF v_table IS NULL THEN
+    RETURN;
+  END IF;
+  EXECUTE format('UPDATE dbo.%I SET dateupdated = now(), updateuserid = COALESCE($1, updateuserid) WHERE %I = $2', v_table, v_key)
+    USING p_UserId, p_FKId;
+END $$;

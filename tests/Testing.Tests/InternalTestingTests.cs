@@ -71,5 +71,33 @@ namespace Testing.Tests
 			Assert.Equal(400, untitled.Status);
 			Assert.Contains("The Title field must not be empty.", untitled.Body);
 		}
+
+		/// <summary>I6: a test set gets its tests as items (in the order of their Seq), parameters, and counts them; a set
+		/// with an empty title gets the code's own errors.</summary>
+		[Fact]
+		public void TestSetsHoldTheirItemsAndParameters()
+		{
+			var first = Id(Ui("POST", "/tests", "{\"Title\":\"Home page opens\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			var second = Id(Ui("POST", "/tests", "{\"Title\":\"Help page opens\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			var set = Ui("POST", "/testsets", "{\"Title\":\"Pages\",\"StatusCode\":\"New\",\"IsActive\":true,\"IsSequential\":true}");
+			Assert.Equal(200, set.Status);
+			var setId = Id(set);
+
+			var items = Ui("POST", "/testsets/" + setId + "/items/collection", "{\"Items\":[{\"TestId\":" + second + ",\"Seq\":2,\"IsTestSetItemActive\":true}," +
+				"{\"TestId\":" + first + ",\"Seq\":1,\"IsTestSetItemActive\":true,\"IsStoppedOnFail\":true}]}");
+			Assert.Equal(200, items.Status);
+			Assert.Matches("\"TestId\":" + first + ",\"Seq\":1,.*\"TestId\":" + second + ",\"Seq\":2,", Ui("GET", "/testsets/" + setId + "/items").Body);
+			var parameters = Ui("PUT", "/testsets/" + setId + "/params", "{\"TestParams\":[{\"Name\":\"browser\",\"DefaultValue\":\"firefox\"}]}");
+			Assert.Contains("\"DefaultValue\":\"firefox\"", parameters.Body);
+
+			var read = Ui("GET", "/testsets/" + setId).Body;
+			Assert.Contains("\"NbrTests\":2", read);
+			Assert.Contains("\"AllowRun\":true", read);
+			Assert.Contains("\"NbrTestParameters\":1", read);
+
+			var untitled = Ui("POST", "/testsets", "{\"Title\":\"\",\"StatusCode\":\"New\"}");
+			Assert.Equal(400, untitled.Status);
+			Assert.Contains("The Title field must not be empty.", untitled.Body);
+		}
 	}
 }
