@@ -1,4 +1,5 @@
 using AutoMapper;
+using AutoMapper.Extensions.ExpressionMapping;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ralbeRio.Service.Contracts;
@@ -17,9 +18,11 @@ namespace ralbeRio.Service.Entity.Mapping.Common
         public DtoMapperConfig(IScopeSupportProvider scopeSupportProvider)
         {
             // The maps are the profiles of the mapping assembly (requests and responses to domain
-            // records). scopeSupportProvider is not used here.
+            // records); their value resolvers come from the container.
             var mapperConfiguration = new MapperConfiguration(cfg =>
             {
+                cfg.ConstructServicesUsing(scopeSupportProvider.GetInstance);
+                cfg.AddExpressionMapping();
                 cfg.AddMaps(typeof(DeptProfile).Assembly);
             });
 

@@ -28,6 +28,11 @@ namespace Testing.Tests
 			return _p.InternalApi.Send(method, "/api/ui/projects/" + _p.ProjectId + path, body, null, cookies: _cookies);
 		}
 
+		private RunningProgram.Reply Api(string method, string path, string body = null)
+		{
+			return _p.InternalApi.Send(method, path, body, null, cookies: _cookies);
+		}
+
 		/// <summary>The first "Id" of a reply.</summary>
 		private static int Id(RunningProgram.Reply reply)
 		{
@@ -98,6 +103,57 @@ namespace Testing.Tests
 			var untitled = Ui("POST", "/testsets", "{\"Title\":\"\",\"StatusCode\":\"New\"}");
 			Assert.Equal(400, untitled.Status);
 			Assert.Contains("The Title field must not be empty.", untitled.Body);
+		}
+
+		/// <summary>I7: a test set is run through the test runner: the run is made with an item per test, started, each item
+		/// saved with its step results, the run finished; the run, its items, the set's and the test's run history read back.
+		/// A set that does not exist and an unknown run item get the code's own errors.</summary>
+		[Fact]
+		public void TestSetIsRunWithResultsPerStep()
+		{
+			var signIn = Id(Ui("POST", "/tests", "{\"Title\":\"Sign in\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			Ui("POST", "/tests/" + signIn + "/steps/collection", "{\"Items\":[{\"Seq\":1,\"Step\":\"Open the login page\",\"ExpectedResult\":\"The form shows\"}," +
+				"{\"Seq\":2,\"Step\":\"Sign in\",\"ExpectedResult\":\"Home shows\"}]}");
+			var signOut = Id(Ui("POST", "/tests", "{\"Title\":\"Sign out\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			var setId = Id(Ui("POST", "/testsets", "{\"Title\":\"Sessions\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			Ui("POST", "/testsets/" + setId + "/items/collection", "{\"Items\":[{\"TestId\":" + signIn + ",\"Seq\":1,\"IsTestSetItemActive\":true}," +
+				"{\"TestId\":" + signOut + ",\"Seq\":2,\"IsTestSetItemActive\":true}]}");
+
+			var run = Ui("POST", "/testruns", "{\"TestSetId\":" + setId + "}");
+			Assert.Equal(200, run.Status);
+			Assert.Contains("\"StatusCode\":\"Awaiting Run\"", run.Body);
+			Assert.Contains("\"NbrTests\":2", run.Body);
+			var runPath = "/api/projects/" + _p.ProjectId + "/run/" + Id(run);
+			Assert.Equal(204, Api("POST", runPath + "/start", "{}").Status);
+			var items = Api("GET", runPath + "/items").Body;
+			var first = Regex.Match(items, "\"TestRunItemId\":(\\d+),[^}]*\"TestId\":" + signIn + ",").Groups[1].Value;
+			var second = Regex.Match(items, "\"TestRunItemId\":(\\d+),[^}]*\"TestId\":" + signOut + ",").Groups[1].Value;
+			var results = Api("GET", runPath + "/items/" + first + "/results").Body;
+			var steps = Regex.Matches(results, "\"Id\":(\\d+),\"TestRunItemId\"");
+			Assert.Equal(2, steps.Count);
+
+			var saved = Api("PATCH", "/api/projects/" + _p.ProjectId + "/testrunitems/" + first + "/save", "{\"StatusCode\":\"Failed\",\"RunTime\":30,\"Steps\":[" +
+				"{\"TestRunResultId\":" + steps[0].Groups[1].Value + ",\"StatusCode\":\"Passed\"}," +
+				"{\"TestRunResultId\":" + steps[1].Groups[1].Value + ",\"StatusCode\":\"Failed\",\"ActualResult\":\"Error page\"}]}");
+			Assert.Contains("\"Success\":true", saved.Body);
+			Api("PATCH", "/api/projects/" + _p.ProjectId + "/testrunitems/" + second + "/save", "{\"StatusCode\":\"Passed\",\"RunTime\":20,\"Steps\":[]}");
+			Assert.Contains("\"ActualResult\":\"Error page\"", Api("GET", runPath + "/items/" + first + "/results").Body);
+			Assert.Equal(204, Api("POST", runPath + "/save", "{\"StatusCode\":\"Failed\"}").Status);
+
+			var read = Ui("GET", "/testruns/" + Id(run)).Body;
+			Assert.Contains("\"StatusCode\":\"Failed\"", read);
+			Assert.Contains("\"NbrPassed\":1", read);
+			Assert.Contains("\"NbrFailed\":1", read);
+			Assert.Contains("\"NbrAwaitingRun\":0", read);
+			Assert.Contains("\"Id\":" + Id(run) + ",", Ui("GET", "/testsets/" + setId + "/testruns").Body);
+			Assert.Contains("\"StatusCode\":\"Failed\"", Ui("GET", "/tests/" + signIn + "/testrunitems").Body);
+			Assert.Contains("\"NbrTimesRun\":1", Ui("GET", "/tests/" + signOut).Body);
+
+			var unknownSet = Ui("POST", "/testruns", "{\"TestSetId\":999999}");
+			Assert.Equal(404, unknownSet.Status);
+			Assert.Contains("The entity TestSet with the ID 999999 was not found.", unknownSet.Body);
+			Assert.Contains("The test run item '999999' was not found", Api("PATCH", "/api/projects/" + _p.ProjectId + "/testrunitems/999999/save",
+				"{\"StatusCode\":\"Passed\",\"Steps\":[]}").Body);
 		}
 	}
 }

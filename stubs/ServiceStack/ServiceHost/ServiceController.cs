@@ -102,6 +102,8 @@ namespace ServiceStack.ServiceHost
 			var classRequestFilters = serviceType.GetCustomAttributes(true).OfType<IHasRequestFilter>().ToArray();
 			var classResponseFilters = serviceType.GetCustomAttributes(true).OfType<IHasResponseFilter>().ToArray();
 
+			// A method that hides one of a base class (new) is the one that serves its request.
+			var declaredBy = new Dictionary<string, Type>();
 			foreach (var method in serviceType.GetMethods(BindingFlags.Public | BindingFlags.Instance))
 			{
 				var verb = method.Name.ToUpperInvariant();
@@ -114,9 +116,13 @@ namespace ServiceStack.ServiceHost
 				if (requestType == typeof(object) || requestType.IsValueType || requestType == typeof(string))
 					continue;
 
+				var id = ActionContext.Key(verb, requestType);
+				if (declaredBy.TryGetValue(id, out var hiding) && hiding.IsSubclassOf(method.DeclaringType))
+					continue;
+				declaredBy[id] = method.DeclaringType;
 				var context = new ActionContext
 				{
-					Id = ActionContext.Key(verb, requestType),
+					Id = id,
 					RequestType = requestType,
 					ServiceType = serviceType,
 					ServiceAction = CreateInvoker(method),
