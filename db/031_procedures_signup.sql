@@ -163,7 +163,7 @@ BEGIN
   SELECT v_GroupId, e.code, 'Y', 'Y', 'Y', 'Y', dbo.getdate(), dbo.getdate(), p_UserId
   FROM unnest(ARRAY['PROJECT', 'Bugs', 'Contacts', 'CustomFields', 'Tests', 'TestSets', 'TestConfigurations', 'TestRuns',
                     'TestSchedules', 'Releases', 'Attachments', 'AutomationHosts', 'TestHosts', 'TestAutomations',
-                    'FunctionalSpecs', 'Notes', 'ProjectTasks', 'Folders', 'Filters', 'LinkedItems', 'TestTokens', 'Lists',
+                    'FunctionalSpecs', 'Notes', 'ProjectTasks', 'Folders', 'Filters', 'LinkedItems', 'Linking', 'TestTokens', 'Lists',
                     'ExploratoryTests', 'Bugs-Folders', 'Bugs-MoveEntities', 'FunctionalSpecs-Folders',
                     'FunctionalSpecs-MoveEntities', 'Tests-Folders', 'Tests-MoveEntities', 'TestSets-Folders',
                     'TestSets-MoveEntities', 'Tests-Run', 'TestSets-Run']) AS e(code);

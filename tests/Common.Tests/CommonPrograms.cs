@@ -22,6 +22,7 @@ namespace Common.Tests
 	{
 		public readonly string MailDir = Path.Combine(Path.GetTempPath(), "common-mail-" + Guid.NewGuid().ToString("N"));
 		private readonly Process _smtp;
+		private CookieContainer _internal;
 
 		public CommonPrograms()
 		{
@@ -80,6 +81,17 @@ namespace Common.Tests
 		/// <summary>Uploads a file as multipart/form-data (no file when name is null); returns status and body.</summary>
 		public RunningProgram.Reply Upload(string path, string fileName, byte[] content)
 		{
+			return Upload(Request("POST", path), fileName, content);
+		}
+
+		/// <summary>Uploads a file to InternalAPI in the account's session (as Upload).</summary>
+		public RunningProgram.Reply UploadInternal(string path, string fileName, byte[] content)
+		{
+			return Upload(InternalRequest("POST", path), fileName, content);
+		}
+
+		private static RunningProgram.Reply Upload(HttpWebRequest request, string fileName, byte[] content)
+		{
 			var boundary = "----common" + Guid.NewGuid().ToString("N");
 			var body = new MemoryStream();
 			Action<string> text = s => { var b = Encoding.UTF8.GetBytes(s); body.Write(b, 0, b.Length); };
@@ -91,7 +103,6 @@ namespace Common.Tests
 				text("\r\n");
 			}
 			text("--" + boundary + "\r\nContent-Disposition: form-data; name=\"comments\"\r\n\r\nuploaded by the test\r\n--" + boundary + "--\r\n");
-			var request = Request("POST", path);
 			request.ContentType = "multipart/form-data; boundary=" + boundary;
 			using (var stream = request.GetRequestStream()) body.WriteTo(stream);
 			using (var reply = Reply(request))
@@ -102,7 +113,17 @@ namespace Common.Tests
 		/// <summary>The bytes a GET answers with (a file's content).</summary>
 		public byte[] Download(string path)
 		{
-			var request = Request("GET", path);
+			return Download(Request("GET", path));
+		}
+
+		/// <summary>The bytes an InternalAPI GET answers with in the account's session.</summary>
+		public byte[] DownloadInternal(string path)
+		{
+			return Download(InternalRequest("GET", path));
+		}
+
+		private static byte[] Download(HttpWebRequest request)
+		{
 			request.Accept = "*/*";
 			using (var reply = Reply(request))
 			using (var content = new MemoryStream())
@@ -111,6 +132,34 @@ namespace Common.Tests
 				reply.GetResponseStream().CopyTo(content);
 				return content.ToArray();
 			}
+		}
+
+		/// <summary>The account's InternalAPI session: a login through /api/auth/credentials, then behind the department
+		/// switch (DeptSession) in the department of the account's project.</summary>
+		public CookieContainer Internal
+		{
+			get
+			{
+				if (_internal != null) return _internal;
+				var cookies = new CookieContainer();
+				var login = InternalApi.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + Account.Email + "\",\"Password\":\"" +
+					Account.Password + "\"}", null, cookies: cookies);
+				Assert.True(login.Status == 200, login.ToString());
+				var depts = JObject.Parse(InternalApi.Send("GET", "/api/login/depts", null, null, cookies: cookies).Body);
+				DeptSession.Select(InternalApi, cookies, (int)depts["Results"][0]["DeptId"]);
+				return _internal = cookies;
+			}
+		}
+
+		/// <summary>/api/ui/projects/{ProjectId} of InternalAPI</summary>
+		public string UiProject { get { return "/api/ui/projects/" + ProjectId; } }
+
+		/// <summary>Sends a JSON request to InternalAPI in the account's session and checks the status.</summary>
+		public JToken SendInternal(string method, string path, string body, int status)
+		{
+			var reply = InternalApi.Send(method, path, body, null, cookies: Internal);
+			Assert.True(reply.Status == status, method + " " + path + ": " + reply);
+			return string.IsNullOrEmpty(reply.Body) ? null : JToken.Parse(reply.Body);
 		}
 
 		/// <summary>The messages the SMTP stand-in received for an address, as sent.</summary>
@@ -126,6 +175,15 @@ namespace Common.Tests
 			request.Method = method;
 			request.Timeout = 120000;
 			request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(Account.BasicAuth));
+			return request;
+		}
+
+		private HttpWebRequest InternalRequest(string method, string path)
+		{
+			var request = (HttpWebRequest)WebRequest.Create(InternalApi.BaseUrl.TrimEnd('/') + path);
+			request.Method = method;
+			request.Timeout = 120000;
+			request.CookieContainer = Internal;
 			return request;
 		}
 

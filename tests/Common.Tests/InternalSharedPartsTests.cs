@@ -1,0 +1,115 @@
+using System;
+using System.Linq;
+using System.Text;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Common.Tests
+{
+	/// <summary>The parts every item shares, on defects made through InternalAPI (/api/ui/...), in the account's session
+	/// behind the department switch.</summary>
+	[Collection("Common")]
+	public class InternalSharedPartsTests
+	{
+		private readonly CommonPrograms _programs;
+
+		public InternalSharedPartsTests(CommonPrograms programs)
+		{
+			_programs = programs;
+		}
+
+		private string Bugs { get { return _programs.UiProject + "/bugs"; } }
+
+		private int Defect(string title)
+		{
+			return (int)_programs.SendInternal("POST", Bugs, "{\"Title\":\"" + title + "\"}", 200)["Id"];
+		}
+
+		private static string Message(JToken reply)
+		{
+			return (string)reply["errors"][0]["message"];
+		}
+
+		/// <summary>I10: a folder tree with a defect moved into its subfolder (the tree and the counts of the folder
+		/// picker show it); an unknown parent gets the not-found error.</summary>
+		[Fact]
+		public void DefectsAreMovedIntoAFolderTree()
+		{
+			var moved = Defect("Moved into a folder");
+			var top = (int)_programs.SendInternal("POST", Bugs + "/folders", "{\"FolderName\":\"Internal 1\"}", 200)["Id"];
+			var sub = _programs.SendInternal("POST", Bugs + "/folders", "{\"FolderName\":\"Iteration 1\",\"ParentId\":" + top + "}", 200);
+			Assert.Equal(top, (int)sub["ParentId"]);
+			Assert.True((bool)sub["IsActive"]);
+			Assert.Equal(sub["Id"], _programs.SendInternal("PATCH", Bugs + "/" + moved, "{\"FolderId\":" + sub["Id"] + "}", 200)["FolderId"]);
+
+			var tree = _programs.SendInternal("GET", Bugs + "/folders", null, 200)["Results"].Single(f => (int)f["Id"] == top);
+			Assert.Equal("Iteration 1", (string)tree["Children"].Single()["Name"]);
+			var picker = _programs.SendInternal("GET", Bugs + "/folders/combobox", null, 200)["Items"][0]["Items"].Single(f => (string)f["Value"] == top.ToString());
+			Assert.Equal(1, (int)picker["ItemsCount"]);
+			Assert.Equal(1, (int)picker["Items"].Single()["ItemsCount"]);
+
+			Assert.Equal("The entity Folder with the ID 999999 was not found.",
+				Message(_programs.SendInternal("POST", Bugs + "/folders", "{\"FolderName\":\"Lost\",\"ParentId\":999999}", 404)));
+		}
+
+		/// <summary>I10: notes added to a defect, listed newest first and changed; an empty note gets the validator's
+		/// error.</summary>
+		[Fact]
+		public void NotesAreAddedAndChanged()
+		{
+			var notes = Bugs + "/" + Defect("With notes") + "/notes";
+			_programs.SendInternal("POST", notes, "{\"Description\":\"Seen on build 12\"}", 200);
+			var second = (int)_programs.SendInternal("POST", notes, "{\"Description\":\"Also on build 13\"}", 200)["Id"];
+			Assert.Equal("Also on builds 13 and 14", (string)_programs.SendInternal("PATCH", notes + "/" + second,
+				"{\"Description\":\"Also on builds 13 and 14\"}", 200)["Description"]);
+			Assert.Equal(new[] { "Also on builds 13 and 14", "Seen on build 12" },
+				_programs.SendInternal("GET", notes, null, 200)["Results"].Select(n => (string)n["Description"]).ToArray());
+
+			Assert.Equal("The Note must not be empty.", Message(_programs.SendInternal("POST", notes, "{\"Description\":\"\"}", 400)));
+		}
+
+		/// <summary>I10: two files uploaded as temporary files, attached to a defect and read back byte for byte; a file
+		/// with no uploaded content gets the service's error.</summary>
+		[Fact]
+		public void FilesAreAttachedAndReadBackByteForByte()
+		{
+			var files = Bugs + "/" + Defect("With files") + "/files";
+			var binary = new byte[5000];
+			new Random(11).NextBytes(binary);
+			var text = Encoding.UTF8.GetBytes("Steps\r\n1. Save\r\n");
+			var ids = new[] { Tuple.Create("dump.bin", binary), Tuple.Create("steps.txt", text) }.Select(f =>
+			{
+				var temporary = _programs.UploadInternal(_programs.UiProject + "/temporaryfiles", f.Item1, f.Item2);
+				Assert.True(temporary.Status == 200, temporary.ToString());
+				return (int)_programs.SendInternal("POST", files, "{\"FileName\":\"" + f.Item1 + "\",\"TemporaryFileName\":\"" +
+					(string)JObject.Parse(temporary.Body)["TemporaryFileName"] + "\"}", 200)["Id"];
+			}).ToArray();
+
+			Assert.Equal(binary, _programs.DownloadInternal(files + "/" + ids[0] + "/dump.bin"));
+			Assert.Equal(text, _programs.DownloadInternal(files + "/" + ids[1] + "/steps.txt"));
+			Assert.Equal(new[] { "dump.bin", "steps.txt" }, _programs.SendInternal("GET", files, null, 200)["Results"].Select(f => (string)f["FileName"]).ToArray());
+
+			Assert.Equal("No uploaded content was given for the file 'x.txt'.",
+				Message(_programs.SendInternal("POST", files, "{\"FileName\":\"x.txt\"}", 400)));
+		}
+
+		/// <summary>I10: a link from one defect to another is listed from both ends with the other end's title; a link to
+		/// an unknown entity code gets the service's error.</summary>
+		[Fact]
+		public void LinkedItemsAreSeenFromBothEnds()
+		{
+			var first = Defect("Links from here");
+			var second = Defect("Linked to");
+			var link = _programs.SendInternal("POST", Bugs + "/" + first + "/linkeditems", "{\"LinkedEntityCode\":\"Bugs\",\"LinkedEntityId\":" + second + "}", 200);
+			Assert.Equal("Linked to", (string)link["Title"]);
+
+			var fromSecond = _programs.SendInternal("GET", Bugs + "/" + second + "/linkeditems", null, 200)["Results"].Single();
+			Assert.Equal(first, (int)fromSecond["LinkedFKId"]);
+			Assert.Equal("Links from here", (string)fromSecond["Title"]);
+			Assert.Equal((int)link["LinkId"], (int)fromSecond["LinkId"]);
+
+			Assert.Equal("Invalid entity code 'Projects'.", Message(_programs.SendInternal("POST", Bugs + "/" + first + "/linkeditems",
+				"{\"LinkedEntityCode\":\"Projects\",\"LinkedEntityId\":" + second + "}", 400)));
+		}
+	}
+}
