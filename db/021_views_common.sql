@@ -94,3 +94,18 @@ CREATE OR REPLACE VIEW dbo.view_auditsnew AS
   SELECT a.auditid, a.fkid, a.entitycode, a.projid, a.title, a.oldvalue, a.newvalue, a.updateuserid, a.datecreated,
          dbo.person_name(a.updateuserid) AS username
   FROM dbo.audits a;
+
+-- ViewFastEditAudit and ViewFastEditAuditsNew: the row a bulk clone, move or copy writes (WriteFastEditAudit), with the
+-- updating person's name, the names of its source and destination projects and the full names of their folders.
+CREATE OR REPLACE VIEW dbo.view_fasteditaudits AS
+  SELECT a.fasteditauditid, a.fasteditfeature, a.entitycode, a.title, a.sourceid, a.destinationid, a.sourceprojid,
+         a.destinationprojid, a.updateuserid, a.datecreated, a.sourcefolderid, a.destinationfolderid,
+         dbo.person_name(a.updateuserid) AS username,
+         (SELECT p.projname FROM dbo.projects p WHERE p.projid = a.sourceprojid) AS sourceproject,
+         (SELECT p.projname FROM dbo.projects p WHERE p.projid = a.destinationprojid) AS destinationproject,
+         (SELECT f.fullfoldername FROM dbo.view_folders f WHERE f.folderid = a.sourcefolderid) AS sourcefolder,
+         (SELECT f.fullfoldername FROM dbo.view_folders f WHERE f.folderid = a.destinationfolderid) AS destinationfolder
+  FROM dbo.fasteditaudits a;
+
+CREATE OR REPLACE VIEW dbo.view_fasteditauditsnew AS
+  SELECT * FROM dbo.view_fasteditaudits;

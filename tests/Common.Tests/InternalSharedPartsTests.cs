@@ -111,5 +111,26 @@ namespace Common.Tests
 			Assert.Equal("Invalid entity code 'Projects'.", Message(_programs.SendInternal("POST", Bugs + "/" + first + "/linkeditems",
 				"{\"LinkedEntityCode\":\"Projects\",\"LinkedEntityId\":" + second + "}", 400)));
 		}
-	}
+	
+		/// <summary>I16: the audit trail of a defect shows its change and note, newest first; a link the rules refuse
+		/// (a defect to a test host) fails on the server and is found in the department's error log by its user.</summary>
+		[Fact]
+		public void AuditsAndTheErrorLogShowWhatHappened()
+		{
+			var defect = _programs.SendInternal("POST", Bugs, "{\"Title\":\"Audited\"}", 200);
+			var item = Bugs + "/" + (int)defect["Id"];
+			_programs.SendInternal("PATCH", item, "{\"Title\":\"Audited twice\"}", 200);
+			_programs.SendInternal("POST", item + "/notes", "{\"Description\":\"Audited note\"}", 200);
+			Assert.Equal(new[] { "Added Note: N/A -> Audited note", "Updated Title: Audited -> Audited twice", "Added Defect: N/A -> N/A" },
+				_programs.SendInternal("GET", item + "/audits", null, 200)["Results"]
+					.Select(a => (string)a["Title"] + ": " + (string)a["OldValue"] + " -> " + (string)a["NewValue"]).ToArray());
+
+			Assert.Equal("Unable to link the items.", Message(_programs.SendInternal("POST", item + "/linkeditems",
+				"{\"LinkedEntityCode\":\"TestHosts\",\"LinkedEntityId\":1}", 400)));
+			var log = _programs.SendInternal("GET", "/api/ui/log/dblog?UserId=" + (int)defect["OpenedBy"], null, 200)["Results"].Last();
+			Assert.StartsWith("Unable to link the items.", (string)log["Description"]);
+			Assert.Equal("3-Error", (string)log["SeverityCode"]);
+			Assert.Equal(_programs.ProjectId, (int)log["ProjectId"]);
+		}
+}
 }
