@@ -58,7 +58,8 @@ namespace Bootstrapper.Common
                 () => new Manager.BizLogic.BizLogic<Defect>(
                     container.GetInstance<Manager.BizLogic.Rules.Common.Filter.OrComposite<Defect>>(),
                     container.GetInstance<Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Defect>>(),
-                    container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Defect>>()));
+                    container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Defect>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.ICustomSpecificDomainEntity.Post.WriteCustomFieldValues<Defect>>()));
         }
 
         /// <summary>

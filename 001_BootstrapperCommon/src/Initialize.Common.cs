@@ -115,7 +115,23 @@ namespace Bootstrapper.Common
         private static void BizLogicForCustomField(Container container)
         {
             container.RegisterForScope<IDomainValidator<CustomField>>(() => new DomainValidator<CustomField, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldsForCustomFields>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldTypeForCustomFields>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckCustomFieldNameIsUnique>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldNumber>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckNumberChangeAllowed>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckCustomSql>()));
-            container.RegisterForScope<IBizLogic<CustomField>>(() => new BizLogic<CustomField>());
+            // The rule chain of the custom fields (their rules are registered in Initialize.3.cs).
+            container.RegisterForScope<IBizLogic<CustomField>>(() => new BizLogic<CustomField>(
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Filter.CurrentGroupIdFilter>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Filter.EntityCodeFilter<CustomField>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<CustomField>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<CustomField>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre.SetGroupIdForCustomField>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre.SetFieldSizeForCustomField>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre.SetLookupNameForCustomField>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre.DeleteLookupsForCustomField>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre.SetShowOnRunForCustomField>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post.UpdateGridsAfterDeleteCustomField>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post.DeleteShowOnRunForCustomField>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post.MoveCustomFieldData>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post.UpdateGridsAfterNumberChange>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post.WriteAuditForCustomField>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post.SendNotificationForCustomField>()));
         }
         private static void BizLogicForValidation(Container container)
         {

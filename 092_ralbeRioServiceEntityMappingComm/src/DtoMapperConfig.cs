@@ -1,4 +1,5 @@
 using AutoMapper;
+using AutoMapper.Extensions.ExpressionMapping;
 using ralbeRio.Service.Entity.Common;
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ralbeRio.Service.Contracts;
@@ -20,6 +21,7 @@ namespace ralbeRio.Service.Entity.Mapping.Common
             // records). scopeSupportProvider is not used here.
             var mapperConfiguration = new MapperConfiguration(cfg =>
             {
+                cfg.AddExpressionMapping();
                 cfg.AddMaps(typeof(DeptProfile).Assembly);
             });
 

@@ -132,5 +132,25 @@ namespace Common.Tests
 			Assert.Equal("3-Error", (string)log["SeverityCode"]);
 			Assert.Equal(_programs.ProjectId, (int)log["ProjectId"]);
 		}
+
+		/// <summary>I11: a custom field of defects with a choice list (its values become the list's lookups), set on two
+		/// defects and filtered on; an unknown field type gets the validator's error.</summary>
+		[Fact]
+		public void ACustomFieldWithAChoiceListIsSetOnItemsAndFilteredOn()
+		{
+			var field = _programs.SendInternal("POST", Bugs + "/customfields",
+				"{\"FieldNumber\":11,\"FieldName\":\"Platform\",\"FieldType\":\"Look Up\",\"Values\":\"Linux\\nWindows\\nMac\"}", 200);
+			Assert.Equal("Bugs-Custom11", (string)field["LookupName"]);
+			Assert.Equal("Linux\nWindows\nMac", (string)_programs.SendInternal("GET", Bugs + "/customfields/" + (int)field["Id"], null, 200)["Values"]);
+
+			var windows = Defect("On Windows");
+			Assert.Equal("Windows", (string)JObject.Parse((string)_programs.SendInternal("PATCH", Bugs + "/" + windows, "{\"Custom11\":\"Windows\"}", 200)["Custom11"])["Value"]);
+			_programs.SendInternal("PATCH", Bugs + "/" + Defect("On Linux"), "{\"Custom11\":\"Linux\"}", 200);
+			var found = _programs.SendInternal("GET", Bugs + "?Filter=" + Uri.EscapeDataString("Custom11 = 'Windows'"), null, 200)["Results"];
+			Assert.Equal(new[] { windows }, found.Select(d => (int)d["Id"]).ToArray());
+
+			Assert.Equal("Invalid custom field type: 'Color'", Message(_programs.SendInternal("POST", Bugs + "/customfields",
+				"{\"FieldNumber\":12,\"FieldName\":\"Odd\",\"FieldType\":\"Color\"}", 400)));
+		}
 }
 }

@@ -148,6 +148,22 @@ namespace ServiceStack.Text.Support
 			return members.Where(m => m.MemberType == MemberTypes.Property).ToList();
 		}
 
+		protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+		{
+			var property = base.CreateProperty(member, memberSerialization);
+			// ServiceStack.Text takes the [DataMember] of every property of a [DataContract] type, also of those a base
+			// class without [DataContract] declares (Json.NET ignores them).
+			var dataMember = (DataMemberAttribute)Attribute.GetCustomAttribute(member, typeof(DataMemberAttribute), true);
+			if (property.Ignored && memberSerialization == MemberSerialization.OptIn && dataMember != null
+				&& !Attribute.IsDefined(member, typeof(IgnoreDataMemberAttribute), true))
+			{
+				property.Ignored = false;
+				if (dataMember.Name != null)
+					property.PropertyName = dataMember.Name;
+			}
+			return property;
+		}
+
 		protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)
 		{
 			var properties = base.CreateProperties(type, memberSerialization);

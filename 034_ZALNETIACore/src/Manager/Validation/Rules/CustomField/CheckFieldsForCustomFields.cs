@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using ZALNETIA.Common.Constants;
+using ZALNETIA.Common.Extensions;
 using ZALNETIA.Core.Manager.Validation.Rules.ListCustomField;
 
 namespace ZALNETIA.Core.Manager.Validation.Rules.CustomField
@@ -28,7 +30,14 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.CustomField
             FieldTypes fieldType;
             if (!Enum.TryParse(customField.FieldType, true, out fieldType))
             {
-                throw new Exception($"Invalid field type ({customField.FieldType}). Must be Date, Look Up, Numeric, Phone, SSN, Text, or Yes / No.");
+                // An item's custom field keeps its type under the stored name of CustomFieldTypes ("Text", "Look Up" ...).
+                if (customField.FieldType == null || !CustomFieldTypes.GetFieldTypes().ContainsKey(customField.FieldType))
+                {
+                    throw new Exception($"Invalid field type ({customField.FieldType}). Must be Date, Look Up, Numeric, Phone, SSN, Text, or Yes / No.");
+                }
+
+                fieldType = Enum.GetValues(typeof(FieldTypes)).Cast<FieldTypes>()
+                    .FirstOrDefault(x => x.ToString().GetCustomFieldType() == customField.FieldType);
             }
 
             return new ZALNETIA.Common.Domain.ListCustomField
