@@ -114,3 +114,70 @@ RETURNS void LANGUAGE sql AS $$
                              AND EXISTS (SELECT 1 FROM dbo.grids s WHERE s.projid = p_SourceProjectId AND s.formname = p_EntityCode AND s.userid = 0)
                         THEN p_SourceProjectId ELSE 0 END;
 $$;
+
+-- sp_Copy_FoldersToProject: the source project's folder tree of an entity is copied into the destination project
+-- (ProjectManager.CopyProjectData and SynchronizeProject); a folder of the same name under the same parent is kept, not
+-- doubled. Parents are copied before their children, so each copy points at its parent's copy.
+CREATE OR REPLACE FUNCTION dbo.sp_Copy_FoldersToProject(p_SourceProjectId integer, p_DestinationProjectId integer,
+  p_EntityCode text, p_UpdateUserId integer)
+RETURNS void LANGUAGE plpgsql AS $$
+DECLARE
+  f record;
+  v_Parent integer;
+  v_Id integer;
+BEGIN
+  CREATE TEMP TABLE IF NOT EXISTS folder_copies (sourceid integer PRIMARY KEY, copyid integer) ON COMMIT DROP;
+  DELETE FROM folder_copies;
+  FOR f IN
+    WITH RECURSIVE tree AS (
+      SELECT s.*, 0 AS depth FROM dbo.folders s
+      WHERE s.projid = p_SourceProjectId AND s.entitycode = p_EntityCode AND COALESCE(s.parentid, 0) = 0
+      UNION ALL
+      SELECT s.*, t.depth + 1 FROM dbo.folders s JOIN tree t ON s.parentid = t.folderid
+      WHERE s.projid = p_SourceProjectId AND s.entitycode = p_EntityCode)
+    SELECT * FROM tree ORDER BY depth, folderid
+  LOOP
+    v_Parent := CASE WHEN COALESCE(f.parentid, 0) = 0 THEN f.parentid ELSE (SELECT c.copyid FROM folder_copies c WHERE c.sourceid = f.parentid) END;
+    SELECT d.folderid INTO v_Id FROM dbo.folders d
+    WHERE d.projid = p_DestinationProjectId AND d.entitycode = p_EntityCode AND d.foldername = f.foldername
+      AND COALESCE(d.parentid, 0) = COALESCE(v_Parent, 0);
+    IF v_Id IS NULL THEN
+      INSERT INTO dbo.folders (projid, foldername, description, entitycode, ispublic, datecreated, dateupdated, updateuserid,
+                               owneruserid, deptid, parentname, isactive, isversion, parentid, formatversion)
+      VALUES (p_DestinationProjectId, f.foldername, f.description, f.entitycode, f.ispublic, dbo.getdate(), dbo.getdate(),
+              COALESCE(p_UpdateUserId, 0), f.owneruserid, f.deptid, f.parentname, f.isactive, f.isversion, v_Parent, f.formatversion)
+      RETURNING folderid INTO v_Id;
+    END IF;
+    INSERT INTO folder_copies VALUES (f.folderid, v_Id);
+  END LOOP;
+END $$;
+
+-- sp_Get_LookUpsByEntity: the choice lists (validation types) that an entity's fields read in a project: those named by
+-- the dropdown SQL of the entity's grid (the project's, else the defaults of project 0), one row each, as Code.
+CREATE OR REPLACE FUNCTION dbo.sp_Get_LookUpsByEntity(p_AppCode text, p_ProjId integer, p_EntityCode text)
+RETURNS TABLE (code text, description text, validationtype text, projid integer)
+LANGUAGE sql STABLE AS $$
+  SELECT DISTINCT m[1], m[1], m[1], p_ProjId
+  FROM dbo.grids g
+  CROSS JOIN LATERAL regexp_matches(g.dropdownsql, 'ValidationType\s*=\s*''([^'']+)''', 'gi') AS m
+  WHERE g.formname = p_EntityCode AND g.userid = 0
+    AND g.projid = CASE WHEN EXISTS (SELECT 1 FROM dbo.grids s WHERE s.projid = p_ProjId AND s.formname = p_EntityCode AND s.userid = 0)
+                        THEN p_ProjId ELSE 0 END;
+$$;
+
+-- sp_Copy_ChoiceListsToProject: the destination project's items of the listed choice lists ("BugStatus,BugSeverity")
+-- become a copy of the source project's.
+CREATE OR REPLACE FUNCTION dbo.sp_Copy_ChoiceListsToProject(p_SourceProjectId integer, p_DestinationProjectId integer,
+  p_ValidationTypes text, p_UpdateUserId integer)
+RETURNS void LANGUAGE sql AS $$
+  DELETE FROM dbo.validations
+  WHERE projid = p_DestinationProjectId
+    AND validationtype IN (SELECT btrim(t) FROM unnest(string_to_array(p_ValidationTypes, ',')) t);
+  INSERT INTO dbo.validations (appcode, validationtype, code, description, grouping1, grouping2, sortorder, isactive,
+                               updateuserid, datecreated, dateupdated, isnonstandard, description2, projid)
+  SELECT v.appcode, v.validationtype, v.code, v.description, v.grouping1, v.grouping2, v.sortorder, v.isactive,
+         COALESCE(p_UpdateUserId, 0), dbo.getdate(), dbo.getdate(), v.isnonstandard, v.description2, p_DestinationProjectId
+  FROM dbo.validations v
+  WHERE v.projid = p_SourceProjectId
+    AND v.validationtype IN (SELECT btrim(t) FROM unnest(string_to_array(p_ValidationTypes, ',')) t);
+$$;

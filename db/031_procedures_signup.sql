@@ -139,7 +139,7 @@ LANGUAGE sql STABLE AS $$
   WHERE pp.userid = p_UserId AND pp.entitycode = p_EntityCode;
 $$;
 
--- sp_CreateSampleData: sets up the new trial project for its first user: the department's "Administrators" security
+-- sp_CreateSampleData: sets up the new trial project for its first user: the department's "Security Administrator" security
 -- group with access to the project (the 'PROJECT' right that GetAllowedProjects reads) and every right on its items
 -- (their folders, moves between folders and runs too),
 -- and the user in that group with its rights on the project. The Projects entity itself gets its read-only right at
@@ -156,7 +156,7 @@ BEGIN
   END IF;
   INSERT INTO dbo.securitygroups (appcode, deptid, groupname, description, datecreated, dateupdated, updateuserid)
   SELECT (SELECT da.appcode FROM dbo.deptapps da WHERE da.deptid = v_DeptId ORDER BY da.deptappid LIMIT 1), v_DeptId,
-         'Administrators', 'Every right on the project''s items', dbo.getdate(), dbo.getdate(), p_UserId
+         'Security Administrator', 'Every right on the project''s items', dbo.getdate(), dbo.getdate(), p_UserId
   RETURNING securitygroupid INTO v_GroupId;
   INSERT INTO dbo.securitygroupprivs (securitygroupid, entitycode, canread, canadd, canupdate, candelete, datecreated,
                                       dateupdated, updateuserid)
@@ -166,7 +166,7 @@ BEGIN
                     'FunctionalSpecs', 'Notes', 'ProjectTasks', 'Folders', 'Filters', 'LinkedItems', 'TestTokens', 'Lists',
                     'ExploratoryTests', 'Bugs-Folders', 'Bugs-MoveEntities', 'FunctionalSpecs-Folders',
                     'FunctionalSpecs-MoveEntities', 'Tests-Folders', 'Tests-MoveEntities', 'TestSets-Folders',
-                    'TestSets-MoveEntities', 'Tests-Run', 'TestSets-Run']) AS e(code);
+                    'TestSets-MoveEntities', 'Tests-Run', 'TestSets-Run', 'Persons']) AS e(code);
   INSERT INTO dbo.personsecuritygroups (userid, projid, securitygroupid, datecreated, dateupdated, updateuserid)
   VALUES (p_UserId, p_ProjId, v_GroupId, dbo.getdate(), dbo.getdate(), p_UserId);
   INSERT INTO dbo.personprivs (userid, projid, entitycode, canread, canadd, canupdate, candelete, updateuserid, datecreated,

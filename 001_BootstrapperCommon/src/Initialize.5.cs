@@ -475,11 +475,24 @@ namespace Bootstrapper.Common
         private static void BizLogicForProject(Container container)
         {
             container.RegisterForScope<IDomainValidator<Project>>(
-                () => new Manager.Validation.DomainValidator<Project, int>(container.GetInstance<ILorbevelRequestContext>()));
+                () => new Manager.Validation.DomainValidator<Project, int>(container.GetInstance<ILorbevelRequestContext>(),
+                    container.GetInstance<Manager.Validation.Rules.Project.CheckProjectNameIsUnique>(),
+                    container.GetInstance<Manager.Validation.Rules.Project.CheckLastProjectDelete>(),
+                    container.GetInstance<Manager.Validation.Rules.Project.CheckEditionMaxProjects>()));
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<Project>>(
                 () => new Manager.BizLogic.BizLogic<Project>(
-                    container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Project>>()));
+                    container.GetInstance<Manager.BizLogic.Rules.IDeptSpecificDomainEntity.Filter.CurrentDeptFilter<Project>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.Project.Filter.ContextAllowedProjectsFilter>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IDeptSpecificDomainEntity.Pre.SetDeptId<Project>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasDateCreated.Pre.SetDateCreated<Project>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasDateUpdated.Pre.SetDateUpdated<Project>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Project>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.Project.Pre.SetProjectFields>(),
+                    container.GetInstance<Manager.BizLogic.Rules.Common.Post.WriteAudit<Project>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.Project.Post.AddSecurityForNewProject>(),
+                    container.GetInstance<Manager.BizLogic.Rules.Project.Post.CreateGridsForDeptEntities>(),
+                    container.GetInstance<Manager.BizLogic.Rules.ICustomSpecificDomainEntity.Post.WriteCustomFieldValues<Project>>()));
         }
 
         /// <summary>
