@@ -31,15 +31,93 @@ ALTER TABLE dbo.crview ADD COLUMN IF NOT EXISTS deptid integer;
 
 -- Report templates (CrView rows without a user or department, RptSource of the report engine's ReportEngine.Reports):
 -- the ad-hoc report of each item list. A saved report copies its template's parameters (EntityCode: whose View right
--- the report needs; FormName: whose grid fields it shows) and adds its own (ProjId, FieldsList, Sorting ...).
+-- the report needs; FormName: the ad-hoc grid whose fields it shows) and adds its own (ProjId, FieldsList, Sorting ...).
 INSERT INTO dbo.crview (rptname, rptsource, appcode, ispublic)
 SELECT t.rptname, 'ReportEngine.Reports.AdHocReport', NULL, false
 FROM (VALUES ('Defects Report'), ('Requirements Report'), ('Tests Report')) AS t(rptname)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.crview c WHERE c.rptname = t.rptname AND c.userid IS NULL AND c.deptid IS NULL);
 
 INSERT INTO dbo.crviewitems (crviewid, paramname, paramvalue)
-SELECT c.crviewid, p.paramname, t.entitycode
+SELECT c.crviewid, p.paramname, t.entitycode || p.suffix
 FROM (VALUES ('Defects Report', 'Bugs'), ('Requirements Report', 'FunctionalSpecs'), ('Tests Report', 'Tests')) AS t(rptname, entitycode)
 JOIN dbo.crview c ON c.rptname = t.rptname AND c.userid IS NULL AND c.deptid IS NULL
-CROSS JOIN (VALUES ('EntityCode'), ('FormName')) AS p(paramname)
+CROSS JOIN (VALUES ('EntityCode', ''), ('FormName', 'AdHoc')) AS p(paramname, suffix)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.crviewitems i WHERE i.crviewid = c.crviewid AND i.paramname = p.paramname);
+-- The form of an ad-hoc report is the entity's ad-hoc grid ("BugsAdHoc"), whose data provider the report engine picks.
+UPDATE dbo.crviewitems i SET paramvalue = i.paramvalue || 'AdHoc'
+FROM dbo.crview c
+WHERE c.crviewid = i.crviewid AND c.userid IS NULL AND c.deptid IS NULL AND c.rptsource = 'ReportEngine.Reports.AdHocReport'
+  AND i.paramname = 'FormName' AND i.paramvalue NOT LIKE '%AdHoc';
+
+-- DashboardPages.DashboardPageName: the name a dashboard is asked for by (DashboardPageManager.GetDashboardByName); its
+-- items (DashboardPageItems) name it too.
+ALTER TABLE dbo.dashboardpages ADD COLUMN IF NOT EXISTS dashboardpagename text;
+
+-- Dashboard widgets: the charts of the gallery (GalleryItems, every subscription and department: AppCode 'ALL', DeptId
+-- 0, ProjId 0) and the default "Home" dashboard (UserId 0: each user gets a copy on first read) that shows them. The
+-- chart SQL counts the items of the request's project (&ProjId). The dashboard's
+-- own items name it with no page id: the copy of each user takes them.
+INSERT INTO dbo.galleryitems (appcode, deptid, galleryitemname, entitycode, galleryitemcaption, galleryitemtype,
+                              galleryitemsql, drilldownsql, extendattributes, createuserid, dateupdated, updateuserid, isactive,
+                              ispublic, projid, securityentity, category)
+SELECT 'ALL', 0, g.name, g.entitycode, g.caption, g.type, g.sql, g.drilldown, '', 0, now(), 0, 'Y', 'Y', 0, g.entitycode,
+       g.category
+FROM (VALUES
+  ('DefectsByStatus', 'Bugs', 'Defects by Status', 'Pie2D',
+   'SELECT COALESCE(StatusCode, ''(none)'') AS Status, COUNT(*) AS Total FROM Bugs WHERE ProjectId = &ProjId GROUP BY StatusCode ORDER BY 1',
+   'SELECT BugId, Title, StatusCode FROM Bugs WHERE ProjectId = &ProjId ORDER BY BugId', 'Defects'),
+  ('DefectsByPriority', 'Bugs', 'Defects by Priority', 'Pie2D',
+   'SELECT COALESCE(PriorityCode, ''(none)'') AS Priority, COUNT(*) AS Total FROM Bugs WHERE ProjectId = &ProjId GROUP BY PriorityCode ORDER BY 1',
+   NULL, 'Defects')
+) AS g(name, entitycode, caption, type, sql, drilldown, category)
+WHERE NOT EXISTS (SELECT 1 FROM dbo.galleryitems i WHERE i.galleryitemname = g.name AND i.deptid = 0 AND i.appcode = 'ALL');
+
+INSERT INTO dbo.dashboardpages (appcode, deptid, dashboardpagename, dashboardpagecaption, sortorder, createuserid, dateupdated,
+                                updateuserid, userid, projid, isactive, ispublic)
+SELECT 'ALL', 0, 'Home', 'Home', 1, 0, now(), 0, 0, 0, 'Y', 'Y'
+WHERE NOT EXISTS (SELECT 1 FROM dbo.dashboardpages p WHERE p.dashboardpagename = 'Home' AND p.userid = 0 AND p.deptid = 0);
+
+INSERT INTO dbo.dashboardpageitems (dashboardpagename, galleryitemname, sortorder, datecreated, createuserid, dashboardpageid)
+SELECT 'Home', i.name, i.sortorder, now(), 0, NULL
+FROM (VALUES ('DefectsByStatus', 1), ('DefectsByPriority', 2)) AS i(name, sortorder)
+WHERE NOT EXISTS (SELECT 1 FROM dbo.dashboardpageitems d WHERE d.dashboardpagename = 'Home' AND d.dashboardpageid IS NULL
+                  AND d.galleryitemname = i.name);
+
+-- Default grids of the ad-hoc reports (FormName "<Entity>AdHoc", project 0, user 0): a report run gives each project of
+-- the report its copy (MetadataManager.CreateProjectGrids); the columns are those of the entity's own default grid.
+INSERT INTO dbo.grids (userid, formname, gridname, quickeditsection, colnbr, colnbrquickedit, colname, colcaption, colwidth, coldatatype, iscollocked, iscolvisible, iscolvisiblequickedit, isrequired, dropdownsql, rowheight, defaultvalue, formula, listtypecode, minvalue, maxvalue, isfieldbasedchoicelist, basedongridid, isdetailedlinkvisible, dbconnection, coldescription, allowgrouping, displaywidthpx, isinternaluseonly, rptcolwidth, rptcoldatatype, subformname, projid, datecreated)
+SELECT g.userid, g.formname || 'AdHoc', g.gridname, g.quickeditsection, g.colnbr, g.colnbrquickedit, g.colname, g.colcaption, g.colwidth, g.coldatatype, g.iscollocked, g.iscolvisible, g.iscolvisiblequickedit, g.isrequired, g.dropdownsql, g.rowheight, g.defaultvalue, g.formula, g.listtypecode, g.minvalue, g.maxvalue, g.isfieldbasedchoicelist, g.basedongridid, g.isdetailedlinkvisible, g.dbconnection, g.coldescription, g.allowgrouping, g.displaywidthpx, g.isinternaluseonly, g.rptcolwidth, g.rptcoldatatype, g.subformname, 0, now()
+FROM dbo.grids g
+WHERE g.projid = 0 AND g.userid = 0 AND g.formname IN ('Bugs', 'FunctionalSpecs', 'Tests')
+  AND NOT EXISTS (SELECT 1 FROM dbo.grids a WHERE a.projid = 0 AND a.userid = 0 AND a.formname = g.formname || 'AdHoc');
+
+-- Default grid of the department's people (FormName "Persons", project 0, user 0): the user listing and editor of
+-- InternalAPI give the first allowed project its copy (MetadataManager.CreateProjectGrids), and the field checks of a new
+-- or changed user read its required fields and widths. Field types as in the item grids (9 TextBox, 1 ComboBox,
+-- 0 CheckBox, 10 TextBoxMultiLine, 33 DateTime, 3 Numeric).
+INSERT INTO dbo.grids (userid, formname, gridname, quickeditsection, colnbr, colnbrquickedit, colname, colcaption, colwidth,
+                       coldatatype, iscollocked, iscolvisible, iscolvisiblequickedit, isrequired, dropdownsql, rowheight,
+                       defaultvalue, formula, projid, allowgrouping)
+SELECT 0, 'Persons', 'grd', '', g.colnbr, g.colnbr, g.colname, g.colcaption, g.colwidth, g.coldatatype, g.locked, g.visible,
+       g.visible, g.required, '', 300, '', '', 0, g.grouping
+FROM (VALUES
+  (1, 'FirstName', 'First Name', 50, 9, 'Y', 'Y', 'Y', 'N'),
+  (2, 'MI', 'MI', 1, 9, 'N', 'N', 'N', 'N'),
+  (3, 'LastName', 'Last Name', 50, 9, 'Y', 'Y', 'Y', 'N'),
+  (4, 'Email', 'Email', 255, 9, 'Y', 'Y', 'Y', 'N'),
+  (5, 'Title', 'Title', 50, 9, 'N', 'Y', 'N', 'Y'),
+  (6, 'CompanyName', 'Company', 100, 9, 'N', 'N', 'N', 'Y'),
+  (7, 'WorkPhone', 'Work Phone', 50, 9, 'N', 'Y', 'N', 'N'),
+  (8, 'CellPhone', 'Cell Phone', 50, 9, 'N', 'N', 'N', 'N'),
+  (9, 'TimeZoneCode', 'Time Zone', 50, 1, 'Y', 'N', 'Y', 'Y'),
+  (10, 'IsActive', 'Active', 1, 0, 'Y', 'Y', 'N', 'Y'),
+  (11, 'IsSecurityAdmin', 'Security Administrator', 1, 0, 'N', 'Y', 'N', 'Y'),
+  (12, 'Comments', 'Comments', 8000, 10, 'N', 'N', 'N', 'N'),
+  (13, 'DateLastLogon', 'Last Logon', 15, 33, 'Y', 'N', 'N', 'N'),
+  (14, 'NbrTimesLogon', 'Times Logged On', 10, 3, 'Y', 'N', 'N', 'N'),
+  (15, 'DateCreated', 'Date Created', 15, 33, 'Y', 'N', 'N', 'N'),
+  (16, 'DateUpdated', 'Date Updated', 15, 33, 'Y', 'N', 'N', 'N'),
+  (17, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y')
+) AS g(colnbr, colname, colcaption, colwidth, coldatatype, locked, visible, required, grouping)
+WHERE NOT EXISTS (SELECT 1 FROM dbo.grids x
+                  WHERE x.formname = 'Persons' AND x.colname = g.colname AND x.projid = 0 AND x.userid = 0);

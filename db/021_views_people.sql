@@ -67,3 +67,27 @@ CREATE OR REPLACE VIEW dbo.view_personsecuritygroups AS
   LEFT JOIN dbo.personsecuritygroups psg ON psg.userid = pd.userid AND psg.projid = pr.projid
   LEFT JOIN dbo.securitygroups sg ON sg.securitygroupid = psg.securitygroupid
   LEFT JOIN dbo.persons u ON u.userid = psg.updateuserid;
+
+-- ViewSharedReport: each shared report (SharedReports) with its report's name, source and department (CrView) and the
+-- name of who shared it.
+CREATE OR REPLACE VIEW dbo.view_sharedreports AS
+  SELECT s.id, s.token, s.crviewid, s.createdby, s.datecreated, s.lastaccess, s.accesscount, s.isactive,
+         NULLIF(btrim(concat_ws(' ', p.firstname, p.lastname)), '') AS createdbyname, c.rptname, c.rptsource, c.deptid
+  FROM dbo.sharedreports s
+  JOIN dbo.crview c ON c.crviewid = s.crviewid
+  LEFT JOIN dbo.persons p ON p.userid = s.createdby;
+
+-- ViewBugsAdHoc: the defects as the ad-hoc report reads them: View_Bugs with the project's department and name.
+CREATE OR REPLACE VIEW dbo.view_bugsadhoc AS
+  SELECT v.*, p.deptid, p.projname
+  FROM dbo.view_bugs v
+  JOIN dbo.projects p ON p.projid = v.projid;
+
+-- ViewListManager: the department's item lists (ListManager; GroupId is the department), ListName being the list's title
+-- and UserName the name of who last changed it. The report fields and the ad-hoc report read them.
+CREATE OR REPLACE VIEW dbo.view_listmanager AS
+  SELECT l.listmanagerid, l.appcode, l.listtypecode, l.title AS listname, l.description, l.groupid, l.grouptype,
+         l.listvisibility, l.listdataseparatedby, l.listcaption, l.listeditcaption, l.listbehaviors, l.datecreated,
+         l.dateupdated, l.updateuserid, NULLIF(btrim(concat_ws(' ', u.firstname, u.lastname)), '') AS username, l.title
+  FROM dbo.listmanager l
+  LEFT JOIN dbo.persons u ON u.userid = l.updateuserid;

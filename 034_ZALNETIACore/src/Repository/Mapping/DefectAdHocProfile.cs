@@ -14,6 +14,7 @@ namespace ZALNETIA.Core.Repository.Mapping
                 .ForMember(d => d.CreateUserId, o => o.MapFrom(s => s.OpenedBy))
                 .ForMember(d => d.NbrFiles, o => o.MapFrom(s => s.NbrFiles ?? 0))
                 .ForMember(d => d.NbrNotes, o => o.MapFrom(s => s.NbrNotes ?? 0))
+                .ForMember(d => d.CustomValues, o => o.Ignore())
                 .ForMember(d => d.AllNotes, o => o.Ignore());
             
             // Going back, a count of 0 is written as null, e.g. NbrFiles 0 becomes null and 3

@@ -28,6 +28,8 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     [Required]
     public int DeptId { get; set; }
 
+    public string DashboardPageName { get; set; }
+
     public string DashboardPageCaption { get; set; }
 
     public int? SortOrder { get; set; }
