@@ -197,7 +197,18 @@ namespace Bootstrapper.Common
             // own, so calling this method registers validators and pipelines for both Person and
             // DeptPerson.
             container.RegisterForScope<IDomainValidator<DeptPerson>>(() => new DomainValidator<DeptPerson, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckDuplicateEmailForPerson<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IEntity.CheckAccess<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckForDuplicatePerson<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckFieldsForPerson<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckTimeZoneCodeForPerson<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckMaxPersonsCountInDept<DeptPerson>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Person.CheckPasswordAdvancedSecurity<DeptPerson>>()));
-            container.RegisterForScope<IBizLogic<DeptPerson>>(() => new BizLogic<DeptPerson>());
+            container.RegisterForScope<IBizLogic<DeptPerson>>(() => new BizLogic<DeptPerson>(
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IDeptSpecificDomainEntity.Filter.CurrentDeptFilter<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.Person.Pre.SetPersonCompanyName<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.Person.Pre.SetPrimaryDeptId<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.Person.Pre.SetPersonIsActive<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IHasDateCreated.Pre.SetDateCreated<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IHasDateUpdated.Pre.SetDateUpdated<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.Person.Pre.ProcessPassword<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post.WriteAudit<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.Person.Post.AddPersonDepts<DeptPerson>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.Person.Post.AddPersonPrivs<DeptPerson>>()));
         }
         private static void BizLogicForIntegrationAudit(Container container)
         {

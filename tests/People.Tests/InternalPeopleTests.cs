@@ -76,5 +76,39 @@ namespace People.Tests
 			Assert.Contains("You do not have access to the project",
 				Call(api, cookies, "GET", "/api/ui/projects/" + (second + 100000) + "/persons", null, 403).ToString());
 		}
+			/// <summary>I13: the department and its users: users added up to the edition's licensed number (the next one and a
+		/// repeated e-mail refused), listed for this department only; a user given a security group in the project gets as
+		/// far as the first-logon password change, one with no rights in any project cannot log in; the SSO settings of the
+		/// department.</summary>
+		[Fact]
+		public void I13_DepartmentUsersTheirRightsAndSsoSettings()
+		{
+			var api = _programs.InternalApi;
+			var (account, cookies, deptId, projectId) = LogIn(_programs);
+			Assert.Equal(account.Company, (string)Call(api, cookies, "GET", "/api/ui/depts/" + deptId)["DeptName"]);
+
+			string User(int i) => "{\"FirstName\":\"User" + i + "\",\"LastName\":\"Added\",\"Email\":\"u" + i + "-" + account.Email +
+				"\",\"Password\":\"Passw0rd-x9A\",\"TimeZoneCode\":\"" + TrialAccount.TimeZone + "\"}";
+			var userId = (int)Call(api, cookies, "POST", "/api/ui/persons", User(1))["Id"];
+			Assert.Contains("already exists", Call(api, cookies, "POST", "/api/ui/persons", User(1), 400).ToString());
+			for (var i = 2; i <= 4; i++) Call(api, cookies, "POST", "/api/ui/persons", User(i));
+			// The Standard edition licenses 5 users: the trial's person and four more.
+			Assert.Contains("You have reached the maximum number of users allowed for this edition.",
+				Call(api, cookies, "POST", "/api/ui/persons", User(5), 400).ToString());
+			var persons = Call(api, cookies, "GET", "/api/ui/persons?nocache=true");
+			Assert.Equal(5, (int)persons["Metadata"]["ResultSet"]["Total"]);
+			Assert.All(persons["Results"], p => Assert.EndsWith(account.Email, (string)p["Email"]));
+
+			string LogInAs(int i) => api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"u" + i + "-" + account.Email +
+				"\",\"Password\":\"Passw0rd-x9A\"}", null).Body;
+			var group = Call(api, cookies, "GET", "/api/ui/projects/editfields/securitygroupid/combobox")["Items"].Single()["Value"];
+			Call(api, cookies, "POST", "/api/ui/projects/" + projectId + "/persons", "{\"Id\":" + userId + ",\"SecurityGroupId\":" + group + "}", 204);
+			Assert.Contains("[UserFirstLogon]", LogInAs(1));
+			Assert.Contains("The user does not belong to any active department.", LogInAs(2));
+
+			var sso = Call(api, cookies, "GET", "/api/ui/ssomanagement");
+			Assert.False((bool)sso["IsEnabled"]);
+			Assert.Equal(TrialAccount.TimeZone, (string)sso["DefaultTimeZone"]["Value"]);
+		}
 	}
 }

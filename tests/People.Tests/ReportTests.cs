@@ -39,8 +39,8 @@ namespace People.Tests
 		}
 
 		/// <summary>I17: the Home dashboard counts the project's defects by status and by priority and drills down to
-		/// them; a report saved from the defects template is listed with its project and release; a chart that does not
-		/// exist and a report without a release get the code's errors.</summary>
+		/// them; a report saved from the defects template is listed with its project and release and gets an external link;
+		/// a chart that does not exist and a report without a release get the code's errors.</summary>
 		[Fact]
 		public void I17_DashboardAndSavedReportOfTheProjectsDefects()
 		{
@@ -65,6 +65,12 @@ namespace People.Tests
 			Assert.Equal(reportId, (int)saved["Id"]);
 			Assert.Equal("Sample Project", (string)saved["ProjectName"]);
 			Assert.Equal("All Releases", (string)saved["ReleaseName"]);
+
+			var reports = "/api/ui/projects/" + projectId + "/reports/" + reportId + "/externallink";
+			var link = Call(api, cookies, "POST", reports, "{}");
+			Assert.Equal("Open defects", (string)link["ReportName"]);
+			Assert.EndsWith("externalToken=" + link["Token"], (string)link["Url"]);
+			Assert.Equal((string)link["Token"], (string)Call(api, cookies, "GET", reports)["Results"].Single()["Token"]);
 		}
 
 		/// <summary>E1: a report run through InternalAPI is rendered by the report engine site from the database: the
