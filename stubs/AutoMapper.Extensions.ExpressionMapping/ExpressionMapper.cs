@@ -209,7 +209,7 @@ namespace AutoMapper.Extensions.ExpressionMapping
 			/// <summary>The expression as the type wanted: constants are converted in .NET, the rest by a Convert node.</summary>
 			public static Expression Coerce(Expression e, Type type)
 			{
-				if (e.Type == type || (type.IsAssignableFrom(e.Type) && !(e.Type.IsValueType && !type.IsValueType)))
+				if (e.Type == type || (type.IsAssignableFrom(e.Type) && !e.Type.IsValueType))
 					return e;
 				if (e is ConstantExpression c)
 				{
