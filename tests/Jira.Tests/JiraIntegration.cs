@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Backend.Tests;
 using Xunit;
 
@@ -54,6 +55,14 @@ namespace Jira.Tests
 				Entity("FunctionalSpecs", "10001", "Requirements", "{\"InternalField\":\"Title\",\"ExternalField\":\"summary\",\"FieldType\":\"String\"}") +
 				"]}],\"UserMapping\":[{\"InternalUserEmail\":\"" + setup.Account.Email + "\",\"ExternalUserEmail\":\"" + setup.JiraUserEmail + "\"}]}");
 			Assert.True(saved.Status / 100 == 2 && !saved.Body.Contains("errors"), saved.ToString());
+
+			// The connector takes the new connects in the background: it registers their webhook connections in Jira,
+			// then starts their queue listeners, which take changes only once they have read their queue.
+			for (var i = 0; i < 60 && !Regex.IsMatch(setup.ToJira("GET", "/rest/connector/1.0/connections", null).Body ?? "",
+				"project = '" + setup.JiraKey + "' AND issuetype = '10001'.*project = '" + setup.JiraKey + "' AND issuetype = '1'|project = '" +
+				setup.JiraKey + "' AND issuetype = '1'.*project = '" + setup.JiraKey + "' AND issuetype = '10001'"); i++)
+				Thread.Sleep(500);
+			Thread.Sleep(5000);
 			return setup;
 		}
 
