@@ -128,6 +128,12 @@ namespace BatchJobs.EscalationRulesExecutor
                                 case EntityCode.QM_FDA_483:
                                 case EntityCode.ActionItem:
                                 case EntityCode.Audit:
+                                // This product's items, whose query DBManager.GetItems builds.
+                                case EntityCode.Bugs:
+                                case EntityCode.Contacts:
+                                case EntityCode.ProjectTasks:
+                                case EntityCode.FunctionalSpecs:
+                                case EntityCode.Tests:
                                     ExecuteRule(rule);
                                     break;
                                 // Rules for any other entity code are skipped without running.
