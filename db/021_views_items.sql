@@ -753,6 +753,6 @@ CREATE OR REPLACE VIEW dbo.view_tasksadhoc AS
 -- audit row's id stands for its action, Audits keeping no separate action id.
 CREATE OR REPLACE VIEW dbo.view_bugshistory AS
   SELECT a.auditid AS id, a.auditid AS actionid, a.fkid, a.title AS colname, a.oldvalue, a.newvalue, a.updateuserid,
-         a.datecreated, NULL::text AS operation, a.projid
+         a.datecreated, CASE WHEN a.newvalue IS NULL AND a.oldvalue = a.fkid::text THEN 'Delete' END AS operation, a.projid
   FROM dbo.audits a
   WHERE a.entitycode = 'Bugs';

@@ -149,3 +149,25 @@ BEGIN
           p_ColName, p_OnUpdateValue, p_AlertMessage, p_ListTypeCode, p_DeptId, COALESCE(p_ProjId, 0))
   RETURNING alertid INTO p_retval;
 END $$;
+
+-- A defect deleted (DefectManager.Delete through the REST, SOAP or internal API) moves to BugsDeleted with a history
+-- row of its deletion (old value its id, no new value), as the deleted-items managers and RemoveDeletedItems read it:
+-- the job purges the BugsDeleted rows whose deletion is older than the months given.
+CREATE OR REPLACE FUNCTION dbo.tr_bugs_delete() RETURNS trigger
+LANGUAGE plpgsql AS $$
+BEGIN
+  -- BugsDeleted requires what Bugs may leave empty: numbers 0, dates SQL Server's zero date, a new action id.
+  INSERT INTO dbo.bugsdeleted SELECT (jsonb_populate_record(NULL::dbo.bugsdeleted, jsonb_build_object(
+      'assigneeuserid', 0, 'createuserid', 0, 'owneruserid', 0, 'testcaseid', 0, 'folderid', 0, 'pctcomplete', 0,
+      'updateuserid', 0, 'eststart', '1900-01-01', 'estfinish', '1900-01-01', 'actstart', '1900-01-01',
+      'actfinish', '1900-01-01', 'dateopened', '1900-01-01', 'dateresolved', '1900-01-01', 'dateclosed', '1900-01-01',
+      'dateupdated', dbo.getdate(), 'datecreated', dbo.getdate(), 'actionid', gen_random_uuid())
+      || jsonb_strip_nulls(to_jsonb(OLD)))).*
+    ON CONFLICT DO NOTHING;
+  INSERT INTO dbo.audits (auditid, fkid, entitycode, projid, title, oldvalue, newvalue, updateuserid, datecreated)
+    VALUES (gen_random_uuid(), OLD.bugid, 'Bugs', OLD.projectid, 'Deleted', OLD.bugid::text, NULL, OLD.updateuserid, dbo.getdate());
+  RETURN OLD;
+END $$;
+
+DROP TRIGGER IF EXISTS tr_bugs_delete ON dbo.bugs;
+CREATE TRIGGER tr_bugs_delete AFTER DELETE ON dbo.bugs FOR EACH ROW EXECUTE FUNCTION dbo.tr_bugs_delete();
