@@ -78,8 +78,8 @@ namespace People.Tests
 		}
 			/// <summary>I13: the department and its users: users added up to the edition's licensed number (the next one and a
 		/// repeated e-mail refused), listed for this department only; a user given a security group in the project gets as
-		/// far as the first-logon password change, one with no rights in any project cannot log in; the SSO settings of the
-		/// department.</summary>
+		/// far as the first-logon password change, one with no rights in any project cannot log in; the department's SSO settings
+		/// saved (incomplete ones refused) and read back.</summary>
 		[Fact]
 		public void I13_DepartmentUsersTheirRightsAndSsoSettings()
 		{
@@ -106,9 +106,15 @@ namespace People.Tests
 			Assert.Contains("[UserFirstLogon]", LogInAs(1));
 			Assert.Contains("The user does not belong to any active department.", LogInAs(2));
 
-			var sso = Call(api, cookies, "GET", "/api/ui/ssomanagement");
-			Assert.False((bool)sso["IsEnabled"]);
-			Assert.Equal(TrialAccount.TimeZone, (string)sso["DefaultTimeZone"]["Value"]);
+			Assert.False((bool)Call(api, cookies, "GET", "/api/ui/ssomanagement")["IsEnabled"]);
+			Assert.Contains("'Single Sign On Url' should not be empty.", Call(api, cookies, "POST", "/api/ui/ssomanagement", "{\"IsEnabled\":true}", 400).ToString());
+			Call(api, cookies, "POST", "/api/ui/ssomanagement", "{\"IsEnabled\":true,\"EntityId\":\"http://127.0.0.1:8959/idp\",\"X509Certificate\":\"" +
+				"TUlJQy1pZHA=\",\"SingleSignOnUrl\":\"http://127.0.0.1:8959/sso\",\"DefaultSecurityGroupId\":" + group + ",\"DefaultProjectId\":" +
+				projectId + ",\"DefaultTimeZone\":\"" + TrialAccount.TimeZone + "\"}", 204);
+			var sso = Call(api, cookies, "GET", "/api/ui/ssomanagement?nocache=true");
+			Assert.True((bool)sso["IsEnabled"]);
+			Assert.Equal("http://127.0.0.1:8959/sso", (string)sso["SingleSignOnUrl"]);
+			Assert.Equal(group.ToString(), (string)sso["DefaultSecurityGroupId"]["Value"]);
 		}
 	}
 }
