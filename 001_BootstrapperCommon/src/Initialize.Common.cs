@@ -170,7 +170,8 @@ namespace Bootstrapper.Common
                 (container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Integration.CheckFieldsForIntegration>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.Integration.CheckTypeIdForIntegration>()));
 
 
-            container.RegisterForScope<IBizLogic<Integration>>(() => new BizLogic<Integration>());
+            // A new integration belongs to the department of the request (the last sync of a department reads its own).
+            container.RegisterForScope<IBizLogic<Integration>>(() => new BizLogic<Integration>(container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IDeptSpecificDomainEntity.Pre.SetDeptId<Integration>>()));
 
         }
         private static void BizLogicForIntegrationType(Container container)

@@ -62,7 +62,7 @@ namespace Jira.Tests
 				"project = '" + setup.JiraKey + "' AND issuetype = '10001'.*project = '" + setup.JiraKey + "' AND issuetype = '1'|project = '" +
 				setup.JiraKey + "' AND issuetype = '1'.*project = '" + setup.JiraKey + "' AND issuetype = '10001'"); i++)
 				Thread.Sleep(500);
-			Thread.Sleep(5000);
+			Thread.Sleep(8000);
 			return setup;
 		}
 
