@@ -68,7 +68,9 @@ namespace Items.Tests
 
 			Send("DELETE", "/bugs/" + ids[0], null, 204);
 			Assert.Equal(1, (int)Send("POST", "/bugs/bulkdelete", "{\"Ids\":[" + ids[1] + "]}", 200)["Succeeded"]["Count"]);
-			Assert.Equal(new[] { "Copy of [UI] Internal typo", "[UI] Internal typo" }, Titles(Send("GET", "/bugs" + filter + "&Sorting=Title", null, 200)));
+			var left = Send("GET", "/bugs" + filter + "&Sorting=Title", null, 200);
+			Assert.Equal(new[] { "Copy of [UI] Internal typo", "[UI] Internal typo" }, Titles(left));
+			foreach (var id in left["Results"].Select(r => (int)r["Id"])) Send("DELETE", "/bugs/" + id, null, 204);
 
 			Assert.Equal("The entity Bug with the ID " + ids[0] + " was not found.", (string)Send("GET", "/bugs/" + ids[0], null, 404)["errors"][0]["message"]);
 			Assert.Equal("The value specified in the % Complete field must be an integer between 0 and 100.",
@@ -102,6 +104,7 @@ namespace Items.Tests
 			var left = Send("GET", "/functionalspecs" + filter + "&Sorting=Title", null, 200);
 			Assert.Equal(new[] { "Copy of Internal req: totals", "Internal req: totals" }, Titles(left));
 			Assert.All(left["Results"], r => Assert.Equal("bulk", (string)r["Keywords"]));
+			foreach (var id in left["Results"].Select(r => (int)r["Id"])) Send("DELETE", "/functionalspecs/" + id, null, 204);
 
 			Assert.Equal("The entity FunctionalSpec with the ID " + ids[0] + " was not found.", (string)Send("GET", "/functionalspecs/" + ids[0], null, 404)["errors"][0]["message"]);
 			Assert.Equal("The value specified in the % Complete field must be an integer between 0 and 100.",
@@ -131,6 +134,8 @@ namespace Items.Tests
 			Send("POST", "/releases/bulkupdate", "{\"Ids\":[" + first + "," + second + "],\"Rules\":[{\"Field\":\"Description\",\"Operation\":{\"Type\":\"Assign\",\"Value\":\"Planned\"}}]}", 200);
 			Assert.Equal("Planned", (string)Send("GET", "/releases/" + first, null, 200)["Description"]);
 			Send("DELETE", "/releases/" + second, null, 204);
+			Send("DELETE", "/releases/" + (int)sprint["Id"], null, 204);
+			Send("DELETE", "/releases/" + first, null, 204);
 
 			Assert.Equal("The entity Release with the ID " + second + " was not found.", (string)Send("GET", "/releases/" + second, null, 404)["errors"][0]["message"]);
 			Assert.Equal("Invalid release type 'Milestone'", (string)Send("POST", "/releases", "{\"Title\":\"M1\",\"ReleaseType\":\"Milestone\"," + dates + "}", 400)["errors"][0]["message"]);
@@ -174,6 +179,7 @@ namespace Items.Tests
 
 			Send("POST", "/projecttasks/bulkdelete", "{\"Ids\":[" + ids[2] + "]}", 200);
 			Send("DELETE", "/projecttasks/" + ids[0], null, 204);
+			Send("DELETE", "/projecttasks/" + ids[1], null, 204);
 			Assert.Equal("The entity ProjectTask with the ID " + ids[0] + " was not found.", (string)Send("GET", "/projecttasks/" + ids[0], null, 404)["errors"][0]["message"]);
 			Assert.Equal(404, _programs.InternalApi.Send("GET", "/api/ui/projects/" + _programs.ProjectId + "/projecttasks/" + ids[2], null, null, cookies: _cookies).Status);
 		}

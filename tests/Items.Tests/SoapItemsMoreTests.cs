@@ -65,6 +65,7 @@ namespace Items.Tests
 
 			Assert.NotNull(Call("FunctionalSpecs_Delete", "<FunctionalSpecId>" + ids[2] + "</FunctionalSpecId>", Testsuite).Descendants().SingleOrDefault(e => e.Name.LocalName == "FunctionalSpecs_DeleteResponse"));
 			Assert.Equal("The entity FunctionalSpec with the ID " + ids[2] + " was not found.", Fault(Call("FunctionalSpecs_Load", "<FunctionalSpecId>" + ids[2] + "</FunctionalSpecId>", Testsuite)));
+			foreach (var id in ids.Take(2)) Call("FunctionalSpecs_Delete", "<FunctionalSpecId>" + id + "</FunctionalSpecId>", Testsuite);
 		}
 
 		/// <summary>S2 releases: two releases and an iteration of the first (whose count of iterations follows); a page
@@ -93,6 +94,7 @@ namespace Items.Tests
 
 			Call("Releases_Delete", "<ReleaseId>" + second + "</ReleaseId>", Testsuite);
 			Assert.Equal("The entity Release with the ID " + second + " was not found.", Fault(Call("Releases_Load", "<ReleaseId>" + second + "</ReleaseId>", Testsuite)));
+			foreach (var id in new[] { sprint, first }) Call("Releases_Delete", "<ReleaseId>" + id + "</ReleaseId>", Testsuite);
 		}
 
 		/// <summary>S2 project tasks: three added; a page sorted by title descending; one loaded, updated and deleted; an
@@ -117,6 +119,7 @@ namespace Items.Tests
 
 			Call("ProjectTasks_Delete", "<TaskId>" + ids[0] + "</TaskId>", Testsuite);
 			Assert.Equal("The entity ProjectTask with the ID " + ids[0] + " was not found.", Fault(Call("ProjectTasks_Load", "<TaskId>" + ids[0] + "</TaskId>")));
+			foreach (var id in ids.Skip(1)) Call("ProjectTasks_Delete", "<TaskId>" + id + "</TaskId>", Testsuite);
 		}
 	}
 }
