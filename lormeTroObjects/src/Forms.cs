@@ -6,7 +6,7 @@ using ADODB;
 
 namespace lormeTro
 {
-	public class QuickForms : TableObject
+	public class QuickForms : ListObject
 	{
 		public QuickForms() : base("QuickForms", "quickforms", "formid")
 		{
@@ -42,9 +42,9 @@ namespace lormeTro
 	{
 		private readonly GridRows _rows = new GridRows();
 
-		public Recordset Load(object Session, string Where = "", string Fields = "*", string OrderBy = "ColNbr")
+		public Recordset Load(object Session, string Where = "", string OrderBy = "ColNbr", string Fields = "*")
 		{
-			return _rows.Load(Session, Fields, Where, OrderBy);
+			return _rows.Load(Session, Where, OrderBy, Fields: Fields);
 		}
 
 		/// <summary>The criteria of the grid rows that hold an item's status.</summary>
@@ -53,7 +53,7 @@ namespace lormeTro
 			return "ColName = 'StatusCode'";
 		}
 
-		private class GridRows : TableObject
+		private class GridRows : ItemObject
 		{
 			public GridRows() : base("Grids", "grids", "gridid")
 			{

@@ -23,7 +23,7 @@ namespace lormeTro
 	}
 
 	/// <summary>Defects (table Bugs).</summary>
-	public class Bugs : TableObject
+	public class Bugs : ItemObject
 	{
 		public Bugs() : base("Bugs", "bugs", "bugid", "t.projectid AS ProjId, t.createuserid AS OpenedBy, t.pctcomplete::integer AS PctComplete, " + ItemNames.Person("assigneeuserid", "AssignedToName") + ", " +
 			ItemNames.Person("createuserid", "OpenedByName") + ", " + ItemNames.Person("owneruserid", "OwnerName") + ", " + ItemNames.Person("closedby", "ClosedByName") + ", " +
@@ -61,7 +61,7 @@ namespace lormeTro
 		}
 	}
 
-	public class Notes : TableObject
+	public class Notes : ItemObject
 	{
 		public Notes() : base("Notes", "notes", "notesid")
 		{

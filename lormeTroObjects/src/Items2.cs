@@ -5,7 +5,7 @@ using ADODB;
 namespace lormeTro
 {
 	/// <summary>Requirements (table FunctionalSpecs).</summary>
-	public class FunctionalSpecs : TableObject
+	public class FunctionalSpecs : ItemObject
 	{
 		public FunctionalSpecs() : base("FunctionalSpecs", "functionalspecs", "functspecid", "t.pctcomplete::integer AS PctComplete, " +
 			ItemNames.Person("assigneeuserid", "AssignedToName") + ", " + ItemNames.Person("owneruserid", "OwnerName") + ", " +
@@ -38,7 +38,7 @@ namespace lormeTro
 	}
 
 	/// <summary>Releases and their builds (table Releases, key Id).</summary>
-	public class Releases : TableObject
+	public class Releases : ItemObject
 	{
 		public Releases() : base("Releases", "releases", "id", ItemNames.Person("assigneeuserid", "AssignedToName") + ", " +
 			ItemNames.Person("owneruserid", "OwnerName") + ", (SELECT r.title FROM dbo.releases r WHERE r.id = t.parentid) AS ParentName")
@@ -68,7 +68,7 @@ namespace lormeTro
 	}
 
 	/// <summary>Project tasks (table Tasks).</summary>
-	public class Tasks : TableObject
+	public class Tasks : ItemObject
 	{
 		public Tasks() : base("Tasks", "tasks", "taskid", "t.pctcomplete::integer AS PctComplete, " + ItemNames.Person("assigneeuserid", "AssignedToName") + ", " +
 			ItemNames.Person("owneruserid", "OwnerName") + ", " + ItemNames.Count("notes", "ProjectTasks", "taskid", "NbrNotes"))
@@ -106,7 +106,7 @@ namespace lormeTro
 	}
 
 	/// <summary>Contacts (table Contacts).</summary>
-	public class Contacts : TableObject
+	public class Contacts : ItemObject
 	{
 		public Contacts() : base("Contacts", "contacts", "contactid", ItemNames.Person("assigneeuserid", "AssignedToName") + ", " +
 			ItemNames.Person("owneruserid", "OwnerName"))

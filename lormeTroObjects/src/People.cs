@@ -6,7 +6,7 @@ using ZALNETIA.Core.Repository.Mapping.Utils;
 
 namespace lormeTro
 {
-	public class Persons : TableObject
+	public class Persons : ListObject
 	{
 		public Persons() : base("Persons", "persons", "userid")
 		{
@@ -98,28 +98,28 @@ namespace lormeTro
 		}
 	}
 
-	public class PersonDepts : TableObject
+	public class PersonDepts : ListObject
 	{
 		public PersonDepts() : base("PersonDepts", "persondepts", "userid")
 		{
 		}
 	}
 
-	public class DeptApps : TableObject
+	public class DeptApps : ListObject
 	{
 		public DeptApps() : base("DeptApps", "deptapps", "deptappid")
 		{
 		}
 	}
 
-	public class Depts : TableObject
+	public class Depts : ListObject
 	{
 		public Depts() : base("Depts", "depts", "deptid")
 		{
 		}
 	}
 
-	public class PersonPrivs : TableObject
+	public class PersonPrivs : ListObject
 	{
 		public PersonPrivs() : base("PersonPrivs", "personprivs", "personprivid")
 		{
@@ -136,7 +136,7 @@ namespace lormeTro
 		}
 	}
 
-	public class Projects : TableObject
+	public class Projects : ListObject
 	{
 		private const string ByPrivs = "SELECT DISTINCT p.projid, p.projname, p.deptid FROM dbo.projects p JOIN dbo.persondepts pd ON pd.deptid = p.deptid " +
 			"JOIN dbo.deptapps da ON da.deptid = p.deptid AND da.appcode = @p1 JOIN dbo.personprivs pp ON pp.projid = p.projid AND pp.userid = pd.userid " +
@@ -167,7 +167,7 @@ namespace lormeTro
 		}
 	}
 
-	public class Preferences : TableObject
+	public class Preferences : ListObject
 	{
 		public Preferences() : base("Preferences", "preferences", "preferenceid")
 		{

@@ -28,6 +28,12 @@ namespace lormeTro
 				_renames[m.Groups[2].Value] = m.Groups[1].Value;
 		}
 
+		/// <summary>The rows that a session may read of an entity that has no project of its own: "" for all.</summary>
+		protected virtual string Restriction(object session)
+		{
+			return "";
+		}
+
 		/// <summary>The rows the entity reads: its table.</summary>
 		protected virtual string Source
 		{
@@ -46,18 +52,22 @@ namespace lormeTro
 			}
 		}
 
-		public Recordset Load(object Session, string Fields = "*", string Where = "", string OrderBy = "", int BeginRange = 0, int EndRange = 0, string PKName = "", bool CheckSize = false)
+		/// <summary>The rows of the entity that meet the product's criteria, in its order, from row BeginRange to EndRange.</summary>
+		protected Recordset Select(object session, string fields, string where, string orderBy, int beginRange, int endRange, string pkName)
 		{
-			var sql = "SELECT " + (string.IsNullOrEmpty(Fields) ? "*" : Fields) + " FROM " + From;
-			if (!string.IsNullOrEmpty(Where))
-				sql += " WHERE " + Where;
-			if (!string.IsNullOrEmpty(OrderBy))
-				sql += " ORDER BY " + OrderBy;
-			else if (!string.IsNullOrEmpty(PKName))
-				sql += " ORDER BY " + PKName;
-			if (EndRange > 0)
-				sql += string.Format(" LIMIT {0} OFFSET {1}", Math.Max(0, EndRange - Math.Max(1, BeginRange) + 1), Math.Max(0, BeginRange - 1));
-			return Db.Query(SessionValues.AppCode(Session), Db.Sql(sql));
+			var sql = "SELECT " + (string.IsNullOrEmpty(fields) ? "*" : fields) + " FROM " + From;
+			if (!string.IsNullOrEmpty(where))
+				sql += " WHERE (" + where + ")";
+			var restriction = Restriction(session);
+			if (restriction.Length > 0)
+				sql += (string.IsNullOrEmpty(where) ? " WHERE " : " AND ") + restriction;
+			if (!string.IsNullOrEmpty(orderBy))
+				sql += " ORDER BY " + orderBy;
+			else if (!string.IsNullOrEmpty(pkName))
+				sql += " ORDER BY " + pkName;
+			if (endRange > 0)
+				sql += string.Format(" LIMIT {0} OFFSET {1}", Math.Max(0, endRange - Math.Max(1, beginRange) + 1), Math.Max(0, beginRange - 1));
+			return Db.Query(SessionValues.AppCode(session), Db.Sql(sql));
 		}
 
 		/// <summary>The record of the id to change, or for id 0 a new empty record, in an updatable recordset.</summary>
@@ -132,6 +142,33 @@ namespace lormeTro
 			row["DateCreated"] = DateTime.Now;
 			row["DateUpdated"] = DateTime.Now;
 			return Db.Insert(SessionValues.AppCode(session), Table, KeyColumn, row);
+		}
+	}
+
+	/// <summary>An object of the product's items: Load(Session, Where, OrderBy ...).</summary>
+	public abstract class ItemObject : TableObject
+	{
+		protected ItemObject(string entityName, string table, string keyColumn, string names = "") : base(entityName, table, keyColumn, names)
+		{
+		}
+
+		public Recordset Load(object Session, string Where = "", string OrderBy = "", bool CheckSize = false, int BeginRange = 0, int EndRange = 0, string PKName = "",
+			string Fields = "*")
+		{
+			return Select(Session, Fields, Where, OrderBy, BeginRange, EndRange, PKName);
+		}
+	}
+
+	/// <summary>An object of the product's people, departments and settings: Load(Session, Fields, Where ...).</summary>
+	public abstract class ListObject : TableObject
+	{
+		protected ListObject(string entityName, string table, string keyColumn, string names = "") : base(entityName, table, keyColumn, names)
+		{
+		}
+
+		public Recordset Load(object Session, string Fields = "*", string Where = "", string OrderBy = "")
+		{
+			return Select(Session, Fields, Where, OrderBy, 0, 0, "");
 		}
 	}
 }
