@@ -38,6 +38,14 @@ namespace Testing.Tests
 		/// <summary>The trial's project.</summary>
 		public int ProjectId { get; }
 
+		private RunningProgram _soap;
+
+		/// <summary>The SOAP API (http://127.0.0.1:51640/), started on first use.</summary>
+		public RunningProgram Soap
+		{
+			get { return _soap ?? (_soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/", "/zenrivia.asmx")); }
+		}
+
 		/// <summary>Sends a request to the REST API as the trial's person.</summary>
 		public RunningProgram.Reply Rest(string method, string path, string body = null)
 		{
@@ -54,6 +62,7 @@ namespace Testing.Tests
 		{
 			RestApi?.Dispose();
 			InternalApi?.Dispose();
+			_soap?.Dispose();
 		}
 	}
 
