@@ -1,6 +1,6 @@
 -- Fixed rows of the test area.
 
--- Default grids (project 0, user 0) of tests, test sets and test hosts: the fields a project's grid of each starts
+-- Default grids (project 0, user 0) of tests, test sets, test hosts, configurations and schedules: the fields a project's grid of each starts
 -- with. MetadataManager.GetProjectFields copies them into a project the first time its fields are asked for
 -- (CreateProjectGrids); the field checks read them on every save (CheckFieldsForTestHost asks for the host fields
 -- before it checks a host). Title and Status are locked system fields; the others are optional. Field types are
@@ -45,7 +45,21 @@ FROM (VALUES
   ('TestHosts', 9, 'LastActivityDate', 'Last Activity', 15, 33, 'Y', 'Y', 'N', 'N', ''),
   ('TestHosts', 10, 'LastActivityStatus', 'Activity Status', 100, 9, 'Y', 'Y', 'N', 'Y', ''),
   ('TestHosts', 11, 'DateUpdated', 'Date Updated', 15, 33, 'Y', 'N', 'N', 'N', ''),
-  ('TestHosts', 12, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y', '')
+  ('TestHosts', 12, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y', ''),
+  ('TestConfigurations', 1, 'Title', 'Title', 1000, 9, 'Y', 'Y', 'Y', 'N', ''),
+  ('TestConfigurations', 2, 'Description', 'Description', 8000, 260, 'N', 'Y', 'N', 'N', ''),
+  ('TestConfigurations', 3, 'IsActive', 'Active', 1, 0, 'N', 'Y', 'N', 'N', ''),
+  ('TestConfigurations', 4, 'OwnerName', 'Owner', 15, 14, 'N', 'Y', 'N', 'Y', ''),
+  ('TestConfigurations', 5, 'DateUpdated', 'Date Updated', 15, 33, 'Y', 'N', 'N', 'N', ''),
+  ('TestConfigurations', 6, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y', ''),
+  ('TestSchedules', 1, 'Title', 'Title', 1000, 9, 'Y', 'Y', 'Y', 'N', ''),
+  ('TestSchedules', 2, 'IsActive', 'Active', 1, 0, 'N', 'Y', 'N', 'N', ''),
+  ('TestSchedules', 3, 'DaysRun', 'Days', 50, 9, 'N', 'Y', 'N', 'N', ''),
+  ('TestSchedules', 4, 'TimeRun', 'Time', 50, 9, 'N', 'Y', 'N', 'N', ''),
+  ('TestSchedules', 5, 'DateBegin', 'Begins', 15, 33, 'N', 'Y', 'N', 'N', ''),
+  ('TestSchedules', 6, 'DateEnd', 'Ends', 15, 33, 'N', 'Y', 'N', 'N', ''),
+  ('TestSchedules', 7, 'DateUpdated', 'Date Updated', 15, 33, 'Y', 'N', 'N', 'N', ''),
+  ('TestSchedules', 8, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y', '')
 ) AS g(formname, colnbr, colname, colcaption, colwidth, coldatatype, locked, visible, required, grouping, dropdownsql)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.grids x
                   WHERE x.formname = g.formname AND x.colname = g.colname AND x.projid = 0 AND x.userid = 0);

@@ -155,5 +155,29 @@ namespace Testing.Tests
 			Assert.Contains("The test run item '999999' was not found", Api("PATCH", "/api/projects/" + _p.ProjectId + "/testrunitems/999999/save",
 				"{\"StatusCode\":\"Passed\",\"Steps\":[]}").Body);
 		}
+
+		/// <summary>I8: test configurations and a schedule on one of them are added and listed, the project's test hosts
+		/// listed; an unknown configuration gets the code's own error.</summary>
+		[Fact]
+		public void ConfigurationsAndSchedulesAreKept()
+		{
+			var edge = Ui("POST", "/testconfigurations", "{\"Title\":\"Edge on Windows\",\"IsActive\":true}");
+			Assert.Equal(200, edge.Status);
+			Ui("POST", "/testconfigurations", "{\"Title\":\"Safari on macOS\",\"IsActive\":true}");
+			var configurations = Ui("GET", "/testconfigurations").Body;
+			Assert.Contains("\"Title\":\"Edge on Windows\"", configurations);
+			Assert.Contains("\"Title\":\"Safari on macOS\"", configurations);
+
+			var schedule = Ui("POST", "/testschedules", "{\"Title\":\"Weekly\",\"IsActive\":true,\"DaysRun\":\"S\",\"TimeRun\":\"04:00\"," +
+				"\"DateBegin\":\"2026-12-14T00:00:00Z\",\"TestConfigId\":" + Id(edge) + "}");
+			Assert.Equal(200, schedule.Status);
+			Assert.Contains("\"TestConfigId\":" + Id(edge), schedule.Body);
+			Assert.Contains("\"Title\":\"Weekly\"", Ui("GET", "/testschedules").Body);
+			Assert.Equal(200, Ui("GET", "/testhosts").Status);
+
+			var unknown = Ui("GET", "/testconfigurations/999999");
+			Assert.Equal(404, unknown.Status);
+			Assert.Contains("The entity TestConfiguration with the ID 999999 was not found.", unknown.Body);
+		}
 	}
 }
