@@ -152,5 +152,25 @@ namespace Common.Tests
 			Assert.Equal("Invalid custom field type: 'Color'", Message(_programs.SendInternal("POST", Bugs + "/customfields",
 				"{\"FieldNumber\":12,\"FieldName\":\"Odd\",\"FieldType\":\"Color\"}", 400)));
 		}
+
+		/// <summary>I12: a saved filter on the title, listed among the user's filters, returns the one defect it names;
+		/// a second filter under the same name gets the service's error.</summary>
+		[Fact]
+		public void ASavedFilterReturnsTheRightItems()
+		{
+			var wanted = Defect("Filtered in");
+			Defect("Filtered out");
+			var filter = "{\"Title\":\"Filtered in only\",\"FilterType\":\"Private\",\"Conditions\":[{\"Field\":\"Title\",\"Caption\":\"Title\"," +
+				"\"Value\":[\"Filtered in\"],\"Condition\":\"exactly matches =\"}]}";
+			var id = (int)_programs.SendInternal("POST", Bugs + "/filters", filter, 200)["Id"];
+			var saved = _programs.SendInternal("GET", Bugs + "/filters", null, 200)["Results"].Single(f => (int)f["Id"] == id);
+			Assert.Equal("Filtered in only", (string)saved["Name"]);
+			Assert.Equal("Private", (string)saved["FilterType"]);
+
+			Assert.Equal(new[] { wanted }, _programs.SendInternal("GET", Bugs + "?FilterId=" + id, null, 200)["Results"].Select(d => (int)d["Id"]).ToArray());
+
+			Assert.Equal("The filter name ('Filtered in only') is already used, please choose another name.",
+				Message(_programs.SendInternal("POST", Bugs + "/filters", filter, 400)));
+		}
 }
 }
