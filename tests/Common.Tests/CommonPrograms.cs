@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using Backend.Tests;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -23,6 +24,8 @@ namespace Common.Tests
 		public readonly string MailDir = Path.Combine(Path.GetTempPath(), "common-mail-" + Guid.NewGuid().ToString("N"));
 		private readonly Process _smtp;
 		private CookieContainer _internal;
+		private RunningProgram _soap;
+		private string _soapAuthentication;
 
 		public CommonPrograms()
 		{
@@ -162,6 +165,41 @@ namespace Common.Tests
 			return string.IsNullOrEmpty(reply.Body) ? null : JToken.Parse(reply.Body);
 		}
 
+		public const string Alvora = "http://www.alvora.com/";
+
+		/// <summary>The SOAP API as its README start runs it (http://127.0.0.1:51640/), started by the first SOAP test.</summary>
+		public RunningProgram Soap
+		{
+			get
+			{
+				return _soap ?? (_soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "",
+					"http://127.0.0.1:51640/", "/zenrivia.asmx"));
+			}
+		}
+
+		/// <summary>A SOAP 1.2 call of an Alvora operation as the account in its project (its AuthenticationData first).</summary>
+		public XDocument CallSoap(string operation, string parameters)
+		{
+			if (_soapAuthentication == null)
+			{
+				var login = Soap12("<GetLoginInfo xmlns=\"" + Alvora + "\"><Email>" + Account.Email + "</Email><Password>" + Account.Password +
+					"</Password></GetLoginInfo>");
+				Func<string, string> value = n => login.Descendants().First(e => e.Name.LocalName == n).Value;
+				_soapAuthentication = "<AuthenticationData><AppCode>" + value("AppCode") + "</AppCode><DeptId>" + value("DeptId") +
+					"</DeptId><ProjId>" + ProjectId + "</ProjId><UserId>" + value("UserId") + "</UserId><PassCode>" + Account.Password +
+					"</PassCode></AuthenticationData>";
+			}
+			return Soap12("<" + operation + " xmlns=\"" + Alvora + "\">" + _soapAuthentication + parameters + "</" + operation + ">");
+		}
+
+		private XDocument Soap12(string body)
+		{
+			var reply = Soap.Send("POST", "/zenrivia.asmx", "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap12:Envelope xmlns:soap12=\"" +
+				"http://www.w3.org/2003/05/soap-envelope\"><soap12:Body>" + body + "</soap12:Body></soap12:Envelope>", null,
+				"application/soap+xml; charset=utf-8");
+			return XDocument.Parse(reply.Body);
+		}
+
 		/// <summary>The messages the SMTP stand-in received for an address, as sent.</summary>
 		public string[] MailsTo(string address)
 		{
@@ -215,6 +253,7 @@ namespace Common.Tests
 		{
 			RestApi?.Dispose();
 			InternalApi?.Dispose();
+			_soap?.Dispose();
 			try { if (!_smtp.HasExited) _smtp.Kill(); _smtp.WaitForExit(10000); } catch (InvalidOperationException) { }
 			_smtp.Dispose();
 		}

@@ -261,7 +261,8 @@ namespace ServiceStack.WebHost.Endpoints.Support
 
 			try
 			{
-				using (var reader = element.CreateReader())
+				// A text reader, not element.CreateReader(): Mono's XNodeReader cannot read base64 content (byte[] members).
+				using (var reader = XmlReader.Create(new StringReader(element.ToString(SaveOptions.DisableFormatting))))
 				{
 					if (UsesXmlSerializer(requestType))
 						return GetXmlSerializer(requestType).Deserialize(reader);
