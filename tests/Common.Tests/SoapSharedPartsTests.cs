@@ -48,5 +48,29 @@ namespace Common.Tests
 
 			Assert.Contains("The entity Folder with the ID 999999 was not found.", _programs.CallSoap("Folders_Load", "<FolderId>999999</FolderId>").ToString());
 		}
-	}
+	
+		/// <summary>S7: an audit row and an error log entry added by a SOAP client are read back (the audit trail of the
+		/// defect through the SOAP API, the error log through InternalAPI); a note asked for without its entity code gets
+		/// the service's fault.</summary>
+		[Fact]
+		public void AuditsAndErrorLogsOfASoapClient()
+		{
+			var defect = _programs.DefectIds[1];
+			_programs.CallSoap("Audits_Add", "<Audit><FKId>" + defect + "</FKId><EntityCode>Bugs</EntityCode><NewValue>b</NewValue><OldValue>a</OldValue>" +
+				"<ProjId>" + _programs.ProjectId + "</ProjId><Title>Checked by SOAP</Title></Audit>");
+			var trail = _programs.CallSoap("Audits_LoadElevated", "<EntityCode>Bugs</EntityCode><Where>FKId = " + defect + "</Where><OrderBy>DateCreated DESC</OrderBy>")
+				.Descendants().First(e => e.Name.LocalName == "Audit");
+			Assert.Equal("Checked by SOAP: a -> b", trail.Elements().First(e => e.Name.LocalName == "Title").Value + ": " +
+				trail.Elements().First(e => e.Name.LocalName == "OldValue").Value + " -> " + trail.Elements().First(e => e.Name.LocalName == "NewValue").Value);
+
+			_programs.CallSoap("DbLogs_Add", "<DbLog><Description>Soap client failed</Description><ErrNumber>42</ErrNumber><ErrSource>SoapClient</ErrSource>" +
+				"<SeverityCode>3-Error</SeverityCode></DbLog>");
+			var userId = (int)_programs.Send("GET", _programs.Project + "/defects/" + defect, null, 200)["update_user_id"];
+			var log = _programs.SendInternal("GET", "/api/ui/log/dblog?UserId=" + userId, null, 200)["Results"].Last(l => (string)l["ErrorSource"] == "SoapClient");
+			Assert.Equal("Soap client failed", (string)log["Description"]);
+			Assert.Equal(42, (int)log["ErrorNumber"]);
+
+			Assert.Contains("Invalid entity code", _programs.CallSoap("Notes_Get", "<NoteId>1</NoteId>").ToString());
+		}
+}
 }
