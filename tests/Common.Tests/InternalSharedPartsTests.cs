@@ -172,5 +172,23 @@ namespace Common.Tests
 			Assert.Equal("The filter name ('Filtered in only') is already used, please choose another name.",
 				Message(_programs.SendInternal("POST", Bugs + "/filters", filter, 400)));
 		}
+
+		/// <summary>I14: the user's personal preferences and a system preference are changed and read back; a time zone
+		/// change, which the service checks against the users' rights, gets the access error.</summary>
+		[Fact]
+		public void PreferencesAreChangedAndReadBack()
+		{
+			_programs.SendInternal("POST", "/api/ui/personalpreferences", "{\"DateFormat\":\"dd/mm/yyyy\",\"AutoCreateDefectOnFail\":false}", 204);
+			var personal = _programs.SendInternal("GET", "/api/ui/personalpreferences", null, 200);
+			Assert.Equal("dd/mm/yyyy", (string)personal["DateFormat"]["Value"]);
+			Assert.False((bool)personal["AutoCreateDefectOnFail"]);
+			Assert.True((bool)personal["EditorPagingConfirmation"]);
+
+			_programs.SendInternal("POST", "/api/ui/systempreferences", "{\"TextFieldHeight\":5}", 204);
+			Assert.Equal(5, (int)_programs.SendInternal("GET", "/api/ui/systempreferences", null, 200)["TextFieldHeight"]);
+
+			Assert.Equal("Access denied. You must have Read access to Users to perform this action.",
+				Message(_programs.SendInternal("POST", "/api/ui/personalpreferences", "{\"TimeZone\":\"Nowhere\"}", 403)));
+		}
 }
 }
