@@ -171,3 +171,57 @@ END $$;
 
 DROP TRIGGER IF EXISTS tr_bugs_delete ON dbo.bugs;
 CREATE TRIGGER tr_bugs_delete AFTER DELETE ON dbo.bugs FOR EACH ROW EXECUTE FUNCTION dbo.tr_bugs_delete();
+
+-- UsageStatisticsToMarketo (034 MarketoRepository): the leads are the departments subscribing since @SubStartFrom, by the
+-- e-mail of their payer; unfinished ones (no end of subscription, or one still ahead) unless "WithFinished". Trial
+-- activation is the beginning of the subscription, usage the logins into the department, both within [@Start, @End).
+CREATE OR REPLACE FUNCTION dbo.batch_marketoleads(p_SubStartFrom timestamp, p_WithFinished boolean)
+RETURNS TABLE (deptid integer, email text, datesubbegin timestamp)
+LANGUAGE sql STABLE AS $$
+  SELECT da.deptid, pe.email, da.datesubbegin
+    FROM dbo.deptapps da
+    JOIN dbo.persons pe ON pe.userid = da.payeruserid
+   WHERE da.datesubbegin >= p_SubStartFrom AND COALESCE(pe.email, '') <> ''
+     AND (p_WithFinished OR da.datesubend IS NULL OR da.datesubend > now());
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.batch_marketousage(p_SubStartFrom timestamp, p_Start timestamp, p_End timestamp, p_WithFinished boolean)
+RETURNS TABLE (Email text, RecentUsageCount integer)
+LANGUAGE sql STABLE AS $$
+  SELECT l.email, count(*)::integer
+    FROM dbo.batch_marketoleads(p_SubStartFrom, p_WithFinished) l
+    JOIN dbo.personlogins pl ON pl.deptid = l.deptid AND pl.datelogin >= p_Start AND pl.datelogin < p_End
+   GROUP BY l.email;
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Marketo_GetLeads(p_SubStartFrom timestamp)
+RETURNS TABLE (Email text) LANGUAGE sql STABLE AS $$
+  SELECT DISTINCT email FROM dbo.batch_marketoleads(p_SubStartFrom, false);
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Marketo_GetLeadsWithFinished(p_SubStartFrom timestamp)
+RETURNS TABLE (Email text) LANGUAGE sql STABLE AS $$
+  SELECT DISTINCT email FROM dbo.batch_marketoleads(p_SubStartFrom, true);
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Marketo_GetTrialActivationsByPeriod(p_SubStartFrom timestamp, p_Start timestamp, p_End timestamp)
+RETURNS TABLE (Email text, TrialActivationDate timestamp) LANGUAGE sql STABLE AS $$
+  SELECT email, min(datesubbegin) FROM dbo.batch_marketoleads(p_SubStartFrom, false)
+   WHERE datesubbegin >= p_Start AND datesubbegin < p_End GROUP BY email;
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Marketo_GetTrialActivationsByPeriodWithFinished(p_SubStartFrom timestamp, p_Start timestamp, p_End timestamp)
+RETURNS TABLE (Email text, TrialActivationDate timestamp) LANGUAGE sql STABLE AS $$
+  SELECT email, min(datesubbegin) FROM dbo.batch_marketoleads(p_SubStartFrom, true)
+   WHERE datesubbegin >= p_Start AND datesubbegin < p_End GROUP BY email;
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Marketo_GetUsageByPeriod(p_SubStartFrom timestamp, p_Start timestamp, p_End timestamp)
+RETURNS TABLE (Email text, RecentUsageCount integer) LANGUAGE sql STABLE AS $$
+  SELECT * FROM dbo.batch_marketousage(p_SubStartFrom, p_Start, p_End, false);
+$$;
+
+CREATE OR REPLACE FUNCTION dbo.sp_Marketo_GetUsageByPeriodWithFinished(p_SubStartFrom timestamp, p_Start timestamp, p_End timestamp)
+RETURNS TABLE (Email text, RecentUsageCount integer) LANGUAGE sql STABLE AS $$
+  SELECT * FROM dbo.batch_marketousage(p_SubStartFrom, p_Start, p_End, true);
+$$;

@@ -104,6 +104,10 @@ namespace BatchJobs.UsageStatisticsToMarketo
             {
                 using (var container = new Container())
                 {
+                    Bootstrapper.Bootstrapper.Init(container);
+
+                    //Override connection provider
+                    container.Options.AllowOverridingRegistrations = true;
                     container.Register<IConnectionProvider>(() => new ServiceManagerConnectionProvider(connectionString));
 
                     //Repositories
@@ -135,8 +139,6 @@ namespace BatchJobs.UsageStatisticsToMarketo
                     // The job itself serves as the logger for every component resolved from the
                     // container.
                     container.RegisterInstance<INLogger>(this);
-
-                    Bootstrapper.Bootstrapper.Init(container);
 
                     var usageStatistics = container.GetInstance<IUsageStatistics>();
                     // Missed leads are created first, so the later steps that only update can find
