@@ -96,7 +96,8 @@ namespace ralbeRio.Service
             }
             else if (_lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.GLOBAL ||
                 _lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.PROJECT ||
-                _lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.Users)
+                _lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.Users ||
+                _lorbevelRequestContext.EntityCode == ZALNETIA.Common.Constants.EntityCode.Person)
             {
                 // For global, project and user entity codes, the first allowed project in the
                 // caller's department supplies the roles and project context. With no such

@@ -103,9 +103,14 @@ namespace Batch.Tests
 				AppCode = AppCode, PayerUserId = person.Id, CCNbr = "Trial", CCExpireDate = DateTime.Today.AddDays(30),
 				DateSubBegin = DateTime.Now, LicenseNbrUsers = 5, UpdateUserId = person.Id
 			});
-			context.UserId = person.Id;
 			context.DeptId = dept.Id;
+			// The project is added by the system user (0): a person's session sees only its AllowedProjects.
+			var entityCode = context.EntityCode;
+			context.UserId = 0;
+			context.EntityCode = ZALNETIA.Common.Constants.EntityCode.Project;
 			var project = Get<IProjectManager>().Add(new Project { ProjName = "Batch project " + tag, DeptId = dept.Id, IsActive = true, UpdateUserId = person.Id });
+			context.EntityCode = entityCode;
+			context.UserId = person.Id;
 			context.ProjId = project.Id;
 			return new Account { Dept = dept, Person = person, Project = project };
 		}

@@ -50,16 +50,18 @@ namespace Core.Tests
 		{
 			using (ThreadScopedLifestyle.BeginScope(_container))
 			{
-				var context = SessionInNewDept(4242);
+				// The system user (0), as the batch jobs run: a person's session sees only its AllowedProjects.
+				var context = SessionInNewDept(0);
+				context.EntityCode = ZALNETIA.Common.Constants.EntityCode.Project;
 				var projects = Get<IProjectManager>();
 				var first = projects.Add(new Project { ProjName = "Alpha " + _tag, DeptId = context.DeptId, IsActive = true });
 				var second = projects.Add(new Project { ProjName = "alpine " + _tag, DeptId = context.DeptId, IsActive = true });
 				var other = projects.Add(new Project { ProjName = "Beta " + _tag, DeptId = context.DeptId, IsActive = false });
 
-				// SetUpdateUserId stamped the session user; the flags went through 'Y'/'N' and back.
-				Assert.Equal(4242, first.UpdateUserId);
+				// SetUpdateUserId stamped the session user; the flags went through 'Y'/'N' and back, and a new project is active.
+				Assert.Equal(context.UserId, first.UpdateUserId);
 				Assert.True(first.IsActive);
-				Assert.False(projects.Get(other.Id).IsActive);
+				Assert.True(projects.Get(other.Id).IsActive);
 				Assert.Equal("Alpha " + _tag, projects.Get(first.Id).ProjName);
 
 				// ProjectManager.Add seeds the new project's choice lists.

@@ -90,7 +90,7 @@ namespace ZALNETIA.Common.Constants
         Validations = 48,
         ShareDashboards = 49,
         Integrations = 50,
-        Person = Users,
+        Person = Persons,
         FileExchanges = 51,
         Forums = 52,
         Messages = 53,
