@@ -58,10 +58,13 @@ namespace Jira.Tests
 
 			// The connector takes the new connects in the background: it registers their webhook connections in Jira,
 			// then starts their queue listeners, which take changes only once they have read their queue.
-			for (var i = 0; i < 60 && !Regex.IsMatch(setup.ToJira("GET", "/rest/connector/1.0/connections", null).Body ?? "",
-				"project = '" + setup.JiraKey + "' AND issuetype = '10001'.*project = '" + setup.JiraKey + "' AND issuetype = '1'|project = '" +
-				setup.JiraKey + "' AND issuetype = '1'.*project = '" + setup.JiraKey + "' AND issuetype = '10001'"); i++)
+			var both = "project = '" + setup.JiraKey + "' AND issuetype = '10001'.*project = '" + setup.JiraKey + "' AND issuetype = '1'|project = '" +
+				setup.JiraKey + "' AND issuetype = '1'.*project = '" + setup.JiraKey + "' AND issuetype = '10001'";
+			var connections = "";
+			for (var deadline = DateTime.UtcNow.AddSeconds(180); DateTime.UtcNow < deadline &&
+				!Regex.IsMatch(connections = setup.ToJira("GET", "/rest/connector/1.0/connections", null).Body ?? "", both); )
 				Thread.Sleep(500);
+			Assert.Matches(both, connections);
 			Thread.Sleep(8000);
 			return setup;
 		}
