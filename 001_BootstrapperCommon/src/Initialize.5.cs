@@ -336,7 +336,8 @@ namespace Bootstrapper.Common
         }
 
         /// <summary>
-        /// ListAlert has a single record-specific pre-save rule and no shared stamps.
+        /// ListAlert is scoped by app code and entity code: the two filters come first, then the stamps of those codes,
+        /// the department, the update user and the dates, then its record-specific pre-save rule and the related alerts.
         /// </summary>
         private static void BizLogicForListAlert(Container container)
         {
@@ -345,7 +346,16 @@ namespace Bootstrapper.Common
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<ListAlert>>(
                 () => new Manager.BizLogic.BizLogic<ListAlert>(
-                    container.GetInstance<Manager.BizLogic.Rules.IListAlert.Pre.SetListAlert>()));
+                    container.GetInstance<Manager.BizLogic.Rules.IAppCodeSpecificEntity.Filter.AppCodeFilter<ListAlert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Filter.EntityCodeFilter<ListAlert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IAppCodeSpecificEntity.Pre.SetAppCode<ListAlert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IDeptSpecificDomainEntity.Pre.SetDeptId<ListAlert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<ListAlert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<ListAlert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasDateCreated.Pre.SetDateCreated<ListAlert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasDateUpdated.Pre.SetDateUpdated<ListAlert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IListAlert.Pre.SetListAlert>(),
+                    container.GetInstance<Manager.BizLogic.Rules.EmailAlert.Post.AlertProcessRelatedAlerts<ListAlert>>()));
         }
 
         /// <summary>

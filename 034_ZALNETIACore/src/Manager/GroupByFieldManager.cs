@@ -832,8 +832,9 @@ namespace ZALNETIA.Core.Manager
                 foreach (var col in columns)
                 {
                     // A field is groupable when it has at most 1000 distinct values; columns whose
-                    // count does not come back as int are never enabled.
-                    if (col.Value == typeof(int) && (int)row[col.Key] <= 1000)
+                    // count does not come back as a whole number (int, or bigint as PostgreSQL counts)
+                    // are never enabled.
+                    if ((col.Value == typeof(int) || col.Value == typeof(long)) && Convert.ToInt64(row[col.Key]) <= 1000)
                     {
                         var grid = gridsToRefresh.FirstOrDefault(f => f.Name == col.Key);
                         if (grid != null)

@@ -35,9 +35,9 @@ namespace ZALNETIA.Core.Business.Security
                 return null;
 
             // A list type code takes precedence over any special operation, giving
-            // "itemsettingslist-{code}-{operation}".
+            // "lists-{code}-{operation}" (the privileges of a list are kept as "Lists-{code}").
             if (entityCode == EntityCode.ItemSettingsList && !string.IsNullOrWhiteSpace(listTypeCode))
-                return string.Format("{0}-{1}-{2}", EntityCode.ItemSettingsList, listTypeCode, RoleWord(operation)).ToLower();
+                return string.Format("{0}-{1}-{2}", EntityCode.Lists, listTypeCode, RoleWord(operation)).ToLower();
 
             if (specialOperation != AccessType.None)
                 return string.Format("{0}-{1}-{2}", entityCode, RoleWord(specialOperation), RoleWord(operation)).ToLower();

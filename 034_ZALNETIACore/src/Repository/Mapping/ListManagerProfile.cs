@@ -21,9 +21,10 @@ namespace ZALNETIA.Core.Repository.Mapping
                 .ForMember(d => d.ListBehaviors, o => o.Ignore())
                 .ForMember(d => d.ListBehaviorsCombobox, o => o.Ignore())
                 .ForMember(d => d.Title, o => o.Ignore());
-            // Maps by matching names only, so entity properties with no table column are not
-            // written.
-            CreateMap<ListManagerEntity, TableListManager>();
+            // Maps by matching names, the list's name going to the table's Title (the view gives it
+            // back as ListName); entity properties with no table column are not written.
+            CreateMap<ListManagerEntity, TableListManager>()
+                .ForMember(d => d.Title, o => o.MapFrom(s => s.ListName));
         }
     }
 }

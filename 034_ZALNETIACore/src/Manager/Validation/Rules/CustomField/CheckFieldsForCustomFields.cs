@@ -28,15 +28,18 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.CustomField
         internal static ZALNETIA.Common.Domain.ListCustomField ToListCustomField(ZALNETIA.Common.Domain.CustomField customField)
         {
             FieldTypes fieldType;
-            if (!Enum.TryParse(customField.FieldType, true, out fieldType))
+            // An item's custom field keeps its type under the stored name of CustomFieldTypes ("Text", "Look Up" ...),
+            // which is read before the enum names, some of which ("Text", "Date") are spelt the same.
+            if (customField.FieldType == null || !CustomFieldTypes.GetFieldTypes().ContainsKey(customField.FieldType))
             {
-                // An item's custom field keeps its type under the stored name of CustomFieldTypes ("Text", "Look Up" ...).
-                if (customField.FieldType == null || !CustomFieldTypes.GetFieldTypes().ContainsKey(customField.FieldType))
+                if (!Enum.TryParse(customField.FieldType, true, out fieldType))
                 {
                     throw new Exception($"Invalid field type ({customField.FieldType}). Must be Date, Look Up, Numeric, Phone, SSN, Text, or Yes / No.");
                 }
-
-                fieldType = Enum.GetValues(typeof(FieldTypes)).Cast<FieldTypes>()
+            }
+            else
+            {
+                fieldType = FieldTypeHelper.GetFieldTypes().Keys
                     .FirstOrDefault(x => x.ToString().GetCustomFieldType() == customField.FieldType);
             }
 

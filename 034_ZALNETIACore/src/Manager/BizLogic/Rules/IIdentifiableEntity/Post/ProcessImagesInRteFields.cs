@@ -43,7 +43,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IIdentifiableEntity.Post {
             // List records take their fields from the list type in the request; every other entity
             // takes the project fields for its entity code. Only editor and idea-page note fields
             // are kept.
-            var rteFields = (entityCode == EntityCode.ListManager
+            var rteFields = (entityCode == EntityCode.Lists
                 ? _metadataManager.GetProjectFieldsForList(_requestContext.ProjId, _requestContext.ListTypeCode)
                 : _metadataManager.GetProjectFields(entityCode, _requestContext.ProjId)).Where(x => x.FieldType == FieldTypes.Editor.ToString() ||
                                                                                                           x.FieldType == FieldTypes.RteFieldIdeaPagesNotes.ToString()).ToList();
