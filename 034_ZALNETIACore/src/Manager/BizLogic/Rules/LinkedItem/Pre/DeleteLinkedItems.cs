@@ -57,6 +57,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.LinkedItem.Pre
                 case BulkAction.COPY:
                 case BulkAction.RENAME:
                 case BulkAction.EDIT_TEMPLATE:
+                case BulkAction.FolderCloned:
+                case BulkAction.RecordCopied:
+                case BulkAction.FolderCopied:
                     // Do nothing
                     return newEntities;
                 case BulkAction.DELETE:
@@ -67,6 +70,9 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.LinkedItem.Pre
                     return null;
                 case BulkAction.UPDATE_SINGLE_FIELD:
                 case BulkAction.UPDATE_MULTIPLE_FIELDS:
+                case BulkAction.FolderUpdated:
+                case BulkAction.RecordMoved:
+                case BulkAction.FolderMoved:
                     // Field updates also remove the links of the old records, yet the new entities
                     // are still returned for saving.
                     if (oldEntities == null) return null;
