@@ -50,3 +50,32 @@ BEGIN
                max(b.estfinish) estfinish, min(b.actstart) actstart, max(b.actfinish) actfinish
           FROM dbo.bugs b JOIN linked ON linked.code IN ('Bugs', 'Defects') AND linked.id = b.bugid) d;
 END $$;
+
+-- sp_GetOrCreate_Folder: the id of the folder of that entity code in the project whose full name (parent names and its
+-- own, joined by '/') is p_FullFolderName; the folders of the path that are missing are added on the way.
+CREATE OR REPLACE FUNCTION dbo.sp_GetOrCreate_Folder(p_ProjId integer, p_FullFolderName text, p_EntityCode text,
+  p_UpdateUserId integer, INOUT p_retval integer DEFAULT 0)
+LANGUAGE plpgsql AS $$
+DECLARE
+  v_name text;
+  v_path text := NULL;
+  v_id integer;
+BEGIN
+  p_retval := 0;
+  FOREACH v_name IN ARRAY string_to_array(trim(both '/' from COALESCE(p_FullFolderName, '')), '/') LOOP
+    SELECT f.folderid INTO v_id FROM dbo.folders f
+     WHERE f.projid = p_ProjId AND f.entitycode = p_EntityCode AND f.foldername = v_name AND COALESCE(f.parentid, 0) = p_retval
+     ORDER BY f.folderid LIMIT 1;
+    IF v_id IS NULL THEN
+      INSERT INTO dbo.folders (projid, foldername, entitycode, ispublic, datecreated, dateupdated, updateuserid, owneruserid,
+                               deptid, parentname, isactive, isversion, parentid)
+      SELECT p_ProjId, v_name, p_EntityCode, 'N', dbo.getdate(), dbo.getdate(), p_UpdateUserId, p_UpdateUserId,
+             p.deptid, v_path, 'Y', 'N', p_retval
+        FROM dbo.projects p WHERE p.projid = p_ProjId
+      RETURNING folderid INTO v_id;
+    END IF;
+    p_retval := COALESCE(v_id, 0);
+    v_path := CASE WHEN v_path IS NULL THEN v_name ELSE v_path || '/' || v_name END;
+    v_id := NULL;
+  END LOOP;
+END $$;
