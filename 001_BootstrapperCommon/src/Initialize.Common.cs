@@ -168,7 +168,12 @@ namespace Bootstrapper.Common
                 (container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IEntity.CheckTestReadAccess<ExploratoryTest>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTest.CheckFieldsForExploratoryTest>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ICustomSpecificDomainEntity.CheckCustomFields<ExploratoryTest>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTest.CheckStatusCodeForExploratoryTest>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IHasReleaseId.CheckReleaseId<ExploratoryTest>>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.ExploratoryTest.CheckSourceTestIdForExploratoryTest>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.IHasTestConfigId.CheckTestConfigId<ExploratoryTest>>()));
 
 
-            container.RegisterForScope<IBizLogic<ExploratoryTest>>(() => new BizLogic<ExploratoryTest>());
+            // A person keeps one exploratory test of their own in the project: it is theirs and is read in its project only.
+            container.RegisterForScope<IBizLogic<ExploratoryTest>>(() => new BizLogic<ExploratoryTest>(
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IHasUserId.Filter.UserIdFilter<ExploratoryTest>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IProjectSpecificDomainEntity.Filter.CurrentProjectFilter<ExploratoryTest>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IHasUserId.Pre.SetUserId<ExploratoryTest>>(),
+                container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.ExploratoryTest.Pre.RemoveExploratoryTestSteps>()));
         }
         private static void BizLogicForExploratoryTestStep(Container container)
         {
