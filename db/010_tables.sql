@@ -3265,3 +3265,4 @@ CREATE TABLE IF NOT EXISTS dbo.__refactorlog (
 -- PersonDepts carries the department-admin flag that sp_Add_PersonDepts (@IsAdministrator) and
 -- sp_GetPersonDeptAdmin / sp_SetPersonDeptAdmin read and write; the DbModel does not map it.
 ALTER TABLE dbo.persondepts ADD COLUMN IF NOT EXISTS isadministrator text;
+ALTER TABLE dbo.companies ADD COLUMN IF NOT EXISTS companyname text;

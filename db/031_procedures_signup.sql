@@ -1,14 +1,13 @@
 -- Procedures of the trial signup (R1): the company, person, address and department membership it adds (and removes on a
 -- rollback), and the sample data of the new project. Arguments are named p_<parameter> as the OrmLite stand-in calls them.
 
--- sp_Add_Companies @CompanyName, @ProjId, @UpdateUserId: adds a company; retval gets the new CompanyId. The companies
--- table keeps no name (the signup names the department after the company).
+-- sp_Add_Companies @CompanyName, @ProjId, @UpdateUserId: adds a company; retval gets the new CompanyId.
 CREATE OR REPLACE FUNCTION dbo.sp_Add_Companies(p_CompanyName text, p_ProjId integer, p_UpdateUserId integer,
   INOUT p_retval integer DEFAULT 0)
 LANGUAGE plpgsql AS $$
 BEGIN
-  INSERT INTO dbo.companies (projid, updateuserid, datecreated, dateupdated)
-  VALUES (NULLIF(p_ProjId, 0), COALESCE(p_UpdateUserId, 0), dbo.getdate(), dbo.getdate())
+  INSERT INTO dbo.companies (companyname, projid, updateuserid, datecreated, dateupdated)
+  VALUES (p_CompanyName, NULLIF(p_ProjId, 0), COALESCE(p_UpdateUserId, 0), dbo.getdate(), dbo.getdate())
   RETURNING companyid INTO p_retval;
 END $$;
 

@@ -19,11 +19,12 @@ BEGIN
   RETURNING deptid INTO p_retval;
 END $$;
 
--- ViewDept: the department with the updating person's name; companies hold no name column, so CompanyName stays NULL.
+-- ViewDept: the department with the updating person's name and its company's name.
 CREATE OR REPLACE VIEW dbo.view_depts AS
   SELECT d.deptid, d.companyid, d.deptname, d.updateuserid, d.datecreated, d.dateupdated, d.pagesize,
-         NULLIF(btrim(concat_ws(' ', u.firstname, u.lastname)), '') AS username, NULL::text AS companyname
+         NULLIF(btrim(concat_ws(' ', u.firstname, u.lastname)), '') AS username, c.companyname
   FROM dbo.depts d
+  LEFT JOIN dbo.companies c ON c.companyid = d.companyid
   LEFT JOIN dbo.persons u ON u.userid = d.updateuserid;
 
 -- sp_Add_Projects: adds a project of a department ('Y'/'N' flags as ProjectRepository sends them); retval = ProjId.

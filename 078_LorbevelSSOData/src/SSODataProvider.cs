@@ -124,6 +124,7 @@ namespace Lorbevel.SSOData
             try
             {
                 _context.UserId = 0;
+                _context.DeptId = deptId;
                 // The argument arrives as a plain object through COM and must be an
                 // SSOSettingComObject, or the cast throws and the caller gets "Internal error.".
                 var SsoSetting = (Entity.SSOSettingComObject)ssoSetting;
