@@ -310,7 +310,8 @@ namespace Bootstrapper.Common
         }
 
         /// <summary>
-        /// Alert's only rule stamps the entity code from the context.
+        /// Alert: the e-mail alerts filter, the app code, dept, user and date stamps, SetAlertFields and the
+        /// related-alert processing rule (the entity code is the alert's own: Bugs, Tests ...).
         /// </summary>
         private static void BizLogicForAlert(Container container)
         {
@@ -319,7 +320,14 @@ namespace Bootstrapper.Common
 
             container.RegisterForScope<Core.BizLogic.IBizLogic<Alert>>(
                 () => new Manager.BizLogic.BizLogic<Alert>(
-                    container.GetInstance<Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Pre.SetEntityCodeFromContext<Alert>>()));
+                    container.GetInstance<Manager.BizLogic.Rules.EmailAlert.Filter.EmailAlertsFilter>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IAppCodeSpecificEntity.Pre.SetAppCode<Alert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IDeptSpecificDomainEntity.Pre.SetDeptId<Alert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasUpdateUserId.Pre.SetUpdateUserId<Alert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasDateCreated.Pre.SetDateCreated<Alert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.IHasDateUpdated.Pre.SetDateUpdated<Alert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.EmailAlert.Pre.SetAlertFields<Alert>>(),
+                    container.GetInstance<Manager.BizLogic.Rules.EmailAlert.Post.AlertProcessRelatedAlerts<Alert>>()));
         }
 
         /// <summary>

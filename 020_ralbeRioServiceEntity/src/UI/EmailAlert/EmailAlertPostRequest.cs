@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.EmailAlert
     [Api("Email alert service")]
     [EntityCodeSpecificRequest(ZALNETIA.Common.Constants.EntityCode.Alert)]
     [Route("/ui/projects/{ProjectId}/emailalerts", "POST")]
-    public class EmailAlertPostRequest : IRequestPost, IReturn<EmailAlertResponseSingle>, ISequentialDto, IRelatedTo<Alert>
+    public class EmailAlertPostRequest : IRequestPost, IReturn<EmailAlertResponseSingle>, ISequentialDto, IRelatedTo<Alert>, IProjectSpecificDto
     {
         /// <summary>
         /// The ID of the project to which the email alert belongs
