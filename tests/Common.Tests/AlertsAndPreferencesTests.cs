@@ -68,6 +68,25 @@ namespace Common.Tests
 				Message(_programs.SendInternal("POST", alerts + "/" + all + "/sendemail", turnOn.Replace(_programs.ProjectId.ToString(), "999999"), 403)));
 		}
 
+		/// <summary>I15: a defect sent by e-mail through InternalAPI reaches both addresses with its title put in the subject,
+		/// and the sending is noted on the defect; two addresses in one entry get the validator's error.</summary>
+		[Fact]
+		public void ADefectIsSentByEmail()
+		{
+			var unique = Guid.NewGuid().ToString("N").Substring(0, 8);
+			var title = "Mailed " + unique;
+			var defect = _programs.UiProject + "/bugs/" + (int)_programs.SendInternal("POST", _programs.UiProject + "/bugs", "{\"Title\":\"" + title + "\"}", 200)["Id"];
+			var to = new[] { "to-" + unique + "@example.test", "cc-" + unique + "@example.test" };
+			_programs.SendInternal("POST", defect + "/sendemail/send", "{\"EmailSubject\":\"About {Title}\",\"EmailBody\":\"Please look at it.\",\"To\":[\"" +
+				to[0] + "\"],\"Cc\":[\"" + to[1] + "\"]}", 204);
+			foreach (var address in to)
+				Assert.Contains("Subject: About " + title, _programs.MailsTo(address).Single());
+			Assert.Contains("sent email to " + to[0] + "; " + to[1], (string)_programs.SendInternal("GET", defect + "/notes", null, 200)["Results"][0]["Description"]);
+
+			Assert.StartsWith("The following email addresses are invalid: " + to[0] + "," + to[1], Message(_programs.SendInternal("POST",
+				defect + "/sendemail/send", "{\"EmailSubject\":\"x\",\"EmailBody\":\"x\",\"To\":[\"" + to[0] + "," + to[1] + "\"]}", 400)));
+		}
+
 		/// <summary>S7: an e-mail sent by a SOAP client to two addresses reaches the SMTP server with its subject and
 		/// body; one without a subject gets the service's fault.</summary>
 		[Fact]
