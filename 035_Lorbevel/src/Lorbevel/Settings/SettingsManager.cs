@@ -145,32 +145,22 @@ namespace Lorbevel.Settings
 
             WithPreferenceManager(level, (preferenceManager, expression) =>
             {
+                // The preference store saves a changed setting through Add: its procedure updates
+                // the row of the same level and code, or inserts one.
                 var now = DateTime.Now;
-                var preference = preferenceManager.GetCollection(expression)
-                    .FirstOrDefault(p => string.Equals(p.Code, code, StringComparison.CurrentCultureIgnoreCase));
-                if (preference != null)
+                var scope = GetLevelScope(level);
+                preferenceManager.Add(new Preference
                 {
-                    preference.Value = value;
-                    preference.UpdateUserId = _userId;
-                    preference.DateUpdated = now;
-                    preferenceManager.Update(preference);
-                }
-                else
-                {
-                    var scope = GetLevelScope(level);
-                    preferenceManager.Add(new Preference
-                    {
-                        AppCode = _appCode,
-                        UserId = scope.UserId,
-                        ProjectId = scope.ProjectId,
-                        DeptId = scope.DeptId,
-                        Code = code,
-                        Value = value,
-                        UpdateUserId = _userId,
-                        DateCreated = now,
-                        DateUpdated = now
-                    });
-                }
+                    AppCode = _appCode,
+                    UserId = scope.UserId,
+                    ProjectId = scope.ProjectId,
+                    DeptId = scope.DeptId,
+                    Code = code,
+                    Value = value,
+                    UpdateUserId = _userId,
+                    DateCreated = now,
+                    DateUpdated = now
+                });
                 return true;
             });
 
