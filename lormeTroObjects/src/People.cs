@@ -125,6 +125,13 @@ namespace lormeTro
 		{
 		}
 
+		/// <summary>The people (UserId, PersonName) whose rights meet the criteria, by name; IsActive is the person's.</summary>
+		public Recordset LoadPersonsWithName(object Session, string Where)
+		{
+			return Db.Query(SessionValues.AppCode(Session), Db.Sql("SELECT DISTINCT UserId, PersonName FROM (SELECT t.*, p.isactive AS IsActive, btrim(COALESCE(p.firstname, '') || " +
+				"' ' || COALESCE(p.lastname, '')) AS PersonName FROM dbo.personprivs t JOIN dbo.persons p ON p.userid = t.userid) AS PersonPrivs WHERE (" + Where + ") ORDER BY PersonName"));
+		}
+
 		/// <summary>The user's rights on the session's project become again those of the user's security group there.</summary>
 		public void UpdatePersonPrivsCurrProject(object Session)
 		{
