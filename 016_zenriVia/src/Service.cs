@@ -1637,7 +1637,7 @@ namespace zenriVia
                 ServiceProfiler.Start();
                 try
                 {
-                    _linksService.Add(AuthenticationData: AuthenticationData,
+                    _linksService.Delete(AuthenticationData: AuthenticationData,
                                       Entity: TraceabilityLink);
                 }
                 finally

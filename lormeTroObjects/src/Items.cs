@@ -63,8 +63,34 @@ namespace lormeTro
 
 	public class Notes : ItemObject
 	{
-		public Notes() : base("Notes", "notes", "notesid")
+		public Notes() : base("Notes", "notes", "notesid", "t.projectid AS ProjId, " + ItemNames.Person("updateuserid", "UserName"))
 		{
+		}
+
+		protected override string Restriction(object session)
+		{
+			return "ProjId = " + SessionValues.Int(session, "ProjId");
+		}
+
+		public Recordset GetForUpdate(object Session, int NotesId)
+		{
+			return ForUpdate(Session, NotesId);
+		}
+
+		/// <summary>Adds a note of the type to an item of the session's project, after its other notes; returns its NotesId.</summary>
+		public int Add(object Session, int FKId, string EntityCode, string NotesTypeCode, string Description, object OriginalId)
+		{
+			var seq = Db.Scalar(SessionValues.AppCode(Session), "SELECT COALESCE(max(seq), 0) + 1 FROM dbo.notes WHERE entitycode = @p0 AND fkid = @p1", EntityCode, FKId);
+			return Insert(Session, new Dictionary<string, object>
+			{
+				{ "FKId", FKId }, { "EntityCode", EntityCode }, { "NotesTypeCode", NotesTypeCode }, { "Description", Description }, { "OriginalId", OriginalId },
+				{ "Seq", seq }
+			});
+		}
+
+		public new void Delete(object Session, int NotesId)
+		{
+			base.Delete(Session, NotesId);
 		}
 
 		/// <summary>The note that came with an item when it was added.</summary>
