@@ -53,6 +53,8 @@ namespace ZenriVia.Tests
 			Assert.Equal(new[] { "Regression", "Smoke" }, Values(folders, "FolderName"));
 
 			Assert.Equal("LoadException: The Note was not found.", Fault(_programs.Call("Notes_Get", auth + "<EntityCode>Bugs</EntityCode><NoteId>999999</NoteId>")));
+			_programs.Call("Bugs_Delete", auth + "<BugId>" + bug + "</BugId>");
+			_programs.Call("Tests_Delete", auth + "<TestId>" + test + "</TestId>");
 		}
 	}
 }
