@@ -245,8 +245,9 @@ namespace ralbeRio.Bootstrapper
             container.RegisterForScope<IDtoCustomFieldsCorrector, DtoCustomFieldsCorrector>();
             container.RegisterForScope<IDtoListFieldsCorrector, DtoListFieldsCorrector>();
             container.RegisterForScope<IJiraDataProviderFactory, JiraDataProviderFactory>();
-            container.RegisterForScope<IJiraPluginDataProvider, JiraDataProvider>();
-            container.RegisterForScope<IJiraRestDataProvider, JiraRestDataProvider>();
+            // A provider takes one connect or instance for good: each one the factory asks for is new, as in the connector.
+            container.Register<IJiraPluginDataProvider, JiraDataProvider>();
+            container.Register<IJiraRestDataProvider, JiraRestDataProvider>();
             container.RegisterSingleton<IJiraCloudAddOnProviderFactory, JiraCloudAddOnProviderFactory>();
             container.RegisterForScope<IJiraCloudAddOnProvider, JiraCloudAddOnProvider>();
             container.RegisterSingleton<IJiraMapper, JiraMapper>();
