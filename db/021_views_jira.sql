@@ -15,3 +15,13 @@ CREATE OR REPLACE VIEW dbo.view_itglogs AS
     FROM dbo.itglogs l
     LEFT JOIN dbo.itgconnects c ON c.id = l.connectid
     LEFT JOIN dbo.itglinkeditems li ON li.id = l.linkeditemid;
+
+-- ViewSyncItem (034): a product item and the Jira issue its connect keeps it synchronised with (the item's own link,
+-- not those of its comments and attachments), with the issue's address on the connect's instance (as CommonRestService links integration keys).
+CREATE OR REPLACE VIEW dbo.view_syncitems AS
+  SELECT li.internalid AS id, li.externalid, rtrim(i.url, '/') || '/browse/' || li.externalid AS url,
+         c.internalentitycode AS entitycode, c.internalprojectid AS projectid
+    FROM dbo.itglinkeditems li
+    JOIN dbo.itgconnects c ON c.id = li.connectid
+    JOIN dbo.integrations i ON i.id = c.instanceid
+   WHERE coalesce(li.subentitycode, '') = '';

@@ -20,5 +20,13 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     [Required]
     [NotUpdatableField]
     public int Id { get; set; }
+
+    public string ExternalId { get; set; }
+
+    public string Url { get; set; }
+
+    public string EntityCode { get; set; }
+
+    public int ProjectId { get; set; }
   }
 }
