@@ -6,9 +6,9 @@ namespace evsaRio.Models.Constants
     /// </summary>
     public enum DirectionEnum
     {
-        Undefined = 0,
-
         QacToJira = 1,
+        // A product change from the notification hub (PerConnectProcessor) leaves the product: it goes to Jira.
+        Undefined = QacToJira,
         QACToJira = QacToJira,
         ToJiraCloud = QacToJira,
         FromDev = QacToJira,
