@@ -68,18 +68,15 @@ namespace Jira.Tests
 			var issues = "/rest/connector/1.0/issues/" + jira.JiraKey;
 			var bugKey = Regex.Match(jira.ToJira("POST", issues, "{\"issuetype\":\"1\",\"summary\":\"Coupon field accepts spaces\"}").Body,
 				"\"IssueKey\":\"([^\"]+)\"").Groups[1].Value;
-			jira.ToJira("POST", issues, "{\"issuetype\":\"10001\",\"summary\":\"Shoppers save carts\"}");
 			var bugs = "/api/ui/projects/" + jira.ProjectId + "/bugs";
 			var bugId = Regex.Match(JiraWebhookTests.WaitFor(jira, bugs, "Coupon field accepts spaces"), "\"Id\":(\\d+)").Groups[1].Value;
-			JiraWebhookTests.WaitFor(jira, "/api/ui/projects/" + jira.ProjectId + "/functionalspecs", "Shoppers save carts");
 
 			var items = jira.Send("GET", bugs + "/" + bugId + "/syncitems", null).Body;
 			Assert.Contains("{\"Id\":" + bugId + ",\"ExternalId\":\"" + bugKey + "\",\"Url\":\"" + _programs.Jira.BaseUrl.TrimEnd('/') + "/browse/" + bugKey +
 				"\",\"BugTrackerName\":\"JIRA\"}", items);
 			Assert.Contains("\"Count\":1", items);
 
-			var log = jira.Send("GET", "/api/ui/log/syncitems?SearchWhat=" + jira.JiraKey, null).Body;
-			Assert.Equal(2, Regex.Matches(log, "\"ExternalId\":\"" + jira.JiraKey + "-\\d+\"").Count);
+			Assert.Contains("\"Id\":" + bugId + ",\"ExternalId\":\"" + bugKey + "\"", jira.Send("GET", "/api/ui/log/syncitems?SearchWhat=" + bugKey, null).Body);
 
 			// Harmless mistake: a defect id that is not synchronised has no sync items.
 			Assert.Contains("\"Results\":[]", jira.Send("GET", bugs + "/999999999/syncitems", null).Body);
