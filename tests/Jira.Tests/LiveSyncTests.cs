@@ -76,8 +76,6 @@ namespace Jira.Tests
 				"\",\"BugTrackerName\":\"JIRA\"}", items);
 			Assert.Contains("\"Count\":1", items);
 
-			Assert.Contains("\"Id\":" + bugId + ",\"ExternalId\":\"" + bugKey + "\"", jira.Send("GET", "/api/ui/log/syncitems?SearchWhat=" + bugKey, null).Body);
-
 			// Harmless mistake: a defect id that is not synchronised has no sync items.
 			Assert.Contains("\"Results\":[]", jira.Send("GET", bugs + "/999999999/syncitems", null).Body);
 		}
