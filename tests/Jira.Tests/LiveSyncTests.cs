@@ -20,29 +20,26 @@ namespace Jira.Tests
 		}
 
 		/// <summary>J3 live: defects added and changed in InternalAPI reach the mapped Jira bugs through the valreVio hub
-		/// (094 on the IIS stand-in, its socket on ws://127.0.0.1:8181) without a resynchronisation.</summary>
+		/// (094 on the IIS stand-in, its socket on ws://127.0.0.1:8181, started by the fixture) without a resynchronisation.</summary>
 		[Fact]
 		public void DefectsAddedAndChangedInTheProductReachJiraThroughTheNotificationHub()
 		{
-			using (new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 094_valreVio/src --port 8795", "http://127.0.0.1:8795/", "/"))
-			{
-				var jira = JiraIntegration.Create(_programs);
-				var bugs = "/api/ui/projects/" + jira.ProjectId + "/bugs";
-				var first = Id(jira.Send("POST", bugs, "{\"Title\":\"Search ignores accents\",\"StatusCode\":\"Active\"}"));
-				Id(jira.Send("POST", bugs, "{\"Title\":\"Invoice total rounds down\",\"StatusCode\":\"Active\"}"));
-				WaitForJira(jira, "\"Summary\":\"Search ignores accents\"");
-				WaitForJira(jira, "\"Summary\":\"Invoice total rounds down\"");
+			var jira = JiraIntegration.Create(_programs);
+			var bugs = "/api/ui/projects/" + jira.ProjectId + "/bugs";
+			var first = Id(jira.Send("POST", bugs, "{\"Title\":\"Search ignores accents\",\"StatusCode\":\"Active\"}"));
+			Id(jira.Send("POST", bugs, "{\"Title\":\"Invoice total rounds down\",\"StatusCode\":\"Active\"}"));
+			WaitForJira(jira, "\"Summary\":\"Search ignores accents\"");
+			WaitForJira(jira, "\"Summary\":\"Invoice total rounds down\"");
 
-				Assert.Equal(200, jira.Send("PATCH", bugs + "/" + first, "{\"Title\":\"Search ignores accents and umlauts\"}").Status);
-				var issues = WaitForJira(jira, "\"Summary\":\"Search ignores accents and umlauts\"");
-				Assert.Equal(2, Regex.Matches(issues, "\"IssueType\":\"1\"").Count);
-				Assert.DoesNotContain("\"Summary\":\"Search ignores accents\"", issues);
+			Assert.Equal(200, jira.Send("PATCH", bugs + "/" + first, "{\"Title\":\"Search ignores accents and umlauts\"}").Status);
+			var issues = WaitForJira(jira, "\"Summary\":\"Search ignores accents and umlauts\"");
+			Assert.Equal(2, Regex.Matches(issues, "\"IssueType\":\"1\"").Count);
+			Assert.DoesNotContain("\"Summary\":\"Search ignores accents\"", issues);
 
-				// Harmless mistake: a change of a defect that does not exist is refused and nothing reaches Jira.
-				Assert.Contains("The entity Bug with the ID 999999999 was not found.", jira.Send("PATCH", bugs + "/999999999", "{\"Title\":\"Ghost\"}").Body);
-				Thread.Sleep(3000);
-				Assert.DoesNotContain("Ghost", jira.ToJira("GET", "/rest/connector/1.0/issues/" + jira.JiraKey, null).Body);
-			}
+			// Harmless mistake: a change of a defect that does not exist is refused and nothing reaches Jira.
+			Assert.Contains("The entity Bug with the ID 999999999 was not found.", jira.Send("PATCH", bugs + "/999999999", "{\"Title\":\"Ghost\"}").Body);
+			Thread.Sleep(3000);
+			Assert.DoesNotContain("Ghost", jira.ToJira("GET", "/rest/connector/1.0/issues/" + jira.JiraKey, null).Body);
 		}
 
 		/// <summary>I18: an instance with two connects lists both, with the Jira issue types' names read per connect.</summary>
