@@ -76,16 +76,20 @@ namespace evsaRio.WebHooks
                     // Dictionary.Add throws when a second "Add" for the same issue arrives while
                     // the first is still running, and in that case the second task is never
                     // started.
-                    _currentIssueAddingTasks.Add(issueKey, putToQueueTask);
+                    // Webhooks of different issues arrive on several threads at once, so the
+                    // shared dictionary is changed under its lock.
+                    lock (_currentIssueAddingTasks) _currentIssueAddingTasks.Add(issueKey, putToQueueTask);
                     // Registered before Start, so the entry is removed once the add task has
                     // finished, whether it succeeded or failed.
-                    putToQueueTask.ContinueWith(t => _currentIssueAddingTasks.Remove(issueKey), TaskContinuationOptions.AttachedToParent);
+                    putToQueueTask.ContinueWith(t => { lock (_currentIssueAddingTasks) _currentIssueAddingTasks.Remove(issueKey); }, TaskContinuationOptions.AttachedToParent);
                     putToQueueTask.Start();
                     break;
                 case "Add Attachment":
                     issueKey = GetIssueKey(request);
                     Task addIssueTask;
-                    if (_currentIssueAddingTasks.TryGetValue(issueKey, out addIssueTask))
+                    bool adding;
+                    lock (_currentIssueAddingTasks) adding = _currentIssueAddingTasks.TryGetValue(issueKey, out addIssueTask);
+                    if (adding)
                     {
                         // The wait runs on a separate task so the webhook caller is not blocked
                         // while the earlier "Add" finishes.

@@ -65,7 +65,8 @@ namespace Jira.Tests
 				!Regex.IsMatch(connections = setup.ToJira("GET", "/rest/connector/1.0/connections", null).Body ?? "", both); )
 				Thread.Sleep(500);
 			Assert.Matches(both, connections);
-			Thread.Sleep(8000);
+			// A change that reaches a connect before its listener's first read is dropped ("db queue ... is not found").
+			Thread.Sleep(20000);
 			return setup;
 		}
 

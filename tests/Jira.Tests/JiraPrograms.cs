@@ -24,8 +24,7 @@ namespace Jira.Tests
 					"http://127.0.0.1:8797/", "/api/login/status");
 				Jira = new RunningProgram("stubs/JiraServer/bin/Debug/JiraServer.exe", "--port 8270 --admin " + JiraAdmin, "http://127.0.0.1:8270/",
 					"/rest/connector/1.0/version");
-				// The notification hub (094) whose socket the connector listens on, as it runs beside the connector.
-				Hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 094_valreVio/src --port 8795", "http://127.0.0.1:8795/", "/");
+				StartHub();
 				// mono-service does not start while the lock file of an ended earlier run is still there.
 				File.Delete("/tmp/evsario-tests.lock");
 				Connector = new RunningProgram("/usr/lib/mono/4.5/mono-service.exe", "-d:" + bin + " -l:/tmp/evsario-tests.lock " + bin +
@@ -45,7 +44,13 @@ namespace Jira.Tests
 
 		public RunningProgram Connector { get; }
 
-		public RunningProgram Hub { get; }
+		public RunningProgram Hub { get; private set; }
+
+		/// <summary>The notification hub (094) whose socket the connector listens on, as it runs beside the connector.</summary>
+		public void StartHub()
+		{
+			Hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 094_valreVio/src --port 8795", "http://127.0.0.1:8795/", "/");
+		}
 
 		/// <summary>The Jira stand-in (stubs/JiraServer) and its administrator's login:password.</summary>
 		public RunningProgram Jira { get; }

@@ -32,8 +32,10 @@ namespace Jira.Tests
 			Assert.Equal(2, Resynchronize(jira, "Bugs", 1, "2").Status / 100);
 			WaitForJira(jira, bugKey, "\"Summary\":\"Wishlist loses items after logout\"");
 
-			// With Jira as the source, a change made only in the product is undone.
+			// With Jira as the source, a change made only in the product (while the notification hub is down) is undone.
+			_programs.Hub.Dispose();
 			jira.Send("PATCH", bugs + "/" + bugId, "{\"Title\":\"Changed only in the product\"}");
+			_programs.StartHub();
 			Resynchronize(jira, "Bugs", 1, "3");
 			JiraWebhookTests.WaitFor(jira, bugs + "/" + bugId, "\"Title\":\"Wishlist loses items after logout\"");
 
