@@ -234,6 +234,10 @@ namespace Batch.Tests
 		{
 			TestSchedule linked, empty;
 			Test test;
+			// The job runs as the person with id 3 (TestSchedulesProcessor): on a new database that person is made first.
+			for (var id = 0; id < 3; )
+				using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+					id = _batch.NewAccount(_tag + "u" + id).Person.Id;
 			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
 			{
 				var account = _batch.NewAccount(_tag);

@@ -5,6 +5,9 @@ using Backend.Tests;
 using Lorbevel.Core;
 using Xunit;
 
+// The library's settings live in one registry file that the test classes write: they run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Lorbevel.Tests
 {
 	/// <summary>The programs the library's data comes from: the public REST API (trial signup, http://127.0.0.1:8088/) and
