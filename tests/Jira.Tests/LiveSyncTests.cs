@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Backend.Tests;
@@ -42,6 +43,20 @@ namespace Jira.Tests
 			Assert.DoesNotContain("Ghost", jira.ToJira("GET", "/rest/connector/1.0/issues/" + jira.JiraKey, null).Body);
 		}
 
+		/// <summary>J3 live: a requirement added and renamed in InternalAPI reaches the mapped Jira story the same way.</summary>
+		[Fact]
+		public void RequirementsAddedAndRenamedInTheProductReachJiraStories()
+		{
+			var jira = JiraIntegration.Create(_programs);
+			var specs = "/api/ui/projects/" + jira.ProjectId + "/functionalspecs";
+			var id = Id(jira.Send("POST", specs, "{\"Title\":\"Guests check out\",\"StatusCode\":\"Active\",\"IsActive\":true}"));
+			WaitForJira(jira, "\"Summary\":\"Guests check out\"");
+
+			Assert.Equal(200, jira.Send("PATCH", specs + "/" + id, "{\"Title\":\"Guests check out without an account\"}").Status);
+			var issues = WaitForJira(jira, "\"Summary\":\"Guests check out without an account\"");
+			Assert.Single(Regex.Matches(issues, "\"IssueType\":\"10001\"").Cast<Match>());
+		}
+
 		/// <summary>I18: an instance with two connects lists both, with the Jira issue types' names read per connect.</summary>
 		[Fact]
 		public void AnInstanceListsBothOfItsConnects()
@@ -73,6 +88,9 @@ namespace Jira.Tests
 				"\",\"BugTrackerName\":\"JIRA\"}", items);
 			Assert.Contains("\"Count\":1", items);
 
+			// The sync-item log (of every project) filtered on the issue key.
+			Assert.Contains("{\"ProjectId\":" + jira.ProjectId + ",\"EntityCode\":\"Bugs\",\"Id\":" + bugId + ",\"ExternalId\":\"" + bugKey + "\"",
+				jira.Send("GET", "/api/ui/log/syncitems?Filter=" + Uri.EscapeDataString("ExternalId = '" + bugKey + "'"), null).Body);
 			// Harmless mistake: a defect id that is not synchronised has no sync items.
 			Assert.Contains("\"Results\":[]", jira.Send("GET", bugs + "/999999999/syncitems", null).Body);
 		}
