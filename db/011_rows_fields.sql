@@ -107,3 +107,29 @@ FROM (VALUES
 CROSS JOIN (VALUES ('agSP')) AS a(appcode)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.validations v
                   WHERE v.appcode = a.appcode AND v.validationtype = 'Lookups' AND v.projid = 0 AND v.code = l.code);
+
+-- The tabs of the hosted product's start page (InitialPageService): its top tabs (psAppTabs, the security entity that
+-- shows each), the sub-items of a tab (psAppTabSubItems, by ParentName) and the left and main pages of each tab or
+-- sub-item without sub-items (psAppTabContents, "<name>_left" / "<name>_main"). Setup gets its built-in items.
+INSERT INTO dbo.appsettings (appcode, parentname, settingname, friendlyname, value, isdisplayed, settingtypecode,
+                             securityentity, sortorder, dateupdated, updateuserid)
+SELECT 'agSP', s.parentname, s.settingname, s.friendlyname, s.value, 'Y', s.settingtypecode, s.securityentity, s.sortorder,
+       now(), 0
+FROM (VALUES
+  ('psAppTabs', '', 'Requirements', '', '', 'FunctionalSpecs', 1),
+  ('psAppTabs', '', 'Test Library', 'Tests', '', 'Tests|TestSets', 2),
+  ('psAppTabs', '', 'Defects', '', '', 'Bugs', 3),
+  ('psAppTabs', '', 'Setup', '', '', NULL, 4),
+  ('psAppTabSubItems', 'Test Library', 'Tests', '', 'Tests', 'Tests', 1),
+  ('psAppTabSubItems', 'Test Library', 'TestSets', '', 'Test Sets', 'TestSets', 2),
+  ('psAppTabContents', '', 'Requirements_left', '', 'hidden', NULL, 1),
+  ('psAppTabContents', '', 'Requirements_main', '', 'listing.asp?EntityCode=FunctionalSpecs', NULL, 2),
+  ('psAppTabContents', '', 'Tests_left', '', 'hidden', NULL, 3),
+  ('psAppTabContents', '', 'Tests_main', '', 'listing.asp?EntityCode=Tests', NULL, 4),
+  ('psAppTabContents', '', 'TestSets_left', '', 'hidden', NULL, 5),
+  ('psAppTabContents', '', 'TestSets_main', '', 'listing.asp?EntityCode=TestSets', NULL, 6),
+  ('psAppTabContents', '', 'Defects_left', '', 'hidden', NULL, 7),
+  ('psAppTabContents', '', 'Defects_main', '', 'listing.asp?EntityCode=Bugs', NULL, 8)
+) AS s(settingtypecode, parentname, settingname, friendlyname, value, securityentity, sortorder)
+WHERE NOT EXISTS (SELECT 1 FROM dbo.appsettings x WHERE x.appcode = 'agSP' AND x.settingtypecode = s.settingtypecode
+                  AND x.settingname = s.settingname AND x.parentname = s.parentname);

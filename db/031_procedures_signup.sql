@@ -160,7 +160,7 @@ BEGIN
   INSERT INTO dbo.securitygroupprivs (securitygroupid, entitycode, canread, canadd, canupdate, candelete, datecreated,
                                       dateupdated, updateuserid)
   SELECT v_GroupId, e.code, 'Y', 'Y', 'Y', 'Y', dbo.getdate(), dbo.getdate(), p_UserId
-  FROM unnest(ARRAY['PROJECT', 'Bugs', 'Contacts', 'CustomFields', 'Tests', 'TestSets', 'TestConfigurations', 'TestRuns',
+  FROM unnest(ARRAY['PROJECT', 'Workflows', 'Bugs', 'Contacts', 'CustomFields', 'Tests', 'TestSets', 'TestConfigurations', 'TestRuns',
                     'TestSchedules', 'Releases', 'Attachments', 'AutomationHosts', 'TestHosts', 'TestAutomations',
                     'FunctionalSpecs', 'Notes', 'ProjectTasks', 'Folders', 'Filters', 'LinkedItems', 'Linking', 'TestTokens', 'Lists',
                     'ExploratoryTests', 'Bugs-Folders', 'Bugs-MoveEntities', 'FunctionalSpecs-Folders',

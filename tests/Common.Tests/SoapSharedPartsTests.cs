@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
@@ -50,8 +51,8 @@ namespace Common.Tests
 		}
 	
 		/// <summary>S7: an audit row and an error log entry added by a SOAP client are read back (the audit trail of the
-		/// defect through the SOAP API, the error log through InternalAPI); a note asked for without its entity code gets
-		/// the service's fault.</summary>
+		/// defect through the SOAP API, the error log through InternalAPI), and its performance log lands in the table
+		/// (no program reads it back); a note asked for without its entity code gets the service's fault.</summary>
 		[Fact]
 		public void AuditsAndErrorLogsOfASoapClient()
 		{
@@ -70,7 +71,30 @@ namespace Common.Tests
 			Assert.Equal("Soap client failed", (string)log["Description"]);
 			Assert.Equal(42, (int)log["ErrorNumber"]);
 
+			var task = "Soap import " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			_programs.CallSoap("PerfLogs_Add", "<PerfLog><Task>" + task + "</Task><BeginDateTime>2026-01-05T10:00:00</BeginDateTime>" +
+				"<EndDateTime>2026-01-05T10:00:02.5</EndDateTime></PerfLog>");
+			Assert.Equal("2.5|2.5|" + _programs.ProjectId + "|" + userId, Psql("SELECT totresponseinsecs || '|' || avgresponseinsecs || '|' || projid || '|' || " +
+				"updateuserid FROM dbo.perflogs WHERE task = '" + task + "'"));
+
 			Assert.Contains("Invalid entity code", _programs.CallSoap("Notes_Get", "<NoteId>1</NoteId>").ToString());
+		}
+
+		private static string Psql(string sql)
+		{
+			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql + "\"")
+			{
+				UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
+			};
+			start.EnvironmentVariables["PGPASSWORD"] = "backend";
+			using (var psql = Process.Start(start))
+			{
+				var output = psql.StandardOutput.ReadToEnd();
+				var error = psql.StandardError.ReadToEnd();
+				psql.WaitForExit();
+				Assert.True(psql.ExitCode == 0, error);
+				return output.Trim();
+			}
 		}
 }
 }
