@@ -132,7 +132,8 @@ namespace lormeTro
 				"' ' || COALESCE(p.lastname, '')) AS PersonName FROM dbo.personprivs t JOIN dbo.persons p ON p.userid = t.userid) AS PersonPrivs WHERE (" + Where + ") ORDER BY PersonName"));
 		}
 
-		/// <summary>The user's rights on the session's project become again those of the user's security group there.</summary>
+		/// <summary>The user's rights on the session's project become again those of the user's security group there; the entities
+		/// the user may read there are kept in the session ("Bugs-Read" = "Y").</summary>
 		public void UpdatePersonPrivsCurrProject(object Session)
 		{
 			var appCode = SessionValues.AppCode(Session);
@@ -140,6 +141,9 @@ namespace lormeTro
 			var group = Db.Scalar(appCode, "SELECT securitygroupid FROM dbo.personsecuritygroups WHERE userid = @p0 AND projid = @p1 LIMIT 1", userId, projId);
 			if (group != null)
 				Db.Execute(appCode, "SELECT dbo.sp_UpdatePersonPrivsCurrProject(@p0, @p1, @p2, @p3)", projId, userId, group, userId);
+			var session = Session as Scripting.Dictionary;
+			for (var rs = Db.Query(appCode, "SELECT entitycode FROM dbo.personprivs WHERE userid = @p0 AND projid = @p1 AND canread = 'Y'", userId, projId); session != null && !rs.EOF; rs.MoveNext())
+				session[rs[0].Value + "-Read"] = "Y";
 		}
 	}
 
@@ -174,7 +178,7 @@ namespace lormeTro
 		}
 	}
 
-	public class Preferences : ListObject
+	public partial class Preferences : ListObject
 	{
 		public Preferences() : base("Preferences", "preferences", "preferenceid")
 		{

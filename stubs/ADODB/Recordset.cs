@@ -48,6 +48,14 @@ namespace ADODB
 		public override bool TryInvokeMember(InvokeMemberBinder binder, object[] args, out object result)
 		{
 			var method = GetType().GetMethods().FirstOrDefault(m => string.Equals(m.Name, binder.Name, StringComparison.OrdinalIgnoreCase) && m.GetParameters().Length == args.Length);
+			if (method == null && args.Length == 1 && Property(binder.Name) != null)
+			{
+				// A collection called with an index reaches its default member: rs.Fields("Name") is rs.Fields["Name"].
+				var collection = Property(binder.Name).GetValue(this, null);
+				var item = collection.GetType().GetProperty("Item");
+				result = item == null ? null : item.GetValue(collection, args);
+				return item != null;
+			}
 			result = method == null ? null : method.Invoke(this, args);
 			return method != null;
 		}
