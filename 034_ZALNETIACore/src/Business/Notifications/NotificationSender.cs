@@ -59,8 +59,8 @@ namespace ZALNETIA.Core.Business.Notifications
             {
                 try
                 {
-                    // The whole array is posted as one JSON body.
-                    var json = requests.SerializeToJson();
+                    // The whole array is posted as one JSON body, in the hub's names whatever the process's JSON naming.
+                    var json = requests.SerializeToJson(false);
                     var byteArray = Encoding.UTF8.GetBytes(json);
 
                     var wr = WebRequest.Create(requestUrl);
