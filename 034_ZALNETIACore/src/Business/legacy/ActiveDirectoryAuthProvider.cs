@@ -80,14 +80,14 @@ namespace ZALNETIA.Core.Business.legacy
                 using (var directoryEntry = new DirectoryEntry(String.Format("{0}/{1}", ldapConnectionUrl, userBase),
                     lookupUserName, lookupUserPassword))
                 {
-                    var nativeObject = directoryEntry.Guid;
+                    var nativeObject = directoryEntry.Name;
                     stringBuilder.AppendLine("success.");
                     if (!String.IsNullOrWhiteSpace(queryAttribute) && !String.IsNullOrWhiteSpace(adSearchValue))
                     {
                         stringBuilder.Append("Search user by QueryAttribute: ");
                         using (var searcher = new DirectorySearcher(directoryEntry,
                             String.Format(
-                                "(&(objectCategory=User)(objectClass=person)({0}={1})(!useraccountcontrol:1.2.840.113556.1.4.803:=2))",
+                                "(&(objectCategory=User)(objectClass=person)({0}={1})(!(useraccountcontrol:1.2.840.113556.1.4.803:=2)))",
                                 queryAttribute, EscapeLdapFilterValue(adSearchValue))))
                         {
                             var results = searcher.FindAll();
@@ -95,7 +95,7 @@ namespace ZALNETIA.Core.Business.legacy
                             {
                                 stringBuilder.AppendLine("success.");
                                 logMessage = stringBuilder.ToString();
-                                return results[0].GetDirectoryEntry();
+                                return new DirectoryEntry(results[0].Path, lookupUserName, lookupUserPassword);
                             }
                             stringBuilder.AppendLine("fail.");
                         }
@@ -105,7 +105,7 @@ namespace ZALNETIA.Core.Business.legacy
                         stringBuilder.Append("Search user by email: ");
                         using (var searcher = new DirectorySearcher(directoryEntry,
                             String.Format(
-                                "(&(objectCategory=User)(objectClass=person)({0}={1})(!useraccountcontrol:1.2.840.113556.1.4.803:=2))",
+                                "(&(objectCategory=User)(objectClass=person)({0}={1})(!(useraccountcontrol:1.2.840.113556.1.4.803:=2)))",
                                 "mail", EscapeLdapFilterValue(email))))
                         {
                             var results = searcher.FindAll();
@@ -113,7 +113,7 @@ namespace ZALNETIA.Core.Business.legacy
                             {
                                 stringBuilder.AppendLine("success.");
                                 logMessage = stringBuilder.ToString();
-                                return results[0].GetDirectoryEntry();
+                                return new DirectoryEntry(results[0].Path, lookupUserName, lookupUserPassword);
                             }
                             stringBuilder.AppendLine("fail.");
                         }
@@ -185,7 +185,7 @@ namespace ZALNETIA.Core.Business.legacy
                     int userAccountControlValue;
                     try
                     {
-                        userAccountControlValue = (int) directoryEntry.Properties["userAccountControl"].Value;
+                        userAccountControlValue = Convert.ToInt32(directoryEntry.Properties["userAccountControl"].Value);
                     }
                     catch (Exception ex)
                     {
@@ -207,7 +207,7 @@ namespace ZALNETIA.Core.Business.legacy
                         var sAMAccountName = directoryEntry.Properties["sAMAccountName"].Value.ToString();
                         using (var entry = GetDirectoryEntry(ldapConnectionUrl, userBase, sAMAccountName, password, "", "", "", out tmpLogMessage))
                         {
-                            var nativeObject = entry.Guid;
+                            var nativeObject = entry.Name;
                             stringBuilder.AppendLine("success");
                             logMessage = stringBuilder.ToString();
                             return 0;
