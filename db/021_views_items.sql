@@ -6,7 +6,8 @@
 -- flag come from Folders; escalation counts from ExtendedAttributes; custom values 11-90 from CustomFieldValues (1-10
 -- live in the item's own table where it has them).
 
--- ViewBug over TableBug: the project as ProjId, the creator as OpenedBy, names of the persons, folder, counts of files, notes and linked tasks, escalations; custom values 11-90 from CustomFieldValues
+-- ViewBug over TableBug: the project as ProjId, the creator as OpenedBy, names of the persons, folder, counts of files, notes and linked tasks, escalations; custom values 11-90 from CustomFieldValues;
+-- IsActive, which the grouping's active-records filter reads, is 'Y' as Bugs keep no active flag (a defect is removed by deleting it)
 CREATE OR REPLACE VIEW dbo.view_bugs AS
   SELECT b.bugid,
          b.dateopened,
@@ -170,7 +171,8 @@ CREATE OR REPLACE VIEW dbo.view_bugs AS
          cfv.custom89 AS custom89,
          cfv.custom90 AS custom90,
          b.actionid,
-         b.synchedids
+         b.synchedids,
+         'Y'::text AS isactive
   FROM dbo.bugs b
   LEFT JOIN dbo.persons pu ON pu.userid = b.updateuserid
   LEFT JOIN dbo.persons po ON po.userid = b.owneruserid

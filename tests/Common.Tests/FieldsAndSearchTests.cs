@@ -83,7 +83,7 @@ namespace Common.Tests
 			Assert.Equal(new[] { second }, search("SearchWhere=Notes&SearchWhat=" + tag.ToUpper() + "%20TIMEOUT"));
 			Assert.Equal(new[] { first, second }, search("SearchWhere=Ids&SearchWhat=" + first + "," + second));
 
-			var groups = _programs.SendInternal("GET", Bugs + "/groupingvalues?FieldName1=StatusCode&ShowInactive=true&SearchWhere=Title&SearchWhat=" + tag, null, 200)["Results"];
+			var groups = _programs.SendInternal("GET", Bugs + "/groupingvalues?FieldName1=StatusCode&SearchWhere=Title&SearchWhat=" + tag, null, 200)["Results"];
 			Assert.Equal(new[] { "Active:1", "New:1" }, groups.Select(g => (string)g["Value"] + ":" + (int)g["Count"]).OrderBy(x => x).ToArray());
 
 			Assert.Equal(new[] { first, second }, _programs.SendInternal("GET", Bugs + "/recent", null, 200)["Results"].Take(2).Select(d => (int)d["Id"]).ToArray());
