@@ -60,6 +60,11 @@ namespace AspNetHost
 
 		private static void Process(HttpListenerContext context)
 		{
+			// A POST or PUT with neither Content-Length nor a chunked body: Mono's listener has already answered it 411
+			// Length Required, as HTTP.sys does, yet hands it on; IIS never runs such a request.
+			var request = context.Request;
+			if ((request.HttpMethod == "POST" || request.HttpMethod == "PUT") && !request.HasEntityBody && request.Headers["Content-Length"] == null)
+				return;
 			var workerRequest = new ListenerWorkerRequest(context);
 			try
 			{

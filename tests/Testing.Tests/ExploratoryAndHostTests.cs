@@ -38,8 +38,8 @@ namespace Testing.Tests
 		}
 
 		/// <summary>I7: the person's exploratory test (asked for twice, kept once) gets two steps, one passed and one failed;
-		/// finishing it makes a test of those steps with one failed run, and the exploratory test is gone; a step status the
-		/// code does not know gets its own error.</summary>
+		/// finishing it (a POST with no body, Content-Length: 0, as a browser sends it) makes a test of those steps with one
+		/// failed run, and the exploratory test is gone; a step status the code does not know gets its own error.</summary>
 		[Fact]
 		public void AnExploratoryTestIsRecordedAndFinishedAsATestRun()
 		{
@@ -52,7 +52,7 @@ namespace Testing.Tests
 			Assert.Contains("Invalid Status Code ('Sort of'), please try again.", Ui("POST", "/exploratorytests/" + id + "/steps",
 				"{\"Seq\":3,\"Step\":\"Go back\",\"StatusCode\":\"Sort of\"}", 400));
 
-			var test = int.Parse(Regex.Match(Ui("POST", "/exploratorytests/" + id + "/finish", "{}", 200), "\"TestId\":(\\d+)").Groups[1].Value);
+			var test = int.Parse(Regex.Match(Ui("POST", "/exploratorytests/" + id + "/finish", "", 200), "\"TestId\":(\\d+)").Groups[1].Value);
 			var read = Ui("GET", "/tests/" + test, null, 200);
 			Assert.Contains("\"Title\":\"Explore sign in\"", read);
 			Assert.Contains("\"NbrSteps\":2", read);
