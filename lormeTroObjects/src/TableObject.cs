@@ -116,7 +116,9 @@ namespace lormeTro
 
 		public string GetFieldValue(int Id, string fieldName, string appCode)
 		{
-			var rs = Db.Query(appCode, Db.Sql("SELECT " + Regex.Replace(fieldName, @"[^\w]", "") + " FROM " + From + " WHERE " + KeyColumn + " = @p0"), Id);
+			// A field of the item's project is named Projects.<field>.
+			var rs = Db.Query(appCode, Db.Sql("SELECT " + Regex.Replace(fieldName, @"[^\w.]", "") + " FROM " + From + (fieldName.StartsWith("Projects.", StringComparison.OrdinalIgnoreCase) ?
+				" JOIN dbo.projects Projects ON Projects.projid = " + _entityName + ".ProjId" : "") + " WHERE " + KeyColumn + " = @p0"), Id);
 			return rs.EOF ? "" : Convert.ToString(rs[0].Value);
 		}
 
