@@ -23,10 +23,10 @@ namespace psDatabase
 		}
 
 		/// <summary>Runs a statement (CommandType.Text, its values as ? or @names in order) or a stored procedure (its values in
-		/// the order of its parameters).</summary>
+		/// the order of its parameters); a value may come as the array of its name, type and value.</summary>
 		public void RunSPArray(string strSP, string ConnectionString, object[] Params, CommandType CommandType)
 		{
-			Params = Params ?? new object[0];
+			Params = (Params ?? new object[0]).Select(p => p is object[] && ((object[])p).Length == 3 ? ((object[])p)[2] : p).ToArray();
 			string sql;
 			if (CommandType == CommandType.StoredProcedure)
 				sql = "SELECT " + strSP + "(" + string.Join(", ", Params.Select((p, i) => "@p" + i)) + ")";

@@ -174,7 +174,7 @@ namespace lormeTro
 		}
 	}
 
-	public class Preferences : ListObject
+	public partial class Preferences : ListObject
 	{
 		public Preferences() : base("Preferences", "preferences", "preferenceid")
 		{
