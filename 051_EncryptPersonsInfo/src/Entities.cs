@@ -1,5 +1,5 @@
-using System.Data.Objects;
-using System.Data.Objects.DataClasses;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Core.Objects.DataClasses;
 
 [assembly: EdmSchemaAttribute()]
 
@@ -15,6 +15,14 @@ namespace EncryptPersonsInfo
         private ObjectSet<Person> _persons;
         private ObjectSet<Preference> _preferences;
         private ObjectSet<itgInstance> _integrations;
+
+        /// <summary>
+        /// Loads the configuration the config file names, as Entity Framework 6 does for a DbContext only.
+        /// </summary>
+        static Entities()
+        {
+            System.Data.Entity.DbConfiguration.LoadConfiguration(typeof(Entities).Assembly);
+        }
 
         /// <summary>
         /// Takes an entity connection string whose metadata names the embedded model files.

@@ -1,7 +1,7 @@
 namespace EncryptPersonsInfo
 {
     using System;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
 
     /// <summary>

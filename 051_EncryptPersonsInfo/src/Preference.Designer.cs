@@ -4,16 +4,16 @@ namespace EncryptPersonsInfo
     /// <summary>
     /// No Metadata Documentation available.
     /// </summary>
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="agSP", Name="Preference")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="agSP", Name="Preference")]
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    public class Preference : global::System.Data.Objects.DataClasses.EntityObject
+    public class Preference : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Primitive Properties
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=true, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public int PreferenceId
         {
@@ -26,7 +26,7 @@ namespace EncryptPersonsInfo
                 if (_PreferenceId != value)
                 {
                     ReportPropertyChanging("PreferenceId");
-                    _PreferenceId = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, "PreferenceId");                    
+                    _PreferenceId = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, "PreferenceId");                    
                     ReportPropertyChanged("PreferenceId");                    
                 }
             }
@@ -36,7 +36,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public string AppCode
         {
@@ -47,7 +47,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("AppCode");
-                _AppCode = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false, "AppCode");                    
+                _AppCode = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false, "AppCode");                    
                 ReportPropertyChanged("AppCode");                    
             }
         }
@@ -56,7 +56,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public int UserId
         {
@@ -67,7 +67,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("UserId");
-                _UserId = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, "UserId");                    
+                _UserId = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, "UserId");                    
                 ReportPropertyChanged("UserId");                    
             }
         }
@@ -76,7 +76,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public int ProjId
         {
@@ -87,7 +87,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("ProjId");
-                _ProjId = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, "ProjId");                    
+                _ProjId = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, "ProjId");                    
                 ReportPropertyChanged("ProjId");                    
             }
         }
@@ -96,7 +96,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public string Code
         {
@@ -107,7 +107,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("Code");
-                _Code = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false, "Code");                    
+                _Code = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false, "Code");                    
                 ReportPropertyChanged("Code");                    
             }
         }
@@ -116,7 +116,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public string Value
         {
@@ -127,7 +127,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("Value");
-                _Value = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false, "Value");                    
+                _Value = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false, "Value");                    
                 ReportPropertyChanged("Value");                    
             }
         }
@@ -136,7 +136,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public int UpdateUserId
         {
@@ -147,7 +147,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("UpdateUserId");
-                _UpdateUserId = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, "UpdateUserId");                    
+                _UpdateUserId = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, "UpdateUserId");                    
                 ReportPropertyChanged("UpdateUserId");                    
             }
         }
@@ -156,7 +156,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.DateTime DateCreated
         {
@@ -167,7 +167,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("DateCreated");
-                _DateCreated = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, "DateCreated");                    
+                _DateCreated = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, "DateCreated");                    
                 ReportPropertyChanged("DateCreated");                    
             }
         }
@@ -176,7 +176,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.DateTime DateUpdated
         {
@@ -187,7 +187,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("DateUpdated");
-                _DateUpdated = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, "DateUpdated");                    
+                _DateUpdated = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, "DateUpdated");                    
                 ReportPropertyChanged("DateUpdated");                    
             }
         }
@@ -196,7 +196,7 @@ namespace EncryptPersonsInfo
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Nullable<int> DeptId
         {
@@ -207,7 +207,7 @@ namespace EncryptPersonsInfo
             set
             {
                 ReportPropertyChanging("DeptId");
-                _DeptId = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, "DeptId");                    
+                _DeptId = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, "DeptId");                    
                 ReportPropertyChanged("DeptId");                    
             }
         }

@@ -1,6 +1,6 @@
 namespace EncryptPersonsInfo {
     using System;
-    using System.Data.Objects.DataClasses;
+    using System.Data.Entity.Core.Objects.DataClasses;
     using System.Runtime.Serialization;
 
     [EdmEntityTypeAttribute(NamespaceName="agSP", Name="itgInstance")]

@@ -1,4 +1,5 @@
-using System.Data.OleDb;
+using System;
+using System.Data.Common;
 using Microsoft.VisualBasic.CompilerServices;
 namespace EncryptPersonsInfo{
     /// <summary>
@@ -98,17 +99,19 @@ namespace EncryptPersonsInfo{
             // Setting ConnectionString parses the whole string and throws on malformed text before
             // any property is changed. Keyword lookup through the indexer ignores case, so "pwd"
             // and "PWD" find the same entry.
-            OleDbConnectionStringBuilder builder = new OleDbConnectionStringBuilder();
+            // Mono has no OLE DB: the keywords are read with the base builder, and an absent one reads as empty.
+            DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
             builder.ConnectionString = ConnectioString;
+            Func<string, object> get = keyword => builder.TryGetValue(keyword, out var value) ? value : string.Empty;
             // All six values are copied as text. Connect Timeout is not checked as a number here,
             // so callers must parse it themselves.
-            Provider = Conversions.ToString(builder["Provider"]);
-            NetworkAddress = Conversions.ToString(builder["Network Address"]);
-            UserID = Conversions.ToString(builder["User ID"]);
+            Provider = Conversions.ToString(get("Provider"));
+            NetworkAddress = Conversions.ToString(get("Network Address"));
+            UserID = Conversions.ToString(get("User ID"));
             // The password is held in plain text in this object for as long as it lives.
-            PWD = Conversions.ToString(builder["PWD"]);
-            InitialCatalog = Conversions.ToString(builder["Initial Catalog"]);
-            ConnectTimeout = Conversions.ToString(builder["Connect Timeout"]);
+            PWD = Conversions.ToString(get("PWD"));
+            InitialCatalog = Conversions.ToString(get("Initial Catalog"));
+            ConnectTimeout = Conversions.ToString(get("Connect Timeout"));
         }
 
         /// <summary>

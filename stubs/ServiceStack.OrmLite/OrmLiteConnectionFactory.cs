@@ -95,7 +95,8 @@ namespace ServiceStack.OrmLite
 					case "connecttimeout":
 					case "connectiontimeout":
 					case "timeout":
-						dst["Timeout"] = value;
+						// SQL Server takes any number of seconds, Npgsql at most 1024.
+						dst["Timeout"] = Math.Min(int.Parse(value), 1024).ToString();
 						break;
 					case "maxpoolsize":
 						dst["Maximum Pool Size"] = value;

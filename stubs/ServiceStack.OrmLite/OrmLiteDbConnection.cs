@@ -189,6 +189,13 @@ namespace ServiceStack.OrmLite
 			CommandType = CommandType.Text;
 		}
 
+		/// <summary>A command whose connection is given later (as Entity Framework gives it).</summary>
+		public OrmLiteDbCommand()
+		{
+			_inner = new NpgsqlCommand();
+			CommandType = CommandType.Text;
+		}
+
 		public override string CommandText { get; set; }
 		public override CommandType CommandType { get; set; }
 
@@ -209,7 +216,7 @@ namespace ServiceStack.OrmLite
 		protected override DbConnection DbConnection
 		{
 			get { return _connection; }
-			set { _connection = (OrmLiteDbConnection)value; }
+			set { _connection = (OrmLiteDbConnection)value; _inner.Connection = _connection == null ? null : _connection.DbConnection; }
 		}
 
 		protected override DbParameterCollection DbParameterCollection
