@@ -165,7 +165,7 @@ BEGIN
                     'FunctionalSpecs', 'Notes', 'ProjectTasks', 'Folders', 'Filters', 'LinkedItems', 'Linking', 'TestTokens', 'Lists',
                     'ExploratoryTests', 'Bugs-Folders', 'Bugs-MoveEntities', 'FunctionalSpecs-Folders',
                     'FunctionalSpecs-MoveEntities', 'Tests-Folders', 'Tests-MoveEntities', 'TestSets-Folders',
-                    'TestSets-MoveEntities', 'Tests-Run', 'TestSets-Run', 'Persons', 'EmailAlerts']) AS e(code);
+                    'TestSets-MoveEntities', 'Tests-Run', 'TestSets-Run', 'Persons', 'EmailAlerts', 'Traceability', 'Lookups']) AS e(code);
   INSERT INTO dbo.personsecuritygroups (userid, projid, securitygroupid, datecreated, dateupdated, updateuserid)
   VALUES (p_UserId, p_ProjId, v_GroupId, dbo.getdate(), dbo.getdate(), p_UserId);
   INSERT INTO dbo.personprivs (userid, projid, entitycode, canread, canadd, canupdate, candelete, updateuserid, datecreated,

@@ -459,7 +459,7 @@ namespace ralbeRio.Service.Common
         {
             var parameter = Expression.Parameter(typeof(TDomainEntity), "x");
             var downtimeProperty = Expression.Property(parameter, (typeof(IHasTitle).GetProperty("Title").Name));
-            var containsMethod = typeof(IHasTitle).GetProperty("Title").PropertyType.GetMethod("Contains");
+            var containsMethod = typeof(IHasTitle).GetProperty("Title").PropertyType.GetMethod("Contains", new[] { typeof(string) });
             if (containsMethod == null)
             {
                 return null;
@@ -473,7 +473,7 @@ namespace ralbeRio.Service.Common
         {
             var parameter = Expression.Parameter(typeof(TDomainEntity), "x");
             var idProperty = Expression.Property(parameter, (typeof(IIdentifiableEntity<int>).GetProperty("Id").Name));
-            var containsMethod = typeof(string).GetMethod("Contains");
+            var containsMethod = typeof(string).GetMethod("Contains", new[] { typeof(string) });
             if (null == typeof(IIdentifiableEntity<int>).GetProperty("Id").Name)
             {
                 return null;
@@ -496,7 +496,7 @@ namespace ralbeRio.Service.Common
         {
             var parameter = Expression.Parameter(typeof(TDomainEntity), "x");
             var statusCodeProperty = Expression.Property(parameter, (typeof(IHasStatusCode).GetProperty("StatusCode").Name));
-            var containsMethod = typeof(IHasStatusCode).GetProperty("StatusCode").PropertyType.GetMethod("Contains");
+            var containsMethod = typeof(IHasStatusCode).GetProperty("StatusCode").PropertyType.GetMethod("Contains", new[] { typeof(string) });
             if (containsMethod == null)
             {
                 return null;
