@@ -98,8 +98,8 @@ namespace Common.Tests
 		}
 
 		/// <summary>S6: two custom fields of defects added and loaded, the defects' choice lists with their values, a
-		/// project preference stored and read back; a choice list value with a backslash and an empty preference get the
-		/// service's faults.</summary>
+		/// choice-list field whose list gets its values through LookUps_Update, a project preference stored and read back; a
+		/// choice list value with a backslash and an empty preference get the service's faults.</summary>
 		[Fact]
 		public void SoapCustomFieldsChoiceListsAndPreferences()
 		{
@@ -116,6 +116,12 @@ namespace Common.Tests
 				.Single(l => l.Elements().Single(x => x.Name.LocalName == "Type").Value == "BugStatus");
 			Assert.Equal("Defect Status", status.Elements().Single(x => x.Name.LocalName == "Description").Value);
 			Assert.Equal(new[] { "Active", "Closed", "Committee", "New", "Resolved" }, status.Descendants().Where(e => e.Name.LocalName == "string").Select(e => e.Value).OrderBy(x => x).ToArray());
+
+			Assert.NotEqual("0", Texts(_programs.CallSoap("CustomFields_Add", field(23, "Browser", "Look Up")), "CustomFields_AddResult").Single());
+			_programs.CallSoap("LookUps_Update", "<Entity>Bugs</Entity><LookUp><Type>Bugs-Custom23</Type><Values><string>Firefox</string><string>Chrome</string></Values></LookUp>");
+			var browser = _programs.CallSoap("LookUps_Load", "<Entity>Bugs</Entity>").Descendants().Where(e => e.Name.LocalName == "LookUp")
+				.Single(l => l.Elements().Single(x => x.Name.LocalName == "Type").Value == "Bugs-Custom23");
+			Assert.Equal(new[] { "Firefox", "Chrome" }, browser.Descendants().Where(e => e.Name.LocalName == "string").Select(e => e.Value).ToArray());
 
 			_programs.CallSoap("Preferences_ProjPreferenceAdd", "<Preference><Code>SoapBuildPrefix</Code><Value>rel-</Value></Preference>");
 			Assert.Equal("rel-", Texts(_programs.CallSoap("Preferences_GetProjPreferenceByCode", "<Code>SoapBuildPrefix</Code>"), "Preferences_GetProjPreferenceByCodeResult").Single());

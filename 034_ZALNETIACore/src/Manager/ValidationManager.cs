@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager
 {
     /// <summary>
     /// Reads and writes lookup definitions and their values, all stored as Validation rows. A
-    /// lookup definition is a row with ValidationType "LookUps" whose Code names the lookup, and
+    /// lookup definition is a row with ValidationType "Lookups" whose Code names the lookup, and
     /// each value is a row whose ValidationType equals that name.
     /// </summary>
     public class ValidationManager : ManagerDecoratorBase<Common.Domain.Validation, int>, IValidationManager
@@ -648,7 +648,7 @@ namespace ZALNETIA.Core.Manager
                 {
                     var lookupValidation = new Common.Domain.Validation()
                     {
-                        ValidationType = "LookUps",
+                        ValidationType = "Lookups",
                         Code = code,
                         Description = description,
                         AppCode = appCode,
@@ -665,7 +665,7 @@ namespace ZALNETIA.Core.Manager
 
             if (projectsWithLookupValidation.Any())
             {
-                var lookUpValidationsToUpdate = GetCollection(x => x.AppCode == appCode && x.ValidationType == "LookUps" && projectsWithLookupValidation.Contains(x.ProjectId) && x.Code == code).ToList();
+                var lookUpValidationsToUpdate = GetCollection(x => x.AppCode == appCode && x.ValidationType == "Lookups" && projectsWithLookupValidation.Contains(x.ProjectId) && x.Code == code).ToList();
                 foreach (var lookUpValidation in lookUpValidationsToUpdate)
                 {
                     lookUpValidation.Description = description;
@@ -811,7 +811,7 @@ namespace ZALNETIA.Core.Manager
 
         private void DeleteLookupItem(int projId, string validationType)
         {
-            var lookupItems = GetCollection(x => x.AppCode == _globalSettingsProvider.AppCode && x.ProjectId == projId && x.ValidationType == "LookUps" && x.Code == validationType);
+            var lookupItems = GetCollection(x => x.AppCode == _globalSettingsProvider.AppCode && x.ProjectId == projId && x.ValidationType == "Lookups" && x.Code == validationType);
             if (lookupItems.Any())
             {
                 foreach (var item in lookupItems)
