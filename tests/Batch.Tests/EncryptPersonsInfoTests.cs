@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using Backend.Tests;
+using SimpleInjector.Lifestyles;
 using Xunit;
 
 namespace Batch.Tests
@@ -9,8 +10,13 @@ namespace Batch.Tests
 	/// <summary>EncryptPersonsInfo (051), its form as its start opens it, under Xvfb: the connection from the registry
 	/// (its own key, in a registry of this test: the tool writes MasterPassword there), a new key typed, Start pressed.
 	/// It runs on a copy of the person tables of the database (never on the shared one).</summary>
+	[Collection("batch")]
 	public class EncryptPersonsInfoTests
 	{
+		private readonly BatchFixture _batch;
+
+		public EncryptPersonsInfoTests(BatchFixture batch) { _batch = batch; }
+
 		// Presses Start on the form and prints the progress line and the message box that ends the run.
 		private const string Presser = @"using System; using System.Linq; using System.Windows.Forms;
 class Presser { [STAThread] static void Main(string[] args) {
@@ -27,6 +33,9 @@ class Presser { [STAThread] static void Main(string[] args) {
 		public void Encrypt_passwords_rewrites_every_person_of_the_database_and_keeps_the_new_key()
 		{
 			var tag = Guid.NewGuid().ToString("N").Substring(0, 10);
+			// A database with people in it, also when this test runs first.
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+				_batch.NewAccount(tag);
 			var db = "backend_t1_" + tag;
 			var dir = Path.Combine(Path.GetTempPath(), "encrypt-persons-" + tag);
 			var bin = Path.Combine(RunningProgram.Root, "051_EncryptPersonsInfo/src/bin/Debug");
