@@ -39,29 +39,32 @@ namespace ZALNETIA.Core.Business
 
         private IDictionary<string, string> GetOrCreateAppCodeLevel(string appCode)
         {
-            if (!_appCodeLevels.ContainsKey(appCode))
+            lock (_appCodeLevels)
             {
-                _appCodeLevels[appCode] = new Dictionary<string, string>(Comparer);
-                using (RegistryKey key = RegistryKey.OpenBaseKey(this.UseCurrentUserHive ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(this.RootKeyPath))
+                if (!_appCodeLevels.ContainsKey(appCode))
                 {
-                    if (key != null)
+                    _appCodeLevels[appCode] = new Dictionary<string, string>(Comparer);
+                    using (RegistryKey key = RegistryKey.OpenBaseKey(this.UseCurrentUserHive ? RegistryHive.CurrentUser : RegistryHive.LocalMachine, RegistryView.Registry32).OpenSubKey(this.RootKeyPath))
                     {
-                        using (RegistryKey appCodeKey = key.OpenSubKey(appCode))
+                        if (key != null)
                         {
-                            var acl = _appCodeLevels[appCode];
-                            if (appCodeKey != null)
+                            using (RegistryKey appCodeKey = key.OpenSubKey(appCode))
                             {
-                                foreach (string valuename in appCodeKey.GetValueNames())
+                                var acl = _appCodeLevels[appCode];
+                                if (appCodeKey != null)
                                 {
-                                    object val = appCodeKey.GetValue(valuename);
-                                    acl[valuename] = val.ToString();
+                                    foreach (string valuename in appCodeKey.GetValueNames())
+                                    {
+                                        object val = appCodeKey.GetValue(valuename);
+                                        acl[valuename] = val.ToString();
+                                    }
                                 }
                             }
                         }
                     }
                 }
+                return _appCodeLevels[appCode];
             }
-            return _appCodeLevels[appCode];
         }
 
         private void SetValueToRegistry(string appCode, string valueName, string value)
