@@ -56,7 +56,8 @@ namespace BatchJobs
         private readonly IListRepository _listRepository;
         private readonly ITestRepository _testRepository;
         private readonly ISendEmailProvider _sendEmailProvider;
-        private const string BatchJobsDirectoryName = @"c:\psBatchJobs\";
+        // The root of the runner's drive (c: where it is installed); without a drive letter Mono finds it too.
+        private const string BatchJobsDirectoryName = @"\psBatchJobs\";
         private const string DateFormatForValuesIntoFile = "MM/dd/yyyy hh:mm:ss";
         private const int PageSize = 1000;
         private SendEmailParameters _smtpParameters;
