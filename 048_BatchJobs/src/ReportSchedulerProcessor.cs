@@ -771,7 +771,8 @@ namespace BatchJobs
                 }
             }
 
-            var ocsb = new OleDbConnectionStringBuilder(connectionString);
+            // Read with the plain builder: OleDb's is not implemented on Mono, and the keywords are the same.
+            var ocsb = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = connectionString };
 
             // The provider keyword is removed because SqlConnectionStringBuilder rejects it.
             ocsb.Remove("provider");

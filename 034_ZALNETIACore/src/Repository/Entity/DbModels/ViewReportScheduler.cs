@@ -30,5 +30,27 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     public string LastRun { get; set; }
 
     public string ReportId { get; set; }
+
+    public string AppCode { get; set; }
+
+    public string RptName { get; set; }
+
+    public string Parameters { get; set; }
+
+    public string Frequency { get; set; }
+
+    public string Status { get; set; }
+
+    public string Priority { get; set; }
+
+    public string TimeLastRunInSec { get; set; }
+
+    public string EmailReportTo { get; set; }
+
+    public string EmailErrorsTo { get; set; }
+
+    public string EmailSubject { get; set; }
+
+    public string EmailBody { get; set; }
   }
 }
