@@ -113,9 +113,11 @@ namespace Batch.Tests
 				}
 				finally
 				{
-					// Schedules left active would run in every later run of the job.
+					// Schedules left active would run in every later run of the job; the report's files go with them.
 					foreach (var id in ids)
 						api.Send("DELETE", entries + "/" + id, null, null, cookies: cookies);
+					foreach (var file in Directory.GetFiles(folder, name + ".*"))
+						File.Delete(file);
 				}
 			}
 		}
