@@ -1,9 +1,11 @@
 -- Jira connector and InternalAPI integrations: the views their repositories read.
 
--- ViewIntegration (034): an integration instance with the members of its type.
+-- ViewIntegration (034): an integration instance with the members of its type. Its ServiceURL is the type's when it
+-- has one (a SaaS type), else the instance's own URL (where the CrossBrowserTesting live tests go).
 CREATE OR REPLACE VIEW dbo.view_integrations AS
   SELECT i.id, i.title, i.typeid, i.deptid, i.userid, i.isactive, i.url, i.login, i.password, i.settings, i.externalurl,
-         t.title AS integrationtype, t.description, t.isprivate, t.issaas, t.serviceurl, t.settings AS integrationsettings
+         t.title AS integrationtype, t.description, t.isprivate, t.issaas, COALESCE(t.serviceurl, i.url) AS serviceurl,
+         t.settings AS integrationsettings
     FROM dbo.integrations i
     JOIN dbo.integrationtypes t ON t.id = i.typeid;
 

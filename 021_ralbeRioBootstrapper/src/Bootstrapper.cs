@@ -157,10 +157,12 @@ namespace ralbeRio.Bootstrapper
         {
             container.RegisterForScope<JiraIntegrationConnectionNamespace.JiraServerIntegrationConnection>();
             container.RegisterForScope<JiraIntegrationConnectionNamespace.JiraCloudIntegrationConnection>();
-            // The factory is built by hand from the two concrete connection types registered
-            // above. It resolves them on each new scope, so both share the factory's scope.
+            container.RegisterForScope<CBTIntegrationConnection>();
+            // The factory is built by hand from the three concrete connection types registered
+            // above. It resolves them on each new scope, so all share the factory's scope.
             container.RegisterForScope<IIntegrationConnectionProviderFactory>(() => new IntegrationConnectionProviderFactory(
-               container.GetInstance<JiraIntegrationConnectionNamespace.JiraServerIntegrationConnection>(), container.GetInstance<JiraIntegrationConnectionNamespace.JiraCloudIntegrationConnection>()));
+               container.GetInstance<JiraIntegrationConnectionNamespace.JiraServerIntegrationConnection>(), container.GetInstance<JiraIntegrationConnectionNamespace.JiraCloudIntegrationConnection>(),
+               container.GetInstance<CBTIntegrationConnection>()));
         }
 
         private static void InitCaching(Container container)
