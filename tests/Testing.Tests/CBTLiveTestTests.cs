@@ -77,8 +77,10 @@ namespace Testing.Tests
 
 		private static void Run(string program, string arguments)
 		{
-			using (var process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardError = true }))
+			using (var process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true,
+				RedirectStandardError = true }))
 			{
+				process.StandardOutput.ReadToEnd();
 				var error = process.StandardError.ReadToEnd();
 				process.WaitForExit();
 				if (process.ExitCode != 0) throw new InvalidOperationException(program + " " + arguments + ": " + error);

@@ -19,7 +19,8 @@ namespace ralbeRio.Service.UI
 {
     /// <summary>
     /// Service endpoints that start, fetch and stop live test sessions at CrossBrowserTesting,
-    /// using the single stored integration record for credentials and service URL.
+    /// using the integration record of the request's department for credentials and service URL
+    /// (the integration manager reads those of every department).
     /// </summary>
     public class CBTLiveTestsService : SecureRequestServiceBase
     {
@@ -28,6 +29,7 @@ namespace ralbeRio.Service.UI
         private readonly IDtoMapper _mapper;
         private readonly IEncryptStrategy _encryptStrategy;
         private readonly ICBTParametersManager _cbtParametersManager;
+        private readonly ILorbevelRequestContext _requestContext;
 
         /// <summary>
         /// Integration records are matched on this exact type name, so it must equal the stored
@@ -53,6 +55,7 @@ namespace ralbeRio.Service.UI
             this._cbtParametersManager = cbtParametersManager;
             this._mapper = mapper;
             this._encryptStrategy = encryptStrategy;
+            this._requestContext = requestContext;
         }
 
         public CBTLiveTestResponse Post(CBTLiveTestPostRequest request)
@@ -60,7 +63,7 @@ namespace ralbeRio.Service.UI
             return this.ExecuteRequest(request, r =>
             {
                 //GET THE INTEGRATION CONFIG
-                var integration = this._integrationManager.GetCollection(x => x.IntegrationType == CBTIntegrationType).FirstOrDefault();
+                var integration = this._integrationManager.GetCollection(x => x.IntegrationType == CBTIntegrationType && x.DeptId == this._requestContext.DeptId).FirstOrDefault();
                 // A missing integration record is reported as disabled; no request is sent without
                 // stored credentials.
                 if (integration == null)
@@ -160,7 +163,7 @@ namespace ralbeRio.Service.UI
             this.ExecuteRequest(request, r =>
             {
                 //GET THE INTEGRATION CONFIG
-                var integration = this._integrationManager.GetCollection(x => x.IntegrationType == CBTIntegrationType).FirstOrDefault();
+                var integration = this._integrationManager.GetCollection(x => x.IntegrationType == CBTIntegrationType && x.DeptId == this._requestContext.DeptId).FirstOrDefault();
                 if (integration == null)
                 {
                     throw new NotFoundException("Integration with CrossBrowserTesting is disabled.");
@@ -201,7 +204,7 @@ namespace ralbeRio.Service.UI
             return this.ExecuteRequest(request, r =>
             {
                 //GET THE INTEGRATION CONFIG
-                var integration = this._integrationManager.GetCollection(x => x.IntegrationType == CBTIntegrationType).FirstOrDefault();
+                var integration = this._integrationManager.GetCollection(x => x.IntegrationType == CBTIntegrationType && x.DeptId == this._requestContext.DeptId).FirstOrDefault();
                 if (integration == null)
                 {
                     throw new NotFoundException("Integration with CrossBrowserTesting is disabled.");
