@@ -33,16 +33,16 @@ CREATE OR REPLACE VIEW dbo.view_bugs AS
          b.stepstorepro,
          b.expectedresults,
          b.resolution,
-         NULL::text AS custom1,
-         NULL::text AS custom2,
-         NULL::text AS custom3,
-         NULL::text AS custom4,
-         NULL::text AS custom5,
-         NULL::text AS custom6,
-         NULL::text AS custom7,
-         NULL::text AS custom8,
-         NULL::text AS custom9,
-         NULL::text AS custom10,
+         b.custom1,
+         b.custom2,
+         b.custom3,
+         b.custom4,
+         b.custom5,
+         b.custom6,
+         b.custom7,
+         b.custom8,
+         b.custom9,
+         b.custom10,
          b.datecreated,
          b.updateuserid,
          b.originalid,
@@ -211,16 +211,16 @@ CREATE OR REPLACE VIEW dbo.view_bugstruncated AS
          left(b.stepstorepro, 1000) AS stepstorepro,
          left(b.expectedresults, 1000) AS expectedresults,
          left(b.resolution, 1000) AS resolution,
-         NULL::text AS custom1,
-         NULL::text AS custom2,
-         NULL::text AS custom3,
-         NULL::text AS custom4,
-         NULL::text AS custom5,
-         NULL::text AS custom6,
-         NULL::text AS custom7,
-         NULL::text AS custom8,
-         NULL::text AS custom9,
-         NULL::text AS custom10,
+         b.custom1,
+         b.custom2,
+         b.custom3,
+         b.custom4,
+         b.custom5,
+         b.custom6,
+         b.custom7,
+         b.custom8,
+         b.custom9,
+         b.custom10,
          b.datecreated,
          b.updateuserid,
          b.originalid,
@@ -363,7 +363,7 @@ CREATE OR REPLACE VIEW dbo.view_bugstruncated AS
   LEFT JOIN dbo.escalationrules er ON er.ruleid = b.lastescalationruleid
   LEFT JOIN dbo.customfieldvalues cfv ON cfv.entitycode = 'Bugs' AND cfv.fkid = b.bugid;
 
--- ViewFunctionalSpec over TableFunctionalSpec: names of the persons, folder, counts of files, notes, tasks and linked items, escalations
+-- ViewFunctionalSpec over TableFunctionalSpec: names of the persons, folder, counts of files, notes, tasks and linked items, escalations; custom values 11-90 from CustomFieldValues
 CREATE OR REPLACE VIEW dbo.view_functionalspecs AS
   SELECT s.functspecid,
          s.title,
@@ -423,7 +423,9 @@ CREATE OR REPLACE VIEW dbo.view_functionalspecs AS
          (SELECT count(*)::int FROM dbo.traceabilitylinks l WHERE (l.entitycode1 = 'FunctionalSpecs' AND l.fkid1 = s.functspecid AND l.entitycode2 = 'Tests') OR (l.entitycode2 = 'FunctionalSpecs' AND l.fkid2 = s.functspecid AND l.entitycode1 = 'Tests')) AS nbrlinkedtests,
          s.projid,
          s.openedby,
-         s.functspecid AS functionalspecid
+         s.functspecid AS functionalspecid,
+         s.custom1, s.custom2, s.custom3, s.custom4, s.custom5, s.custom6, s.custom7, s.custom8, s.custom9, s.custom10,
+         cfv.custom11, cfv.custom12, cfv.custom13, cfv.custom14, cfv.custom15, cfv.custom16, cfv.custom17, cfv.custom18, cfv.custom19, cfv.custom20, cfv.custom21, cfv.custom22, cfv.custom23, cfv.custom24, cfv.custom25, cfv.custom26, cfv.custom27, cfv.custom28, cfv.custom29, cfv.custom30, cfv.custom31, cfv.custom32, cfv.custom33, cfv.custom34, cfv.custom35, cfv.custom36, cfv.custom37, cfv.custom38, cfv.custom39, cfv.custom40, cfv.custom41, cfv.custom42, cfv.custom43, cfv.custom44, cfv.custom45, cfv.custom46, cfv.custom47, cfv.custom48, cfv.custom49, cfv.custom50, cfv.custom51, cfv.custom52, cfv.custom53, cfv.custom54, cfv.custom55, cfv.custom56, cfv.custom57, cfv.custom58, cfv.custom59, cfv.custom60, cfv.custom61, cfv.custom62, cfv.custom63, cfv.custom64, cfv.custom65, cfv.custom66, cfv.custom67, cfv.custom68, cfv.custom69, cfv.custom70, cfv.custom71, cfv.custom72, cfv.custom73, cfv.custom74, cfv.custom75, cfv.custom76, cfv.custom77, cfv.custom78, cfv.custom79, cfv.custom80, cfv.custom81, cfv.custom82, cfv.custom83, cfv.custom84, cfv.custom85, cfv.custom86, cfv.custom87, cfv.custom88, cfv.custom89, cfv.custom90
   FROM dbo.functionalspecs s
   LEFT JOIN dbo.persons pu ON pu.userid = s.updateuserid
   LEFT JOIN dbo.persons po ON po.userid = s.owneruserid
@@ -431,9 +433,10 @@ CREATE OR REPLACE VIEW dbo.view_functionalspecs AS
   LEFT JOIN dbo.persons pc ON pc.userid = s.openedby
   LEFT JOIN dbo.folders f ON f.folderid = s.folderid
   LEFT JOIN dbo.extendedattributes ea ON ea.entitycode = 'FunctionalSpecs' AND ea.fkid = s.functspecid
-  LEFT JOIN dbo.escalationrules er ON er.ruleid = ea.lastescalationruleid;
+  LEFT JOIN dbo.escalationrules er ON er.ruleid = ea.lastescalationruleid
+  LEFT JOIN dbo.customfieldvalues cfv ON cfv.entitycode = 'FunctionalSpecs' AND cfv.fkid = s.functspecid;
 
--- ViewRelease over TableRelease: the path of titles from the top release, parent, names of the persons, folder, counts of notes, files, child iterations and builds; planning figures from ReleaseStats
+-- ViewRelease over TableRelease: the path of titles from the top release, parent, names of the persons, folder, counts of notes, files, child iterations and builds; planning figures from ReleaseStats; custom values 11-90 from CustomFieldValues
 CREATE OR REPLACE VIEW dbo.view_releases AS
   SELECT r.id,
          r.folderid,
@@ -495,7 +498,9 @@ CREATE OR REPLACE VIEW dbo.view_releases AS
          NULL::int AS linknbr,
          NULL::int AS testrunnbr,
          r.projid,
-         r.isactive
+         r.isactive,
+         r.custom1, r.custom2, r.custom3, r.custom4, r.custom5, r.custom6, r.custom7, r.custom8, r.custom9, r.custom10,
+         cfv.custom11, cfv.custom12, cfv.custom13, cfv.custom14, cfv.custom15, cfv.custom16, cfv.custom17, cfv.custom18, cfv.custom19, cfv.custom20, cfv.custom21, cfv.custom22, cfv.custom23, cfv.custom24, cfv.custom25, cfv.custom26, cfv.custom27, cfv.custom28, cfv.custom29, cfv.custom30, cfv.custom31, cfv.custom32, cfv.custom33, cfv.custom34, cfv.custom35, cfv.custom36, cfv.custom37, cfv.custom38, cfv.custom39, cfv.custom40, cfv.custom41, cfv.custom42, cfv.custom43, cfv.custom44, cfv.custom45, cfv.custom46, cfv.custom47, cfv.custom48, cfv.custom49, cfv.custom50, cfv.custom51, cfv.custom52, cfv.custom53, cfv.custom54, cfv.custom55, cfv.custom56, cfv.custom57, cfv.custom58, cfv.custom59, cfv.custom60, cfv.custom61, cfv.custom62, cfv.custom63, cfv.custom64, cfv.custom65, cfv.custom66, cfv.custom67, cfv.custom68, cfv.custom69, cfv.custom70, cfv.custom71, cfv.custom72, cfv.custom73, cfv.custom74, cfv.custom75, cfv.custom76, cfv.custom77, cfv.custom78, cfv.custom79, cfv.custom80, cfv.custom81, cfv.custom82, cfv.custom83, cfv.custom84, cfv.custom85, cfv.custom86, cfv.custom87, cfv.custom88, cfv.custom89, cfv.custom90
   FROM dbo.releases r
   LEFT JOIN dbo.persons pu ON pu.userid = r.updateuserid
   LEFT JOIN dbo.persons po ON po.userid = r.owneruserid
@@ -512,9 +517,10 @@ CREATE OR REPLACE VIEW dbo.view_releases AS
        COALESCE(s.ppt_esthrsremaining, 0) + COALESCE(s.qt_esthrsremaining, 0) + COALESCE(s.d_esthrsremaining, 0) + COALESCE(s.fs_esthrsremaining, 0) + COALESCE(s.tc_esthrsremaining, 0) AS esthrsremaining,
        LEAST(s.ppt_actstart, s.qt_actstart, s.d_actstart, s.fs_actstart, s.tc_actstart) AS actstart,
        GREATEST(s.ppt_actfinish, s.qt_actfinish, s.d_actfinish, s.fs_actfinish, s.tc_actfinish) AS actfinish
-     FROM dbo.releasestats s WHERE s.fkid = r.id ORDER BY s.releasestatid DESC LIMIT 1) rs ON true;
+     FROM dbo.releasestats s WHERE s.fkid = r.id ORDER BY s.releasestatid DESC LIMIT 1) rs ON true
+  LEFT JOIN dbo.customfieldvalues cfv ON cfv.entitycode = 'Releases' AND cfv.fkid = r.id;
 
--- ViewTask over TableTask: names of the persons, folder, counts of files, notes and scheduled items, escalations; the item the task is scheduled on
+-- ViewTask over TableTask: names of the persons, folder, counts of files, notes and scheduled items, escalations; the item the task is scheduled on; custom values 11-90 from CustomFieldValues
 CREATE OR REPLACE VIEW dbo.view_tasks AS
   SELECT t.taskid,
          t.tasktypecode,
@@ -579,7 +585,9 @@ CREATE OR REPLACE VIEW dbo.view_tasks AS
          t.actstart,
          t.actfinish,
          t.esthrsremaining,
-         t.projid
+         t.projid,
+         t.custom1, t.custom2, t.custom3, t.custom4, t.custom5, t.custom6, t.custom7, t.custom8, t.custom9, t.custom10,
+         cfv.custom11, cfv.custom12, cfv.custom13, cfv.custom14, cfv.custom15, cfv.custom16, cfv.custom17, cfv.custom18, cfv.custom19, cfv.custom20, cfv.custom21, cfv.custom22, cfv.custom23, cfv.custom24, cfv.custom25, cfv.custom26, cfv.custom27, cfv.custom28, cfv.custom29, cfv.custom30, cfv.custom31, cfv.custom32, cfv.custom33, cfv.custom34, cfv.custom35, cfv.custom36, cfv.custom37, cfv.custom38, cfv.custom39, cfv.custom40, cfv.custom41, cfv.custom42, cfv.custom43, cfv.custom44, cfv.custom45, cfv.custom46, cfv.custom47, cfv.custom48, cfv.custom49, cfv.custom50, cfv.custom51, cfv.custom52, cfv.custom53, cfv.custom54, cfv.custom55, cfv.custom56, cfv.custom57, cfv.custom58, cfv.custom59, cfv.custom60, cfv.custom61, cfv.custom62, cfv.custom63, cfv.custom64, cfv.custom65, cfv.custom66, cfv.custom67, cfv.custom68, cfv.custom69, cfv.custom70, cfv.custom71, cfv.custom72, cfv.custom73, cfv.custom74, cfv.custom75, cfv.custom76, cfv.custom77, cfv.custom78, cfv.custom79, cfv.custom80, cfv.custom81, cfv.custom82, cfv.custom83, cfv.custom84, cfv.custom85, cfv.custom86, cfv.custom87, cfv.custom88, cfv.custom89, cfv.custom90
   FROM dbo.tasks t
   LEFT JOIN dbo.persons pu ON pu.userid = t.updateuserid
   LEFT JOIN dbo.persons po ON po.userid = t.owneruserid
@@ -587,7 +595,8 @@ CREATE OR REPLACE VIEW dbo.view_tasks AS
   LEFT JOIN dbo.folders f ON f.folderid = t.folderid
   LEFT JOIN dbo.extendedattributes ea ON ea.entitycode = 'ProjectTasks' AND ea.fkid = t.taskid
   LEFT JOIN dbo.escalationrules er ON er.ruleid = ea.lastescalationruleid
-  LEFT JOIN LATERAL (SELECT e.scheduledeventid, e.entitycode, e.fkid FROM dbo.scheduledevents e WHERE e.taskid = t.taskid ORDER BY e.scheduledeventid LIMIT 1) se ON true;
+  LEFT JOIN LATERAL (SELECT e.scheduledeventid, e.entitycode, e.fkid FROM dbo.scheduledevents e WHERE e.taskid = t.taskid ORDER BY e.scheduledeventid LIMIT 1) se ON true
+  LEFT JOIN dbo.customfieldvalues cfv ON cfv.entitycode = 'ProjectTasks' AND cfv.fkid = t.taskid;
 
 -- ViewTasksAdHoc over TableTask (agile tasks): the project name, names of the persons, folder, counts, escalations; custom values 11-90 from CustomFieldValues
 CREATE OR REPLACE VIEW dbo.view_tasksadhoc AS

@@ -29,7 +29,7 @@ LANGUAGE sql STABLE AS $$
   SELECT rtrim(p.lastname || ', ' || p.firstname || ' ' || COALESCE(p.mi, '')) FROM dbo.persons p WHERE p.userid = p_userid
 $$;
 
--- ViewTest over Tests (+ TestStats kept by sp_UpdateTestStats)
+-- ViewTest over Tests (+ TestStats kept by sp_UpdateTestStats, CustomFieldValues for Custom11-90)
 CREATE OR REPLACE VIEW dbo.view_tests AS
   SELECT t.testid, t.version, t.folderid, t.title, t.isactive, t.statuscode, t.executiontype, t.testtype, t.priority,
          t.description, t.datecreated, t.dateupdated, t.createuserid,
@@ -82,11 +82,14 @@ CREATE OR REPLACE VIEW dbo.view_tests AS
          dbo.fn_nbrlinkeditems('Tests', t.testid, 'Tests') AS nbrlinkedtests,
          dbo.fn_nbrlinkeditems('Tests', t.testid, 'TestSchedules') AS nbrlinkedtestschedules,
          dbo.fn_nbrlinkeditems('Tests', t.testid, 'Contacts') AS nbrlinkedcontacts,
-         t.defaulthostid, t.projid, t.testparams, t.formatversion::text AS formatversion
+         t.defaulthostid, t.projid, t.testparams, t.formatversion::text AS formatversion,
+         t.custom1, t.custom2, t.custom3, t.custom4, t.custom5, t.custom6, t.custom7, t.custom8, t.custom9, t.custom10,
+         cfv.custom11, cfv.custom12, cfv.custom13, cfv.custom14, cfv.custom15, cfv.custom16, cfv.custom17, cfv.custom18, cfv.custom19, cfv.custom20, cfv.custom21, cfv.custom22, cfv.custom23, cfv.custom24, cfv.custom25, cfv.custom26, cfv.custom27, cfv.custom28, cfv.custom29, cfv.custom30, cfv.custom31, cfv.custom32, cfv.custom33, cfv.custom34, cfv.custom35, cfv.custom36, cfv.custom37, cfv.custom38, cfv.custom39, cfv.custom40, cfv.custom41, cfv.custom42, cfv.custom43, cfv.custom44, cfv.custom45, cfv.custom46, cfv.custom47, cfv.custom48, cfv.custom49, cfv.custom50, cfv.custom51, cfv.custom52, cfv.custom53, cfv.custom54, cfv.custom55, cfv.custom56, cfv.custom57, cfv.custom58, cfv.custom59, cfv.custom60, cfv.custom61, cfv.custom62, cfv.custom63, cfv.custom64, cfv.custom65, cfv.custom66, cfv.custom67, cfv.custom68, cfv.custom69, cfv.custom70, cfv.custom71, cfv.custom72, cfv.custom73, cfv.custom74, cfv.custom75, cfv.custom76, cfv.custom77, cfv.custom78, cfv.custom79, cfv.custom80, cfv.custom81, cfv.custom82, cfv.custom83, cfv.custom84, cfv.custom85, cfv.custom86, cfv.custom87, cfv.custom88, cfv.custom89, cfv.custom90
   FROM dbo.tests t
   LEFT JOIN dbo.teststats ts ON ts.fkid = t.testid
   LEFT JOIN dbo.folders f ON f.folderid = t.folderid
-  LEFT JOIN dbo.testhosts h ON h.id = t.defaulthostid;
+  LEFT JOIN dbo.testhosts h ON h.id = t.defaulthostid
+  LEFT JOIN dbo.customfieldvalues cfv ON cfv.entitycode = 'Tests' AND cfv.fkid = t.testid;
 
 -- ViewTestStep over TestSteps
 CREATE OR REPLACE VIEW dbo.view_teststeps AS

@@ -111,6 +111,44 @@ namespace Items.Tests
 				(string)Send("POST", "/functionalspecs", "{\"Title\":\"Internal x\",\"StatusCode\":\"Active\",\"PctComplete\":150}", 400)["errors"][0]["message"]);
 		}
 
+		/// <summary>I11 on defects: a Text custom field 4, whose values defects keep in their own row, set on two defects
+		/// (InternalAPI echoes it), read back and filtered on; the field without a size gets the validator's error.</summary>
+		[Fact]
+		public void ADefectCustomValueUpToTenIsReadBackAndFilteredOn()
+		{
+			Assert.Equal("'Field Size' must be between 1 and 20000. You entered 0.", (string)Send("POST", "/bugs/customfields",
+				"{\"FieldNumber\":4,\"FieldName\":\"Shift\",\"FieldType\":\"Text\"}", 400)["errors"][0]["message"]);
+			Send("POST", "/bugs/customfields", "{\"FieldNumber\":4,\"FieldName\":\"Shift\",\"FieldType\":\"Text\",\"FieldSize\":50}", 200);
+			var ids = new[] { "Shift: galley leak", "Shift: hold leak" }
+				.Select(t => (int)Send("POST", "/bugs", "{\"Title\":\"" + t + "\",\"StatusCode\":\"New\"}", 200)["Id"])
+				.ToArray();
+			Send("PATCH", "/bugs/" + ids[0], "{\"Custom4\":\"night shift\"}", 200);
+			Send("PATCH", "/bugs/" + ids[1], "{\"Custom4\":\"day shift\"}", 200);
+
+			Assert.Equal("night shift", (string)Send("GET", "/bugs/" + ids[0], null, 200)["Custom4"]);
+			var found = Send("GET", "/bugs?Filter=" + Uri.EscapeDataString("Custom4 = 'night shift'"), null, 200)["Results"];
+			Assert.Equal(new[] { ids[0] }, found.Select(d => (int)d["Id"]).ToArray());
+			foreach (var id in ids) Send("DELETE", "/bugs/" + id, null, 204);
+		}
+
+		/// <summary>I11 on requirements: a Look Up custom field 14, whose values live in CustomFieldValues, set to "Stern" on
+		/// one requirement and "Bow" on another, read back and filtered on.</summary>
+		[Fact]
+		public void ARequirementCustomValueAboveTenIsReadBackAndFilteredOn()
+		{
+			Send("POST", "/functionalspecs/customfields", "{\"FieldNumber\":14,\"FieldName\":\"Hull zone\",\"FieldType\":\"Look Up\",\"Values\":\"Stern\\nBow\"}", 200);
+			var ids = new[] { "Hull: plating", "Hull: thruster" }
+				.Select(t => (int)Send("POST", "/functionalspecs", "{\"Title\":\"" + t + "\",\"StatusCode\":\"Active\",\"IsActive\":true}", 200)["Id"])
+				.ToArray();
+			Send("PATCH", "/functionalspecs/" + ids[0], "{\"Custom14\":\"Stern\"}", 200);
+			Send("PATCH", "/functionalspecs/" + ids[1], "{\"Custom14\":\"Bow\"}", 200);
+
+			Assert.Equal("Stern", (string)JObject.Parse((string)Send("GET", "/functionalspecs/" + ids[0], null, 200)["Custom14"])["Value"]);
+			var found = Send("GET", "/functionalspecs?Filter=" + Uri.EscapeDataString("Custom14 = 'Bow'"), null, 200)["Results"];
+			Assert.Equal(new[] { ids[1] }, found.Select(r => (int)r["Id"]).ToArray());
+			foreach (var id in ids) Send("DELETE", "/functionalspecs/" + id, null, 204);
+		}
+
 		/// <summary>I4 releases: two releases and an iteration of the first; a page of the root releases matching a filter,
 		/// sorted by title descending, with their iterations; the first's iterations; one patched, a bulk update of the
 		/// descriptions and a delete; an unknown id gets the not-found error and an unknown release type the manager's.</summary>

@@ -152,5 +152,25 @@ namespace ZALNETIA.Core.Repository.Entity.DbModels
     public string IntegrationKeys { get; set; }
 
     public string SynchedIds { get; set; }
+
+    public string Custom1 { get; set; }
+
+    public string Custom2 { get; set; }
+
+    public string Custom3 { get; set; }
+
+    public string Custom4 { get; set; }
+
+    public string Custom5 { get; set; }
+
+    public string Custom6 { get; set; }
+
+    public string Custom7 { get; set; }
+
+    public string Custom8 { get; set; }
+
+    public string Custom9 { get; set; }
+
+    public string Custom10 { get; set; }
   }
 }
