@@ -267,7 +267,8 @@ namespace AlmeVia.Service.Bootstrapper
                 container.GetInstance<BizRules.IProjectSpecificDomainEntity.Filter.CurrentProjectFilter<Release>>(),
                 container.GetInstance<BizRules.Common.Filter.OrComposite<Release>>(),
                 container.GetInstance<BizRules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Release>>(),
-                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Release>>()
+                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Release>>(),
+                container.GetInstance<BizRules.ICustomSpecificDomainEntity.Post.WriteCustomFieldValues<Release>>()
             }));
 
             BizLogicForFolder(container);
@@ -316,7 +317,8 @@ namespace AlmeVia.Service.Bootstrapper
                 container.GetInstance<BizRules.IProjectSpecificDomainEntity.Filter.CurrentProjectFilter<Defect>>(),
                 container.GetInstance<BizRules.Common.Filter.OrComposite<Defect>>(),
                 container.GetInstance<BizRules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Defect>>(),
-                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Defect>>()
+                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Defect>>(),
+                container.GetInstance<BizRules.ICustomSpecificDomainEntity.Post.WriteCustomFieldValues<Defect>>()
             }));
         }
 
@@ -413,7 +415,8 @@ namespace AlmeVia.Service.Bootstrapper
                 container.GetInstance<BizRules.IProjectSpecificDomainEntity.Filter.CurrentProjectFilter<Requirement>>(),
                 container.GetInstance<BizRules.Common.Filter.OrComposite<Requirement>>(),
                 container.GetInstance<BizRules.IProjectSpecificDomainEntity.Pre.SetProjectFromContext<Requirement>>(),
-                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Requirement>>()
+                container.GetInstance<BizRules.IHasUpdateUserId.Pre.SetUpdateUserId<Requirement>>(),
+                container.GetInstance<BizRules.ICustomSpecificDomainEntity.Post.WriteCustomFieldValues<Requirement>>()
             }));
         }
 

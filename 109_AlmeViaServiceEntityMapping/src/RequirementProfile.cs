@@ -94,7 +94,7 @@ namespace AlmeVia.Service.Entity.Mapping
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
-                .ForMember(nameof(Requirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
+                .ForMember(nameof(Requirement.CustomFields), opt => opt.Ignore()) // the values travel through DtoMapperBase into CustomValues
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
                 .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
@@ -128,7 +128,7 @@ namespace AlmeVia.Service.Entity.Mapping
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
-               .ForMember(nameof(Requirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
+               .ForMember(nameof(Requirement.CustomFields), opt => opt.Ignore()) // the values travel through DtoMapperBase into CustomValues
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
 #endif
@@ -166,7 +166,7 @@ namespace AlmeVia.Service.Entity.Mapping
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
-                .ForMember(nameof(Requirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
+                .ForMember(nameof(Requirement.CustomFields), opt => opt.Ignore()) // the values travel through DtoMapperBase into CustomValues
 #if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
                 .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
                 .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
