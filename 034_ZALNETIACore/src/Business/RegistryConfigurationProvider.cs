@@ -15,6 +15,8 @@ namespace ZALNETIA.Core.Business
         private const string DefaultAppCode = "Server Information";
         private const string ConnectionStringMasterPassword = "<master-password>";
         private readonly IDictionary<string, IDictionary<string, string>> _appCodeLevels = new Dictionary<string, IDictionary<string, string>>(Comparer);
+        // Mono's registry is not safe across threads, and each container has its own provider: one lock for the process.
+        private static readonly object RegistryLock = new object();
 
         private string RootKeyPath => $@"SOFTWARE\{CompanyName}";
 
@@ -39,7 +41,7 @@ namespace ZALNETIA.Core.Business
 
         private IDictionary<string, string> GetOrCreateAppCodeLevel(string appCode)
         {
-            lock (_appCodeLevels)
+            lock (RegistryLock)
             {
                 if (!_appCodeLevels.ContainsKey(appCode))
                 {
@@ -192,8 +194,11 @@ namespace ZALNETIA.Core.Business
                 throw new ArgumentNullException(nameof(value));
             }
 
-            this.SetValueToRegistry(appCode, key, value);
-            this.SetValueToCache(appCode, key, value);
+            lock (RegistryLock)
+            {
+                this.SetValueToRegistry(appCode, key, value);
+                this.SetValueToCache(appCode, key, value);
+            }
         }
     }
 }
