@@ -54,12 +54,24 @@ namespace Testing.Tests
 			return new[] { testId, setId };
 		}
 
-		/// <summary>S3: a test with steps is added and put in a new test set; the test and the set read back with their
-		/// counts; an unknown test gets the manager's not-found fault.</summary>
+		/// <summary>The steps of a test that the project's step list holds.</summary>
+		private XElement[] StepsOf(int testId)
+		{
+			return Call(Service, "TestSteps_LoadByCriteria", "<Condition></Condition><Sorting>Seq</Sorting><PageSize>200</PageSize><PageNumber>1</PageNumber>")
+				.Descendants().Where(e => e.Name.LocalName == "TestStep" && Value(e, "TestId") == testId.ToString()).ToArray();
+		}
+
+		/// <summary>S3: a test with steps is added and put in a new test set; a step's text is changed and the step stays
+		/// listed in its project; the test and the set read back with their counts; an unknown test gets the manager's
+		/// not-found fault.</summary>
 		[Fact]
 		public void TestsWithStepsGoIntoATestSet()
 		{
 			var ids = TestInASet("Soap sign in");
+			var stepId = Value(StepsOf(ids[0])[1], "TestStepId");
+			Call(Service, "TestSteps_Update", "<TestStep><TestStepId>" + stepId + "</TestStepId><TestId>" + ids[0] + "</TestId><Seq>2</Seq>" +
+				"<Step>Sign in with a key</Step><ExpectedResult>Home shows</ExpectedResult><IsStoppedOnFail>N</IsStoppedOnFail></TestStep>");
+			Assert.Equal("Sign in with a key", Value(StepsOf(ids[0]).Single(e => Value(e, "TestStepId") == stepId), "Step"));
 			var test = Call(Alvora, "Tests_Load", "<TestId>" + ids[0] + "</TestId>");
 			Assert.Equal("Soap sign in", Value(test, "Title"));
 			Assert.Equal("2", Value(test, "NbrSteps"));

@@ -121,8 +121,7 @@ namespace welvoDor.Service.Services
                 int id;
                 try
                 {
-                    // The caller's project id is passed into the mapping on add; update maps
-                    // without it.
+                    // The caller's project id is passed into the mapping on add and on update.
                     var entity = _mapper.MapFromSoapObject<TSoapObject, TEntity>(r.SoapObj, r.AuthenticationData.ProjId);
                     entity = _manager.Add(entity);
                     // A note is stored only for non-blank text, and only after the entity exists,
@@ -168,7 +167,7 @@ namespace welvoDor.Service.Services
                 profiler.Start();
                 try
                 {
-                    var entity = _mapper.MapFromSoapObject<TSoapObject, TEntity>(r.SoapObj);
+                    var entity = _mapper.MapFromSoapObject<TSoapObject, TEntity>(r.SoapObj, r.AuthenticationData.ProjId);
                     // The context must name the entity being changed before Update runs.
                     _contextProvider.SetEntityInfo(_entityCode, entity.Id);
                         _manager.Update(entity);
