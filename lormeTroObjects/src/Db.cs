@@ -182,7 +182,8 @@ namespace lormeTro
 			}
 		}
 
-		/// <summary>Adds a row (values by column name; names that are not columns are left out) and returns its key.</summary>
+		/// <summary>Adds a row (values by column name; names that are not columns are left out) and returns its key (0 for a key
+		/// that is not a number, as the uuid of audits, whose callers read none).</summary>
 		public static int Insert(string appCode, string table, string key, IDictionary<string, object> values)
 		{
 			var columns = Columns(appCode, table);
@@ -205,7 +206,8 @@ namespace lormeTro
 			}
 			var sql = string.Format("INSERT INTO dbo.{0} ({1}) VALUES ({2}) RETURNING {3}", table, string.Join(", ", names),
 				string.Join(", ", names.Select((n, i) => "@p" + i)), key);
-			return Convert.ToInt32(Scalar(appCode, sql, args.ToArray()));
+			var id = Scalar(appCode, sql, args.ToArray());
+			return id is Guid ? 0 : Convert.ToInt32(id);
 		}
 
 		/// <summary>Sets the given columns of the row of the key (names that are not columns are left out).</summary>

@@ -20,7 +20,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z8: two audits of a defect read back, an error and a timing logged, a message sent
+		/// <summary>Z8: two audits of a defect added without a fault read back, an error and a timing logged, a message sent
 		/// to two people through the SMTP stand-in (one without a subject refused), change lists with files added, found, deleted
 		/// (a deleted one not found), and a commit naming the defect closing it through SCMUpdate.</summary>
 		[Fact]
@@ -33,7 +33,7 @@ namespace ZenriVia.Tests
 
 			foreach (var change in new[] { "<Title>Title</Title><OldValue>Total</OldValue><NewValue>Wrong total</NewValue>",
 				"<Title>PriorityCode</Title><OldValue></OldValue><NewValue>High</NewValue>" })
-				_programs.Call("Audits_Add", auth + "<Audit><FKId>" + bug + "</FKId><EntityCode>Bugs</EntityCode>" + change + "</Audit>");
+				Assert.Null(Value(_programs.Call("Audits_Add", auth + "<Audit><FKId>" + bug + "</FKId><EntityCode>Bugs</EntityCode>" + change + "</Audit>"), "faultstring"));
 			var audits = _programs.Call("Audits_LoadElevated", auth + "<EntityCode>Bugs</EntityCode><Where>FKId = " + bug + "</Where><OrderBy>DateCreated</OrderBy>");
 			Assert.Equal(new[] { "Wrong total", "High" }, Values(audits, "NewValue"));
 			Assert.Equal(Value(_programs.LoginInfo, "ProjId"), Value(audits, "ProjId"));
