@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -34,7 +35,8 @@ namespace Jira.Tests
 			DeptSession.Select(api, setup.Cookies, setup.DeptId);
 
 			var unique = Guid.NewGuid().ToString("N");
-			setup.JiraKey = "Q" + Regex.Replace(unique, "[^a-f]", "").ToUpperInvariant().Substring(0, 5);
+			// A Jira key is letters only: each of five hex digits of the GUID is one of the letters A-P.
+			setup.JiraKey = "Q" + string.Concat(unique.Substring(0, 5).Select(c => (char)('A' + Convert.ToInt32(c.ToString(), 16))));
 			setup.JiraUserEmail = "dev-" + unique.Substring(0, 8) + "@example.test";
 			Assert.Equal(201, setup.ToJira("POST", "/rest/api/2/project", "{\"key\":\"" + setup.JiraKey + "\",\"name\":\"Web shop " + setup.JiraKey +
 				"\",\"lead\":\"jadmin\"}").Status);
