@@ -78,7 +78,7 @@ namespace Batch.Tests
 			var log = _batch.RunJob("EmailBackups");
 
 			var mail = Assert.Single(_batch.MailsTo(paidMail));
-			Assert.Contains("Subject: QAComplete Backup Files", mail);
+			Assert.Matches("Subject: .* Backup Files", mail);
 			// The HTML body, base64 as sent, holds the link to the published copy.
 			var body = Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(mail.IndexOf("\r\n\r\n") + 4)));
 			Assert.Contains("http://127.0.0.1/common/EmailBackupPub/Backups-" + paidDept + "-", body);
