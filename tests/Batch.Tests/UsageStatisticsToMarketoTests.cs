@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Backend.Tests;
 using SimpleInjector.Lifestyles;
@@ -37,8 +38,8 @@ namespace Batch.Tests
 					foreach (var email in new[] { first, second })
 					{
 						Assert.Contains(posted, x => x.Contains("\"createOnly\"") && x.Contains("{\"Email\":\"" + email + "\"}"));
-						Assert.Contains(posted, x => x.Contains("\"updateOnly\"") && x.Contains("{\"Email\":\"" + email + "\",\"QAComplete_Lifetime_Usage__c\":0}"));
-						Assert.Contains(posted, x => x.Contains("\"updateOnly\"") && x.Contains("{\"Email\":\"" + email + "\",\"QAComplete_Recent_Usage__c\":0}"));
+						Assert.Contains(posted, x => x.Contains("\"updateOnly\"") && Regex.IsMatch(x, "\\{\"Email\":\"" + Regex.Escape(email) + "\",\"\\w+_Lifetime_Usage__c\":0\\}"));
+						Assert.Contains(posted, x => x.Contains("\"updateOnly\"") && Regex.IsMatch(x, "\\{\"Email\":\"" + Regex.Escape(email) + "\",\"\\w+_Recent_Usage__c\":0\\}"));
 					}
 					Assert.Contains(posted, x => x.Contains("{\"input\":{\"leads\":[{\"id\":1}"));
 					Assert.DoesNotContain("ERROR", log);

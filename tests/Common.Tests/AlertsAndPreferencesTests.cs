@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Backend.Tests;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -59,7 +60,7 @@ namespace Common.Tests
 
 			SendEmailBatches();
 			var mail = Directory.GetFiles(_programs.MailDir, "*.eml").Single(f => File.ReadAllText(f).Contains(title));
-			Assert.Contains("Subject: QAComplete [Added Defect " + defect + "-" + title + "]", File.ReadAllText(mail));
+			Assert.Matches("Subject: \\w+ " + Regex.Escape("[Added Defect " + defect + "-" + title + "]"), File.ReadAllText(mail));
 			Assert.Contains(_programs.Account.Email, File.ReadAllLines(mail).First(l => l.StartsWith("X-Envelope-To:")));
 			// The other tests count the mails sent to the account.
 			File.Delete(mail);

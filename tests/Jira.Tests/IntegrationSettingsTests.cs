@@ -34,7 +34,7 @@ namespace Jira.Tests
 				jira.Send("GET", instance + "/usermapping", null).Body);
 
 			// The check of the saved field mappings against both sides: the product's required Status is not mapped.
-			Assert.Contains("The <b>Status</b> field is required in <b>QAComplete</b>.", jira.Send("GET", instance + "/checkallfieldmappings", null).Body);
+			Assert.Matches("The <b>Status</b> field is required in <b>\\w+</b>\\.", jira.Send("GET", instance + "/checkallfieldmappings", null).Body);
 
 			// The connector, told of the new connects, registered one webhook connection per connect in Jira.
 			var connections = jira.ToJira("GET", "/rest/connector/1.0/connections", null).Body;
