@@ -4,6 +4,7 @@ using System.IO;
 using Backend.Tests;
 using SimpleInjector.Lifestyles;
 using Xunit;
+using ZALNETIA.Core.Business;
 
 namespace Batch.Tests
 {
@@ -34,8 +35,9 @@ class Presser { [STAThread] static void Main(string[] args) {
 		{
 			var tag = Guid.NewGuid().ToString("N").Substring(0, 10);
 			// A database with people in it, also when this test runs first.
+			Account account;
 			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
-				_batch.NewAccount(tag);
+				account = _batch.NewAccount(tag);
 			var db = "backend_t1_" + tag;
 			var dir = Path.Combine(Path.GetTempPath(), "encrypt-persons-" + tag);
 			var bin = Path.Combine(RunningProgram.Root, "051_EncryptPersonsInfo/src/bin/Debug");
@@ -50,15 +52,28 @@ class Presser { [STAThread] static void Main(string[] args) {
 			{
 				var persons = int.Parse(Shell(Psql(db) + " -Atc 'SELECT count(*) FROM dbo.persons'", dir).Trim());
 				Assert.True(persons > 0);
+				var password = StoredPassword(dir, db, account.Person.Email);
+				Assert.False(string.IsNullOrEmpty(password));
 
 				var result = Press(dir, db, "backend", "Key-" + tag);
 				Assert.Contains("Encrypt Passwords (" + persons + " of " + persons + ")\nOK: Passwords Encryption - OK", result);
 				Assert.Equal("Key-" + tag, MasterPassword(dir));
+				var stored = StoredPassword(dir, db, account.Person.Email);
+				Assert.NotEqual(password, stored);
+				Assert.Equal(password, new LorbevelCryptoObject().Decrypt("AES", stored, "Key-" + tag));
 
-				// A wrong database password: the run stops before any row, with the provider's error, and keeps no key.
-				result = Press(dir, db, "not-the-password", "Key2-" + tag);
+				// The next run takes the kept key as the old one (the form prefills it) and rewrites every password with a new key.
+				result = Press(dir, db, "backend", "Key2-" + tag);
+				Assert.Contains("Encrypt Passwords (" + persons + " of " + persons + ")\nOK: Passwords Encryption - OK", result);
+				Assert.Equal("Key2-" + tag, MasterPassword(dir));
+				var restored = StoredPassword(dir, db, account.Person.Email);
+				Assert.NotEqual(stored, restored);
+				Assert.Equal(password, new LorbevelCryptoObject().Decrypt("AES", restored, "Key2-" + tag));
+
+				// A wrong database password: the run stops before any row, with the provider's error, and changes no key.
+				result = Press(dir, db, "not-the-password", "Key3-" + tag);
 				Assert.Contains("ERROR: Passwords Encryption Error:\r\nThe underlying provider failed on Open.", result);
-				Assert.Null(MasterPassword(dir));
+				Assert.Equal("Key2-" + tag, MasterPassword(dir));
 			}
 			finally
 			{
@@ -70,9 +85,12 @@ class Presser { [STAThread] static void Main(string[] args) {
 		private static string Press(string dir, string db, string password, string newKey)
 		{
 			var key = Path.Combine(dir, "registry/LocalMachine/software/sydenor/server information");
+			// The key that an earlier run kept stays beside the connection.
+			var masterPassword = Directory.Exists(key) ? MasterPassword(dir) : null;
 			Directory.CreateDirectory(key);
 			File.WriteAllText(Path.Combine(key, "values.xml"), "<values><value name=\"WebServer-SQL Server Connection String DataWriter\" type=\"string\">"
-				+ "Provider=SQLOLEDB;Network Address=127.0.0.1;Initial Catalog=" + db + ";User ID=backend;PWD=" + password + "</value></values>");
+				+ "Provider=SQLOLEDB;Network Address=127.0.0.1;Initial Catalog=" + db + ";User ID=backend;PWD=" + password + "</value>"
+				+ (masterPassword == null ? "" : "<value name=\"MasterPassword\" type=\"string\">" + masterPassword + "</value>") + "</values>");
 			return Shell("MONO_REGISTRY_PATH=\"" + dir + "/registry\" MONO_IOMAP=all timeout 120 xvfb-run -a mono Presser.exe " + newKey, dir);
 		}
 
@@ -81,6 +99,11 @@ class Presser { [STAThread] static void Main(string[] args) {
 			var values = File.ReadAllText(Path.Combine(dir, "registry/LocalMachine/software/sydenor/server information/values.xml"));
 			var at = values.IndexOf("name=\"MasterPassword\"", StringComparison.Ordinal);
 			return at < 0 ? null : values.Substring(values.IndexOf('>', at) + 1, values.IndexOf("</value>", at, StringComparison.Ordinal) - values.IndexOf('>', at) - 1);
+		}
+
+		private static string StoredPassword(string dir, string db, string email)
+		{
+			return Shell(Psql(db) + " -Atc \"SELECT password FROM dbo.persons WHERE email = '" + email + "'\"", dir).TrimEnd('\n');
 		}
 
 		private static string Psql(string db)

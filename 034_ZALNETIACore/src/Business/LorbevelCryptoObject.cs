@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Business
 
                 SymmetricAlgorithm algorithm = (SymmetricAlgorithm.Create(algorithmName) ?? SymmetricAlgorithm.Create());
 
-                byte[] salt = Encoding.ASCII.GetBytes("jalvato");
+                byte[] salt = Encoding.ASCII.GetBytes("jalvato".PadRight(8));
 
                 using (var derivedBytes = new Rfc2898DeriveBytes(masterPassword, salt))
                 {
@@ -69,7 +69,7 @@ namespace ZALNETIA.Core.Business
                 {
                     algorithm = (SymmetricAlgorithm.Create(algorithmName) ?? SymmetricAlgorithm.Create());
 
-                    byte[] salt = Encoding.ASCII.GetBytes("jalvato");
+                    byte[] salt = Encoding.ASCII.GetBytes("jalvato".PadRight(8));
 
                     using (var derivedBytes = new Rfc2898DeriveBytes(masterPassword, salt))
                     {
