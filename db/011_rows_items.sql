@@ -1,13 +1,15 @@
--- Fixed rows of defects, requirements, releases and tasks.
+-- Fixed rows of defects, requirements, releases, tasks and contacts.
 
 -- Default grids (project 0, user 0) of requirements, defects, releases and tasks: the fields a project's grid of each
 -- starts with. MetadataManager.GetProjectFields copies them into a project the first time its fields are asked for
 -- (CreateProjectGrids); the field checks read them on every save (CheckFieldsForRequirement: required fields and the
 -- widths that limit Keywords, Grouping, SubGrouping and Comments), and the status lists come from their DropDownSQL
 -- (MetadataManager.GetDropDownValues fills &ProjId, &DeptId and &AppCode). Title and Status are locked system fields;
--- the others are optional. Field types are FieldTypes values (9 TextBox, 1 ComboBox, 0 CheckBox, 10 TextBoxMultiLine,
--- 260 Editor, 14 ComboBoxUsersProjMembers, 17 TextBoxDate, 23 NumericWithDecimals, 24 PercentageNoDecimals,
--- 33 DateTime).
+-- the others are optional. The id, captioned "Id", is locked too, and contacts have a grid of only their locked
+-- "Contact Id" and "Contact Person": the captions that the escalation mail's link names
+-- (NotifyManager.GetLinkDescription). Field types are FieldTypes values (9 TextBox, 1 ComboBox, 0 CheckBox,
+-- 10 TextBoxMultiLine, 12 TextBoxNumeric, 260 Editor, 14 ComboBoxUsersProjMembers, 17 TextBoxDate,
+-- 23 NumericWithDecimals, 24 PercentageNoDecimals, 33 DateTime).
 INSERT INTO dbo.grids (userid, formname, gridname, quickeditsection, colnbr, colnbrquickedit, colname, colcaption, colwidth,
                        coldatatype, iscollocked, iscolvisible, iscolvisiblequickedit, isrequired, dropdownsql, rowheight,
                        defaultvalue, formula, projid, allowgrouping)
@@ -37,6 +39,7 @@ FROM (VALUES
   ('FunctionalSpecs', 21, 'DateUpdated', 'Date Updated', 15, 33, 'Y', 'N', 'N', 'N', ''),
   ('FunctionalSpecs', 22, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y', ''),
   ('FunctionalSpecs', 23, 'NotesDescription', 'Latest Note', 8000, 10, 'N', 'N', 'N', 'N', ''),
+  ('FunctionalSpecs', 24, 'FunctSpecId', 'Id', 10, 12, 'Y', 'N', 'N', 'N', ''),
   ('Bugs', 1, 'Title', 'Title', 1000, 9, 'Y', 'Y', 'Y', 'N', ''),
   ('Bugs', 2, 'StatusCode', 'Status', 100, 1, 'Y', 'Y', 'Y', 'Y', 'SELECT Code, SortOrder FROM Validations WHERE ValidationType = ''BugStatus'' AND ProjId = &ProjId AND AppCode = &AppCode'),
   ('Bugs', 3, 'SeverityCode', 'Severity', 100, 1, 'N', 'Y', 'N', 'Y', 'SELECT Code, SortOrder FROM Validations WHERE ValidationType = ''BugSeverity'' AND ProjId = &ProjId AND AppCode = &AppCode'),
@@ -72,6 +75,7 @@ FROM (VALUES
   ('Bugs', 33, 'DateUpdated', 'Date Updated', 15, 33, 'Y', 'N', 'N', 'N', ''),
   ('Bugs', 34, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y', ''),
   ('Bugs', 35, 'NotesDescription', 'Latest Note', 8000, 10, 'N', 'N', 'N', 'N', ''),
+  ('Bugs', 36, 'BugId', 'Id', 10, 12, 'Y', 'N', 'N', 'N', ''),
   ('Releases', 1, 'Title', 'Title', 1000, 9, 'Y', 'Y', 'Y', 'N', ''),
   ('Releases', 2, 'StatusCode', 'Status', 100, 1, 'Y', 'Y', 'Y', 'Y', 'SELECT Code, SortOrder FROM Validations WHERE ValidationType = ''ReleaseStatus'' AND ProjId = &ProjId AND AppCode = &AppCode'),
   ('Releases', 3, 'ReleaseType', 'Type', 10, 1, 'Y', 'Y', 'Y', 'Y', ''),
@@ -107,7 +111,10 @@ FROM (VALUES
   ('ProjectTasks', 19, 'FolderName', 'Folder', 15, 9, 'Y', 'Y', 'N', 'Y', ''),
   ('ProjectTasks', 20, 'DateUpdated', 'Date Updated', 15, 33, 'Y', 'N', 'N', 'N', ''),
   ('ProjectTasks', 21, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y', ''),
-  ('ProjectTasks', 22, 'NotesDescription', 'Latest Note', 8000, 10, 'N', 'N', 'N', 'N', '')
+  ('ProjectTasks', 22, 'NotesDescription', 'Latest Note', 8000, 10, 'N', 'N', 'N', 'N', ''),
+  ('ProjectTasks', 23, 'TaskId', 'Id', 10, 12, 'Y', 'N', 'N', 'N', ''),
+  ('Contacts', 1, 'ContactId', 'Contact Id', 10, 12, 'Y', 'N', 'N', 'N', ''),
+  ('Contacts', 2, 'ContactPerson', 'Contact Person', 50, 9, 'Y', 'Y', 'Y', 'N', '')
 
 ) AS g(formname, colnbr, colname, colcaption, colwidth, coldatatype, locked, visible, required, grouping, dropdownsql)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.grids x

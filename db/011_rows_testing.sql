@@ -3,9 +3,10 @@
 -- Default grids (project 0, user 0) of tests, test sets, test hosts, configurations and schedules: the fields a project's grid of each starts
 -- with. MetadataManager.GetProjectFields copies them into a project the first time its fields are asked for
 -- (CreateProjectGrids); the field checks read them on every save (CheckFieldsForTestHost asks for the host fields
--- before it checks a host). Title and Status are locked system fields; the others are optional. Field types are
--- FieldTypes values (9 TextBox, 1 ComboBox, 0 CheckBox, 10 TextBoxMultiLine, 260 Editor, 14 ComboBoxUsersProjMembers,
--- 33 DateTime), as in the grids of the other items.
+-- before it checks a host). Title and Status are locked system fields; the others are optional. The test's id ("Id") is
+-- locked too: the escalation mail's link names it. Field types are FieldTypes values (9 TextBox, 1 ComboBox,
+-- 0 CheckBox, 10 TextBoxMultiLine, 12 TextBoxNumeric, 260 Editor, 14 ComboBoxUsersProjMembers, 33 DateTime), as in the
+-- grids of the other items.
 INSERT INTO dbo.grids (userid, formname, gridname, quickeditsection, colnbr, colnbrquickedit, colname, colcaption, colwidth,
                        coldatatype, iscollocked, iscolvisible, iscolvisiblequickedit, isrequired, dropdownsql, rowheight,
                        defaultvalue, formula, projid, allowgrouping)
@@ -23,6 +24,7 @@ FROM (VALUES
   ('Tests', 9, 'FolderName', 'Folder', 15, 9, 'Y', 'Y', 'N', 'Y', ''),
   ('Tests', 10, 'DateUpdated', 'Date Updated', 15, 33, 'Y', 'N', 'N', 'N', ''),
   ('Tests', 11, 'UserName', 'Updated By', 15, 9, 'Y', 'N', 'N', 'Y', ''),
+  ('Tests', 12, 'TestId', 'Id', 10, 12, 'Y', 'N', 'N', 'N', ''),
   ('TestSets', 1, 'Title', 'Title', 1000, 9, 'Y', 'Y', 'Y', 'N', ''),
   ('TestSets', 2, 'StatusCode', 'Status', 100, 1, 'Y', 'Y', 'Y', 'Y', 'SELECT Code, SortOrder FROM Validations WHERE ValidationType = ''TestSetStatus'' AND ProjId = &ProjId AND AppCode = &AppCode'),
   ('TestSets', 3, 'PriorityCode', 'Priority', 100, 1, 'N', 'Y', 'N', 'Y', 'SELECT Code, SortOrder FROM Validations WHERE ValidationType = ''TestSetPriority'' AND ProjId = &ProjId AND AppCode = &AppCode'),

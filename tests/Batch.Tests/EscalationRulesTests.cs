@@ -48,6 +48,8 @@ namespace Batch.Tests
 			var mails = _batch.MailsTo(account.Person.Email);
 			Assert.True(mails.Length == 1, log);
 			Assert.Contains("Subject: Escalated: Login fails " + _tag, mails[0]);
+			// The link to the defect shows its id and title.
+			Assert.Contains(">Defect " + stale.Id + " - Login fails " + _tag + "</a>", mails[0]);
 			Assert.Contains("The rule with the ID " + broken.Id + " doesn't have any items to process.", log);
 			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
 			{
