@@ -105,6 +105,56 @@ namespace People.Tests
 			}
 		}
 
+		/// <summary>E_TimeInStatus: defects made as New and moved on through the project's statuses, in a report saved from the
+		/// time-in-status template and rendered by the report engine: per status the business days each defect was in it
+		/// (periods of its status history, from the trial user's GMT-05 day to now), 0 for a status it never had, and the
+		/// total; a status that the project's choice list does not have is refused on save.</summary>
+		[Fact]
+		public void E_TimeInStatusReportRendersTheDaysOfEachDefectInEachStatus()
+		{
+			var api = _programs.InternalApi;
+			var (account, cookies, deptId, projectId) = LogIn(_programs);
+			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
+			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
+				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			var bugs = "/api/ui/projects/" + projectId + "/bugs";
+			foreach (var defect in new[] { "A|Active|Closed", "B|Active", "C" }.Select(d => d.Split('|')))
+			{
+				var id = (int)Call(api, cookies, "POST", bugs, "{\"Title\":\"Defect " + defect[0] + "\",\"StatusCode\":\"New\"}")["Id"];
+				foreach (var status in defect.Skip(1))
+					Call(api, cookies, "PATCH", bugs + "/" + id, "{\"StatusCode\":\"" + status + "\"}");
+			}
+
+			var reports = "/api/ui/projects/" + projectId + "/reports";
+			var template = (int)Call(api, cookies, "GET", reports + "/templates")["Results"]
+				.Single(t => (string)t["ReportName"] == "Defects Time in Status Report")["Id"];
+			JToken Save(string name, int status, params string[] fields) => Call(api, cookies, "POST", reports + "/save", "{\"TemplateId\":" +
+				template + ",\"ReportName\":\"" + name + "\",\"ReleaseId\":9999999,\"Fields\":[" + string.Join(",", fields.Select(f =>
+				"{\"Value\":\"" + f + "\"}")) + "],\"SortBy\":[{\"Value\":\"Title\",\"Desc\":false}]}", status);
+			Assert.Contains("not available in the project with the ID " + projectId + ": __TimeInReopened.",
+				Save("Reopened defects", 400, "Title", "__TimeInReopened").ToString());
+			var reportId = (int)Save("Days in status", 200, "Title", "StatusCode", "__TimeInNew", "__TimeInActive", "__TimeInClosed", "__TimeIn")["Id"];
+			var url = (string)Call(api, cookies, "POST", reports + "/" + reportId + "/run", "{}")["Url"];
+
+			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
+				"http://127.0.0.1:8796/", "/Default.aspx"))
+			{
+				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6), null, null);
+				Assert.Equal(200, page.Status);
+				Assert.Contains("3 Records", page.Body);
+				Assert.Contains(">Status: New<", page.Body);
+				string Row(string title) => string.Join("|", System.Text.RegularExpressions.Regex.Matches(System.Text.RegularExpressions.Regex.Match(
+					page.Body, "<td[^>]*>" + title + "</td>(.*?)</tr>", System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value,
+					">([^<]*)</td>").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
+				// A past period is the user's day; the current status's period runs to now, the server's day.
+				string Days(bool open) => new[] { DateTime.Now.AddHours(-5).Date, DateTime.Now.Date }.Take(open ? 2 : 1).Distinct()
+					.Count(d => d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday).ToString();
+				Assert.Equal(string.Join("|", "Closed", Days(false), Days(false), Days(true), Days(true)), Row("Defect A"));
+				Assert.Equal(string.Join("|", "Active", Days(false), Days(true), "0", Days(true)), Row("Defect B"));
+				Assert.Equal(string.Join("|", "New", Days(true), "0", "0", Days(true)), Row("Defect C"));
+			}
+		}
+
 		private static void Psql(string sql)
 		{
 			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql.Replace("\"", "\\\"") + "\"")
