@@ -105,6 +105,43 @@ namespace People.Tests
 			}
 		}
 
+		/// <summary>E: the Release Report (AdHocReleaseReport) of a release linked to two defects, a requirement and a test,
+		/// saved with the linked items its options offer: the engine renders the release and its linked items; an unknown
+		/// release is refused on save. Begins behind the department switch as E1 does.</summary>
+		[Fact]
+		public void E_AdHocReleaseReportRendersTheReleaseAndItsLinkedItems()
+		{
+			var api = _programs.InternalApi;
+			var (account, cookies, deptId, projectId) = LogIn(_programs);
+			var items = "/api/ui/projects/" + projectId;
+			int Add(string path, string body) => (int)Call(api, cookies, "POST", items + path, body)["Id"];
+			var release = Add("/releases", "{\"Title\":\"Release 7\",\"ReleaseType\":\"Release\",\"StatusCode\":\"Active\",\"IsActive\":true}");
+			foreach (var (code, body) in new[] { ("Bugs", "{\"Title\":\"Defect A\",\"StatusCode\":\"Active\",\"PriorityCode\":\"1-Fix ASAP\"}"),
+				("Bugs", "{\"Title\":\"Defect B\",\"StatusCode\":\"Closed\",\"PriorityCode\":\"2-High\"}"), ("FunctionalSpecs", "{\"Title\":\"Requirement R\",\"StatusCode\":\"Active\"}"),
+				("Tests", "{\"Title\":\"Test T\",\"StatusCode\":\"New\",\"IsActive\":true}") })
+				Call(api, cookies, "POST", items + "/releases/" + release + "/linkeditems", "{\"LinkedEntityCode\":\"" + code + "\",\"LinkedEntityId\":" +
+					Add("/" + code.ToLower(), body) + "}");
+			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value +
+				"', 120, 0) FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+
+			var template = (int)Call(api, cookies, "GET", items + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == "Release Report")["Id"];
+			string Save(int releaseId, int status) => Call(api, cookies, "POST", items + "/reports/save", "{\"TemplateId\":" + template + ",\"ReportName\":\"Release 7 report\"," +
+				"\"FormProjectId\":" + projectId + ",\"ReleaseId\":" + releaseId + ",\"Fields\":[{\"Value\":\"Title\"},{\"Value\":\"StatusCode\"}]," +
+				"\"SelectedLinkedItems\":[\"Bugs\",\"FunctionalSpecs\",\"Tests\"]}", status).ToString();
+			Assert.Contains("The entity Release with the ID 9999990 was not found.", Save(9999990, 404));
+			var url = (string)Call(api, cookies, "POST", items + "/reports/" + JToken.Parse(Save(release, 200))["Id"] + "/run", "{}")["Url"];
+
+			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
+				"http://127.0.0.1:8796/", "/Default.aspx"))
+			{
+				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6), null, null).Body;
+				Assert.Contains("1 Records", page);
+				foreach (var value in new[] { ">Release 7<", ">Active<", ">Linked Defects:<", ">Defect A<", ">1-Fix ASAP<", ">Defect B<", ">Closed<",
+					">Linked Requirements:<", ">Requirement R<", ">Linked Tests:<", ">Test T<", ">New<" })
+					Assert.True(page.Contains(value), value + " in " + page);
+			}
+		}
+
 		private static void Psql(string sql)
 		{
 			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql.Replace("\"", "\\\"") + "\"")
