@@ -105,6 +105,58 @@ namespace People.Tests
 			}
 		}
 
+		/// <summary>E_TestCoverageReport: a test set of two tests run in a release in two configurations (one result failed)
+		/// is rendered by the report engine from the "Test Coverage by Test Set" template: the runs grouped by set and
+		/// configuration, the repeated group left blank, the statuses coloured; a field that is no coverage field is refused
+		/// on save. Begins behind the department switch as E1 does.</summary>
+		[Fact]
+		public void E_TestCoverageReportRendersTheRunsOfATestSetByConfiguration()
+		{
+			var api = _programs.InternalApi;
+			var (account, cookies, deptId, projectId) = LogIn(_programs);
+			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
+			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
+				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			var ui = "/api/ui/projects/" + projectId;
+			int Add(string path, string body) => (int)Call(api, cookies, "POST", ui + path, body)["Id"];
+			var tests = new[] { "Log in", "Log out" }.Select(t => Add("/tests", "{\"Title\":\"" + t + "\",\"StatusCode\":\"New\",\"IsActive\":true}")).ToArray();
+			var setId = Add("/testsets", "{\"Title\":\"Sessions\",\"StatusCode\":\"New\",\"IsActive\":true}");
+			Call(api, cookies, "POST", ui + "/testsets/" + setId + "/items/collection", "{\"Items\":[{\"TestId\":" + tests[0] + ",\"Seq\":1," +
+				"\"IsTestSetItemActive\":true},{\"TestId\":" + tests[1] + ",\"Seq\":2,\"IsTestSetItemActive\":true}]}");
+			var releaseId = Add("/releases", "{\"Title\":\"Coverage 1.0\",\"ReleaseType\":\"Release\",\"StatusCode\":\"Active\",\"IsActive\":true}");
+			foreach (var (configuration, secondStatus) in new[] { ("Chrome", "Passed"), ("Firefox", "Failed") })
+			{
+				var configId = Add("/testconfigurations", "{\"Title\":\"" + configuration + "\",\"IsActive\":true}");
+				var run = "/api/projects/" + projectId + "/run/" + Add("/testruns", "{\"TestSetId\":" + setId + ",\"TestConfigId\":" + configId +
+					",\"ReleaseId\":" + releaseId + "}");
+				Call(api, cookies, "POST", run + "/start", "{}", 204);
+				foreach (var item in ((JContainer)Call(api, cookies, "GET", run + "/items")).Descendants().OfType<JObject>().Where(i => i["TestRunItemId"] != null))
+					Call(api, cookies, "PATCH", "/api/projects/" + projectId + "/testrunitems/" + item["TestRunItemId"] + "/save", "{\"StatusCode\":\"" +
+						((int)item["TestId"] == tests[0] ? "Passed" : secondStatus) + "\",\"RunTime\":20,\"Steps\":[]}");
+				Call(api, cookies, "POST", run + "/save", "{\"StatusCode\":\"" + secondStatus + "\"}", 204);
+			}
+
+			var template = Call(api, cookies, "GET", ui + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == "Test Coverage by Test Set")["Id"];
+			JToken Save(string field, int status) => Call(api, cookies, "POST", ui + "/reports/save", "{\"TemplateId\":" + template + ",\"ReportName\":\"Sessions " +
+				field + "\",\"FormProjectId\":" + projectId + ",\"ReleaseId\":9999999,\"Fields\":[{\"Value\":\"TestSetName\"},{\"Value\":\"ConfigurationName\"}," +
+				"{\"Value\":\"TestName\"},{\"Value\":\"" + field + "\"}],\"SortBy\":[{\"Value\":\"TestName\",\"Desc\":false}]}", status);
+			Assert.Contains("The following fields are not available in the project with the ID " + projectId + ": Priority.", Save("Priority", 400).ToString());
+			var reportId = (int)Save("StatusCode", 200)["Id"];
+			var url = (string)Call(api, cookies, "POST", ui + "/reports/" + reportId + "/run", "{}")["Url"];
+
+			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
+				"http://127.0.0.1:8796/", "/Default.aspx"))
+			{
+				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6), null, null);
+				Assert.Equal(200, page.Status);
+				Assert.Contains("4 Records", page.Body);
+				var cells = System.Text.RegularExpressions.Regex.Matches(page.Body, ">(Sessions|Chrome|Firefox|Log in|Log out|Passed|Failed)<")
+					.Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value);
+				Assert.Equal("Sessions Chrome Log in Passed Log out Passed Sessions Firefox Log in Passed Log out Failed", string.Join(" ", cells));
+				Assert.Matches("color:#ff0000;[^>]*>Failed<", page.Body);
+			}
+		}
+
 		private static void Psql(string sql)
 		{
 			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql.Replace("\"", "\\\"") + "\"")

@@ -270,6 +270,8 @@ namespace ZALNETIA.Core.Manager
             switch (entityCode)
             {
                 case EntityCode.BugCoverages:
+                // The runs by configuration (the RunDetailsByConfiguration form) show the same columns.
+                case EntityCode.TestConfigurations:
                     testCoverageFields.Add(new Metadata
                     {
                         Name = "ConfigurationName",

@@ -169,6 +169,9 @@ namespace DevExpress.XtraReports.UI
             if (!row.Visible)
                 return;
             ApplyBindings(row);
+            // The cells hold the current row's values when the row's BeforePrint reads (or blanks) them.
+            foreach (var cell in row.Cells.OfType<XRTableCell>())
+                ApplyBindings(cell);
             if (!row.RaiseBeforePrint() || !row.Visible)
                 return;
             var cells = row.Cells.OfType<XRTableCell>().Where(c => c.Visible).ToList();
@@ -176,7 +179,6 @@ namespace DevExpress.XtraReports.UI
             _html.Append("<tr style=\"min-height:").Append(Px(row.HeightF)).Append(";").Append(BoxStyle(row)).Append("\">");
             foreach (var cell in cells)
             {
-                ApplyBindings(cell);
                 if (!cell.RaiseBeforePrint() || !cell.Visible)
                     continue;
                 var width = totalWeight > 0 ? (cell.Weight > 0 ? cell.Weight : 0) * 100.0 / totalWeight : 100.0 / Math.Max(1, cells.Count);
