@@ -105,6 +105,53 @@ namespace People.Tests
 			}
 		}
 
+		/// <summary>E: a run of a test set, made and finished through InternalAPI with one test passed and one failed, is
+		/// rendered by the report engine site from a report saved from the "Test Runs Report" template (a row per test of the
+		/// run); a field that the run grid does not have is refused on save. Begins behind the department switch as E1.</summary>
+		[Fact]
+		public void E_TestRunsReportRendersTheRunOfATestSet()
+		{
+			var api = _programs.InternalApi;
+			var (account, cookies, deptId, projectId) = LogIn(_programs);
+			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
+			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
+				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			var ui = "/api/ui/projects/" + projectId;
+			var tests = new[] { "Sign in", "Sign out" }.Select(t => (int)Call(api, cookies, "POST", ui + "/tests", "{\"Title\":\"" + t +
+				"\",\"StatusCode\":\"New\",\"IsActive\":true}")["Id"]).ToArray();
+			var setId = (int)Call(api, cookies, "POST", ui + "/testsets", "{\"Title\":\"Sessions\",\"StatusCode\":\"New\",\"IsActive\":true}")["Id"];
+			Call(api, cookies, "POST", ui + "/testsets/" + setId + "/items/collection", "{\"Items\":[{\"TestId\":" + tests[0] +
+				",\"Seq\":1,\"IsTestSetItemActive\":true},{\"TestId\":" + tests[1] + ",\"Seq\":2,\"IsTestSetItemActive\":true}]}");
+			var runPath = "/api/projects/" + projectId + "/run/" + Call(api, cookies, "POST", ui + "/testruns", "{\"TestSetId\":" + setId + "}")["Id"];
+			Call(api, cookies, "POST", runPath + "/start", "{}", 204);
+			foreach (var item in Call(api, cookies, "GET", runPath + "/items")["Results"])
+				Call(api, cookies, "PATCH", "/api/projects/" + projectId + "/testrunitems/" + item["TestRunItemId"] + "/save", "{\"StatusCode\":\"" +
+					((int)item["TestId"] == tests[0] ? "Passed" : "Failed") + "\",\"RunTime\":20,\"Steps\":[]}");
+			Call(api, cookies, "POST", runPath + "/save", "{\"StatusCode\":\"Failed\"}", 204);
+
+			var template = (int)Call(api, cookies, "GET", ui + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == "Test Runs Report")["Id"];
+			var save = "{\"TemplateId\":" + template + ",\"ReportName\":\"Runs\",\"FormProjectId\":" + projectId + ",\"ReleaseId\":9999999,\"Fields\":[" +
+				"{\"Value\":\"TestSetName\"},{\"Value\":\"TestRunItemTestName\"},{\"Value\":\"TestRunItemStatusCode\"},{\"Value\":\"NbrFailed\"}{0}]," +
+				"\"SortBy\":[{\"Value\":\"TestRunItemTestName\",\"Desc\":true}]}";
+			Assert.Contains("The following fields are not available in the project with the ID " + projectId + ": Title.",
+				Call(api, cookies, "POST", ui + "/reports/save", save.Replace("{0}", ",{\"Value\":\"Title\"}"), 400).ToString());
+			var reportId = (int)Call(api, cookies, "POST", ui + "/reports/save", save.Replace("{0}", ""))["Id"];
+			var url = (string)Call(api, cookies, "POST", ui + "/reports/" + reportId + "/run", "{}")["Url"];
+
+			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
+				"http://127.0.0.1:8796/", "/Default.aspx"))
+			{
+				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6), null, null);
+				Assert.Equal(200, page.Status);
+				Assert.Contains("2 Records", page.Body);
+				var signOut = page.Body.IndexOf(">Sign out<", StringComparison.Ordinal);
+				Assert.True(signOut > 0 && signOut < page.Body.IndexOf(">Failed<", signOut, StringComparison.Ordinal)
+					&& page.Body.IndexOf(">Failed<", signOut, StringComparison.Ordinal) < page.Body.IndexOf(">Sign in<", StringComparison.Ordinal)
+					&& page.Body.IndexOf(">Sign in<", StringComparison.Ordinal) < page.Body.IndexOf(">Passed<", StringComparison.Ordinal), page.Body);
+				Assert.Contains(">Sessions<", page.Body);
+			}
+		}
+
 		private static void Psql(string sql)
 		{
 			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql.Replace("\"", "\\\"") + "\"")
