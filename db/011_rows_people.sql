@@ -34,12 +34,13 @@ ALTER TABLE dbo.crview ADD COLUMN IF NOT EXISTS deptid integer;
 -- the report needs; FormName: the ad-hoc grid whose fields it shows) and adds its own (ProjId, FieldsList, Sorting ...).
 INSERT INTO dbo.crview (rptname, rptsource, appcode, ispublic)
 SELECT t.rptname, 'ReportEngine.Reports.AdHocReport', NULL, false
-FROM (VALUES ('Defects Report'), ('Requirements Report'), ('Tests Report')) AS t(rptname)
+FROM (VALUES ('Defects Report'), ('Requirements Report'), ('Tests Report'), ('Test Sets Report'), ('Agile Tasks Report')) AS t(rptname)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.crview c WHERE c.rptname = t.rptname AND c.userid IS NULL AND c.deptid IS NULL);
 
 INSERT INTO dbo.crviewitems (crviewid, paramname, paramvalue)
 SELECT c.crviewid, p.paramname, t.entitycode || p.suffix
-FROM (VALUES ('Defects Report', 'Bugs'), ('Requirements Report', 'FunctionalSpecs'), ('Tests Report', 'Tests')) AS t(rptname, entitycode)
+FROM (VALUES ('Defects Report', 'Bugs'), ('Requirements Report', 'FunctionalSpecs'), ('Tests Report', 'Tests'),
+             ('Test Sets Report', 'TestSets'), ('Agile Tasks Report', 'ProjectTasks')) AS t(rptname, entitycode)
 JOIN dbo.crview c ON c.rptname = t.rptname AND c.userid IS NULL AND c.deptid IS NULL
 CROSS JOIN (VALUES ('EntityCode', ''), ('FormName', 'AdHoc')) AS p(paramname, suffix)
 WHERE NOT EXISTS (SELECT 1 FROM dbo.crviewitems i WHERE i.crviewid = c.crviewid AND i.paramname = p.paramname);

@@ -76,7 +76,8 @@ namespace ReportEngine
             {
                 { "BugsAdHoc", AdHoc<DefectAdHoc>("BugsAdHoc") },
                 { "FunctionalSpecsAdHoc", AdHoc<RequirementAdHoc>("FunctionalSpecsAdHoc") },
-                { "TestSetsAdHoc", AdHoc<TestSetAdHoc>("TestSetsAdHoc") },
+                // Test sets have no ad hoc grid: a report run gives the project their own grid (TestSets).
+                { "TestSetsAdHoc", AdHoc<TestSetAdHoc>("TestSets") },
                 { "ProjectTasksAdHoc", AdHoc<AgileTaskAdHoc>("ProjectTasksAdHoc") },
                 { "TestRunsAdHoc", AdHoc<TestRunAdHoc>("TestRunsAdHoc") },
                 {

@@ -105,6 +105,54 @@ namespace People.Tests
 			}
 		}
 
+		/// <summary>E2: reports saved from the Tests Report and the Requirements Report templates on items made through
+		/// InternalAPI are rendered by the report engine site: the tests with their steps, the requirements with their
+		/// status.</summary>
+		[Fact]
+		public void E2_ReportEngineRendersTestsWithStepsAndRequirements()
+		{
+			var api = _programs.InternalApi;
+			var (account, cookies, deptId, projectId) = LogIn(_programs);
+			var project = "/api/ui/projects/" + projectId;
+			foreach (var title in new[] { "Neutron count", "Barium trace", "Chain reaction damped" })
+			{
+				var testId = (int)Call(api, cookies, "POST", project + "/tests", "{\"Title\":\"" + title + "\",\"StatusCode\":\"New\",\"IsActive\":true}")["Id"];
+				Call(api, cookies, "POST", project + "/tests/" + testId + "/steps/collection", "{\"Items\":[{\"Seq\":1,\"Step\":\"Prepare " + title +
+					"\",\"ExpectedResult\":\"Ready\"},{\"Seq\":2,\"Step\":\"Check " + title + "\",\"ExpectedResult\":\"Done\"}]}");
+			}
+			foreach (var requirement in new[] { "Shielding holds|Active", "Counter calibrated|Active", "Sample logged|Closed" }.Select(r => r.Split('|')))
+				Call(api, cookies, "POST", project + "/functionalspecs", "{\"Title\":\"" + requirement[0] + "\",\"StatusCode\":\"" + requirement[1] + "\",\"IsActive\":true}");
+			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
+			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
+				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+
+			Func<string, string, string> run = (template, fields) =>
+			{
+				var templateId = (int)Call(api, cookies, "GET", project + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == template)["Id"];
+				var saved = Call(api, cookies, "POST", project + "/reports/save", "{\"TemplateId\":" + templateId + ",\"ReportName\":\"" + template +
+					" of the project\",\"FormProjectId\":" + projectId + ",\"ReleaseId\":9999999,\"Fields\":[" + fields + "],\"SortBy\":[{\"Value\":\"Title\"}]}");
+				var url = (string)Call(api, cookies, "POST", project + "/reports/" + saved["Id"] + "/run", "{}")["Url"];
+				return url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6);
+			};
+			var tests = run("Tests Report", "{\"Value\":\"Title\",\"Caption\":\"Title\"},{\"Value\":\"StepsExpanded\",\"Caption\":\"Steps\"}");
+			var requirements = run("Requirements Report", "{\"Value\":\"Title\",\"Caption\":\"Title\"},{\"Value\":\"StatusCode\",\"Caption\":\"Status\"}");
+
+			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
+				"http://127.0.0.1:8796/", "/Default.aspx"))
+			{
+				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + tests, null, null).Body;
+				Assert.Contains("3 Records", page);
+				var order = new[] { ">Barium trace<", "Prepare Barium trace", "Check Barium trace", ">Chain reaction damped<", "Prepare Chain reaction damped",
+					"Check Chain reaction damped", ">Neutron count<", "Prepare Neutron count", "Check Neutron count" }.Select(s => page.IndexOf(s, StringComparison.Ordinal)).ToArray();
+				Assert.True(order[0] > 0 && order.Zip(order.Skip(1), (a, b) => a < b).All(b => b), page);
+
+				page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + requirements, null, null).Body;
+				Assert.Contains("3 Records", page);
+				Assert.True(page.IndexOf(">Counter calibrated<", StringComparison.Ordinal) > 0 && page.IndexOf(">Sample logged<", StringComparison.Ordinal) >
+					page.IndexOf(">Counter calibrated<", StringComparison.Ordinal) && page.Contains(">Closed<"), page);
+			}
+		}
+
 		private static void Psql(string sql)
 		{
 			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql.Replace("\"", "\\\"") + "\"")

@@ -28,6 +28,7 @@ namespace ZALNETIA.Core.Repository.Mapping
                 .ForMember(d => d.IsMeeting, o => o.MapFrom(s=>s.IsMeeting=="Y"))
                 .ForMember(d => d.NbrFiles, o => o.MapFrom(s=>s.NbrFiles??0))
                 .ForMember(d => d.NbrNotes, o => o.MapFrom(s=>s.NbrNotes??0))
+                .ForMember(d => d.CustomValues, o => o.Ignore())
                 .ForMember(d => d.AllNotes, o => o.Ignore());
         }
     }

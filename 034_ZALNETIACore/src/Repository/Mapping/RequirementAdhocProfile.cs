@@ -31,6 +31,7 @@ namespace ZALNETIA.Core.Repository.Mapping
                .ForMember(d => d.ProjectId, o => o.MapFrom(s => s.ProjId))
                .ForMember(d => d.NbrFiles, o => o.MapFrom(s => s.NbrFiles ?? 0))
                .ForMember(d => d.NbrNotes, o => o.MapFrom(s => s.NbrNotes ?? 0))
+               .ForMember(d => d.CustomValues, o => o.Ignore())
                .ForMember(d => d.AllNotes, o => o.Ignore())
                ;
         }

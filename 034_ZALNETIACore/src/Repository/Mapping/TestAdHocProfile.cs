@@ -22,6 +22,7 @@ namespace ZALNETIA.Core.Repository.Mapping
                 .ForMember(d => d.IsActive, o => o.MapFrom(s => s.IsActive == "Y"))
                 .ForMember(d => d.IsTokenized, o => o.MapFrom(s => s.IsTokenized == "Y"))
                 .ForMember(d => d.IsAutomated, o => o.MapFrom(s => s.IsAutomated == "Y"))
+                .ForMember(d => d.CustomValues, o => o.Ignore())
                 .ForMember(d => d.AllNotes, o => o.Ignore());
         }
     }

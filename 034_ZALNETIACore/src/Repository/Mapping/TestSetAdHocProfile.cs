@@ -18,6 +18,7 @@ namespace ZALNETIA.Core.Repository.Mapping
             CreateMap<Entity.DbModels.ViewTestSet, Common.Domain.Views.TestSetAdHoc>()
                 .ForMember(d => d.ProjectId, o => o.MapFrom(s => s.ProjId))
                 .ForMember(d => d.ProjName, o => o.MapFrom(s => s.ProjName))
+                .ForMember(d => d.CustomValues, o => o.Ignore())
                 .ForMember(d => d.AllNotes, o => o.Ignore());
         }
     }
