@@ -1,18 +1,4 @@
--- The run-manager report: its template (a CrView row without user or department, as the three of 011_rows_people.sql)
--- and its parameters. EntityCode "TestCase": ReportService checks the report against TestRun rights and offers the
--- fields of the project's "TestCases" grid; FormName "TestRunsAdHoc": the report engine's test-run data provider and
--- the grid whose fields are its columns.
-INSERT INTO dbo.crview (rptname, rptsource, appcode, ispublic)
-SELECT 'Test Runs Report', 'ReportEngine.Reports.AdHocReport', NULL, false
-WHERE NOT EXISTS (SELECT 1 FROM dbo.crview c WHERE c.rptname = 'Test Runs Report' AND c.userid IS NULL AND c.deptid IS NULL);
-
-INSERT INTO dbo.crviewitems (crviewid, paramname, paramvalue)
-SELECT c.crviewid, p.paramname, p.paramvalue
-FROM dbo.crview c
-CROSS JOIN (VALUES ('EntityCode', 'TestCase'), ('FormName', 'TestRunsAdHoc')) AS p(paramname, paramvalue)
-WHERE c.rptname = 'Test Runs Report' AND c.userid IS NULL AND c.deptid IS NULL
-  AND NOT EXISTS (SELECT 1 FROM dbo.crviewitems i WHERE i.crviewid = c.crviewid AND i.paramname = p.paramname);
-
+-- The run-manager report's grids (the Test Runs Report template is in 011_rows_reports.sql).
 -- Default grids (project 0, user 0) of the run report, the same fields under both form names: "TestCases", whose project
 -- copy (MetadataManager.GetProjectFields) holds the fields a saved run report may choose, and "TestRunsAdHoc", whose
 -- project copy the report engine reads for the columns (View_TestRunsAdHoc's column names). Field types as in the item

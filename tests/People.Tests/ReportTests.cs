@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using Backend.Tests;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -83,33 +84,24 @@ namespace People.Tests
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
 			AddDefects(api, cookies, projectId);
-			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
-			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
-				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			OpenLogin(api, cookies, account, deptId);
 
 			var reportId = (int)SaveReport(api, cookies, projectId, "Defects by title")["Id"];
 			var url = (string)Call(api, cookies, "POST", "/api/ui/projects/" + projectId + "/reports/" + reportId + "/run", "{}")["Url"];
-			var token = url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6);
-
-			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
-				"http://127.0.0.1:8796/", "/Default.aspx"))
-			{
-				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + token, null, null);
-				Assert.Equal(200, page.Status);
-				Assert.Contains("3 Records", page.Body);
-				var c = page.Body.IndexOf(">Defect C<", StringComparison.Ordinal);
-				Assert.True(c > 0 && c < page.Body.IndexOf(">Defect B<", StringComparison.Ordinal)
-					&& page.Body.IndexOf(">Defect B<", StringComparison.Ordinal) < page.Body.IndexOf(">Defect A<", StringComparison.Ordinal), page.Body);
-				Assert.Contains(">Closed<", page.Body);
-				Assert.StartsWith("No valid report request.", engine.Send("GET", "/Default.aspx?appCode=agSP&token=NOSUCHTOKEN", null, null).Body);
-			}
+			var pages = Render(url, "token=NOSUCHTOKEN");
+			Assert.Contains("3 Records", pages[0]);
+			var c = pages[0].IndexOf(">Defect C<", StringComparison.Ordinal);
+			Assert.True(c > 0 && c < pages[0].IndexOf(">Defect B<", StringComparison.Ordinal)
+				&& pages[0].IndexOf(">Defect B<", StringComparison.Ordinal) < pages[0].IndexOf(">Defect A<", StringComparison.Ordinal), pages[0]);
+			Assert.Contains(">Closed<", pages[0]);
+			Assert.StartsWith("No valid report request.", pages[1]);
 		}
 
-		/// <summary>E2: reports saved from the Tests Report and the Requirements Report templates on items made through
+		/// <summary>E1: reports saved from the Tests Report and the Requirements Report templates on items made through
 		/// InternalAPI are rendered by the report engine site: the tests with their steps, the requirements with their
 		/// status.</summary>
 		[Fact]
-		public void E2_ReportEngineRendersTestsWithStepsAndRequirements()
+		public void E1_TestsReportRendersTestsWithStepsAndRequirements()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
@@ -122,49 +114,37 @@ namespace People.Tests
 			}
 			foreach (var requirement in new[] { "Shielding holds|Active", "Counter calibrated|Active", "Sample logged|Closed" }.Select(r => r.Split('|')))
 				Call(api, cookies, "POST", project + "/functionalspecs", "{\"Title\":\"" + requirement[0] + "\",\"StatusCode\":\"" + requirement[1] + "\",\"IsActive\":true}");
-			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
-			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
-				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			OpenLogin(api, cookies, account, deptId);
 
 			Func<string, string, string> run = (template, fields) =>
 			{
 				var templateId = (int)Call(api, cookies, "GET", project + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == template)["Id"];
 				var saved = Call(api, cookies, "POST", project + "/reports/save", "{\"TemplateId\":" + templateId + ",\"ReportName\":\"" + template +
 					" of the project\",\"FormProjectId\":" + projectId + ",\"ReleaseId\":9999999,\"Fields\":[" + fields + "],\"SortBy\":[{\"Value\":\"Title\"}]}");
-				var url = (string)Call(api, cookies, "POST", project + "/reports/" + saved["Id"] + "/run", "{}")["Url"];
-				return url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6);
+				return (string)Call(api, cookies, "POST", project + "/reports/" + saved["Id"] + "/run", "{}")["Url"];
 			};
-			var tests = run("Tests Report", "{\"Value\":\"Title\",\"Caption\":\"Title\"},{\"Value\":\"StepsExpanded\",\"Caption\":\"Steps\"}");
-			var requirements = run("Requirements Report", "{\"Value\":\"Title\",\"Caption\":\"Title\"},{\"Value\":\"StatusCode\",\"Caption\":\"Status\"}");
+			var pages = Render(run("Tests Report", "{\"Value\":\"Title\",\"Caption\":\"Title\"},{\"Value\":\"StepsExpanded\",\"Caption\":\"Steps\"}"),
+				run("Requirements Report", "{\"Value\":\"Title\",\"Caption\":\"Title\"},{\"Value\":\"StatusCode\",\"Caption\":\"Status\"}"));
 
-			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
-				"http://127.0.0.1:8796/", "/Default.aspx"))
-			{
-				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + tests, null, null).Body;
-				Assert.Contains("3 Records", page);
-				var order = new[] { ">Barium trace<", "Prepare Barium trace", "Check Barium trace", ">Chain reaction damped<", "Prepare Chain reaction damped",
-					"Check Chain reaction damped", ">Neutron count<", "Prepare Neutron count", "Check Neutron count" }.Select(s => page.IndexOf(s, StringComparison.Ordinal)).ToArray();
-				Assert.True(order[0] > 0 && order.Zip(order.Skip(1), (a, b) => a < b).All(b => b), page);
-
-				page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + requirements, null, null).Body;
-				Assert.Contains("3 Records", page);
-				Assert.True(page.IndexOf(">Counter calibrated<", StringComparison.Ordinal) > 0 && page.IndexOf(">Sample logged<", StringComparison.Ordinal) >
-					page.IndexOf(">Counter calibrated<", StringComparison.Ordinal) && page.Contains(">Closed<"), page);
-			}
+			Assert.Contains("3 Records", pages[0]);
+			var order = new[] { ">Barium trace<", "Prepare Barium trace", "Check Barium trace", ">Chain reaction damped<", "Prepare Chain reaction damped",
+				"Check Chain reaction damped", ">Neutron count<", "Prepare Neutron count", "Check Neutron count" }.Select(s => pages[0].IndexOf(s, StringComparison.Ordinal)).ToArray();
+			Assert.True(order[0] > 0 && order.Zip(order.Skip(1), (a, b) => a < b).All(b => b), pages[0]);
+			Assert.Contains("3 Records", pages[1]);
+			Assert.True(pages[1].IndexOf(">Counter calibrated<", StringComparison.Ordinal) > 0 && pages[1].IndexOf(">Sample logged<", StringComparison.Ordinal) >
+				pages[1].IndexOf(">Counter calibrated<", StringComparison.Ordinal) && pages[1].Contains(">Closed<"), pages[1]);
 		}
 
-		/// <summary>E_TimeInStatus: defects made as New and moved on through the project's statuses, in a report saved from the
+		/// <summary>E1: defects made as New and moved on through the project's statuses, in a report saved from the
 		/// time-in-status template and rendered by the report engine: per status the business days each defect was in it
 		/// (periods of its status history, from the trial user's GMT-05 day to now), 0 for a status it never had, and the
 		/// total; a status that the project's choice list does not have is refused on save.</summary>
 		[Fact]
-		public void E_TimeInStatusReportRendersTheDaysOfEachDefectInEachStatus()
+		public void E1_TimeInStatusReportRendersTheDaysOfEachDefectInEachStatus()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
-			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
-			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
-				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			OpenLogin(api, cookies, account, deptId);
 			var bugs = "/api/ui/projects/" + projectId + "/bugs";
 			foreach (var defect in new[] { "A|Active|Closed", "B|Active", "C" }.Select(d => d.Split('|')))
 			{
@@ -184,30 +164,25 @@ namespace People.Tests
 			var reportId = (int)Save("Days in status", 200, "Title", "StatusCode", "__TimeInNew", "__TimeInActive", "__TimeInClosed", "__TimeIn")["Id"];
 			var url = (string)Call(api, cookies, "POST", reports + "/" + reportId + "/run", "{}")["Url"];
 
-			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
-				"http://127.0.0.1:8796/", "/Default.aspx"))
-			{
-				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6), null, null);
-				Assert.Equal(200, page.Status);
-				Assert.Contains("3 Records", page.Body);
-				Assert.Contains(">Status: New<", page.Body);
-				string Row(string title) => string.Join("|", System.Text.RegularExpressions.Regex.Matches(System.Text.RegularExpressions.Regex.Match(
-					page.Body, "<td[^>]*>" + title + "</td>(.*?)</tr>", System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value,
-					">([^<]*)</td>").Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value));
-				// A past period is the user's day; the current status's period runs to now, the server's day.
-				string Days(bool open) => new[] { DateTime.Now.AddHours(-5).Date, DateTime.Now.Date }.Take(open ? 2 : 1).Distinct()
-					.Count(d => d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday).ToString();
-				Assert.Equal(string.Join("|", "Closed", Days(false), Days(false), Days(true), Days(true)), Row("Defect A"));
-				Assert.Equal(string.Join("|", "Active", Days(false), Days(true), "0", Days(true)), Row("Defect B"));
-				Assert.Equal(string.Join("|", "New", Days(true), "0", "0", Days(true)), Row("Defect C"));
-			}
+			var page = Render(url)[0];
+			Assert.Contains("3 Records", page);
+			Assert.Contains(">Status: New<", page);
+			string Row(string title) => string.Join("|", Regex.Matches(Regex.Match(
+				page, "<td[^>]*>" + title + "</td>(.*?)</tr>", RegexOptions.Singleline).Groups[1].Value,
+				">([^<]*)</td>").Cast<Match>().Select(m => m.Groups[1].Value));
+			// A past period is the user's day; the current status's period runs to now, the server's day.
+			string Days(bool open) => new[] { DateTime.Now.AddHours(-5).Date, DateTime.Now.Date }.Take(open ? 2 : 1).Distinct()
+				.Count(d => d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday).ToString();
+			Assert.Equal(string.Join("|", "Closed", Days(false), Days(false), Days(true), Days(true)), Row("Defect A"));
+			Assert.Equal(string.Join("|", "Active", Days(false), Days(true), "0", Days(true)), Row("Defect B"));
+			Assert.Equal(string.Join("|", "New", Days(true), "0", "0", Days(true)), Row("Defect C"));
 		}
 
-		/// <summary>E: the Release Report (AdHocReleaseReport) of a release linked to two defects, a requirement and a test,
+		/// <summary>E1: the Release Report (AdHocReleaseReport) of a release linked to two defects, a requirement and a test,
 		/// saved with the linked items its options offer: the engine renders the release and its linked items; an unknown
 		/// release is refused on save. Begins behind the department switch as E1 does.</summary>
 		[Fact]
-		public void E_AdHocReleaseReportRendersTheReleaseAndItsLinkedItems()
+		public void E1_AdHocReleaseReportRendersTheReleaseAndItsLinkedItems()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
@@ -219,8 +194,7 @@ namespace People.Tests
 				("Tests", "{\"Title\":\"Test T\",\"StatusCode\":\"New\",\"IsActive\":true}") })
 				Call(api, cookies, "POST", items + "/releases/" + release + "/linkeditems", "{\"LinkedEntityCode\":\"" + code + "\",\"LinkedEntityId\":" +
 					Add("/" + code.ToLower(), body) + "}");
-			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value +
-				"', 120, 0) FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			OpenLogin(api, cookies, account, deptId);
 
 			var template = (int)Call(api, cookies, "GET", items + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == "Release Report")["Id"];
 			string Save(int releaseId, int status) => Call(api, cookies, "POST", items + "/reports/save", "{\"TemplateId\":" + template + ",\"ReportName\":\"Release 7 report\"," +
@@ -229,29 +203,23 @@ namespace People.Tests
 			Assert.Contains("The entity Release with the ID 9999990 was not found.", Save(9999990, 404));
 			var url = (string)Call(api, cookies, "POST", items + "/reports/" + JToken.Parse(Save(release, 200))["Id"] + "/run", "{}")["Url"];
 
-			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
-				"http://127.0.0.1:8796/", "/Default.aspx"))
-			{
-				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6), null, null).Body;
-				Assert.Contains("1 Records", page);
-				foreach (var value in new[] { ">Release 7<", ">Active<", ">Linked Defects:<", ">Defect A<", ">1-Fix ASAP<", ">Defect B<", ">Closed<",
-					">Linked Requirements:<", ">Requirement R<", ">Linked Tests:<", ">Test T<", ">New<" })
-					Assert.True(page.Contains(value), value + " in " + page);
-			}
+			var page = Render(url)[0];
+			Assert.Contains("1 Records", page);
+			foreach (var value in new[] { ">Release 7<", ">Active<", ">Linked Defects:<", ">Defect A<", ">1-Fix ASAP<", ">Defect B<", ">Closed<",
+				">Linked Requirements:<", ">Requirement R<", ">Linked Tests:<", ">Test T<", ">New<" })
+				Assert.True(page.Contains(value), value + " in " + page);
 		}
 
-		/// <summary>E_TestCoverageReport: a test set of two tests run in a release in two configurations (one result failed)
+		/// <summary>E1: a test set of two tests run in a release in two configurations (one result failed)
 		/// is rendered by the report engine from the "Test Coverage by Test Set" template: the runs grouped by set and
 		/// configuration, the repeated group left blank, the statuses coloured; a field that is no coverage field is refused
 		/// on save. Begins behind the department switch as E1 does.</summary>
 		[Fact]
-		public void E_TestCoverageReportRendersTheRunsOfATestSetByConfiguration()
+		public void E1_TestCoverageReportRendersTheRunsOfATestSetByConfiguration()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
-			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
-			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
-				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			OpenLogin(api, cookies, account, deptId);
 			var ui = "/api/ui/projects/" + projectId;
 			int Add(string path, string body) => (int)Call(api, cookies, "POST", ui + path, body)["Id"];
 			var tests = new[] { "Log in", "Log out" }.Select(t => Add("/tests", "{\"Title\":\"" + t + "\",\"StatusCode\":\"New\",\"IsActive\":true}")).ToArray();
@@ -279,30 +247,23 @@ namespace People.Tests
 			var reportId = (int)Save("StatusCode", 200)["Id"];
 			var url = (string)Call(api, cookies, "POST", ui + "/reports/" + reportId + "/run", "{}")["Url"];
 
-			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
-				"http://127.0.0.1:8796/", "/Default.aspx"))
-			{
-				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6), null, null);
-				Assert.Equal(200, page.Status);
-				Assert.Contains("4 Records", page.Body);
-				var cells = System.Text.RegularExpressions.Regex.Matches(page.Body, ">(Sessions|Chrome|Firefox|Log in|Log out|Passed|Failed)<")
-					.Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value);
-				Assert.Equal("Sessions Chrome Log in Passed Log out Passed Sessions Firefox Log in Passed Log out Failed", string.Join(" ", cells));
-				Assert.Matches("color:#ff0000;[^>]*>Failed<", page.Body);
-			}
+			var page = Render(url)[0];
+			Assert.Contains("4 Records", page);
+			var cells = Regex.Matches(page, ">(Sessions|Chrome|Firefox|Log in|Log out|Passed|Failed)<")
+				.Cast<Match>().Select(m => m.Groups[1].Value);
+			Assert.Equal("Sessions Chrome Log in Passed Log out Passed Sessions Firefox Log in Passed Log out Failed", string.Join(" ", cells));
+			Assert.Matches("color:#ff0000;[^>]*>Failed<", page);
 		}
 
-		/// <summary>E: a run of a test set, made and finished through InternalAPI with one test passed and one failed, is
+		/// <summary>E1: a run of a test set, made and finished through InternalAPI with one test passed and one failed, is
 		/// rendered by the report engine site from a report saved from the "Test Runs Report" template (a row per test of the
 		/// run); a field that the run grid does not have is refused on save. Begins behind the department switch as E1.</summary>
 		[Fact]
-		public void E_TestRunsReportRendersTheRunOfATestSet()
+		public void E1_TestRunsReportRendersTheRunOfATestSet()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
-			var sessionId = cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value;
-			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + sessionId + "', 120, 0) " +
-				"FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+			OpenLogin(api, cookies, account, deptId);
 			var ui = "/api/ui/projects/" + projectId;
 			var tests = new[] { "Sign in", "Sign out" }.Select(t => (int)Call(api, cookies, "POST", ui + "/tests", "{\"Title\":\"" + t +
 				"\",\"StatusCode\":\"New\",\"IsActive\":true}")["Id"]).ToArray();
@@ -325,18 +286,30 @@ namespace People.Tests
 			var reportId = (int)Call(api, cookies, "POST", ui + "/reports/save", save.Replace("{0}", ""))["Id"];
 			var url = (string)Call(api, cookies, "POST", ui + "/reports/" + reportId + "/run", "{}")["Url"];
 
+			var page = Render(url)[0];
+			Assert.Contains("2 Records", page);
+			var signOut = page.IndexOf(">Sign out<", StringComparison.Ordinal);
+			Assert.True(signOut > 0 && signOut < page.IndexOf(">Failed<", signOut, StringComparison.Ordinal)
+				&& page.IndexOf(">Failed<", signOut, StringComparison.Ordinal) < page.IndexOf(">Sign in<", StringComparison.Ordinal)
+				&& page.IndexOf(">Sign in<", StringComparison.Ordinal) < page.IndexOf(">Passed<", StringComparison.Ordinal), page);
+			Assert.Contains(">Sessions<", page);
+		}
+
+		/// <summary>Begins behind the department switch: the report engine site renders a report only while the login that ran
+		/// it is open, and the switch writes that login (PersonLogins) after its licensed-users check.</summary>
+		private static void OpenLogin(RunningProgram api, CookieContainer cookies, TrialAccount account, int deptId)
+		{
+			Psql("SELECT dbo.sp_Add_PersonLogins(p.userid, " + deptId + ", '127.0.0.1', 'N', 1, '" + cookies.GetCookies(new Uri(api.BaseUrl))["ss-id"].Value +
+				"', 120, 0) FROM dbo.persons p WHERE p.email = '" + account.Email + "'");
+		}
+
+		/// <summary>The pages that the report engine site, started as its README says, gives for the tokens of these run URLs.</summary>
+		private static string[] Render(params string[] urls)
+		{
 			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
 				"http://127.0.0.1:8796/", "/Default.aspx"))
-			{
-				var page = engine.Send("GET", "/Default.aspx?appCode=agSP&token=" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal) + 6), null, null);
-				Assert.Equal(200, page.Status);
-				Assert.Contains("2 Records", page.Body);
-				var signOut = page.Body.IndexOf(">Sign out<", StringComparison.Ordinal);
-				Assert.True(signOut > 0 && signOut < page.Body.IndexOf(">Failed<", signOut, StringComparison.Ordinal)
-					&& page.Body.IndexOf(">Failed<", signOut, StringComparison.Ordinal) < page.Body.IndexOf(">Sign in<", StringComparison.Ordinal)
-					&& page.Body.IndexOf(">Sign in<", StringComparison.Ordinal) < page.Body.IndexOf(">Passed<", StringComparison.Ordinal), page.Body);
-				Assert.Contains(">Sessions<", page.Body);
-			}
+				return urls.Select(url => engine.Send("GET", "/Default.aspx?appCode=agSP&" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal)),
+					null, null).Body).ToArray();
 		}
 
 		private static void Psql(string sql)
