@@ -820,3 +820,36 @@ CREATE OR REPLACE VIEW dbo.view_projectplans AS
   LEFT JOIN dbo.persons pu ON pu.userid = p.updateuserid
   LEFT JOIN dbo.persons po ON po.userid = p.owneruserid
   LEFT JOIN dbo.persons pa ON pa.userid = p.assigneeuserid;
+
+-- ViewTestCase over TableTestCase: the test cases that the e-mail backup writes to its "Test Cases" file whenever the
+-- TestCases grid has fields (the run report's, 011_rows_reports_runs.sql): names of the persons, the requirement's
+-- title, folder, counts of files, notes, events and tasks, escalations; custom values 11-90 from CustomFieldValues.
+CREATE OR REPLACE VIEW dbo.view_testcases AS
+  SELECT c.testcaseid, c.title, c.statuscode, c.functspecid, c.grouping, c.subgrouping, c.keywords, c.steps,
+         c.expectedresults, c.datecreated, c.dateupdated, c.updateuserid, c.originalid, c.importid, c.owneruserid,
+         c.assigneeuserid, c.folderid, c.defectid, c.esthrs, c.eststart, c.estfinish, c.pctcomplete, c.acthrs, c.actstart,
+         c.actfinish, c.esthrsremaining, c.automationscriptunc, c.actualresults,
+         rtrim(pu.lastname || ', ' || pu.firstname || ' ' || COALESCE(pu.mi, '')) AS username,
+         rtrim(po.lastname || ', ' || po.firstname || ' ' || COALESCE(po.mi, '')) AS ownername,
+         rtrim(pa.lastname || ', ' || pa.firstname || ' ' || COALESCE(pa.mi, '')) AS assignedtoname,
+         s.title AS functspectitle,
+         (SELECT string_agg(n.description, E'\n' ORDER BY n.seq, n.notesid) FROM dbo.notes n WHERE n.entitycode = 'TestCases' AND n.fkid = c.testcaseid) AS notesdescription,
+         (SELECT count(*)::int FROM dbo.attachments a WHERE a.entitycode = 'TestCases' AND a.fkid = c.testcaseid) AS nbrfiles,
+         (SELECT count(*)::int FROM dbo.attachments a WHERE a.entitycode = 'TestCases' AND a.fkid = c.testcaseid AND COALESCE(a.isinternaluseonly, 'N') <> 'Y') AS nbrfilesnotsecured,
+         (SELECT count(*)::int FROM dbo.notes n WHERE n.entitycode = 'TestCases' AND n.fkid = c.testcaseid) AS nbrnotes,
+         (SELECT count(*)::int FROM dbo.scheduledevents e JOIN dbo.tasks t ON t.taskid = e.taskid WHERE e.entitycode = 'TestCases' AND e.fkid = c.testcaseid AND t.ismeeting = 'Y') AS nbrevents,
+         (SELECT count(*)::int FROM dbo.scheduledevents e JOIN dbo.tasks t ON t.taskid = e.taskid WHERE e.entitycode = 'TestCases' AND e.fkid = c.testcaseid AND COALESCE(t.ismeeting, 'N') <> 'Y') AS nbrtasks,
+         f.foldername, f.isactive AS folderisactive,
+         COALESCE(ea.nbrescalations, 0) AS nbrescalations, ea.datelastescalated, ea.lastescalationruleid,
+         COALESCE(er.title, '') AS lastescalationrule, c.projid,
+         c.custom1, c.custom2, c.custom3, c.custom4, c.custom5, c.custom6, c.custom7, c.custom8, c.custom9, c.custom10,
+         cfv.custom11, cfv.custom12, cfv.custom13, cfv.custom14, cfv.custom15, cfv.custom16, cfv.custom17, cfv.custom18, cfv.custom19, cfv.custom20, cfv.custom21, cfv.custom22, cfv.custom23, cfv.custom24, cfv.custom25, cfv.custom26, cfv.custom27, cfv.custom28, cfv.custom29, cfv.custom30, cfv.custom31, cfv.custom32, cfv.custom33, cfv.custom34, cfv.custom35, cfv.custom36, cfv.custom37, cfv.custom38, cfv.custom39, cfv.custom40, cfv.custom41, cfv.custom42, cfv.custom43, cfv.custom44, cfv.custom45, cfv.custom46, cfv.custom47, cfv.custom48, cfv.custom49, cfv.custom50, cfv.custom51, cfv.custom52, cfv.custom53, cfv.custom54, cfv.custom55, cfv.custom56, cfv.custom57, cfv.custom58, cfv.custom59, cfv.custom60, cfv.custom61, cfv.custom62, cfv.custom63, cfv.custom64, cfv.custom65, cfv.custom66, cfv.custom67, cfv.custom68, cfv.custom69, cfv.custom70, cfv.custom71, cfv.custom72, cfv.custom73, cfv.custom74, cfv.custom75, cfv.custom76, cfv.custom77, cfv.custom78, cfv.custom79, cfv.custom80, cfv.custom81, cfv.custom82, cfv.custom83, cfv.custom84, cfv.custom85, cfv.custom86, cfv.custom87, cfv.custom88, cfv.custom89, cfv.custom90
+  FROM dbo.testcases c
+  LEFT JOIN dbo.persons pu ON pu.userid = c.updateuserid
+  LEFT JOIN dbo.persons po ON po.userid = c.owneruserid
+  LEFT JOIN dbo.persons pa ON pa.userid = c.assigneeuserid
+  LEFT JOIN dbo.functionalspecs s ON s.functspecid = c.functspecid
+  LEFT JOIN dbo.folders f ON f.folderid = c.folderid
+  LEFT JOIN dbo.extendedattributes ea ON ea.entitycode = 'TestCases' AND ea.fkid = c.testcaseid
+  LEFT JOIN dbo.escalationrules er ON er.ruleid = ea.lastescalationruleid
+  LEFT JOIN dbo.customfieldvalues cfv ON cfv.entitycode = 'TestCases' AND cfv.fkid = c.testcaseid;
