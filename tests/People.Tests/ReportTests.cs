@@ -32,8 +32,7 @@ namespace People.Tests
 		private static JToken SaveReport(RunningProgram api, CookieContainer cookies, int projectId, string name, int status = 200,
 			string release = ",\"ReleaseId\":9999999")
 		{
-			var template = (int)Call(api, cookies, "GET", "/api/ui/projects/" + projectId + "/reports/templates")["Results"]
-				.Single(t => (string)t["ReportName"] == "Defects Report")["Id"];
+			var template = TemplateId(api, cookies, projectId, "Defects Report");
 			return Call(api, cookies, "POST", "/api/ui/projects/" + projectId + "/reports/save", "{\"TemplateId\":" + template +
 				",\"ReportName\":\"" + name + "\",\"FormProjectId\":" + projectId + release + ",\"Fields\":[{\"Value\":\"Title\"," +
 				"\"Caption\":\"Title\"},{\"Value\":\"StatusCode\",\"Caption\":\"Status\"}],\"SortBy\":[{\"Value\":\"Title\",\"Desc\":true}]}", status);
@@ -118,7 +117,7 @@ namespace People.Tests
 
 			Func<string, string, string> run = (template, fields) =>
 			{
-				var templateId = (int)Call(api, cookies, "GET", project + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == template)["Id"];
+				var templateId = TemplateId(api, cookies, projectId, template);
 				var saved = Call(api, cookies, "POST", project + "/reports/save", "{\"TemplateId\":" + templateId + ",\"ReportName\":\"" + template +
 					" of the project\",\"FormProjectId\":" + projectId + ",\"ReleaseId\":9999999,\"Fields\":[" + fields + "],\"SortBy\":[{\"Value\":\"Title\"}]}");
 				return (string)Call(api, cookies, "POST", project + "/reports/" + saved["Id"] + "/run", "{}")["Url"];
@@ -154,8 +153,7 @@ namespace People.Tests
 			}
 
 			var reports = "/api/ui/projects/" + projectId + "/reports";
-			var template = (int)Call(api, cookies, "GET", reports + "/templates")["Results"]
-				.Single(t => (string)t["ReportName"] == "Defects Time in Status Report")["Id"];
+			var template = TemplateId(api, cookies, projectId, "Defects Time in Status Report");
 			JToken Save(string name, int status, params string[] fields) => Call(api, cookies, "POST", reports + "/save", "{\"TemplateId\":" +
 				template + ",\"ReportName\":\"" + name + "\",\"ReleaseId\":9999999,\"Fields\":[" + string.Join(",", fields.Select(f =>
 				"{\"Value\":\"" + f + "\"}")) + "],\"SortBy\":[{\"Value\":\"Title\",\"Desc\":false}]}", status);
@@ -196,7 +194,7 @@ namespace People.Tests
 					Add("/" + code.ToLower(), body) + "}");
 			OpenLogin(api, cookies, account, deptId);
 
-			var template = (int)Call(api, cookies, "GET", items + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == "Release Report")["Id"];
+			var template = TemplateId(api, cookies, projectId, "Release Report");
 			string Save(int releaseId, int status) => Call(api, cookies, "POST", items + "/reports/save", "{\"TemplateId\":" + template + ",\"ReportName\":\"Release 7 report\"," +
 				"\"FormProjectId\":" + projectId + ",\"ReleaseId\":" + releaseId + ",\"Fields\":[{\"Value\":\"Title\"},{\"Value\":\"StatusCode\"}]," +
 				"\"SelectedLinkedItems\":[\"Bugs\",\"FunctionalSpecs\",\"Tests\"]}", status).ToString();
@@ -222,24 +220,13 @@ namespace People.Tests
 			OpenLogin(api, cookies, account, deptId);
 			var ui = "/api/ui/projects/" + projectId;
 			int Add(string path, string body) => (int)Call(api, cookies, "POST", ui + path, body)["Id"];
-			var tests = new[] { "Log in", "Log out" }.Select(t => Add("/tests", "{\"Title\":\"" + t + "\",\"StatusCode\":\"New\",\"IsActive\":true}")).ToArray();
-			var setId = Add("/testsets", "{\"Title\":\"Sessions\",\"StatusCode\":\"New\",\"IsActive\":true}");
-			Call(api, cookies, "POST", ui + "/testsets/" + setId + "/items/collection", "{\"Items\":[{\"TestId\":" + tests[0] + ",\"Seq\":1," +
-				"\"IsTestSetItemActive\":true},{\"TestId\":" + tests[1] + ",\"Seq\":2,\"IsTestSetItemActive\":true}]}");
+			var (setId, firstTestId) = AddTestSet(api, cookies, projectId, "Log in", "Log out");
 			var releaseId = Add("/releases", "{\"Title\":\"Coverage 1.0\",\"ReleaseType\":\"Release\",\"StatusCode\":\"Active\",\"IsActive\":true}");
 			foreach (var (configuration, secondStatus) in new[] { ("Chrome", "Passed"), ("Firefox", "Failed") })
-			{
-				var configId = Add("/testconfigurations", "{\"Title\":\"" + configuration + "\",\"IsActive\":true}");
-				var run = "/api/projects/" + projectId + "/run/" + Add("/testruns", "{\"TestSetId\":" + setId + ",\"TestConfigId\":" + configId +
-					",\"ReleaseId\":" + releaseId + "}");
-				Call(api, cookies, "POST", run + "/start", "{}", 204);
-				foreach (var item in ((JContainer)Call(api, cookies, "GET", run + "/items")).Descendants().OfType<JObject>().Where(i => i["TestRunItemId"] != null))
-					Call(api, cookies, "PATCH", "/api/projects/" + projectId + "/testrunitems/" + item["TestRunItemId"] + "/save", "{\"StatusCode\":\"" +
-						((int)item["TestId"] == tests[0] ? "Passed" : secondStatus) + "\",\"RunTime\":20,\"Steps\":[]}");
-				Call(api, cookies, "POST", run + "/save", "{\"StatusCode\":\"" + secondStatus + "\"}", 204);
-			}
+				RunTestSet(api, cookies, projectId, "{\"TestSetId\":" + setId + ",\"TestConfigId\":" + Add("/testconfigurations", "{\"Title\":\"" +
+					configuration + "\",\"IsActive\":true}") + ",\"ReleaseId\":" + releaseId + "}", firstTestId, secondStatus);
 
-			var template = Call(api, cookies, "GET", ui + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == "Test Coverage by Test Set")["Id"];
+			var template = TemplateId(api, cookies, projectId, "Test Coverage by Test Set");
 			JToken Save(string field, int status) => Call(api, cookies, "POST", ui + "/reports/save", "{\"TemplateId\":" + template + ",\"ReportName\":\"Sessions " +
 				field + "\",\"FormProjectId\":" + projectId + ",\"ReleaseId\":9999999,\"Fields\":[{\"Value\":\"TestSetName\"},{\"Value\":\"ConfigurationName\"}," +
 				"{\"Value\":\"TestName\"},{\"Value\":\"" + field + "\"}],\"SortBy\":[{\"Value\":\"TestName\",\"Desc\":false}]}", status);
@@ -265,19 +252,10 @@ namespace People.Tests
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
 			OpenLogin(api, cookies, account, deptId);
 			var ui = "/api/ui/projects/" + projectId;
-			var tests = new[] { "Sign in", "Sign out" }.Select(t => (int)Call(api, cookies, "POST", ui + "/tests", "{\"Title\":\"" + t +
-				"\",\"StatusCode\":\"New\",\"IsActive\":true}")["Id"]).ToArray();
-			var setId = (int)Call(api, cookies, "POST", ui + "/testsets", "{\"Title\":\"Sessions\",\"StatusCode\":\"New\",\"IsActive\":true}")["Id"];
-			Call(api, cookies, "POST", ui + "/testsets/" + setId + "/items/collection", "{\"Items\":[{\"TestId\":" + tests[0] +
-				",\"Seq\":1,\"IsTestSetItemActive\":true},{\"TestId\":" + tests[1] + ",\"Seq\":2,\"IsTestSetItemActive\":true}]}");
-			var runPath = "/api/projects/" + projectId + "/run/" + Call(api, cookies, "POST", ui + "/testruns", "{\"TestSetId\":" + setId + "}")["Id"];
-			Call(api, cookies, "POST", runPath + "/start", "{}", 204);
-			foreach (var item in Call(api, cookies, "GET", runPath + "/items")["Results"])
-				Call(api, cookies, "PATCH", "/api/projects/" + projectId + "/testrunitems/" + item["TestRunItemId"] + "/save", "{\"StatusCode\":\"" +
-					((int)item["TestId"] == tests[0] ? "Passed" : "Failed") + "\",\"RunTime\":20,\"Steps\":[]}");
-			Call(api, cookies, "POST", runPath + "/save", "{\"StatusCode\":\"Failed\"}", 204);
+			var (setId, firstTestId) = AddTestSet(api, cookies, projectId, "Sign in", "Sign out");
+			RunTestSet(api, cookies, projectId, "{\"TestSetId\":" + setId + "}", firstTestId, "Failed");
 
-			var template = (int)Call(api, cookies, "GET", ui + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == "Test Runs Report")["Id"];
+			var template = TemplateId(api, cookies, projectId, "Test Runs Report");
 			var save = "{\"TemplateId\":" + template + ",\"ReportName\":\"Runs\",\"FormProjectId\":" + projectId + ",\"ReleaseId\":9999999,\"Fields\":[" +
 				"{\"Value\":\"TestSetName\"},{\"Value\":\"TestRunItemTestName\"},{\"Value\":\"TestRunItemStatusCode\"},{\"Value\":\"NbrFailed\"}{0}]," +
 				"\"SortBy\":[{\"Value\":\"TestRunItemTestName\",\"Desc\":true}]}";
@@ -293,6 +271,35 @@ namespace People.Tests
 				&& page.IndexOf(">Failed<", signOut, StringComparison.Ordinal) < page.IndexOf(">Sign in<", StringComparison.Ordinal)
 				&& page.IndexOf(">Sign in<", StringComparison.Ordinal) < page.IndexOf(">Passed<", StringComparison.Ordinal), page);
 			Assert.Contains(">Sessions<", page);
+		}
+
+		private static int TemplateId(RunningProgram api, CookieContainer cookies, int projectId, string name)
+		{
+			return (int)Call(api, cookies, "GET", "/api/ui/projects/" + projectId + "/reports/templates")["Results"].Single(t => (string)t["ReportName"] == name)["Id"];
+		}
+
+		/// <summary>The test set "Sessions" of two new tests, made through InternalAPI: the set's id and the first test's.</summary>
+		private static (int, int) AddTestSet(RunningProgram api, CookieContainer cookies, int projectId, string first, string second)
+		{
+			var ui = "/api/ui/projects/" + projectId;
+			var tests = new[] { first, second }.Select(t => (int)Call(api, cookies, "POST", ui + "/tests", "{\"Title\":\"" + t +
+				"\",\"StatusCode\":\"New\",\"IsActive\":true}")["Id"]).ToArray();
+			var setId = (int)Call(api, cookies, "POST", ui + "/testsets", "{\"Title\":\"Sessions\",\"StatusCode\":\"New\",\"IsActive\":true}")["Id"];
+			Call(api, cookies, "POST", ui + "/testsets/" + setId + "/items/collection", "{\"Items\":[{\"TestId\":" + tests[0] +
+				",\"Seq\":1,\"IsTestSetItemActive\":true},{\"TestId\":" + tests[1] + ",\"Seq\":2,\"IsTestSetItemActive\":true}]}");
+			return (setId, tests[0]);
+		}
+
+		/// <summary>A run made from these fields and started through InternalAPI: the first test passed, the other and the run
+		/// saved with the second status.</summary>
+		private static void RunTestSet(RunningProgram api, CookieContainer cookies, int projectId, string run, int firstTestId, string secondStatus)
+		{
+			var runPath = "/api/projects/" + projectId + "/run/" + Call(api, cookies, "POST", "/api/ui/projects/" + projectId + "/testruns", run)["Id"];
+			Call(api, cookies, "POST", runPath + "/start", "{}", 204);
+			foreach (var item in Call(api, cookies, "GET", runPath + "/items")["Results"])
+				Call(api, cookies, "PATCH", "/api/projects/" + projectId + "/testrunitems/" + item["TestRunItemId"] + "/save", "{\"StatusCode\":\"" +
+					((int)item["TestId"] == firstTestId ? "Passed" : secondStatus) + "\",\"RunTime\":20,\"Steps\":[]}");
+			Call(api, cookies, "POST", runPath + "/save", "{\"StatusCode\":\"" + secondStatus + "\"}", 204);
 		}
 
 		/// <summary>Begins behind the department switch: the report engine site renders a report only while the login that ran
