@@ -200,9 +200,9 @@ namespace Bootstrapper.Common {
 			// resolved.
 			container.Register<ZALNETIA.Core.Contracts.Manager.Validation.IDomainValidator<Folder>>(() =>
 				new ZALNETIA.Core.Manager.Validation.DomainValidator<Folder, int>(
-					null,
+					container.GetInstance<ILorbevelRequestContext>(),
 					new IValidationRule<Folder>[] {
-						null
+						container.GetInstance<ValidationRules.IEntity.CheckAccess<Folder>>()
 					}));
 
 			// This registration is transient, so the rule array and its rules are resolved again
