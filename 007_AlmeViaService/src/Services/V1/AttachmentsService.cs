@@ -118,9 +118,15 @@ namespace AlmeVia.Service.Services.V1
                 var entity = _mapper.MapFromRequest<FileAttachment, RequestFilePost>(r);
                 // Only the first uploaded file is used; any others are ignored.
                 var file = RequestContext.Files[0];
-                // The buffer is sized from the declared ContentLength, and a single Read fills it.
+                // The buffer is sized from the declared ContentLength, and Read is repeated until it is filled.
                 var bytes = new byte[file.ContentLength];
-                file.InputStream.Read(bytes, 0, bytes.Length);
+                var read = 0;
+                while (read < bytes.Length)
+                {
+                    var n = file.InputStream.Read(bytes, read, bytes.Length - read);
+                    if (n <= 0) break;
+                    read += n;
+                }
 
                 // The stored name always comes from the uploaded file, overriding any name mapped
                 // from the request.
@@ -151,7 +157,13 @@ namespace AlmeVia.Service.Services.V1
                 existingEntity = _mapper.MapFromRequest(r, existingEntity);
                 var file = RequestContext.Files[0];
                 var bytes = new byte[file.ContentLength];
-                file.InputStream.Read(bytes, 0, bytes.Length);
+                var read = 0;
+                while (read < bytes.Length)
+                {
+                    var n = file.InputStream.Read(bytes, read, bytes.Length - read);
+                    if (n <= 0) break;
+                    read += n;
+                }
 
                 existingEntity.FileName = RequestContext.Files[0].FileName;
                 // This update replaces the file content along with the metadata.

@@ -136,8 +136,7 @@ namespace AlmeVia.Service.Services.V1 {
         //multiple files so we just take the first file they sent
         if (string.IsNullOrEmpty(r.Link)) {
           var file = RequestContext.Files[0];
-          var fileData = new byte[file.ContentLength];
-          file.InputStream.Read(fileData, 0, fileData.Length);
+          var fileData = new BinaryReader(file.InputStream).ReadBytes((int)file.ContentLength);
 
           fileAttachment.FileName = file.FileName;
 
@@ -175,8 +174,7 @@ namespace AlmeVia.Service.Services.V1 {
         //multiple files so we just take the first file they sent
         if (string.IsNullOrEmpty(attachmentToSave.LinkName)) {
           var file = RequestContext.Files[0];
-          var fileData = new byte[file.ContentLength];
-          file.InputStream.Read(fileData, 0, fileData.Length);
+          var fileData = new BinaryReader(file.InputStream).ReadBytes((int)file.ContentLength);
 
           attachmentToSave.FileName = file.FileName;
 

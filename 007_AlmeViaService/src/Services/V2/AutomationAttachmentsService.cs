@@ -119,10 +119,7 @@ namespace AlmeVia.Service.Services.V2 {
                 // neither a link nor a file fails on Files[0].
                 if (string.IsNullOrEmpty(r.Link)) {
                     var requestFile = RequestContext.Files[0];
-                    var data = new byte[requestFile.ContentLength];
-                    // A single Read call can return fewer bytes than ContentLength; the buffer
-                    // keeps its full length either way.
-                    requestFile.InputStream.Read(data, 0, data.Length);
+                    var data = new BinaryReader(requestFile.InputStream).ReadBytes((int)requestFile.ContentLength);
                     entity.FileName = requestFile.FileName;
                     file = new MemoryStream(data);
                 }
@@ -148,8 +145,7 @@ namespace AlmeVia.Service.Services.V2 {
                 // attachment also skips reading a file.
                 if (string.IsNullOrEmpty(entity.LinkName)) {
                     var requestFile = RequestContext.Files[0];
-                    var data = new byte[requestFile.ContentLength];
-                    requestFile.InputStream.Read(data, 0, data.Length);
+                    var data = new BinaryReader(requestFile.InputStream).ReadBytes((int)requestFile.ContentLength);
                     entity.FileName = requestFile.FileName;
                     file = new MemoryStream(data);
                 }
