@@ -101,6 +101,7 @@ namespace AlmeVia.Service.Services.V1 {
       _attachmentManager.GetFileAndDoAction(attachmentId, stream => {
         var memoryStream = new MemoryStream();
         stream.CopyTo(memoryStream);
+        memoryStream.Position = 0;
 
         // The MIME type comes from the stored file name's extension, not from the content.
         result = new HttpResult(memoryStream, MimeTypes.GetMimeType(attachmentMeta.FileName));
