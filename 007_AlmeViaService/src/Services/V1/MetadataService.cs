@@ -47,9 +47,11 @@ namespace AlmeVia.Service.Services.V1
                 var iPagingParams = _pagingParamsFactory.CreatePagingParam(r.Offset , r.Limit ?? 1000);
                 
                 ZALNETIA.Common.Constants.EntityCode entityCode;
-                // A code that is not an EntityCode member leaves entityCode at its default value;
-                // the parse result is not checked.
-                Enum.TryParse(r.EntityCode, out entityCode);
+                // A code that is not an EntityCode member is rejected.
+                if (!Enum.TryParse(r.EntityCode, out entityCode))
+                {
+                    throw new ArgumentException("Please specify a valid Entity Code", "EntityCode");
+                }
 
                 var response = _metadataManager.GetProjectFieldsWithAllowedValues(entityCode, r.ProjectId).ToList();
                 // The full list is loaded, then paged here, so count is the total before paging.
