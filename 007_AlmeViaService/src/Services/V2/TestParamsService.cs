@@ -42,7 +42,7 @@ namespace AlmeVia.Service.Services.V2 {
 					
 					// Uses the full array length as the total count, since every parameter is
 					// returned without paging.
-					return _mapper.MapToResponse<ResponseTestParams, TestParameterDefinition>(test.TestParams, null, test.TestParams.Length);
+					return _mapper.MapToResponse<ResponseTestParams, TestParameterDefinition>(test.TestParams ?? new TestParameterDefinition[0], null, test.TestParams?.Length ?? 0);
 				});
 		}
 
@@ -71,7 +71,7 @@ namespace AlmeVia.Service.Services.V2 {
 
 					// Map from the test the manager returned, so the response shows what was
 					// stored rather than what was sent.
-					return _mapper.MapToResponse<ResponseTestParams, TestParameterDefinition>(updatedTest.TestParams, null, updatedTest.TestParams.Length);
+					return _mapper.MapToResponse<ResponseTestParams, TestParameterDefinition>(updatedTest.TestParams ?? new TestParameterDefinition[0], null, updatedTest.TestParams?.Length ?? 0);
 				});
 		}
 	}
