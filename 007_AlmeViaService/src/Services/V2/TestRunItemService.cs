@@ -536,11 +536,11 @@ namespace AlmeVia.Service.Services.V2
                     string uri;
                     if (file.FileName == file.FileNameZipped && IsUrl(file.FileName, out uri))
                     {
-                        return new HttpResult { StatusCode = HttpStatusCode.NotFound, Location = uri };
+                        return new HttpResult { StatusCode = HttpStatusCode.Found, Location = uri };
                     }
                     else
                     {
-                        return new HttpResult { StatusCode = HttpStatusCode.Found, Location = file.FileName };
+                        return new HttpResult { StatusCode = HttpStatusCode.NotFound, Location = file.FileName };
                     }
 
                 }
