@@ -34,8 +34,8 @@ namespace AlmeVia.Service.Services.V2
                 var testSet = _testSetManager.Get(r.Id);
                 // Passes null paging and the array length as the total, so the whole list comes
                 // back as one page. A test set with no parameters has a null array here, and
-                // .Length then throws.
-                return _mapper.MapToResponse<ResponseTestParams, ZALNETIA.Common.Domain.TestParams.TestParameterDefinition>(testSet.TestSetParams, null, testSet.TestSetParams.Length);
+                // an empty list is returned instead.
+                return _mapper.MapToResponse<ResponseTestParams, ZALNETIA.Common.Domain.TestParams.TestParameterDefinition>(testSet.TestSetParams ?? new ZALNETIA.Common.Domain.TestParams.TestParameterDefinition[0], null, testSet.TestSetParams?.Length ?? 0);
             });
         }
 
@@ -65,8 +65,8 @@ namespace AlmeVia.Service.Services.V2
                 var entity = _testSetManager.Update(testSet);
 
                 // Reads from the entity returned by Update, not from the local copy. After the
-                // parameters are cleared, TestSetParams may be null, and .Length would then throw.
-                return _mapper.MapToResponse<ResponseTestParams, ZALNETIA.Common.Domain.TestParams.TestParameterDefinition>(entity.TestSetParams, null, entity.TestSetParams.Length);
+                // parameters are cleared, TestSetParams may be null, and an empty list is then returned.
+                return _mapper.MapToResponse<ResponseTestParams, ZALNETIA.Common.Domain.TestParams.TestParameterDefinition>(entity.TestSetParams ?? new ZALNETIA.Common.Domain.TestParams.TestParameterDefinition[0], null, entity.TestSetParams?.Length ?? 0);
             });
             
         }
