@@ -27,12 +27,12 @@ namespace Lorbevel.Mapping.Profiles
                 .ForMember(d => d.Steps, o => o.Ignore());
             CreateMap<TestStepComObject, TestStepItem>();
 
-            // The file name is HTML-encoded both as the display name and inside the link query, so
-            // the link carries entity escapes, not URL escapes.
+            // The file name is HTML-encoded as the display name and URL-encoded inside the link query, so
+            // the link carries URL escapes, not entity escapes.
             CreateMap<FileAttachment, AttachmentItem>()
                 .ForMember(d => d.Name, o => o.MapFrom(s => WebUtility.HtmlEncode(s.FileName)))
-                .ForMember(d => d.Link, o => o.MapFrom(s => string.Format("/common/Logon.asp?WCI=tplQuickForms&WCE=UnzipAndDisplayFile&FKId={0}&FileName={1}&EntityCode={2}", s.FKId, WebUtility.HtmlEncode(s.FileName), s.EntityCode)))
-                .ForMember(d => d.Thumbnail, o => o.MapFrom(s => string.Format("/common/Logon.asp?WCI=tplQuickForms&WCE=UnzipAndDisplayFile&FKId={0}&FileName={1}&EntityCode={2}&Thumbnail=Y", s.FKId, WebUtility.HtmlEncode(s.FileName), s.EntityCode)))
+                .ForMember(d => d.Link, o => o.MapFrom(s => string.Format("/common/Logon.asp?WCI=tplQuickForms&WCE=UnzipAndDisplayFile&FKId={0}&FileName={1}&EntityCode={2}", s.FKId, WebUtility.UrlEncode(s.FileName), s.EntityCode)))
+                .ForMember(d => d.Thumbnail, o => o.MapFrom(s => string.Format("/common/Logon.asp?WCI=tplQuickForms&WCE=UnzipAndDisplayFile&FKId={0}&FileName={1}&EntityCode={2}&Thumbnail=Y", s.FKId, WebUtility.UrlEncode(s.FileName), s.EntityCode)))
                 .ForMember(d => d.Type, o => o.MapFrom(s => s.FileFormatCode));
 
             CreateMap<ZALNETIA.Common.Domain.TestRun, Lorbevel.TestRunnerData.Entity.JsonClasses.TestRun>();
