@@ -100,7 +100,7 @@ namespace jalteRen.Manager
                         using (DirectorySearcher dSearch = new DirectorySearcher(root, String.Format("(&(objectCategory=User)(objectClass=person)({0}={1})" +
                             "(!useraccountcontrol:1.2.840.113556.1.4.803:=2))", queryAttribute, EscapeLdapFilterValue(searchValue))))
                         {
-                            SearchResultCollection results = dSearch.FindAll();
+                            using (SearchResultCollection results = dSearch.FindAll())
 
                             if (results.Count > 0)
                             {

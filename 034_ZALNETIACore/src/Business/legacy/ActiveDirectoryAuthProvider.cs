@@ -90,7 +90,7 @@ namespace ZALNETIA.Core.Business.legacy
                                 "(&(objectCategory=User)(objectClass=person)({0}={1})(!(useraccountcontrol:1.2.840.113556.1.4.803:=2)))",
                                 queryAttribute, EscapeLdapFilterValue(adSearchValue))))
                         {
-                            var results = searcher.FindAll();
+                            using (var results = searcher.FindAll())
                             if (results.Count > 0)
                             {
                                 stringBuilder.AppendLine("success.");
@@ -108,7 +108,7 @@ namespace ZALNETIA.Core.Business.legacy
                                 "(&(objectCategory=User)(objectClass=person)({0}={1})(!(useraccountcontrol:1.2.840.113556.1.4.803:=2)))",
                                 "mail", EscapeLdapFilterValue(email))))
                         {
-                            var results = searcher.FindAll();
+                            using (var results = searcher.FindAll())
                             if (results.Count > 0)
                             {
                                 stringBuilder.AppendLine("success.");
@@ -338,7 +338,7 @@ namespace ZALNETIA.Core.Business.legacy
                                 "(&(objectCategory=User)(objectClass=person)({0}={1})(!useraccountcontrol:1.2.840.113556.1.4.803:=2))",
                                 userQuertAttribute, EscapeLdapFilterValue(searchValue))))
                         {
-                            var results = searcher.FindAll();
+                            using (var results = searcher.FindAll())
                             if (results.Count > 0)
                             {
                                 var users = results.Cast<SearchResult>()
