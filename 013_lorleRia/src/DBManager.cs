@@ -76,6 +76,7 @@ namespace lorleRia{
 			    }
             }
             catch (Exception) {
+                throw;
             }
 
         }
