@@ -1,5 +1,6 @@
 using ralbeRio.Service.Entity.Common.Interfaces;
 using ralbeRio.Service.Entity.Dashboard.SharedChart.Response;
+using ralbeRio.Service.Entity.Common;
 using ServiceStack.ServiceHost;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
@@ -13,7 +14,7 @@ namespace ralbeRio.Service.Entity.Dashboard.SharedChart
     [DataContract]
     [Api(Description = "Dashboard service")]
     [Route("/ui/projects/{ProjectId}/dashboards/sharedcharts", "GET")]
-    public class DashboardSharedChartGetAllRequest : IRequestDto, IProjectSpecificDto, IReturn<DashboardSharedChartResponse>
+    public class DashboardSharedChartGetAllRequest : IRequestDto, IProjectSpecificDto, IReturn<CollectionResponseBase<DashboardSharedChartResponse>>
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]
