@@ -325,11 +325,10 @@ namespace ralbeRio.Service.Entity.UI.Field.Edit.Workflow
     public class TestScheduleWorkflowGetRequest : IRequestDto, IProjectSpecificDto, IReturn<WorkflowResponse>
     {
         /// <summary>
-        /// The wire name is the literal string in Name, including every character, so a client must
-        /// send exactly that key for Id to bind. When it is not bound, Id is 0.
+        /// Bound from the Id query value. When it is not sent, Id is 0.
         /// </summary>
-        [DataMember(Name = "Id ", IsRequired = true)]
-        [ApiMember(Name = "Id ", ParameterType = "query", IsRequired = false)]
+        [DataMember(Name = "Id", IsRequired = false)]
+        [ApiMember(Name = "Id", ParameterType = "query", IsRequired = false)]
         public int Id { get; set; }
 
         /// <summary>
