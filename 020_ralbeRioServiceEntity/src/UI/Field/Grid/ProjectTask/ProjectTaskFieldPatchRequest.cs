@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.Field.Grid.ProjectTask
     [DataContract]
     [Api(Description = "Grid field service")]
     [Route("/ui/projects/{ProjectId}/projecttasks/gridfields", "PATCH", Summary = "Updates the specified fields", Notes = "The project with the specified ID must exist. The authenticating user must have the Update privilege for ProjectTasks.")]
-    [EntityCodeSpecificRequest(EntityCode.Defect)]
+    [EntityCodeSpecificRequest(EntityCode.ProjectTask)]
     public class ProjectTaskFieldPatchRequest : IRequestDto, IProjectSpecificDto, IReturnVoid
     {
         /// <summary>
