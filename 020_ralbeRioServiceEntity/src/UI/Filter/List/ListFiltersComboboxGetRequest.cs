@@ -17,7 +17,7 @@ namespace ralbeRio.Service.Entity.UI.Filter.List
     [DataContract]
     [ApiAttribute(Description = "Filter service")]
     [RouteAttribute("/ui/projects/{ProjectId}/lists/{ListManagerId}/filters/combobox", "GET", Summary = "Returns a list of filters of the list", Notes = "The project with the specified ID must exist. The authenticating user must have the Read privilege for Lists.")]
-    [EntityCodeSpecificRequest(EntityCode.List)]
+    [EntityCodeSpecificRequest(EntityCode.ListManager)]
     public class ListFiltersComboboxGetRequest :
         IRequestDto, IProjectSpecificDto, IListManagerIdDto, IReturn<ComboboxResponse>
     {
