@@ -83,7 +83,7 @@ namespace ralbeRio.Service.Entity.UI.Task
         public decimal? EstHrs { get; set; }
 
         [Description("Actual hours spent working on the project task")]
-        [DataMember(Name = "ActHrs")]
+        [DataMember(Name = "ActualHrs")]
         public decimal? ActualHrs { get; set; }
 
         /// <summary>
