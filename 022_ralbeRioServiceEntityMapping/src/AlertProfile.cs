@@ -257,9 +257,9 @@ namespace ralbeRio.Service.Entity.Mapping
         /// </summary>
         bool IsEditableAlert(Alert alert)
         {
-            // EntityCode must be non-null here, or ToLower throws; the "Contract" substitute only
-            // affects the response, not this check. A null EventRule simply yields false.
-            return (alert.EventRule == "OnUpdateField" && !alert.EntityCode.ToLower().StartsWith("lists"));
+            // A null EntityCode is read as "Contract", matching the response substitute. A null
+            // EventRule simply yields false.
+            return (alert.EventRule == "OnUpdateField" && !(alert.EntityCode ?? "Contract").ToLower().StartsWith("lists"));
         }
     }
 
