@@ -98,9 +98,9 @@ namespace ralbeRio.Service.Entity.Mapping
             // nor Ignore are mapped unconditionally and overwrite the target even when the request
             // omits them.
             CreateMap<ReleasePatchRequest, ZALNETIA.Common.Domain.Release>()
-                .ForMember(d => d.ActHrs, o => o.MapFrom(s => (decimal?)s.ActHrs))
-                .ForMember(d => d.EstHrs, o => o.MapFrom(s => (decimal?)s.EstHrs))
-                .ForMember(d => d.EstHrsRemaining, o => o.MapFrom(s => (decimal?)s.EstHrsRemaining))
+                .ForMember(d => d.ActHrs, o => { o.Condition(r => r.ActHrs != null); o.MapFrom(s => (decimal?)s.ActHrs); })
+                .ForMember(d => d.EstHrs, o => { o.Condition(r => r.EstHrs != null); o.MapFrom(s => (decimal?)s.EstHrs); })
+                .ForMember(d => d.EstHrsRemaining, o => { o.Condition(r => r.EstHrsRemaining != null); o.MapFrom(s => (decimal?)s.EstHrsRemaining); })
                 .ForMember(d => d.FolderId, o => o.Condition(r => r.FolderId != null))
                 .ForMember(d => d.ActFinish, o => o.Condition(r => r.ActFinish != null))
                 .ForMember(d => d.ActStart, o => o.Condition(r => r.ActStart != null))
