@@ -247,10 +247,9 @@ namespace ralbeRio.Service.Entity.Mapping
                     // string clears it to 0, and anything else must parse as an int, so a value
                     // like "50%" or "abc" makes int.Parse throw and fails the whole mapping.
                     o.MapFrom(s => s.PctComplete == string.Empty ? 0 : int.Parse(s.PctComplete));
-                    // This condition is what keeps a null PctComplete out of the map; without it
-                    // the MapFrom would pass null to int.Parse and throw instead of skipping the
-                    // field.
-                    o.Condition(r => r.PctComplete != null);
+                    // PreCondition runs before the MapFrom, so a null PctComplete skips the field
+                    // instead of reaching int.Parse.
+                    o.PreCondition(r => r.PctComplete != null);
                 }
                 )
                 .ForMember(d => d.PriorityCode, o =>

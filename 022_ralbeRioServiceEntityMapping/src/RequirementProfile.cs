@@ -37,14 +37,14 @@ namespace ralbeRio.Service.Entity.Mapping
                     // clears it to 0; any other text must parse as a decimal, or the map throws a
                     // FormatException.
                     o.MapFrom(s => s.EstHrs == string.Empty ? 0 : decimal.Parse(s.EstHrs));
-                    o.Condition(r => r.EstHrs != null);
+                    o.PreCondition(r => r.EstHrs != null);
                 })
                 .ForMember(d => d.EstStart, o => o.Condition(s => s.EstStart.HasValue))
                 .ForMember(d => d.EstFinish, o => o.Condition(s => s.EstFinish.HasValue))
                 .ForMember(d => d.ActHrs, o => {
                     // ActHrs uses the same null/empty/parse rule as EstHrs.
                     o.MapFrom(s => s.ActHrs == string.Empty ? 0 : decimal.Parse(s.ActHrs));
-                    o.Condition(r => r.ActHrs != null);
+                    o.PreCondition(r => r.ActHrs != null);
                 })
                 .ForMember(d => d.OriginalId, o => o.Condition(s => s.OriginalId.HasValue))
                 .ForMember(d => d.ImportId, o => o.Condition(s => s.ImportId.HasValue))
@@ -54,13 +54,13 @@ namespace ralbeRio.Service.Entity.Mapping
                 .ForMember(d => d.EstHrsRemaining, o => {
                     // EstHrsRemaining uses the same null/empty/parse rule as EstHrs.
                     o.MapFrom(s => s.EstHrsRemaining == string.Empty ? 0 : decimal.Parse(s.EstHrsRemaining));
-                    o.Condition(r => r.EstHrsRemaining != null);
+                    o.PreCondition(r => r.EstHrsRemaining != null);
                 })
                 .ForMember(d => d.PctComplete, o => {
                     // Follows the same rule as the hour fields, but parses with int.Parse, so a
                     // value such as "12.5" throws instead of being truncated.
                     o.MapFrom(s => s.PctComplete == string.Empty ? 0 : int.Parse(s.PctComplete));
-                    o.Condition(r => r.PctComplete != null);
+                    o.PreCondition(r => r.PctComplete != null);
                 })
                 .ForMember(d => d.ActStart, o => o.Condition(s => s.ActStart.HasValue))
                 .ForMember(d => d.ActFinish, o => o.Condition(s => s.ActFinish.HasValue))
