@@ -108,6 +108,7 @@ namespace Swagger2.Common
             }
 
             // find parameter of type body
+            if (operation.Parameters != null)
             foreach (var body in operation.Parameters.Where(p => p.Name == "body").Where(body => body.Schema?.Ref != null))
             {
                 // The first parameter named "body" that has a schema reference wins.
