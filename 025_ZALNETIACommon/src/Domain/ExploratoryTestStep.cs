@@ -42,10 +42,10 @@ namespace ZALNETIA.Common.Domain
         public override int GetHashCode()
         {
             // unchecked lets the multiply by 397 wrap on overflow instead of throwing in a checked
-            // build. With TestId 2 and Seq 3, the first two steps give 2*397 ^ 3 = 794 ^ 3 = 793.
+            // build. With Seq 3, the first two steps give 0*397 ^ 3 = 0 ^ 3 = 3.
             unchecked
             {
-                var hashCode = TestId;
+                var hashCode = 0;
                 hashCode = (hashCode * 397) ^ Seq;
                 // A null string contributes 0.
                 hashCode = (hashCode * 397) ^ (StatusCode != null ? StatusCode.GetHashCode() : 0);
