@@ -41,11 +41,11 @@ namespace ZALNETIA.Common.Domain
 
         public override int GetHashCode()
         {
-            // unchecked lets the products wrap on overflow instead of throwing. With TestRunItemId
-            // 1 and Seq 5, the first two steps give 397 ^ 5 = 392. A null string contributes 0.
+            // unchecked lets the products wrap on overflow instead of throwing. Starting from
+            // 0 and Seq 5, the first two steps give 0 ^ 5 = 5. A null string contributes 0.
             unchecked
             {
-                var hashCode = TestRunItemId;
+                var hashCode = 0;
                 hashCode = (hashCode * 397) ^ Seq;
                 hashCode = (hashCode * 397) ^ (StatusCode != null ? StatusCode.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ IsStoppedOnFail.GetHashCode();
