@@ -111,7 +111,7 @@ namespace ZALNETIA.Common.Domain
                 hashCode = (hashCode*397) ^ Seq;
                 hashCode = (hashCode*397) ^ (Step != null ? Step.GetHashCode() : 0);
                 hashCode = (hashCode*397) ^ (ExpectedResult != null ? ExpectedResult.GetHashCode() : 0);
-                hashCode = (hashCode*397) ^ ProjectId;
+                hashCode = (hashCode*397) ^ IsStoppedOnFail.GetHashCode();
                 return hashCode;
             }
         }
