@@ -48,12 +48,12 @@ namespace ZALNETIA.Common
         public IEnumerable<ISortingParams<TEntity>> CreateSortingParams<TEntity>(Expression<Func<TEntity, object>> keySelector, bool ascending = true)
         {
 
-            // Adds a Convert to object even if the body already has one, so a selector like x =>
-            // x.Id ends up as Convert(Convert(x.Id)) and its member name can no longer be read
-            // back.
+            // Adds a Convert to object only when the body is not already typed object, so a
+            // selector like x => x.Id keeps its single Convert(x.Id) and its member name can still
+            // be read back.
             var entityFunc =
                 Expression.Lambda<Func<TEntity, object>>(
-                    Expression.Convert(keySelector.Body, typeof(object)),
+                    keySelector.Body.Type == typeof(object) ? keySelector.Body : Expression.Convert(keySelector.Body, typeof(object)),
                     keySelector.Parameters);
             return new List<ISortingParams<TEntity>> { new SortingParams<TEntity> { Key = entityFunc, Ascending = ascending } };
         }

@@ -59,7 +59,7 @@ namespace ZALNETIA.Core.Business
         {
             Expression body = keySelector.Body;
             Expression<Func<TEntity, object>> expression =
-                Expression.Lambda<Func<TEntity, object>>(Expression.Convert(body, typeof(object)), keySelector.Parameters[0]);
+                Expression.Lambda<Func<TEntity, object>>(body.Type == typeof(object) ? body : Expression.Convert(body, typeof(object)), keySelector.Parameters[0]);
             string propertyName = ((body as UnaryExpression)?.Operand as MemberExpression)?.Member?.Name
                                   ?? (body as MemberExpression)?.Member?.Name;
             var result = new List<ISortingParams<TEntity>>
