@@ -16,13 +16,13 @@ namespace AlmeVia.AutomationService.Validation.Common.TestHost
             // the Must check, so an empty name gets the default NotEmpty text.
             RuleFor(t => t.HostName).NotEmpty()
                 .When(t => t.HostNameHasValue)
-                .Must(v => v.Length < 101)
+                .Must(v => v == null || v.Length < 101)
                 .When(t => t.HostNameHasValue)
                 .WithMessage(MessagesForValidators.HostNameLength101FieldMessage);
 
             RuleFor(t => t.HostConfiguration).NotEmpty()
                 .When(t => t.HostConfigurationHasValue)
-                .Must(v => v.Length < 4001)
+                .Must(v => v == null || v.Length < 4001)
                 .When(t => t.HostConfigurationHasValue)
                 .WithMessage(MessagesForValidators.HostConfigurationLength4001FieldMessage);
 
