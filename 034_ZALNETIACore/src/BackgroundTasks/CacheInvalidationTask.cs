@@ -52,7 +52,7 @@ namespace ZALNETIA.Core.BackgroundTasks
                 // Unlike the preferences task there is no initial database lookup, so only updates
                 // after startup are seen.
                 var lastEntityUpdate = DateTimeOffset.UtcNow;
-                while (true)
+                while (!token.IsCancellationRequested)
                 {
                     try
                     {
@@ -73,10 +73,14 @@ namespace ZALNETIA.Core.BackgroundTasks
                         if (token.IsCancellationRequested)
                             break;
                     }
+                    catch (Exception ex)
+                    {
+                        _logger.Debug($"Polling entity updates failed: {ex}");
+                    }
                     finally
                     {
                         // Sleeping in finally keeps a thrown exception from turning into a tight
-                        // loop, though the exception still ends the task.
+                        // loop; the loop then polls again.
                         if (!token.IsCancellationRequested)
                             Thread.Sleep(TimeSpan.FromSeconds(10));
                     }
