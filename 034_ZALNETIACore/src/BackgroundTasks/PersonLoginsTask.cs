@@ -70,9 +70,9 @@ namespace ZALNETIA.Core.BackgroundTasks
                 }
                 // Each pass expires up to 100 idle logins and handles logouts newer than the
                 // watermark, then waits 10 seconds; cancellation is only seen between passes.
-                while (true)
+                while (!token.IsCancellationRequested)
                 {
-                    // No catch here, so an exception ends the loop and the task stops.
+                    // An exception is logged and the loop carries on with the next pass.
                     try
                     {
                         var loggedOutPersons = _personLoginRepository.GetCollection(
@@ -104,6 +104,10 @@ namespace ZALNETIA.Core.BackgroundTasks
                         {
                             break;
                         }
+                    }
+                    catch (Exception ex)
+                    {
+                        _logger.Debug("Polling pass failed: " + ex.Message);
                     }
                     finally
                     {
