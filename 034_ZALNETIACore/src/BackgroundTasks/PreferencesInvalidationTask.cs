@@ -97,10 +97,17 @@ namespace ZALNETIA.Core.BackgroundTasks
                         if (token.IsCancellationRequested)
                             break;
                     }
+                    catch (Exception ex)
+                    {
+                        _logger.Debug($"Preference invalidation poll failed: {ex}");
+
+                        if (token.IsCancellationRequested)
+                            break;
+                    }
                     finally
                     {
                         // The sleep sits in finally so a failing query still waits ten seconds
-                        // instead of spinning; an exception is not caught here and ends the loop.
+                        // instead of spinning; an exception is logged and the loop carries on.
                         if (!token.IsCancellationRequested)
                             Thread.Sleep(TimeSpan.FromSeconds(10));
                     }
