@@ -439,7 +439,7 @@ namespace ZALNETIA.Core.Business
             varType = left.Type;
 
             NewArrayExpression initArray = Expression.NewArrayInit(varType, 
-                arrayList.Select(cExp => (Expression)Expression.Constant(Convert.ChangeType(cExp.Value, varType))).ToArray());
+                arrayList.Select(cExp => (Expression)Expression.Constant(Convert.ChangeType(cExp.Value, Nullable.GetUnderlyingType(varType) ?? varType), varType)).ToArray());
 
             // Arrays implement ICollection<T>, so the interface's Contains can be called on the
             // NewArrayInit node.
@@ -620,12 +620,12 @@ namespace ZALNETIA.Core.Business
                         right = output.Pop();
                         left = output.Pop();
 
-                        return Expression.Equal(left, right);
+                        return Expression.Equal(left, Expression.Constant(null, left.Type));
                     case LexemType.IsNot:
                         right = output.Pop();
                         left = output.Pop();
 
-                        return Expression.NotEqual(left, right);
+                        return Expression.NotEqual(left, Expression.Constant(null, left.Type));
                     // In the normal flow, "in" and "not in" are taken off the operator stack by
                     // CreateArrayExpression before they can reach this point.
                     case LexemType.In:
