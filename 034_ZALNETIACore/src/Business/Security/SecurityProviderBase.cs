@@ -257,7 +257,7 @@ namespace ZALNETIA.Core.Business.Security
         {
             var entityCode = entity.GetEntityCode();
 
-            if (!HasAccess(entityCode, AccessType.Private))
+            if (!IsInRole(GetRole(AccessType.Private, entityCode)) || ServiceUsers.IsServiceUser(GetCurrentUserId()))
                 return true;
 
             // A null filter, from user id 0 or no user interfaces, lets the item through.
