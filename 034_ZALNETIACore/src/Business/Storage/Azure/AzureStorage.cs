@@ -409,6 +409,9 @@ namespace ZALNETIA.Core.Business.Storage.Azure
             if (dt.CompareTo(from) < 0)
                 throw new EAzureStorageException("Too small snapshot period selected.");
 
+            if (!createSnapshots)
+                return;
+
             var containers = this.blobClient.ListContainers();
             foreach (var container in containers)
             {
