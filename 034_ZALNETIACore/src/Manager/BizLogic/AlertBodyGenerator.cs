@@ -149,7 +149,12 @@ namespace ZALNETIA.Core.Manager.BizLogic
             var singleDetailCacheKey = $"{entity.GetEntityCode()}-{entityId}";
 
             if (requestData.ContainsKey(entityCacheKey))
+            {
+                _requestContext.UserDateFormat = userDateFormatBackup;
+                _requestContext.UserTimeZoneCode = userTimeZoneCodeBackup;
+                _requestContext.UserTimeZoneCodeOffset = userTimeZoneCodeOffsetBackup;
                 return requestData[entityCacheKey];
+            }
 
             // defect
             var quickLinkForDefect = string.Empty;
@@ -754,13 +759,13 @@ namespace ZALNETIA.Core.Manager.BizLogic
                 RecordInformationSection, 
                 entityCaption, 
                 defect.Id, 
-                defect.Title, 
+                HttpUtility.HtmlEncode(defect.Title), 
                 ChangeAmpersandToItsName(defect.Description),
                 stepsToRepro,
                 expectedResults,
                 actualResults,
                 _dateTimeFormattedHelper.GetFormattedValueForDateTimeProp(defect.DateOpened),
-                defect.OpenedByName,
+                HttpUtility.HtmlEncode(defect.OpenedByName),
                 dateResolved,
                 dateClosed,
                 _dateTimeFormattedHelper.GetFormattedValueForDateTimeProp(defect.DateUpdated),
@@ -1341,21 +1346,15 @@ namespace ZALNETIA.Core.Manager.BizLogic
 
             var avgHrs = (testSet.AvgRunTime / (60 * 60));
             var strAvgHrs = avgHrs.ToString();
-            var hrs = strAvgHrs.Length >= 2
-                          ? strAvgHrs.Substring((strAvgHrs.Length - 2), 2)
-                          : string.Empty;
+            var hrs = strAvgHrs.PadLeft(2, '0');
 
             var avgMin = ((testSet.AvgRunTime / 60) % 60);
             var strAvgMin = avgMin.ToString();
-            var min = strAvgMin.Length >= 2
-                          ? strAvgMin.Substring((strAvgMin.Length - 2), 2)
-                          : string.Empty;
+            var min = strAvgMin.PadLeft(2, '0');
 
             var avgSec = (testSet.AvgRunTime % 60);
             var strAvgSec = avgSec.ToString();
-            var sec = strAvgSec.Length >= 2
-                          ? strAvgSec.Substring((strAvgSec.Length - 2), 2)
-                          : string.Empty;
+            var sec = strAvgSec.PadLeft(2, '0');
             var avgRunTime = string.Format("<b>Avg Run Time:&nbsp;</b>{0}:{1}:{2}<br>", hrs, min, sec);
 
             var pctComplete = string.Empty;

@@ -701,7 +701,7 @@ namespace ZALNETIA.Core.Manager.BizLogic
                                 <font color='maroon'><b>Title / Description</b></font>
                             </td>
                             <td width ='90%' valign='top' align='left' bgcolor='#FFFFFF'>
-                                <b>{entityCurName} {defect.Id} - {defect.Title}</b>
+                                <b>{entityCurName} {defect.Id} - {System.Web.HttpUtility.HtmlEncode(defect.Title)}</b>
                                 <p><b>Description:</b><br>{ChangeAmpersandToItsName(defect.Description)}</p>
                                 {sr_tr}
                                 {exp}
@@ -713,7 +713,7 @@ namespace ZALNETIA.Core.Manager.BizLogic
                                 <font color='maroon'><b>Important Dates</b></font>
                             </td>
                             <td width ='90%' valign='top' align='left' bgcolor='#FFFFFF'>
-                                <b>Date Opened:&nbsp;</b>{_dateTimeFormattedHelper.GetFormattedValueForDateTimeProp(defect.DateOpened)} by {defect.OpenedByName}<br>
+                                <b>Date Opened:&nbsp;</b>{_dateTimeFormattedHelper.GetFormattedValueForDateTimeProp(defect.DateOpened)} by {System.Web.HttpUtility.HtmlEncode(defect.OpenedByName)}<br>
                                 {entDateResolved}
                                 {entClosed}
                                 <b>Date Updated:&nbsp;</b>{_dateTimeFormattedHelper.GetFormattedValueForDateTimeProp(defect.DateUpdated)} by {defect.UserName}<br>
@@ -1250,11 +1250,11 @@ namespace ZALNETIA.Core.Manager.BizLogic
 			}
 
 			string avgr = (testSet.AvgRunTime / 3600).ToString();
-			string avghrs = avgr.Length >= 2 ? avgr.Substring(avgr.Length - 2, 2) : string.Empty;
+			string avghrs = avgr.PadLeft(2, '0');
 			string avgr1 = (testSet.AvgRunTime / 60 % 60).ToString();
-			string avgmins = avgr1.Length >= 2 ? avgr1.Substring(avgr1.Length - 2, 2) : string.Empty;
+			string avgmins = avgr1.PadLeft(2, '0');
 			string avgr2 = (testSet.AvgRunTime % 60).ToString();
-			string avgsecs = avgr2.Length >= 2 ? avgr2.Substring(avgr2.Length - 2, 2) : string.Empty;
+			string avgsecs = avgr2.PadLeft(2, '0');
 			string avgruntime = $"<b>Avg Run Time:&nbsp;</b>{avghrs}:{avgmins}:{avgsecs}<br>";
 
 			string pctcomplete = string.Empty;
