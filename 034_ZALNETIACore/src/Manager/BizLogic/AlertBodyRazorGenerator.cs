@@ -151,6 +151,11 @@ namespace ZALNETIA.Core.Manager.BizLogic
 
 			if (requestData.ContainsKey(key))
 			{
+				_requestContext.UserDateFormat = dateFormat;
+				_requestContext.UserTimeZoneCode = timeZoneCode;
+				_requestContext.UserTimeZoneCodeOffset = timeZoneCodeOffsetOrigValue;
+				_requestContext.IsEmailGenerationProcess = false;
+				_requestContext.EmailGeneratorAddHistory = false;
 				return requestData[key];
 			}
 
