@@ -89,8 +89,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Common.Post
         private void InitializeNewScope()
         {
             var cachingContext = _scopeSupportProvider.GetInstance<ICachingContext>();
-            // This reads the outer context from the background thread, not contextCopy.
-            cachingContext.ProjectId = _requestContext.ProjId;
+            // This reads the new scope's context, which was already filled from contextCopy.
+            cachingContext.ProjectId = _scopeSupportProvider.GetInstance<ILorbevelRequestContext>().ProjId;
 
             var settingsProvider = _scopeSupportProvider.GetInstance<IGlobalSettingsProvider>();
             settingsProvider.AppCode = _settingsProvider.AppCode;
