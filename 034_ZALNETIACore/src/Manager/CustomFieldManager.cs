@@ -865,7 +865,7 @@ namespace ZALNETIA.Core.Manager
 			}
 
 			var quickFormFormNames = this._quickFormRepository.GetCollection(
-				x => (x.FormName == formNameAdHoc || x.FormName.Contains(@"User%Rpt%")) && x.TableName == tableName, null, null,
+				x => (x.FormName == formNameAdHoc || (x.FormName.StartsWith("User") && x.FormName.Contains("Rpt"))) && x.TableName == tableName, null, null,
 				this._fieldsParamsFactory.CreateFieldsParams<QuickForm>(x => x.FormName)).Select(x => x.FormName) ?? new List<string>();
 
 			formNames.AddRange(quickFormFormNames);

@@ -117,8 +117,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
             var formNameFieldsParam = _fieldsParamsFactory.CreateFieldsParams<QuickForm>(x => x.FormName);
 
             // Adds the ad hoc form and the report forms built on the same table, so their columns
-            // are reset too. The "%" characters are passed inside Contains as literal text.
-            var entityCodes = _quickFormRepository.GetCollection(x => (x.FormName == formNameAdHoc || x.FormName.Contains("User%Rpt%")) && x.TableName == tableName, null, null, formNameFieldsParam).Select(x => x.FormName);
+            // are reset too. Report forms are those whose name starts with "User" and contains "Rpt".
+            var entityCodes = _quickFormRepository.GetCollection(x => (x.FormName == formNameAdHoc || (x.FormName.StartsWith("User") && x.FormName.Contains("Rpt"))) && x.TableName == tableName, null, null, formNameFieldsParam).Select(x => x.FormName);
 
             result.AddRange(entityCodes);
 
