@@ -65,8 +65,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Pre
                 if (newPlanning.PctComplete > 100) newPlanning.PctComplete = 100;
             }
 
-            //Reset the act-finish-date if the task is incomplete
-            if (newPlanning.PctComplete != 100)
+            //Reset the act-finish-date if the task is incomplete and the finish date was not newly set
+            if (newPlanning.PctComplete != 100 && oldEntity != null && newPlanning.ActFinish == oldPlanning.ActFinish)
             {
                 newPlanning.ActFinish = DateTime.MinValue;
             }
