@@ -73,10 +73,11 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.LinkedItem.Pre
                 case BulkAction.FolderUpdated:
                 case BulkAction.RecordMoved:
                 case BulkAction.FolderMoved:
-                    // Field updates also remove the links of the old records, yet the new entities
-                    // are still returned for saving.
+                    // Field updates remove only the links of old records that are no longer present,
+                    // and the new entities are still returned for saving.
                     if (oldEntities == null) return null;
-                    ProcessEntities(oldEntities.Select(x => x.Id));
+                    var remainingIds = new HashSet<int>(newEntities?.Where(x => x != null).Select(x => x.Id) ?? Enumerable.Empty<int>());
+                    ProcessEntities(oldEntities.Select(x => x.Id).Where(id => !remainingIds.Contains(id)).ToList());
                     return newEntities;
                 default:
                     // Any other bulk action returns null.
