@@ -55,7 +55,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListCustomField.Pre
                     GroupId = projectId,
                     EntityCode = entityCode,
                     Number = (short)customFieldNumber,
-                    Name = newEntity.FieldName,
+                    Name = newEntity.FieldCaption,
                     FieldType = newEntity.FieldType.ToString().GetCustomFieldType(),
                     FieldSize = newEntity.FieldSize,
                     IsRequired = newEntity.IsRequired,
@@ -87,7 +87,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListCustomField.Pre
                     throw new Exception($"Unable to find a custom field with name '{fieldName}' for List '{listCode}'");
                 }
 
-                // On create the name comes from FieldName, while on update it comes from
+                // On both create and update the name comes from
                 // FieldCaption.
                 customField.Name = newEntity.FieldCaption;
                 customField.FieldSize = newEntity.FieldSize;
