@@ -57,12 +57,12 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.ListManagerEntity.Post
 
 			// && binds tighter than ||, so this matches "Lookups" entries whose Code starts with
 			// "Lists-ABC-Field" or "Lists-ABC-Custom", or any entry whose ValidationType starts
-			// with either prefix. This query has no app or department filter.
-			var lookupValidations = _validationManager.GetCollection(x => x.ValidationType == "Lookups"
+			// with either prefix. This query is limited to the current app but has no department filter.
+			var lookupValidations = _validationManager.GetCollection(x => x.AppCode == appCode && (x.ValidationType == "Lookups"
 														   &&
 														   (x.Code.StartsWith($"{entityCode}-Field") || x.Code.StartsWith($"{entityCode}-Custom"))
 														   ||
-														   (x.ValidationType.StartsWith($"{entityCode}-Field") || x.ValidationType.StartsWith($"{entityCode}-Custom"))).ToList();
+														   (x.ValidationType.StartsWith($"{entityCode}-Field") || x.ValidationType.StartsWith($"{entityCode}-Custom")))).ToList();
 
 			if (lookupValidations.Any())
 			{
