@@ -42,7 +42,25 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestRunResult.Pre
                 throw new Exception($"Forbidden <script> HTML tag was found in field '{fieldName}'. Remove that tag and try again.");
             }
 
+            if (doc.DocumentNode.Descendants().Any(n => n.Attributes.Any(IsForbiddenAttribute)))
+            {
+                throw new Exception($"Forbidden HTML attribute was found in field '{fieldName}'. Remove that attribute and try again.");
+            }
+
             return doc.DocumentNode.OuterHtml;
+        }
+
+        private static bool IsForbiddenAttribute(HtmlAttribute attribute)
+        {
+            if (attribute.Name.StartsWith("on", StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+
+            var decoded = HtmlEntity.DeEntitize(attribute.Value ?? string.Empty);
+            var compact = new string(decoded.Where(c => c > ' ').ToArray());
+            return compact.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase)
+                || compact.StartsWith("vbscript:", StringComparison.OrdinalIgnoreCase);
         }
     }
 }
