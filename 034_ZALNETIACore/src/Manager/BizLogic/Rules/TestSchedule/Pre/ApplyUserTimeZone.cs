@@ -68,8 +68,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSchedule.Pre
         public void ConvertDateTime(ref string daysRun, ref string timeRun, ref DateTime? dateBegin, ref DateTime? dateEnd, double timeZoneOffset)
         {
             string newdaysRun = string.Empty;
-            // Any offset shifts the begin and end dates by a whole day either way, no matter how
-            // many hours it holds.
+            // The begin and end dates move only when the shifted run time crosses midnight; the
+            // factor is set below once the shifted time is known.
             int dateChangeFactor = (timeZoneOffset > 0) ? 1 : -1;//Time Zone are of 2 directions
             string prevDay;
 
@@ -77,13 +77,14 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSchedule.Pre
             if (timeZoneOffset != 0)
             {
                 var timeRunDateTime = DateTime.Today + runTime;
-                var newTimeRunDateTime = timeRunDateTime.AddHours(timeZoneOffset); //Add Hours
-                // Fractional part as minutes, e.g. 3.5 gives 0.5 * 60 = 30; AddHours has already
-                // added those 30 minutes, so they are added a second time here.
+                var newTimeRunDateTime = timeRunDateTime.AddHours((int)timeZoneOffset); //Add Hours
+                // Fractional part as minutes, e.g. 3.5 gives 0.5 * 60 = 30; AddHours added only
+                // the whole hours, so the minutes are added here once.
                 var minutes = (timeZoneOffset - (int)timeZoneOffset) * 60; //Calculate the minutes from fractional part
                 newTimeRunDateTime = newTimeRunDateTime.AddMinutes(minutes); //Add Minutes, if any
-                // Only the clock time is kept; whether the shifted time actually crossed midnight
-                // is not checked.
+                dateChangeFactor = (newTimeRunDateTime.Date - timeRunDateTime.Date).Days;
+                // Only the clock time is kept; the dates and days move by the number of
+                // midnights the shifted time crossed.
                 timeRun = newTimeRunDateTime.ToString("hh:mm tt", System.Globalization.CultureInfo.InvariantCulture); //Create new Time from the final Datetime
                 dateBegin = dateBegin?.AddDays(dateChangeFactor);//BeginDate also Changed
                 dateEnd = dateEnd?.AddDays(dateChangeFactor);//Till Date also Changed
