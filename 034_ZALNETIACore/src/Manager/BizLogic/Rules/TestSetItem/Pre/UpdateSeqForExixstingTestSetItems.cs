@@ -113,9 +113,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestSetItem.Pre
             var currentSeq = 1;
             foreach (var item in testSetItems)
             {
-                // The placeholder gets a seq here but never has Seq equal to currentSeq? It starts
-                // at 0, so it is added to itemsToUpdate as well.
-                if (item.Seq != currentSeq)
+                // The placeholder (id 0) only holds its slot and is never renumbered or saved.
+                if (item.Id != 0 && item.Seq != currentSeq)
                 {
                     item.Seq = currentSeq;
                     item.DateUpdated = DateTime.Now;
