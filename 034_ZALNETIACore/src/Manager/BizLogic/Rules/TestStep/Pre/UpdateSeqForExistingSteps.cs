@@ -87,8 +87,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 					if (seqIndex > stepsForTest.Count)
 						seqIndex = stepsForTest.Count;
 
-					// The placeholder holds the new step's slot and gets renumbered but never
-					// saved, because it only differs when its index is nonzero.
+					// The placeholder holds the new step's slot and is skipped when the
+					// renumbered steps are saved.
 					stepsForTest.Insert(seqIndex, new Common.Domain.TestStep());
 					break;
 
@@ -111,7 +111,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.TestStep.Pre
 			foreach (var stepForTest in stepsForTest)
 			{
 				// Only steps whose number actually changes are written back.
-				if (stepForTest.Seq != index)
+				if (stepForTest.Id != 0 && stepForTest.Seq != index)
 				{
 					stepForTest.Seq = index;
 					stepForTest.DateUpdated = DateTime.Now;
