@@ -72,14 +72,15 @@ namespace ZALNETIA.Core.Manager
             // Resolved once outside the loop, so every entity in the batch gets the same group.
             string groupType = GetGroupType();
             int groupId = GetGroupId();
-            foreach (List entity in entities)
+            List[] arrayEntities = entities.ToArray();
+            foreach (List entity in arrayEntities)
             {
                 entity.ListTypeCode = _listTypeCode;
                 entity.GroupType = groupType;
                 entity.GroupId = groupId;
             }
 
-            _listManager.Add(entities);
+            _listManager.Add(arrayEntities);
         }
 
         public void BulkAdd(IEnumerable<List> entities)
@@ -176,9 +177,9 @@ namespace ZALNETIA.Core.Manager
         public List Get(int entityId)
         {
             List list = _listManager.Get(entityId);
-            // Get loads by id alone, so ownership by this list definition is checked after loading
+            // Get loads by id alone, so ownership by this list definition and group is checked after loading
             // and before the list is returned.
-            if (list.ListManagerId != _listManagerId)
+            if (list.ListManagerId != _listManagerId || list.GroupId != GetGroupId())
             {
                 throw new AccessDeniedException(
                     $"The list with ID {entityId} does not belong to the list manager with ID {_listManagerId} and ListTypeCode '{_listTypeCode}'.");
@@ -341,11 +342,12 @@ namespace ZALNETIA.Core.Manager
 
         /// <summary>
         /// Makes one extra load per id, and throws AccessDeniedException when the stored list
-        /// belongs to another list definition. Only ListManagerId is compared here, not the group.
+        /// belongs to another list definition or group. Both ListManagerId and the group are compared here.
         /// </summary>
         private void CheckCurrentListManagerMembership(int entityId)
         {
-            if (_listManager.Get(entityId).ListManagerId != _listManagerId)
+            List list = _listManager.Get(entityId);
+            if (list.ListManagerId != _listManagerId || list.GroupId != GetGroupId())
             {
                 throw new AccessDeniedException(
                     $"The list with ID {entityId} does not belong to the list manager with ID {_listManagerId} and ListTypeCode '{_listTypeCode}'.");
