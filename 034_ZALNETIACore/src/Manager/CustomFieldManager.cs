@@ -534,7 +534,7 @@ namespace ZALNETIA.Core.Manager
 
 			_cachedFields[key] =
 				this.GetCollection(
-					cf => cf.EntityCode == entityCodeString);
+					cf => cf.EntityCode == entityCodeString && cf.GroupId == groupId);
 
 			if (!_cachedFields.ContainsKey(key))
 			{
