@@ -63,9 +63,10 @@ namespace ZALNETIA.Core.Manager
             DashboardPage dashboard = this.GetDashboardByName(dashboardName, projId, deptId, userId);
             DashboardPageItem pageItem = this._dashboardPageItemRepository.Get(pageItemId);
             GalleryItem chart = this.GetChartByPageItemId(pageItemId);
-            // Name check stops removing an item that belongs to another dashboard by passing its
-            // id.
-            if (dashboard == null || pageItem == null || chart == null || dashboard.DashboardPageName != pageItem.DashboardPageName)
+            // Name and page id checks stop removing an item that belongs to another dashboard by
+            // passing its id.
+            if (dashboard == null || pageItem == null || chart == null || dashboard.DashboardPageName != pageItem.DashboardPageName
+                || pageItem.DashboardPageId != dashboard.Id)
             {
                 throw new Exception("No dashboard or chart was found.");
             }
@@ -265,6 +266,7 @@ namespace ZALNETIA.Core.Manager
             List<DashboardPageItem> dashboardPageItems = this.GetDashboardPageItems(dashboard.DashboardPageName).ToList();
             foreach (DashboardPageItem pageItem in dashboardPageItems)
             {
+                pageItem.Id = 0;
                 pageItem.DashboardPageId = dashboard.Id;
                 pageItem.CreateUserId = userId;
                 pageItem.DateCreated = DateTime.Now;
@@ -294,6 +296,9 @@ namespace ZALNETIA.Core.Manager
                         // each time so each Add inserts a fresh row.
                         dashboard.Id = 0;
                         dashboard.UserId = person;
+                        dashboard.ProjectId = projId;
+                        dashboard.DeptId = deptId;
+                        dashboard.AppCode = this._globalSettingsProvider.AppCode;
                         dashboard.DateCreated = DateTime.Now;
                         dashboard.DateUpdated = DateTime.Now;
                         existingDashboard = this._dashboardPageRepository.Add(dashboard);
