@@ -39,7 +39,8 @@ namespace Testing.Tests
 
 		/// <summary>I7: the person's exploratory test (asked for twice, kept once) gets two steps, one passed and one failed;
 		/// finishing it (a POST with no body, Content-Length: 0, as a browser sends it) makes a test of those steps with one
-		/// failed run, and the exploratory test is gone; a step status the code does not know gets its own error.</summary>
+		/// failed run, and the exploratory test is gone; one whose every step passed makes a passed run; a step status the
+		/// code does not know gets its own error.</summary>
 		[Fact]
 		public void AnExploratoryTestIsRecordedAndFinishedAsATestRun()
 		{
@@ -60,6 +61,12 @@ namespace Testing.Tests
 			Assert.Contains("\"NbrFailStatus\":1", read);
 			Assert.Contains("\"Seq\":2,\"IsStoppedOnFail\":false,\"Step\":\"Leave the e-mail empty\"", Ui("GET", "/tests/" + test + "/steps", null, 200));
 			Assert.Contains("\"Total\":0", Ui("GET", "/exploratorytests", null, 200));
+
+			var passedId = Id(Ui("POST", "/exploratorytests", "{\"Title\":\"Explore sign out\",\"StatusCode\":\"Awaiting Run\"}", 200));
+			Ui("POST", "/exploratorytests/" + passedId + "/steps", "{\"Seq\":1,\"Step\":\"Sign out\",\"ExpectedResult\":\"The login shows\"," +
+				"\"ActualResult\":\"The login shows\",\"StatusCode\":\"Passed\"}", 200);
+			var passedTest = int.Parse(Regex.Match(Ui("POST", "/exploratorytests/" + passedId + "/finish", "", 200), "\"TestId\":(\\d+)").Groups[1].Value);
+			Assert.Contains("\"NbrPassStatus\":1", Ui("GET", "/tests/" + passedTest, null, 200));
 		}
 
 		/// <summary>I8: two test hosts added to the department from the project, listed by name, one changed; a host without a

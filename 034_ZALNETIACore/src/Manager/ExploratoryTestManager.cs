@@ -508,14 +508,14 @@ namespace ZALNETIA.Core.Manager
 		/// <summary>
 		/// The checks are ordered by priority: any NotExecuted wins over Blocked, Blocked over
 		/// Failed, and Failed over IncompletedBlocked. Everything else ends as IncompletedFailed.
-		/// For example, statuses {Failed, Blocked} give Blocked. When every step is NotExecuted,
-		/// the first branch applies before the "contains NotExecuted" check.
+		/// For example, statuses {Failed, Blocked} give Blocked. Only when every step passed is the
+		/// session Passed.
 		/// </summary>
 		private string CalculateExploratoryTestStatus(List<ExploratoryTestStepStatus> stepStatuses)
 		{
 			ExploratoryTestStatus status;
 
-			if (stepStatuses.All(x => x == ExploratoryTestStepStatus.NotExecuted))
+			if (stepStatuses.All(x => x == ExploratoryTestStepStatus.Passed))
 			{
 				status = ExploratoryTestStatus.Passed;
 			}
