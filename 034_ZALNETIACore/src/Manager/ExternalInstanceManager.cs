@@ -64,6 +64,12 @@ namespace ZALNETIA.Core.Manager
 
         public override ExternalInstance Update(ExternalInstance entity)
         {
+            if (_lorbevelRequestContext.AllowedProjects != null)
+            {
+                CheckIsExist(entity.Id,
+                    x => _lorbevelRequestContext.AllowedProjects.Select(p => p.DeptId).Distinct().Contains(x.DeptId));
+            }
+
             entity.DateUpdated = DateTime.Now;
             if (!_lorbevelRequestContext.IsSystemUser && !_lorbevelRequestContext.IsNoAccessUser)
             {
