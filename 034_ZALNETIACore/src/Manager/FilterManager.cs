@@ -184,12 +184,12 @@ namespace ZALNETIA.Core.Manager
 
                 if (filterItem.Caption == "Notes (All)")
                 {
-                    joiner = strField;
+                    joiner = $"[{strField.Replace("]", "]]")}]";
                     strField = "D.[Description]";
                 }
                 else if (filterItem.Caption.StartsWith("Linkages:"))
                 {
-                    joiner = strField;
+                    joiner = $"[{strField.Replace("]", "]]")}]";
                     strField = filterItem.Caption.Replace("Linkages:", string.Empty).Trim();
                 }
                 else if (entityCode == "TestsAdHoc" || entityCode == "TestSetsAdHoc" || entityCode == "Tests")
@@ -342,8 +342,8 @@ namespace ZALNETIA.Core.Manager
                 condition = condition.Replace("[", "<").Replace("]", ">");
                 condition = condition.ConvertHtmlCodes();
 
-                if (!strField.Contains("["))
-                    strField = $"[{strField}]";
+                if (filterItem.Caption != "Notes (All)")
+                    strField = $"[{strField.Replace("]", "]]")}]";
 
                 // apply prefix on field, except those filter items having 'Notes(All)' and 'Linkages'
                 // as these field are not getting used in an expression. e.g. Exists Query causing the error.
@@ -523,18 +523,17 @@ namespace ZALNETIA.Core.Manager
                 switch (condition)
                 {
                     case "belongs to":
-                        filterValue = filterValue.Replace("[", "[[]").Replace("_", "[_]").Replace("%", "[%]");
                         if (filterValue.Contains("', ") || filterValue.Contains("','"))
                         {
-                            var parts = filterValue.Substring(1, filterValue.Length - 2).Replace("','", "', '").Split(new[] { "', '" }, StringSplitOptions.None).Select(valuePart => string.Format("{0}", valuePart.Replace("'", "''"))).ToList();
-                            filterTemplate = $"({string.Join(" OR ", parts.Select(x => $"({strField} = '{x}' OR {strField} LIKE '{x}/%')"))})";
+                            var parts = filterValue.Substring(1, filterValue.Length - 2).Replace("','", "', '").Split(new[] { "', '" }, StringSplitOptions.None).ToList();
+                            filterTemplate = $"({string.Join(" OR ", parts.Select(x => $"({strField} = '{x.Replace("'", "''")}' OR {strField} LIKE '{ConvertStringToPattern(x)}/%')"))})";
                         }
                         else
                         {
                             if (filterValue.StartsWith("'") && filterValue.EndsWith("'"))
                                 filterValue = filterValue.Substring(1, filterValue.Length - 2);
                             var escapedValue = filterValue.Replace("'", "''");
-                            filterTemplate = $"({strField} = '{escapedValue}' OR {strField} LIKE '{escapedValue}/%')";
+                            filterTemplate = $"({strField} = '{escapedValue}' OR {strField} LIKE '{ConvertStringToPattern(filterValue)}/%')";
                         }
                         break;
                     case "exactly matches =":
@@ -1084,7 +1083,7 @@ namespace ZALNETIA.Core.Manager
                     if (!string.IsNullOrEmpty(month) && !string.IsNullOrEmpty(day) && !string.IsNullOrEmpty(year))
                     {
                         DateTime tryDate;
-                        if (DateTime.TryParseExact((month + "/" + day + "/" + year), "MM/dd/yyyy",
+                        if (DateTime.TryParseExact((month + "/" + day + "/" + year), new[] { "M/d/yyyy", "MMM/d/yyyy", "MMMM/d/yyyy" },
                             CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out tryDate))
                         {
                             currentValue = tryDate.ToString("MM/dd/yyyy");
