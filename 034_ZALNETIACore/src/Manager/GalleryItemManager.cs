@@ -312,7 +312,7 @@ namespace ZALNETIA.Core.Manager
 
             if (sql.Contains("&FilterId"))
             {
-                sql = sql.Replace("&FilterId", filterId.ToString());
+                sql = sql.Replace("&FilterId", !filterId.HasValue ? "-1" : filterId.ToString());
             }
 
             if (sql.Contains("&ReleaseId"))
