@@ -205,7 +205,7 @@ namespace ZALNETIA.Core.Manager
                 case null:
                     // Empty and null both select records with no date; GetCasesForDateFieldByMonth
                     // uses this as its first, blank bucket.
-                    return string.Format("{0} IS NULL OR {1} = ''", fieldName, fieldName);
+                    return string.Format("({0} IS NULL OR {1} = '')", fieldName, fieldName);
                 case "Future":
                     // "Future" starts four months after the start of this month, which is where
                     // "Three Months from now" ends.
@@ -500,7 +500,7 @@ namespace ZALNETIA.Core.Manager
                         serverTimeOffset,
                         fieldName,
                         sqlStyle,
-                        monthBegDate.AddMonths(-1).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
+                        monthBegDate.AddDays(28).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
                         sqlStyle);
                 case "Last Month":
                     return string.Format(@"CONVERT(date, DateAdd(hh, {0}, {1}), {2}) >= CONVERT(varchar, '{3}', {4}) AND
@@ -1513,7 +1513,10 @@ namespace ZALNETIA.Core.Manager
                                     val = row.ElementAt(0).Value.ToString();
                                 }
 
-                        result.Add(val, row.ElementAt(1).Value.ToString());
+                        if (!result.ContainsKey(val))
+                        {
+                            result.Add(val, row.ElementAt(1).Value.ToString());
+                        }
                             }
                         });
             return result;
