@@ -130,6 +130,7 @@ namespace ZALNETIA.Core.Manager
         {
             // The input is enumerated once; a list passed in is reused rather than copied.
             IList<TEntity> entitiesList = (entities as IList<TEntity>) ?? entities.ToList();
+            var processedList = new List<TEntity>();
 
             entitiesList.ForEach(x =>
             {
@@ -142,8 +143,11 @@ namespace ZALNETIA.Core.Manager
                 {
                     x = _bizLogic.PreProcess(x, null);
                 }
+
+                processedList.Add(x);
             });
 
+            entitiesList = processedList;
             _dataRepository.Add(entitiesList);
         }
 
@@ -213,6 +217,10 @@ namespace ZALNETIA.Core.Manager
                 // GetCollection applies the biz-logic filter, so only records visible to this user
                 // reach the hooks.
                 existingEntities = GetCollection(x => entityIds.Contains(x.Id)).ToList();
+                if (!(_requestContext?.IsNoAccessUser == true) && !(_requestContext?.IsSystemUser == true))
+                {
+                    entityIds = existingEntities.Select(x => x.Id).ToList();
+                }
                 existingEntities.ForEach(x =>
                 {
                     if (!(_requestContext?.IsNoAccessUser == true) && !(_requestContext?.IsSystemUser == true))
@@ -339,6 +347,7 @@ namespace ZALNETIA.Core.Manager
             List<TEntity> oldEntities = new List<TEntity>();
             if (_domainValidator != null || _bizLogic != null)
             {
+                var processedEntities = new List<TEntity>();
                 entities.ForEach(x =>
                 {
                     var oldEntity = _dataRepository.Get(x.Id);
@@ -352,8 +361,10 @@ namespace ZALNETIA.Core.Manager
                         x = _bizLogic.PreProcess(x, oldEntity);
                     }
 
+                    processedEntities.Add(x);
                     oldEntities.Add(oldEntity);
                 });
+                entities = processedEntities;
             }
 
             _dataRepository.Update(entities);
