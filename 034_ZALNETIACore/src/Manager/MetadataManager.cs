@@ -696,11 +696,13 @@ namespace ZALNETIA.Core.Manager
             }
 
             // With no grid rows at all, the default falls back to the primary-key column and
-            // "Title". The dictionary lookup throws for any entity code other than Bugs, TestRuns
-            // and FunctionalSpecifications.
+            // "Title". Only Bugs, TestRuns and FunctionalSpecifications have a known primary-key
+            // column; other entity codes fall back to "Title" alone.
             if (!result.Any())
             {
-                Metadata nameColumn = allFields.FirstOrDefault(x => x.Name == _entityPkName[entityCode]);
+                Metadata nameColumn = _entityPkName.TryGetValue(entityCode, out string pkName)
+                    ? allFields.FirstOrDefault(x => x.Name == pkName)
+                    : null;
                 Metadata titleColumn = allFields.FirstOrDefault(x => x.Name == "Title");
                 if (nameColumn != null)
                 {
