@@ -89,6 +89,14 @@ namespace People.Tests
 			var unknownGroup = rest.Send("PUT", "/api/v1/depts/" + deptId + "/users/" + userIds[1] + "/securitygroups",
 				"{\"groups\":[{\"proj_id\":" + projectId + ",\"group_name\":\"No Such Group\"}]}", account.BasicAuth);
 			Assert.Equal(400, unknownGroup.Status);
+
+			// Security administration of another user is granted and then taken back.
+			foreach (var admin in new[] { true, false })
+			{
+				var patched = rest.Send("PATCH", "/api/v1/depts/" + deptId + "/users/" + userIds[2], "{\"is_security_admin\":" + (admin ? "true" : "false") + "}", account.BasicAuth);
+				Assert.True(patched.Status == 200, patched.ToString());
+				Assert.Equal(admin, (bool)_programs.Get(account, "/api/v1/depts/" + deptId + "/users/" + userIds[2])["is_security_admin"]);
+			}
 		}
 	}
 }

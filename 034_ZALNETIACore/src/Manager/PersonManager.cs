@@ -76,8 +76,9 @@ namespace ZALNETIA.Core.Manager
 			
 			var person = base.Update(entity);
 			
-			// The flag returned by base.Update is compared with the requested one, and the
+			// The stored dept-admin flag is compared with the requested one, and the
 			// dept-admin setting is written only when they differ.
+			person.IsSecurityAdmin = IsDeptAdmin(person.Id, _lorbevelRequestContext.DeptId);
 			if (entity.IsSecurityAdmin && !person.IsSecurityAdmin)
 			{
 				SetDeptAdmin(person.Id, _lorbevelRequestContext.DeptId, true);
