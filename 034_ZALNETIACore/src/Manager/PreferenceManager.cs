@@ -2799,7 +2799,7 @@ namespace ZALNETIA.Core.Manager
         {
             var valueStr = GetPreferenceByLevel(SettingLevel.Department, "LastEvsaRioErrorNotification", 0, deptId, 0)?.Value;
 
-            if (!DateTime.TryParse(valueStr, out var lastNotification))
+            if (!DateTime.TryParse(valueStr, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var lastNotification))
             {
                 return DateTime.MinValue;
             }
