@@ -37,9 +37,10 @@ namespace ZALNETIA.Core.Manager
             var entProjId = entity.ProjectId;
             var entUserId = entity.UserId;
             var entDeptId = entity.DeptId;
-            // The cache entry for the key is preferred. It holds rows for the key and is not
-            // limited to this entity's AppCode, unlike the fallback query.
-            var cachedPreferences = _preferencesCache.GetPreferences(entUserId, entProjId, entDeptId);
+            // The cache entry for the key is preferred when this entity's AppCode is the one the
+            // cache holds rows for.
+            var usesCache = entAppCode == _globalSettingsProvider.AppCode;
+            var cachedPreferences = usesCache ? _preferencesCache.GetPreferences(entUserId, entProjId, entDeptId) : null;
             IEnumerable<Preference> applicablePreferences = cachedPreferences ?? GetCollection(x => x.AppCode == entAppCode && x.ProjectId == entProjId
                 && x.UserId == entUserId && x.DeptId == entDeptId);
             var preferences = applicablePreferences.ToList();
@@ -82,7 +83,7 @@ namespace ZALNETIA.Core.Manager
 
             // Preference exists in db and has the specified value
 
-            if (cachedPreferences == null)
+            if (cachedPreferences == null && usesCache)
             {
                 _preferencesCache.SavePreferences(preferences, entUserId, entProjId, entDeptId);
             }
@@ -109,21 +110,35 @@ namespace ZALNETIA.Core.Manager
         #endregion
 
         /// <summary>
-        /// Matching on Code ignores case under the current culture. The cache is keyed only by
-        /// user, project and department, not by level, so a cache filled at one level answers
-        /// lookups at any other level for the same IDs.
+        /// Matching on Code ignores case under the current culture. The cache is keyed by the
+        /// user, project and department IDs that the level actually matches.
         /// </summary>
         public override Preference GetPreferenceByLevel(SettingLevel settingLevel, string settingName, int projId, int? deptId, int userId)
         {
 
-            var cachedPreferences = _preferencesCache.GetPreferences(userId, projId, deptId);
+            var keyUserId = settingLevel == SettingLevel.UserProject || settingLevel == SettingLevel.UserProjectDept || settingLevel == SettingLevel.User || settingLevel == SettingLevel.UserDept ? userId : 0;
+            var keyProjId =
+                settingLevel == SettingLevel.UserProject ||
+                settingLevel == SettingLevel.ProjectDept ||
+                settingLevel == SettingLevel.UserProjectDept
+                    ? projId
+                    : 0;
+            int? keyDeptId =
+                settingLevel == SettingLevel.Dept ||
+                settingLevel == SettingLevel.ProjectDept ||
+                settingLevel == SettingLevel.UserProjectDept ||
+                settingLevel == SettingLevel.UserDept
+                    ? deptId
+                    : null;
+
+            var cachedPreferences = _preferencesCache.GetPreferences(keyUserId, keyProjId, keyDeptId);
             if (cachedPreferences != null)
             {
                 return cachedPreferences.FirstOrDefault(x => string.Equals(x.Code, settingName, StringComparison.CurrentCultureIgnoreCase));
             }
 
             var applicablePreferences = GetCollection(CreateExpression(settingLevel, userId, projId, deptId)).ToList();
-            _preferencesCache.SavePreferences(applicablePreferences, userId, projId, deptId);
+            _preferencesCache.SavePreferences(applicablePreferences, keyUserId, keyProjId, keyDeptId);
 
             return applicablePreferences.FirstOrDefault(x => string.Equals(x.Code, settingName, StringComparison.CurrentCultureIgnoreCase));
         }
