@@ -235,7 +235,7 @@ namespace ZALNETIA.Core.Manager
 
             var eList = entities as IList<TEntity> ?? entities.ToList();
 
-            eList.ForEach(x => _provider.CheckAccess<TEntity>(AccessType.Update, x));
+            eList.ForEach(x => _provider.CheckAccess<TEntity>(AccessType.Update, Get(x.Id)));
            
             _manager.Update(eList);
         }
