@@ -113,7 +113,7 @@ namespace ZALNETIA.Core.Manager
                 ProjectId = project.Id,
                 ValidationType = "TestCaseStatus",
                 Code = "Passed",
-                Description = "Closed",
+                Description = "Passed",
                 SortOrder = 1
             });
             _validationManager.Add(new Domain.Validation
@@ -121,7 +121,7 @@ namespace ZALNETIA.Core.Manager
                 ProjectId = project.Id,
                 ValidationType = "TestCaseStatus",
                 Code = "Failed",
-                Description = "On Hold",
+                Description = "Failed",
                 SortOrder = 2
             });
             //FS Patch, need to add three items to FunctionalSpecStatus
