@@ -417,9 +417,9 @@ namespace ZALNETIA.Core.Manager
 			// switched to results before each clone.
 			_requestContext.FKId = testRunId;
 
-			// Only the first result ID of each old run item is used to look attachments up, so
-			// only attachments on those results are found and cloned.
-			var attachments = _attachmentManager.GetCollection(x => x.EntityCode == EntityCode.TestRunResult.ToString() && runItems.Select(ri => ri.TestRunResults.Select(rr => rr.Id).FirstOrDefault()).Contains(x.FKId)).ToList();
+			// Every result ID of each old run item is used to look attachments up, so
+			// attachments on all results are found and cloned.
+			var attachments = _attachmentManager.GetCollection(x => x.EntityCode == EntityCode.TestRunResult.ToString() && runItems.SelectMany(ri => ri.TestRunResults.Select(rr => rr.Id)).Contains(x.FKId)).ToList();
 
 			for (var i = 0; i < newTestRunItem.Count; i++)
 			{
@@ -560,7 +560,7 @@ namespace ZALNETIA.Core.Manager
 						if (!isReplaceUsed)
 						{
 							// We should always check which item should go first
-							var item = testRunItems.FirstOrDefault(x => x.TestId == nextSetItem.TestId && x.SequenceNumber >= setSeq);
+							var item = testRunItems.FirstOrDefault(x => x.TestId == nextSetItem.TestId && x.SequenceNumber >= runSeq);
 							if (item != null)
 							{
 								var idx = testRunItems.IndexOf(item);
@@ -969,10 +969,9 @@ namespace ZALNETIA.Core.Manager
 			var setItems = _testSetItemRepository.GetCollection(x => x.TestSetId == testSet.Id && x.IsActive).OrderBy(x => x.Seq).ToList();
 			var runItems = _testRunItemsRepository.GetCollection(x => x.TestRunId == testRunId).OrderBy(x => x.SequenceNumber).ToList();
 
-			// Compares by position up to the larger top sequence number; a missing item on either
-			// side, or a different test at the same position, counts as a change. Max throws when
-			// either list is empty.
-			var maxItems = Math.Max(setItems.Max(x => x.Seq), runItems.Max(x => x.SequenceNumber));
+			// Compares by position up to the larger item count; a missing item on either
+			// side, or a different test at the same position, counts as a change.
+			var maxItems = Math.Max(setItems.Count, runItems.Count);
 
 			for (var i = 0; i < maxItems; i++)
 			{
