@@ -80,9 +80,8 @@ namespace ZALNETIA.Core.Manager
         public TKey Max<TKey>(Expression<Func<TestRun, TKey>> maxExpression,
             Expression<Func<TestRun, bool>> filterExpression)
         {
-            // Unlike Count and GetCollection, the host filter is not applied here; only
-            // filterExpression limits the rows.
-            return _repository.Max(maxExpression, filterExpression);
+            // As in Count and GetCollection, the host filter is combined with filterExpression.
+            return _repository.Max(maxExpression, filterExpression.And(Filter));
         }
 
         public TestRun Add(TestRun entity)
