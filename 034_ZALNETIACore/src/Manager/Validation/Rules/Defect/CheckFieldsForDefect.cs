@@ -107,9 +107,9 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Defect
                 return;
             }
 
-            // Only the AddRuns and Paste bulk actions go past this point. Any other value returns
-            // here with no checks and no exception.
-            if (_context.BulkAction != BulkAction.AddRuns && _context.BulkAction != BulkAction.Paste)
+            // Single saves with no bulk action and the AddRuns and Paste bulk actions go past this
+            // point. Any other value returns here with no checks and no exception.
+            if (_context.BulkAction != BulkAction.None && _context.BulkAction != BulkAction.AddRuns && _context.BulkAction != BulkAction.Paste)
             {
                 return;
             }
