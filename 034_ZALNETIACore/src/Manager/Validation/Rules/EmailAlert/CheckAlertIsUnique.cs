@@ -43,9 +43,9 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.EmailAlert {
                 var relatedAlertsIds = _alertTableRepository.GetCollection(x => x.Title == oldTitle && x.EntityCode == oldEntityCode && x.Description == oldDescription && x.DeptId == deptId)
                     .Select(x => x.Id).ToArray();
 
-                // The old entity code is used on edit, so a change of entity code is checked
-                // against the old one.
-                items = _alertTableRepository.GetCollection(x => x.Title == newTitle && x.EntityCode == oldEntityCode && x.DeptId == deptId && !relatedAlertsIds.Contains(x.Id)).ToList();
+                // The new entity code is used on edit, so a change of entity code is checked
+                // against the new one.
+                items = _alertTableRepository.GetCollection(x => x.Title == newTitle && x.EntityCode == newEntityCode && x.DeptId == deptId && !relatedAlertsIds.Contains(x.Id)).ToList();
             }
 
             if (items.Any()) {
