@@ -49,10 +49,9 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.FileAttachment
             // skip this check.
             if (fileName != fileNameZipped)
             {
-                // This tests for the two-character sequence "//", so a single "/" is not rejected
-                // even though the message lists it.
+                // Each character listed in the message is rejected.
                 if (fileName.Contains("%") || fileName.Contains("\"") || fileName.Contains(@"\")
-                    || fileName.Contains("//") || fileName.Contains("?") || fileName.Contains(":")
+                    || fileName.Contains("/") || fileName.Contains("?") || fileName.Contains(":")
                     || fileName.Contains("*") || fileName.Contains("|") || fileName.Contains("<")
                     || fileName.Contains(">"))
                 {
