@@ -23,6 +23,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.IHasTestId
         private readonly ITestRepository _testRepository;
         private readonly ICheckAccessValidationRuleHelper _checkAccessValidationRuleHelper;
         private Test parentTest;
+        private int parentTestId;
 
         /// <summary>
         /// Create a new instance of the QAC.Core.Manager.Validation.Rules.IHasTestId.CheckParentTestAccess class.
@@ -94,9 +95,9 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.IHasTestId
         /// </summary>
         private Test GetParentEntity(int testId)
         {
-            // The parent test is cached on the instance and reused on later calls regardless of
-            // the testId passed, so a shared instance returns the first test it loaded.
-            if (parentTest != null)
+            // The parent test is cached on the instance and reused on later calls for the same
+            // testId.
+            if (parentTest != null && parentTestId == testId)
             {
                 return parentTest;
             }
@@ -106,6 +107,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.IHasTestId
                 throw new Exception(string.Format("The entity of the {0} type with ID={1} not found.",
                     EntityCode.Test, testId));
             }
+            parentTestId = testId;
             return parentTest;
         }
     }
