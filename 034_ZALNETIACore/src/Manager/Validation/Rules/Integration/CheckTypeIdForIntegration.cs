@@ -1,3 +1,4 @@
+using System;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Core.Contracts.Repository;
 
@@ -34,9 +35,11 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Integration
                 return;
             }
 
-            // The count result is not used, so this call by itself raises no validation error for
-            // an unknown type.
-            _integrationTypeRepository.Count(x => x.Id == newEntity.TypeId);
+            // An unknown type raises a validation error.
+            if (_integrationTypeRepository.Count(x => x.Id == newEntity.TypeId) == 0)
+            {
+                throw new Exception(string.Format("Invalid integration type ID ('{0}'), please try again.", newEntity.TypeId));
+            }
         }
     }
 }
