@@ -54,14 +54,14 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ListCustomField {
                     .WithMessage("'{PropertyName}' must be no longer than {MaxLength} characters. {TotalLength} characters were entered, please try again.");
 
                 // This runs immediately, not as a rule, so a bad character throws before the
-                // joined rule errors are reported. A null name would throw here before the
-                // required-name rule is evaluated.
-                if (newEntity.FieldName.Contains("<") || newEntity.FieldName.Contains(">")
+                // joined rule errors are reported. A null name skips this check and is reported
+                // by the required-name rule.
+                if (newEntity.FieldName != null && (newEntity.FieldName.Contains("<") || newEntity.FieldName.Contains(">")
                                                       || newEntity.FieldName.Contains("|")
                                                       || newEntity.FieldName.Contains("*")
                                                       || newEntity.FieldName.Contains("\"")
                                                       || newEntity.FieldName.Contains("\\")
-                                                      || newEntity.FieldName.Contains("&#")) {
+                                                      || newEntity.FieldName.Contains("&#"))) {
                     throw new System.Exception("A custom field name must include standard alpha-numeric characters only, it cannot include \\, *, |, \", <, > or extended characters.");
                 }
             }
