@@ -216,10 +216,10 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
 			RuleFor(x => x.ReleaseType)
                 .Length(0, TextLength).WithMessage("'{PropertyName}' must be no longer than {MaxLength} characters. {TotalLength} characters were entered, please try again.");
 			// The match against the ReleaseType enum names ignores case, for example "major"
-			// matches "Major". Null passes here; emptiness is handled only by the required rule
+			// matches "Major". Null and empty pass here; emptiness is handled only by the required rule
 			// below.
 			RuleFor(x => x.ReleaseType)
-                .Must(r => r == null || AllowedReleaseTypes.Select(t => t.ToLower()).Contains(r.ToLower())).WithMessage($"{"Invalid release type"}" + " '{0}'", x => x.ReleaseType);
+                .Must(r => String.IsNullOrEmpty(r) || AllowedReleaseTypes.Select(t => t.ToLower()).Contains(r.ToLower())).WithMessage($"{"Invalid release type"}" + " '{0}'", x => x.ReleaseType);
 
             if (IsColumnRequiredInWorkflow("ReleaseType") || IsColumnRequiredInProject("ReleaseType"))
                 RuleFor(x => x.ReleaseType)
