@@ -50,7 +50,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
                     newEntities.Any(
                         f =>
                             f.ProjectId == projectId && f.ParentId == newEntity.ParentId && f.Title == title &&
-                            f.Id != releaseId))
+                            !ReferenceEquals(f, newEntity) && (releaseId == 0 || f.Id != releaseId)))
                 {
                     throw new Exception(
                         "The release title should be unique among the children of the same parent.");
@@ -62,7 +62,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
                     newEntities.Any(
                         f =>
                             f.ProjectId == projectId && f.ReleaseId == newEntity.ReleaseId && f.Title == title &&
-                            f.Id != releaseId))
+                            !ReferenceEquals(f, newEntity) && (releaseId == 0 || f.Id != releaseId)))
                 {
                     throw new Exception("The release title should be unique in the release parent.");
                 }
@@ -72,7 +72,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Release
                 newEntities.Any(
                     f =>
                         f.ProjectId == projectId && f.FolderId == newEntity.FolderId && f.Title == title &&
-                        f.Id != releaseId))
+                        !ReferenceEquals(f, newEntity) && (releaseId == 0 || f.Id != releaseId)))
             {
                 throw new Exception("The release title should be unique in a folder.");
             }
