@@ -384,9 +384,15 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.Requirement
 
         private void CheckComments(Common.Domain.Requirement newEntity, Common.Domain.Requirement oldEntity, int commentsMetadataWidth)
         {
-            // Comments gets only a required check, with no length rule. The lock is checked only
-            // when the field is required under one of these conditions, so an unrequired edit to
-            // Comments never hits the lock.
+            // Comments gets only a required check, with no length rule. Any edit to Comments is
+            // checked against the lock, and the lock is also checked when the field is required
+            // under one of these conditions.
+            if (ValidationHelper.CheckIfValidationNeeded(newEntity, oldEntity, x => x.Comments)
+                && IsColumnLockedInWorkflow(FunctionalSpecTableFields.Comments))
+            {
+                throw new Exception(string.Format("The {0} field is locked.", FunctionalSpecTableFields.Comments));
+            }
+
             if ((ValidationHelper.CheckIfValidationNeeded(newEntity, oldEntity, x => x.Comments)
                 && (IsColumnRequiredInWorkflow(FunctionalSpecTableFields.Comments)
                     || IsColumnRequiredInProject(FunctionalSpecTableFields.Comments)))
