@@ -97,6 +97,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestSchedule
                 if (IsColumnRequiredInProject("HostName"))
                 {
                     RuleFor(x => x.HostId)
+                        .NotNull().WithMessage("'{PropertyName}' is required but was missing, please try again.")
                         .GreaterThan(0)
                         .WithMessage("'{PropertyName}' is required but was missing, please try again.");
                 }
@@ -104,6 +105,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestSchedule
                 if (IsColumnRequiredInProject("ReleaseName"))
                 {
                     RuleFor(x => x.ReleaseId)
+                        .NotNull().WithMessage("'{PropertyName}' is required but was missing, please try again.")
                         .GreaterThan(0)
                         .WithMessage("'{PropertyName}' is required but was missing, please try again.");
                 }
@@ -111,6 +113,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestSchedule
                 if (IsColumnRequiredInProject("ConfigurationName"))
                 {
                     RuleFor(x => x.TestConfigId)
+                        .NotNull().WithMessage("'{PropertyName}' is required but was missing, please try again.")
                         .GreaterThan(0)
                         .WithMessage("'{PropertyName}' is required but was missing, please try again.");
                 }
@@ -160,9 +163,10 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestSchedule
             {
                 if (IsColumnRequiredInProject("DateEnd"))
                 {
-                    // An unset DateTime equals DateTime.MinValue, so requiring it to be greater
-                    // rejects a date that was never filled in.
-                    RuleFor(x => x.DateEnd).GreaterThan(DateTime.MinValue).WithMessage("'{PropertyName}' is required but was missing, please try again.");
+                    // An unset date is null or DateTime.MinValue, so requiring a value greater
+                    // than that rejects a date that was never filled in.
+                    RuleFor(x => x.DateEnd).NotNull().WithMessage("'{PropertyName}' is required but was missing, please try again.")
+                        .GreaterThan(DateTime.MinValue).WithMessage("'{PropertyName}' is required but was missing, please try again.");
                 }
             }
         }
@@ -173,7 +177,8 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestSchedule
             {
                 if (IsColumnRequiredInProject("DateBegin"))
                 {
-                    RuleFor(x => x.DateBegin).GreaterThan(DateTime.MinValue).WithMessage("'{PropertyName}' is required but was missing, please try again.");
+                    RuleFor(x => x.DateBegin).NotNull().WithMessage("'{PropertyName}' is required but was missing, please try again.")
+                        .GreaterThan(DateTime.MinValue).WithMessage("'{PropertyName}' is required but was missing, please try again.");
                 }
             }
         }
