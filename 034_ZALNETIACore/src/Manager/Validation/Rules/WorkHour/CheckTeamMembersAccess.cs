@@ -36,7 +36,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.WorkHour
 			var currentUserId = _requestContext.UserId;
 			// On delete the new entity is null, so the owner comes from the old entity.
 			var hourUserId = newEntity?.UserId ?? oldEntity.UserId;
-			if (currentUserId != hourUserId)
+			if (currentUserId != hourUserId || (oldEntity != null && currentUserId != oldEntity.UserId))
 			{
 				_securityProvider.CheckAccess(AccessType.Full, EntityCode.AllTeamTimecards);
 			}
