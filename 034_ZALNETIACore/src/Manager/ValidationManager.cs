@@ -719,8 +719,8 @@ namespace ZALNETIA.Core.Manager
                 foreach (var val in lookUpValues)
                 {
                     i++;
-                    // Stored codes are matched against the value with each apostrophe doubled.
-                    var validation = lookUpProjectSpecificValues.Find(x => x.Code == val.Replace("'", "''"));
+                    // Stored codes are matched against the value as given.
+                    var validation = lookUpProjectSpecificValues.Find(x => x.Code == val);
                     if (validation == null)
                     {
                         var lookupValidation = new Common.Domain.Validation()
