@@ -174,7 +174,7 @@ namespace ZALNETIA.Core.Manager
                 Update(workflow);
             }
             
-            return workflowsOfStatus;
+            return GetCollection(x => x.Status == baseWorkflow.Status);
         }
     }
 }
