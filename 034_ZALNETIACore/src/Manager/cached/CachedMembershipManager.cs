@@ -303,9 +303,9 @@ namespace ZALNETIA.Core.Manager.cached
                     return new [] { "projects-read" };
                 }
 
-                // Shares the role cache key with GetRoles, so either method can return roles the
-                // other stored.
-                var rolesWithTestHost = _cache.GetRoles(userId, projectId);
+                // Uses its own cache key, separate from GetRoles, and expires after five minutes
+                // as the roles do.
+                var rolesWithTestHost = _cache.Get<string[]>(RolesWithTestHostKey(userId, projectId));
 
                 if (rolesWithTestHost != null)
                 {
@@ -314,7 +314,7 @@ namespace ZALNETIA.Core.Manager.cached
 
                 rolesWithTestHost = _manager.GetRolesWithTestHost(userId, projectId);
 
-                _cache.SetRoles(userId, projectId, rolesWithTestHost);
+                _cache.Set(RolesWithTestHostKey(userId, projectId), rolesWithTestHost, new TimeSpan(0, 5, 0));
 
                 return rolesWithTestHost;
             }
@@ -322,6 +322,11 @@ namespace ZALNETIA.Core.Manager.cached
             {
                 return null;
             }
+        }
+
+        private static string RolesWithTestHostKey(int userId, int projectId)
+        {
+            return "RolesWithTestHost:" + userId + ":" + projectId;
         }
 
         public void UpdateLastUserActivity(int userId, int deptId, string sessionId)
