@@ -29,9 +29,9 @@ namespace ZALNETIA.Core.Manager.cached
 
         private static string GetKey(int userId, int deptId)
         {
-            // The ids are joined with no separator, so different user and department pairs can
-            // produce the same key.
-            return $"UserInfoCache:UserDept:{userId}{deptId}{userId.GetHashCode()}{deptId.GetHashCode()}";
+            // The ids are joined with separators, so different user and department pairs produce
+            // different keys.
+            return $"UserInfoCache:UserDept:{userId}:{deptId}:{userId.GetHashCode()}:{deptId.GetHashCode()}";
         }
 
         private static string GetKey(int userId)
