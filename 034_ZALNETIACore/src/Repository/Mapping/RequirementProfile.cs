@@ -225,9 +225,9 @@ namespace ZALNETIA.Core.Repository.Mapping
             // become null. IsActive is written as "Y" or "N", never null. The same unchecked byte
             // cast applies to PctComplete as in the view map, so 300 becomes 44. FormatVersion is
             // ignored, so the domain object never sets it and it keeps whatever value the table
-            // entity already had or its type default. Other members are matched by name, so
-            // OwnerUserId, AssigneeUserId and OriginalId are copied as they are, with no 0-to-null
-            // step in this direction.
+            // entity already had or its type default. OwnerUserId and AssigneeUserId of 0 become
+            // null. Other members are matched by name, so OriginalId is copied as it is, with no
+            // 0-to-null step in this direction.
             CreateMap<Requirement, TableFunctionalSpec>()
                 .ForMember(d => d.ProjId, o => { o.MapFrom(s => s.ProjectId); })
                 .ForMember(d => d.IsActive, o => { o.MapFrom(s => s.IsActive ? "Y" : "N"); })
@@ -240,6 +240,8 @@ namespace ZALNETIA.Core.Repository.Mapping
                 .ForMember(d => d.DateOpened, o => { o.MapFrom(s => s.DateOpened == DateTime.MinValue ? (DateTime?)null : s.DateOpened); })
                 .ForMember(d => d.ImportId, o => { o.MapFrom(s => s.ImportId == 0 ? (int?)null : s.ImportId); })
                 .ForMember(d => d.FolderId, o => { o.MapFrom(s => s.FolderId == 0 ? (int?)null : s.FolderId); })
+                .ForMember(d => d.OwnerUserId, o => { o.MapFrom(s => s.OwnerUserId == 0 ? (int?)null : s.OwnerUserId); })
+                .ForMember(d => d.AssigneeUserId, o => { o.MapFrom(s => s.AssigneeUserId == 0 ? (int?)null : s.AssigneeUserId); })
                 .ForMember(d => d.FormatVersion, o => { o.Ignore(); })
                 ;
 
