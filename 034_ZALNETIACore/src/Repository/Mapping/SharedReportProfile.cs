@@ -34,7 +34,6 @@ namespace ZALNETIA.Core.Repository.Mapping
 				.ForMember(d => d.CreatedBy, o => o.MapFrom(s => s.CreateUserId == 0 ? null : (int?)s.CreateUserId))
 				.ForMember(d => d.CreatedByName, o => o.MapFrom(s => s.CreateUserName))
 				.ForMember(d => d.RptName, o => o.MapFrom(s => s.ReportName))
-				.ForMember(d => d.RptName, o => o.Ignore())
 				.ForMember(d => d.RptSource, o => o.Ignore())
 				.ForMember(d => d.DeptId, o => o.Ignore())
 				;
