@@ -34,7 +34,7 @@ namespace ZALNETIA.Core.Repository.Mapping
                 .ForMember(d => d.EstHrs, o => o.MapFrom(s => s.EstHrs ?? s.EstHrs))
                 .ForMember(d => d.EstStart, o => o.MapFrom(s => s.EstStart ?? s.EstStart))
                 .ForMember(d => d.EstFinish, o => o.MapFrom(s => s.EstFinish ?? s.EstFinish))
-                .ForMember(d => d.PctComplete, o => o.MapFrom(s => s.PctComplete ?? (int)s.PctComplete))
+                .ForMember(d => d.PctComplete, o => o.MapFrom(s => s.PctComplete ?? s.PctComplete))
                 .ForMember(d => d.ActHrs, o => o.MapFrom(s => s.ActHrs ?? s.ActHrs))
                 .ForMember(d => d.ActStart, o => o.MapFrom(s => s.ActStart ?? s.ActStart))
                 .ForMember(d => d.ActFinish, o => o.MapFrom(s => s.ActFinish ?? s.ActFinish))
