@@ -20,8 +20,7 @@ namespace ZALNETIA.Core.Repository.Mapping
                 .ForMember(d => d.CallToTestId, o => o.MapFrom
                 (s => s.CallToTestId == 0 ? null : (int?)s.CallToTestId))
                 .ForMember(d => d.CallToTestParams, o => o.MapFrom<StringDictSerializer>())
-                .ForMember(d => d.FormatVersion, o => o.Ignore())
-                .ForMember(d => d.CallToTestParams, o => o.Ignore());
+                .ForMember(d => d.FormatVersion, o => o.Ignore());
 
             // Only exactly "Y" reads back as true; "N", null or any other code becomes false.
             // Ignored members such as titles and user names keep their defaults.
