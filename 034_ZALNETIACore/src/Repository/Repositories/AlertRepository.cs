@@ -27,12 +27,11 @@ namespace ZALNETIA.Core.Repository.Repositories
         }
 
         /// <summary>
-        /// Runs the update procedure on a read connection, so the procedure's writes depend on that
-        /// connection permitting them.
+        /// Runs the update procedure on a write connection.
         /// </summary>
         public void UpdateUserAlerts(string appCode, int userId, int deptId,int updateUserId)
         {
-            using (IDbConnection conn = _connectionProvider.GetReadConnection())
+            using (IDbConnection conn = _connectionProvider.GetWriteConnection())
             {
                 StoredProcedures.StoredProcedures.SpUpdateUserAlerts(conn, appCode, userId,deptId,updateUserId).DbCommand.ExecuteNonQuery();
             }
