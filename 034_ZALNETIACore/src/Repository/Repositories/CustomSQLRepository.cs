@@ -117,7 +117,7 @@ namespace ZALNETIA.Core.Repository.Repositories
                 sValidationAppCode = "FAST";
 
 
-            else if (GetSessionValue("AppCode").Substring(0, 2) == "ag")
+            else if (GetSessionValue("AppCode").StartsWith("ag", StringComparison.Ordinal))
                 sValidationAppCode = "PSAPPS";
 
             else
@@ -141,7 +141,7 @@ namespace ZALNETIA.Core.Repository.Repositories
                 }
                 else
                 {
-                    sql = sql.ReplaceInsensitive("&UserId", GetSessionValue("PPUserId"));
+                    sql = sql.ReplaceInsensitive("&UserId", GetSessionValue("PPUserID"));
                 }
             }
             else
@@ -207,7 +207,7 @@ namespace ZALNETIA.Core.Repository.Repositories
                     var x = sql.IndexOf(" ", i, StringComparison.Ordinal) + 1;
                     if (x == 0)
                     {
-                        x = sql.Length + 1;
+                        x = sql.Length;
                     }
                     var sKeyString = sql.Substring(i, x - i).Trim();
                     while (sKeyString.Substring(sKeyString.Length - 1) == ")")
@@ -286,12 +286,15 @@ namespace ZALNETIA.Core.Repository.Repositories
                     var colmName = row.Field<string>("ColumnName");
                     var colmOrdinal = row.Field<int>("ColumnOrdinal");
                     var colmType=row.Field<System.Type>("DataType");
-                    dic.Add(string.IsNullOrWhiteSpace(colmName)? $"Column{colmOrdinal}": colmName ,colmType);
+                    var key = string.IsNullOrWhiteSpace(colmName)? $"Column{colmOrdinal}": colmName;
+                    if (!dic.ContainsKey(key))
+                        dic.Add(key ,colmType);
                 }
             while (reader.Read())
             {
                 oDic = Enumerable.Range(0, reader.FieldCount).Select(x =>
                     new Tuple<string, object>(string.IsNullOrWhiteSpace(reader.GetName(x))? $"Column{x}" :reader.GetName(x), reader.GetValue(x)))
+                    .GroupBy(x => x.Item1).Select(g => g.First())
                     .ToDictionary(x => x.Item1, x =>
                         x.Item2 is DBNull ? string.Empty : x.Item2); 
 
@@ -315,7 +318,9 @@ namespace ZALNETIA.Core.Repository.Repositories
             {
                 sql = ConvertSqlTokens(sql);
                 using var con = _connectionProvider.GetReadConnection(connectionString);
+                using var tx = con.BeginTransaction();
                  var command = con.CreateCommand();
+                    command.Transaction = tx;
                     command.CommandText = sql;
                     command.ExecuteNonQuery();
                     return true;
