@@ -62,6 +62,7 @@ namespace ZALNETIA.Core.Repository.Repositories
                 exp.Where(_ => _.UserId == userId && _.DeptId == deptId);
                 conn.Delete(exp);
             }
+            _qacRepositoryCache.Invalidate<ViewPersonDept, int>(userId);
         }
 
         /// <summary>
