@@ -234,8 +234,12 @@ namespace ZALNETIA.Core.Repository.Repositories
                 var result = StoredProcedures.StoredProcedures.SpGetLastPersonPrivsUpdates(dbConnection, userId, projectId)
                     .DbCommand.ExecuteScalar();
 
-                // The cast throws if the procedure returns null or DBNull, for example when there
-                // are no privilege rows to date.
+                // If the procedure returns null or DBNull, for example when there are no privilege
+                // rows to date, DateTime.MinValue is returned.
+                if (result == null || result == DBNull.Value)
+                {
+                    return DateTime.MinValue;
+                }
                 return (DateTime)result;
             }
         }
