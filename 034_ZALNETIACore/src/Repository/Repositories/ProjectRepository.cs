@@ -67,6 +67,8 @@ namespace ZALNETIA.Core.Repository.Repositories
                 // is deleted.
                 connection.SpDeleteCustomFieldValues("Projects", entityId).Statement.ExecuteNonQuery();
                 connection.SpDeleteProjects(entityId, 0).Statement.ExecuteNonQuery();
+                _qacRepositoryCache.Invalidate("Projects", 0, null);
+                _qacRepositoryCache.Invalidate("Projects", entityId, null);
             }
         }
 
