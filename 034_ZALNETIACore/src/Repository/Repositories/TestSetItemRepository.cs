@@ -100,7 +100,7 @@ namespace ZALNETIA.Core.Repository.Repositories
         }
 
         /// <summary>
-        /// Users without edit access to tests get AllowEdit set to true, while users with edit
+        /// Users with edit access to tests get AllowEdit set to true, while users without edit
         /// access get it only when they own the item, created the test or are its assignee. A user
         /// id of zero never matches, so unset owner, creator or assignee fields grant nothing.
         /// AllowEdit is never set to false here, so any value already on the item is kept. A null
@@ -113,7 +113,7 @@ namespace ZALNETIA.Core.Repository.Repositories
                 return;
             }
 
-            if (_securityProvider.HasAccess<Test>(AccessType.Edit))
+            if (!_securityProvider.HasAccess<Test>(AccessType.Edit))
             {
                 if ((item.OwnerUserId != 0 && item.OwnerUserId == _lorbevelRequestContext.UserId)
                 || (item.TestCreateUserId != 0 && item.TestCreateUserId == _lorbevelRequestContext.UserId)
