@@ -72,7 +72,7 @@ namespace ZALNETIA.Core.Repository.SpecialRepositories
         }
 
         /// <summary>
-        /// Any download failure returns null, so the caller treats it like an empty response.
+        /// Any download failure is traced and returns null, so the caller can tell it from a response.
         /// </summary>
         private string GetJson()
         {
@@ -83,8 +83,9 @@ namespace ZALNETIA.Core.Repository.SpecialRepositories
                     return client.DownloadString(url);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceError("Failed to download the browser catalogue: {0}", ex);
                 return null;
             }
         }
@@ -102,8 +103,8 @@ namespace ZALNETIA.Core.Repository.SpecialRepositories
 
         private List<OperatingSystem> GetAllOperatingSystems()
         {
-            // A cached empty list counts as a hit, so a failed fetch is not retried until the one
-            // day expiry.
+            // A cached empty list counts as a hit; a failed fetch is not cached, so it is retried
+            // on the next call.
             var result = _cacheClient.Get<List<OperatingSystem>>(CBT_OS_KEY);
 
             if (result != null)
@@ -122,7 +123,10 @@ namespace ZALNETIA.Core.Repository.SpecialRepositories
                 else
                 {
                     result = new List<OperatingSystem>();
-                    _cacheClient.Set(CBT_OS_KEY, result, TimeSpan.FromDays(1));
+                    if (json != null)
+                    {
+                        _cacheClient.Set(CBT_OS_KEY, result, TimeSpan.FromDays(1));
+                    }
                 }
 
             return result ?? new List<OperatingSystem>();
