@@ -55,7 +55,9 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
             {
                 string dbString = string.Empty;
 
-                switch (parameter.DbType)
+                if (parameter.Value == null || parameter.Value is DBNull)
+                    dbString = null;
+                else switch (parameter.DbType)
                 {
                     case DbType.DateTime:
                         dbString = ((DateTime) parameter.Value).ToString("yyyy-MM-dd HH:mm:ss.fff");
@@ -68,7 +70,7 @@ namespace ZALNETIA.Core.Repository.StoredProcedures
                         break;
                 }
                 
-                storedProcArguments.Append($"@{parameter.ParameterName} = '{dbString.Replace("'", "''")}'");
+                storedProcArguments.Append(dbString == null ? $"@{parameter.ParameterName} = NULL" : $"@{parameter.ParameterName} = '{dbString.Replace("'", "''")}'");
 
                 if (parameter != DbCommand.Parameters[DbCommand.Parameters.Count - 1])
                 {
