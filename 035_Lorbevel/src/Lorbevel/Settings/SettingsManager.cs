@@ -235,8 +235,7 @@ namespace Lorbevel.Settings
         }
 
         /// <summary>
-        /// The first read of a level creates it (and runs its prefetch) but yields nothing, so it is
-        /// read again then.
+        /// The first read of a level creates it (and runs its prefetch) and yields the new level.
         /// </summary>
         private IDictionary<string, string> GetCachedLevel(SettingLevel level)
         {

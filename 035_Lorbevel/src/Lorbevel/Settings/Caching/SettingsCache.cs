@@ -161,6 +161,8 @@ namespace Lorbevel.Settings.Caching
         {
             get
             {
+                if (!_cache.ContainsKey(level))
+                    RecreateLevel(_cache, new KeyNotFoundEventArgs<SettingLevel>(level));
                 return _cache[level];
             }
         }
