@@ -140,7 +140,7 @@ namespace Swagger2.Export
                 // are enumerable too.
                 if (type.IsGenericType)
                 {
-                    if (typeof(IDictionary).IsAssignableFrom(type))
+                    if (typeof(IDictionary).IsAssignableFrom(type) || type.GetGenericTypeDefinition() == typeof(IDictionary<,>))
                     {
                         complex = "object";
                         // Value type of the dictionary; the key type is not described.
@@ -363,7 +363,7 @@ namespace Swagger2.Export
 
 
         /// <summary>
-        /// The order matters: collections first, then mapped primitives, then other System types as
+        /// The order matters: collections other than mapped types first, then mapped primitives, then other System types as
         /// opaque objects, then enums, and finally classes expanded property by property.
         /// </summary>
         private void FillSchema(Definitions definitions, Schema schema, Type type, bool nullable = false)
@@ -375,7 +375,7 @@ namespace Swagger2.Export
             Type items;
             ComplexType(out complex, out items, type);
 
-            if (complex == "array")
+            if (complex == "array" && !DataTypes.ContainsKey(type))
             {
                 schema.Type = complex;
                 schema.Items = CreateSchema(definitions, items);
@@ -513,8 +513,7 @@ namespace Swagger2.Export
         
         /// <summary>
         /// Moves non-body properties out into separate parameters, and whatever remains becomes a
-        /// single "body" parameter. This removes properties from the resolved schema, which may be
-        /// the shared definition itself.
+        /// single "body" parameter. This removes properties from the schema it is given.
         /// </summary>
         private ParametersList CreateParameters(Definitions definitions, Operation operation, ref Schema schema, string typename, string default_in, string path)
         {
@@ -574,7 +573,9 @@ namespace Swagger2.Export
 
         private void GenerateParameters(Definitions definitions, Operation operation, Type type, string method, string path)
         {
-            var schema = CreateSchema(definitions, type);
+            CreateSchema(definitions, type);
+            var schema = new Schema();
+            FillSchema(definitions, schema, type);
 
             // GET-like methods default unmarked properties to query; others default them to the
             // body.

@@ -37,6 +37,21 @@ namespace Pets.Api
         public Pet Get(GetPet request) => new Pet { Id = request.Id };
         public Pet Post(NewPet request) => new Pet();
     }
+
+    [Route("/pets/{Id}/photo", "GET PUT")]
+    public class PetPhoto : IReturn<Pet>
+    {
+        [ApiMember(ParameterType = "path")]
+        public int Id { get; set; }
+
+        public byte[] Image { get; set; }
+    }
+
+    public class PetPhotoService : Service
+    {
+        public Pet Get(PetPhoto request) => new Pet { Id = request.Id };
+        public Pet Put(PetPhoto request) => new Pet { Id = request.Id };
+    }
 }
 
 namespace Swagger2.Tests
@@ -64,6 +79,21 @@ namespace Swagger2.Tests
             Assert.Equal("#/definitions/Pets.Api.NewPet", post.Parameters.Single(p => p.In == "body").Schema.Ref);
             Assert.Contains("application/json", post.Consumes);
             Assert.Equal("array", doc.Definitions["Pets.Api.Pet"].Properties["Tags"].Type);
+        }
+
+        [Fact]
+        public void EachVerbOfARouteGetsThePathParameterAndBytesAreAByteString()
+        {
+            EndpointHost.ConfigureHost(new BasicAppHost(), "Pets", new ServiceManager(typeof(PetService).Assembly));
+
+            var doc = new Exporter(null).Generate<Common.DTO.Swagger2>();
+
+            var photo = doc.Paths["/pets/{Id}/photo"];
+            Assert.Equal("path", photo.Get.Parameters.Single(p => p.Name == "Id").In);
+            Assert.Equal("path", photo.Put.Parameters.Single(p => p.Name == "Id").In);
+            var image = photo.Get.Parameters.Single(p => p.Name == "Image");
+            Assert.Equal("string", image.Type);
+            Assert.Equal("byte", image.Format);
         }
     }
 }
