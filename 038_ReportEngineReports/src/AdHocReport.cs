@@ -223,6 +223,7 @@ namespace ReportEngine.Reports
                         richText.AnchorVertical = VerticalAnchorStyles.None;
                         richText.Padding = new PaddingInfo(20, 0, 10, 0);
                         richText.BackColor = Color.Transparent;
+                        richText.BeforePrint += richTextHolder_BeforePrint;
 
                         cell.Controls.Add(richText);
 
@@ -453,7 +454,9 @@ namespace ReportEngine.Reports
 
                 if (richTextServer.Text.EndsWith("\r\n"))
                 {
-                    richTextServer.Text = richTextServer.Text.Remove(richTextServer.Text.Length - 2, 2);
+                    var document = richTextServer.Document;
+                    var previousParagraph = document.Paragraphs[document.Paragraphs.Count - 2];
+                    document.Delete(document.CreateRange(previousParagraph.Range.End.ToInt() - 1, 1));
                 }
 
                 richText.Rtf = richTextServer.RtfText;

@@ -1,6 +1,8 @@
 // Stands in for DevExpress.XtraRichEdit.RichEditDocumentServer: a document held as plain text with one default
 // font, read from RTF (its text is kept, its formatting dropped) and written back as simple RTF in that font.
+// Its paragraphs and ranges count positions as the real document does: each paragraph mark ("\r\n") is one.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 
@@ -13,14 +15,121 @@ namespace DevExpress.XtraRichEdit
         public float? FontSize { get; set; } = 10F;
     }
 
+    public class DocumentPosition
+    {
+        private readonly int _position;
+
+        public DocumentPosition(int position)
+        {
+            _position = position;
+        }
+
+        public int ToInt()
+        {
+            return _position;
+        }
+    }
+
+    public class DocumentRange
+    {
+        public DocumentRange(int start, int length)
+        {
+            Start = new DocumentPosition(start);
+            End = new DocumentPosition(start + length);
+        }
+
+        public DocumentPosition Start { get; private set; }
+
+        public DocumentPosition End { get; private set; }
+    }
+
+    public class Paragraph
+    {
+        public Paragraph(DocumentRange range)
+        {
+            Range = range;
+        }
+
+        /// <summary>
+        /// The paragraph's text and its closing mark.
+        /// </summary>
+        public DocumentRange Range { get; private set; }
+    }
+
+    public class ParagraphCollection
+    {
+        private readonly List<Paragraph> _paragraphs;
+
+        public ParagraphCollection(IEnumerable<Paragraph> paragraphs)
+        {
+            _paragraphs = new List<Paragraph>(paragraphs);
+        }
+
+        public int Count
+        {
+            get { return _paragraphs.Count; }
+        }
+
+        public Paragraph this[int index]
+        {
+            get { return _paragraphs[index]; }
+        }
+    }
+
     public class Document
     {
         public Document()
         {
             DefaultCharacterProperties = new CharacterProperties();
+            Text = string.Empty;
         }
 
         public CharacterProperties DefaultCharacterProperties { get; private set; }
+
+        /// <summary>
+        /// The document's text; paragraphs end with "\r\n".
+        /// </summary>
+        internal string Text { get; set; }
+
+        /// <summary>
+        /// One paragraph per "\r\n"-separated part of the text, the last one included.
+        /// </summary>
+        public ParagraphCollection Paragraphs
+        {
+            get
+            {
+                var paragraphs = new List<Paragraph>();
+                var start = 0;
+                foreach (var part in Text.Split(new[] { "\r\n" }, StringSplitOptions.None))
+                {
+                    paragraphs.Add(new Paragraph(new DocumentRange(start, part.Length + 1)));
+                    start += part.Length + 1;
+                }
+                return new ParagraphCollection(paragraphs);
+            }
+        }
+
+        public DocumentRange CreateRange(int start, int length)
+        {
+            return new DocumentRange(start, length);
+        }
+
+        public void Delete(DocumentRange range)
+        {
+            var start = Index(range.Start.ToInt());
+            Text = Text.Remove(start, Index(range.End.ToInt()) - start);
+        }
+
+        /// <summary>
+        /// The index in Text of a document position.
+        /// </summary>
+        private int Index(int position)
+        {
+            var index = 0;
+            for (var i = 0; i < position && index < Text.Length; i++)
+                index += index + 1 < Text.Length && Text[index] == '\r' && Text[index + 1] == '\n' ? 2 : 1;
+            return Math.Min(index, Text.Length);
+        }
     }
 
     public class RichEditDocumentServer : IDisposable
@@ -28,7 +137,6 @@ namespace DevExpress.XtraRichEdit
         public RichEditDocumentServer()
         {
             Document = new Document();
-            Text = string.Empty;
         }
 
         public Document Document { get; private set; }
@@ -36,7 +144,11 @@ namespace DevExpress.XtraRichEdit
         /// <summary>
         /// The document's text; paragraphs end with "\r\n".
         /// </summary>
-        public string Text { get; set; }
+        public string Text
+        {
+            get { return Document.Text; }
+            set { Document.Text = value ?? string.Empty; }
+        }
 
         public string RtfText
         {
