@@ -169,6 +169,7 @@ namespace ReportEngine.Reports {
             innerRich.Borders = this.richTextHolder.Borders;
             innerRich.Padding = this.richTextHolder.Padding;
             innerRich.DataBindings.Add("Html", null, dataBinding);
+            innerRich.BeforePrint += new System.Drawing.Printing.PrintEventHandler(this.richTextHolder_BeforePrint);
             innerRich.Location = new System.Drawing.Point(0, 0);
             innerRich.AnchorHorizontal = HorizontalAnchorStyles.Both;
             innerRich.AnchorVertical = VerticalAnchorStyles.None;
@@ -375,7 +376,7 @@ namespace ReportEngine.Reports {
         doc.Document.DefaultCharacterProperties.FontName = _dataFont.FontFamily.Name;
         doc.Document.DefaultCharacterProperties.FontSize = _dataFont.SizeInPoints;
         // Only one "\r\n" is removed, even if more line breaks follow the text.
-        if (doc.Text.EndsWith("\r\n")) doc.Text = doc.Text.Remove(doc.Text.Length - 2, 2);
+        if (doc.Text.EndsWith("\r\n")) doc.Document.Delete(doc.Document.CreateRange(doc.Document.Paragraphs[doc.Document.Paragraphs.Count - 1].Range.Start.ToInt() - 1, 1));
         xrrt.Rtf = doc.RtfText;
       }
     }
@@ -768,7 +769,7 @@ namespace ReportEngine.Reports {
       this.tcTotalRecord.StylePriority.UseTextAlignment = false;
       summary4.FormatString = "{0} Records";
       summary4.Func = DevExpress.XtraReports.UI.SummaryFunc.Count;
-      summary4.Running = DevExpress.XtraReports.UI.SummaryRunning.Page;
+      summary4.Running = DevExpress.XtraReports.UI.SummaryRunning.Report;
       this.tcTotalRecord.Summary = summary4;
       this.tcTotalRecord.Text = "{0} Records";
       this.tcTotalRecord.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleLeft;
