@@ -17,8 +17,8 @@ namespace AlmeVia.Service.Entity.Validation.Common
         
         public bool ValidReleaseType(string releaseType)
         {
-            // A null release type throws here instead of returning false.
-            return _allowedReleaseTypes.Contains(releaseType.ToLower());
+            // A null release type is not valid.
+            return releaseType != null && _allowedReleaseTypes.Contains(releaseType.ToLower());
         }
     }
 }

@@ -12,7 +12,7 @@ namespace ralbeRio.Service.Entity.Validation.Common
 
       public bool ValidReleaseType(string releaseType)
       {
-         return _allowedReleaseTypes.Contains(releaseType.ToLower());
+         return releaseType != null && _allowedReleaseTypes.Contains(releaseType.ToLower());
       }
    }
 }
