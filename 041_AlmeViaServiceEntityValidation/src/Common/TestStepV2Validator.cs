@@ -15,9 +15,9 @@ namespace AlmeVia.Service.Entity.Validation.Common
         {
             RuleFor(x => x.Seq).GreaterThan(0);
 
-            // Step text is required only when the step calls no test, meaning CallToTestId is 0.
+            // Step text is required only when the step calls no test, meaning CallToTestId is null or 0.
             RuleFor(x => x.Step)
-                .Must(NotNullOrWhitespace).When(x => x.CallToTestId == 0);
+                .Must(NotNullOrWhitespace).When(x => x.CallToTestId == null || x.CallToTestId == 0);
 
             RuleFor(x => x.Step).Length(0, VarcharmaxLength);
             RuleFor(x => x.ExpectedResult).Length(0, VarcharmaxLength);
