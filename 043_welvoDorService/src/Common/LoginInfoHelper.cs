@@ -59,11 +59,9 @@ namespace welvoDor.Service.Common
                     $"You do not have access to this application. Please contact your security administrator. The email address you used to access this application was {userInfo.Email}.");
             }
 
-            // The start project is chosen from the full list before the entity-code filter, so
-            // ProjId and DeptId can point to a project missing from Projects.
+            // The saved last project is read (or first saved) from the full list, so a sign-in for
+            // one entity code does not change it.
             var lastProject = GetUserLastProject(userId, allowedProjects);
-            loginInfo.ProjId = lastProject.ProjectId;
-            loginInfo.DeptId = lastProject.DeptId;
 
             if (!string.IsNullOrWhiteSpace(entityCodeString))
             {
@@ -80,6 +78,18 @@ namespace welvoDor.Service.Common
                     // afterwards belongs to the last project checked.
                     allowedProjects.RemoveAll(x => !HasAccess(userId, x.ProjectId, entityCode));
                 }
+            }
+
+            // The start project is chosen from the filtered list, so ProjId and DeptId stay
+            // within Projects.
+            if (!allowedProjects.Contains(lastProject))
+            {
+                lastProject = allowedProjects.FirstOrDefault();
+            }
+            if (lastProject != null)
+            {
+                loginInfo.ProjId = lastProject.ProjectId;
+                loginInfo.DeptId = lastProject.DeptId;
             }
 
             // With more than one department, names read "Dept-Project", e.g. "Sales-Alpha"; with
