@@ -49,6 +49,12 @@ namespace welvoDor.Service
            // Tracks whether the project or the user changed, so roles are reloaded only when one
            // of them differs from what the context already holds.
            var isDataSetChanged = false;
+            var previousProjId = _context.ProjId;
+            var previousDeptId = _context.DeptId;
+            var previousIsProjectActive = _context.IsProjectActive;
+            var previousNotificationProjectId = _notificationSendContext.ProjectId;
+            var previousUserId = _context.UserId;
+            var previousAllowedProjects = _context.AllowedProjects;
             // A project id equal to the one already in the context skips the repository lookup, so
             // repeated calls for the same project cost nothing.
             if (projectId != _context.ProjId)
@@ -68,7 +74,20 @@ namespace welvoDor.Service
             {
                 // Roles depend on both user and project, so a change to either one replaces the
                 // whole role set.
-                SetRoles(userId, projectId);
+                try
+                {
+                    SetRoles(userId, projectId);
+                }
+                catch
+                {
+                    _context.ProjId = previousProjId;
+                    _context.DeptId = previousDeptId;
+                    _context.IsProjectActive = previousIsProjectActive;
+                    _notificationSendContext.ProjectId = previousNotificationProjectId;
+                    _context.UserId = previousUserId;
+                    _context.AllowedProjects = previousAllowedProjects;
+                    throw;
+                }
             }
         }
 
@@ -134,8 +153,8 @@ namespace welvoDor.Service
         }
 
         /// <summary>
-        /// A null user info returns early and leaves every user field as it was. SetRoles then
-        /// still runs against the old AllowedProjects.
+        /// A null user info clears AllowedProjects and leaves the other user fields as they were.
+        /// SetRoles then refuses access.
         /// </summary>
         private void FillUserSettings(int userId)
         {
@@ -143,6 +162,7 @@ namespace welvoDor.Service
 
             if (userInfo == null)
             {
+                _context.AllowedProjects = null;
                 return;
             }
 
