@@ -56,12 +56,13 @@ namespace welvoDor.Service.Services
                     {
                         if (r.AuthenticationData.ProjIds != null && r.AuthenticationData.ProjIds.Any())
                         {
+                            var currentProjId = _contextProvider.RequestContext.ProjId;
                             foreach (var projId in r.AuthenticationData.ProjIds)
                             {
                                 // Skips the project already loaded so its fields are not added
                                 // twice. Repeated ids in ProjIds that differ from the current
                                 // project are still loaded once for each repeat.
-                                if (projId == _contextProvider.RequestContext.ProjId)
+                                if (projId == currentProjId)
                                 {
                                     continue;
                                 }
