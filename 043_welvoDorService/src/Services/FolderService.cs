@@ -79,7 +79,7 @@ namespace welvoDor.Service.Services
                         var existing = _folderManager.Get(r.Folder.FolderId);
                         var folder = _mapper.MapFromSoapObject<Folder, ZALNETIA.Common.Domain.Folder>(r.Folder);
                         folder.OwnerUserId = existing.OwnerUserId;
-                        _contextProvider.SetEntityInfo(EntityCodeUtilities.ToEntityCode(folder.EntityCode));
+                        _contextProvider.SetEntityInfo(EntityCodeUtilities.ToEntityCode(existing.EntityCode));
                         _folderManager.Update(folder);
 
                     }
