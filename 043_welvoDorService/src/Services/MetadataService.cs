@@ -22,8 +22,8 @@ namespace welvoDor.Service.Services
         private readonly IGridManager _gridManager;
         /// <summary>
         /// Only these form names are accepted, compared in lower case. The entries "testrunItems",
-        /// "testrunResults" and "testsetItems" contain capitals, so they can never match a lowered
-        /// name.
+        /// "testrunResults" and "testsetItems" contain capitals, so the comparison ignores
+        /// case.
         /// </summary>
         private List<string> entitiesName = new List<string>()
         {
@@ -72,7 +72,7 @@ namespace welvoDor.Service.Services
                         throw new Exception("Invalid form name");
                     }
 
-                    if (!entitiesName.Contains(r.FormName.ToLower()))
+                    if (!entitiesName.Contains(r.FormName.ToLower(), StringComparer.OrdinalIgnoreCase))
                     {
                         throw new Exception("Invalid form name");
                     }
