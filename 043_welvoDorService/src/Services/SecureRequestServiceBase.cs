@@ -75,15 +75,15 @@ namespace welvoDor.Service.Services
                     parentId = testStepRequest.SoapObj.TestId;
                 }
             }
-            // Adding a test set item is keyed to the parent test set, but the parent id is read
-            // from the item's TestId.
+            // Adding a test set item is keyed to the parent test set, and the parent id is read
+            // from the item's TestSetId.
             if (entityCode == EntityCode.TestSetItem)
             {
                 var testSetItemRequest = request as IAddRequest<ServiceEntity.TestSetItem>;
                 if (testSetItemRequest != null)
                 {
                     entityCode = EntityCode.TestSet;
-                    parentId = testSetItemRequest.SoapObj.TestId;
+                    parentId = testSetItemRequest.SoapObj.TestSetId;
                 }
             }
 
