@@ -511,11 +511,11 @@ namespace BatchJobs
 
             var sendDailySummaryDefectsRecordCount = activeDefectsByUserResults.Count();
 
-            // With no defects the header is returned as is, without the closing table markup that
-            // the full path appends.
+            // With no defects the header is returned with only the closing table markup that the
+            // full path appends.
             if (sendDailySummaryDefectsRecordCount == 0)
             {
-                return sb.ToString();
+                return sb.Append("</table></tr>").ToString();
             }
 
             // More than 50 defects are not listed; the email shows only the count, so the message
@@ -528,6 +528,8 @@ namespace BatchJobs
                 <tr> 
                     <td colspan=6 width=""100%"" nowrap>You have {sendDailySummaryDefectsRecordCount} Defects assigned to you (too many to display here).</td>
                 </tr>
+                </table>
+            </tr>
                 "
                     );
 
