@@ -58,8 +58,15 @@ namespace BatchJobs
                     // since the listing was taken.
                     if (file.Exists)
                     {
-                        file.Delete();
-                        totalRemoved++;
+                        try
+                        {
+                            file.Delete();
+                            totalRemoved++;
+                        }
+                        catch (IOException ex)
+                        {
+                            _logger.LogDebug("Could not delete file '{0}': {1}.", file.FullName, ex.Message);
+                        }
                     }
                 }
                 totalProcessed++;
@@ -76,7 +83,14 @@ namespace BatchJobs
                     // gains content is left in place.
                     if (!subDirectory.EnumerateFileSystemInfos().Any() && Directory.Exists(subDirectory.FullName))
                     {
-                        Directory.Delete(subDirectory.FullName);
+                        try
+                        {
+                            Directory.Delete(subDirectory.FullName);
+                        }
+                        catch (IOException ex)
+                        {
+                            _logger.LogDebug("Could not delete folder '{0}': {1}.", subDirectory.FullName, ex.Message);
+                        }
                     }
                 }
             }
