@@ -58,7 +58,7 @@ namespace BatchJobs
         private readonly ISendEmailProvider _sendEmailProvider;
         // The root of the runner's drive (c: where it is installed); without a drive letter Mono finds it too.
         private const string BatchJobsDirectoryName = @"\psBatchJobs\";
-        private const string DateFormatForValuesIntoFile = "MM/dd/yyyy hh:mm:ss";
+        private const string DateFormatForValuesIntoFile = "MM/dd/yyyy HH:mm:ss";
         private const int PageSize = 1000;
         private SendEmailParameters _smtpParameters;
         private Dictionary<int, IEnumerable<int>> deptAndTheirProjCache = new Dictionary<int, IEnumerable<int>>();
@@ -905,13 +905,10 @@ namespace BatchJobs
             string random;
             using (var rng = RandomNumberGenerator.Create())
             {
-                var bytes = new byte[4];
+                var bytes = new byte[16];
                 rng.GetBytes(bytes);
-                // Maps four random bytes into 100000..999999, so the suffix always has six digits.
-                // For example, a value of 1234567 gives 1234567 % 900000 = 334567, plus 100000 =
-                // 434567. The modulo leaves a slight bias toward low values, which is acceptable
-                // for a name suffix.
-                random = (100000 + BitConverter.ToUInt32(bytes, 0) % 900000).ToString();
+                // Turns sixteen random bytes into a 32-character lowercase hex suffix.
+                random = string.Concat(bytes.Select(b => b.ToString("x2")));
             }
             // The suffix makes the published name harder to guess than the plain
             // "Backups-{deptId}-{date}.zip" name, since that file is served from a public web
