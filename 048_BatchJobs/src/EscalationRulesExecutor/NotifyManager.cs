@@ -264,9 +264,11 @@ namespace BatchJobs.EscalationRulesExecutor
 
         private string FormatFieldValue(string value)
         {
-            // Any value that parses as a date is reformatted, e.g. "2/5/2020 3:00 PM" becomes "Wed
+            // Any value that parses as a date, other than a plain number such as "1.5" or "2.1.3",
+            // is reformatted, e.g. "2/5/2020 3:00 PM" becomes "Wed
             // 05-Feb-2020" under a US culture; the time part is dropped.
-            if (DateTime.TryParse(value, out DateTime date))
+            if (!Regex.IsMatch(value ?? string.Empty, @"^[-+]?[\d.,]+$")
+                && DateTime.TryParse(value, out DateTime date))
             {
                 // DateTime.MinValue is shown as an empty string.
                 return date == DateTime.MinValue ? string.Empty : date.ToString("ddd dd-MMM-yyyy");
