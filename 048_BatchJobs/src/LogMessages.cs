@@ -49,7 +49,7 @@ namespace BatchJobs
 			/// Takes seven arguments, in the order of the parameters of
 			/// IDailyOverdueItemsReport.RunDailyOverdueItemsReport.
 			/// </summary>
-			internal const string JobStarted = @"The DailyOverdueItemsReport job has started. AppCode: '{0}', ConnectionString: '{1}', SmtpServer: '{2}', UserName: '{3}', Password: '{4}', EmailSendFrom: '{5}', EmailDevSendTo: '{6}'.";
+			internal const string JobStarted = @"The DailyOverdueItemsReport job has started. AppCode: '{0}', SmtpServer: '{2}', UserName: '{3}', EmailSendFrom: '{5}', EmailDevSendTo: '{6}'.";
 			/// <summary>
 			/// The leading space is part of the logged text.
 			/// </summary>
@@ -58,7 +58,7 @@ namespace BatchJobs
 
 		internal static class DailyStatistics
 		{
-			internal const string JobStarted = @" The CreateDailyStatistics job has started. AppCode: {0}, ConnectionString: {1}.";
+			internal const string JobStarted = @" The CreateDailyStatistics job has started. AppCode: {0}.";
 		}
 
 		internal static class DailyWeeklySummaryReports
@@ -67,7 +67,7 @@ namespace BatchJobs
 			/// Takes seven arguments, in the order of the parameters of
 			/// IDailyWeeklySummaryReports.RunSummaryReport.
 			/// </summary>
-			internal const string JobStarted = @"The DailyWeeklySummaryReports job has started. AppCode: '{0}', ConnectionString: '{1}', SmtpServer: '{2}', UserName: '{3}', Password: '{4}', EmailSendFrom: '{5}', EmailDevSendTo: '{6}'.";
+			internal const string JobStarted = @"The DailyWeeklySummaryReports job has started. AppCode: '{0}', SmtpServer: '{2}', UserName: '{3}', EmailSendFrom: '{5}', EmailDevSendTo: '{6}'.";
 			internal const string IsWeeklyReport = "IsWeekly is {0}.";
 			internal const string CurrentAlertParams = "AppCode: {0}, DeptId: {1}, FullName: {2}, Email: {3}, EmailSize: {4}.";
 		}
@@ -78,7 +78,7 @@ namespace BatchJobs
 			/// The arguments follow the parameters of IDeleteOldEmailBatches, with the month count
 			/// before the connection string.
 			/// </summary>
-			internal const string JobStarted = "The DeleteOldEmailBatches job has started. AppCode: {0}, OldestThanInMonths: {1}, ConnectionString: {2}.";
+			internal const string JobStarted = "The DeleteOldEmailBatches job has started. AppCode: {0}, OldestThanInMonths: {1}.";
 		}
 
 		internal static class DeleteTempFiles
@@ -87,7 +87,7 @@ namespace BatchJobs
 			/// The hour count goes before the connection string, which is not the parameter order
 			/// of IDeleteTempFiles.
 			/// </summary>
-			internal const string JobStarted = "The DeleteTempFiles job has started. AppCode: {0}, OldestThanInHours: {1}, ConnectionString: {2}.";
+			internal const string JobStarted = "The DeleteTempFiles job has started. AppCode: {0}, OldestThanInHours: {1}.";
 			internal const string FEDirKeyNotFound = "The FEDir key was not found.";
 			internal const string DeletingOldTempFile = "Deleting the file '{0}' because it was created {1} hours ago.";
 			internal const string NumberOfFilesProcessed = "Folder: '{0}'. Total files processed: {1}. Total files removed: {2}.";
@@ -99,7 +99,7 @@ namespace BatchJobs
 			/// Takes eight arguments. The backup address comes before the connection string, which
 			/// is not the parameter order of IEmailBackups.EmailBackups.
 			/// </summary>
-			internal const string JobStarted = "The EmailBackups job has started. AppCode: {0}, SMTPServer: {1}, Username: {2}, Password: {3}, EmailSendFrom: {4}, EmailDevSendTo: {5}, BackupEmail: {6} and ConnectionString: {7}.";
+			internal const string JobStarted = "The EmailBackups job has started. AppCode: {0}, SMTPServer: {1}, Username: {2}, EmailSendFrom: {4}, EmailDevSendTo: {5} and BackupEmail: {6}.";
 			internal const string FoundEmailBackups = "{0} email backups to process were found.";
 			/// <summary>
 			/// Arguments 0 and 1 are the position and the total. For example, "[2 of 5]".
@@ -117,8 +117,8 @@ namespace BatchJobs
 			internal const string TableRetunedRows = "The {0} table returned {1} rows.";
 			internal const string WritingToFile = "Writing data to the file {0}.";
 			internal const string DeleteExtistingFile = "Overwriting the existing file: {0}.";
-			internal const string ZippingParams = "DeptId: {0}, Number of file names in list: {1}, Password: {2}.";
-			internal const string ZippingFiles = "Adding {0} files to the '{1}' archive. Archive password: '{2}'.";
+			internal const string ZippingParams = "DeptId: {0}, Number of file names in list: {1}.";
+			internal const string ZippingFiles = "Adding {0} files to the '{1}' archive.";
 			/// <summary>
 			/// {0} is joined straight to "EmailBackupPub" with no separator, so any separator must
 			/// be part of argument 0.
@@ -135,7 +135,7 @@ namespace BatchJobs
 			/// Takes nine arguments, in the order of the parameters of
 			/// IEscalationRulesExecutor.RunEscalationRulesExecutor up to smtpTimeout.
 			/// </summary>
-			internal const string JobStarted = @"The EscalationRulesExecutor job has started. AppCode: '{0}', ConnectionString: '{1}', SmtpServer: '{2}', SmtpSendFrom: '{3}', SmtpSendToOnly: '{4}', SmtpSendEmails: '{5}', SmtpUsername: '{6}', SmtpPassword: '{7}', SmtpTimeout: '{8}'.";
+			internal const string JobStarted = @"The EscalationRulesExecutor job has started. AppCode: '{0}', SmtpServer: '{2}', SmtpSendFrom: '{3}', SmtpSendToOnly: '{4}', SmtpSendEmails: '{5}', SmtpUsername: '{6}', SmtpTimeout: '{8}'.";
 			internal const string ProcessingAppCode = @"Processing AppCode: '{0}'.";
 			/// <summary>
 			/// {0} is the raw text that failed to parse as the send-emails flag.
@@ -177,7 +177,7 @@ namespace BatchJobs
 
 		internal static class ProcessTestSchedules
 		{
-			internal const string JobStarted = "The ProcessTestSchedules job has started. AppCode: {0}, ConnectionString: {1}.";
+			internal const string JobStarted = "The ProcessTestSchedules job has started. AppCode: {0}.";
 			internal const string NumberOfTestSchedules = "Test schedules to process: {0}.";
 			internal const string ProcessingTestSchedule = "Processing the test schedule with the ID {0}. HostId: {1}, UpdateUserId: {2}, Agents: {3}.";
 			internal const string HostNotActive = "The test schedule with the ID {0} cannot be processed because the host is not active. HostId: {1}, UpdateUserId: {2}.";
@@ -241,7 +241,7 @@ namespace BatchJobs
 			/// Takes seven arguments. SMTP details come before the connection string, which is not
 			/// the parameter order of IReportScheduler.RunReports.
 			/// </summary>
-			internal const string JobStarted = "The RunReports (ReportScheduler) job has started. AppCode: {0}, SMTPServer: {1}, Username: {2}, Password: {3}, EmailSendFrom: {4}, EmailDevSendTo: {5} and ConnectionString: {6}.";
+			internal const string JobStarted = "The RunReports (ReportScheduler) job has started. AppCode: {0}, SMTPServer: {1}, Username: {2}, EmailSendFrom: {4} and EmailDevSendTo: {5}.";
 			internal const string NoReportsFound = "No reports found. Exiting.";
 			internal const string FoundReports = "{0} reports to be processed were found.";
 			internal const string ReportIdsToRun = "The IDs of the reports to run: {0}.";
@@ -295,7 +295,7 @@ namespace BatchJobs
 			/// Takes seven arguments, with the connection string last. This is not the parameter
 			/// order of ISendEmailBatches.SendEmailBatches.
 			/// </summary>
-			internal const string JobStarted = "The SendEmailBatches job has started. AppCode: {0}, SMTPServer: {1}, Username: {2}, Password: {3}, EmailSendFrom: {4}, EmailDevSendTo: {5} and ConnectionString: {6}.";
+			internal const string JobStarted = "The SendEmailBatches job has started. AppCode: {0}, SMTPServer: {1}, Username: {2}, EmailSendFrom: {4} and EmailDevSendTo: {5}.";
 			internal const string FoundAlerts = "{0} email batches (alerts) were found.";
 			internal const string ProcessingBatch = "Processing the batch with the ID {0}...";
 			internal const string SendToFilterSQLIsNull = "Skipping the batch with the ID {0} because SendToFilterSQL is null or empty.";
@@ -335,7 +335,7 @@ namespace BatchJobs
 			/// Takes seven arguments, with the connection string last. This is not the parameter
 			/// order of ITaskReminders.TaskReminders.
 			/// </summary>
-			internal const string JobStarted = "The TaskReminder job has started. AppCode: {0}, SMTPServer: {1}, Username: {2}, Password: {3}, EmailSendFrom: {4}, EmailDevSendTo: {5} and ConnectionString: {6}.";
+			internal const string JobStarted = "The TaskReminder job has started. AppCode: {0}, SMTPServer: {1}, Username: {2}, EmailSendFrom: {4} and EmailDevSendTo: {5}.";
 			internal const string FoundTasksToRemind = "{0} tasks to be reminded about were found.";
 			internal const string ProcessingTask = "Processing the task with the ID {0}...";
 			/// <summary>
