@@ -67,8 +67,9 @@ namespace BatchJobs.Manager
                             throw new Exception("Wrong format of recipients' email addresses. Multiple email addresses must be separated by semicolons (;).");
                         }
 
-                        foreach (var singleTo in to.Split(';'))
+                        foreach (var rawTo in to.Split(';'))
                         {
+                            var singleTo = rawTo.Trim();
                             if (IsEmail(singleTo))
                             {
                                 message.To.Add(new MailAddress(singleTo));
