@@ -145,6 +145,7 @@ namespace BatchJobs
                 {
                     var sWatch2 = DateTime.Now;
                     var rptPath = "";
+                    ReportDocument crDoc = null;
 
                     try
                     {
@@ -229,10 +230,9 @@ namespace BatchJobs
                                             report.EmailErrorsTo, report.RptName);
                                         _logger.LogDebug("An error occurred when attempting to run the report {0}.", report.RptName);
                                         _logger.LogDebug("The parameter '{0}' was not found in the list of parameters of the scheduled report.", tmpVal);
-                                        // A missing parameter ends the whole run, not just this
-                                        // report, so later reports in the list are not processed
-                                        // this time.
-                                        return;
+                                        // A missing parameter ends this report with an error
+                                        // status; later reports in the list are still processed.
+                                        throw new InvalidOperationException($"The parameter '{tmpVal}' was not found in the list of parameters of the scheduled report.");
                                     }
                                 }
                             }
@@ -256,7 +256,7 @@ namespace BatchJobs
                             });
                             
                             //Создаем ссылку на отчет
-                            var crDoc = new ReportDocument();
+                            crDoc = new ReportDocument();
                             crDoc.Load($@"{rptPath}{crptSource}");
 
                             _logger.LogDebug("The report '{0}' ({1}) has been opened. Processing the parameters ({2}).", report.RptName, rptPath, report.Parameters);
@@ -322,12 +322,12 @@ namespace BatchJobs
 
                             // Subreport logons and parameters are applied only when this condition
                             // is true.
-                            if (crDoc.IsSubreport)
+                            if (crDoc.Subreports.Count > 0)
                             {
                                 //SubReport processing
                                 foreach (ReportDocument subRep in crDoc.Subreports)
                                 {
-                                    subRep.OpenSubreport(subRep.Name);
+                                    crDoc.OpenSubreport(subRep.Name);
 
                                     foreach (Table t in subRep.Database.Tables)
                                     {
@@ -443,6 +443,11 @@ namespace BatchJobs
 
                         _listRepository.Update(reportForUpdate);
                     }
+                    finally
+                    {
+                        crDoc?.Close();
+                        crDoc?.Dispose();
+                    }
 
                     if (queueLogic)
                     {
@@ -545,17 +550,17 @@ namespace BatchJobs
                 // Daily reports are excluded once they have run today.
                 if (x.Frequency == "Daily" && x.LastRun.Date >= DateTime.Now.Date)
                     return true;
-                // This keeps a "Last day of month" report on every day of the month until it has
-                // run on or after the month's last day. It does not restrict it to that day.
-                if (x.Frequency == "Last day of month" && x.LastRun.Date >= lastDayOfMonth.Date)
+                // A "Last day of month" report is kept only on the month's last day and only until
+                // it has run on or after that day.
+                if (x.Frequency == "Last day of month" && (DateTime.Now.Date != lastDayOfMonth.Date || x.LastRun.Date >= lastDayOfMonth.Date))
                     return true;
                 // "DayNN" frequencies take the two characters after index 4 as the day of month,
                 // so the value must be at least six characters with a numeric day there, or
                 // int.Parse and Substring throw and the whole selection fails. For "Day 15",
                 // Substring(4, 2) gives "15".
                 if (x.Frequency.StartsWith("Day")
-                    && DateTime.Now.Day != int.Parse(x.Frequency.Substring(4, 2))
-                    && x.LastRun.Date <= DateTime.Now.Date)
+                    && (DateTime.Now.Day != int.Parse(x.Frequency.Substring(4, 2))
+                        || x.LastRun.Date >= DateTime.Now.Date))
                     return true;
                 
                 return false;

@@ -145,6 +145,11 @@ namespace CrystalDecisions.CrystalReports.Engine
     {
         private readonly List<ReportDocument> _subreports = new List<ReportDocument>();
 
+        public int Count
+        {
+            get { return _subreports.Count; }
+        }
+
         public System.Collections.IEnumerator GetEnumerator()
         {
             return _subreports.GetEnumerator();
