@@ -98,11 +98,11 @@ namespace BatchJobs.SendEmailBatches
             return new TemplateTokens
             {
                 Id = tokens.Id,
-                Title = tokens.Title,
+                Title = tokens.Title == null ? null : WebUtility.HtmlEncode(tokens.Title),
                 ProjectId = tokens.ProjectId,
-                ProjectName = tokens.ProjectName,
-                AppCode = tokens.AppCode,
-                AppName = tokens.AppName,
+                ProjectName = tokens.ProjectName == null ? null : WebUtility.HtmlEncode(tokens.ProjectName),
+                AppCode = tokens.AppCode == null ? null : WebUtility.HtmlEncode(tokens.AppCode),
+                AppName = tokens.AppName == null ? null : WebUtility.HtmlEncode(tokens.AppName),
                 TakeMeThereURL = tokens.TakeMeThereURL,
                 MostRecentHistory = tokens.MostRecentHistory,
                 Details = tokens.Details,
