@@ -473,9 +473,7 @@ namespace BatchJobs.SendEmailBatches
 
             if (recipientTableGrids == null || recipientTableGrids.Count == 0)
             {
-                if (errorDescription != null) { errorDescription += Environment.NewLine; }
-                errorDescription += "Exiting because the 'recipientTableGrids' list doesn't contain any items.";
-                _logger.LogDebug("[ReplaceDynamicTokens] Exiting because the 'recipientTableGrids' list doesn't contain any items.");
+                _logger.LogDebug("[ReplaceDynamicTokens] The 'recipientTableGrids' list doesn't contain any items; only the standard tokens are replaced.");
             }
 
             if (recipientInfo == null || recipientInfo.Count == 0)
