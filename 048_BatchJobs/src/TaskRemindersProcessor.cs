@@ -77,8 +77,15 @@ namespace BatchJobs
             {
                 _logger.LogDebug("Processing the task with the ID {0}...", viewTaskReminder.Id);
 
-                var task = _taskRepository.Get(viewTaskReminder.Id);
-                SendTaskReminderEmail(appCode, viewTaskReminder.UserId, viewTaskReminder.Email, task, appServerName);
+                try
+                {
+                    var task = _taskRepository.Get(viewTaskReminder.Id);
+                    SendTaskReminderEmail(appCode, viewTaskReminder.UserId, viewTaskReminder.Email, task, appServerName);
+                }
+                catch (Exception ex)
+                {
+                    _logger.LogError("The reminder for the task with the ID {0} could not be sent: {1}", viewTaskReminder.Id, ex);
+                }
 
                 // Cancellation is checked only after a task's email and update are finished, so a
                 // stop never leaves one task half processed; the task in progress is always
