@@ -87,13 +87,18 @@ namespace welvoDor.Host.Security
                 return false;
             }
 
-            //If we had a correct DeptId but the PrjId was wrong we may be in the DeptLevel Web Service.
+            //If we had a correct DeptId and no PrjId we may be in the DeptLevel Web Service.
             if (DeptAccessValidated)
             {
                 if (ProjAccessValidated)
                 {
                     //Now we need to see if this extension is restricted.
                     ValidateExtension(AuthenticationData.AppCode, AuthenticationData.DeptId, AuthenticationData.UserId, WebMethodName);
+                }
+                else if (AuthenticationData.ProjId != 0)
+                {
+                    //The user has no access to the requested project.
+                    return false;
                 }
             }
             return true;
