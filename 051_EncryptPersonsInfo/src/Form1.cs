@@ -235,8 +235,8 @@ namespace EncryptPersonsInfo
                         }
 
                         // The registry value is written before Commit and is not part of the
-                        // database transaction. If Commit throws, the catch block still clears the
-                        // value. Here the new password is stored as typed, while the LDAP path
+                        // database transaction. If Commit throws, the catch block sets the old
+                        // value back. Here the new password is stored as typed, while the LDAP path
                         // stores it encrypted.
                         RegistryManager.SetValue("MasterPassword", NewPassword);
                         dbTransaction.Commit();
@@ -249,10 +249,10 @@ namespace EncryptPersonsInfo
                     {
                         ProjectData.SetProjectError(exception);
                         var ex = exception;
-                        // On any failure the stored master password is cleared rather than left at
-                        // the old value. The next run then starts without a prefilled old
-                        // password.
-                        RegistryManager.SetValue("MasterPassword", "");
+                        // On any failure the stored master password is set back to the old value,
+                        // matching the rolled-back data. The next run then starts with it
+                        // prefilled.
+                        RegistryManager.SetValue("MasterPassword", OldPassword);
                         // Rollback is attempted only while the connection is still open. If the
                         // connection has dropped, the server discards the uncommitted transaction
                         // on its own.
@@ -400,7 +400,7 @@ namespace EncryptPersonsInfo
                 {
                     ProjectData.SetProjectError(exception);
                     var ex = exception;
-                    RegistryManager.SetValue("MasterPassword", "");
+                    RegistryManager.SetValue("MasterPassword", OldPassword);
                     if (connection.State == ConnectionState.Open)
                     {
                         dbTransaction.Rollback();
