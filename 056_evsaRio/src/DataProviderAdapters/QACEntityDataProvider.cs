@@ -219,7 +219,7 @@ namespace evsaRio.DataProviderAdapters
                         integrationLinkId = newIntegrationLinkId;
                     }
 
-                    if (subEntityCode == null)
+                    if (subEntityCode == null && integrationLinkId != Guid.Empty)
                     {
                         // Only top-level issues (no sub-entity code) get the internal id written
                         // back to the tracker. Attachments and comments are skipped because their
