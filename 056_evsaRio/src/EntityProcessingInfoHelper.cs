@@ -135,8 +135,13 @@ namespace evsaRio
                     continue;
                 }
                 var propertyName = _propertyNameHelper.GetDomainPropertyName(dtype, changedField.Key);
-                // Here the property name is not checked for null before reflection, unlike in
-                // PackEntityForSync.
+                // As in PackEntityForSync, a field with no domain property name is logged and
+                // skipped.
+                if (propertyName == null)
+                {
+                    connectLogger.Warn("No analogue of the {0} field was found. Entity type: {1}.", changedField.Key, entity.GetType().Name);
+                    continue;
+                }
                 var foundProperty = dtype.GetProperty(propertyName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                 if (foundProperty == null)
                 {
