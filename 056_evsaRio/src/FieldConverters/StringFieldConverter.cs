@@ -97,11 +97,12 @@ namespace evsaRio.FieldConverters
             {
                 var c = charEncode[i];
 
-                // Each UTF-16 unit is encoded on its own, so a surrogate pair gives two entities.
+                // Each UTF-16 unit is encoded on its own, except a surrogate pair, which gives one entity.
                 if (c > 127)
                 {
                     // This character is too big for ASCII
-                    var encodedChar = $"&#{(int)c};";
+                    var isPair = char.IsHighSurrogate(c) && i + 1 < charEncode.Length && char.IsLowSurrogate(charEncode[i + 1]);
+                    var encodedChar = isPair ? $"&#{char.ConvertToUtf32(c, charEncode[i + 1])};" : $"&#{(int)c};";
                     // Truncation never splits an entity; if it does not fit whole, output stops
                     // before it.
                     if (maxLength < 0 || sb.Length + encodedChar.Length <= maxLength)
@@ -109,6 +110,8 @@ namespace evsaRio.FieldConverters
 
                         // will this exceed limit?
                         sb.Append(encodedChar);
+                        if (isPair)
+                            i++;
                     }
                     else
                     {
