@@ -98,8 +98,11 @@ namespace evsaRio.FieldConverters
             if (source == null)
             {
                 _logger.Trace($"Empty value for field '{mappingItem.ExternalFieldName}'");
-                // Native QAC user fields use 0 for no person; custom fields use an empty string on
-                // lookup failure.
+                // Native QAC user fields use 0 for no person; custom fields use an empty string.
+                if (isDestinationCustomField)
+                {
+                    return string.Empty;
+                }
                 return 0;
             }
 
