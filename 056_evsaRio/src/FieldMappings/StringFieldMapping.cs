@@ -5,7 +5,7 @@ namespace evsaRio.FieldMappings
 {
     public class StringFieldMapping : FieldMappingBase
     {
-        public StringFieldMapping(string qacName, string jiraName) : base(ConvertableFieldType.Lookup, qacName, jiraName)
+        public StringFieldMapping(string qacName, string jiraName) : base(ConvertableFieldType.String, qacName, jiraName)
         {
         }
     }
