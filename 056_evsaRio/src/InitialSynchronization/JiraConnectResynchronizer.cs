@@ -85,9 +85,11 @@ namespace evsaRio.InitialSynchronization
 			}
 			for (var i = 0; i < links.Length; i++)
 			{
-				// Cancellation is checked only inside ResynchronizeItem. After a cancel the loop
-				// still visits every remaining link and loads each issue before returning early.
 				ResynchronizeItem(links[i], bulkSyncId, logger, cancellationToken);
+				if (cancellationToken.IsCancellationRequested)
+				{
+					break;
+				}
 			}
 
 			// The marker is queued after every item, so anything reading the queue in order sees

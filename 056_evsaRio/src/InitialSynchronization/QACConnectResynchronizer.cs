@@ -95,6 +95,10 @@ namespace evsaRio.InitialSynchronization
 					_requestContext.EntityCode = _connect.EntityCode;
 					_requestContext.FKId = links[i].InternalId;
 					ResynchronizeItem(links[i], bulkSyncId, logger, cancellationToken);
+					if (cancellationToken.IsCancellationRequested)
+					{
+						break;
+					}
 				}
 			}
 			finally
