@@ -57,10 +57,13 @@ namespace evsaRio.OneToMany
 
                 var issueTypeInfosCacheKey = MakeCacheKey(projectId, instance.Id, entityCode);
 
+                var externalProjects = instancesConnects.Select(c => c.ExternalProject).Distinct().ToArray();
+
                 InstanceIssueTypesInfo instanceIssueTypesInfo;
-                // On a miss the out value is null, so the expiry check only runs for an entry that
-                // exists.
-                if (!_issueTypeInfosCache.TryGetValue(issueTypeInfosCacheKey, out instanceIssueTypesInfo) || instanceIssueTypesInfo.ExpirationWatcher.IsExpired)
+                // On a miss the out value is null, so the expiry and project checks only run for an
+                // entry that exists.
+                if (!_issueTypeInfosCache.TryGetValue(issueTypeInfosCacheKey, out instanceIssueTypesInfo) || instanceIssueTypesInfo.ExpirationWatcher.IsExpired
+                    || externalProjects.Any(p => !instanceIssueTypesInfo.ExternalProjects.Contains(p)))
                 {
                     if (instanceIssueTypesInfo == null)
                     {
@@ -71,11 +74,13 @@ namespace evsaRio.OneToMany
                         _logger.Trace("Updating IssueTypeInfosCache for '{0}'", issueTypeInfosCacheKey);
                     }
 
-                    // Only the external projects seen in this batch are loaded, so a cached entry
-                    // reflects whichever projects the first batch after expiry contained.
-                    var externalProjects = instancesConnects.Select(c => c.ExternalProject).Distinct().ToArray();
+                    // The external projects seen in this batch are loaded together with those of the
+                    // existing entry, so a cached entry covers every project it was asked for.
+                    var projectsToLoad = instanceIssueTypesInfo == null
+                        ? externalProjects
+                        : externalProjects.Union(instanceIssueTypesInfo.ExternalProjects).ToArray();
 
-                    instanceIssueTypesInfo = LoadInstanceIssueTypesInfo(instance, externalProjects);
+                    instanceIssueTypesInfo = LoadInstanceIssueTypesInfo(instance, projectsToLoad);
 
                     // Concurrent callers may both load; the last writer wins, which is harmless
                     // since both hold fresh data.
@@ -142,6 +147,8 @@ namespace evsaRio.OneToMany
                 }
             }
 
+            instanceIssueTypesInfo.ExternalProjects.UnionWith(externalProjects);
+
             // Starts the expiry period after loading, so the time spent fetching from the tracker
             // does not count against it.
             instanceIssueTypesInfo.ExpirationWatcher.Reset();
@@ -160,10 +167,12 @@ namespace evsaRio.OneToMany
             internal InstanceIssueTypesInfo(int cacheExpirationPeriod)
             {
                 IssueTypeInfos = new List<IssueTypeInfo>();
+                ExternalProjects = new HashSet<string>();
                 ExpirationWatcher = new ExpirationWatcher(TimeSpan.FromMilliseconds(cacheExpirationPeriod));
             }
 
             internal List<IssueTypeInfo> IssueTypeInfos { get; }
+            internal HashSet<string> ExternalProjects { get; }
             internal ExpirationWatcher ExpirationWatcher { get; }
         }
 
