@@ -82,6 +82,10 @@ namespace evsaRio.Queue
 
             if (areMessagesPossible)
             {
+                // The key is marked false before the read, so an Enqueue that lands after the
+                // read sets it true again. Later reads return false without a database call
+                // until Enqueue or a successful read marks the key true.
+                _queuesFlags.AddOrUpdate(queueKey, false, (key, oldValue) => false);
                 var serializedValue = queueReadFunc.Invoke(queueKey);
                 // An empty or whitespace result means the queue is empty.
                 success = !string.IsNullOrWhiteSpace(serializedValue);
@@ -89,6 +93,7 @@ namespace evsaRio.Queue
                     queueReadFunc.Method.Name, queueKey, success);
                 if (success)
                 {
+                    _queuesFlags.AddOrUpdate(queueKey, true, (key, oldValue) => true);
                     processingInfo = JsonSerializer.DeserializeFromString<ProcessingInfo>(serializedValue);
                     _logger.Trace("{0} got one item from db queue with key {1}", queueReadFunc.Method.Name, queueKey);
                     _logger.Trace("Dequeued processingInfo for db queue with key {0}. (EntityType: {1}, EntityId: {2}, ParentEntityId: {3}, JiraKey: {4}, JiraParentKey: {5}).",
@@ -96,9 +101,7 @@ namespace evsaRio.Queue
                 }
                 else
                 {
-                    // After an empty read, later reads return false without a database call until
-                    // Enqueue marks the key true again.
-                    _queuesFlags.AddOrUpdate(queueKey, false, (key, oldValue) => false);
+                    // After an empty read the key stays false as set before the read.
                 }
             }
 
