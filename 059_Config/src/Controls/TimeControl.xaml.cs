@@ -465,7 +465,7 @@ namespace Config.Controls
         /// </summary>
         private static void DateTimeValuePropertyCallBack(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            ((TimeControl)d).DateTime = Conversions.ToString(e.NewValue);
+            ((TimeControl)d).DateTime = Conversions.ToString(e.NewValue) ?? string.Empty;
         }
 
         /// <summary>
