@@ -105,9 +105,11 @@ namespace Config
 
         private void OK_Button_Click(object sender, RoutedEventArgs e)
         {
-            // Save opens Save As when no file name is set; Close runs even if that dialog is
-            // cancelled, so changes can be lost.
+            // Save opens Save As when no file name is set; if that dialog is cancelled the
+            // window stays open.
             Save_MenuItem_Click(this, null);
+            if (string.IsNullOrEmpty(m_FileName))
+                return;
             Close();
         }
 
@@ -314,11 +316,13 @@ namespace Config
 
             try
             {
-                // read the service manager settings
-                var appSettings = SoltaVo.Data.Settings.ReadConfig(MyWpfExtension.Application.Info.DirectoryPath + @"\Settings.xml", null);
-                // The job is picked by combo box index from the file on disk, not from the
-                // in-memory settings, so unsaved edits, added jobs or deleted jobs can make the
-                // index point at a different job or past the end.
+                // read the service manager settings from a temporary copy of the in-memory settings
+                var tempFileName = Path.GetTempFileName();
+                settings.WriteConfig(tempFileName);
+                var appSettings = SoltaVo.Data.Settings.ReadConfig(tempFileName, null);
+                File.Delete(tempFileName);
+                // The job is picked by combo box index from the in-memory settings, so unsaved
+                // edits, added jobs and deleted jobs are taken into account.
                 var job = appSettings.Jobs.ElementAt(Job_Name_ComboBox.SelectedIndex);
 
                 // initialize the new logger
