@@ -138,6 +138,11 @@ namespace Lorbevel.IdpConnect
 				throw new ArgumentNullException(nameof(guid));
 			}
 
+			if (string.IsNullOrWhiteSpace(guid))
+			{
+				throw new ArgumentException("User GUID must not be empty.", nameof(guid));
+			}
+
 			return WithExceptionHandling<IdpUser>(CallTheApi, out _, out error);
 			
 			bool CallTheApi(out IdpUser res, out ErrorAnswer errorAnswer)
