@@ -324,6 +324,7 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
             var st = Stopwatch.StartNew();
             Trace.WriteLine(string.Format("Marked {0} users for update in database.", _dirtyUsers.Count));
             int updatedCounter = 0, updatedRows = 0;
+            bool batchFailed = false;
             // 50 merges at once are ok, 100 merges at once fail on overall sql synthax errors, 75 oveflows the page file
             const int BATCH_COUNT = 25;
 
@@ -361,9 +362,10 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
                     }
                     catch (Exception ex)
                     {
-                        // A failed batch is logged and skipped. Flush still returns true, and the
+                        // A failed batch is logged and skipped. Flush then returns false, and the
                         // batch stays in the dirty set.
                         Trace.TraceError(string.Format("Error while updating {1} in DB ({0})", ex.Message, userEmails));
+                        batchFailed = true;
                     }
                     updatedCounter += toUpdate.Count;
 
@@ -382,7 +384,7 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
 
             st.Stop();
             Trace.WriteLine(string.Format("Updated successfully {0} users in database in {1}.", updatedRows, st.Elapsed));
-            return true;
+            return !batchFailed;
         }
 
         private static IEnumerable<string> BatchStatements(IEnumerable<Person> toUpdate)
@@ -415,12 +417,16 @@ namespace Lorbevel.IdpConnect.DataAccess.ALM
         {
             try
             {
-                // Only the parse result matters. A null Email makes MailAddress throw
-                // ArgumentNullException, which this catch does not handle.
+                // Only the parse result matters. A null or empty Email makes MailAddress throw
+                // an ArgumentException, which is treated as invalid.
                 var m = new MailAddress(entity.Email);
                 return true;
             }
             catch (FormatException)
+            {
+                return false;
+            }
+            catch (ArgumentException)
             {
                 return false;
             }
