@@ -64,6 +64,7 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
 
                 var stopwatch = Stopwatch.StartNew();
                 Trace.WriteLine("Retrieval from IDP started");
+                var loadFailed = false;
 
                 try
                 {
@@ -93,8 +94,9 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
                 }
                 catch (System.Net.WebException)
                 {
-                    // Users read before the failure are still cached and the cache is marked
-                    // loaded, so later calls do not retry.
+                    // Users read before the failure are still cached, but the cache is not marked
+                    // loaded, so a later call retries.
+                    loadFailed = true;
                     Trace.TraceError($"Error while loading from IDP");
                 }
 
@@ -103,6 +105,8 @@ namespace Lorbevel.IdpConnect.DataAccess.IDP
                     idpUser => _mapper.Map<User>(idpUser), StringComparer.OrdinalIgnoreCase);
 
                 AllUsersCache = allUsersRaw;
+                if (loadFailed)
+                    _cached = false;
 
                 stopwatch.Stop();
                 Trace.WriteLine($@"Retrieved {allUsersRaw.Count} records from IDP in {stopwatch.Elapsed}.");
