@@ -133,9 +133,9 @@ namespace Lorbevel.IdpConnect
 		private Uri GetUriFromConfig(string appCode, string paramName)
 		{
 			Uri uri;
-			// Only spaces are trimmed, and the whole value is lowercased, including path and
-			// query. The value must be an absolute URI.
-			if (!Uri.TryCreate(_configurationManager.GetValue(appCode, paramName).Trim(' ').ToLower(),
+			// Only spaces are trimmed, and the path and query keep their original case.
+			// The value must be an absolute URI.
+			if (!Uri.TryCreate(_configurationManager.GetValue(appCode, paramName).Trim(' '),
 			                   UriKind.Absolute, out uri))
 			{
 				throw new Exception($"Url parameter \"{paramName}\" doesn't exist or is invalid.");
