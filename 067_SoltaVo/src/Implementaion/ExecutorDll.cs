@@ -95,7 +95,7 @@ namespace SoltaVo.Implementaion
                     m_PathName, m_ClassName, m_ProcName, m_Timeout));
             _task.Start();
             // The timeout is in seconds: 30 gives a wait of 30,000 ms.
-            _task.Wait(m_Timeout * 1000);
+            _task.Wait(m_Timeout == 0 ? System.Threading.Timeout.Infinite : m_Timeout * 1000);
 
             // Only a task still running after the wait is terminated. A finished run, or one that
             // logged its own error, falls through.
