@@ -63,7 +63,7 @@ namespace SoltaVo.Manager
         {
             try
             {
-                using (var MS = new MailMessage())
+                var MS = new MailMessage();
                 {
                     MS.IsBodyHtml = true;
                     MS.Subject = Subject;
