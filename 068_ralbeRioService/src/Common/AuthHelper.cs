@@ -96,7 +96,7 @@ namespace ralbeRio.Service.Common
                 // Throwing here rather than returning false means the caller gets the message and
                 // it goes through the catch below, which logs the request URI and IP before
                 // rethrowing.
-                if (!userInfo.AllowedProjects.Any())
+                if (userInfo != null && !userInfo.AllowedProjects.Any())
                 {
                     throw new Exception("Unable to log in. The user does not belong to any active department.");
                 }
