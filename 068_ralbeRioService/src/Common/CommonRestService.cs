@@ -1258,10 +1258,11 @@ namespace ralbeRio.Service.Common
                 var fieldParams = _fieldsParamsFactory.CreateFieldsParams(x => x.Id, selectExpression);
                 var pagingParams = _pagingParamsFactory.CreatePagingParam(r.Offset, r.Limit);
                 var entities = _manager.GetCollection(queryableFilter, pagingParams, null, fieldParams).ToList();
+                var total = _manager.Count(queryableFilter);
 
                 return new ComboboxResponse
                 {
-                    Total = entities.Count,
+                    Total = total,
                     Count = entities.Count,
                     Items = entities.Select(x => new ComboboxItem
                     {
