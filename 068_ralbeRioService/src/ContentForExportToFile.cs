@@ -148,7 +148,7 @@ namespace ralbeRio.Service
 
             var xDocument = ContentForExportToFileCreator.GetXMLFileContent(EntityCode.Test, entities, fieldsInfo);
             //== existing steps root elements
-            var stepsElements = xDocument.Descendants("Steps").Select(e => e);
+            var stepsElements = xDocument.Descendants("Steps").Select(e => e).ToList();
             if (stepsElements != null && stepsElements.Any())
             {
                 foreach (XElement stepElement in stepsElements)
