@@ -729,8 +729,8 @@ namespace ralbeRio.Service.Dashboard
                             r.ReleaseId,
                             r.ConfigId,
                             null,
-                            chart.ConnectionString,
-                            null).ToList();
+                            null,
+                            chart.ConnectionString).ToList();
 
                         var decodedItems = new List<Dictionary<string, object>>();
                         foreach (var item in items)
@@ -1103,7 +1103,7 @@ union
                 : string.Empty;
 
             var selectedNoFolder = allowNoConfig
-                ? @"select 0 as FolderId, '(Items with no Configuration)' as ConfigurationName, 'Y' AS IsActive, '!!' AS Ord
+                ? @"select 0 as ConfigId, '(Items with no Configuration)' as ConfigurationName, 'Y' AS IsActive, '!!' AS Ord
 union
 "
                 : string.Empty;
