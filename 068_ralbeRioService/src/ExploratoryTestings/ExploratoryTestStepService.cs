@@ -56,10 +56,11 @@ namespace ralbeRio.Service.ExploratoryTestings
                 // Steps are returned ordered by Seq, so a page keeps the order the steps have in
                 // the test.
                 var sortingParams = _sortingParamsFactory.CreateSortingParams<ExploratoryTestStep>(x => x.Seq, true);
-                var entities = _exploratoryTestStepManager.GetCollection(null, pagingParams, sortingParams);
+                Expression<Func<ExploratoryTestStep, bool>> filter = x => x.TestId == r.Id;
+                var entities = _exploratoryTestStepManager.GetCollection(filter, pagingParams, sortingParams);
                 // The total is counted separately from the page, so paging metadata can report
                 // more items than this page holds.
-                var totalCount = _exploratoryTestStepManager.Count();
+                var totalCount = _exploratoryTestStepManager.Count(filter);
 
                 var response = _mapper.MapToResponse<ExploratoryTestStepResponseSingle, ExploratoryTestStep>(entities, pagingParams, totalCount);
 
