@@ -41,6 +41,11 @@ namespace Jira.Tests
 			Assert.Contains("\"Url\":\"http://127.0.0.1:8089/ItemChanged\",\"Filter\":\"project = '" + jira.JiraKey + "' AND issuetype = '1'\",\"Active\":true", connections);
 			Assert.Contains("\"Filter\":\"project = '" + jira.JiraKey + "' AND issuetype = '10001'\",\"Active\":true", connections);
 
+			// A save that carries only the user mapping.
+			var usersOnly = jira.Send("PATCH", instance + "/savemapping", "{\"UserMapping\":[{\"InternalUserEmail\":\"" + jira.Account.Email +
+				"\",\"ExternalUserEmail\":\"" + jira.JiraUserEmail + "\"}]}");
+			Assert.True(usersOnly.Status / 100 == 2 && !usersOnly.Body.Contains("errors"), usersOnly.ToString());
+
 			// Harmless mistakes: an unknown instance id, and an instance whose Jira password is wrong.
 			Assert.Contains("The entity Integration with the ID 6c1f1a52-3a7e-4bd4-9a59-2f0b1c0d7e11 was not found.",
 				jira.Send("GET", "/api/integration/instances/6c1f1a52-3a7e-4bd4-9a59-2f0b1c0d7e11/projects", null).Body);

@@ -77,8 +77,11 @@ namespace ralbeRio.Service.Integration
         var instanceId = r.Id;
         var integration = _integrationManager.Get(instanceId);
 
-        ProcessProjectMappings(instanceId, r.ProjectMapping);
-        ProcessFieldMappings(instanceId, r.ProjectMapping);
+        if (r.ProjectMapping != null)
+        {
+          ProcessProjectMappings(instanceId, r.ProjectMapping);
+          ProcessFieldMappings(instanceId, r.ProjectMapping);
+        }
         ProcessUserMappings(instanceId, r.UserMapping);
 
         NotifyUpdatedConnects();
@@ -226,7 +229,7 @@ namespace ralbeRio.Service.Integration
           }
           else
           {
-            if (mapping.FieldType != fieldType)
+            if (mapping.FieldType != fieldType || mapping.UpdateDirection != (updateDirection ?? FieldMappingUpdateDirectionEnum.QacToJira))
             {
               mapping.IsApplyed = false;
               mapping.UpdateDirection = updateDirection ?? FieldMappingUpdateDirectionEnum.QacToJira;
