@@ -647,7 +647,7 @@ namespace ralbeRio.Service.Login
             return ExecuteRequest(request,
                 r =>
                 {
-                    if (!_requestContext.IsSecurityAdmin)
+                    if (!_personManager.IsDeptAdmin(_requestContext.UserId, r.DeptId))
                     {
                         throw new Exception("Access denied. You have to be a security admin to access this feature");
                     }
