@@ -329,6 +329,13 @@ namespace ralbeRio.Service.Reports
 
                     var report = _crViewManager.Get(templateId);
 
+                    // Only templates visible to the caller can be copied: built-in ones, the
+                    // caller's own reports, or public reports of the same department.
+                    if ((report.DeptId != null && report.DeptId != deptId) || (report.UserId != null && report.UserId != userId && !report.IsPublic))
+                    {
+                        throw new Exception($"The report template with the ID {templateId} was not found.");
+                    }
+
                     _crViewManager.GetViewItems(report);
 
                     var viewItems = report.CrViewItems;
