@@ -429,13 +429,20 @@ namespace ralbeRio.Service
         {
             Expression<Func<T, bool>> lambda = null;
             var propertyAccess = Expression.MakeMemberAccess(param, propertyInfo);
-            if (propertyInfo.PropertyType == typeof(DateTime))
+            if (propertyInfo.PropertyType == typeof(DateTime) || propertyInfo.PropertyType == typeof(DateTime?))
             {
+                var isNullableDate = propertyInfo.PropertyType == typeof(DateTime?);
+                Expression dateAccess = isNullableDate ? Expression.Property(propertyAccess, "Value") : (Expression)propertyAccess;
                 var searchWhatConstant = Expression.Constant(searchWhat);
                 MethodInfo toStringMethodInfo = typeof(DateTime).GetMethod("ToString", new[] { typeof(string) });
                 var dateFormatConstant = Expression.Constant(dateFormat);
                 MethodInfo containsMethodInfo = typeof(string).GetMethod("Contains", new[] { typeof(string) });
-                lambda = Expression.Lambda<Func<T, bool>>(Expression.Call(Expression.Call(propertyAccess, toStringMethodInfo, dateFormatConstant), containsMethodInfo, searchWhatConstant), param);
+                Expression dateBody = Expression.Call(Expression.Call(dateAccess, toStringMethodInfo, dateFormatConstant), containsMethodInfo, searchWhatConstant);
+                if (isNullableDate)
+                {
+                    dateBody = Expression.AndAlso(Expression.Property(propertyAccess, "HasValue"), dateBody);
+                }
+                lambda = Expression.Lambda<Func<T, bool>>(dateBody, param);
             }
             else if (propertyInfo.PropertyType == typeof(string))
             {
@@ -443,7 +450,7 @@ namespace ralbeRio.Service
                 MethodInfo method = typeof(string).GetMethod("Contains", new[] { typeof(string) });
                 lambda = Expression.Lambda<Func<T, bool>>(Expression.Call(propertyAccess, method, body), param);
             }
-            else if (propertyInfo.PropertyType == typeof(bool))
+            else if (propertyInfo.PropertyType == typeof(bool) || propertyInfo.PropertyType == typeof(bool?))
             {
                 bool? val = null;
                 if (string.IsNullOrWhiteSpace(searchWhat) || searchWhat.ToLower() == "n")
@@ -457,7 +464,7 @@ namespace ralbeRio.Service
 
                 if (val != null)
                 {
-                    var standardExpression = val.Value ? (Expression)propertyAccess : Expression.Not(propertyAccess);
+                    var standardExpression = propertyInfo.PropertyType == typeof(bool?) ? (Expression)Expression.Equal(propertyAccess, Expression.Constant(val, typeof(bool?))) : val.Value ? (Expression)propertyAccess : Expression.Not(propertyAccess);
                     
                     lambda = Expression.Lambda<Func<T, bool>>(standardExpression, param);
                 }
