@@ -52,7 +52,7 @@ namespace ralbeRio.Service.TestRunner
                 var testRunItemId = r.TestRunItemId;
 
                 // View access on tests is required before any results or attachments are read.
-                _securityProvider.CheckAccess<Test>(AccessType.Access_View);
+                _securityProvider.CheckAccess<Test>(AccessType.View);
 
                 //Get the run results
                 var testRunResults =
