@@ -36,7 +36,7 @@ namespace ralbeRio.Service.UI
                     new EditorConfigTabField {Type = FieldTypes.TINYTEXT, Name = "Name", Caption = "File Name", Width = 180},
                     new EditorConfigTabField {Type = FieldTypes.TINYLINK, Name = "Title", Caption = "Title", Width = 650, Editable = canUpdate},
                     new EditorConfigTabField {Type = FieldTypes.DATETime, Name = "DateCreated", Caption = "Date Uploaded", Width = 180},
-                    new EditorConfigTabField {Type = FieldTypes.DATETime, Name = "UpdateUser", Caption = "Uploaded By", Width = 180},
+                    new EditorConfigTabField {Type = FieldTypes.TINYTEXT, Name = "UpdateUser", Caption = "Uploaded By", Width = 180},
                     new EditorConfigTabField {Type = isRichEditorEnabled ? FieldTypes.HTMLMEMO : FieldTypes.MEMO, Name = "Comments", Caption = "Comments", Width = 585, Editable = canUpdate}
                 }
             };
