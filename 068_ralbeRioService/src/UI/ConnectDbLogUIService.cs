@@ -157,7 +157,7 @@ namespace ralbeRio.Service.UI
 			// empty list with a count of zero.
 			if (connectIds.Any())
 			{
-				Expression<Func<ConnectDbLog, bool>> periodExp = GetFilterExpByConnectIds(connectIds);
+				Expression<Func<ConnectDbLog, bool>> periodExp = ExpressionExtension.And(GetPeriodExp(request), GetFilterExpByConnectIds(connectIds));
 				// The request's own filter is added on top of the connect restriction, so it can
 				// narrow but never widen what the user sees.
 				periodExp = periodExp.And(_serviceHelpers.GetFilterExpression<ConnectDbLogResponseSingle, ConnectDbLog>(request));
