@@ -451,7 +451,7 @@ namespace ralbeRio.Service.UI
                     {
                         // One batch query fetches attachments for all steps, which are then
                         // grouped per step in memory to avoid one query per step.
-                        var allStepAttachments = _attachmentManager.GetAttachmentsForSomeEntities(EntityCode.TestRunResult.ToString(), stepIds).ToList();
+                        var allStepAttachments = _attachmentManager.GetAttachmentsForSomeEntities(EntityCode.TestStep.ToString(), stepIds).ToList();
                         foreach (var testStep in test.TestStep)
                         {
                             // Grouping follows the order of test.TestStep, so files come out step
@@ -469,7 +469,7 @@ namespace ralbeRio.Service.UI
                     {
                         // Run result attachments are fetched the same way and labelled as actual
                         // result attachments, after all test and step files.
-                        var allTestRunResultAttachments = _attachmentManager.GetAttachmentsForSomeEntities(EntityCode.TestSetItem.ToString(), testRunResultIds).ToList();
+                        var allTestRunResultAttachments = _attachmentManager.GetAttachmentsForSomeEntities(EntityCode.TestRunResult.ToString(), testRunResultIds).ToList();
                         foreach (var testRunResult in testRunItem.TestRunResults)
                         {
                             var stepAttachments = allTestRunResultAttachments.Where(x => x.FKId == testRunResult.Id).ToList();
