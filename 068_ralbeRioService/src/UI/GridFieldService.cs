@@ -999,9 +999,17 @@ namespace ralbeRio.Service.UI
         {
             ReplaceFieldHelper.ReplaceExternalValueOfFieldName(entityCode, fields);
 
-            // Stays empty for lists, so SaveListUserFields receives an empty type code here,
-            // unlike SaveUserFields, which passes the list-manager entity's ListTypeCode.
+            // For lists, SaveListUserFields receives the list-manager entity's ListTypeCode, as in
+            // SaveUserFields.
             var listTypeCode = string.Empty;
+            if (entityCode == EntityCode.List)
+            {
+                var listManagerEntity = _listManagerEntityManager.Get(listId);
+                if (listManagerEntity != null)
+                {
+                    listTypeCode = listManagerEntity.ListTypeCode;
+                }
+            }
             // Saved columns are read with the same scoping that is used to save them, so a write
             // round-trips to the same record.
             var metadata = GetUserSavedFields(entityCode, userId, projectId, deptId, listId);
