@@ -232,10 +232,10 @@ namespace ralbeRio.Service.UI
                         continue;
 
                     var itemHref = $"./?ProjId={projId}&Tab={strId}&Form={strSubItemName}";
-                    // The dictionary indexer throws KeyNotFoundException when a displayed sub-item
-                    // has no _left or _main content row, and that fails the whole request.
-                    var left = contents[$"{strSubItemName}_left".ToLower()];
-                    var main = contents[$"{strSubItemName}_main".ToLower()];
+                    // A displayed sub-item with no _left or _main content row is skipped.
+                    if (!contents.TryGetValue($"{strSubItemName}_left".ToLower(), out var left)
+                        || !contents.TryGetValue($"{strSubItemName}_main".ToLower(), out var main))
+                        continue;
 
                     var subItem = new InitialPageConfigTabItem()
                     {
