@@ -101,6 +101,7 @@ namespace AlmeVia.Service.Services.V1 {
       _attachmentManager.GetFileAndDoAction(attachmentId, stream => {
         var memoryStream = new MemoryStream();
         stream.CopyTo(memoryStream);
+        memoryStream.Position = 0;
 
         // The MIME type comes from the stored file name's extension, not from the content.
         result = new HttpResult(memoryStream, MimeTypes.GetMimeType(attachmentMeta.FileName));
@@ -136,8 +137,7 @@ namespace AlmeVia.Service.Services.V1 {
         //multiple files so we just take the first file they sent
         if (string.IsNullOrEmpty(r.Link)) {
           var file = RequestContext.Files[0];
-          var fileData = new byte[file.ContentLength];
-          file.InputStream.Read(fileData, 0, fileData.Length);
+          var fileData = new BinaryReader(file.InputStream).ReadBytes((int)file.ContentLength);
 
           fileAttachment.FileName = file.FileName;
 
@@ -175,8 +175,7 @@ namespace AlmeVia.Service.Services.V1 {
         //multiple files so we just take the first file they sent
         if (string.IsNullOrEmpty(attachmentToSave.LinkName)) {
           var file = RequestContext.Files[0];
-          var fileData = new byte[file.ContentLength];
-          file.InputStream.Read(fileData, 0, fileData.Length);
+          var fileData = new BinaryReader(file.InputStream).ReadBytes((int)file.ContentLength);
 
           attachmentToSave.FileName = file.FileName;
 
