@@ -118,15 +118,8 @@ namespace AlmeVia.Service.Services.V1
                 var entity = _mapper.MapFromRequest<FileAttachment, RequestFilePost>(r);
                 // Only the first uploaded file is used; any others are ignored.
                 var file = RequestContext.Files[0];
-                // The buffer is sized from the declared ContentLength, and Read is repeated until it is filled.
-                var bytes = new byte[file.ContentLength];
-                var read = 0;
-                while (read < bytes.Length)
-                {
-                    var n = file.InputStream.Read(bytes, read, bytes.Length - read);
-                    if (n <= 0) break;
-                    read += n;
-                }
+                // The declared ContentLength is read in full, as the automation attachments read it.
+                var bytes = new BinaryReader(file.InputStream).ReadBytes((int)file.ContentLength);
 
                 // The stored name always comes from the uploaded file, overriding any name mapped
                 // from the request.
@@ -156,14 +149,7 @@ namespace AlmeVia.Service.Services.V1
                 // keep their current values.
                 existingEntity = _mapper.MapFromRequest(r, existingEntity);
                 var file = RequestContext.Files[0];
-                var bytes = new byte[file.ContentLength];
-                var read = 0;
-                while (read < bytes.Length)
-                {
-                    var n = file.InputStream.Read(bytes, read, bytes.Length - read);
-                    if (n <= 0) break;
-                    read += n;
-                }
+                var bytes = new BinaryReader(file.InputStream).ReadBytes((int)file.ContentLength);
 
                 existingEntity.FileName = RequestContext.Files[0].FileName;
                 // This update replaces the file content along with the metadata.
