@@ -303,9 +303,8 @@ namespace ZALNETIA.Core.Manager.cached
                     return new [] { "projects-read" };
                 }
 
-                // Uses its own cache key, separate from GetRoles, and expires after five minutes
-                // as the roles do.
-                var rolesWithTestHost = _cache.Get<string[]>(RolesWithTestHostKey(userId, projectId));
+                // Uses its own cache key, separate from GetRoles, and expires as the roles do.
+                var rolesWithTestHost = _cache.GetRolesWithTestHost(userId, projectId);
 
                 if (rolesWithTestHost != null)
                 {
@@ -314,7 +313,7 @@ namespace ZALNETIA.Core.Manager.cached
 
                 rolesWithTestHost = _manager.GetRolesWithTestHost(userId, projectId);
 
-                _cache.Set(RolesWithTestHostKey(userId, projectId), rolesWithTestHost, new TimeSpan(0, 5, 0));
+                _cache.SetRolesWithTestHost(userId, projectId, rolesWithTestHost);
 
                 return rolesWithTestHost;
             }
@@ -322,11 +321,6 @@ namespace ZALNETIA.Core.Manager.cached
             {
                 return null;
             }
-        }
-
-        private static string RolesWithTestHostKey(int userId, int projectId)
-        {
-            return "RolesWithTestHost:" + userId + ":" + projectId;
         }
 
         public void UpdateLastUserActivity(int userId, int deptId, string sessionId)

@@ -36,6 +36,25 @@ namespace ZALNETIA.Core.Manager.cached
             cache.Set(GetKey(userId, projectId), roles, CacheExpiry);
         }
 
+        /// <summary>
+        /// The roles with test hosts have a key of their own, outside the user's "UserRoles" keys, and expire
+        /// as the roles do.
+        /// </summary>
+        internal static string[] GetRolesWithTestHost(this ICacheClient cache, int userId, int projectId)
+        {
+            return cache.Get<string[]>(GetRolesWithTestHostKey(userId, projectId));
+        }
+
+        internal static void SetRolesWithTestHost(this ICacheClient cache, int userId, int projectId, string[] roles)
+        {
+            cache.Set(GetRolesWithTestHostKey(userId, projectId), roles, CacheExpiry);
+        }
+
+        private static string GetRolesWithTestHostKey(int userId, int projectId)
+        {
+            return "RolesWithTestHost:" + userId + ":" + projectId;
+        }
+
         internal static void SetRolesDate(this ICacheClient cache, int userId, int projectId, DateTime date)
         {
             cache.Set(GetDateKey(userId, projectId), date, CacheExpiry);
