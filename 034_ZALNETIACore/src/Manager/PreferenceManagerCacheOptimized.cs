@@ -116,20 +116,7 @@ namespace ZALNETIA.Core.Manager
         public override Preference GetPreferenceByLevel(SettingLevel settingLevel, string settingName, int projId, int? deptId, int userId)
         {
 
-            var keyUserId = settingLevel == SettingLevel.UserProject || settingLevel == SettingLevel.UserProjectDept || settingLevel == SettingLevel.User || settingLevel == SettingLevel.UserDept ? userId : 0;
-            var keyProjId =
-                settingLevel == SettingLevel.UserProject ||
-                settingLevel == SettingLevel.ProjectDept ||
-                settingLevel == SettingLevel.UserProjectDept
-                    ? projId
-                    : 0;
-            int? keyDeptId =
-                settingLevel == SettingLevel.Dept ||
-                settingLevel == SettingLevel.ProjectDept ||
-                settingLevel == SettingLevel.UserProjectDept ||
-                settingLevel == SettingLevel.UserDept
-                    ? deptId
-                    : null;
+            var (keyUserId, keyProjId, keyDeptId) = GetLevelIds(settingLevel, userId, projId, deptId);
 
             var cachedPreferences = _preferencesCache.GetPreferences(keyUserId, keyProjId, keyDeptId);
             if (cachedPreferences != null)
@@ -144,17 +131,10 @@ namespace ZALNETIA.Core.Manager
         }
 
         /// <summary>
-        /// Each ID the level does not include is replaced by 0, or by null for the department.
-        /// Those rows are stored at broader levels. For example, SettingLevel.Dept with dept 5
-        /// matches UserId 0, ProjectId 0 and DeptId 5.
+        /// The IDs that a level matches: each ID the level does not include is 0, or null for the department.
         /// </summary>
-        private Expression<Func<Preference, bool>> CreateExpression(SettingLevel settingLevel, int userId = 0, int projId = 0, int? deptId = null)
+        private static (int UserId, int ProjId, int? DeptId) GetLevelIds(SettingLevel settingLevel, int userId, int projId, int? deptId)
         {
-            if (settingLevel == SettingLevel.AppItem)
-            {
-                throw new NotImplementedException("SettingLevel.AppItem not supported yet");
-            }
-
             var actualUserId = settingLevel == SettingLevel.UserProject || settingLevel == SettingLevel.UserProjectDept || settingLevel == SettingLevel.User || settingLevel == SettingLevel.UserDept ? userId : 0;
 
             var actualProjId =
@@ -170,6 +150,23 @@ namespace ZALNETIA.Core.Manager
                 settingLevel == SettingLevel.UserDept
                     ? deptId
                     : null;
+
+            return (actualUserId, actualProjId, actualDeptId);
+        }
+
+        /// <summary>
+        /// Each ID the level does not include is replaced by 0, or by null for the department.
+        /// Those rows are stored at broader levels. For example, SettingLevel.Dept with dept 5
+        /// matches UserId 0, ProjectId 0 and DeptId 5.
+        /// </summary>
+        private Expression<Func<Preference, bool>> CreateExpression(SettingLevel settingLevel, int userId = 0, int projId = 0, int? deptId = null)
+        {
+            if (settingLevel == SettingLevel.AppItem)
+            {
+                throw new NotImplementedException("SettingLevel.AppItem not supported yet");
+            }
+
+            var (actualUserId, actualProjId, actualDeptId) = GetLevelIds(settingLevel, userId, projId, deptId);
             var actualAppCode = _globalSettingsProvider.AppCode;
 
             var param = Expression.Parameter(typeof(Preference), "p");
