@@ -71,7 +71,8 @@ namespace ralbeRio.Service.UI
         public object Get(ListManagerDataGetByIdRequest request)
         {
             var response = base.Get(request) as ListManagerResponseSingle;
-            ProcessItems(response); //this is same for GetById and Get           
+            if (response != null)
+                ProcessItems(response); //this is same for GetById and Get           
             return response;
         }
 
