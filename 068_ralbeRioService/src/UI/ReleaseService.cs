@@ -522,11 +522,17 @@ namespace ralbeRio.Service.UI
         private static Release GetParentRelease(int parentId, List<Release> releases)
         {
             // Walks up ParentId links until it reaches a release with no parent and returns that
-            // root. If a parent is not in the list, Find returns null and the next line throws. A
-            // ParentId cycle makes the loop run forever.
+            // root. If a parent is not in the list, the highest ancestor found so far is returned,
+            // or null if none was found. A ParentId cycle makes the loop run forever.
+            Release lastFound = null;
             while (true)
             {
                 var parentRelease = releases.Find(x => x.Id == parentId);
+
+                if (parentRelease == null)
+                {
+                    return lastFound;
+                }
 
                 if (!parentRelease.ParentId.HasValue)
                 {
@@ -534,6 +540,7 @@ namespace ralbeRio.Service.UI
                 }
 
                 parentId = parentRelease.ParentId.Value;
+                lastFound = parentRelease;
             }
         }
 
@@ -634,7 +641,7 @@ namespace ralbeRio.Service.UI
                 foreach (var releaseTmp in releases.FindAll(x => x.FullReleaseNameWithFolder.IndexOf(filter, StringComparison.CurrentCultureIgnoreCase) >= 0))
                 {
                     var relaseForSet = releaseTmp.ParentId.HasValue
-                        ? GetParentRelease(releaseTmp.ParentId.Value, releases)
+                        ? GetParentRelease(releaseTmp.ParentId.Value, releases) ?? releaseTmp
                         : releaseTmp;
                     if (filteredreleases.All(x => x.Id != relaseForSet.Id))
                     {
