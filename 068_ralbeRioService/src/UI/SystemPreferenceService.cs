@@ -230,7 +230,8 @@ namespace ralbeRio.Service.UI
                     _appSettingManager.SaveShowLoginSavePassword(!r.HideKeepMeSignedIn.Value);
                 }
 
-                if (r.AutoLogOff != null)
+                if (r.AutoLogOff != null && _comboboxManager.GetComboboxValuesForAutoLogOff()
+                        .Any(x => x.Value == r.AutoLogOff.Value.ToString()))
                 {
                     _preferenceManager.SaveAuthSessionTimeout(r.AutoLogOff.Value, deptId);
                 }
