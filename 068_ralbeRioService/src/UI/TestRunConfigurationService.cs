@@ -118,7 +118,8 @@ namespace ralbeRio.Service.UI
                             }
                             else
                             {
-                                var comboItems = this.CreateComboItemForRelease(releaseL, releases, ref addingCount, ref linkedReleasesIds);
+                                var topRelease = this.FindTopLinkedAncestor(releaseL, releases, linkedReleasesIds);
+                                var comboItems = this.CreateComboItemForRelease(topRelease, releases, ref addingCount, ref linkedReleasesIds);
                                 foundedReleasesCount += addingCount;
                                 items.AddRange(comboItems);
                             }
@@ -260,6 +261,28 @@ namespace ralbeRio.Service.UI
             linkedReleasesIds = linkedReleasesIdsL;
 
             return comboboxItems;
+        }
+
+        private Release FindTopLinkedAncestor(Release release, List<Release> releases, List<int> linkedReleasesIds)
+        {
+            var top = release;
+            var current = release;
+            while (current.ParentId.HasValue)
+            {
+                var parentId = current.ParentId.Value;
+                current = releases.Find(x => x.Id == parentId);
+                if (current == null)
+                {
+                    break;
+                }
+
+                if (linkedReleasesIds.Contains(current.Id))
+                {
+                    top = current;
+                }
+            }
+
+            return top;
         }
 
         private List<Release> GetReleasesFromDb()
