@@ -179,10 +179,11 @@ namespace ralbeRio.Service.UI
                     where = where.And(x => x.IsActive);
                 }
 
-                // Inactive rows are removed after the query as well. The count passed to the
-                // mapper is the filtered list length, not a total across pages.
+                // Unless the show-inactive flag is true, inactive rows are removed after the query
+                // as well. The count passed to the mapper is the filtered list length, not a total
+                // across pages.
                 var res = _testManager.GetCollection(where, paging, sorting).ToList();
-                res.RemoveAll(x => !x.IsActive);
+                res.RemoveAll(x => !showInactive && !x.IsActive);
                 var response = _mapper.MapToResponse<TestSetItemResponseSingle, Test>(res, null, res.Count);
                 if (response?.Results != null)
                 {
