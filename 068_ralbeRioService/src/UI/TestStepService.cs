@@ -166,6 +166,10 @@ namespace ralbeRio.Service.UI
                             hasError = true;
                             sbErrors.AppendLine(ex.Message);
                         }
+                        else
+                        {
+                            throw;
+                        }
                     }
                 }
 
