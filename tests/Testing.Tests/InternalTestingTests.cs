@@ -71,6 +71,7 @@ namespace Testing.Tests
 			Assert.Contains("\"NbrTestParameters\":2", read);
 			var version = Regex.Match(read, "\"Version\":(\\d+)").Groups[1].Value;
 			Assert.Contains("\"TestId\":" + id + ",\"Version\":" + version, Ui("GET", "/tests/" + id + "/versions").Body);
+			Assert.Contains("\"Version\":" + version, Ui("GET", "/tests/" + id + "/versions/" + version).Body);
 
 			var untitled = Ui("POST", "/tests", "{\"Title\":\"\",\"StatusCode\":\"New\"}");
 			Assert.Equal(400, untitled.Status);

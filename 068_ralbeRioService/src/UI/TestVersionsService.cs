@@ -98,6 +98,10 @@ namespace ralbeRio.Service.UI
                         testVersion = _testVersionManager.Get(r.VersionId);
                         test = _mapper.Map<TestVersion, Test>(testVersion);
                     }
+                    else
+                    {
+                        testVersion = _testVersionManager.Get(r.VersionId);
+                    }
                 }
                 else
                 {
@@ -109,7 +113,7 @@ namespace ralbeRio.Service.UI
             {
                 var isPrint = base.Request.Items["View"];
                 // Compared case-insensitively. Any other View value falls through to the JSON
-                // path, where testVersion is still null if the current version was requested.
+                // path.
                 if (isPrint != null && isPrint.ToString().ToLower() == "print")
                 {
                     var printPageModel = new EntityPrintPageModelBase();
