@@ -91,7 +91,7 @@ namespace ralbeRio.Host
                             break;
                         default:
                             // For other status codes the remote message is wrapped with a prefix.
-                            message = $"JIRA service error: '{webServiceException.Message}'.";
+                            message = $"JIRA service error: '{System.Net.WebUtility.HtmlEncode(webServiceException.Message)}'.";
                             break;
                     }
                 }

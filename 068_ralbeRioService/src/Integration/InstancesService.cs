@@ -185,7 +185,7 @@ namespace ralbeRio.Service.Integration
                                         : (!string.IsNullOrWhiteSpace(serviceException.ErrorCode) && serviceException.ErrorCode != "0"
                                             ? serviceException.ErrorCode
                                             : serviceException.StatusCode.ToString()));
-                            message = $"JIRA service error: '{serviceErrorMessage}'.";
+                            message = $"JIRA service error: '{WebUtility.HtmlEncode(serviceErrorMessage)}'.";
                             break;
                     }
                     return message;
