@@ -11,8 +11,8 @@ namespace HtmlJiraConvert.Blocks
     {
         public string StartRegex
         {
-            // Any underscore run opens italic, including one inside identifiers such as "a_b".
-            get { return @"_+"; }
+            // An underscore run opens italic only when it does not follow a word character, so identifiers such as "a_b" are left alone.
+            get { return @"(?<!\w)_+"; }
         }
 
         public string EndRegex
