@@ -79,7 +79,7 @@ namespace HtmlJiraConvert.States
         {
             // Reads "color:" only at the start or after ";", so "background-color:" is not taken
             // as the text colour.
-            var match = Regex.Match(node.GetAttributeValue("style", ""), @"(^|;)color:\s?([^;]+)");
+            var match = Regex.Match(node.GetAttributeValue("style", ""), @"(^|;)\s*color:\s?([^;]+)");
             var colorStr = string.Empty;
             if (match.Groups.Count == 3)
                 colorStr = match.Success ? match.Groups[2].Value : "";
