@@ -110,10 +110,9 @@ namespace HtmlJiraConvert.States
 
             if (panelHeader != null)
             {
-                // Assumes the header has at least one child, because FirstChild is read without a
-                // null check. A bold wrapper is unwrapped so the title does not turn into
-                // "*title*" twice.
-                var titleHeadingNode = string.Equals(panelHeader.FirstChild.Name, "b", StringComparison.InvariantCultureIgnoreCase)
+                // A header with no children is used as is. A bold wrapper is unwrapped so the
+                // title does not turn into "*title*" twice.
+                var titleHeadingNode = string.Equals(panelHeader.FirstChild?.Name, "b", StringComparison.InvariantCultureIgnoreCase)
                     ? panelHeader.FirstChild
                     : panelHeader;
                 
