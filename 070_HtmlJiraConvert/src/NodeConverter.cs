@@ -196,9 +196,10 @@ namespace HtmlJiraConvert
             var outputBuilder = new StringBuilder();
 
             var parentNode = tableNode.ChildNodes;
-            if (!string.Equals(tableNode.FirstChild.Name, block.LineTagName, StringComparison.InvariantCultureIgnoreCase))
+            var firstElement = parentNode.FirstOrDefault(n => n.NodeType == HtmlNodeType.Element);
+            if (firstElement != null && !string.Equals(firstElement.Name, block.LineTagName, StringComparison.InvariantCultureIgnoreCase))
             {
-                parentNode = tableNode.FirstChild.ChildNodes;
+                parentNode = firstElement.ChildNodes;
             }
 
 
@@ -208,7 +209,7 @@ namespace HtmlJiraConvert
                 {
                     outputBuilder.Append(block.StartGlyph);
 
-                    foreach (var childNode in line.ChildNodes)
+                    foreach (var childNode in line.ChildNodes.Where(n => n.NodeType == HtmlNodeType.Element))
                     {
                         if (string.IsNullOrEmpty(ConvertNode(childNode)))
                         {

@@ -77,25 +77,40 @@ namespace HtmlJiraConvert.States
 
         /// <summary>
         /// Matches by structure: the first row's first cell must use ContentTagName, so td and th
-        /// tables are told apart. Throws if the table or a row has no children, because FirstChild
-        /// is dereferenced without a check.
+        /// tables are told apart. Text nodes such as whitespace are skipped; a table or row with
+        /// no element children does not match.
         /// </summary>
         public bool BlockMatchNode(HtmlNode node)
         {
             if (!string.Equals(node.Name, TagName, StringComparison.CurrentCultureIgnoreCase))
                 return false;
 
-            if (string.Equals(node.FirstChild.Name, LineTagName, StringComparison.InvariantCultureIgnoreCase))
-                return CheckContentNode(node.FirstChild);
+            var first = FirstElement(node);
+            if (first == null)
+                return false;
+
+            if (string.Equals(first.Name, LineTagName, StringComparison.InvariantCultureIgnoreCase))
+                return CheckContentNode(first);
 
             // <tbody> is _sometimes_ present between the top-level <table> tag and the first <tr> tags.
-            return string.Equals(node.FirstChild.FirstChild.Name, LineTagName, StringComparison.InvariantCultureIgnoreCase)
-                    && CheckContentNode(node.FirstChild.FirstChild);
+            var row = FirstElement(first);
+            return row != null
+                    && string.Equals(row.Name, LineTagName, StringComparison.InvariantCultureIgnoreCase)
+                    && CheckContentNode(row);
         }
 
         private bool CheckContentNode(HtmlNode firstChild)
         {
-            return string.Equals(firstChild.FirstChild.Name, ContentTagName, StringComparison.InvariantCultureIgnoreCase);
+            var cell = FirstElement(firstChild);
+            return cell != null && string.Equals(cell.Name, ContentTagName, StringComparison.InvariantCultureIgnoreCase);
+        }
+
+        private static HtmlNode FirstElement(HtmlNode node)
+        {
+            var child = node.FirstChild;
+            while (child != null && child.NodeType != HtmlNodeType.Element)
+                child = child.NextSibling;
+            return child;
         }
 
         public virtual string LineStartRegex
