@@ -76,7 +76,14 @@ namespace HtmlJiraConvert
             // matched length, so the loop always makes progress.
             while ((match = Regex.Match(prepStr.Substring(minIndex), KnownStatesStartRegex, RegexOptions.Multiline)).Success)
             {
-                builder.Append(ProcessNoState(prepStr.Substring(minIndex, match.Index)));
+                var noStateText = prepStr.Substring(minIndex, match.Index);
+                if (activeTableState != null && noStateText.Length > 0)
+                {
+                    builder.Append(activeTableState.EndTag);
+                    activeTableState = null;
+                }
+
+                builder.Append(ProcessNoState(noStateText));
                 minIndex += match.Index;
 
                 // A fresh copy is taken because Param and Body are set per occurrence; sharing the
@@ -102,7 +109,7 @@ namespace HtmlJiraConvert
                     activeTableState = state;
 
                     // Table rows are consumed line by line rather than by EndRegex, so the table
-                    // stays open until some other block or the end of text closes it.
+                    // stays open until plain text, some other block or the end of text closes it.
                     minIndex += ProcessTableLine(activeTableState, prepStr.Substring(minIndex), builder);
 
                     continue;

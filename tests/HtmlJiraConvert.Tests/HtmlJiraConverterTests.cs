@@ -77,12 +77,18 @@ namespace HtmlJiraConvert.Tests
             // A table is closed by the next non-table text.
             Assert.Equal("before<br /><table><tr><td>a</td><td>b</td></tr></table>after",
                 HtmlJiraCovnerter.ToHtml("before\n|a|b|\nafter"));
+            Assert.Equal("<table><tr><td>a</td></tr></table>text <font color=\"red\">x</font>",
+                HtmlJiraCovnerter.ToHtml("|a|\ntext {color:red}x{color}"));
 
             // Only the first row is a header row; an empty cell keeps a blank; tbody is looked through.
             Assert.Equal("||h1||h2||\r\n|a|b|\r\n",
                 HtmlJiraCovnerter.ToJira("<table><tr><th>h1</th><th>h2</th></tr><tr><td>a</td><td>b</td></tr></table>"));
             Assert.Equal("|a| |\r\n|c|d|\r\n",
                 HtmlJiraCovnerter.ToJira("<table><tbody><tr><td>a</td><td></td></tr><tr><td>c</td><td>d</td></tr></tbody></table>"));
+
+            // The whitespace of an indented table is skipped.
+            Assert.Equal("|a|b|\r\n",
+                HtmlJiraCovnerter.ToJira("<table>\n  <tr>\n    <td>a</td>\n    <td>b</td>\n  </tr>\n</table>"));
         }
 
         [Fact]
