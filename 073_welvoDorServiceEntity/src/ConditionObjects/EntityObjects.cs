@@ -261,7 +261,7 @@ namespace welvoDor.Service.Entity.ConditionObjects
         /// </summary>
         private static string FormatConstant(object value)
         {
-            string text = value.ToString();
+            string text = Convert.ToString(value, CultureInfo.InvariantCulture);
             if (value is ValueType || value is ConditionItem)
                 return text;
 
