@@ -51,7 +51,7 @@ namespace Lorbevel.IdpConnect.DomainModel
         public override string ToString()
         {
             return string.Format(@"[{1}, {0}, {4}] {2} {3} (password=""{5}"")",
-                UserId, Email, FirstName, LastName, Active ? "Active" : "Inactive", Password);
+                UserId, Email, FirstName, LastName, Active ? "Active" : "Inactive", Password == null ? "" : "********");
         }
 
         /// <summary>
