@@ -186,8 +186,12 @@ namespace zenteRix.Client
 
                                 // A cancelled receive or send lands here. The socket is closed,
                                 // and the result is Ok, so no reconnect follows.
-                                socket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, closingCts.Token)
-                                    .Wait(closingCts.Token);
+                                if (socket.State == WebSocketState.Open ||
+                                    socket.State == WebSocketState.CloseReceived)
+                                {
+                                    socket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, closingCts.Token)
+                                        .Wait(closingCts.Token);
+                                }
                                 _logger.Trace("ProjectId {0} socket closed.", projectId);
                                 ret = ListeningResults.Ok;
                                 break;
@@ -204,8 +208,12 @@ namespace zenteRix.Client
                                     {
                                         _logger.Info("ProjectId {0} cancelledException.", projectId);
 
-                                        socket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty,
-                                            closingCts.Token).Wait(closingCts.Token);
+                                        if (socket.State == WebSocketState.Open ||
+                                            socket.State == WebSocketState.CloseReceived)
+                                        {
+                                            socket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty,
+                                                closingCts.Token).Wait(closingCts.Token);
+                                        }
                                         _logger.Trace("ProjectId {0} socket closed.", projectId);
 
                                         ret = ListeningResults.Ok;
