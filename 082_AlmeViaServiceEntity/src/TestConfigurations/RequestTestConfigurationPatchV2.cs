@@ -92,13 +92,13 @@ namespace AlmeVia.Service.Entity.TestConfigurations
 		[Description("The ID of the folder to which the test configuration belongs")]
 		public int? FolderId
 		{
-			// An absent FolderId reads as 0, not null, because default(int) is converted to int?;
-			// an explicit null is cast with (int) and throws NullReferenceException on read.
-			get { object value; return (Patch.TryGetValue(FieldsEnum.FolderId, out value) ? (int)value : default(int)); }
+			// An absent FolderId reads as null, the same as an explicit null, so use FolderIdHasValue
+			// to tell the two apart.
+			get { object value; return (Patch.TryGetValue(FieldsEnum.FolderId, out value) ? (int?)value : default(int?)); }
 			set { Patch[FieldsEnum.FolderId] = value; }
 		}
 		/// <summary>
-		/// Check this before reading FolderId, since an absent field and a folder ID of 0 read the
+		/// Check this before reading FolderId, since an absent field and an explicit null read the
 		/// same.
 		/// </summary>
 		[IgnoreDataMember]
@@ -116,10 +116,9 @@ namespace AlmeVia.Service.Entity.TestConfigurations
 		[Description("Is test configuration active or not")]
 		public bool? IsActive
 		{
-			// An absent IsActive reads as false, not null; an explicit null throws on the (bool)
-			// cast. For example, a client that sends "IsActive": null makes this getter throw
-			// while IsActiveHasValue is true.
-			get { object value; return (Patch.TryGetValue(FieldsEnum.IsActive, out value) ? (bool)value : default(bool)); }
+			// An absent IsActive reads as null, the same as an explicit null, so use
+			// IsActiveHasValue to tell the two apart.
+			get { object value; return (Patch.TryGetValue(FieldsEnum.IsActive, out value) ? (bool?)value : default(bool?)); }
 			set { Patch[FieldsEnum.IsActive] = value; }
 		}
 		[IgnoreDataMember]
