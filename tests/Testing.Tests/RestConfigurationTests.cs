@@ -32,6 +32,7 @@ namespace Testing.Tests
 			Assert.Equal(200, schedule.Status);
 			var scheduleId = TestingPrograms.Id(schedule);
 			Assert.Contains("\"time_run\":\"03:30\"", _p.Rest("PATCH", "/api/v2/projects/{p}/testschedules/" + scheduleId, "{\"time_run\":\"03:30\"}").Body);
+			Assert.Equal(200, _p.Rest("PATCH", "/api/v2/projects/{p}/testschedules/" + scheduleId, "{\"date_begin\":null}").Status);
 			Assert.Contains("\"title\":\"Nightly\"", _p.Rest("GET", "/api/v2/projects/{p}/testschedules").Body);
 
 			var untitled = _p.Rest("POST", "/api/v2/projects/{p}/configurations", "{\"is_active\":true}");

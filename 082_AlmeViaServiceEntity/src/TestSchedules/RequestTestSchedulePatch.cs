@@ -69,7 +69,7 @@ namespace AlmeVia.Service.Entity.TestSchedules
         {
             // The type is nullable, yet a field that was never sent reads as 0, not null. Check
             // HostIdHasValue before treating 0 as a requested host.
-            get => (Patch.TryGetValue(FieldsEnum.HostId, out var value)) ? (int) value : 0;
+            get => (Patch.TryGetValue(FieldsEnum.HostId, out var value)) ? (int?) value : 0;
             // Stores whatever arrives, including null, and marks the field as sent.
             set => Patch[FieldsEnum.HostId] = value;
         }
@@ -112,7 +112,7 @@ namespace AlmeVia.Service.Entity.TestSchedules
         {
             // A field that was never sent reads as default(DateTime), not null. DateBeginHasValue
             // must be checked to know whether a begin date was sent.
-            get => (Patch.TryGetValue(FieldsEnum.DateBegin, out var value)) ? (DateTime) value : default(DateTime);
+            get => (Patch.TryGetValue(FieldsEnum.DateBegin, out var value)) ? (DateTime?) value : default(DateTime);
             set => Patch[FieldsEnum.DateBegin] = value;
         }
         [IgnoreDataMember]
@@ -125,7 +125,7 @@ namespace AlmeVia.Service.Entity.TestSchedules
         {
             // A field that was never sent reads as default(DateTime). DateEndHasValue tells
             // whether the client sent it.
-            get => (Patch.TryGetValue(FieldsEnum.DateEnd, out var value)) ? (DateTime) value : default(DateTime);
+            get => (Patch.TryGetValue(FieldsEnum.DateEnd, out var value)) ? (DateTime?) value : default(DateTime);
             set => Patch[FieldsEnum.DateEnd] = value;
         }
         [IgnoreDataMember]
