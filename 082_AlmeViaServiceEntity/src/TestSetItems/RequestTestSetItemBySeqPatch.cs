@@ -59,7 +59,7 @@ namespace AlmeVia.Service.Entity.TestSetItems
 			// IsActiveHasValue before reading it.
 			get {
 				object value;
-				return Patch.TryGetValue(FieldsEnum.IsActive, out value) ? (bool?)(bool)value : false;
+				return Patch.TryGetValue(FieldsEnum.IsActive, out value) ? (bool?)value : false;
 			}
 			// Stores the value even when it is null, so an explicit null still counts as patched.
 			set { Patch[FieldsEnum.IsActive] = value; }
