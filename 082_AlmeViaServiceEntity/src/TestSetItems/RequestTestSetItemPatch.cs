@@ -89,7 +89,7 @@ namespace AlmeVia.Service.Entity.TestSetItems
         {
             // A field that was never set reads as false, the same as an explicit false. Use
             // IsActiveHasValue to tell the two apart.
-            get => (Patch.TryGetValue(FieldsEnum.IsActive, out var value)) && (bool) value;
+            get => (Patch.TryGetValue(FieldsEnum.IsActive, out var value)) ? (bool?) value : false;
             // Setting the property marks the field as sent, whatever the value. A later set of the
             // same field replaces the stored value rather than adding a second entry.
             set => Patch[FieldsEnum.IsActive] = value;
