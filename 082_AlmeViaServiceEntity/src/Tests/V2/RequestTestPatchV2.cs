@@ -153,9 +153,8 @@ namespace AlmeVia.Service.Entity.Tests.V2
 			{
 				object value;
 				// Despite the nullable type, an absent key reads as 0, not null. A stored null
-				// would throw on the (int) unbox, so a client that sends null for this field makes
-				// the getter fail.
-				return Patch.TryGetValue(FieldsEnum.FolderId, out value) ? (int)value : 0;
+				// reads back as null, so a client that sends null for this field clears it.
+				return Patch.TryGetValue(FieldsEnum.FolderId, out value) ? (int?)value : 0;
 			}
 			set { Patch[FieldsEnum.FolderId] = value; }
 		}
@@ -241,9 +240,9 @@ namespace AlmeVia.Service.Entity.Tests.V2
 			get
 			{
 				object value;
-				// Same shape as FolderId: absent gives 0, and a stored null throws on the (int)
-				// unbox.
-				return Patch.TryGetValue(FieldsEnum.DefaultHostId, out value) ? (int)value : 0;
+				// Absent gives null, the same as a stored null; use DefaultHostIdHasValue to tell
+				// them apart.
+				return Patch.TryGetValue(FieldsEnum.DefaultHostId, out value) ? (int?)value : null;
 			}
 			set { Patch[FieldsEnum.DefaultHostId] = value; }
 		}
