@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Reflection;
 
 using Microsoft.VisualBasic;
@@ -619,8 +620,8 @@ namespace zenriVia.Application
                         }
                         else
                         {
-                            // Numbers, bools and null fall here; a null value then fails in
-                            // ToString with NullReferenceException.
+                            // Numbers, bools and null fall here; a null value then gives empty
+                            // text in ToString, and so invalid SQL.
                             m_type = enumConditionType.tConst;
                             m_value = new object[1];
                             m_value[0] = value[0];
@@ -671,9 +672,9 @@ namespace zenriVia.Application
                     str = QuoteLiteral(Conversions.ToString(m_value[0]));
                     break;
                 case enumConditionType.tDate:
-                    // Dates are rendered with the current culture's DateTime.ToString, so the SQL
-                    // text depends on the server culture.
-                    str = QuoteLiteral(m_value[0].ToString());
+                    // A DateTime is rendered in ISO 8601 form with the invariant culture, so the SQL
+                    // text does not depend on the server culture; a date sent as text goes in as sent.
+                    str = QuoteLiteral(m_value[0] is DateTime ? ((DateTime)m_value[0]).ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) : m_value[0].ToString());
                     break;
                 default:
                     if (m_type == enumConditionType.tSQLstring)
@@ -695,8 +696,8 @@ namespace zenriVia.Application
                     }
                     else
                     {
-                        // Numbers go in unquoted, using the current culture's ToString.
-                        str = m_value[0].ToString();
+                        // Numbers go in unquoted, using the invariant culture.
+                        str = Convert.ToString(m_value[0], CultureInfo.InvariantCulture);
                     }
                     break;
             }
