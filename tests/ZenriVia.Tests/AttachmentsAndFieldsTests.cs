@@ -45,6 +45,13 @@ namespace ZenriVia.Tests
 			Assert.False(File.Exists(Path.Combine("/var/lib/backend/files", zipped)));
 			Assert.Equal("LoadException: The attachment was not found.", Fault(_programs.Call("Attachments_GetAttachment", auth + "<AttachmentId>" + steps +
 				"</AttachmentId>")));
+
+			// An underscore is no wildcard, so "dump_bin" does not replace "dump.bin"; a name with a space gets a zip name of its own.
+			add("dump_bin", binary);
+			add("my notes.txt", text);
+			list = _programs.Call("Attachments_GetAttachmentsList", auth + "<EntityCode>Bugs</EntityCode><FKId>" + bug + "</FKId>");
+			Assert.Equal(new[] { "dump.bin", "dump_bin", "my notes.txt" }, Values(list, "FileName").OrderBy(f => f));
+			Assert.StartsWith("Attach" + bug + "-", Values(list, "FileNameZipped").Single(f => f.EndsWith("mynotes.zip")));
 			_programs.Call("Bugs_Delete", auth + "<BugId>" + bug + "</BugId>");
 		}
 

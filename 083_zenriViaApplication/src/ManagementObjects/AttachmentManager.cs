@@ -104,7 +104,7 @@ namespace zenriVia.Application.ManagementObjects
                         session,
                         @"AttachmentId, FileName, FileNameZipped, Title, Comments",
                         string.Format("FKId={0} And FileName LIKE '{1}' ESCAPE '!'", Conversions.ToString(objAttach.FKId),
-                            Strings.Replace(strFileNameOnly, "'", "''", 1, -1, CompareMethod.Binary)),
+                            Strings.Replace(Strings.Replace(Strings.Replace(Strings.Replace(Strings.Replace(strFileNameOnly, "!", "!!"), "_", "!_"), "%", "!%"), "[", "!["), "'", "''", 1, -1, CompareMethod.Binary)),
                         @"FileName DESC"
                     };
                     copyBack = new bool[] { true, false, false, false };
@@ -116,7 +116,7 @@ namespace zenriVia.Application.ManagementObjects
                         NewLateBinding.LateGet(obRS, null, "EOF", new object[0], null, null, null))))
                     {
                         blnExisting = false;
-                        strZipFile = Strings.Replace(strZipFile, strZipFileName, "Attach" + Conversions.ToString(objAttach.FKId) + "-" + Strings.Format(DateAndTime.Now, "yyMMddHHmmss") + "1-" + strZipFileName, 1, -1,
+                        strZipFile = Strings.Replace(strZipFile, GetFileName(strZipFile), "Attach" + Conversions.ToString(objAttach.FKId) + "-" + Strings.Format(DateAndTime.Now, "yyMMddHHmmss") + "1-" + strZipFileName, 1, -1,
                             CompareMethod.Binary);
                         strZipFileName = GetFileName(strZipFile);
                         strComments = "";
@@ -139,7 +139,7 @@ namespace zenriVia.Application.ManagementObjects
                         if (blnSaveOriginal)
                         {
                             strReplaceExtension = "." + GetFileExtension(strFilePath);
-                            strTemp = Strings.Left(strFileNameOnly, strFileNameOnly.Length - strReplaceExtension.Length) + "_v[0-9][0-9][0-9]" + strReplaceExtension;
+                            strTemp = Strings.Replace(Strings.Replace(Strings.Replace(Strings.Left(strFileNameOnly, strFileNameOnly.Length - strReplaceExtension.Length), "!", "!!"), "%", "!%"), "[", "![") + "_v[0-9][0-9][0-9]" + strReplaceExtension;
                             strTemp = Strings.Replace(strTemp, "_", "!_", 1, -1, CompareMethod.Binary);
                             args = new object[]
                             {
@@ -177,7 +177,7 @@ namespace zenriVia.Application.ManagementObjects
                             strNewZipFile = Strings.Left(Strings.Trim(strNewFile), Strings.Len(strNewFile) - 4) + ".zip";
                             strNewZipFileName = GetFileName(strNewZipFile);
                             strNewZipFileName = EliminateSpaces(strNewZipFileName);
-                            strNewZipFile = Strings.Replace(strNewZipFile, strNewZipFileName,
+                            strNewZipFile = Strings.Replace(strNewZipFile, GetFileName(strNewZipFile),
                                 "Attach" + Conversions.ToString(objAttach.FKId) + "-" + Strings.Format(DateAndTime.Now, "yyMMddHHmmss") + "1-" + strNewZipFileName, 1, -1,
                                 CompareMethod.Binary);
                             strNewZipFileName = GetFileName(strNewZipFile);
@@ -508,7 +508,7 @@ namespace zenriVia.Application.ManagementObjects
                 if (Operators.ConditionalCompareObjectEqual(entityCode, "TestSteps", false))
                 {
                     NewLateBinding.LateIndexSet(session, new object[] { "EntityCode", "TestSteps" }, null);
-                    NewLateBinding.LateIndexSet(session, new object[] { "TestSteps-Read", "Y" }, null);
+                    NewLateBinding.LateIndexSet(session, new object[] { "TestSteps-Read", NewLateBinding.LateIndexGet(session, new object[] { "Tests-Read" }, null) }, null);
                 }
                 else
                 {
