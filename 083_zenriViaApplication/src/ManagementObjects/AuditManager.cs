@@ -49,7 +49,7 @@ namespace zenriVia.Application.ManagementObjects
             string SafeEntityCode = (EntityCode ?? "").Replace("'", "''");
             if (Where.Trim().Length > 0)
             {
-                Where += string.Format(" AND Projid={0} AND EntityCode='{1}'", AuthenticationData.ProjId, SafeEntityCode);
+                Where = "(" + Where + ")" + string.Format(" AND Projid={0} AND EntityCode='{1}'", AuthenticationData.ProjId, SafeEntityCode);
             }
             else
             {
