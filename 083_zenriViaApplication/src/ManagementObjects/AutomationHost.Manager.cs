@@ -129,7 +129,7 @@ namespace zenriVia.Application.ManagementObjects
                 if (rs.EOF == false)
                 {
                     int DeptId = System.Convert.ToInt32(rs["DeptId"].Value);
-                    rs.Filter = sWhere;
+                    rs.Filter = string.Format("DeptId={0}", Session["DeptId"]);
                     if (rs.EOF == false)
                     {
                         object Target = AutomationHost;
@@ -218,7 +218,7 @@ namespace zenriVia.Application.ManagementObjects
             if (rs.EOF == false)
             {
                 int DeptId = System.Convert.ToInt32(rs["DeptId"].Value);
-                rs.Filter = WhereClause;
+                rs.Filter = string.Format("DeptId={0}", Session["DeptId"]);
 
                 if (rs.EOF == false)
                 {
