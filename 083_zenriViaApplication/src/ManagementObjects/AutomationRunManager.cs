@@ -30,7 +30,7 @@ namespace zenriVia.Application.ManagementObjects
                 if (!rs.EOF)
                 {
                     int projId = Conversions.ToInteger(rs["ProjId"].Value);
-                    rs.Filter = strWhere;
+                    rs.Filter = string.Format("AutomationRunId={0} AND ProjId={1}", AutomationRunId, psSession["ProjId"]);
                     if (!rs.EOF)
                     {
                         object target = automationRun;
@@ -161,10 +161,11 @@ namespace zenriVia.Application.ManagementObjects
                         rs.Fields["AutomationHostId"].value = AutomationRun.AutomationHostId;
                         rs.Fields["Status"].value = AutomationRun.Status;
                         rs.Fields["FullTestName"].value = AutomationRun.FullTestName;
+                        rs.Fields["NbrTests"].value = AutomationRun.NbrTests;
                         rs.Fields["NbrPassed"].value = AutomationRun.NbrPassed;
                         rs.Fields["NbrFailed"].value = AutomationRun.NbrFailed;
-                        rs.Fields["StartTime"].value = DateTime.Compare(AutomationRun.StartTime, noDate) == 0 ? (object)DBNull.Value : AutomationRun.StartTime;
-                        rs.Fields["EndTime"].value = DateTime.Compare(AutomationRun.EndTime, noDate) == 0 ? (object)DBNull.Value : AutomationRun.EndTime;
+                        rs.Fields["StartTime"].value = DateTime.Compare(AutomationRun.StartTime, noDate) == 0 ? (object)DBNull.Value : AutomationRun.StartTime.AddSeconds(checked(-1 * ServerPropertiesManager.GetProperty(AuthenticationData).ServerOffsetInSecs));
+                        rs.Fields["EndTime"].value = DateTime.Compare(AutomationRun.EndTime, noDate) == 0 ? (object)DBNull.Value : AutomationRun.EndTime.AddSeconds(checked(-1 * ServerPropertiesManager.GetProperty(AuthenticationData).ServerOffsetInSecs));
                         rs.Fields["DurationInSecs"].value = AutomationRun.DurationInSecs;
                         rs.Fields["FileId"].value = AutomationRun.FileId;
                         rs.Fields["AutomationType"].value = AutomationRun.AutomationType;
