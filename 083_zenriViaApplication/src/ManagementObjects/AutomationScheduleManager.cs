@@ -27,7 +27,7 @@ namespace zenriVia.Application.ManagementObjects
                 if (objAutomationScheduleRS.EOF != true)
                 {
                     Int32 ProjIdUser = ((Int32)(objAutomationScheduleRS["ProjId"]).Value);
-                    objAutomationScheduleRS.Filter = Where;
+                    objAutomationScheduleRS.Filter = String.Format("AutomationScheduleId={0} AND ProjId={1}", AutomationScheduleId, ses["ProjId"]);
                     if (objAutomationScheduleRS.EOF != true)
                     {
                         Object objTarget = objAutomationSchedule;
