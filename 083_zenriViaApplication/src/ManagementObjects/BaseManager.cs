@@ -55,7 +55,7 @@ namespace zenriVia.Application.ManagementObjects
 			}, null);
 			string condition = Utilities.TryToParseCondition(strXML, Sorting, Limit.GetValueOrDefault(0), Offset.GetValueOrDefault(0), Activator.CreateInstance<T>());
 			object businessObject = this.GetBusinessObject();
-			string where = string.Format("({0}) AND ProjId={1}", condition, NewLateBinding.LateIndexGet(session, new object[]
+			string where = string.Format("({0}) AND (ProjId={1}", condition, NewLateBinding.LateIndexGet(session, new object[]
 			{
 				"ProjId"
 			}, null));
@@ -63,6 +63,7 @@ namespace zenriVia.Application.ManagementObjects
 			{
 				where = AuthenticationData.ProjIds.Aggregate(where, (string current, int projId) => current + string.Format(" OR ProjId = {0}", projId));
 			}
+			where += ")";
 			object[] args = new object[]
 			{
 				session,
@@ -176,11 +177,12 @@ namespace zenriVia.Application.ManagementObjects
 			if (ItemId != 0)
 			{
 				object businessObject = this.GetBusinessObject();
-				string where = string.Format("{0}={1} AND (ProjId=0 OR ProjId<>0)", this._primaryKeyField, ItemId);
+				string where = string.Format("{0}={1} AND ((ProjId=0 OR ProjId<>0)", this._primaryKeyField, ItemId);
 				if (AuthenticationData.ProjIds != null)
 				{
 					where = AuthenticationData.ProjIds.Aggregate(where, (string current, int projId) => current + string.Format(" OR ProjId = {0}", projId));
 				}
+				where += ")";
 				object[] args = new object[]
 				{
 					session,
@@ -232,7 +234,7 @@ namespace zenriVia.Application.ManagementObjects
 							for (int i = 0; i < projIds.Length; i = checked(i + 1))
 							{
 								int projId = projIds[i];
-								where = where + " OR ProjId=" + Conversions.ToString(projId);
+								where = where + (where.Length == 0 ? "" : " OR ") + "ProjId=" + Conversions.ToString(projId);
 							}
 						}
 					}
