@@ -139,8 +139,8 @@ namespace zenriVia.Application.ManagementObjects
 					lRS["Status"].value = Contact.Status;
 					lRS["ContactType"].value = Contact.ContactType;
 					lRS["Description"].value = Contact.Description;
-					lRS["Date1stContact"].value = Contact.Date1stContact;
-					lRS["DateCallBack"].value = Contact.DateCallBack;
+					lRS["Date1stContact"].value = Interaction.IIf(DateTime.Compare(Contact.Date1stContact, default(DateTime)) == 0, null, Contact.Date1stContact);
+					lRS["DateCallBack"].value = Interaction.IIf(DateTime.Compare(Contact.DateCallBack, default(DateTime)) == 0, null, Contact.DateCallBack);
 					lRS["AssigneeUserId"].value = Contact.AssigneeUserId;
 					lRS["OwnerUserId"].value = Contact.OwnerUserId;
 					lRS["PrimaryAddress"].value = Contact.PrimaryAddress;
