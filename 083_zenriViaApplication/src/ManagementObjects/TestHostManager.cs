@@ -159,7 +159,7 @@ namespace zenriVia.Application.ManagementObjects
                     {
                         throw new zenriViaException(MessageStrings.InvalidTestHostId);
                     }
-                    NewLateBinding.LateSetComplex(NewLateBinding.LateIndexGet(rs, new object[] { "ProjId" }, null), null, "value", new object[] { TestHost.ProjId }, null, null, false, true);
+                    NewLateBinding.LateSetComplex(NewLateBinding.LateIndexGet(rs, new object[] { "ProjId" }, null), null, "value", new object[] { NewLateBinding.LateIndexGet(Session, new object[] { "ProjId" }, null) }, null, null, false, true);
 
 
                     NewLateBinding.LateSetComplex(NewLateBinding.LateIndexGet(rs, new object[] { "Title" }, null), null, "value", new object[] { TestHost.Title }, null, null, false, true);
