@@ -367,6 +367,14 @@ namespace zenriVia.Application
                     if (parentCopyBack[1])
                         NewLateBinding.LateSetComplex(Release, null, "ParentId", new object[] { parentArgs[1] }, null, null, true, false);
                     rsParent = RuntimeHelpers.GetObjectValue(rsParent);
+                    if (Conversions.ToBoolean(NewLateBinding.LateGet(rsParent, null, "EOF", new object[0], null, null, null)))
+                        throw new zenriViaException(MessageStrings.InvalidReleaseId);
+                    if (Operators.ConditionalCompareObjectNotEqual(
+                        NewLateBinding.LateGet(
+                            NewLateBinding.LateIndexGet(rsParent, new object[] { "ProjId" }, null),
+                            null, "Value", new object[0], null, null, null),
+                        NewLateBinding.LateIndexGet(dctSession, new object[] { "ProjId" }, null), false))
+                        throw new zenriViaException(MessageStrings.InvalidReleaseId);
 
                     object parentTitle = NewLateBinding.LateGet(
                         NewLateBinding.LateIndexGet(rsParent, new object[] { "Title" }, null),
