@@ -254,10 +254,10 @@ namespace zenriVia.Application
 
         public static int GetPageCount(object rs)
         {
-            // Page count is (RecordCount - RecordCount mod PageSize) / PageSize + 1. For example,
-            // 25 records with PageSize 10 give (25 - 5) / 10 + 1 = 3. The recordset must already
+            // Page count is (RecordCount + PageSize - 1) \ PageSize, rounding up. For example,
+            // 25 records with PageSize 10 give 34 \ 10 = 3. The recordset must already
             // have PageSize set.
-            int pageCount = Conversions.ToInteger(Operators.AddObject(Operators.DivideObject(Operators.SubtractObject(NewLateBinding.LateGet(rs, null, "RecordCount", new object[] { }, null, null, null), Operators.ModObject(NewLateBinding.LateGet(rs, null, "RecordCount", new object[] { }, null, null, null), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null))), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)), 1));
+            int pageCount = Conversions.ToInteger(Operators.IntDivideObject(Operators.SubtractObject(Operators.AddObject(NewLateBinding.LateGet(rs, null, "RecordCount", new object[] { }, null, null, null), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)), 1), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)));
             return pageCount;
         }
 
