@@ -17,9 +17,9 @@ namespace zenriVia.Application
 		/// <exception cref="ICSharpCode.SharpZipLib.Zip.ZipException">non-zero stream, name invalid, more than 65535 files added,or I/O errors</exception>
 		public static Byte[] UnzipFile(string FileNameZipped, string FileName)
 		{
-			// The archive is opened here and not disposed in this method; only the entry stream is
-			// closed.
-			ICSharpCode.SharpZipLib.Zip.ZipFile ZipFile = new ICSharpCode.SharpZipLib.Zip.ZipFile(FileNameZipped);
+			// The archive is opened here and disposed when this method leaves; the entry stream is
+			// closed as well.
+			using (ICSharpCode.SharpZipLib.Zip.ZipFile ZipFile = new ICSharpCode.SharpZipLib.Zip.ZipFile(FileNameZipped)) {
             
 			ICSharpCode.SharpZipLib.Zip.ZipEntry entry = ZipFile.GetEntry(FileName);
             
@@ -46,6 +46,7 @@ namespace zenriVia.Application
 			} else {
 				// An entry name not found in the archive gives null rather than an exception.
 				return null;
+			}
 			}
 		}
         
