@@ -45,6 +45,11 @@ namespace ZALNETIA.Caching
             return new Tuple<string, string>($"proj{_cachingContext.ProjectId}:{entityName}", $"MAX:{sql}");
         }
 
+        private Tuple<string, string> GetCountKey(string entityName, string sql)
+        {
+            return new Tuple<string, string>($"proj{_cachingContext.ProjectId}:{entityName}", $"COUNT:{sql}");
+        }
+
         /// <summary>
         /// Only types marked with CacheableAttribute are stored; a null entity is skipped rather
         /// than written.
@@ -65,8 +70,8 @@ namespace ZALNETIA.Caching
             if (cacheable != null && _cacheExpiry != TimeSpan.Zero)
             {
                 var key = GetCollectionKey(cacheable.EntityName, sql);
-                // Shares the "COLLECTION:" field prefix with SaveCount, so a count and a
-                // collection saved under the same sql overwrite each other.
+                // SaveCount uses its own "COUNT:" field prefix, so a count and a
+                // collection saved under the same sql are kept apart.
                 _cacheClient.HashSet(key.Item1, key.Item2, entities, _cacheExpiry);
             }
         }
@@ -99,7 +104,7 @@ namespace ZALNETIA.Caching
             var cacheable = typeof(T).GetCustomAttribute(typeof(CacheableAttribute)) as CacheableAttribute;
             if (cacheable != null && _cacheExpiry != TimeSpan.Zero)
             {
-                var key = GetCollectionKey(cacheable.EntityName, sql);
+                var key = GetCountKey(cacheable.EntityName, sql);
                 _cacheClient.HashSet(key.Item1, key.Item2, count, _cacheExpiry);
             }
         }
@@ -114,7 +119,7 @@ namespace ZALNETIA.Caching
                     Invalidate(cacheable.EntityName, _cachingContext.ProjectId);
                     return default(int?);
                 }
-                var key = GetCollectionKey(cacheable.EntityName, sql);
+                var key = GetCountKey(cacheable.EntityName, sql);
                 // Null means nothing cached; a cached zero comes back as 0, not null.
                 return _cacheClient.HashGet<int?>(key.Item1, key.Item2);
             }
