@@ -789,7 +789,7 @@ namespace evsaRio.Jira.JiraCloud
             needResolution = false;
             while (current != existingStatus)
             {
-                var node = _cachedWorkflowNodes.First(arc => arc.EndStatusId == current && wMarks[arc.StartStatusId] == wMarks[current] - 1);
+                var node = _cachedWorkflowNodes.First(arc => arc.EndStatusId == current && wMarks.TryGetValue(arc.StartStatusId, out var startMark) && startMark == wMarks[current] - 1);
 
                 arcIds.Add(node.ArcId);
                 current = node.StartStatusId;
@@ -1828,7 +1828,7 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetIssuePossibleTransitions");
             return JiraCall(client =>
                 client.Get(new GetTransitionsRequest() {issueKey = issueKey})?
-                        .transitions.ToDictionary(s => s.to.id, s => s.id)
+                        .transitions.GroupBy(s => s.to.id).ToDictionary(g => g.Key, g => g.First().id)
             );
         }
 
