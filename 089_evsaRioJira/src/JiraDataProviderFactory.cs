@@ -27,10 +27,11 @@ namespace evsaRio.Jira
             var integration = connect.Integration;
             _logger.Debug("instance type is {0}", integration.IntegrationType);
             IJiraDataProvider provider;
-            // Only "jiracloud" is matched here, while the Integration overload also accepts "jira
-            // cloud". A null IntegrationType throws NullReferenceException before any provider is
+            // Both "jiracloud" and "jira cloud" are matched here, as in the Integration overload.
+            // A null IntegrationType throws NullReferenceException before any provider is
             // resolved.
-            if (integration.IntegrationType.ToLower() == "jiracloud")
+            var integrationType = integration.IntegrationType.ToLower();
+            if (integrationType == "jira cloud" || integrationType == "jiracloud")
             {
                 var restProvider = _scopeSupportProvider.GetInstance<IJiraRestDataProvider>();
                 provider = restProvider;
