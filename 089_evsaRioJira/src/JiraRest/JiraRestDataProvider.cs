@@ -833,7 +833,7 @@ namespace evsaRio.Jira.JiraRest
             // [1->3, 3->5] after the reverse.
             while (current != existingStatus)
             {
-                var fromArc = _cachedWorkflowNodes.First(arc => (arc.EndStatusId == current) & (wMarks[arc.StartStatusId] == wMarks[current] - 1));
+                var fromArc = _cachedWorkflowNodes.First(arc => (arc.EndStatusId == current) && wMarks.TryGetValue(arc.StartStatusId, out var startMark) && (startMark == wMarks[current] - 1));
                 actions.Add(fromArc.ArcId);
                 current = fromArc.StartStatusId;
                 // needResolution is set only from these two arc names, compared in lower case. The
@@ -1577,6 +1577,7 @@ namespace evsaRio.Jira.JiraRest
             }
 
             // Grab all epics from all available boards
+            var epicValues = new List<FieldAllowedValue> { };
             foreach (var boardId in boards)
             {
                 var response = client.Get(new GetEpicsRequest { BoardId = boardId });
@@ -1585,9 +1586,8 @@ namespace evsaRio.Jira.JiraRest
                     if (dto.TypeInfo == null)
                         dto.TypeInfo = new FieldTypeInfo();
 
-                    // The allowed values are reset for each board that answers. Only the last such
-                    // board's values are kept in the field.
-                    dto.TypeInfo.AllowedValues = new List<FieldAllowedValue> { };
+                    // The allowed values are collected from every board that answers.
+                    dto.TypeInfo.AllowedValues = epicValues;
 
                     foreach (var row in response.Values)
                     {
@@ -1610,6 +1610,7 @@ namespace evsaRio.Jira.JiraRest
             }
 
             // Grab all sprints from all available boards
+            var sprintValues = new List<FieldAllowedValue> { };
             foreach (var boardId in boards)
             {
                 var response = client.Get(new GetSprintsRequest { BoardId = boardId });
@@ -1618,7 +1619,7 @@ namespace evsaRio.Jira.JiraRest
                     if (dto.TypeInfo == null)
                         dto.TypeInfo = new FieldTypeInfo();
 
-                    dto.TypeInfo.AllowedValues = new List<FieldAllowedValue> { };
+                    dto.TypeInfo.AllowedValues = sprintValues;
 
                     foreach (var row in response.Values)
                     {
@@ -1714,9 +1715,9 @@ namespace evsaRio.Jira.JiraRest
             return JiraCall(client =>
             {
                 var transitionsDTO = client.Get(new GetTransitionsRequest { issueKey = issueKey });
-                // The transitions are keyed by target status id. ToDictionary throws if two
-                // transitions lead to the same status.
-                return transitionsDTO?.transitions.ToDictionary(s => s.to.id, s => s.id);
+                // The transitions are keyed by target status id; of two transitions leading to the
+                // same status the first is kept.
+                return transitionsDTO?.transitions.GroupBy(s => s.to.id).ToDictionary(g => g.Key, g => g.First().id);
             });
         }
         #endregion
