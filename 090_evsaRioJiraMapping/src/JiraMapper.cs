@@ -1,6 +1,7 @@
 namespace evsaRio.Jira.Mapping
 {
     using AutoMapper;
+    using AutoMapper.Extensions.ExpressionMapping;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -44,7 +45,11 @@ namespace evsaRio.Jira.Mapping
         {
             // Reset clears any earlier configuration so that InitMapping can run more than once.
             Mapper.Reset();
-            Mapper.Initialize(cfg => Array.ForEach(MappingProfiles, cfg.AddProfile));
+            Mapper.Initialize(cfg =>
+            {
+                cfg.AddExpressionMapping();
+                Array.ForEach(MappingProfiles, cfg.AddProfile);
+            });
         }
 
         public static Profile[] MappingProfiles

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using AutoMapper;
+using AutoMapper.Extensions.ExpressionMapping;
 using evsaRio.Jira.Contracts;
 
 namespace evsaRio.Jira.Mapping.JiraRest
@@ -46,7 +47,11 @@ namespace evsaRio.Jira.Mapping.JiraRest
             Mapper.Reset();
             // Reset first so a repeated call rebuilds the static configuration instead of failing
             // because it is already set up; profiles are added in array order.
-            Mapper.Initialize(cfg => Array.ForEach(MappingProfiles, cfg.AddProfile));
+            Mapper.Initialize(cfg =>
+            {
+                cfg.AddExpressionMapping();
+                Array.ForEach(MappingProfiles, cfg.AddProfile);
+            });
         }
     }
 }
