@@ -473,9 +473,8 @@ namespace ralbeRio.Service.Entity.Mapping.Common
 				_logger.Warn($"Invalid date format: {source} (needed {ResponseDateTimeFormat}).");
 				return null;
 			}
-			// Token results always use the date-only format, even when the DateTime format was
-			// asked for.
-			return calculatedDate.ToString(RequestDateFormat, CultureInfo.InvariantCulture);
+			// Token results use the requested format, so DateTime fields keep the time of day.
+			return calculatedDate.ToString(format, CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
