@@ -64,8 +64,8 @@ namespace ralbeRio.Service.Entity.Mapping.Common
         private readonly Dictionary<string, Func<string, string>> _requestFuncs = new Dictionary<string, Func<string, string>>(StringComparer.CurrentCultureIgnoreCase);
 
         /// <summary>
-        /// Unlike the list-fields cache, this cache is keyed by entity and project only, not by
-        /// list type. A second list type in the same project reuses the first list's metadata.
+        /// Like the list-fields cache, this cache is keyed by entity, list type and project, so
+        /// each list type in a project keeps its own metadata.
         /// </summary>
         private readonly Dictionary<string, List<Metadata>> _fieldsCache = new Dictionary<string, List<Metadata>>();
         private readonly Dictionary<int, Person> _usersCacheWithIdKey = new Dictionary<int, Person>();
@@ -213,17 +213,18 @@ namespace ralbeRio.Service.Entity.Mapping.Common
         {
             var entityCode = EntityCode.Task;
             var projectId = _requestContext.ProjId;
+            var fieldsCacheKey = $"{entityCode}-{_requestContext.ListTypeCode}/{projectId}";
 
             List<Metadata> metaFields;
-            if (_fieldsCache.ContainsKey($"{entityCode}{projectId}"))
+            if (_fieldsCache.ContainsKey(fieldsCacheKey))
             {
-                metaFields = _fieldsCache[$"{entityCode}{projectId}"];
+                metaFields = _fieldsCache[fieldsCacheKey];
             }
             else
             {
                 metaFields =
                     _metadataManager.GetProjectFieldsForList(_requestContext.ProjId, _requestContext.ListTypeCode).ToList();
-                _fieldsCache.Add($"{entityCode}{projectId}", metaFields);
+                _fieldsCache.Add(fieldsCacheKey, metaFields);
             }
 
             // Field here is the property name (for example "Field7") and is matched against
@@ -264,17 +265,18 @@ namespace ralbeRio.Service.Entity.Mapping.Common
         {
             var entityCode = EntityCode.Task;
             var projectId = _requestContext.ProjId;
+            var fieldsCacheKey = $"{entityCode}-{_requestContext.ListTypeCode}/{projectId}";
 
             List<Metadata> metaFields;
-            if (_fieldsCache.ContainsKey($"{entityCode}{projectId}"))
+            if (_fieldsCache.ContainsKey(fieldsCacheKey))
             {
-                metaFields = _fieldsCache[$"{entityCode}{projectId}"];
+                metaFields = _fieldsCache[fieldsCacheKey];
             }
             else
             {
                 metaFields =
                     _metadataManager.GetProjectFieldsForList(_requestContext.ProjId, _requestContext.ListTypeCode).ToList();
-                _fieldsCache.Add($"{entityCode}{projectId}", metaFields);
+                _fieldsCache.Add(fieldsCacheKey, metaFields);
             }
 
             var dropDownSql = metaFields.FirstOrDefault(x => x.Name == field)?.DropDownSQL;
@@ -367,7 +369,7 @@ namespace ralbeRio.Service.Entity.Mapping.Common
         }
         private string DateRequest(string source)
         {
-            return DateRequest(source, ResponseDateParseFormat);
+            return DateRequest(source, RequestDateFormat);
         }
 
         private string BoxDateTimeRequest(string source)
@@ -407,9 +409,8 @@ namespace ralbeRio.Service.Entity.Mapping.Common
                 return null;
             }
 
-            // A resolved token always yields date only ("MM/dd/yyyy"), even when a box date-time
-            // format was asked for.
-            return calcDateTime.ToString(RequestDateFormat, CultureInfo.InvariantCulture);
+            // A resolved token uses the requested format, so box date-times keep the time of day.
+            return calcDateTime.ToString(format, CultureInfo.InvariantCulture);
         }
         private string MultiselectResponse(string source, string field)
         {
@@ -501,8 +502,8 @@ namespace ralbeRio.Service.Entity.Mapping.Common
             if (decimal.TryParse(source, NumberStyles.Number, new CultureInfo("en-US"), out var moneyAmount))
             {
                 // The stored form restores the "$" and adds grouping, for example "1234.56" gives
-                // "$1,235". "N0" uses the current culture here, unlike the parse.
-                return $"${Convert.ToInt64(Math.Round(moneyAmount)).ToString("N0")}";
+                // "$1,235". "N0" uses en-US here, like the parse.
+                return $"${Convert.ToInt64(Math.Round(moneyAmount)).ToString("N0", new CultureInfo("en-US"))}";
             }
 
             // Unparseable input is still prefixed with "$" after any existing "$" signs are
@@ -684,7 +685,7 @@ namespace ralbeRio.Service.Entity.Mapping.Common
                 {
                     continue;
                 }
-                if (Enum.TryParse(fieldType, out FieldTypes enumFieldType))
+                if (Enum.TryParse(fieldType, true, out FieldTypes enumFieldType))
                 {
                     if (enumFieldType == FieldTypes.User || enumFieldType == FieldTypes.MultipleUser)
                     {
@@ -721,7 +722,7 @@ namespace ralbeRio.Service.Entity.Mapping.Common
             {
                 return value;
             }
-            if (Enum.TryParse(fieldType, out FieldTypes enumFieldType))
+            if (Enum.TryParse(fieldType, true, out FieldTypes enumFieldType))
             {
                 if (enumFieldType == FieldTypes.User || enumFieldType == FieldTypes.MultipleUser)
                 {
