@@ -6,7 +6,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Config.TestConfigurations
     /// Adds no rules of its own, so a config get request is checked only by the project-specific
     /// base rules.
     /// </summary>
-    public class TestConfigurationConfigGetRequestValidator : ProjectSpecificDtoRequestBaseValidator<Service.Entity.UI.Config.Test.TestConfigGetRequest>
+    public class TestConfigurationConfigGetRequestValidator : ProjectSpecificDtoRequestBaseValidator<Service.Entity.UI.Config.TestConfiguration.TestConfigurationConfigGetRequest>
     {
         /// <summary>
         /// Left empty on purpose: calling the base constructor is what registers the inherited
