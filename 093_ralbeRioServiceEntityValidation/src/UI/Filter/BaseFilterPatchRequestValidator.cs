@@ -31,7 +31,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Filter
 				.WithMessage(MessagesForValidators.FilterConditionsMessage);
 
 			// Conditions are validated item by item only when the list has entries.
-			When(request => ((BaseFilterPatchRequest)request).Conditions.Count > 0, () =>
+			When(request => ((BaseFilterPatchRequest)request).Conditions != null && ((BaseFilterPatchRequest)request).Conditions.Count > 0, () =>
 			{
 				RuleFor(request => ((BaseFilterPatchRequest)request).Conditions)
 				.SetCollectionValidator(new FilterConditionItemValidator());
