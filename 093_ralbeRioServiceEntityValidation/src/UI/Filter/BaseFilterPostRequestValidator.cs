@@ -28,7 +28,7 @@ namespace ralbeRio.Service.Entity.Validation.UI.Filter
 				.WithMessage(MessagesForValidators.FilterConditionsMessage);
 
 			// Each condition is checked by FilterConditionItemValidator when there are any.
-			When(request => request.Conditions.Any(), () =>
+			When(request => request.Conditions != null && request.Conditions.Any(), () =>
 			{
 				RuleFor(request => request.Conditions)
 				.SetCollectionValidator(new FilterConditionItemValidator());
