@@ -9,8 +9,8 @@ namespace ralbeRio.Service.Entity.Validation.UI.TestToken.File
         {
 	        // No custom message is set, so the library's default text is returned.
 	        RuleFor(t => t.TemporaryFileName).Must(NotNullOrWhitespace);
-	        // The length rule alone covers a missing name; an empty name fails the minimum of 1.
-	        RuleFor(t => t.FileName).Length(1, 100).WithMessage(MessagesForValidators.FileNameFieldMessage);
+	        // A missing name fails the null rule; an empty name fails the minimum of 1.
+	        RuleFor(t => t.FileName).NotNull().WithMessage(MessagesForValidators.FileNameFieldMessage).Length(1, 100).WithMessage(MessagesForValidators.FileNameFieldMessage);
         }
     }
 }
