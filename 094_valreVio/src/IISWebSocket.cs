@@ -40,6 +40,7 @@ namespace valreVio
                 return;
             }
 
+            IISBroadcastCenter.RemoveSocket(this);
             ProjectId = response.ProjectId;
 
             IISBroadcastCenter.AddSocket(this);

@@ -142,6 +142,7 @@ namespace valreVio
                                            return;
                                        }
 
+                                       FleckBroadcastCenter.RemoveSocket(socket);
                                        FleckBroadcastCenter.AddSocket(response.ProjectId, socket);
 
                                        socket.Send("Socket added for broadcasting.");
