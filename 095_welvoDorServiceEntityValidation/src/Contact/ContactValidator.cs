@@ -36,7 +36,7 @@ namespace welvoDor.Service.Entity.Validation.Contact
         public Contacts_DeleteValidator()
         {
             RuleFor(r => r.ContactIds).NotNull();
-            RuleFor(r => r.ContactIds).Must(t => t.Length > 0);
+            RuleFor(r => r.ContactIds).Must(t => t == null || t.Length > 0);
         }
     }
 

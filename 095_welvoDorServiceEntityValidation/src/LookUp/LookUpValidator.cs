@@ -13,7 +13,7 @@ namespace welvoDor.Service.Entity.Validation.LookUp
         {
             RuleFor(r => r.LookUpLoadCriteria).NotNull();
             RuleFor(r => r.LookUpLoadCriteria.FieldLabelIDList).NotNull();
-            RuleFor(r => r.LookUpLoadCriteria.FieldLabelIDList).Must(f => f.Length > 0);
+            RuleFor(r => r.LookUpLoadCriteria.FieldLabelIDList).Must(f => f == null || f.Length > 0);
         }
     }
 
@@ -26,7 +26,7 @@ namespace welvoDor.Service.Entity.Validation.LookUp
         {
             RuleFor(r => r.LookUpLoadCriteria).NotNull();
             RuleFor(r => r.LookUpLoadCriteria.FieldLabelIDList).NotNull();
-            RuleFor(r => r.LookUpLoadCriteria.FieldLabelIDList).Must(f => f.Length > 0);
+            RuleFor(r => r.LookUpLoadCriteria.FieldLabelIDList).Must(f => f == null || f.Length > 0);
             RuleFor(r => r.NewLookUp).NotNull();
             RuleFor(r => r.NewLookUp.Name).NotNull();
             RuleFor(r => r.NewLookUp.Name).NotEmpty();

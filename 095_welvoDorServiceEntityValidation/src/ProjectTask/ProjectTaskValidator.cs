@@ -30,7 +30,7 @@ namespace welvoDor.Service.Entity.Validation.ProjectTask
         public ProjectTasks_DeleteValidator()
         {
             RuleFor(r => r.ProjectTaskIds).NotNull();
-            RuleFor(r => r.ProjectTaskIds).Must(t => t.Length > 0);
+            RuleFor(r => r.ProjectTaskIds).Must(t => t == null || t.Length > 0);
         }
     }
 

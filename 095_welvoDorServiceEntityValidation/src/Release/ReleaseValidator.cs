@@ -32,7 +32,7 @@ namespace welvoDor.Service.Entity.Validation.Release
         public Releases_DeleteValidator()
         {
             RuleFor(r => r.ReleaseIds).NotNull();
-            RuleFor(r => r.ReleaseIds).Must(t => t.Length > 0);
+            RuleFor(r => r.ReleaseIds).Must(t => t == null || t.Length > 0);
         }
     }
 

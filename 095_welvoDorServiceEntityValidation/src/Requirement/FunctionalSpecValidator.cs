@@ -38,7 +38,7 @@ namespace welvoDor.Service.Entity.Validation.Requirement
         public FunctionalSpecs_DeleteValidator()
             {
                 RuleFor(r => r.FunctionalSpecIds).NotNull();
-                RuleFor(r => r.FunctionalSpecIds).Must(f => f.Length > 0);
+                RuleFor(r => r.FunctionalSpecIds).Must(f => f == null || f.Length > 0);
             }
         }
 

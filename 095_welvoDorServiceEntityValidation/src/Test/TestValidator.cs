@@ -35,7 +35,7 @@ namespace welvoDor.Service.Entity.Validation.Test
         public Tests_DeleteValidator()
         {
             RuleFor(r => r.TestIds).NotNull();
-            RuleFor(r => r.TestIds).Must(t => t.Length > 0);
+            RuleFor(r => r.TestIds).Must(t => t == null || t.Length > 0);
         }
     }
 

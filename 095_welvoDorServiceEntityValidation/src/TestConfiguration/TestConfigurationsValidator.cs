@@ -29,7 +29,7 @@ namespace welvoDor.Service.Entity.Validation.TestConfiguration
         public TestConfigurations_DeleteValidator()
         {
             RuleFor(r => r.TestConfigurationIds).NotNull();
-            RuleFor(r => r.TestConfigurationIds).Must(t => t.Length > 0);
+            RuleFor(r => r.TestConfigurationIds).Must(t => t == null || t.Length > 0);
         }
     }
 
