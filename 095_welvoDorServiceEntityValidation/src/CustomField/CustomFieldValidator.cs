@@ -41,7 +41,7 @@ namespace welvoDor.Service.Entity.Validation.CustomField
         public CustomFields_DeleteValidator()
         {
             RuleFor(r => r.CustomFieldIds).NotNull();
-            RuleFor(r => r.CustomFieldIds).Must(c => c.Length > 0);
+            RuleFor(r => r.CustomFieldIds).Must(c => c == null || c.Length > 0);
         }
     }
 
