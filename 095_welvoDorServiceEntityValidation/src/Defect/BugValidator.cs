@@ -21,7 +21,7 @@ namespace welvoDor.Service.Entity.Validation.Defect
         public Bugs_DeleteValidator()
         {
             RuleFor(r => r.DefectIds).NotNull();
-            RuleFor(r => r.DefectIds).Must(t => t.Length > 0);
+            RuleFor(r => r.DefectIds).Must(t => t == null || t.Length > 0);
         }
     }
 
@@ -34,7 +34,7 @@ namespace welvoDor.Service.Entity.Validation.Defect
         {
             RuleFor(r => r.ProjectId).NotEmpty();
             RuleFor(r => r.DefectIds).NotNull();
-            RuleFor(r => r.DefectIds).Must(t => t.Length > 0);
+            RuleFor(r => r.DefectIds).Must(t => t == null || t.Length > 0);
         }
     }
 
