@@ -27,7 +27,7 @@ namespace welvoDor.Service.Entity.Validation.Folder
         public Folders_DeleteValidator()
         {
             RuleFor(r => r.FolderIds).NotNull();
-            RuleFor(r => r.FolderIds).Must(f => f.Length > 0);
+            RuleFor(r => r.FolderIds).Must(f => f.Length > 0).When(r => r.FolderIds != null);
         }
     }
 
