@@ -22,7 +22,7 @@ namespace welvoDor.Service.Entity.Validation.HelperOperations
             // Each recipient is compared with the ValidationUtility.NullValue marker, so a value
             // equal to that marker is refused, not just a real null.
             RuleFor(r => r.MailMessage.To)
-                .Must(lst => lst.All(item => item != ValidationUtility.NullValue))
+                .Must(lst => lst == null || lst.All(item => item != ValidationUtility.NullValue))
                 .WithMessage("Value cannot be \"" + ValidationUtility.NullValue + "\"");
             // IsProduction must be set to something other than the ValidationUtility.NullBoolValue
             // marker.
