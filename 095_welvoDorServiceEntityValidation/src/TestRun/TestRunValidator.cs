@@ -13,9 +13,9 @@ namespace welvoDor.Service.Entity.Validation.TestRun
         {
             RuleFor(r => r.ProjectId).NotEmpty();
             RuleFor(r => r.TestSetId).NotEmpty();
-            // TestRun itself has no NotNull rule here. This path reads TestsIdList through it
-            // directly.
-            RuleFor(r => r.TestRun.TestsIdList).NotEmpty();
+            // TestRun must be present; TestsIdList is only read through it when it is.
+            RuleFor(r => r.TestRun).NotNull();
+            RuleFor(r => r.TestRun.TestsIdList).NotEmpty().When(r => r.TestRun != null);
         }
     }
 
