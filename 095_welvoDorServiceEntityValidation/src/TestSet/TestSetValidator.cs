@@ -32,7 +32,7 @@ namespace welvoDor.Service.Entity.Validation.TestSet
         public TestSets_DeleteValidator()
         {
             RuleFor(r => r.TestSetIds).NotNull();
-            RuleFor(r => r.TestSetIds).Must(t => t.Length > 0);
+            RuleFor(r => r.TestSetIds).Must(t => t == null || t.Length > 0);
         }
     }
 
