@@ -27,7 +27,7 @@ namespace welvoDor.Service.Entity.Validation.TestSetItem
         {
             RuleFor(r => r.TestSetId).NotEmpty();
             RuleFor(r => r.TestSetItemIds).NotNull();
-            RuleFor(r => r.TestSetItemIds).Must(t => t.Length > 0);
+            RuleFor(r => r.TestSetItemIds).Must(t => t == null || t.Length > 0);
         }
     }
 
