@@ -26,7 +26,7 @@ namespace welvoDor.Service.Entity.Validation.TestStep
         {
             RuleFor(r => r.ParentTestStepId).NotEmpty();
             RuleFor(r => r.TestStepIds).NotNull();
-            RuleFor(r => r.TestStepIds).Must(t => t.Length > 0);
+            RuleFor(r => r.TestStepIds).Must(t => t == null || t.Length > 0);
         }
     }
 
