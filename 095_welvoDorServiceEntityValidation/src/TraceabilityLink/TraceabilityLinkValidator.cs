@@ -13,9 +13,8 @@ namespace welvoDor.Service.Entity.Validation.TraceabilityLink
         public TraceabilityLinks_AddValidator()
         {
             RuleFor(r => r.TraceabilityLinkIds).NotNull();
-            // Length is read without a null guard, so this rule relies on the NotNull rule above
-            // for a missing array.
-            RuleFor(r => r.TraceabilityLinkIds).Must(l => l.Length > 0);
+            // A missing array passes this rule, so it is reported only by the NotNull rule above.
+            RuleFor(r => r.TraceabilityLinkIds).Must(l => l == null || l.Length > 0);
             RuleFor(r => r.ProjectId).NotEmpty();
         }
     }
@@ -25,7 +24,7 @@ namespace welvoDor.Service.Entity.Validation.TraceabilityLink
         public TraceabilityLinks_DeleteValidator()
         {
             RuleFor(r => r.TraceabilityLinkIds).NotNull();
-            RuleFor(r => r.TraceabilityLinkIds).Must(l => l.Length > 0);
+            RuleFor(r => r.TraceabilityLinkIds).Must(l => l == null || l.Length > 0);
             RuleFor(r => r.ProjectId).NotEmpty();
         }
     }
