@@ -76,8 +76,8 @@ namespace ReportEngine.Data
                 // joined with AND.
                 if (String.IsNullOrWhiteSpace(whereClause))
                     whereClause = "1=1";
-                // Only entities marked project-specific get a ProjId condition; others load the
-                // same rows once per project, so they can appear multiple times.
+                // Only entities marked project-specific get a ProjId condition; others are loaded
+                // only once when no release filter ties them to a project.
                 if (IsProjectSpecific)
                     whereClause = string.Format("(ProjId = {1}) AND ({0})", whereClause, projectId);
 
@@ -150,6 +150,8 @@ namespace ReportEngine.Data
                 }
 
                 entities.AddRange(_managerContract.GetCollectionWithCustomWhere(whereClause));
+                if (!IsProjectSpecific && releaseId == (int)SpecificReleaseOptions.AllReleases)
+                    break;
             }
 
             // Sort field names arrive as metadata names and are mapped to domain property names;
