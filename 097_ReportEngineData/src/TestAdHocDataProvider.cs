@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using ZALNETIA.Common.Domain;
 using ZALNETIA.Common.Domain.Views;
 using ZALNETIA.Core.Contracts.Manager;
@@ -56,15 +57,37 @@ namespace ReportEngine.Data
 
         private void ExpandCalledTests(List<TestStep> allSteps)
         {
+            ExpandCalledTests(allSteps, new ConditionalWeakTable<TestStep, HashSet<int>>());
+        }
+
+        // TestStep equals by value and copies of one called step are equal, so each copy's call
+        // chain is kept, and the step looked up, by reference.
+        private void ExpandCalledTests(List<TestStep> allSteps, ConditionalWeakTable<TestStep, HashSet<int>> callChains)
+        {
             var stepsWithCall = allSteps.Where(x => x.CallToTestId > 0).ToList();
             var testsIds = stepsWithCall.Select(x => x.CallToTestId).Distinct().ToArray();
             var calledTests = _testStepManager.GetStepsForTests(testsIds).ToList();
 
             foreach (TestStep stepWithCall in stepsWithCall)
             {
+                HashSet<int> callChain;
+                if (!callChains.TryGetValue(stepWithCall, out callChain))
+                {
+                    callChain = new HashSet<int> { stepWithCall.TestId };
+                }
+
+                if (callChain.Contains(stepWithCall.CallToTestId))
+                {
+                    stepWithCall.Step = $"Call test: {stepWithCall.CallToTestTitle}";
+                    stepWithCall.CallToTestId = 0;
+                    continue;
+                }
+
+                var innerChain = new HashSet<int>(callChain) { stepWithCall.CallToTestId };
+
                 // Inlined steps take the calling step's position, keeping their relative order,
                 // and the call step itself is then removed.
-                int insertPos = allSteps.IndexOf(stepWithCall);
+                int insertPos = allSteps.FindIndex(x => ReferenceEquals(x, stepWithCall));
 
                 foreach (TestStep step in calledTests.Where(x => x.TestId == stepWithCall.CallToTestId).OrderBy(x => x.Seq).ToList())
                 {
@@ -81,18 +104,19 @@ namespace ReportEngine.Data
                         ExpectedResult = step.ExpectedResult,
                     };
 
+                    callChains.Add(stepToInsert, innerChain);
                     allSteps.Insert(insertPos, stepToInsert);
                     insertPos++;
                 }
 
-                allSteps.Remove(stepWithCall);
+                allSteps.RemoveAt(insertPos);
             }
 
             // Inlined steps may call further tests, so expansion repeats until no call remains; a
-            // test that calls itself, directly or indirectly, would never finish.
+            // call back into a test already on its call chain is shown as a title and not expanded.
             if (allSteps.Any(x => x.CallToTestId > 0))
             {
-                ExpandCalledTests(allSteps);
+                ExpandCalledTests(allSteps, callChains);
             }
 
             // Renumbers 1..n across the whole list, not per test; since GetSubData by item orders
