@@ -48,7 +48,7 @@ namespace ReportEngine.Data
             var type = typeof(TEntity);
             foreach (var projectId in projectIds)
             {
-                var customWhereClause = this._filterManager.GetFilterString(filterId, this.EntityCode.ToString(), projectIds[0], deptId, userId);
+                var customWhereClause = this._filterManager.GetFilterString(filterId, this.EntityCode.ToString(), projectId, deptId, userId);
                 if (string.IsNullOrWhiteSpace(customWhereClause))
                 {
                     // An empty filter becomes an always-true term so the parenthesised AND clauses
