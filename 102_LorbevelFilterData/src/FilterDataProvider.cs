@@ -413,7 +413,7 @@ namespace Lorbevel.FilterData
                 }
                 else
                 {
-                    var existingFilter = _filterManager.GetCollection(x=>x.DeptId == deptId && x.Id != filterId && x.Title == title).Any();
+                    var existingFilter = _filterManager.GetCollection(x=>x.DeptId == deptId && x.Id != filterId && x.Title == title && x.EntityCode == entityCode && x.ProjectId == projId && (isPublic || x.UpdateUserId == userId)).Any();
 
                     if (existingFilter)
                     {
@@ -424,6 +424,10 @@ namespace Lorbevel.FilterData
                     }
                     //Editing existing filter
                     filter = _filterManager.Get((filterId));
+                    if (filter != null && (filter.DeptId != deptId || (!filter.IsPublic && filter.UpdateUserId != userId)))
+                    {
+                        filter = null;
+                    }
                     if(filter != null && CheckSecurity(filter.EntityCode, securityInfo))
                     {
                         filter.Title = title;
@@ -502,7 +506,8 @@ namespace Lorbevel.FilterData
             try
             {
                 var filter = _filterManager.Get(filterId);
-                if (CheckSecurity(filter.EntityCode, securityInfo)){
+                if (CheckSecurity(filter.EntityCode, securityInfo) && filter.DeptId == deptId && (filter.ProjectId == projId || filter.ProjectId == 0)
+                    && (filter.IsPublic || filter.UpdateUserId == userId)){
                     _filterManager.Remove(filterId);                    
                 }
                 dfResult.Success = true;
