@@ -425,7 +425,7 @@ namespace Lorbevel.ReportData
                     _crViewManager.GetViewItems(report);
 
                     var entityCode = report.CrViewItems.FirstOrDefault(x => x.ParamName == "EntityCode");
-                    if (CheckSecurity(entityCode?.ParamValue, securityInfo))
+                    if (report.UserId == userId && CheckSecurity(entityCode?.ParamValue, securityInfo))
                     {
                         UpdateViewItemsParams(report.CrViewItems, report.Id, projId, deptId, releaseId, filterId, fieldsList, sortByList, linkedItemsList);
 
