@@ -131,13 +131,14 @@ namespace dorveTor.Implementations
         {
             if (Operators.CompareString(m_AppCode.ToLower(), SessionDB.ToLower(), false) != 0)
             {
-                // FEDir is written first, so it is already saved if the split below fails.
+                // FEDir is written first.
                 m_objRegistryManager.EditServerInformationKeyValue(My.Resources.Resources.FEDir, m_strFEDir);
-                // The first three characters are taken as the root, so the full path must be at
-                // least three characters long; "D:\Sites\Common" gives root "D:\". Both split
-                // fields change here without raising PropertyChanged.
-                m_strInetpubRootDir = m_strInetpubFullCommonPath.Substring(0, 3);
-                m_strInetpubCommonDir = m_strInetpubFullCommonPath.Substring(3, checked(m_strInetpubFullCommonPath.Length - 3));
+                // The first three characters are taken as the root; a shorter or missing full path
+                // is kept whole as the root with an empty remainder. "D:\Sites\Common" gives root
+                // "D:\". Both split fields change here without raising PropertyChanged.
+                string strFullCommonPath = m_strInetpubFullCommonPath ?? string.Empty;
+                m_strInetpubRootDir = strFullCommonPath.Length >= 3 ? strFullCommonPath.Substring(0, 3) : strFullCommonPath;
+                m_strInetpubCommonDir = strFullCommonPath.Length >= 3 ? strFullCommonPath.Substring(3, checked(strFullCommonPath.Length - 3)) : string.Empty;
                 // Ensures a trailing separator, turning "Sites\Common" into "Sites\Common\"; an
                 // empty remainder is saved empty.
                 if (m_strInetpubCommonDir.Length > 0 && m_strInetpubCommonDir.Last() != System.IO.Path.DirectorySeparatorChar)
