@@ -108,7 +108,7 @@ namespace AlmeVia.AutomationService.DTO.Common.TestHost
             get
             {
                 object val;
-                return Patch.TryGetValue(FieldsEnum.IsActive, out val) ? (bool?)val : false;
+                return Patch.TryGetValue(FieldsEnum.IsActive, out val) ? (bool?)val : null;
             }
             set { Patch[FieldsEnum.IsActive] = value; }
         }
