@@ -28,8 +28,8 @@ namespace AlmeVia.Service.Entity.Mapping
             // decimal?, keeping the destination nullable.
             this.CreateMap<ResponseSingleDefect, ZALNETIA.Common.Domain.Defect>()
 #if DEFECT_DETAILS // members of another version: neither ResponseSingleDefect nor Defect has DefectDetails, Project, LorbevelDefectHistory or Comment, so Description maps by name
-               .ForMember(d => d.DefectDetails, o => o.MapFrom(s => s.Description))
-               .ForMember(d => d.Description, o => o.Ignore())
+               .ForMember(d => d.DefectDetails, o => o.Ignore())
+               .ForMember(d => d.Description, o => o.MapFrom(s => s.DefectDetails))
                .ForMember(d => d.Project, o => o.Ignore())
                .ForMember(d => d.LorbevelDefectHistory, o => o.Ignore())
                .ForMember(d => d.Comment, o => o.Ignore())
