@@ -196,7 +196,7 @@ namespace HtmlJiraConvert
             var outputBuilder = new StringBuilder();
 
             var parentNode = tableNode.ChildNodes;
-            var firstElement = parentNode.FirstOrDefault(n => n.NodeType == HtmlNodeType.Element);
+            var firstElement = TableState.FirstElement(tableNode);
             if (firstElement != null && !string.Equals(firstElement.Name, block.LineTagName, StringComparison.InvariantCultureIgnoreCase))
             {
                 parentNode = firstElement.ChildNodes;

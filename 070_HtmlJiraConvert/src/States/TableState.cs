@@ -105,7 +105,7 @@ namespace HtmlJiraConvert.States
             return cell != null && string.Equals(cell.Name, ContentTagName, StringComparison.InvariantCultureIgnoreCase);
         }
 
-        private static HtmlNode FirstElement(HtmlNode node)
+        internal static HtmlNode FirstElement(HtmlNode node)
         {
             var child = node.FirstChild;
             while (child != null && child.NodeType != HtmlNodeType.Element)
