@@ -46,7 +46,7 @@ namespace Batch.Tests
 		/// <summary>runjob -n NAME, as the README starts it; returns what it logged.</summary>
 		public string RunJob(string name)
 		{
-			var bin = Path.Combine(RunningProgram.Root, "002_ConsoleRunner/src/bin/Debug");
+			var bin = Path.Combine(RunningProgram.Root, "ConsoleRunner/src/bin/Debug");
 			using (var process = Mono(Path.Combine(bin, "ConsoleRunner.exe"), "runjob -n " + name, bin))
 			{
 				var output = new StringBuilder();

@@ -32,8 +32,8 @@ namespace Batch.Tests
 			const string password = "Zip-Secret-1";
 			var paidMail = "backups." + _tag + "@paid.test";
 			var trialMail = "backups." + _tag + "@trial.test";
-			using (var rest = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources"))
-			using (var api = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+			using (var rest = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources"))
+			using (var api = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 				"http://127.0.0.1:8797/", "/api/login/status"))
 			{
 				var account = TrialAccount.Create(rest, api);

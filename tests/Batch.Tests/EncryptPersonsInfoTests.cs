@@ -40,7 +40,7 @@ class Presser { [STAThread] static void Main(string[] args) {
 				account = _batch.NewAccount(tag);
 			var db = "backend_t1_" + tag;
 			var dir = Path.Combine(Path.GetTempPath(), "encrypt-persons-" + tag);
-			var bin = Path.Combine(RunningProgram.Root, "051_EncryptPersonsInfo/src/bin/Debug");
+			var bin = Path.Combine(RunningProgram.Root, "EncryptPersonsInfo/src/bin/Debug");
 			Directory.CreateDirectory(dir);
 			foreach (var file in Directory.GetFiles(bin)) File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
 			File.WriteAllText(Path.Combine(dir, "Presser.cs"), Presser);

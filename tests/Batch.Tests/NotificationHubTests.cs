@@ -17,10 +17,10 @@ namespace Batch.Tests
 		[Fact]
 		public void A_defect_added_through_InternalAPI_reaches_the_socket_subscribed_to_its_project()
 		{
-			using (var rest = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources"))
-			using (var api = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+			using (var rest = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources"))
+			using (var api = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 				"http://127.0.0.1:8797/", "/api/login/status"))
-			using (var hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 094_valreVio/src --port 8795", "http://127.0.0.1:8795/", "/"))
+			using (var hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app valreVio/src --port 8795", "http://127.0.0.1:8795/", "/"))
 			{
 				var account = TrialAccount.Create(rest, api);
 				var cookies = new CookieContainer();

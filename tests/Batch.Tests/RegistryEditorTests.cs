@@ -20,7 +20,7 @@ namespace Batch.Tests
 		{
 			var hive = @"SOFTWARE\dorveTorTest" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			var folder = Path.Combine(Path.GetTempPath(), "dorvetor-" + Guid.NewGuid().ToString("N"));
-			var bin = Path.Combine(RunningProgram.Root, "104_dorveTor/src/bin/Debug");
+			var bin = Path.Combine(RunningProgram.Root, "dorveTor/src/bin/Debug");
 			Directory.CreateDirectory(folder);
 			foreach (var file in Directory.GetFiles(bin)) File.Copy(file, Path.Combine(folder, Path.GetFileName(file)));
 			try

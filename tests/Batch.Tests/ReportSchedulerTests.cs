@@ -25,8 +25,8 @@ namespace Batch.Tests
 		[Fact]
 		public void ReportScheduler_mails_the_pdf_of_a_due_schedule_once_a_day_and_refuses_a_schedule_that_lacks_a_parameter()
 		{
-			using (var rest = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources"))
-			using (var api = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+			using (var rest = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources"))
+			using (var api = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 				"http://127.0.0.1:8797/", "/api/login/status"))
 			{
 				var account = TrialAccount.Create(rest, api);

@@ -48,7 +48,7 @@ namespace Batch.Tests
 			File.SetLastWriteTime(stale, DateTime.Now.AddHours(-3));
 			Directory.SetLastWriteTime(Path.Combine(temp, "old"), DateTime.Now.AddHours(-3));
 
-			var bin = Path.Combine(RunningProgram.Root, "067_SoltaVo/src/bin/Debug");
+			var bin = Path.Combine(RunningProgram.Root, "SoltaVo/src/bin/Debug");
 			// The service logs to logs/ServiceManager.log, each job to logs/<its class>.log; only what this run adds is read.
 			var jobs = XDocument.Load(Path.Combine(bin, "Settings.xml")).Descendants("Job").Where(j => (string)j.Attribute("Enabled") == "true")
 				.ToDictionary(j => (string)j.Attribute("Name"), j => ((string)j.Element("ClassName")).Split('.').Last());

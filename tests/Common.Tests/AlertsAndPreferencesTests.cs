@@ -30,7 +30,7 @@ namespace Common.Tests
 		/// SMTP stand-in of the fixture.</summary>
 		private static void SendEmailBatches()
 		{
-			var bin = Path.Combine(RunningProgram.Root, "002_ConsoleRunner/src/bin/Debug");
+			var bin = Path.Combine(RunningProgram.Root, "ConsoleRunner/src/bin/Debug");
 			var start = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "ConsoleRunner.exe") + "\" runjob -n SendEmailBatches")
 				{ UseShellExecute = false, WorkingDirectory = bin };
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";

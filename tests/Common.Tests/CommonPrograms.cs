@@ -41,8 +41,8 @@ namespace Common.Tests
 			}
 			try
 			{
-				RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
-				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+				RestApi = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 					"http://127.0.0.1:8797/", "/api/login/status");
 				Account = TrialAccount.Create(RestApi, InternalApi);
 				var projects = RestApi.Send("GET", "/api/v1/projects", null, Account.BasicAuth);
@@ -172,7 +172,7 @@ namespace Common.Tests
 		{
 			get
 			{
-				return _soap ?? (_soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "",
+				return _soap ?? (_soap = new RunningProgram("welvoDor.Bootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "",
 					"http://127.0.0.1:51640/", "/zenrivia.asmx"));
 			}
 		}

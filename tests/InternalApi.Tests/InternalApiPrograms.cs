@@ -12,8 +12,8 @@ namespace InternalApi.Tests
 	{
 		public InternalApiPrograms()
 		{
-			RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
-			InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+			RestApi = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+			InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 				"http://127.0.0.1:8797/", "/api/login/status");
 		}
 

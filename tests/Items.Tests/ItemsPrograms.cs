@@ -16,16 +16,16 @@ namespace Items.Tests
 	{
 		public ItemsPrograms()
 		{
-			RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+			RestApi = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
 			try
 			{
-				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 					"http://127.0.0.1:8797/", "/api/login/status");
 				Account = TrialAccount.Create(RestApi, InternalApi);
 				var projects = RestApi.Send("GET", "/api/v1/projects", null, Account.BasicAuth);
 				Assert.Equal(200, projects.Status);
 				ProjectId = (int)JObject.Parse(projects.Body)["results"].Single(p => (string)p["proj_name"] == "Sample Project")["id"];
-				Soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/", "/zenrivia.asmx");
+				Soap = new RunningProgram("welvoDor.Bootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/", "/zenrivia.asmx");
 				var login = CallSoap("<GetLoginInfo xmlns=\"" + Alvora + "\"><Email>" + Account.Email + "</Email><Password>" + Account.Password +
 					"</Password></GetLoginInfo>");
 				SoapAuthenticationData = "<AuthenticationData><AppCode>" + Value(login, "AppCode") + "</AppCode><DeptId>" + Value(login, "DeptId") +

@@ -25,7 +25,7 @@ namespace Items.Tests
 		public void ImportedPlansAreOfferedInTheCombo()
 		{
 			var user = Regex.Match(_programs.SoapAuthenticationData, "<UserId>(\\d+)<").Groups[1].Value;
-			using (var zenriVia = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 016_zenriVia/src --port 8790",
+			using (var zenriVia = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app zenriVia/src --port 8790",
 				"http://127.0.0.1:8790/", "/Service.asmx"))
 			{
 				foreach (var plan in new[] { "Combo plan: open|Active", "Combo plan: closed|Closed" }.Select(p => p.Split('|')))

@@ -18,9 +18,9 @@ namespace Jira.Tests
 		{
 			try
 			{
-				var bin = Path.Combine(RunningProgram.Root, "081_evsaRioWinService/src/bin/Debug");
-				RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
-				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+				var bin = Path.Combine(RunningProgram.Root, "evsaRio.WinService/src/bin/Debug");
+				RestApi = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 					"http://127.0.0.1:8797/", "/api/login/status");
 				Jira = new RunningProgram("stubs/JiraServer/bin/Debug/JiraServer.exe", "--port 8270 --admin " + JiraAdmin, "http://127.0.0.1:8270/",
 					"/rest/connector/1.0/version");
@@ -49,7 +49,7 @@ namespace Jira.Tests
 		/// <summary>The notification hub (094) whose socket the connector listens on, as it runs beside the connector.</summary>
 		public void StartHub()
 		{
-			Hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 094_valreVio/src --port 8795", "http://127.0.0.1:8795/", "/");
+			Hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app valreVio/src --port 8795", "http://127.0.0.1:8795/", "/");
 		}
 
 		/// <summary>The Jira stand-in (stubs/JiraServer) and its administrator's login:password.</summary>

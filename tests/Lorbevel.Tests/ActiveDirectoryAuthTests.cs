@@ -40,7 +40,7 @@ class Caller
 			var folder = Path.Combine(Path.GetTempPath(), "lorbevel-ldap-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(folder, "data"));
 			var source = Path.Combine(RunningProgram.Root, "tests/Lorbevel.Tests/Directory");
-			var bin = Path.Combine(RunningProgram.Root, "035_Lorbevel/src/bin/Debug");
+			var bin = Path.Combine(RunningProgram.Root, "Lorbevel/src/bin/Debug");
 			File.Copy(Path.Combine(source, "ad.schema"), Path.Combine(folder, "ad.schema"));
 			File.WriteAllText(Path.Combine(folder, "slapd.conf"), File.ReadAllText(Path.Combine(source, "slapd.conf")).Replace("DIR", folder));
 			File.WriteAllText(Path.Combine(folder, "Caller.cs"), Caller);

@@ -19,10 +19,10 @@ namespace Lorbevel.Tests
 
 		public LorbevelPrograms()
 		{
-			RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+			RestApi = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
 			try
 			{
-				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 					"http://127.0.0.1:8797/", "/api/login/status");
 				Account = TrialAccount.Create(RestApi, InternalApi);
 				InternalApi.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + Account.Email + "\",\"Password\":\"" + Account.Password + "\"}",

@@ -15,7 +15,7 @@ namespace Lorbevel.Tests
 		[Fact]
 		public void ANotificationReachesTheSocketSubscribedToItsProject()
 		{
-			using (var hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 094_valreVio/src --port 8795", "http://127.0.0.1:8795/", "/"))
+			using (var hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app valreVio/src --port 8795", "http://127.0.0.1:8795/", "/"))
 			using (var kit = new JalvaToKit())
 			using (var socket = new ClientWebSocket())
 			{

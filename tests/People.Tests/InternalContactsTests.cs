@@ -26,7 +26,7 @@ namespace People.Tests
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = InternalPeopleTests.LogIn(_programs);
 			int ann, cid;
-			using (var soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/",
+			using (var soap = new RunningProgram("welvoDor.Bootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/",
 				"/zenrivia.asmx"))
 			{
 				System.Func<string, string> call = body => soap.Send("POST", "/zenrivia.asmx", "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap12:Envelope " +

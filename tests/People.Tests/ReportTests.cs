@@ -313,7 +313,7 @@ namespace People.Tests
 		/// <summary>The pages that the report engine site, started as its README says, gives for the tokens of these run URLs.</summary>
 		private static string[] Render(params string[] urls)
 		{
-			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 096_ReportEngine/src --port 8796",
+			using (var engine = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ReportEngine/src --port 8796",
 				"http://127.0.0.1:8796/", "/Default.aspx"))
 				return urls.Select(url => engine.Send("GET", "/Default.aspx?appCode=agSP&" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal)),
 					null, null).Body).ToArray();

@@ -43,7 +43,7 @@ namespace People.Tests
 		{
 			var account = TrialAccount.Create(_programs.RestApi, _programs.InternalApi);
 			var projectId = (int)_programs.Get(account, "/api/v1/projects")["results"].Single(p => (string)p["proj_name"] == "Sample Project")["id"];
-			using (var soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/", "/zenrivia.asmx"))
+			using (var soap = new RunningProgram("welvoDor.Bootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/", "/zenrivia.asmx"))
 			{
 				var login = Call(soap, "<GetLoginInfo xmlns=\"" + Alvora + "\"><Email>" + account.Email + "</Email><Password>" + account.Password +
 					"</Password></GetLoginInfo>");

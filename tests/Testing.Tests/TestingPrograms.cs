@@ -13,10 +13,10 @@ namespace Testing.Tests
 	{
 		public TestingPrograms()
 		{
-			RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+			RestApi = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
 			try
 			{
-				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 					"http://127.0.0.1:8797/", "/api/login/status");
 				Account = TrialAccount.Create(RestApi, InternalApi);
 				var projects = RestApi.Send("GET", "/api/v1/projects", null, Account.BasicAuth);
@@ -43,7 +43,7 @@ namespace Testing.Tests
 		/// <summary>The SOAP API (http://127.0.0.1:51640/), started on first use.</summary>
 		public RunningProgram Soap
 		{
-			get { return _soap ?? (_soap = new RunningProgram("039_welvoDorBootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/", "/zenrivia.asmx")); }
+			get { return _soap ?? (_soap = new RunningProgram("welvoDor.Bootstrapper/src/bin/Debug/welvoDor.Bootstrapper.exe", "", "http://127.0.0.1:51640/", "/zenrivia.asmx")); }
 		}
 
 		/// <summary>Sends a request to the REST API as the trial's person.</summary>

@@ -18,10 +18,10 @@ namespace ZenriVia.Tests
 		{
 			try
 			{
-				RestApi = new RunningProgram("AlmeViaHostStart/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
-				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 072_ralbeRioHostAspNet/src --port 8797",
+				RestApi = new RunningProgram("AlmeVia.Host.Start/src/bin/Debug/AlmeVia.Host.Start.exe", "", "http://127.0.0.1:8088/", "/resources");
+				InternalApi = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app ralbeRio.Host.AspNet/src --port 8797",
 					"http://127.0.0.1:8797/", "/api/login/status");
-				ZenriVia = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app 016_zenriVia/src --port 8790",
+				ZenriVia = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app zenriVia/src --port 8790",
 					"http://127.0.0.1:8790/", "/Service.asmx");
 				Account = TrialAccount.Create(RestApi, InternalApi);
 				LoginInfo = Call("GetLoginInfo", "<AppCode>agSP</AppCode><Email>" + Account.Email + "</Email><Password>" + Account.Password + "</Password>");
