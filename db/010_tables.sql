@@ -1,4 +1,4 @@
--- Tables of the DbModels (034 Repository/Entity/DbModels, the [Schema("dbo")] [Alias] Table* classes): one table per
+-- Tables of the DbModels (ZALNETIA.Core Repository/Entity/DbModels, the [Schema("dbo")] [Alias] Table* classes): one table per
 -- alias, columns named by the property's [Alias] or its name, types from the property types. [AutoIncrement] keys are
 -- identity columns, [Compute] DateCreated gets now() and a [Compute] Guid key gen_random_uuid() as its default (OrmLite
 -- leaves [Compute] columns out of inserts). Value-type properties are NOT NULL, nullable ones and strings allow NULL.

@@ -1,4 +1,4 @@
--- CrossBrowserTesting live tests (068 CBTLiveTestsService): the integration type by whose title the service finds the
+-- CrossBrowserTesting live tests (ralbeRio.Service CBTLiveTestsService): the integration type by whose title the service finds the
 -- department's integration and the connection check its provider ("CrossBrowserTesting"). A shared type (only
 -- security administrators add an instance of it), not SaaS: each instance has the address of the service's API,
 -- which View_Integrations gives as its ServiceURL.

@@ -1,6 +1,6 @@
--- Views of e-mail alerts, preferences and contacts (034 DbModels View_*), read by InternalAPI and the SOAP API.
+-- Views of e-mail alerts, preferences and contacts (ZALNETIA.Core DbModels View_*), read by InternalAPI and the SOAP API.
 
--- ViewAlert over Alerts (034 AlertRepository, EmailAlertService): the alert with its updater's name; it belongs to its
+-- ViewAlert over Alerts (ZALNETIA.Core AlertRepository, EmailAlertService): the alert with its updater's name; it belongs to its
 -- department (GroupType "DeptId", as SetAlertFields sets it). A row of user 0 is a department's alert, a row of a
 -- person is that person's subscription to it (project 0: for all projects).
 CREATE OR REPLACE VIEW dbo.view_alerts AS

@@ -1,5 +1,5 @@
--- Views that the batch jobs (048, run by 002 ConsoleRunner / 067 SoltaVo through 031 JobBootstrapper) read, in the
--- columns of their View* DbModels (034 Repository/Entity/DbModels). Names of persons are "FirstName LastName" as in
+-- Views that the batch jobs (BatchJobs, run by ConsoleRunner / SoltaVo through Bootstrapper.JobBootstrapper) read, in the
+-- columns of their View* DbModels (ZALNETIA.Core Repository/Entity/DbModels). Names of persons are "FirstName LastName" as in
 -- the other views; UserName is the name of the person who last updated the row.
 
 -- ViewPersonTask: a reminder a person set on a task; Person is that person's name, ReminderFreq the reminder's
@@ -58,7 +58,7 @@ CREATE OR REPLACE VIEW dbo.view_alerts_byuserproj AS
   JOIN dbo.deptapps da ON da.deptid = a.deptid AND da.appcode = a.appcode
   LEFT JOIN dbo.persons u ON u.userid = a.updateuserid;
 
--- ViewBaseAlert (034 AlertRepository reads a subscription back through it): the alert with its updater's name; it
+-- ViewBaseAlert (ZALNETIA.Core AlertRepository reads a subscription back through it): the alert with its updater's name; it
 -- belongs to its department (GroupType "DeptId", as SetAlertFields sets it), EntityName is its entity code and a
 -- subscription of project 0 is one for all projects.
 CREATE OR REPLACE VIEW dbo.view_basealerts AS

@@ -1,4 +1,4 @@
--- Views of the parts every item shares: files, notes, linked items, folders and audits (034 DbModels View_*), read by
+-- Views of the parts every item shares: files, notes, linked items, folders and audits (ZALNETIA.Core DbModels View_*), read by
 -- the managers of the REST API, InternalAPI and SOAP API. Columns are the models' own; UserName is the updating
 -- person's "FirstName LastName" as in 050; entity codes are the names EntityCode.ToString() writes (Bugs, Tests ...).
 

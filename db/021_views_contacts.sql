@@ -1,4 +1,4 @@
--- Views of contacts (034 DbModels ViewContact), read by the SOAP API (Contacts_*), InternalAPI (contacts for linking)
+-- Views of contacts (ZALNETIA.Core DbModels ViewContact), read by the SOAP API (Contacts_*), InternalAPI (contacts for linking)
 -- and the batch jobs. The table's columns under the model's names; persons' names as the lists show them
 -- ("LastName, FirstName MI"); Nbr* counts the rows that name the contact; the folder's name and flag; escalations from
 -- ExtendedAttributes; custom values 1-10 from the table, 11-90 from CustomFieldValues. Contacts have no company of their

@@ -1,4 +1,4 @@
--- Views of defects, requirements, releases and tasks (the View* DbModels of 034 that the REST, Internal and SOAP APIs
+-- Views of defects, requirements, releases and tasks (the View* DbModels of ZALNETIA.Core that the REST, Internal and SOAP APIs
 -- read through DefectRepository, RequirementRepository, ReleaseRepository, TaskRepository and AgileTaskRepository).
 -- Columns are the model's, in lower case: a column of the base table under the same name is that column; *Name of a
 -- person is 'Lastname, Firstname MI' (the form the product's own person lists use); Nbr* count the rows that name the

@@ -1,4 +1,4 @@
--- Views that the report scheduler (048 ReportSchedulerJob) reads, in the columns of its View* DbModel.
+-- Views that the report scheduler (BatchJobs ReportSchedulerJob) reads, in the columns of its View* DbModel.
 
 -- ViewReportScheduler: the report schedules, the entries of a department's item list "Report Scheduler" (list type
 -- ReportScheduler; a list type code is unique within the application, so the list of a department that makes it after

@@ -1,7 +1,7 @@
 -- Stored procedures of the login and session path, as functions (see 000_schema.sql for the calling convention):
--- 034 PersonLoginRepository, PersonRepository, PasswordHistoryRepository and the managers above them
+-- ZALNETIA.Core PersonLoginRepository, PersonRepository, PasswordHistoryRepository and the managers above them
 -- (MembershipManager, PersonLoginManager, PersonLoginsTask). Each is written from what its wrapper sends
--- (034 Repository/StoredProcedures) and what its callers expect back.
+-- (ZALNETIA.Core Repository/StoredProcedures) and what its callers expect back.
 -- Times: PersonLogins.DateLogin/DateLogout are UTC (PersonLoginsTask compares DateLogout with DateTime.UtcNow);
 -- LastUserActivity is a DateTimeOffset (timestamptz); Persons.DateFirstLogon/DateLastLogon are server time.
 -- Flags are 'Y'/'N' text as the mapping profiles read them (PersonLoginProfile, PersonProfile).

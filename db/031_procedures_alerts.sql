@@ -1,6 +1,6 @@
--- Procedures of e-mail alerts, preferences and contacts, called through the 034 StoredProcedures wrappers.
+-- Procedures of e-mail alerts, preferences and contacts, called through the ZALNETIA.Core StoredProcedures wrappers.
 
--- sp_UpdateUserAlerts (034 AlertManager.UpdateUserAlerts, before a user's alerts are listed or one is added): the user
+-- sp_UpdateUserAlerts (ZALNETIA.Core AlertManager.UpdateUserAlerts, before a user's alerts are listed or one is added): the user
 -- gets a subscription for all projects (project 0, not sent by e-mail until turned on) to each alert of the
 -- department (user 0, of the department or of every department) that the user has none of yet.
 CREATE OR REPLACE FUNCTION dbo.sp_UpdateUserAlerts(p_AppCode text, p_UserId integer, p_DeptId integer, p_UpdateUserId integer)

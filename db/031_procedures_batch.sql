@@ -1,5 +1,5 @@
--- Stored procedures that the batch jobs (048, run by 002 ConsoleRunner / 067 SoltaVo through 031 JobBootstrapper) call,
--- as functions (see 000_schema.sql for the calling convention). Each is written from what its wrapper in 034
+-- Stored procedures that the batch jobs (BatchJobs, run by ConsoleRunner / SoltaVo through Bootstrapper.JobBootstrapper) call,
+-- as functions (see 000_schema.sql for the calling convention). Each is written from what its wrapper in ZALNETIA.Core
 -- Repository/StoredProcedures sends and what its callers expect back.
 
 -- sp_RemoveOldDbLogs / sp_RemoveOldEmailBatches / sp_RemoveOldStatsDaily @OlderThanInDays, @RowsToDelete,
@@ -73,7 +73,7 @@ BEGIN
   GET DIAGNOSTICS p_retval = ROW_COUNT;
 END $$;
 
--- The daily / weekly summary of DailyWeeklySummaryReportsJob (034 DailySummaryRepository, ActiveDefectsByUserRepository):
+-- The daily / weekly summary of DailyWeeklySummaryReportsJob (ZALNETIA.Core DailySummaryRepository, ActiveDefectsByUserRepository):
 -- for a person, the active projects of the departments the person belongs to that subscribe to @AppCode. The three
 -- summaries count the items of each project by status (Indicator "<items> by Status", Statistic the status, NbrRecs
 -- the count) as DailySummary rows, ordered by project and indicator as the report groups them.
@@ -130,7 +130,7 @@ LANGUAGE sql STABLE AS $$
    ORDER BY p.projname, p.projid, b.dateopened, b.bugid;
 $$;
 
--- sp_Add_Alerts (034 AlertRepository.Add; the summary reports and alert e-mails are sent to the people who subscribed
+-- sp_Add_Alerts (ZALNETIA.Core AlertRepository.Add; the summary reports and alert e-mails are sent to the people who subscribed
 -- this way): a person's subscription to an alert of an application in a department and project ('Y'/'N' flags as the
 -- repository sends them); retval = AlertId.
 CREATE OR REPLACE FUNCTION dbo.sp_Add_Alerts(p_AppCode text, p_UserId integer, p_Title text, p_Description text,
@@ -172,7 +172,7 @@ END $$;
 DROP TRIGGER IF EXISTS tr_bugs_delete ON dbo.bugs;
 CREATE TRIGGER tr_bugs_delete AFTER DELETE ON dbo.bugs FOR EACH ROW EXECUTE FUNCTION dbo.tr_bugs_delete();
 
--- UsageStatisticsToMarketo (034 MarketoRepository): the leads are the departments subscribing since @SubStartFrom, by the
+-- UsageStatisticsToMarketo (ZALNETIA.Core MarketoRepository): the leads are the departments subscribing since @SubStartFrom, by the
 -- e-mail of their payer; unfinished ones (no end of subscription, or one still ahead) unless "WithFinished". Trial
 -- activation is the beginning of the subscription, usage the logins into the department, both within [@Start, @End).
 CREATE OR REPLACE FUNCTION dbo.batch_marketoleads(p_SubStartFrom timestamp, p_WithFinished boolean)

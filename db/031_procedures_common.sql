@@ -1,4 +1,4 @@
--- Procedures of the parts every item shares (filters ...), called through the 034 StoredProcedures wrappers.
+-- Procedures of the parts every item shares (filters ...), called through the ZALNETIA.Core StoredProcedures wrappers.
 
 -- sp_Get_Filters: the filters of an entity that a user of a department may pick in a project: the department's
 -- company-wide filters (public, no project), the project's public ones and the user's own private ones (in the project

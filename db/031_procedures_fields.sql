@@ -1,4 +1,4 @@
--- Procedures of custom fields, item lists, grid and search fields and recent items, called through the 034
+-- Procedures of custom fields, item lists, grid and search fields and recent items, called through the ZALNETIA.Core
 -- StoredProcedures wrappers.
 
 -- fields_item_source: where the items of an item type (the entity code's name) are kept: table, key, project column
@@ -47,7 +47,7 @@ BEGIN
     s.pk, s.tbl, s.proj, s.creator) USING p_UserId, p_ProjId, p_Limit;
 END $$;
 
--- Search by keyword (068 SearchByKeywordHelper: "SELECT Id FROM SearchPhraseIn...(ProjId, 'EntityCode', 'phrase')"):
+-- Search by keyword (ralbeRio.Service SearchByKeywordHelper: "SELECT Id FROM SearchPhraseIn...(ProjId, 'EntityCode', 'phrase')"):
 -- the ids of the items of the project whose notes, or whose description, hold the phrase (case ignored).
 CREATE OR REPLACE FUNCTION dbo.SearchPhraseInNotes(p_ProjId integer, p_EntityCode text, p_Phrase text)
 RETURNS TABLE (id integer)

@@ -1,5 +1,5 @@
 -- Procedures of defects, requirements, releases and tasks and of the rights their services check, as functions (see
--- 000_schema.sql for the calling convention), each written from what its wrapper (034 Repository/StoredProcedures)
+-- 000_schema.sql for the calling convention), each written from what its wrapper (ZALNETIA.Core Repository/StoredProcedures)
 -- sends and what its callers expect back.
 
 -- sp_GetLastPersonPrivsUpdates @UserId, @ProjId: when the person's rights on the project last changed

@@ -26,7 +26,7 @@ CREATE OR REPLACE FUNCTION dbo.sp_itgDbQueue_Clear(p_QueueKey text) RETURNS void
   DELETE FROM dbo.itgdbqueue WHERE queuekey = p_QueueKey;
 $$ LANGUAGE sql;
 
--- A connect's last synchronisation time (034 ConnectRepository.UpdateLastSyncTime).
+-- A connect's last synchronisation time (ZALNETIA.Core ConnectRepository.UpdateLastSyncTime).
 CREATE OR REPLACE FUNCTION dbo.sp_itgConnect_UpdateLastSyncTime(p_ConnectId uuid) RETURNS void AS $$
   UPDATE dbo.itgconnects SET lastsynctime = now() WHERE id = p_ConnectId;
 $$ LANGUAGE sql;

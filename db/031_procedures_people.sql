@@ -1,5 +1,5 @@
 -- Procedures of departments' people, project users and security groups (R2, R3, I9, I13): each written from what its
--- wrapper (034 Repository/StoredProcedures) sends and what its callers read back.
+-- wrapper (ZALNETIA.Core Repository/StoredProcedures) sends and what its callers read back.
 
 -- sp_Add_PersonSecurityGroups: puts the person in a security group for a project; retval = PersonSecurityGroupId.
 CREATE OR REPLACE FUNCTION dbo.sp_Add_PersonSecurityGroups(p_UserId integer, p_ProjId integer, p_SecurityGroupId integer,

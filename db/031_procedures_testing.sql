@@ -1,8 +1,8 @@
 -- Stored procedures of the test area, as functions (see 000_schema.sql for the calling convention): test versions
--- and statistics (034 TestRepository, TestRunItemRepository, TestSetRepository), the life of a test run (034
+-- and statistics (ZALNETIA.Core TestRepository, TestRunItemRepository, TestSetRepository), the life of a test run (ZALNETIA.Core
 -- TestRunRepository, TestRunItemRepository and the managers above them: TestRunManager, TestRunItemManager) and the
 -- activity of a test host (TestHostRepository, TableTestHostRepository). Each is written from what its wrapper sends
--- (034 Repository/StoredProcedures) and what its callers expect back.
+-- (ZALNETIA.Core Repository/StoredProcedures) and what its callers expect back.
 -- Statuses are the codes the code itself writes and compares: a run or an item is "Awaiting Run" or "In Progress"
 -- (also "Paused" for a run) until it ends as "Passed", "Failed", "Blocked", "Skipped", "Incomplete" or "N/A".
 -- Run times are seconds.
@@ -407,7 +407,7 @@ BEGIN
    WHERE id = p_TestId;
 END $$;
 
--- sp_UpdateEntity @EntityCode, @FKId, @UserId: marks an item as changed by the user now (034 CustomSQLRepository
+-- sp_UpdateEntity @EntityCode, @FKId, @UserId: marks an item as changed by the user now (ZALNETIA.Core CustomSQLRepository
 -- UpdateEntity: a test set when its items change, both ends of a link). The code is the name of the EntityCode value,
 -- under any of its aliases.
 CREATE OR REPLACE FUNCTION dbo.sp_UpdateEntity(p_EntityCode text, p_FKId integer, p_UserId integer) RETURNS void

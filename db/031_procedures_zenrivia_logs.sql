@@ -1,5 +1,5 @@
 -- Stored procedures of the product's logs that the zenriVia service's classic objects (lormeTro.DbLogs, lormeTro.PerfLogs)
--- and the other programs' wrappers (034 Repository/StoredProcedures SpAddDbLogs, SpAddPerfLogs; 013 DBManager) call, as
+-- and the other programs' wrappers (ZALNETIA.Core Repository/StoredProcedures SpAddDbLogs, SpAddPerfLogs; lorleRia DBManager) call, as
 -- functions (see 000_schema.sql for the calling convention).
 
 -- sp_Add_DbLogs @UserId, @AppCode, @ProjId, @SeverityCode, @ErrSource, @ErrNumber, @Description[, @Version]: one entry of

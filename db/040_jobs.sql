@@ -1,8 +1,8 @@
--- Stored procedures that the batch jobs (048, run by 002 ConsoleRunner / 067 SoltaVo through 031 JobBootstrapper) call,
+-- Stored procedures that the batch jobs (BatchJobs, run by ConsoleRunner / SoltaVo through Bootstrapper.JobBootstrapper) call,
 -- as functions (see 000_schema.sql for the calling convention). Each is written from what its wrapper in
--- 034 Repository/StoredProcedures sends and what its callers expect back.
+-- ZALNETIA.Core Repository/StoredProcedures sends and what its callers expect back.
 
--- sp_DeleteEmailBatchesOld @Month: 048 DeleteOldEmailBatchesJob through 034 EmailBatchRepository.DeleteOldEmailBatches
+-- sp_DeleteEmailBatchesOld @Month: BatchJobs DeleteOldEmailBatchesJob through ZALNETIA.Core EmailBatchRepository.DeleteOldEmailBatches
 -- ("batches older than oldestThanInMonths are deleted", default 6). Removes the batches created more than @Month months
 -- ago together with their send log rows; a NULL @Month deletes nothing.
 CREATE OR REPLACE FUNCTION dbo.sp_DeleteEmailBatchesOld(p_Month integer) RETURNS void

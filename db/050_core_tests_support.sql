@@ -1,6 +1,6 @@
--- Procedures and views of the department, project and preference paths that 034's managers take (DeptRepository,
+-- Procedures and views of the department, project and preference paths that ZALNETIA.Core's managers take (DeptRepository,
 -- ProjectRepository, PreferenceRepository; PreferenceManager's edition limits read View_Preferences). Each is written
--- from what its wrapper (034 Repository/StoredProcedures) sends and what the callers read back.
+-- from what its wrapper (ZALNETIA.Core Repository/StoredProcedures) sends and what the callers read back.
 -- UserName: the updating person's "FirstName LastName" (as EmailManager writes names); Nbr*: the notes, attachments and
 -- scheduled events that point at the row (FKId + EntityCode as the enum writes it).
 

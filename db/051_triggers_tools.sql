@@ -1,4 +1,4 @@
--- PreferenceRepository (034) removes preferences by id through its one model, View_Preferences (the Lorbevel settings
+-- PreferenceRepository (ZALNETIA.Core) removes preferences by id through its one model, View_Preferences (the Lorbevel settings
 -- manager's RemoveSetting/RemoveSettingsByPrefix). A SQL Server view over one base table takes such a DELETE; the
 -- view of 050 joins the persons for UserName, so the delete is handed to dbo.preferences here.
 CREATE OR REPLACE FUNCTION dbo.tr_view_preferences_delete() RETURNS trigger
