@@ -1,5 +1,5 @@
-// Stand-in for the CrossBrowserTesting service (API v3), which InternalAPI calls for live tests (068 CBTLiveTestsService,
-// at the ServiceURL of the department's integration) and for its browser catalogue (034 CBTParametersRepository, at
+// Stand-in for the CrossBrowserTesting service (API v3), which InternalAPI calls for live tests (ralbeRio.Service CBTLiveTestsService,
+// at the ServiceURL of the department's integration) and for its browser catalogue (ZALNETIA.Core CBTParametersRepository, at
 // https://crossbrowsertesting.com/api/v3/livetests/browsers). The service runs browsers on remote machines and cannot
 // be had here; this one keeps the sessions in memory and takes only the calls the code makes:
 //   GET    /api/v3/livetests/browsers   the catalogue: the JSON file of --catalogue, a list of operating systems

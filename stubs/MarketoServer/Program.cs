@@ -1,4 +1,4 @@
-// Stand-in for the Marketo REST API, which the batch job UsageStatisticsToMarketo (048) posts its usage figures to.
+// Stand-in for the Marketo REST API, which the batch job UsageStatisticsToMarketo (BatchJobs) posts its usage figures to.
 // It cannot be had here, so this one listens on loopback and takes only the calls the job makes:
 //   GET  /identity/oauth/token?grant_type=client_credentials&client_id=..&client_secret=..  (the one client of --client)
 //   POST /rest/v1/leads.json              {action: createOnly|updateOnly|createOrUpdate, input: [{Email, ...}]}

@@ -1,5 +1,5 @@
 // Stands in for ServiceStack.OrmLite (not served): namespaces that the code imports but of which it uses no type
-// (034 Repository/StoredProcedures/*.cs, DataRepositoryBase.cs); these keep the namespaces in existence.
+// (ZALNETIA.Core Repository/StoredProcedures/*.cs, DataRepositoryBase.cs); these keep the namespaces in existence.
 namespace ServiceStack.OrmLite.Dapper
 {
 	internal static class DapperNamespace

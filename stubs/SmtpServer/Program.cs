@@ -1,4 +1,4 @@
-// Stand-in for an SMTP mail server: the batch jobs (048, run by 002 and 067) send their e-mails through
+// Stand-in for an SMTP mail server: the batch jobs (BatchJobs, run by ConsoleRunner and SoltaVo) send their e-mails through
 // System.Net.Mail.SmtpClient to the server their settings name. None can be had here, so this one listens on loopback,
 // takes each message (RFC 5321: HELO/EHLO, AUTH LOGIN/PLAIN accepted as given, MAIL, RCPT, DATA, RSET, NOOP, QUIT) and
 // writes it, as sent, to <folder>/<time>-<n>.eml with the envelope in X-Envelope-From/X-Envelope-To lines on top.

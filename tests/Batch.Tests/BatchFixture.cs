@@ -17,9 +17,9 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace Batch.Tests
 {
-	/// <summary>What the batch jobs run with: the console runner started by its README command (002/src/bin/Debug,
+	/// <summary>What the batch jobs run with: the console runner started by its README command (ConsoleRunner/src/bin/Debug,
 	/// Settings.xml beside it, application code agSP), the SMTP stand-in on the loopback port of the runner's
-	/// config writing each message to a folder, and the jobs' own container (031 JobBootstrapper) on the database of
+	/// config writing each message to a folder, and the jobs' own container (Bootstrapper.JobBootstrapper) on the database of
 	/// .ci/run, through whose managers the tests make their data as the programs do.</summary>
 	public sealed class BatchFixture : IDisposable
 	{
@@ -88,7 +88,7 @@ namespace Batch.Tests
 		}
 
 		/// <summary>A department on a trial subscription with its first person and a project, made as the trial signup
-		/// (027 actions) makes them; the request context is that person's, as after a login.</summary>
+		/// (AlmeVia.TrialSignup.Manager.Actions) makes them; the request context is that person's, as after a login.</summary>
 		public Account NewAccount(string tag)
 		{
 			var context = Get<ILorbevelRequestContext>();

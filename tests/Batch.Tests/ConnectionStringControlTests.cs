@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Batch.Tests
 {
-	/// <summary>The connection string control (029), a library, opened as the README's example opens it: hosted on a
+	/// <summary>The connection string control (ConnectionStringControl), a library, opened as the README's example opens it: hosted on a
 	/// form shown on an X server (Xvfb, started here; the test run has no display).</summary>
 	public class ConnectionStringControlTests
 	{

@@ -8,7 +8,7 @@ using ZALNETIA.Core.Business;
 
 namespace Batch.Tests
 {
-	/// <summary>EncryptPersonsInfo (051), its form as its start opens it, under Xvfb: the connection from the registry
+	/// <summary>EncryptPersonsInfo, its form as its start opens it, under Xvfb: the connection from the registry
 	/// (its own key, in a registry of this test: the tool writes MasterPassword there), a new key typed, Start pressed.
 	/// It runs on a copy of the person tables of the database (never on the shared one).</summary>
 	[Collection("batch")]

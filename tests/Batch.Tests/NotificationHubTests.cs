@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Batch.Tests
 {
-	/// <summary>The valreVio notification hub (094) on the IIS stand-in, its websocket server on ws://127.0.0.1:8181 per
+	/// <summary>The valreVio notification hub (valreVio) on the IIS stand-in, its websocket server on ws://127.0.0.1:8181 per
 	/// its Web.config; InternalAPI posts each item change to it (the registry's NotifyChangesURL).</summary>
 	[Collection("batch")]
 	public class NotificationHubTests

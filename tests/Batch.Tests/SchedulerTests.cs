@@ -13,7 +13,7 @@ using ZALNETIA.Core.Contracts.Repository;
 
 namespace Batch.Tests
 {
-	/// <summary>The scheduler service (067) started by its README start: it runs the jobs of its Settings.xml on their
+	/// <summary>The scheduler service (SoltaVo) started by its README start: it runs the jobs of its Settings.xml on their
 	/// intervals, in-process, from the job library beside the console runner.</summary>
 	[Collection("batch")]
 	public class SchedulerTests

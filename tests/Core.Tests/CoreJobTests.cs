@@ -10,7 +10,7 @@ using ZALNETIA.Core.Contracts.Manager;
 
 namespace Core.Tests
 {
-	/// <summary>The container the batch jobs build (031 JobBootstrapper.Init), on the database that .ci/run loads
+	/// <summary>The container the batch jobs build (Bootstrapper.JobBootstrapper.Init), on the database that .ci/run loads
 	/// (connection string in the SQL Server form the jobs are given).</summary>
 	public sealed class JobContainer : IDisposable
 	{

@@ -46,7 +46,7 @@ namespace Jira.Tests
 
 		public RunningProgram Hub { get; private set; }
 
-		/// <summary>The notification hub (094) whose socket the connector listens on, as it runs beside the connector.</summary>
+		/// <summary>The notification hub (valreVio) whose socket the connector listens on, as it runs beside the connector.</summary>
 		public void StartHub()
 		{
 			Hub = new RunningProgram("stubs/AspNetHost/bin/Debug/AspNetHost.exe", "--app valreVio/src --port 8795", "http://127.0.0.1:8795/", "/");

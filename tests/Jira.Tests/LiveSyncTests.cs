@@ -21,7 +21,7 @@ namespace Jira.Tests
 		}
 
 		/// <summary>J3 live: defects added and changed in InternalAPI reach the mapped Jira bugs through the valreVio hub
-		/// (094 on the IIS stand-in, its socket on ws://127.0.0.1:8181, started by the fixture) without a resynchronisation.</summary>
+		/// (valreVio on the IIS stand-in, its socket on ws://127.0.0.1:8181, started by the fixture) without a resynchronisation.</summary>
 		[Fact]
 		public void DefectsAddedAndChangedInTheProductReachJiraThroughTheNotificationHub()
 		{

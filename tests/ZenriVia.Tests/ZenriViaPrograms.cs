@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ZenriVia.Tests
 {
-	/// <summary>The zenriVia ASMX service as its README start runs it (016 on the IIS stand-in, http://127.0.0.1:8790/Service.asmx),
+	/// <summary>The zenriVia ASMX service as its README start runs it (zenriVia on the IIS stand-in, http://127.0.0.1:8790/Service.asmx),
 	/// and the programs where the trial account is made: the public REST API (signup) and InternalAPI (first password).</summary>
 	public sealed class ZenriViaPrograms : IDisposable
 	{
