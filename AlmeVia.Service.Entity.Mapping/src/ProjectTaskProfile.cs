@@ -23,11 +23,11 @@ namespace AlmeVia.Service.Entity.Mapping
             // filled by AutoMapper's same-name convention when a source property with
             // that name exists.
             CreateMap<ProjectTask.RequestProjectTaskPost, Domain.ProjectTask>()
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                             .ForMember(dest => dest.ParentId, opt => opt.MapFrom(src => src.ParentId))
 #endif
                             .ForMember(dest => dest.Title, opt => opt.MapFrom(src => src.Title))
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                             .ForMember(dest => dest.AccountingReference, opt => opt.MapFrom(src => src.AccountingReference))
                             .ForMember(dest => dest.ActualEnd, opt => opt.MapFrom(src => src.ActualEnd))
                             .ForMember(dest => dest.ActualStart, opt => opt.MapFrom(src => src.ActualStart))
@@ -47,7 +47,7 @@ namespace AlmeVia.Service.Entity.Mapping
                             .ForMember(dest => dest.ExpenseCost, opt => opt.MapFrom(src => src.ExpenseCost))
 #endif
                             .ForMember(dest => dest.Description, opt => opt.MapFrom(src => src.Description))
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                             .ForMember(dest => dest.IconEmoji, opt => opt.MapFrom(src => src.IconEmoji))
                             .ForMember(dest => dest.Note, opt => opt.MapFrom(src => src.Note))
                             .ForMember(dest => dest.CompletedPercentageBehaviorId, opt => opt.MapFrom(src => (ProjectTask.CompletedPercentageBehaviorEnum?)src.CompletedPercentageBehaviorId))
@@ -89,11 +89,11 @@ namespace AlmeVia.Service.Entity.Mapping
             // requests fill the same fields. A member added to one of them should be added to the
             // other as well, and to the patch map.
             CreateMap<ProjectTask.RequestProjectTaskPut, Domain.ProjectTask>()
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                                         .ForMember(dest => dest.ParentId, opt => opt.MapFrom(src => src.ParentId))
 #endif
                                         .ForMember(dest => dest.Title, opt => opt.MapFrom(src => src.Title))
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                                         .ForMember(dest => dest.AccountingReference, opt => opt.MapFrom(src => src.AccountingReference))
                                         .ForMember(dest => dest.ActualEnd, opt => opt.MapFrom(src => src.ActualEnd))
                                         .ForMember(dest => dest.ActualStart, opt => opt.MapFrom(src => src.ActualStart))
@@ -113,7 +113,7 @@ namespace AlmeVia.Service.Entity.Mapping
                                         .ForMember(dest => dest.ExpenseCost, opt => opt.MapFrom(src => src.ExpenseCost))
 #endif
                                         .ForMember(dest => dest.Description, opt => opt.MapFrom(src => src.Description))
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                                         .ForMember(dest => dest.IconEmoji, opt => opt.MapFrom(src => src.IconEmoji))
                                         .ForMember(dest => dest.Note, opt => opt.MapFrom(src => src.Note))
                                         .ForMember(dest => dest.CompletedPercentageBehaviorId, opt => opt.MapFrom(src => (ProjectTask.CompletedPercentageBehaviorEnum?)src.CompletedPercentageBehaviorId))
@@ -160,11 +160,11 @@ namespace AlmeVia.Service.Entity.Mapping
             // side without a matching MapFrom stops the value from being copied even when it was
             // sent.
             CreateMap<ProjectTask.RequestProjectTaskPatch, Domain.ProjectTask>()
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                                         .ForMember(dest => dest.ParentId, opt => opt.Condition(src => src.ParentId != null))
 #endif
                                         .ForMember(dest => dest.Title, opt => opt.Condition(src => src.Title != null))
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                                         .ForMember(dest => dest.AccountingReference, opt => opt.Condition(src => src.AccountingReference != null))
                                         .ForMember(dest => dest.ActualEnd, opt => opt.Condition(src => src.ActualEnd != null))
                                         .ForMember(dest => dest.ActualStart, opt => opt.Condition(src => src.ActualStart != null))
@@ -184,7 +184,7 @@ namespace AlmeVia.Service.Entity.Mapping
                                         .ForMember(dest => dest.ExpenseCost, opt => opt.Condition(src => src.ExpenseCost != null))
 #endif
                                         .ForMember(dest => dest.Description, opt => opt.Condition(src => src.Description != null))
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                                         .ForMember(dest => dest.IconEmoji, opt => opt.Condition(src => src.IconEmoji != null))
                                         .ForMember(dest => dest.Note, opt => opt.Condition(src => src.Note != null))
                                         .ForMember(dest => dest.CompletedPercentageBehaviorId, opt => opt.Condition(src => src.CompletedPercentageBehaviorId != null))
@@ -246,7 +246,7 @@ namespace AlmeVia.Service.Entity.Mapping
             // Builds the response for a single task. Every member is matched by name and copied
             // as is; custom fields and permissions are filled by the DTO mapper.
             CreateMap<Domain.ProjectTask, ProjectTask.ResponseSingleProjectTask>()
-#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the 082 agile-task DTOs have
+#if OTHER_VERSION // members of another version that neither the domain ProjectTask nor the AlmeVia.Service.Entity agile-task DTOs have
                             .ForMember(dest => dest.ClientCustomFields, opt => opt.ConvertUsing(new MakeWebClientCustomFieldRealClientCustomFieldConverter(), src => src.ClientCustomFields))
                             .ForMember(dest => dest.Permissions, opt => opt.ConvertUsing(new MakeFacadedPermissionsInsteadOfDomainPermissions(), src => src.Permissions));
 #else
@@ -254,7 +254,7 @@ namespace AlmeVia.Service.Entity.Mapping
 #endif
         }
 
-#if OTHER_VERSION // converters of the members above from another version: ClientCustomField and the topic permissions exist in neither the domain nor the 082 DTOs
+#if OTHER_VERSION // converters of the members above from another version: ClientCustomField and the topic permissions exist in neither the domain nor the AlmeVia.Service.Entity DTOs
         /// <summary>
         /// Turns domain custom-field records into the response custom-field shape, one output item
         /// per input item, in the same order. AutoMapper uses this converter only for the

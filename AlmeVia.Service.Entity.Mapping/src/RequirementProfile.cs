@@ -17,11 +17,11 @@ namespace AlmeVia.Service.Entity.Mapping
                .ForMember(nameof(ResponseSingleRequirement.Status), opt => opt.MapFrom(x => x.StatusCode))
                .ForMember(nameof(ResponseSingleRequirement.Active), opt => opt.MapFrom(x => x.IsActive))
                .ForMember(nameof(ResponseSingleRequirement.OpenedBy), opt => opt.MapFrom(x => x.CreateUserId))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                .ForMember(nameof(ResponseSingleRequirement.RequirementTypeId), opt => opt.MapFrom(x => x.Type))
 #endif
                .ForMember(nameof(ResponseSingleRequirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                .ForMember(nameof(ResponseSingleRequirement.CategoryId), opt => opt.MapFrom(x => x.Category))
                .ForMember(nameof(ResponseSingleRequirement.PriorityId), opt => opt.MapFrom(x => x.Priority))
                .ForMember(nameof(ResponseSingleRequirement.ComplexityId), opt => opt.MapFrom(x => x.Complexity))
@@ -51,15 +51,15 @@ namespace AlmeVia.Service.Entity.Mapping
                .ForMember(nameof(Requirement.Title), opt => opt.MapFrom(x => x.Title))
                .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
                .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
                .ForMember(nameof(Requirement.CustomFields), opt => opt.MapFrom(x => x.CustomFields))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
 #endif
                .ForMember(nameof(Requirement.Id), opt => opt.MapFrom(x => x.Id))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
                .ForMember(nameof(Requirement.Complexity), opt => opt.MapFrom(x => x.ComplexityId))
                .ForMember(nameof(Requirement.Severity), opt => opt.MapFrom(x => x.SeverityId))
@@ -91,11 +91,11 @@ namespace AlmeVia.Service.Entity.Mapping
                 .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
                 .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
                 .ForMember(nameof(Requirement.IsActive), opt => opt.MapFrom(x => x.Active))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                 .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
                 .ForMember(nameof(Requirement.CustomFields), opt => opt.Ignore()) // the values travel through DtoMapperBase into CustomValues
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                 .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
                 .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
                 .ForMember(nameof(Requirement.Complexity), opt => opt.MapFrom(x => x.ComplexityId))
@@ -125,15 +125,15 @@ namespace AlmeVia.Service.Entity.Mapping
                .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
                .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
                .ForMember(nameof(Requirement.IsActive), opt => opt.MapFrom(x => x.Active))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
                .ForMember(nameof(Requirement.CustomFields), opt => opt.Ignore()) // the values travel through DtoMapperBase into CustomValues
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
 #endif
                .ForMember(nameof(Requirement.Id), opt => opt.MapFrom(x => x.Id))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
                .ForMember(nameof(Requirement.Complexity), opt => opt.MapFrom(x => x.ComplexityId))
                .ForMember(nameof(Requirement.Severity), opt => opt.MapFrom(x => x.SeverityId))
@@ -163,11 +163,11 @@ namespace AlmeVia.Service.Entity.Mapping
                 .ForMember(nameof(Requirement.Title), opt => opt.MapFrom(x => x.Title))
                 .ForMember(nameof(Requirement.Description), opt => opt.MapFrom(x => x.Description))
                 .ForMember(nameof(Requirement.StatusCode), opt => opt.MapFrom(x => x.Status))
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                 .ForMember(nameof(Requirement.Type), opt => opt.MapFrom(x => x.RequirementTypeId))
 #endif
                 .ForMember(nameof(Requirement.CustomFields), opt => opt.Ignore()) // the values travel through DtoMapperBase into CustomValues
-#if OTHER_VERSION // members of another version that neither the domain Requirement nor the 082 requirement DTOs have
+#if OTHER_VERSION // members of another version that neither the domain Requirement nor the AlmeVia.Service.Entity requirement DTOs have
                 .ForMember(nameof(Requirement.Category), opt => opt.MapFrom(x => x.CategoryId))
                 .ForMember(nameof(Requirement.Priority), opt => opt.MapFrom(x => x.PriorityId))
                 .ForMember(nameof(Requirement.Complexity), opt => opt.MapFrom(x => x.ComplexityId))

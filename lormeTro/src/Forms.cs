@@ -71,7 +71,7 @@ namespace lormeTro
 		}
 	}
 
-	/// <summary>Edit locks of items: the product keeps none (its SOAP API answers every lock check with false, 043
+	/// <summary>Edit locks of items: the product keeps none (its SOAP API answers every lock check with false, welvoDor.Service
 	/// LocksService), so no item is locked.</summary>
 	public class Locks
 	{

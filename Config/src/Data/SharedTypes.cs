@@ -1,4 +1,4 @@
-// Parameter, AppCodeInfo and Period are the service's own SoltaVo.Data classes (067): the editor
+// Parameter, AppCodeInfo and Period are the service's own SoltaVo.Data classes (SoltaVo): the editor
 // and the service read and write the same Settings.xml elements, so one class serves both. The
 // editor's copies (Data/Parameter.cs, AppCodeInfo.cs, Period.cs) are kept out of the build.
 global using Parameter = SoltaVo.Data.Parameter;

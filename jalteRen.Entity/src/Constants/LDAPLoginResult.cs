@@ -16,7 +16,7 @@ namespace jalteRen.Entity.Constants
         /// <summary>An exception stopped the login; added at the end so the values above keep their numbers.</summary>
         ServerError,
 
-        // Names the login manager (011) uses for the same outcomes; each has the value of its synonym above.
+        // Names the login manager (jalteRen.Manager) uses for the same outcomes; each has the value of its synonym above.
         Account_Passed = Success,
         InvalidCredentials = NotFoundInLDAP,
         UserIsMissing = CreatingNewUserNotAllowed,

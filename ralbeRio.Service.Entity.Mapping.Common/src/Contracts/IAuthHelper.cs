@@ -9,7 +9,7 @@ namespace ralbeRio.Service.Contracts
 {
     /// <summary>
     /// Log-in, session and licence checks shared by the auth providers (ralbeRio.Host.Security) and the
-    /// log-in services; implemented by ralbeRio.Service.Common.AuthHelper (068).
+    /// log-in services; implemented by ralbeRio.Service.Common.AuthHelper (ralbeRio.Service).
     /// </summary>
     public interface IAuthHelper
     {

@@ -21,7 +21,7 @@ using ZALNETIA.Common.Constants;
 namespace ralbeRio.Service.UI
 {
     /// <summary>
-    /// One handler per file route of 020 UI/File/** (the helpers are in FileService.cs). The second
+    /// One handler per file route of ralbeRio.Service.Entity UI/File/** (the helpers are in FileService.cs). The second
     /// POST /ui/projects/{ProjectId}/temporaryfiles DTO (DefectFileTemporaryFilesPostRequest) repeats
     /// TemporaryFilePostRequest's route and is not handled, so the route stays single.
     /// </summary>
