@@ -1,6 +1,6 @@
 -- Jira connector: the procedures it calls.
 
--- The connector's database queue (034 StoredProcedures.DbQueueAndLogIn, 056 ProcessingInfoDbHolder): one queue per key, first in first out.
+-- The connector's database queue (ZALNETIA.Core StoredProcedures.DbQueueAndLogIn, evsaRio ProcessingInfoDbHolder): one queue per key, first in first out.
 CREATE OR REPLACE FUNCTION dbo.sp_itgDbQueue_Enqueue(p_QueueKey text, p_Content text) RETURNS void AS $$
   INSERT INTO dbo.itgdbqueue (id, queuekey, content, dateadded) VALUES (gen_random_uuid(), p_QueueKey, p_Content, clock_timestamp());
 $$ LANGUAGE sql;
