@@ -21,7 +21,7 @@ namespace People.Tests
 		/// <summary>I13: two contacts added through the SOAP API are offered for linking in the trial's project, the closed
 		/// one left out on demand, and found by their title; a project out of reach gets the code's refusal.</summary>
 		[Fact]
-		public void I13_ContactsForLinking()
+		public void ContactsForLinking()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = InternalPeopleTests.LogIn(_programs);

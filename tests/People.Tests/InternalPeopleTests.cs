@@ -43,7 +43,7 @@ namespace People.Tests
 		/// name is refused), a user of the department given a group in it, the user and the choice lists synchronised back
 		/// into the trial's project; an unknown group and a project out of reach get the code's errors.</summary>
 		[Fact]
-		public void I9_ProjectsProjectPersonsAndSynchronisation()
+		public void ProjectsProjectPersonsAndSynchronisation()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, sampleId) = LogIn(_programs);
@@ -81,7 +81,7 @@ namespace People.Tests
 		/// far as the first-logon password change, one with no rights in any project cannot log in; the department's SSO settings
 		/// saved (incomplete ones refused) and read back.</summary>
 		[Fact]
-		public void I13_DepartmentUsersTheirRightsAndSsoSettings()
+		public void DepartmentUsersTheirRightsAndSsoSettings()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);

@@ -42,7 +42,7 @@ namespace People.Tests
 		/// them; a report saved from the defects template is listed with its project and release and gets an external link;
 		/// a chart that does not exist and a report without a release get the code's errors.</summary>
 		[Fact]
-		public void I17_DashboardAndSavedReportOfTheProjectsDefects()
+		public void DashboardAndSavedReportOfTheProjectsDefects()
 		{
 			var api = _programs.InternalApi;
 			var (_, cookies, _, projectId) = LogIn(_programs);
@@ -78,7 +78,7 @@ namespace People.Tests
 		/// login that ran the report is still open: the department switch writes that login (PersonLogins) after its
 		/// licensed-users check, so the test begins behind it with the row the switch writes.</summary>
 		[Fact]
-		public void E1_ReportEngineRendersTheReportRunThroughInternalApi()
+		public void ReportEngineRendersTheReportRunThroughInternalApi()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
@@ -100,7 +100,7 @@ namespace People.Tests
 		/// InternalAPI are rendered by the report engine site: the tests with their steps, the requirements with their
 		/// status.</summary>
 		[Fact]
-		public void E1_TestsReportRendersTestsWithStepsAndRequirements()
+		public void TestsReportRendersTestsWithStepsAndRequirements()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
@@ -139,7 +139,7 @@ namespace People.Tests
 		/// (periods of its status history, from the trial user's GMT-05 day to now), 0 for a status it never had, and the
 		/// total; a status that the project's choice list does not have is refused on save.</summary>
 		[Fact]
-		public void E1_TimeInStatusReportRendersTheDaysOfEachDefectInEachStatus()
+		public void TimeInStatusReportRendersTheDaysOfEachDefectInEachStatus()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
@@ -178,9 +178,9 @@ namespace People.Tests
 
 		/// <summary>E1: the Release Report (AdHocReleaseReport) of a release linked to two defects, a requirement and a test,
 		/// saved with the linked items its options offer: the engine renders the release and its linked items; an unknown
-		/// release is refused on save. Begins behind the department switch as E1 does.</summary>
+		/// release is refused on save. Begins behind the department switch as ReportEngineRendersTheReportRunThroughInternalApi does.</summary>
 		[Fact]
-		public void E1_AdHocReleaseReportRendersTheReleaseAndItsLinkedItems()
+		public void AdHocReleaseReportRendersTheReleaseAndItsLinkedItems()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
@@ -211,9 +211,9 @@ namespace People.Tests
 		/// <summary>E1: a test set of two tests run in a release in two configurations (one result failed)
 		/// is rendered by the report engine from the "Test Coverage by Test Set" template: the runs grouped by set and
 		/// configuration, the repeated group left blank, the statuses coloured; a field that is no coverage field is refused
-		/// on save. Begins behind the department switch as E1 does.</summary>
+		/// on save. Begins behind the department switch as ReportEngineRendersTheReportRunThroughInternalApi does.</summary>
 		[Fact]
-		public void E1_TestCoverageReportRendersTheRunsOfATestSetByConfiguration()
+		public void TestCoverageReportRendersTheRunsOfATestSetByConfiguration()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);
@@ -244,9 +244,9 @@ namespace People.Tests
 
 		/// <summary>E1: a run of a test set, made and finished through InternalAPI with one test passed and one failed, is
 		/// rendered by the report engine site from a report saved from the "Test Runs Report" template (a row per test of the
-		/// run); a field that the run grid does not have is refused on save. Begins behind the department switch as E1.</summary>
+		/// run); a field that the run grid does not have is refused on save. Begins behind the department switch as ReportEngineRendersTheReportRunThroughInternalApi.</summary>
 		[Fact]
-		public void E1_TestRunsReportRendersTheRunOfATestSet()
+		public void TestRunsReportRendersTheRunOfATestSet()
 		{
 			var api = _programs.InternalApi;
 			var (account, cookies, deptId, projectId) = LogIn(_programs);

@@ -18,7 +18,7 @@ namespace People.Tests
 		/// <summary>R3: the trial's project by list and by id, its users, the metadata of its defects and the server
 		/// information; an unknown project and a missing entity code get the code's errors.</summary>
 		[Fact]
-		public void R3_ProjectsProjectUsersMetadataAndServerInfo()
+		public void ProjectsProjectUsersMetadataAndServerInfo()
 		{
 			var account = TrialAccount.Create(_programs.RestApi, _programs.InternalApi);
 			var rest = _programs.RestApi;
@@ -51,7 +51,7 @@ namespace People.Tests
 		/// licensed number, the next one refused; a new user has no place in the project until an administrator gives the
 		/// user a security group there.</summary>
 		[Fact]
-		public void R2_DepartmentsUsersAndSecurityGroups()
+		public void DepartmentsUsersAndSecurityGroups()
 		{
 			var account = TrialAccount.Create(_programs.RestApi, _programs.InternalApi);
 			var rest = _programs.RestApi;
