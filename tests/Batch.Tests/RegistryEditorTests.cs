@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Batch.Tests
 {
-	/// <summary>T2 the dorveTor registry editor (dorveTor), its README start under Xvfb, as a process of its own; the test reads
+	/// <summary>The dorveTor registry editor (dorveTor), its README start under Xvfb, as a process of its own; the test reads
 	/// the window tree of the X server (xwininfo), where Mono names the windows of labels, buttons and the session timeout
 	/// box by their first text, and the screen that Xvfb keeps in a file. Writing a setting takes a click on Apply, which
 	/// only a UI robot could give: not tested here.</summary>

@@ -23,7 +23,7 @@ namespace Batch.Tests
 
 		public SchedulerTests(BatchFixture batch) { _batch = batch; }
 
-		/// <summary>K1: the first check starts every enabled job of Settings.xml at once; each runs to its end with no
+		/// <summary>The first check starts every enabled job of Settings.xml at once; each runs to its end with no
 		/// configuration error (DeleteTempFiles takes the stale file and the old empty folder of FEDir\Temp, the reminders
 		/// job sends the mail).</summary>
 		[Fact]

@@ -26,7 +26,7 @@ namespace Common.Tests
 			return (string)reply["errors"][0]["message"];
 		}
 
-		/// <summary>The batch job that sends the e-mail batches (B5), run as its README start runs it; its mail goes to the
+		/// <summary>The batch job that sends the e-mail batches, run as its README start runs it; its mail goes to the
 		/// SMTP stand-in of the fixture.</summary>
 		private static void SendEmailBatches()
 		{
@@ -38,7 +38,7 @@ namespace Common.Tests
 				Assert.True(job.WaitForExit(300000), "SendEmailBatches did not end.");
 		}
 
-		/// <summary>I15: two e-mail alerts on defects are added and listed (off until the user turns them on); the one on
+		/// <summary>Two e-mail alerts on defects are added and listed (off until the user turns them on); the one on
 		/// all updates, turned on in the project, queues an e-mail batch when a defect is added, which the batch job sends;
 		/// turning it on in a project the user cannot reach gets the manager's error.</summary>
 		[Fact]
@@ -69,7 +69,7 @@ namespace Common.Tests
 				Message(_programs.SendInternal("POST", alerts + "/" + all + "/sendemail", turnOn.Replace(_programs.ProjectId.ToString(), "999999"), 403)));
 		}
 
-		/// <summary>I15: a defect sent by e-mail through InternalAPI reaches both addresses with its title put in the subject,
+		/// <summary>A defect sent by e-mail through InternalAPI reaches both addresses with its title put in the subject,
 		/// and the sending is noted on the defect; two addresses in one entry get the validator's error.</summary>
 		[Fact]
 		public void ADefectIsSentByEmail()
@@ -88,7 +88,7 @@ namespace Common.Tests
 				defect + "/sendemail/send", "{\"EmailSubject\":\"x\",\"EmailBody\":\"x\",\"To\":[\"" + to[0] + "," + to[1] + "\"]}", 400)));
 		}
 
-		/// <summary>S7: an e-mail sent by a SOAP client to two addresses reaches the SMTP server with its subject and
+		/// <summary>An e-mail sent by a SOAP client to two addresses reaches the SMTP server with its subject and
 		/// body; one without a subject gets the service's fault.</summary>
 		[Fact]
 		public void ASoapClientSendsEmail()

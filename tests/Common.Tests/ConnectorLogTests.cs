@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Common.Tests
 {
-	/// <summary>I16: the Jira connector's log (/api/ui/log/connectdblog of InternalAPI) as a department without an
+	/// <summary>The Jira connector's log (/api/ui/log/connectdblog of InternalAPI) as a department without an
 	/// integration sees it, in the account's session behind the department switch.</summary>
 	[Collection("Common")]
 	public class ConnectorLogTests

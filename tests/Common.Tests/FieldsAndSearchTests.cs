@@ -6,9 +6,9 @@ using Xunit;
 
 namespace Common.Tests
 {
-	/// <summary>Item lists, choice lists and edit fields (I11), grid, search, group-by fields, keyword search and recent
-	/// items (I12) through InternalAPI in the account's session; custom fields, choice lists and preferences through the
-	/// SOAP API (S6).</summary>
+	/// <summary>Item lists, choice lists and edit fields, grid, search, group-by fields, keyword search and recent
+	/// items through InternalAPI in the account's session; custom fields, choice lists and preferences through the
+	/// SOAP API.</summary>
 	[Collection("Common")]
 	public class FieldsAndSearchTests
 	{
@@ -31,7 +31,7 @@ namespace Common.Tests
 			return items.Select(i => (string)i[name]).ToArray();
 		}
 
-		/// <summary>I11: an item list of the department with three entries and an alert, a defect choice list changed and
+		/// <summary>An item list of the department with three entries and an alert, a defect choice list changed and
 		/// read back in its edit field; a list that would take a module's name gets the rule's error.</summary>
 		[Fact]
 		public void AnItemListWithEntriesAndAChoiceListAreMadeAndReadBack()
@@ -62,7 +62,7 @@ namespace Common.Tests
 				Message(_programs.SendInternal("POST", _programs.UiProject + "/listmanager", "{\"ListName\":\"Bugs\"}", 400)));
 		}
 
-		/// <summary>I12: two defects found by keyword (title, notes, ids), grouped by status within the search, and listed
+		/// <summary>Two defects found by keyword (title, notes, ids), grouped by status within the search, and listed
 		/// as the user's recent and recently created items; a keyword that does not fit a number field gets the helper's
 		/// error.</summary>
 		[Fact]
@@ -97,7 +97,7 @@ namespace Common.Tests
 			return reply.Descendants().Where(e => e.Name.LocalName == name).Select(e => e.Value).ToArray();
 		}
 
-		/// <summary>S6: two custom fields of defects added and loaded, the defects' choice lists with their values, a
+		/// <summary>Two custom fields of defects added and loaded, the defects' choice lists with their values, a
 		/// choice-list field whose list gets its values through LookUps_Update, a project preference stored and read back; a
 		/// choice list value with a backslash and an empty preference get the service's faults.</summary>
 		[Fact]

@@ -30,7 +30,7 @@ namespace Common.Tests
 			return (string)reply["errors"][0]["message"];
 		}
 
-		/// <summary>I10: a folder tree with a defect moved into its subfolder (the tree and the counts of the folder
+		/// <summary>A folder tree with a defect moved into its subfolder (the tree and the counts of the folder
 		/// picker show it); an unknown parent gets the not-found error.</summary>
 		[Fact]
 		public void DefectsAreMovedIntoAFolderTree()
@@ -52,7 +52,7 @@ namespace Common.Tests
 				Message(_programs.SendInternal("POST", Bugs + "/folders", "{\"FolderName\":\"Lost\",\"ParentId\":999999}", 404)));
 		}
 
-		/// <summary>I10: notes added to a defect, listed newest first and changed; an empty note gets the validator's
+		/// <summary>Notes added to a defect, listed newest first and changed; an empty note gets the validator's
 		/// error.</summary>
 		[Fact]
 		public void NotesAreAddedAndChanged()
@@ -68,7 +68,7 @@ namespace Common.Tests
 			Assert.Equal("The Note must not be empty.", Message(_programs.SendInternal("POST", notes, "{\"Description\":\"\"}", 400)));
 		}
 
-		/// <summary>I10: two files uploaded as temporary files, attached to a defect and read back byte for byte; a file
+		/// <summary>Two files uploaded as temporary files, attached to a defect and read back byte for byte; a file
 		/// with no uploaded content gets the service's error.</summary>
 		[Fact]
 		public void FilesAreAttachedAndReadBackByteForByte()
@@ -93,7 +93,7 @@ namespace Common.Tests
 				Message(_programs.SendInternal("POST", files, "{\"FileName\":\"x.txt\"}", 400)));
 		}
 
-		/// <summary>I10: a link from one defect to another is listed from both ends with the other end's title; a link to
+		/// <summary>A link from one defect to another is listed from both ends with the other end's title; a link to
 		/// an unknown entity code gets the service's error.</summary>
 		[Fact]
 		public void LinkedItemsAreSeenFromBothEnds()
@@ -112,7 +112,7 @@ namespace Common.Tests
 				"{\"LinkedEntityCode\":\"Projects\",\"LinkedEntityId\":" + second + "}", 400)));
 		}
 	
-		/// <summary>I16: the audit trail of a defect shows its change and note, newest first; a link the rules refuse
+		/// <summary>The audit trail of a defect shows its change and note, newest first; a link the rules refuse
 		/// (a defect to a test host) fails on the server and is found in the department's error log by its user.</summary>
 		[Fact]
 		public void AuditsAndTheErrorLogShowWhatHappened()
@@ -133,7 +133,7 @@ namespace Common.Tests
 			Assert.Equal(_programs.ProjectId, (int)log["ProjectId"]);
 		}
 
-		/// <summary>I11: a custom field of defects with a choice list (its values become the list's lookups), set on two
+		/// <summary>A custom field of defects with a choice list (its values become the list's lookups), set on two
 		/// defects and filtered on; an unknown field type gets the validator's error.</summary>
 		[Fact]
 		public void ACustomFieldWithAChoiceListIsSetOnItemsAndFilteredOn()
@@ -153,7 +153,7 @@ namespace Common.Tests
 				"{\"FieldNumber\":12,\"FieldName\":\"Odd\",\"FieldType\":\"Color\"}", 400)));
 		}
 
-		/// <summary>I12: a saved filter on the title, listed among the user's filters, returns the one defect it names;
+		/// <summary>A saved filter on the title, listed among the user's filters, returns the one defect it names;
 		/// a second filter under the same name gets the service's error.</summary>
 		[Fact]
 		public void ASavedFilterReturnsTheRightItems()
@@ -173,7 +173,7 @@ namespace Common.Tests
 				Message(_programs.SendInternal("POST", Bugs + "/filters", filter, 400)));
 		}
 
-		/// <summary>I14: the user's personal preferences and a system preference are changed and read back; a time zone
+		/// <summary>The user's personal preferences and a system preference are changed and read back; a time zone
 		/// change, which the service checks against the users' rights, gets the access error.</summary>
 		[Fact]
 		public void PreferencesAreChangedAndReadBack()

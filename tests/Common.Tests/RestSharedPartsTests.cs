@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Common.Tests
 {
-	/// <summary>R11: the parts every item shares, on the defects of the trial project, through the public REST API.</summary>
+	/// <summary>The parts every item shares, on the defects of the trial project, through the public REST API.</summary>
 	[Collection("Common")]
 	public class RestSharedPartsTests
 	{

@@ -22,7 +22,7 @@ namespace Common.Tests
 			return reply.Descendants().First(e => e.Name.LocalName == name).Value;
 		}
 
-		/// <summary>S5: a folder tree (the subfolder named by its parent), a note and a file added to a defect; the file
+		/// <summary>A folder tree (the subfolder named by its parent), a note and a file added to a defect; the file
 		/// read back byte for byte; an unknown folder gets the manager's not-found fault.</summary>
 		[Fact]
 		public void FoldersNotesAndFilesOfADefect()
@@ -50,7 +50,7 @@ namespace Common.Tests
 			Assert.Contains("The entity Folder with the ID 999999 was not found.", _programs.CallSoap("Folders_Load", "<FolderId>999999</FolderId>").ToString());
 		}
 	
-		/// <summary>S7: an audit row and an error log entry added by a SOAP client are read back (the audit trail of the
+		/// <summary>An audit row and an error log entry added by a SOAP client are read back (the audit trail of the
 		/// defect through the SOAP API, the error log through InternalAPI), and its performance log lands in the table
 		/// (no program reads it back); a note asked for without its entity code gets the service's fault.</summary>
 		[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Common.Tests
 {
-	/// <summary>I14: the UI configuration, the start page and the status workflow of InternalAPI, in the account's session
+	/// <summary>The UI configuration, the start page and the status workflow of InternalAPI, in the account's session
 	/// behind the department switch.</summary>
 	[Collection("Common")]
 	public class UiConfigurationTests

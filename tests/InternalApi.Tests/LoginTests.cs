@@ -5,7 +5,7 @@ using Xunit;
 
 namespace InternalApi.Tests
 {
-	/// <summary>I1: the login of a trial account made through the REST API's signup.</summary>
+	/// <summary>The login of a trial account made through the REST API's signup.</summary>
 	[Collection("InternalAPI")]
 	public class LoginTests
 	{

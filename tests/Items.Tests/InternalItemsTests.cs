@@ -40,7 +40,7 @@ namespace Items.Tests
 			return list["Results"].Select(r => (string)r["Title"]).ToArray();
 		}
 
-		/// <summary>I2: three defects; a page of the filtered list sorted by title descending; one read and patched; a bulk
+		/// <summary>Three defects; a page of the filtered list sorted by title descending; one read and patched; a bulk
 		/// update (assign a priority, prefix the titles), a bulk copy, a delete and a bulk delete; an unknown id gets the
 		/// manager's not-found error and a % complete over 100 the validator's.</summary>
 		[Fact]
@@ -77,7 +77,7 @@ namespace Items.Tests
 				(string)Send("POST", "/bugs", "{\"Title\":\"Internal x\",\"StatusCode\":\"New\",\"PctComplete\":150}", 400)["errors"][0]["message"]);
 		}
 
-		/// <summary>I3: three requirements; a page of the filtered list sorted by title descending; one read and patched; a bulk
+		/// <summary>Three requirements; a page of the filtered list sorted by title descending; one read and patched; a bulk
 		/// update of the keywords, a bulk copy, a delete and a bulk delete; an unknown id gets the not-found error and a %
 		/// complete over 100 the validator's.</summary>
 		[Fact]
@@ -111,7 +111,7 @@ namespace Items.Tests
 				(string)Send("POST", "/functionalspecs", "{\"Title\":\"Internal x\",\"StatusCode\":\"Active\",\"PctComplete\":150}", 400)["errors"][0]["message"]);
 		}
 
-		/// <summary>I11 on defects: a Text custom field 4, whose values defects keep in their own row, set on two defects
+		/// <summary>On defects: a Text custom field 4, whose values defects keep in their own row, set on two defects
 		/// (InternalAPI echoes it), read back and filtered on; the field without a size gets the validator's error.</summary>
 		[Fact]
 		public void ADefectCustomValueUpToTenIsReadBackAndFilteredOn()
@@ -131,7 +131,7 @@ namespace Items.Tests
 			foreach (var id in ids) Send("DELETE", "/bugs/" + id, null, 204);
 		}
 
-		/// <summary>I11 on requirements: a Look Up custom field 14, whose values live in CustomFieldValues, set to "Stern" on
+		/// <summary>On requirements: a Look Up custom field 14, whose values live in CustomFieldValues, set to "Stern" on
 		/// one requirement and "Bow" on another, read back and filtered on.</summary>
 		[Fact]
 		public void ARequirementCustomValueAboveTenIsReadBackAndFilteredOn()
@@ -149,7 +149,7 @@ namespace Items.Tests
 			foreach (var id in ids) Send("DELETE", "/functionalspecs/" + id, null, 204);
 		}
 
-		/// <summary>I4 releases: two releases and an iteration of the first; a page of the root releases matching a filter,
+		/// <summary>Releases: two releases and an iteration of the first; a page of the root releases matching a filter,
 		/// sorted by title descending, with their iterations; the first's iterations; one patched, a bulk update of the
 		/// descriptions and a delete; an unknown id gets the not-found error and an unknown release type the manager's.</summary>
 		[Fact]
@@ -179,7 +179,7 @@ namespace Items.Tests
 			Assert.Equal("Invalid release type 'Milestone'", (string)Send("POST", "/releases", "{\"Title\":\"M1\",\"ReleaseType\":\"Milestone\"," + dates + "}", 400)["errors"][0]["message"]);
 		}
 
-		/// <summary>I4 project tasks, work hours and the team task board: three tasks; a filtered page sorted by title
+		/// <summary>Project tasks, work hours and the team task board: three tasks; a filtered page sorted by title
 		/// descending; one read and patched; hours worked on it added one by one and in bulk, listed by the hours
 		/// descending, patched and deleted; the board's columns by % complete; a bulk delete and a delete; unknown ids get
 		/// the not-found errors and a board call without its entity and status the validator's.</summary>

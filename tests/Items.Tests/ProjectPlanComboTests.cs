@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Items.Tests
 {
-	/// <summary>I4 project plans: plans made through the zenriVia service's MS Project import (zenriVia on the IIS stand-in) are
+	/// <summary>Project plans: plans made through the zenriVia service's MS Project import (zenriVia on the IIS stand-in) are
 	/// read back from InternalAPI's project-plan combo.</summary>
 	[Collection("Items")]
 	public class ProjectPlanComboTests

@@ -28,7 +28,7 @@ namespace Items.Tests
 			return list["results"].Select(r => (string)r["title"]).ToArray();
 		}
 
-		/// <summary>R4: three defects; a page of the list, a filter on the list and a search; one read, patched (status
+		/// <summary>Three defects; a page of the list, a filter on the list and a search; one read, patched (status
 		/// only), replaced and deleted; an empty title gets the validator's error and a bad status the project's.</summary>
 		[Fact]
 		public void DefectsAreAddedListedSearchedUpdatedAndDeleted()
@@ -60,7 +60,7 @@ namespace Items.Tests
 				(string)Send("POST", defects, "{\"title\":\"x\",\"status\":\"Nonsense\"}", 500)["errors"][0]["message"]);
 		}
 
-		/// <summary>R5: three requirements; a page, a search; one read, replaced, patched (title only) and deleted; an
+		/// <summary>Three requirements; a page, a search; one read, replaced, patched (title only) and deleted; an
 		/// empty title gets the validator's error.</summary>
 		[Fact]
 		public void RequirementsAreAddedListedSearchedUpdatedAndDeleted()
@@ -86,7 +86,7 @@ namespace Items.Tests
 			Assert.Equal("The Title field must not be empty", (string)Send("POST", requirements, "{\"title\":\"\",\"status\":\"Active\"}", 400)["errors"][0]["message"]);
 		}
 
-		/// <summary>R6: two releases and an iteration of the first; a page, a search by type; one read, replaced,
+		/// <summary>Two releases and an iteration of the first; a page, a search by type; one read, replaced,
 		/// patched (description only) and deleted; a release type the API does not know gets the validator's error.</summary>
 		[Fact]
 		public void ReleasesAreAddedListedSearchedUpdatedAndDeleted()
@@ -115,7 +115,7 @@ namespace Items.Tests
 				(string)Send("POST", releases, "{\"title\":\"M1\",\"release_type\":\"Milestone\"," + dates + "}", 400)["errors"][0]["message"]);
 		}
 
-		/// <summary>R10 agile tasks: three tasks; a page and a filter; one read, replaced, patched (only the sent fields
+		/// <summary>Agile tasks: three tasks; a page and a filter; one read, replaced, patched (only the sent fields
 		/// change) and deleted; an empty title gets the validator's error.</summary>
 		[Fact]
 		public void AgileTasksAreAddedListedUpdatedAndDeleted()

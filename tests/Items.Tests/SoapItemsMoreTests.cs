@@ -45,7 +45,7 @@ namespace Items.Tests
 			return "<Sorting>" + sorting + "</Sorting><PageSize>" + size + "</PageSize><PageNumber>1</PageNumber>";
 		}
 
-		/// <summary>S2 requirements: three added; one loaded after its update; a condition on the status; one loaded, updated and deleted; an unknown id gets
+		/// <summary>Requirements: three added; one loaded after its update; a condition on the status; one loaded, updated and deleted; an unknown id gets
 		/// the manager's not-found fault.</summary>
 		[Fact]
 		public void RequirementsAreAddedFoundUpdatedAndDeleted()
@@ -68,7 +68,7 @@ namespace Items.Tests
 			foreach (var id in ids.Take(2)) Call("FunctionalSpecs_Delete", "<FunctionalSpecId>" + id + "</FunctionalSpecId>", Testsuite);
 		}
 
-		/// <summary>S2 releases: two releases and an iteration of the first (whose count of iterations follows); a page
+		/// <summary>Releases: two releases and an iteration of the first (whose count of iterations follows); a page
 		/// sorted by title; one updated and deleted; an unknown id gets the not-found fault.</summary>
 		[Fact]
 		public void ReleasesAreAddedFoundUpdatedAndDeleted()
@@ -97,7 +97,7 @@ namespace Items.Tests
 			foreach (var id in new[] { sprint, first }) Call("Releases_Delete", "<ReleaseId>" + id + "</ReleaseId>", Testsuite);
 		}
 
-		/// <summary>S2 project tasks: three added; a page sorted by title descending; one loaded, updated and deleted; an
+		/// <summary>Project tasks: three added; a page sorted by title descending; one loaded, updated and deleted; an
 		/// unknown id gets the not-found fault.</summary>
 		[Fact]
 		public void ProjectTasksAreAddedFoundUpdatedAndDeleted()

@@ -27,7 +27,7 @@ namespace Items.Tests
 				"</Title><StatusCode>" + status + "</StatusCode></Bug>";
 		}
 
-		/// <summary>S2 defects: three added; a page of two sorted by title (the project's other defects may come first); one loaded, updated and deleted; an unknown id
+		/// <summary>Defects: three added; a page of two sorted by title (the project's other defects may come first); one loaded, updated and deleted; an unknown id
 		/// gets the manager's not-found fault.</summary>
 		[Fact]
 		public void DefectsAreAddedLoadedUpdatedAndDeleted()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Jira.Tests
 {
-	/// <summary>J4: the connector's /Version, open to all, and its API-key check on every other call.</summary>
+	/// <summary>The connector's /Version, open to all, and its API-key check on every other call.</summary>
 	[Collection("Jira")]
 	public class ConnectorApiKeyTests
 	{

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Jira.Tests
 {
-	/// <summary>J1 and I18: InternalAPI's integration settings, read from the Jira stand-in through the connector plugin's
+	/// <summary>InternalAPI's integration settings, read from the Jira stand-in through the connector plugin's
 	/// resource, kept in the integration tables, and handed to the connector service, which registers the webhook
 	/// connection of each new connect in Jira.</summary>
 	[Collection("Jira")]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Jira.Tests
 {
-	/// <summary>J2: issues created, changed and deleted in Jira reach the product's defects and requirements: the Jira
+	/// <summary>Issues created, changed and deleted in Jira reach the product's defects and requirements: the Jira
 	/// stand-in posts each change to the connector's /ItemChanged webhook of the connection that the connector
 	/// registered, the connector queues it per connect and its queue listener writes the product's item.</summary>
 	[Collection("Jira")]

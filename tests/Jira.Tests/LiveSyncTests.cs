@@ -20,7 +20,7 @@ namespace Jira.Tests
 			_programs = programs;
 		}
 
-		/// <summary>J3 live: defects added and changed in InternalAPI reach the mapped Jira bugs through the valreVio hub
+		/// <summary>Defects added and changed in InternalAPI reach the mapped Jira bugs through the valreVio hub
 		/// (valreVio on the IIS stand-in, its socket on ws://127.0.0.1:8181, started by the fixture) without a resynchronisation.</summary>
 		[Fact]
 		public void DefectsAddedAndChangedInTheProductReachJiraThroughTheNotificationHub()
@@ -43,7 +43,7 @@ namespace Jira.Tests
 			Assert.DoesNotContain("Ghost", jira.ToJira("GET", "/rest/connector/1.0/issues/" + jira.JiraKey, null).Body);
 		}
 
-		/// <summary>J3 live: a requirement added and renamed in InternalAPI reaches the mapped Jira story the same way.</summary>
+		/// <summary>A requirement added and renamed in InternalAPI reaches the mapped Jira story the same way.</summary>
 		[Fact]
 		public void RequirementsAddedAndRenamedInTheProductReachJiraStories()
 		{
@@ -57,7 +57,7 @@ namespace Jira.Tests
 			Assert.Single(Regex.Matches(issues, "\"IssueType\":\"10001\"").Cast<Match>());
 		}
 
-		/// <summary>I18: an instance with two connects lists both, with the Jira issue types' names read per connect.</summary>
+		/// <summary>An instance with two connects lists both, with the Jira issue types' names read per connect.</summary>
 		[Fact]
 		public void AnInstanceListsBothOfItsConnects()
 		{
@@ -72,7 +72,7 @@ namespace Jira.Tests
 			Assert.Contains("\"Results\":[]", jira.Send("GET", "/api/integration/instances/6c1f1a52-3a7e-4bd4-9a59-2f0b1c0d7e11/connects", null).Body);
 		}
 
-		/// <summary>I9: the Jira issues that a defect is synchronised with, and the synchronisation log of sync items.</summary>
+		/// <summary>The Jira issues that a defect is synchronised with, and the synchronisation log of sync items.</summary>
 		[Fact]
 		public void ADefectListsTheJiraIssueItIsSynchronisedWith()
 		{

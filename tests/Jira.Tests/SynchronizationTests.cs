@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Jira.Tests
 {
-	/// <summary>J3: items of a connect synchronised both ways on demand (InternalAPI's resynchronisation, which sends the
+	/// <summary>Items of a connect synchronised both ways on demand (InternalAPI's resynchronisation, which sends the
 	/// connector ResynchronizeSynchronized with the product or Jira as the source of the state), the department's last
 	/// synchronisation time, and the switch of the connector's error notifications.</summary>
 	[Collection("Jira")]

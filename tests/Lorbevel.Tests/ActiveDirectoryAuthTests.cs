@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Lorbevel.Tests
 {
-	/// <summary>L1 AD auth as the ASP UI calls it through JalvaToKit, from a caller built and run as the README's example is,
+	/// <summary>AD auth as the ASP UI calls it through JalvaToKit, from a caller built and run as the README's example is,
 	/// against a directory of its own: Debian's slapd on a free loopback port with the few AD attributes the library searches
 	/// by (Directory/ad.schema) and one person.</summary>
 	public class ActiveDirectoryAuthTests

@@ -18,7 +18,7 @@ namespace Lorbevel.Tests
 			_p = programs;
 		}
 
-		/// <summary>L1 password recovery: the library's token for a trial person's e-mail validates to that e-mail and sets a
+		/// <summary>Password recovery: the library's token for a trial person's e-mail validates to that e-mail and sets a
 		/// new password through InternalAPI's reset, with which the person logs in; an unknown token does not validate.</summary>
 		[Fact]
 		public void RecoveryTokenSetsANewPassword()
@@ -39,7 +39,7 @@ namespace Lorbevel.Tests
 				account.Password + "\"}", null).Status);
 		}
 
-		/// <summary>L1 filter data: two filters of defects saved with their conditions are listed and read back; a repeated
+		/// <summary>Filter data: two filters of defects saved with their conditions are listed and read back; a repeated
 		/// name gets the code's message.</summary>
 		[Fact]
 		public void FiltersAreSavedListedAndReadBack()
@@ -64,7 +64,7 @@ namespace Lorbevel.Tests
 			Assert.Contains("\"success\":false,\"msg\":\"This filter name ('Open urgent') is already being used", again);
 		}
 
-		/// <summary>L1 report data: a report saved from the Defects Report template with its fields, sorting and linked items
+		/// <summary>Report data: a report saved from the Defects Report template with its fields, sorting and linked items
 		/// is listed among the saved reports and read back; a repeated name gets the code's message.</summary>
 		[Fact]
 		public void ReportIsSavedFromATemplateAndReadBack()
@@ -90,7 +90,7 @@ namespace Lorbevel.Tests
 				new object[0], template, _p.UserId, _p.ProjectId, _p.DeptId));
 		}
 
-		/// <summary>L1 SSO data: a department without settings gets a domain made of its company's name; settings filled from
+		/// <summary>SSO data: a department without settings gets a domain made of its company's name; settings filled from
 		/// an identity provider's metadata are saved and read back by department and by domain; enabled settings without a
 		/// security group get the code's message.</summary>
 		[Fact]
@@ -122,7 +122,7 @@ namespace Lorbevel.Tests
 			Assert.Equal(read.Id, sso.GetSSOSettingsByDeptId(_p.DeptId, _p.UserId).Id);
 		}
 
-		/// <summary>L1 test runner data: a run of a test set made through InternalAPI is started, its tests and their steps are
+		/// <summary>Test runner data: a run of a test set made through InternalAPI is started, its tests and their steps are
 		/// listed and its status saved through the library; an unknown run gets the code's message.</summary>
 		[Fact]
 		public void TestRunIsListedStartedAndSaved()

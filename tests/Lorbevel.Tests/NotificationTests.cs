@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Lorbevel.Tests
 {
-	/// <summary>L1 notification: the library's notifier (JalvaToKit, app code agSP) posts to the registry's NotifyChangesURL,
+	/// <summary>Notification: the library's notifier (JalvaToKit, app code agSP) posts to the registry's NotifyChangesURL,
 	/// the valreVio hub (valreVio) on the IIS stand-in, port 8795, whose websocket server (ws://127.0.0.1:8181) hands it on.</summary>
 	public class NotificationTests
 	{

@@ -18,7 +18,7 @@ namespace People.Tests
 			_programs = programs;
 		}
 
-		/// <summary>I13: two contacts added through the SOAP API are offered for linking in the trial's project, the closed
+		/// <summary>Two contacts added through the SOAP API are offered for linking in the trial's project, the closed
 		/// one left out on demand, and found by their title; a project out of reach gets the code's refusal.</summary>
 		[Fact]
 		public void ContactsForLinking()

@@ -39,7 +39,7 @@ namespace People.Tests
 			return string.IsNullOrEmpty(reply.Body) ? null : JToken.Parse(reply.Body);
 		}
 
-		/// <summary>I9: a second project (its creator gets the department's Security Administrator group there, a repeated
+		/// <summary>A second project (its creator gets the department's Security Administrator group there, a repeated
 		/// name is refused), a user of the department given a group in it, the user and the choice lists synchronised back
 		/// into the trial's project; an unknown group and a project out of reach get the code's errors.</summary>
 		[Fact]
@@ -76,7 +76,7 @@ namespace People.Tests
 			Assert.Contains("You do not have access to the project",
 				Call(api, cookies, "GET", "/api/ui/projects/" + (second + 100000) + "/persons", null, 403).ToString());
 		}
-			/// <summary>I13: the department and its users: users added up to the edition's licensed number (the next one and a
+			/// <summary>The department and its users: users added up to the edition's licensed number (the next one and a
 		/// repeated e-mail refused), listed for this department only; a user given a security group in the project gets as
 		/// far as the first-logon password change, one with no rights in any project cannot log in; the department's SSO settings
 		/// saved (incomplete ones refused) and read back.</summary>

@@ -38,7 +38,7 @@ namespace People.Tests
 				"\"Caption\":\"Title\"},{\"Value\":\"StatusCode\",\"Caption\":\"Status\"}],\"SortBy\":[{\"Value\":\"Title\",\"Desc\":true}]}", status);
 		}
 
-		/// <summary>I17: the Home dashboard counts the project's defects by status and by priority and drills down to
+		/// <summary>The Home dashboard counts the project's defects by status and by priority and drills down to
 		/// them; a report saved from the defects template is listed with its project and release and gets an external link;
 		/// a chart that does not exist and a report without a release get the code's errors.</summary>
 		[Fact]
@@ -73,7 +73,7 @@ namespace People.Tests
 			Assert.Equal((string)link["Token"], (string)Call(api, cookies, "GET", reports)["Results"].Single()["Token"]);
 		}
 
-		/// <summary>E1: a report run through InternalAPI is rendered by the report engine site from the database: the
+		/// <summary>A report run through InternalAPI is rendered by the report engine site from the database: the
 		/// project's defects in the report's order; an unknown token is no valid report request. The site checks that the
 		/// login that ran the report is still open: the department switch writes that login (PersonLogins) after its
 		/// licensed-users check, so the test begins behind it with the row the switch writes.</summary>
@@ -96,7 +96,7 @@ namespace People.Tests
 			Assert.StartsWith("No valid report request.", pages[1]);
 		}
 
-		/// <summary>E1: reports saved from the Tests Report and the Requirements Report templates on items made through
+		/// <summary>Reports saved from the Tests Report and the Requirements Report templates on items made through
 		/// InternalAPI are rendered by the report engine site: the tests with their steps, the requirements with their
 		/// status.</summary>
 		[Fact]
@@ -134,7 +134,7 @@ namespace People.Tests
 				pages[1].IndexOf(">Counter calibrated<", StringComparison.Ordinal) && pages[1].Contains(">Closed<"), pages[1]);
 		}
 
-		/// <summary>E1: defects made as New and moved on through the project's statuses, in a report saved from the
+		/// <summary>Defects made as New and moved on through the project's statuses, in a report saved from the
 		/// time-in-status template and rendered by the report engine: per status the business days each defect was in it
 		/// (periods of its status history, from the trial user's GMT-05 day to now), 0 for a status it never had, and the
 		/// total; a status that the project's choice list does not have is refused on save.</summary>
@@ -176,7 +176,7 @@ namespace People.Tests
 			Assert.Equal(string.Join("|", "New", Days(true), "0", "0", Days(true)), Row("Defect C"));
 		}
 
-		/// <summary>E1: the Release Report (AdHocReleaseReport) of a release linked to two defects, a requirement and a test,
+		/// <summary>The Release Report (AdHocReleaseReport) of a release linked to two defects, a requirement and a test,
 		/// saved with the linked items its options offer: the engine renders the release and its linked items; an unknown
 		/// release is refused on save. Begins behind the department switch as ReportEngineRendersTheReportRunThroughInternalApi does.</summary>
 		[Fact]
@@ -208,7 +208,7 @@ namespace People.Tests
 				Assert.True(page.Contains(value), value + " in " + page);
 		}
 
-		/// <summary>E1: a test set of two tests run in a release in two configurations (one result failed)
+		/// <summary>A test set of two tests run in a release in two configurations (one result failed)
 		/// is rendered by the report engine from the "Test Coverage by Test Set" template: the runs grouped by set and
 		/// configuration, the repeated group left blank, the statuses coloured; a field that is no coverage field is refused
 		/// on save. Begins behind the department switch as ReportEngineRendersTheReportRunThroughInternalApi does.</summary>
@@ -242,7 +242,7 @@ namespace People.Tests
 			Assert.Matches("color:#ff0000;[^>]*>Failed<", page);
 		}
 
-		/// <summary>E1: a run of a test set, made and finished through InternalAPI with one test passed and one failed, is
+		/// <summary>A run of a test set, made and finished through InternalAPI with one test passed and one failed, is
 		/// rendered by the report engine site from a report saved from the "Test Runs Report" template (a row per test of the
 		/// run); a field that the run grid does not have is refused on save. Begins behind the department switch as ReportEngineRendersTheReportRunThroughInternalApi.</summary>
 		[Fact]

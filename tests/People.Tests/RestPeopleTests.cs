@@ -15,7 +15,7 @@ namespace People.Tests
 			_programs = programs;
 		}
 
-		/// <summary>R3: the trial's project by list and by id, its users, the metadata of its defects and the server
+		/// <summary>The trial's project by list and by id, its users, the metadata of its defects and the server
 		/// information; an unknown project and a missing entity code get the code's errors.</summary>
 		[Fact]
 		public void ProjectsProjectUsersMetadataAndServerInfo()
@@ -47,7 +47,7 @@ namespace People.Tests
 			Assert.Contains("Please specify Entity Code", noEntity.Body);
 		}
 
-		/// <summary>R2: the trial's department, its security groups and their rights; users added up to the edition's
+		/// <summary>The trial's department, its security groups and their rights; users added up to the edition's
 		/// licensed number, the next one refused; a new user has no place in the project until an administrator gives the
 		/// user a security group there.</summary>
 		[Fact]

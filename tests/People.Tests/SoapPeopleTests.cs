@@ -36,7 +36,7 @@ namespace People.Tests
 			return fault.Descendants().Where(e => e.Name.LocalName == "Description").Select(e => (string)e.Attribute("Text")).FirstOrDefault();
 		}
 
-		/// <summary>S6 users: two added and listed with the account's own user in the project, one loaded by id and by e-mail; an
+		/// <summary>Users: two added and listed with the account's own user in the project, one loaded by id and by e-mail; an
 		/// empty e-mail gets the validator's error; the Standard edition's five users are the limit, the next one is refused.</summary>
 		[Fact]
 		public void UsersAreAddedListedAndLoadedWithinTheEditionLimit()

@@ -13,7 +13,7 @@ namespace RestApi.Tests
 			_restApi = programs.RestApi;
 		}
 
-		/// <summary>R13: the resource list of Swagger 1.x and the Swagger 2.0 document describe the API's routes.</summary>
+		/// <summary>The resource list of Swagger 1.x and the Swagger 2.0 document describe the API's routes.</summary>
 		[Fact]
 		public void ApiIsDescribed()
 		{

@@ -13,7 +13,7 @@ namespace RestApi.Tests
 			_restApi = programs.RestApi;
 		}
 
-		/// <summary>R1: the signup makes the trial, lists its time zones, refuses an empty e-mail with its validator's error
+		/// <summary>The signup makes the trial, lists its time zones, refuses an empty e-mail with its validator's error
 		/// and finds the applicant's trial when the same e-mail signs up again.</summary>
 		[Fact]
 		public void TrialSignupCreatesTheTrialAndChecksTheApplicant()

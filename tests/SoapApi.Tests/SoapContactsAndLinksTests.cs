@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SoapApi.Tests
 {
-	/// <summary>S5 contacts and traceability links of the SOAP API, with the account of the trial signup.</summary>
+	/// <summary>Contacts and traceability links of the SOAP API, with the account of the trial signup.</summary>
 	[Collection("SOAP API")]
 	public class SoapContactsAndLinksTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace SoapApi.Tests
 {
-	/// <summary>S1 of the SOAP API with the account of the trial signup: login info, version, server properties, metadata
+	/// <summary>The SOAP API with the account of the trial signup: login info, version, server properties, metadata
 	/// and locks; and the login check of the zenriVia ASMX service with the same account.</summary>
 	[Collection("SOAP API")]
 	public class SoapLoginTests

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Testing.Tests
 {
-	/// <summary>I19: CrossBrowserTesting live tests through InternalAPI (/api/ui/projects/{p}/cbtlivetests), as the trial's
+	/// <summary>CrossBrowserTesting live tests through InternalAPI (/api/ui/projects/{p}/cbtlivetests), as the trial's
 	/// person behind the department switch, against the CrossBrowserTesting stand-in. The live tests go to the loopback
 	/// URL of the department's integration; the browser catalogue comes from the fixed address of the code
 	/// (https://crossbrowsertesting.com/api/v3/livetests/browsers), which the setup points at this machine: a hosts

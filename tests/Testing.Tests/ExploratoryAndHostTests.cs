@@ -37,7 +37,7 @@ namespace Testing.Tests
 			return int.Parse(Regex.Match(body, "\"Id\":(\\d+)").Groups[1].Value);
 		}
 
-		/// <summary>I7: the person's exploratory test (asked for twice, kept once) gets two steps, one passed and one failed;
+		/// <summary>The person's exploratory test (asked for twice, kept once) gets two steps, one passed and one failed;
 		/// finishing it (a POST with no body, Content-Length: 0, as a browser sends it) makes a test of those steps with one
 		/// failed run, and the exploratory test is gone; one whose every step passed makes a passed run; a step status the
 		/// code does not know gets its own error.</summary>
@@ -69,7 +69,7 @@ namespace Testing.Tests
 			Assert.Contains("\"NbrPassStatus\":1", Ui("GET", "/tests/" + passedTest, null, 200));
 		}
 
-		/// <summary>I8: two test hosts added to the department from the project, listed by name, one changed; a host without a
+		/// <summary>Two test hosts added to the department from the project, listed by name, one changed; a host without a
 		/// name gets the validator's error.</summary>
 		[Fact]
 		public void TestHostsAreAddedListedAndChanged()

@@ -39,7 +39,7 @@ namespace Testing.Tests
 			return int.Parse(Regex.Match(reply.Body ?? "", "\"Id\":(\\d+)").Groups[1].Value);
 		}
 
-		/// <summary>I5: a test gets steps (one by one and as a collection), a changed step, a new version, parameters,
+		/// <summary>A test gets steps (one by one and as a collection), a changed step, a new version, parameters,
 		/// the tokens its steps name and an automation; a test without a title gets the code's own error.</summary>
 		[Fact]
 		public void TestsGetStepsVersionsParametersTokensAndAutomations()
@@ -78,7 +78,7 @@ namespace Testing.Tests
 			Assert.Contains("The Title field must not be empty.", untitled.Body);
 		}
 
-		/// <summary>I6: a test set gets its tests as items (in the order of their Seq), parameters, and counts them; a set
+		/// <summary>A test set gets its tests as items (in the order of their Seq), parameters, and counts them; a set
 		/// with an empty title gets the code's own errors.</summary>
 		[Fact]
 		public void TestSetsHoldTheirItemsAndParameters()
@@ -106,7 +106,7 @@ namespace Testing.Tests
 			Assert.Contains("The Title field must not be empty.", untitled.Body);
 		}
 
-		/// <summary>I7: a test set is run through the test runner: the run is made with an item per test, started, each item
+		/// <summary>A test set is run through the test runner: the run is made with an item per test, started, each item
 		/// saved with its step results, the run finished; the run, its items, the set's and the test's run history read back.
 		/// A set that does not exist and an unknown run item get the code's own errors.</summary>
 		[Fact]
@@ -157,7 +157,7 @@ namespace Testing.Tests
 				"{\"StatusCode\":\"Passed\",\"Steps\":[]}").Body);
 		}
 
-		/// <summary>I8: test configurations and a schedule on one of them are added and listed, the project's test hosts
+		/// <summary>Test configurations and a schedule on one of them are added and listed, the project's test hosts
 		/// listed; an unknown configuration gets the code's own error.</summary>
 		[Fact]
 		public void ConfigurationsAndSchedulesAreKept()

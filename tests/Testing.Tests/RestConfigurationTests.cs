@@ -12,7 +12,7 @@ namespace Testing.Tests
 			_p = programs;
 		}
 
-		/// <summary>R10: test configurations and a test schedule are added, listed, read, changed and deleted; a
+		/// <summary>Test configurations and a test schedule are added, listed, read, changed and deleted; a
 		/// configuration without a title and an unknown one get the code's own errors.</summary>
 		[Fact]
 		public void ConfigurationsAndSchedulesAreKept()

@@ -61,7 +61,7 @@ namespace Testing.Tests
 				.Descendants().Where(e => e.Name.LocalName == "TestStep" && Value(e, "TestId") == testId.ToString()).ToArray();
 		}
 
-		/// <summary>S3: a test with steps is added and put in a new test set; a step's text is changed and the step stays
+		/// <summary>A test with steps is added and put in a new test set; a step's text is changed and the step stays
 		/// listed in its project; the test and the set read back with their counts; an unknown test gets the manager's
 		/// not-found fault.</summary>
 		[Fact]
@@ -81,7 +81,7 @@ namespace Testing.Tests
 			Assert.Contains("The entity Test with the ID 999999 was not found.", Call(Alvora, "Tests_Load", "<TestId>999999</TestId>").ToString());
 		}
 
-		/// <summary>S4: the set is run: the run gets an item with a result per step, a step result and the item are
+		/// <summary>The set is run: the run gets an item with a result per step, a step result and the item are
 		/// updated, the run ends passed and reads back its counts; an unknown run gets the manager's not-found fault.</summary>
 		[Fact]
 		public void TestSetIsRunWithResults()

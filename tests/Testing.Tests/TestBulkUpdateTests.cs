@@ -37,7 +37,7 @@ namespace Testing.Tests
 			return int.Parse(Regex.Match(body, "\"Id\":(\\d+)").Groups[1].Value);
 		}
 
-		/// <summary>I5: three tests with a step each; two moved into a new folder with their titles prefixed in one bulk
+		/// <summary>Three tests with a step each; two moved into a new folder with their titles prefixed in one bulk
 		/// update, their steps given an ending in another; the third left as it was; a field that bulk updates do not change gets the
 		/// service's own error.</summary>
 		[Fact]

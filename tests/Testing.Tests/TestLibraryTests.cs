@@ -12,7 +12,7 @@ namespace Testing.Tests
 			_p = programs;
 		}
 
-		/// <summary>R7: tests with steps are added, listed, searched, read, changed (new steps make a new version), given
+		/// <summary>Tests with steps are added, listed, searched, read, changed (new steps make a new version), given
 		/// parameters and deleted; a test without a title and an unknown test get the code's own errors.</summary>
 		[Fact]
 		public void TestsWithStepsAreKeptThroughTheRestApi()
@@ -56,7 +56,7 @@ namespace Testing.Tests
 			Assert.Contains("The Title field must not be empty", untitled.Body);
 		}
 
-		/// <summary>R8: a test set gets items and parameters and shows its tests; a set with an empty title gets the code's
+		/// <summary>A test set gets items and parameters and shows its tests; a set with an empty title gets the code's
 		/// own error.</summary>
 		[Fact]
 		public void TestSetsHoldTheirTests()

@@ -14,7 +14,7 @@ namespace Testing.Tests
 			_p = programs;
 		}
 
-		/// <summary>R9: a test set is run: its items get results per step, the run counts them and ends blocked when a
+		/// <summary>A test set is run: its items get results per step, the run counts them and ends blocked when a
 		/// critical test fails; a restart makes a new run with the failed test waiting again; the run is read back and an
 		/// unknown run gets the code's own error.</summary>
 		[Fact]
@@ -67,7 +67,7 @@ namespace Testing.Tests
 			return System.Tuple.Create(itemId, resultId);
 		}
 
-		/// <summary>R12: an automation host is registered, a run of an automated test is given to it, and the host (by its
+		/// <summary>An automation host is registered, a run of an automated test is given to it, and the host (by its
 		/// id and security token) takes the run, reports the item with its step results; a wrong token is
 		/// asked to authenticate.</summary>
 		[Fact]

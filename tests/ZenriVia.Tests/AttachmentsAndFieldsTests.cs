@@ -16,7 +16,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z6: a text and a binary file attached to a defect, listed, the binary one read back byte for byte, the text one deleted
+		/// <summary>A text and a binary file attached to a defect, listed, the binary one read back byte for byte, the text one deleted
 		/// with its zipped file; the deleted one asked for again is refused.</summary>
 		[Fact]
 		public void AttachmentsUpAndDown()
@@ -55,7 +55,7 @@ namespace ZenriVia.Tests
 			_programs.Call("Bugs_Delete", auth + "<BugId>" + bug + "</BugId>");
 		}
 
-		/// <summary>Z6: two custom fields of defects, one a list with its values, read back with the defects' choice lists; the list's values
+		/// <summary>Two custom fields of defects, one a list with its values, read back with the defects' choice lists; the list's values
 		/// changed; the text field's type changed by adding it again; a field that does not exist deleted without harm; a project
 		/// setting added, changed, read and deleted.</summary>
 		[Fact]

@@ -15,7 +15,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z5: two hosts of the department; a suite and its test on one of them, read by the host's name; a schedule to run the
+		/// <summary>Two hosts of the department; a suite and its test on one of them, read by the host's name; a schedule to run the
 		/// test now found in the time span (run as soon as possible, its mark taken off); a run of the test by its path, with its counts;
 		/// an unknown host refused.</summary>
 		[Fact]

@@ -14,7 +14,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z6: two notes on a defect in sequence, one changed, one deleted; the defect linked to a test and read from the test's
+		/// <summary>Two notes on a defect in sequence, one changed, one deleted; the defect linked to a test and read from the test's
 		/// end with its title, the link removed; a folder under another with its full name; an unknown note refused.</summary>
 		[Fact]
 		public void NotesLinksFolders()

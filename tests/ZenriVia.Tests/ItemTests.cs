@@ -14,7 +14,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z2 defects: two added (one with a note), one without its required title refused by the form's check, loaded,
+		/// <summary>Defects: two added (one with a note), one without its required title refused by the form's check, loaded,
 		/// found by criteria, changed, deleted.</summary>
 		[Fact]
 		public void Bugs()
@@ -45,7 +45,7 @@ namespace ZenriVia.Tests
 			Assert.Equal("LoadException: The Defect was not found.", Fault(_programs.Call("Bugs_Load", auth + "<BugId>" + first + "</BugId>")));
 		}
 
-		/// <summary>Z2 requirements, releases, project tasks and contacts: two of each added, loaded, found by criteria, one
+		/// <summary>Requirements, releases, project tasks and contacts: two of each added, loaded, found by criteria, one
 		/// changed, one deleted; a change without the status that the form requires is refused, a deleted one is not found.</summary>
 		[Theory]
 		[InlineData("FunctionalSpecs", "FunctionalSpec", "FunctSpecId", "FunctionalSpecId", "Title", "<StatusCode>Active</StatusCode>", "Requirement")]

@@ -14,7 +14,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z1: login info of the trial account (refused for a wrong password), the server's time, users, locks and the forms' fields.</summary>
+		/// <summary>Login info of the trial account (refused for a wrong password), the server's time, users, locks and the forms' fields.</summary>
 		[Fact]
 		public void LoginInfoServerAndUsers()
 		{

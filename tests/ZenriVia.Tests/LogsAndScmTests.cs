@@ -20,7 +20,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z8: two audits of a defect added without a fault read back, an error and a timing logged, a message sent
+		/// <summary>Two audits of a defect added without a fault read back, an error and a timing logged, a message sent
 		/// to two people through the SMTP stand-in (one without a subject refused), change lists with files added, found, deleted
 		/// (a deleted one not found), and a commit naming the defect closing it through SCMUpdate.</summary>
 		[Fact]

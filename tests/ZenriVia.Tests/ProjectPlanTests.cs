@@ -14,7 +14,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z7: an MS Project plan of a summary task and two tasks (the last after the second, assigned to the user) imported; listed,
+		/// <summary>An MS Project plan of a summary task and two tasks (the last after the second, assigned to the user) imported; listed,
 		/// exported in sequence with its work as hours and its one resource; a task changed; an unknown task refused.</summary>
 		[Fact]
 		public void ImportedPlanExportedAndChanged()

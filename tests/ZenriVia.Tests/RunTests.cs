@@ -14,7 +14,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z4: a test set of two tests (one of two steps) run; an item per test and a result per step; an item and a
+		/// <summary>A test set of two tests (one of two steps) run; an item per test and a result per step; an item and a
 		/// step passed count in the run; a run of an unknown test refused.</summary>
 		[Fact]
 		public void RunOfTestSet()

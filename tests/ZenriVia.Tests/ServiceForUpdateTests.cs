@@ -19,7 +19,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z9: the update protocol of ServiceForUpdate.asmx: a key handed out, its hash sent back with the named fields of
+		/// <summary>The update protocol of ServiceForUpdate.asmx: a key handed out, its hash sent back with the named fields of
 		/// a defect, then of a change list, each with a new key; a spent key refused.</summary>
 		[Fact]
 		public void FieldsUpdatedWithOneTimeKeys()

@@ -14,7 +14,7 @@ namespace ZenriVia.Tests
 			_programs = programs;
 		}
 
-		/// <summary>Z3 tests, test cases, test sets and configurations: two of each added, loaded, found by criteria (on the page
+		/// <summary>Tests, test cases, test sets and configurations: two of each added, loaded, found by criteria (on the page
 		/// numbering of each manager), one changed, one deleted; a change without the status that the form requires is refused.</summary>
 		[Theory]
 		[InlineData("Tests", "Test", "TestId", "TestId", "Title", "<StatusCode>Active</StatusCode>", "Test", 1)]
@@ -44,7 +44,7 @@ namespace ZenriVia.Tests
 				"</" + idParameter + ">")));
 		}
 
-		/// <summary>Z3 steps of a test and tests of a set: two of each added to their test and set, found, one changed, one deleted.</summary>
+		/// <summary>Steps of a test and tests of a set: two of each added to their test and set, found, one changed, one deleted.</summary>
 		[Fact]
 		public void StepsAndSetItems()
 		{
