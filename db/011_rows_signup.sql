@@ -1,4 +1,4 @@
--- Fixed rows of the trial signup (R1): the time zones a person may have (the "TimeZone" validation list of every
+-- Fixed rows of the trial signup: the time zones a person may have (the "TimeZone" validation list of every
 -- application, AppCode 'ALL', project 0). Code is what a person stores and GET /api/v1/trial/timezones lists;
 -- Description is its offset from GMT in hours, which DateTimeFormattedHelper.GetTzCodeOffset reads.
 INSERT INTO dbo.validations (appcode, validationtype, code, description, sortorder, isactive, updateuserid, datecreated,

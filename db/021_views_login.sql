@@ -1,4 +1,4 @@
--- Views of the InternalAPI login (I1): the models' columns in lower case.
+-- Views of the InternalAPI login: the models' columns in lower case.
 
 -- ViewAppSetting: the application settings with the updating person's name (UserName); the login page's options read it.
 CREATE OR REPLACE VIEW dbo.view_appsettings AS

@@ -1,4 +1,4 @@
--- Views of departments' people, project users and security groups (R2, R3, I9, I13): the models' columns in lower case.
+-- Views of departments' people, project users and security groups: the models' columns in lower case.
 -- UserName: the updating person's "FirstName LastName"; PersonName: the person's own; Nbr*: the rows that point at the
 -- person (FKId + EntityCode 'Persons'), as view_persons counts them.
 

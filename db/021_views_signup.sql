@@ -1,4 +1,4 @@
--- Views of the trial signup (R1) and of the REST login that follows it: the models' columns in lower case.
+-- Views of the trial signup and of the REST login that follows it: the models' columns in lower case.
 
 -- ViewPerson: the person with the updating person's name (UserName), the person's own name (PersonName), the primary
 -- department (DeptId) and the counts of the person's addresses, variables, notes, events and files.

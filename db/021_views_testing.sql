@@ -1,6 +1,6 @@
 -- Views of the test area (tests, steps, automations, test sets and items, test runs, items and results, test
 -- configurations, schedules and hosts), read by the View* DbModels of ZALNETIA.Core (Repository/Entity/DbModels). Each view is
--- its table under the model's column names; the other columns are worked out as PLAN.md (Database) says: a name next
+-- its table under the model's column names; the other columns are worked out as follows: a name next
 -- to an id is the name from that table (persons as "LastName, FirstName", as the code's own lists show them), Nbr* is
 -- a count of the rows that name the item, Is*/Has* the test its name says, the last-run columns come from the stats
 -- tables that sp_UpdateTestStats / sp_UpdateTestSetStats keep (031_procedures_testing.sql).

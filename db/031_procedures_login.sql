@@ -1,4 +1,4 @@
--- Procedures of the InternalAPI login (I1).
+-- Procedures of the InternalAPI login.
 
 -- sp_GetAPIKey: retval is the user's API key for the department (GET /api/apikey): the latest key that has not expired,
 -- or a new one when there is none; NULL when the user is no member of the department. A new key lasts 30 days, the

@@ -1,4 +1,4 @@
--- Procedures of departments' people, project users and security groups (R2, R3, I9, I13): each written from what its
+-- Procedures of departments' people, project users and security groups: each written from what its
 -- wrapper (ZALNETIA.Core Repository/StoredProcedures) sends and what its callers read back.
 
 -- sp_Add_PersonSecurityGroups: puts the person in a security group for a project; retval = PersonSecurityGroupId.

@@ -1,4 +1,4 @@
--- Procedures of the trial signup (R1): the company, person, address and department membership it adds (and removes on a
+-- Procedures of the trial signup: the company, person, address and department membership it adds (and removes on a
 -- rollback), and the sample data of the new project. Arguments are named p_<parameter> as the OrmLite stand-in calls them.
 
 -- sp_Add_Companies @CompanyName, @ProjId, @UpdateUserId: adds a company; retval gets the new CompanyId.
