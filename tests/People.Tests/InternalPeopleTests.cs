@@ -76,7 +76,8 @@ namespace People.Tests
 			Assert.Contains("You do not have access to the project",
 				Call(api, cookies, "GET", "/api/ui/projects/" + (second + 100000) + "/persons", null, 403).ToString());
 		}
-			/// <summary>The department and its users: users added up to the edition's licensed number (the next one and a
+
+		/// <summary>The department and its users: users added up to the edition's licensed number (the next one and a
 		/// repeated e-mail refused), listed for this department only; a user given a security group in the project gets as
 		/// far as the first-logon password change, one with no rights in any project cannot log in; the department's SSO settings
 		/// saved (incomplete ones refused) and read back.</summary>
