@@ -115,7 +115,7 @@ namespace Bootstrapper.Common
         private static void BizLogicForCustomField(Container container)
         {
             container.RegisterForScope<IDomainValidator<CustomField>>(() => new DomainValidator<CustomField, int>(container.GetInstance<ILorbevelRequestContext>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldsForCustomFields>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldTypeForCustomFields>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckCustomFieldNameIsUnique>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckFieldNumber>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckNumberChangeAllowed>(), container.GetInstance<ZALNETIA.Core.Manager.Validation.Rules.CustomField.CheckCustomSql>()));
-            // The rule chain of the custom fields (their rules are registered in Initialize.3.cs).
+            // The rule chain of the custom fields (their rules are registered in Initialize.BizLogic.cs).
             container.RegisterForScope<IBizLogic<CustomField>>(() => new BizLogic<CustomField>(
                 container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Filter.CurrentGroupIdFilter>(),
                 container.GetInstance<ZALNETIA.Core.Manager.BizLogic.Rules.IEntityCodeSpecificEntity.Filter.EntityCodeFilter<CustomField>>(),
