@@ -78,7 +78,7 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strCommonConnectionString, strNewValue, false) != 0)
 				{
 					this.m_strCommonConnectionString = strNewValue;
-					this.NotifyPropertyChanged("CommonConnectionString");
+					this.NotifyPropertyChanged(CommonConnectionStringProperty);
 				}
 			}
 		}
@@ -100,7 +100,7 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strDataWriterConnectionString, strNewValue, false) != 0)
 				{
 					this.m_strDataWriterConnectionString = strNewValue;
-					this.NotifyPropertyChanged("DataWriterConnectionString");
+					this.NotifyPropertyChanged(DataWriterConnectionStringProperty);
 				}
 			}
 		}
@@ -122,7 +122,7 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strSysReaderConnectionString, strNewValue, false) != 0)
 				{
 					this.m_strSysReaderConnectionString = strNewValue;
-					this.NotifyPropertyChanged("SysReaderConnectionString");
+					this.NotifyPropertyChanged(SysReaderConnectionStringProperty);
 				}
 			}
 		}
@@ -138,9 +138,9 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strUserPassword, value, false) != 0)
 				{
 					this.m_strUserPassword = value;
-					this.NotifyPropertyChanged("UserPassword");
+					this.NotifyPropertyChanged(UserPasswordProperty);
 					this.m_strCommonConnectionString = this.ApplyParameters(this.m_strCommonConnectionString, My.Resources.Resources.psUser, this.m_strUserPassword);
-					this.NotifyPropertyChanged("CommonConnectionString");
+					this.NotifyPropertyChanged(CommonConnectionStringProperty);
 				}
 			}
 		}
@@ -156,9 +156,9 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strDataWriterPassword, value, false) != 0)
 				{
 					this.m_strDataWriterPassword = value;
-					this.NotifyPropertyChanged("DataWriterPassword");
+					this.NotifyPropertyChanged(DataWriterPasswordProperty);
 					this.m_strDataWriterConnectionString = this.ApplyParameters(this.m_strDataWriterConnectionString, My.Resources.Resources.psDataWriter, this.m_strDataWriterPassword);
-					this.NotifyPropertyChanged("DataWriterConnectionString");
+					this.NotifyPropertyChanged(DataWriterConnectionStringProperty);
 				}
 			}
 		}
@@ -174,9 +174,9 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strSysReaderPassword, value, false) != 0)
 				{
 					this.m_strSysReaderPassword = value;
-					this.NotifyPropertyChanged("SysReaderPassword");
+					this.NotifyPropertyChanged(SysReaderPasswordProperty);
 					this.m_strSysReaderConnectionString = this.ApplyParameters(this.m_strSysReaderConnectionString, My.Resources.Resources.psSysReader, this.m_strSysReaderPassword);
-					this.NotifyPropertyChanged("SysReaderConnectionString");
+					this.NotifyPropertyChanged(SysReaderConnectionStringProperty);
 				}
 			}
 		}
@@ -195,7 +195,7 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strSqlServerInstance, value, false) != 0)
 				{
 					this.m_strSqlServerInstance = value;
-					this.NotifyPropertyChanged("SqlServerInstance");
+					this.NotifyPropertyChanged(SqlServerInstanceProperty);
 					this.ApplyParametersToAllConnectionStrings();
 				}
 			}
@@ -215,7 +215,7 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strJalvaToDB, value, false) != 0)
 				{
 					this.m_strJalvaToDB = value;
-					this.NotifyPropertyChanged("JalvaToDB");
+					this.NotifyPropertyChanged(JalvaToDBProperty);
 					this.ApplyParametersToAllConnectionStrings();
 				}
 			}
@@ -232,7 +232,7 @@ namespace dorveTor.Implementations
 				if (Operators.CompareString(this.m_strSessionDB, value, false) != 0)
 				{
 					this.m_strSessionDB = value;
-					this.NotifyPropertyChanged("SessionDB");
+					this.NotifyPropertyChanged(SessionDBProperty);
 				}
 			}
 		}
@@ -251,7 +251,7 @@ namespace dorveTor.Implementations
 				if (decimal.Compare(this.m_decSessionDbTimeout, value) != 0)
 				{
 					this.m_decSessionDbTimeout = value;
-					this.NotifyPropertyChanged("SessionDbTimeout");
+					this.NotifyPropertyChanged(SessionDbTimeoutProperty);
 				}
 			}
 		}
@@ -308,11 +308,11 @@ namespace dorveTor.Implementations
 		private void ApplyParametersToAllConnectionStrings()
 		{
 			this.m_strCommonConnectionString = this.ApplyParameters(this.m_strCommonConnectionString, My.Resources.Resources.psUser, this.m_strUserPassword);
-			this.NotifyPropertyChanged("CommonConnectionString");
+			this.NotifyPropertyChanged(CommonConnectionStringProperty);
 			this.m_strDataWriterConnectionString = this.ApplyParameters(this.m_strDataWriterConnectionString, My.Resources.Resources.psDataWriter, this.m_strDataWriterPassword);
-			this.NotifyPropertyChanged("DataWriterConnectionString");
+			this.NotifyPropertyChanged(DataWriterConnectionStringProperty);
 			this.m_strSysReaderConnectionString = this.ApplyParameters(this.m_strSysReaderConnectionString, My.Resources.Resources.psSysReader, this.m_strSysReaderPassword);
-			this.NotifyPropertyChanged("SysReaderConnectionString");
+			this.NotifyPropertyChanged(SysReaderConnectionStringProperty);
 		}
 
 		/// <summary>
