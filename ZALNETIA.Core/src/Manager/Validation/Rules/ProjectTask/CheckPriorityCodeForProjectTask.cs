@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ProjectTask
             if (newEntity == null) return;
             if (oldEntity != null && newEntity.PriorityCode == oldEntity.PriorityCode) return;
 
-            if (!string.IsNullOrWhiteSpace(newEntity.PriorityCode) && !IsValidValidationCode(newEntity.ProjectId, "TaskPriority", newEntity.PriorityCode))
+            if (!string.IsNullOrWhiteSpace(newEntity.PriorityCode) && !IsValidValidationCode(newEntity.ProjectId, ZALNETIA.Common.Domain.ValidationType.TaskPriority, newEntity.PriorityCode))
             {
                 throw new Exception(string.Format("Invalid Priority Code ('{0}'), please try again.", newEntity.PriorityCode));
             }

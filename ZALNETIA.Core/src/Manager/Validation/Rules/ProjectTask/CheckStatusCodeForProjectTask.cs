@@ -22,7 +22,7 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.ProjectTask
             if (newEntity == null) return;
             if (oldEntity != null && newEntity.StatusCode == oldEntity.StatusCode) return;
 
-            if (!string.IsNullOrWhiteSpace(newEntity.StatusCode) && !IsValidValidationCode(newEntity.ProjectId, "TaskStatus", newEntity.StatusCode))
+            if (!string.IsNullOrWhiteSpace(newEntity.StatusCode) && !IsValidValidationCode(newEntity.ProjectId, ZALNETIA.Common.Domain.ValidationType.TaskStatus, newEntity.StatusCode))
             {
                 throw new Exception(string.Format("Invalid Status Code ('{0}'), please try again.", newEntity.StatusCode));
             }
