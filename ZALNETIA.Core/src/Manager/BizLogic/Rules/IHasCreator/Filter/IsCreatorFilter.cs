@@ -40,7 +40,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasCreator.Filter
 
             if (_context.Roles == null)
             {
-                throw new SecurityException("The context property 'Roles' is NULL.");
+                throw new SecurityException(ErrorMessages.ContectRolesAreNull);
             }
 
             // Same role test as IsAssigneeFilter: an "accessownonly" role for this entity limits
