@@ -91,7 +91,7 @@ namespace SoltaVo.Data
         {
             if (!m_AllowDuplicate && m_CountOfExecuting > 0)
             {
-                LogDebug("Unable to run the job {0}, because this job is already running, and the AllowDuplicate option is set to false.", m_Name);
+                LogDebug(LogMessages.CannotRunNewJobCopy, m_Name);
                 return false;
             }
 
@@ -103,7 +103,7 @@ namespace SoltaVo.Data
 
             if (m_LastCall != DateTime.MinValue && m_RunInterval > 0 && (time - m_LastCall).TotalSeconds < m_RunInterval)
             {
-                LogDebug("Cannot run the job {0}, because it may run every {1} seconds.", m_Name, m_RunInterval);
+                LogDebug(LogMessages.JobLaunchTimeHasNotComeYet, m_Name, m_RunInterval);
                 return false;
             }
 
