@@ -484,7 +484,7 @@ namespace AlmeVia.Api.Swagger
 
             if (restPath.AllowsAllVerbs)
             {
-                verbs.AddRange(new[] { "GET", "POST", "PUT", "DELETE" });
+                verbs.AddRange(new[] { HttpMethods.Get, HttpMethods.Post, HttpMethods.Put, HttpMethods.Delete });
             }
             else
             {
