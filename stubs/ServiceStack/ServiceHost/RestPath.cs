@@ -146,7 +146,7 @@ namespace ServiceStack.ServiceHost
 
 		public override string ToString()
 		{
-			return (AllowedVerbs ?? "ANY") + " " + Path + " -> " + RequestType.Name;
+			return (AllowedVerbs ?? ActionContext.AnyAction) + " " + Path + " -> " + RequestType.Name;
 		}
 	}
 

@@ -63,7 +63,7 @@ namespace ServiceStack.ServiceHost
 	/// <summary>Actions by (verb, request type), the route table, and the execution of a request DTO.</summary>
 	public class ServiceController
 	{
-		private static readonly string[] ActionVerbs = { "GET", "POST", "PUT", "DELETE", "PATCH", "OPTIONS", "HEAD", ActionContext.AnyAction };
+		private static readonly string[] ActionVerbs = { HttpMethods.Get, HttpMethods.Post, HttpMethods.Put, HttpMethods.Delete, HttpMethods.Patch, HttpMethods.Options, HttpMethods.Head, ActionContext.AnyAction };
 
 		private readonly ServiceManager serviceManager;
 		private readonly Dictionary<string, ActionContext> actions = new Dictionary<string, ActionContext>();
@@ -203,7 +203,7 @@ namespace ServiceStack.ServiceHost
 			lock (actions)
 			{
 				ActionContext context;
-				if (actions.TryGetValue(ActionContext.Key(httpMethod ?? "GET", requestType), out context))
+				if (actions.TryGetValue(ActionContext.Key(httpMethod ?? HttpMethods.Get, requestType), out context))
 					return context;
 				if (actions.TryGetValue(ActionContext.Key(ActionContext.AnyAction, requestType), out context))
 					return context;
