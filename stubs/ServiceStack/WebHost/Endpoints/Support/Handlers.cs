@@ -62,7 +62,7 @@ namespace ServiceStack.WebHost.Endpoints.Support
 		public void ProcessRequest(IHttpRequest httpReq, IHttpResponse httpRes, string operationName)
 		{
 			httpRes.StatusCode = (int)HttpStatusCode.NotFound;
-			httpRes.ContentType = "text/plain";
+			httpRes.ContentType = ContentType.PlainText;
 			httpRes.Write(string.Format("Handler for Request not found: \n\nRequest.HttpMethod: {0}\nRequest.PathInfo: {1}\nRequest.QueryString: {2}\nRequest.RawUrl: {3}\n",
 				httpReq.HttpMethod, httpReq.PathInfo, httpReq.QueryString, httpReq.RawUrl));
 			httpRes.Close();
@@ -92,7 +92,7 @@ namespace ServiceStack.WebHost.Endpoints.Support
 		public void ProcessRequest(IHttpRequest httpReq, IHttpResponse httpRes, string operationName)
 		{
 			httpRes.StatusCode = (int)HttpStatusCode.Forbidden;
-			httpRes.ContentType = "text/plain";
+			httpRes.ContentType = ContentType.PlainText;
 			httpRes.Write(string.Format("Forbidden\n\nRequest.HttpMethod: {0}\nRequest.PathInfo: {1}\nRequest.RawUrl: {2}\n",
 				httpReq.HttpMethod, httpReq.PathInfo, httpReq.RawUrl));
 			httpRes.Close();

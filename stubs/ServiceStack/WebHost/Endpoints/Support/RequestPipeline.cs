@@ -406,7 +406,7 @@ namespace ServiceStack.WebHost.Endpoints.Support
 			{
 				if (!res.IsClosed)
 				{
-					res.StatusCode = 500;
+					res.StatusCode = (int)HttpStatusCode.InternalServerError;
 					res.Close();
 				}
 			}
