@@ -44,14 +44,12 @@ namespace AlmeVia.Service.Entity.Mapping
                 .ForMember(d => d.EstHrsRemaining, o => o.MapFrom(s => (float)s.EstHrsRemaining));
 
 
-            // A float that is NaN, infinite or beyond the decimal range throws OverflowException
-            // when cast to decimal.
             this.CreateMap<RequestDefectPut, ZALNETIA.Common.Domain.Defect>()
                 .ForMember(d => d.StatusCode, o => o.MapFrom(s => s.Status))
                 .ForMember(d => d.CustomFields, o => o.Ignore())
-                .ForMember(d => d.EstHrs, o => o.MapFrom(s => (decimal)s.EstHrs))
-                .ForMember(d => d.ActHrs, o => o.MapFrom(s => (decimal)s.ActHrs))
-                .ForMember(d => d.EstHrsRemaining, o => o.MapFrom(s => (decimal)s.EstHrsRemaining));
+                .ForMember(d => d.EstHrs, o => o.MapFrom(s => s.EstHrs))
+                .ForMember(d => d.ActHrs, o => o.MapFrom(s => s.ActHrs))
+                .ForMember(d => d.EstHrsRemaining, o => o.MapFrom(s => s.EstHrsRemaining));
 
             // A new defect takes the request's fields by name; the status goes to StatusCode and the
             // custom fields are written by the DTO mapper into CustomValues.

@@ -30,7 +30,7 @@ namespace AlmeVia.TrialSignup.Manager.Actions
             {
                 var accInfo = trialInfo.AccInfo;
                 var userId = int.Parse(actionContext[SignupContextKeys.UserId]);
-                ((IToManyRelation<PersonAddress>)_personManager).AddRelatedEntityById(userId, new PersonAddress
+                _personManager.AddRelatedEntityById(userId, new PersonAddress
                 {
                     UserId = userId,
                     Seq = 1,

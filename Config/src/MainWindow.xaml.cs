@@ -65,7 +65,7 @@ namespace Config
             {
                 // Only a missing file falls back to defaults; any other read error propagates out
                 // of Loaded unhandled.
-                settings = (Settings)Settings.ReadConfig(m_FileName);
+                settings = Settings.ReadConfig(m_FileName);
             }
             catch (FileNotFoundException)
             {
@@ -169,7 +169,7 @@ namespace Config
             {
                 try
                 {
-                    settings = (Settings)Settings.ReadConfig(dlg.FileName);
+                    settings = Settings.ReadConfig(dlg.FileName);
                     m_FileName = dlg.FileName;
                     General_TabControl.DataContext = settings;
                 }

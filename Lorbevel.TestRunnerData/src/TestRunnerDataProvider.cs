@@ -401,7 +401,7 @@ namespace Lorbevel.TestRunnerData
                         : _mapper.Map<IEnumerable<TestStepComObject>, IEnumerable<TestStepItem>>(
                             saveTestComObject.Steps);
 
-                    var testRunItemId = ((SaveTestRequest)saveTestRequest).Testrunitemid;
+                    var testRunItemId = saveTestRequest.Testrunitemid;
                     var testRunItem =
                         _testRunItemManager.GetCollection(x => x.Id == testRunItemId && x.ProjectId == projId)
                             .FirstOrDefault();
@@ -458,28 +458,28 @@ namespace Lorbevel.TestRunnerData
                         testRunItem.TestRunResults = savedResults.ToArray();
                     }
 
-                    if (((SaveTestRequest)saveTestRequest).Critical != null)
+                    if (saveTestRequest.Critical != null)
                     {
-                        testRunItem.IsStoppedOnFail = ((SaveTestRequest)saveTestRequest).Critical.Value;
+                        testRunItem.IsStoppedOnFail = saveTestRequest.Critical.Value;
                     }
 
 
-                    if (((SaveTestRequest)saveTestRequest).Runtime != null)
+                    if (saveTestRequest.Runtime != null)
                         testRunItem.RunTime =
-                            Convert.ToInt32(((SaveTestRequest)saveTestRequest).Runtime.Value);
+                            Convert.ToInt32(saveTestRequest.Runtime.Value);
 
-                    if (((SaveTestRequest)saveTestRequest).Runbyuserid != null)
-                        testRunItem.RunByUserId = ((SaveTestRequest)saveTestRequest).Runbyuserid.Value == 0
+                    if (saveTestRequest.Runbyuserid != null)
+                        testRunItem.RunByUserId = saveTestRequest.Runbyuserid.Value == 0
                             ? (int?)null
-                            : Convert.ToInt32(((SaveTestRequest)saveTestRequest).Runbyuserid.Value);
-                    if (((SaveTestRequest)saveTestRequest).Runbyhostid != null)
-                        testRunItem.HostId = ((SaveTestRequest)saveTestRequest).Runbyhostid.Value == 0
+                            : Convert.ToInt32(saveTestRequest.Runbyuserid.Value);
+                    if (saveTestRequest.Runbyhostid != null)
+                        testRunItem.HostId = saveTestRequest.Runbyhostid.Value == 0
                             ? (int?)null
-                            : Convert.ToInt32(((SaveTestRequest)saveTestRequest).Runbyhostid.Value);
+                            : Convert.ToInt32(saveTestRequest.Runbyhostid.Value);
 
                     testRunItem = _testRunItemManager.Update(testRunItem);
-                    if (((SaveTestRequest)saveTestRequest).SaveToTestLibrary != null)
-                        if (((SaveTestRequest)saveTestRequest).SaveToTestLibrary.Value)
+                    if (saveTestRequest.SaveToTestLibrary != null)
+                        if (saveTestRequest.SaveToTestLibrary.Value)
                         {
                             var test = _testManager.Get(testRunItem.TestId);
                             if (test != null && !test.IsTokenized)
@@ -539,7 +539,7 @@ namespace Lorbevel.TestRunnerData
                                 _testRunItemManager.Update(testRunItem);
 
                                 //update steps in test set items too
-                                if (((SaveTestRequest)saveTestRequest).Critical != null)
+                                if (saveTestRequest.Critical != null)
                                 {
                                     var testSetId =
                                         _testRunManager.Get(testRunItem.TestRunId).TestSetId;
@@ -551,10 +551,10 @@ namespace Lorbevel.TestRunnerData
                                     foreach (var testSetItem in testSetItems)
                                     {
                                         if (testSetItem.IsStoppedOnFail !=
-                                            ((SaveTestRequest)saveTestRequest).Critical.Value)
+                                            saveTestRequest.Critical.Value)
                                         {
                                             testSetItem.IsStoppedOnFail =
-                                                ((SaveTestRequest)saveTestRequest).Critical.Value;
+                                                saveTestRequest.Critical.Value;
                                             testSetItem.DateUpdated = DateTime.Now;
                                             _testSetItemManager.UpdateWithManualSettingFKId(testSetItem);
                                         }
@@ -563,11 +563,11 @@ namespace Lorbevel.TestRunnerData
                             }
                         }
 
-                    if (((SaveTestRequest)saveTestRequest).Statuscode != null &&
-                        !String.Equals(testRunItem.StatusCode, ((SaveTestRequest)saveTestRequest).Statuscode,
+                    if (saveTestRequest.Statuscode != null &&
+                        !String.Equals(testRunItem.StatusCode, saveTestRequest.Statuscode,
                             StringComparison.CurrentCultureIgnoreCase))
                     {
-                        if (((SaveTestRequest)saveTestRequest).Statuscode.ToLower() == "passed")
+                        if (saveTestRequest.Statuscode.ToLower() == "passed")
                         {
                             if (
                                 testRunItem.TestRunResults.Any(
@@ -580,10 +580,10 @@ namespace Lorbevel.TestRunnerData
                             }
                         }
 
-                        testRunItem.StatusCode = ((SaveTestRequest)saveTestRequest).Statuscode;
+                        testRunItem.StatusCode = saveTestRequest.Statuscode;
 
                         _testRunItemManager.UpdateTestRunItemStatus(testRunItem.TestId, testRunItem.Id,
-                            testRunItem.StatusCode, ((SaveTestRequest)saveTestRequest).Runtime ?? 0, userId);
+                            testRunItem.StatusCode, saveTestRequest.Runtime ?? 0, userId);
 
                         _notificationSender.SendNotification(projId, "TestRunItems", testRunItem.Id);
                         if (testRunItem.IsStoppedOnFail && testRunItem.StatusCode.ToLower() == "failed")

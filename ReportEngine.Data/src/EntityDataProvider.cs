@@ -348,7 +348,7 @@ namespace ReportEngine.Data
                     PropertyName = _propertyNameHelper.GetDomainPropertyName(typeof(TEntity), (ProcessPropertyName(equalField.Name))),
                     HeaderText = equalField.Caption,
                     Weight = Math.Max(Math.Min(equalField.ColWidth, 200) * 1.0 / (maxWidth * 1.0), 0.1),
-                    Order = (int) equalField.ColNbr,
+                    Order = equalField.ColNbr,
                     ColumnType =
                         String.IsNullOrWhiteSpace(equalField.SubFormName)
                         ? ReportEngine.Entity.FieldTypeHelper.GetColumnTypeFromInt(equalField.IntFieldType, useRtePref)

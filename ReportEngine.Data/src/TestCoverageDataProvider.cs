@@ -284,7 +284,7 @@ namespace ReportEngine.Data
                     PropertyName = this._propertyNameHelper.GetDomainPropertyName(typeof(TEntity), equalField.Name),
                     HeaderText = equalField.Caption,
                     Weight = Math.Max((Math.Min(equalField.ColWidth, 200) * 1.0) / (maxWidth * 1.0), 0.1),
-                    Order = (int)equalField.ColNbr,
+                    Order = equalField.ColNbr,
                     ColumnType = string.IsNullOrWhiteSpace(equalField.SubFormName) ? ReportEngine.Entity.FieldTypeHelper.GetColumnTypeFromInt(equalField.IntFieldType, useRtePref) : ReportEngine.Entity.FieldTypeHelper.GetColumnTypeFromInt(equalField.IntFieldType, this.GetUseRtePref(equalField.SubFormName, deptId)),
                     IsChildField = !string.IsNullOrWhiteSpace(equalField.SubFormName),
                     IsNbrLinkedField = equalField.Name.StartsWith("NbrLinked", StringComparison.CurrentCultureIgnoreCase),

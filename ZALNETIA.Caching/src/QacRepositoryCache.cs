@@ -25,7 +25,7 @@ namespace ZALNETIA.Caching
             // Expiry comes from settings in seconds; a missing, zero or negative value gives
             // TimeSpan.Zero, which turns every Save method into a no-op, e.g. Expiry 300 keeps
             // entries five minutes.
-            _cacheExpiry = globalSettingsProvider.CachingSettings?.Expiry > 0 ? TimeSpan.FromSeconds((int)globalSettingsProvider.CachingSettings.Expiry) : TimeSpan.Zero;
+            _cacheExpiry = globalSettingsProvider.CachingSettings?.Expiry > 0 ? TimeSpan.FromSeconds(globalSettingsProvider.CachingSettings.Expiry) : TimeSpan.Zero;
         }
 
         private Tuple<string, string> GetKey<TId>(string entityName, TId id) where TId : IEquatable<TId>

@@ -20,20 +20,20 @@ namespace zenriVia.Application
 		{
 			// Lookup order is NameApp/Key, NameApp/AlternativeKey, AlterApp/Key,
 			// AlterApp/AlternativeKey; the first non-null value wins.
-			string value = Conversions.ToString(Registry.GetValue(((string)MessageStrings.RegAppPath + NameApp), Key, (object)null));
+			string value = Conversions.ToString(Registry.GetValue((MessageStrings.RegAppPath + NameApp), Key, (object)null));
 			// Uses the non-short-circuit operator, so Strings.Len is also evaluated when a value
 			// was found; Len of null is zero, so a null or empty AlternativeKey skips this step.
 			if (value == null & Strings.Len(AlternativeKey) > 0)
 			{
-				value = Conversions.ToString(Registry.GetValue(((string)MessageStrings.RegAppPath + NameApp), AlternativeKey, (object)null));
+				value = Conversions.ToString(Registry.GetValue((MessageStrings.RegAppPath + NameApp), AlternativeKey, (object)null));
 			}
 			if (value == null)
 			{
-				value = Conversions.ToString(Registry.GetValue(((string)MessageStrings.RegAppPath + (string)MessageStrings.AlterApp), Key, (object)null));
+				value = Conversions.ToString(Registry.GetValue((MessageStrings.RegAppPath + MessageStrings.AlterApp), Key, (object)null));
 			}
 			if (value == null & Strings.Len(AlternativeKey) > 0)
 			{
-				value = Conversions.ToString(Registry.GetValue(((string)MessageStrings.RegAppPath + (string)MessageStrings.AlterApp), AlternativeKey, (object)null));
+				value = Conversions.ToString(Registry.GetValue((MessageStrings.RegAppPath + MessageStrings.AlterApp), AlternativeKey, (object)null));
 			}
 			return value;
 		}

@@ -27,7 +27,7 @@ namespace ZALNETIA.Caching.Specific
             _globalSettingsProvider = globalSettingsProvider;
             _cacheClient = cacheClient;
             _cachingContext = cachingContext;
-            _cacheExpiry = globalSettingsProvider.CachingSettings?.Expiry > 0 ? TimeSpan.FromSeconds((int)globalSettingsProvider.CachingSettings.Expiry) : TimeSpan.Zero;
+            _cacheExpiry = globalSettingsProvider.CachingSettings?.Expiry > 0 ? TimeSpan.FromSeconds(globalSettingsProvider.CachingSettings.Expiry) : TimeSpan.Zero;
         }
 
         private string GetKey(int userId, int projectId, int? deptId)

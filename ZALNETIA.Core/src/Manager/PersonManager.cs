@@ -218,13 +218,13 @@ namespace ZALNETIA.Core.Manager
 		/// </summary>
 		PersonAddress IToManyRelation<PersonAddress>.AddRelatedEntityById(int entityId, PersonAddress relatedEntity)
 		{
-			((IHasRelationWith<PersonAddress>) _personRepository).AddEntityForId(entityId, relatedEntity);
+			_personRepository.AddEntityForId(entityId, relatedEntity);
 			return null;
 		}
 
 		public void RemoveEntityRelatedWithId(int entityId, PersonAddress relatedEntity)
 		{
-			((IHasRelationWith<PersonAddress>) _personRepository).RemoveEntityForId(entityId, relatedEntity);
+			_personRepository.RemoveEntityForId(entityId, relatedEntity);
 		}
 
 		/// <summary>

@@ -261,7 +261,7 @@ namespace ZALNETIA.Core.Manager
             {
                 // Id on a counts row holds the grouped TestId or CallToTestId value and is cast
                 // back to int.
-                var ids = nonDeletedEntityIds.Select(x => (int)x.Id);
+                var ids = nonDeletedEntityIds.Select(x => x.Id);
                 entityIds = entityIds.Except(ids).ToArray();
             }
             if (!entityIds.Any())
@@ -272,7 +272,7 @@ namespace ZALNETIA.Core.Manager
             nonDeletedEntityIds = _testSetItemRepository.GetCountsOfEntitiesById("TestId", x => entityIds.Contains(x.TestId));
             if (nonDeletedEntityIds.Any())
             {
-                var ids = nonDeletedEntityIds.Select(x => (int)x.Id);
+                var ids = nonDeletedEntityIds.Select(x => x.Id);
                 entityIds = entityIds.Except(ids).ToArray();
             }
             if (!entityIds.Any())
@@ -283,7 +283,7 @@ namespace ZALNETIA.Core.Manager
             nonDeletedEntityIds = _testStepRepository.GetCountsOfEntitiesById("CallToTestId", x => entityIds.Contains(x.CallToTestId));
             if (nonDeletedEntityIds.Any())
             {
-                var ids = nonDeletedEntityIds.Select(x => (int)x.Id);
+                var ids = nonDeletedEntityIds.Select(x => x.Id);
                 entityIds = entityIds.Except(ids).ToArray();
             }
 

@@ -477,7 +477,7 @@ namespace ZALNETIA.Core.Manager
                 return null;
             }
 
-            var codeName = ListCustomFieldHelper.GetLookupName(listTypeCode, (int)statusCaption.ColNbr);
+            var codeName = ListCustomFieldHelper.GetLookupName(listTypeCode, statusCaption.ColNbr);
             return codeName;
         }
 

@@ -320,7 +320,7 @@ namespace ralbeRio.Service.Reports
                 // With projId 0 the preference is read for project 0.
                 var testCustomsInRun = _preferenceManager.GetTestCustomsInTestRun(projId, deptId);
                 var customFields = _customFieldManager.GetCustomFields(EntityCode.Test);
-                reportFieldsResults.AddRange(customFields.Where(x => testCustomsInRun.Contains((int)x.Number)).Select(x =>
+                reportFieldsResults.AddRange(customFields.Where(x => testCustomsInRun.Contains(x.Number)).Select(x =>
                     new ReportFieldDto
                     {
                         Value = $"Custom{x.Number}",

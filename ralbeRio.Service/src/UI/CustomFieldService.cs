@@ -1148,8 +1148,8 @@ namespace ralbeRio.Service.UI
                 {
                     // The cast to int throws if FieldNumber is null, so every test schedule field
                     // is assumed to carry a number here.
-                    field.ShowOnRunScreen = testCustomsInRunScreen.Contains((int)field.FieldNumber);
-                    field.IsRequiredOnRunScreen = testCustomsRequiredInRunScreen.Contains((int)field.FieldNumber);
+                    field.ShowOnRunScreen = testCustomsInRunScreen.Contains(field.FieldNumber);
+                    field.IsRequiredOnRunScreen = testCustomsRequiredInRunScreen.Contains(field.FieldNumber);
                 }
             }
 

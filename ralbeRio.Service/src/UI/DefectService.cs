@@ -499,7 +499,7 @@ namespace ralbeRio.Service.UI
                 {
                     // The attachment manager must also implement ITempAttachmentManager; otherwise
                     // this cast throws and the whole request fails.
-                    var guid = ((ITempAttachmentManager)_attachmentManager).AddTempFile(copiedFileStream);
+                    var guid = _attachmentManager.AddTempFile(copiedFileStream);
                     copiedFiles.Add(new CopiedTemporaryFile
                     {
                         TemporaryFileName = guid,

@@ -2493,7 +2493,7 @@ namespace ralbeRio.Service.UI
                     var ownerField = _metadataManager.GetListOwnerField(projId, strEntityCode);
                     if (ownerField != null)
                     {
-                        colName = ListCustomFieldHelper.GetFieldNameByNumber((int)ownerField.ColNbr);
+                        colName = ListCustomFieldHelper.GetFieldNameByNumber(ownerField.ColNbr);
                     }
                 }
 

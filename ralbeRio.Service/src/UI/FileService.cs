@@ -49,8 +49,8 @@ namespace ralbeRio.Service.UI
             : base(securityByRequestProvider, requestContext, notificationSendContext, qacServiceCache, cachingContext)
         {
             _attachmentManager = attachmentManager;
-            // The attachment manager keeps the temporary files too (DefectService.cs casts it the same way).
-            _tempAttachmentManager = (ITempAttachmentManager)attachmentManager;
+            // The attachment manager keeps the temporary files too.
+            _tempAttachmentManager = attachmentManager;
             _listManagerEntityManager = listManagerEntityManager;
             _securityProvider = securityProvider;
             _requestContext = requestContext;

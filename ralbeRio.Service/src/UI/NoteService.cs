@@ -617,7 +617,7 @@ namespace ralbeRio.Service.UI
             _unicodeHelper.Decode(responseNote);
             // The cast assumes the mapper returns a NoteResponse for this type pair; if it
             // returned some other type, the cast would throw InvalidCastException.
-            return (Entity.UI.Note.NoteResponse)responseNote;
+            return responseNote;
         }
 
         private Entity.UI.Note.NoteResponse AddNote(ZALNETIA.Common.Domain.Note noteForAdded)
@@ -630,7 +630,7 @@ namespace ralbeRio.Service.UI
             var responseNote = _notesManager.Add(noteForAdded);
             var noteAdded = _mapper.MapToResponse<Entity.UI.Note.NoteResponse, ZALNETIA.Common.Domain.Note>(responseNote);
             _unicodeHelper.Decode(noteAdded);
-            return (Entity.UI.Note.NoteResponse)noteAdded;
+            return noteAdded;
         }
 
         private Entity.UI.Note.NoteResponse UpdateNote(ZALNETIA.Common.Domain.Note noteForUpdate)
@@ -641,7 +641,7 @@ namespace ralbeRio.Service.UI
             var responseNote = _notesManager.Update(noteForUpdate);
             var noteUpdated = _mapper.MapToResponse<Entity.UI.Note.NoteResponse, ZALNETIA.Common.Domain.Note>(responseNote);
             _unicodeHelper.Decode(noteUpdated);
-            return (Entity.UI.Note.NoteResponse)noteUpdated;
+            return noteUpdated;
         }
     }
 }

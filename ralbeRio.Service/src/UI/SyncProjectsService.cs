@@ -195,7 +195,7 @@ namespace ralbeRio.Service.UI
 
                 // check only requested fields that have errors
                 var customFieldErrors = existingEntity.CustomFieldsList
-                    ?.Where(x => !string.IsNullOrWhiteSpace(x.Error) && requestEntity.CustomFields.Contains((int)x.FieldNumber))
+                    ?.Where(x => !string.IsNullOrWhiteSpace(x.Error) && requestEntity.CustomFields.Contains(x.FieldNumber))
                     .Select(x => x.Error)
                     .ToList();
                 if (customFieldErrors?.Any() == true)

@@ -69,7 +69,7 @@ namespace ralbeRio.Service.ViewIntegration
             _integrationLinkManager.GetCollection(
               l =>
                 l.ConnectId == request.ConnectId &&
-                l.SubEntityCode == (string)null,
+                l.SubEntityCode == null,
                 new ISortingParams<IntegrationLink>[] { new SortingParams<IntegrationLink>
                 {
                   Ascending = false,

@@ -59,7 +59,7 @@ namespace zenriVia.Application.ManagementObjects
             Session["EntityCode"] = "Bugs";
             dynamic rs = null;
             dynamic cmd = null;
-            string strWhere = (string)null;
+            string strWhere = null;
             string w = Utilities.TryToParseCondition(strXML, Sorting, 1, 1, new TestHost());
             cmd = Interaction.CreateObject("lormeTro.TestSets", "");
             strWhere = string.Format("({0}) AND ProjId={1}", w, Session["ProjId"]);

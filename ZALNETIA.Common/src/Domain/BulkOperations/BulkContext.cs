@@ -85,13 +85,13 @@ namespace ZALNETIA.Common.Domain.BulkOperations
         public Dictionary<object, BulkResult> GetSucceededResults()
         {
             return _results.Where(r => r.Value.Status == BulkStatus.Success || r.Value.Status == BulkStatus.Warning)
-                .ToDictionary(p => (object)p.Key, p => (BulkResult)p.Value);
+                .ToDictionary(p => (object)p.Key, p => p.Value);
         }
 
         public Dictionary<object, BulkResult> GetFailedResults()
         {
             return _results.Where(r => r.Value.Status == BulkStatus.Error)
-                .ToDictionary(p => (object)p.Key, p => (BulkResult)p.Value);
+                .ToDictionary(p => (object)p.Key, p => p.Value);
         }
 
         /// <summary>

@@ -227,7 +227,7 @@ namespace ZALNETIA.Core.Business.Email
                         {
                             // A null property value also becomes an empty string, so the tag is
                             // removed.
-                            tagValue = (string) prop.GetValue(entity)?.ToString() ?? string.Empty;
+                            tagValue = prop.GetValue(entity)?.ToString() ?? string.Empty;
                         }
                     }
 

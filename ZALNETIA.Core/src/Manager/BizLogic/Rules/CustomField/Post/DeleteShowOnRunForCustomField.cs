@@ -34,16 +34,16 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
             var showOnRunFields = _preferenceManager.GetTestCustomsInTestRun(projId, deptId).ToList();
             // Saves only when the number was present, so deleting a field not on the run screen
             // writes nothing.
-            if (showOnRunFields.Any() && showOnRunFields.Contains((int)oldEntity.Number))
+            if (showOnRunFields.Any() && showOnRunFields.Contains(oldEntity.Number))
             {
-                showOnRunFields.Remove((int)oldEntity.Number);
+                showOnRunFields.Remove(oldEntity.Number);
                 _preferenceManager.SaveTestCustomsInTestRun(showOnRunFields.ToArray(), projId, deptId);
             }
 
             var reqOnRunFields = _preferenceManager.GetTestCustomsRequiredInTestRun(projId, deptId).ToList();
-            if (reqOnRunFields.Any() && reqOnRunFields.Contains((int)oldEntity.Number))
+            if (reqOnRunFields.Any() && reqOnRunFields.Contains(oldEntity.Number))
             {
-                reqOnRunFields.Remove((int)oldEntity.Number);
+                reqOnRunFields.Remove(oldEntity.Number);
                 _preferenceManager.SaveTestCustomsRequiredInTestRun(reqOnRunFields.ToArray(), projId, deptId);
             }
         }

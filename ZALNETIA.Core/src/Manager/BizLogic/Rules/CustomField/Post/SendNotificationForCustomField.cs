@@ -37,7 +37,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Post
             var notificationId = Guid.NewGuid();
             var senderToken = _notificationSendContext.SenderToken;
             var projectId = _notificationSendContext.ProjectId;
-            var fkId = (newEntity != null) ? (int)newEntity.Number : (int)oldEntity.Number;
+            var fkId = (newEntity != null) ? newEntity.Number : oldEntity.Number;
             var entityCode = _requestContext.EntityCode.ToString();
             // Both present means update; only new means add; only old means delete.
             var methodName = (newEntity != null && oldEntity != null) ? "CfUpdate" : ((oldEntity == null) ? "CfAdd" : "CfDelete");

@@ -38,14 +38,14 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
 
                 // Changes the list only when the flag disagrees with it, and saves only when
                 // something changed, so repeated saves cause no writes.
-                if (((bool)newEntity.ShowOnRunScreen) && !showOnRunFields.Contains((int)newEntity.Number))
+                if (((bool)newEntity.ShowOnRunScreen) && !showOnRunFields.Contains(newEntity.Number))
                 {
-                    showOnRunFields.Add((int)newEntity.Number);
+                    showOnRunFields.Add(newEntity.Number);
                     saveShowOnRunFields = true;
                 }
-                else if (!((bool)newEntity.ShowOnRunScreen) && showOnRunFields.Contains((int)newEntity.Number))
+                else if (!((bool)newEntity.ShowOnRunScreen) && showOnRunFields.Contains(newEntity.Number))
                 {
-                    showOnRunFields.Remove((int)newEntity.Number);
+                    showOnRunFields.Remove(newEntity.Number);
                     saveShowOnRunFields = true;
                 }
                 
@@ -62,14 +62,14 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.CustomField.Pre
                 var showReqOnRunFields = new List<int>(_preferenceManager.GetTestCustomsRequiredInTestRun(_requestContext.ProjId, _requestContext.DeptId));
                 var saveReqOnRunFields = false;
 
-                if (((bool)newEntity.IsRequiredOnRunScreen) && !showReqOnRunFields.Contains((int)newEntity.Number))
+                if (((bool)newEntity.IsRequiredOnRunScreen) && !showReqOnRunFields.Contains(newEntity.Number))
                 {
-                    showReqOnRunFields.Add((int)newEntity.Number);
+                    showReqOnRunFields.Add(newEntity.Number);
                     saveReqOnRunFields = true;
                 }
-                else if (!((bool)newEntity.IsRequiredOnRunScreen) && showReqOnRunFields.Contains((int)newEntity.Number))
+                else if (!((bool)newEntity.IsRequiredOnRunScreen) && showReqOnRunFields.Contains(newEntity.Number))
                 {
-                    showReqOnRunFields.Remove((int)newEntity.Number);
+                    showReqOnRunFields.Remove(newEntity.Number);
                     saveReqOnRunFields = true;
                 }
 

@@ -35,10 +35,10 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.IHasPlanning.Post
             // compare.
             if (newEntity == null || oldEntity == null) return;
 
-            var oldStatus = ((ZALNETIA.Common.Domain.Interface.IHasPlanning)oldEntity).GetPlanningStatus();
-            var oldAssignee = ((IHasAssignee)oldEntity).AssigneeUserId;
-            var newStatus = ((ZALNETIA.Common.Domain.Interface.IHasPlanning)newEntity).GetPlanningStatus();
-            var newAssignee = ((IHasAssignee)newEntity).AssigneeUserId;
+            var oldStatus = oldEntity.GetPlanningStatus();
+            var oldAssignee = oldEntity.AssigneeUserId;
+            var newStatus = newEntity.GetPlanningStatus();
+            var newAssignee = newEntity.AssigneeUserId;
 
             if (oldStatus == newStatus && oldAssignee == newAssignee)
                 return;
