@@ -257,8 +257,7 @@ namespace zenriVia.Application
             // Page count is (RecordCount + PageSize - 1) \ PageSize, rounding up. For example,
             // 25 records with PageSize 10 give 34 \ 10 = 3. The recordset must already
             // have PageSize set.
-            int pageCount = Conversions.ToInteger(Operators.IntDivideObject(Operators.SubtractObject(Operators.AddObject(NewLateBinding.LateGet(rs, null, "RecordCount", new object[] { }, null, null, null), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)), 1), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)));
-            return pageCount;
+            return Conversions.ToInteger(Operators.IntDivideObject(Operators.SubtractObject(Operators.AddObject(NewLateBinding.LateGet(rs, null, "RecordCount", new object[] { }, null, null, null), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)), 1), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)));
         }
 
         public static void UpdateEntityFields(string AppCode, object EntityObject, List<string> FieldsNames, string Table, string PKName, int PKId)  //PSW-12023 Added this one.

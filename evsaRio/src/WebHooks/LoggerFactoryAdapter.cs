@@ -10,21 +10,18 @@ namespace evsaRio.WebHooks
         public LoggerFactoryAdapter(ILogManager logManager) { _logManager = logManager; }
 
         public ILog GetLogger(Type type) {
-            var adapter1 = new LoggerAdapter(_logManager.GetLogger(type.FullName)) {GlobalThreshold=LoggerAdapter.Threshold.Info};
-            return adapter1;
+            return new LoggerAdapter(_logManager.GetLogger(type.FullName)) {GlobalThreshold=LoggerAdapter.Threshold.Info};
         }
 
         public ILog GetLogger(string typeName) {
-            var adapter2 = new LoggerAdapter(_logManager.GetLogger(typeName)) { GlobalThreshold = LoggerAdapter.Threshold.Info };
-            return  adapter2;
+            return new LoggerAdapter(_logManager.GetLogger(typeName)) { GlobalThreshold = LoggerAdapter.Threshold.Info };
         }
 
         public ILog GetLogger() {
             var frame = new System.Diagnostics.StackFrame(1);
             var className = frame.GetMethod()?.DeclaringType?.ReflectedType?.Name ?? frame.GetMethod()?.DeclaringType?.Name ?? "EvsaRio.WebHooks(stackframe unknown)";
             
-            var adapter3 = new LoggerAdapter(_logManager.GetLogger(className)) { GlobalThreshold = LoggerAdapter.Threshold.Info };
-            return adapter3;
+            return new LoggerAdapter(_logManager.GetLogger(className)) { GlobalThreshold = LoggerAdapter.Threshold.Info };
         }
     }
 }
