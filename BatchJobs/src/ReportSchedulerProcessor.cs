@@ -222,17 +222,17 @@ namespace BatchJobs
                                 foreach (var rptparams in rptParamsFromDictionary)
                                 {
                                     // Strip the two leading characters and the trailing one from the stored parameter name
-                                    var tmpVal = rptparams.ParamName.Substring(2, rptparams.ParamName.Length - 3);
+                                    var paramName = rptparams.ParamName.Substring(2, rptparams.ParamName.Length - 3);
 
-                                    if (!paramsAndTheirValue.ContainsKey(tmpVal))
+                                    if (!paramsAndTheirValue.ContainsKey(paramName))
                                     {
-                                        SendEmailError($"The parameter '{tmpVal}' was not found in the list of parameters of the scheduled report.",
+                                        SendEmailError($"The parameter '{paramName}' was not found in the list of parameters of the scheduled report.",
                                             report.EmailErrorsTo, report.RptName);
                                         _logger.LogDebug("An error occurred when attempting to run the report {0}.", report.RptName);
-                                        _logger.LogDebug("The parameter '{0}' was not found in the list of parameters of the scheduled report.", tmpVal);
+                                        _logger.LogDebug("The parameter '{0}' was not found in the list of parameters of the scheduled report.", paramName);
                                         // A missing parameter ends this report with an error
                                         // status; later reports in the list are still processed.
-                                        throw new InvalidOperationException($"The parameter '{tmpVal}' was not found in the list of parameters of the scheduled report.");
+                                        throw new InvalidOperationException($"The parameter '{paramName}' was not found in the list of parameters of the scheduled report.");
                                     }
                                 }
                             }
@@ -706,23 +706,23 @@ namespace BatchJobs
                     }
 
                     //Check processing of first time
-                    var pref2 = collections.FirstOrDefault(x => x.Code == "RptSched-ReportSchedulerStartTime");
+                    var startTimePref = collections.FirstOrDefault(x => x.Code == "RptSched-ReportSchedulerStartTime");
 
                     // The start date is compared as an "MM/dd/yy" string in the invariant culture,
                     // so the first run of each calendar day counts as the first time.
                     var dayOfMonth = DateTime.Now.ToString("MM/dd/yy", CultureInfo.InvariantCulture);
 
-                    if (pref2 != null)
+                    if (startTimePref != null)
                     {
-                        if (pref2.Value == dayOfMonth)
+                        if (startTimePref.Value == dayOfMonth)
                         {
                             isFirstTime = false;
                         }
                         else
                         {
-                            pref2.Value = dayOfMonth;
+                            startTimePref.Value = dayOfMonth;
                             // The changed start preference goes through Add, not an update call.
-                            _preferenceRepository.Add(pref2);
+                            _preferenceRepository.Add(startTimePref);
                         }
                     }
                     else

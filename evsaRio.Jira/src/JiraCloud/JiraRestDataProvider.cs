@@ -652,11 +652,11 @@ namespace evsaRio.Jira.JiraCloud
                     case "number":
                         if (value is string)
                         {
-                            var str1 = value as string;
-                            if (string.IsNullOrWhiteSpace(str1))
+                            var text = value as string;
+                            if (string.IsNullOrWhiteSpace(text))
                                 return 0d;
 
-                            if (double.TryParse(str1, NumberStyles.Number, _qacServerCulture, out var doubleResult))
+                            if (double.TryParse(text, NumberStyles.Number, _qacServerCulture, out var doubleResult))
                                 return doubleResult;
 
                             _logger.Warn($"Could not convert value '{value} to type Double for field {customFieldName}. ConnectId: '{Connect.Id}'.");
@@ -978,10 +978,10 @@ namespace evsaRio.Jira.JiraCloud
                     requestTransitionDTO.fields.Add("resolution", new { id = resolutionId });
                 }
 
-                var get1 = client.Post(requestTransitionDTO);
+                var response = client.Post(requestTransitionDTO);
 
                 bool hadError = client.IsErrorResponse();
-                return get1;
+                return response;
             });
         }
 
@@ -1088,16 +1088,16 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetAttachments");
             return JiraCall(client =>
             {
-                var get1 = client.Get(new GetAttachmentsRequest() { issueKey = issueKey });
-                if (get1 != null)
+                var response = client.Get(new GetAttachmentsRequest() { issueKey = issueKey });
+                if (response != null)
                 {
-                    ExtractValuesFromFieldsDictionary(get1);
-                    var map1 = _mapper.Map<IEnumerable<AttachmentDTO>, IEnumerable<ModelServer.Attachment>>(get1.Attachment);
-                    foreach (var attachment in map1)
+                    ExtractValuesFromFieldsDictionary(response);
+                    var attachments = _mapper.Map<IEnumerable<AttachmentDTO>, IEnumerable<ModelServer.Attachment>>(response.Attachment);
+                    foreach (var attachment in attachments)
                     {
                         attachment.IssueKey = issueKey;
                     }
-                    return map1;
+                    return attachments;
                 }
                 else
                     return null;
@@ -1110,12 +1110,12 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetAttachment");
             return JiraCall(client =>
             {
-                var get1 = client.Get(new GetAttachmentRequest() { Id = attachmentId });
-                if (get1 != null)
+                var response = client.Get(new GetAttachmentRequest() { Id = attachmentId });
+                if (response != null)
                 {
-                    var map1 = _mapper.Map<AttachmentDTO, ModelServer.Attachment>(get1);
-                    map1.Id = attachmentId;
-                    return map1;
+                    var attachment = _mapper.Map<AttachmentDTO, ModelServer.Attachment>(response);
+                    attachment.Id = attachmentId;
+                    return attachment;
                 }
                 else
                     return null;
@@ -1131,17 +1131,17 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetAttachmentFile");
             return JiraCall(client =>
             {
-                var get1 = client.Get(new GetAttachmentRequest() { Id = attachmentId });
-                if (get1 != null)
+                var response = client.Get(new GetAttachmentRequest() { Id = attachmentId });
+                if (response != null)
                 {
-                    if (string.IsNullOrWhiteSpace(get1.content))
+                    if (string.IsNullOrWhiteSpace(response.content))
                         throw new Exception($"No content URL for the attachment with the ID '{attachmentId}'.");
 
                     using (var webClient = new WebClient())
                     {
-                        webClient.Headers[HttpRequestHeader.Authorization] = GetAuthorizationHeaderValue(get1.content);
+                        webClient.Headers[HttpRequestHeader.Authorization] = GetAuthorizationHeaderValue(response.content);
 
-                        var content = webClient.DownloadData(get1.content);
+                        var content = webClient.DownloadData(response.content);
 
                         return new MemoryStream(content);
                     }
@@ -1220,11 +1220,11 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetComments");
             return JiraCall(client =>
             {
-                var get1 = client.Get(new GetCommentsRequest() { issueId = issueKey });
-                var map1 = _mapper.Map<IEnumerable<CommentDTO>, IEnumerable<ModelServer.Comment>>(get1.comments);
+                var response = client.Get(new GetCommentsRequest() { issueId = issueKey });
+                var comments = _mapper.Map<IEnumerable<CommentDTO>, IEnumerable<ModelServer.Comment>>(response.comments);
 
-                map1.ForEach(c => c.IssueKey = issueKey);
-                return map1;
+                comments.ForEach(c => c.IssueKey = issueKey);
+                return comments;
             });
         }
 
@@ -1233,10 +1233,10 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetComment");
             return JiraCall(client =>
             {
-                var get1 = client.Get(new GetCommentRequest { issueKey = issueKey, commentId = commentId.ToString() });
-                if (get1 != null)
+                var response = client.Get(new GetCommentRequest { issueKey = issueKey, commentId = commentId.ToString() });
+                if (response != null)
                 {
-                    return _mapper.Map<CommentDTO, ModelServer.Comment>(get1);
+                    return _mapper.Map<CommentDTO, ModelServer.Comment>(response);
                 }
                 else
                     return null;
@@ -1331,9 +1331,9 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetUserByEmail");
             return JiraCall(client =>
             {
-                var get1 = client.Get(new GetUserRequest() { query = email });
-                if (get1 != null)
-                    return _mapper.Map<IEnumerable<UserDTO>, IEnumerable<ModelServer.User>>(get1).FirstOrDefault();
+                var response = client.Get(new GetUserRequest() { query = email });
+                if (response != null)
+                    return _mapper.Map<IEnumerable<UserDTO>, IEnumerable<ModelServer.User>>(response).FirstOrDefault();
                 else
                     return null;
             });
@@ -1344,9 +1344,9 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetUserByKey");
             return JiraCall(client =>
             {
-                var get1 = client.Get(new GetUserRequest() { query = userKey });
-                if (get1 != null)
-                    return _mapper.Map<IEnumerable<UserDTO>, IEnumerable<ModelServer.User>>(get1).FirstOrDefault();
+                var response = client.Get(new GetUserRequest() { query = userKey });
+                if (response != null)
+                    return _mapper.Map<IEnumerable<UserDTO>, IEnumerable<ModelServer.User>>(response).FirstOrDefault();
                 else
                     return null;
             });
@@ -1357,9 +1357,9 @@ namespace evsaRio.Jira.JiraCloud
             _logger.Trace("In GetUserByKey");
             return JiraCall(client =>
             {
-                var get1 = client.Get(new GetUserByAccountIdRequest() { AccountId = accountId });
-                if (get1 != null)
-                    return _mapper.Map<IEnumerable<UserDTO>, IEnumerable<ModelServer.User>>(get1).FirstOrDefault();
+                var response = client.Get(new GetUserByAccountIdRequest() { AccountId = accountId });
+                if (response != null)
+                    return _mapper.Map<IEnumerable<UserDTO>, IEnumerable<ModelServer.User>>(response).FirstOrDefault();
                 else
                     return null;
             });

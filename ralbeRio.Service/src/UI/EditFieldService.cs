@@ -2890,37 +2890,37 @@ namespace ralbeRio.Service.UI
                 {
                     if (field.Name.ToLower() == "resolvedbyname")
                     {
-                        var res2 = fields.FirstOrDefault(x => x.Name.ToLower() == "dateresolved");
-                        if (res2 != null && !res.Contains(res2))
+                        var partner = fields.FirstOrDefault(x => x.Name.ToLower() == "dateresolved");
+                        if (partner != null && !res.Contains(partner))
                         {
-                            res.Add(res2);
+                            res.Add(partner);
                         }
                     }
 
                     if (field.Name.ToLower() == "dateclosed")
                     {
-                        var res2 = fields.FirstOrDefault(x => x.Name.ToLower() == "closedbyname");
-                        if (res2 != null && !res.Contains(res2))
+                        var partner = fields.FirstOrDefault(x => x.Name.ToLower() == "closedbyname");
+                        if (partner != null && !res.Contains(partner))
                         {
-                            res.Add(res2);
+                            res.Add(partner);
                         }
                     }
 
                     if (field.Name.ToLower() == "dateupdated")
                     {
-                        var res2 = fields.FirstOrDefault(x => x.Name.ToLower() == "username");
-                        if (res2 != null && !res.Contains(res2))
+                        var partner = fields.FirstOrDefault(x => x.Name.ToLower() == "username");
+                        if (partner != null && !res.Contains(partner))
                         {
-                            res.Add(res2);
+                            res.Add(partner);
                         }
                     }
 
                     if (field.Name.ToLower() == "openedbyname")
                     {
-                        var res2 = fields.FirstOrDefault(x => x.Name.ToLower() == "dateopened");
-                        if (res2 != null && !res.Contains(res2))
+                        var partner = fields.FirstOrDefault(x => x.Name.ToLower() == "dateopened");
+                        if (partner != null && !res.Contains(partner))
                         {
-                            res.Add(res2);
+                            res.Add(partner);
                         }
                     }
 

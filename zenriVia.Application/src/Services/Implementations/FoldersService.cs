@@ -37,9 +37,9 @@ namespace zenriVia.Application.Services.Implementations
 
         public void Update(Folder Folder, bool SendEmailAlert)
         {
-            zenriVia.Application.zenriViaProfiler.Profiler objProfiler1;
-            objProfiler1 = new zenriVia.Application.zenriViaProfiler.Profiler("FoldersService.Update", this._authenticationData);
-            objProfiler1.Start();
+            zenriVia.Application.zenriViaProfiler.Profiler objProfiler;
+            objProfiler = new zenriVia.Application.zenriViaProfiler.Profiler("FoldersService.Update", this._authenticationData);
+            objProfiler.Start();
 
             try
             {
@@ -47,39 +47,39 @@ namespace zenriVia.Application.Services.Implementations
             }
             finally
             {
-                objProfiler1.Finish();
+                objProfiler.Finish();
             }
         }
 
         public int Add(Folder Folder, bool SendEmailAlert, string NewNotes)
         {
             int result;
-            zenriVia.Application.zenriViaProfiler.Profiler objProfiler1;
-            objProfiler1 = new zenriVia.Application.zenriViaProfiler.Profiler("FoldersService.Add", this._authenticationData);
-            objProfiler1.Start();
+            zenriVia.Application.zenriViaProfiler.Profiler objProfiler;
+            objProfiler = new zenriVia.Application.zenriViaProfiler.Profiler("FoldersService.Add", this._authenticationData);
+            objProfiler.Start();
             try
             {
                 result = FolderManager.Add(_authenticationData, Folder);
             }
             finally
             {
-                objProfiler1.Finish();
+                objProfiler.Finish();
             }
             return result;
         }
 
         public void Delete(int EntityId)
         {
-            zenriVia.Application.zenriViaProfiler.Profiler objProfiler1;
-            objProfiler1 = new zenriVia.Application.zenriViaProfiler.Profiler("FoldersService.Delete", this._authenticationData);
-            objProfiler1.Start();
+            zenriVia.Application.zenriViaProfiler.Profiler objProfiler;
+            objProfiler = new zenriVia.Application.zenriViaProfiler.Profiler("FoldersService.Delete", this._authenticationData);
+            objProfiler.Start();
             try
             {
                FolderManager.Delete(_authenticationData, EntityId);
             }
             finally
             {
-                objProfiler1.Finish();
+                objProfiler.Finish();
             }
         }
 

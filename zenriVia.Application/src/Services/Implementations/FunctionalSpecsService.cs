@@ -76,16 +76,16 @@ namespace zenriVia.Application.Services.Implementations
 
         public void Update(FunctionalSpec FunctionalSpec, bool SendEmailAlert)
         {
-            Profiler objProfiler1;
-            objProfiler1 = new Profiler("FunctionalSpecsService.FunctionalSpecs_Update", this._authenticationData);
-            objProfiler1.Start();
+            Profiler objProfiler;
+            objProfiler = new Profiler("FunctionalSpecsService.FunctionalSpecs_Update", this._authenticationData);
+            objProfiler.Start();
             try
             {
                 _manager.Update(_authenticationData, FunctionalSpec, SendEmailAlert);
             }
             finally
             {
-                objProfiler1.Finish();
+                objProfiler.Finish();
             }
         }
 
@@ -93,9 +93,9 @@ namespace zenriVia.Application.Services.Implementations
         {
             int result;
 
-            Profiler objProfiler1;
-            objProfiler1 = new Profiler("FunctionalSpecsService.FunctionalSpecs_Add", this._authenticationData);
-            objProfiler1.Start();
+            Profiler objProfiler;
+            objProfiler = new Profiler("FunctionalSpecsService.FunctionalSpecs_Add", this._authenticationData);
+            objProfiler.Start();
 
             try
             {
@@ -103,23 +103,23 @@ namespace zenriVia.Application.Services.Implementations
             }
             finally
             {
-                objProfiler1.Finish();
+                objProfiler.Finish();
             }
             return result;
         }
 
         public void Delete(int EntityId)
         {
-            Profiler objProfiler1;
-            objProfiler1 = new Profiler("FunctionalSpecsService.FunctionalSpecs_Delete", this._authenticationData);
-            objProfiler1.Start();
+            Profiler objProfiler;
+            objProfiler = new Profiler("FunctionalSpecsService.FunctionalSpecs_Delete", this._authenticationData);
+            objProfiler.Start();
             try
             {
                 _manager.Delete(_authenticationData, EntityId);
             }
             finally
             {
-                objProfiler1.Finish();
+                objProfiler.Finish();
             }
         }
 

@@ -104,16 +104,16 @@ namespace zenriVia.Application.Services.Implementations
 
         public void Update(Release Release, bool SendEmailAlert)
         {
-            Profiler objProfiler1;
-            objProfiler1 = new Profiler("ReleasesService.Releases_Update", _authenticationData);
-            objProfiler1.Start();
+            Profiler objProfiler;
+            objProfiler = new Profiler("ReleasesService.Releases_Update", _authenticationData);
+            objProfiler.Start();
             try
             {
                 _manager.Update(_authenticationData, Release, SendEmailAlert);
             }
             finally
             {
-                objProfiler1.Finish();
+                objProfiler.Finish();
             }
         }
 

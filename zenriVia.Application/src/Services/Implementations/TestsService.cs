@@ -104,16 +104,16 @@ namespace zenriVia.Application.Services.Implementations
 
         public void Update(Test Test, bool SendEmailAlert)
         {
-            Profiler objProfiler1;
-            objProfiler1 = new Profiler("TestsService.Tests_Update", _authenticationData);
-            objProfiler1.Start();
+            Profiler objProfiler;
+            objProfiler = new Profiler("TestsService.Tests_Update", _authenticationData);
+            objProfiler.Start();
             try
             {
                 _manager.Update(_authenticationData, Test, SendEmailAlert);
             }
             finally
             {
-                objProfiler1.Finish();
+                objProfiler.Finish();
             }
         }
 
