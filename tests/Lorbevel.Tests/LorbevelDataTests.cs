@@ -11,11 +11,11 @@ namespace Lorbevel.Tests
 	/// account made and filled through the programs.</summary>
 	public class LorbevelDataTests : IClassFixture<LorbevelPrograms>
 	{
-		private readonly LorbevelPrograms _p;
+		private readonly LorbevelPrograms _programs;
 
 		public LorbevelDataTests(LorbevelPrograms programs)
 		{
-			_p = programs;
+			_programs = programs;
 		}
 
 		/// <summary>Password recovery: the library's token for a trial person's e-mail validates to that e-mail and sets a
@@ -23,19 +23,19 @@ namespace Lorbevel.Tests
 		[Fact]
 		public void RecoveryTokenSetsANewPassword()
 		{
-			var account = TrialAccount.Create(_p.RestApi, _p.InternalApi);
-			var recovery = _p.Kit.PasswordRecoveryServiceFactory.Create(LorbevelPrograms.AppCode);
+			var account = TrialAccount.Create(_programs.RestApi, _programs.InternalApi);
+			var recovery = _programs.Kit.PasswordRecoveryServiceFactory.Create(LorbevelPrograms.AppCode);
 			var token = recovery.GetTokenForEmail(account.Email);
 			Assert.True(recovery.ValidateToken(token, out var email));
 			Assert.Equal(account.Email, email);
 			Assert.False(recovery.ValidateToken("0123456789ABCDEF", out email));
 			Assert.Null(email);
 
-			var reset = _p.InternalApi.Send("POST", "/api/login/resetpassword", "{\"Token\":\"" + token + "\",\"NewPassword\":\"Recovered-9xA\"}", null);
+			var reset = _programs.InternalApi.Send("POST", "/api/login/resetpassword", "{\"Token\":\"" + token + "\",\"NewPassword\":\"Recovered-9xA\"}", null);
 			Assert.True(reset.Status / 100 == 2, reset.ToString());
-			Assert.Equal(200, _p.InternalApi.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + account.Email +
+			Assert.Equal(200, _programs.InternalApi.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + account.Email +
 				"\",\"Password\":\"Recovered-9xA\"}", null).Status);
-			Assert.NotEqual(200, _p.InternalApi.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + account.Email + "\",\"Password\":\"" +
+			Assert.NotEqual(200, _programs.InternalApi.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + account.Email + "\",\"Password\":\"" +
 				account.Password + "\"}", null).Status);
 		}
 
@@ -44,23 +44,23 @@ namespace Lorbevel.Tests
 		[Fact]
 		public void FiltersAreSavedListedAndReadBack()
 		{
-			var filters = _p.Kit.FilterDataFactory.CreateProvider(LorbevelPrograms.AppCode);
+			var filters = _programs.Kit.FilterDataFactory.CreateProvider(LorbevelPrograms.AppCode);
 			var open = Condition(filters, "Status", "=", "And", "Active");
 			var priority = Condition(filters, "Priority", "IN", "", "1-Critical", "2-High");
-			var first = filters.SaveFilter(0, "Bugs", "Open urgent", false, new object[] { open, priority }, _p.ProjectId, _p.DeptId, _p.UserId);
+			var first = filters.SaveFilter(0, "Bugs", "Open urgent", false, new object[] { open, priority }, _programs.ProjectId, _programs.DeptId, _programs.UserId);
 			Assert.Contains("\"success\":true", first);
-			var second = filters.SaveFilter(0, "Bugs", "Everyone's open", true, new object[] { open }, _p.ProjectId, _p.DeptId, _p.UserId);
+			var second = filters.SaveFilter(0, "Bugs", "Everyone's open", true, new object[] { open }, _programs.ProjectId, _programs.DeptId, _programs.UserId);
 			var id = LorbevelPrograms.Id(first);
 
-			var list = filters.GetFilters("Bugs", _p.ProjectId, _p.DeptId, _p.UserId);
+			var list = filters.GetFilters("Bugs", _programs.ProjectId, _programs.DeptId, _programs.UserId);
 			Assert.Contains("{\"value\":" + id + ",\"caption\":\"Open urgent\"", list);
 			Assert.Contains("{\"value\":" + LorbevelPrograms.Id(second) + ",\"caption\":\"Public - Everyone's open\"", list);
 			Assert.Contains("\"name\":\"Open urgent\",\"ispublic\":false,\"allprojects\":false,\"conditions\":[" +
 				"{\"open\":\"\",\"field\":\"Status\",\"caption\":\"Status\",\"condition\":\"=\",\"value\":\"Active\",\"close\":\"\",\"andor\":\"And\"}," +
 				"{\"open\":\"\",\"field\":\"Priority\",\"caption\":\"Priority\",\"condition\":\"in\",\"value\":[\"1-Critical\",\"2-High\"]",
-				filters.GetFilterDefinition(id, _p.ProjectId, _p.DeptId, _p.UserId));
+				filters.GetFilterDefinition(id, _programs.ProjectId, _programs.DeptId, _programs.UserId));
 
-			var again = filters.SaveFilter(0, "Bugs", "Open urgent", false, new object[] { open }, _p.ProjectId, _p.DeptId, _p.UserId);
+			var again = filters.SaveFilter(0, "Bugs", "Open urgent", false, new object[] { open }, _programs.ProjectId, _programs.DeptId, _programs.UserId);
 			Assert.Contains("\"success\":false,\"msg\":\"This filter name ('Open urgent') is already being used", again);
 		}
 
@@ -69,25 +69,25 @@ namespace Lorbevel.Tests
 		[Fact]
 		public void ReportIsSavedFromATemplateAndReadBack()
 		{
-			var reports = _p.Kit.ReportDataFactory.CreateProvider(LorbevelPrograms.AppCode);
-			var template = int.Parse(Regex.Match(reports.GetReports(_p.UserId, _p.ProjectId, _p.DeptId), "\"reportid\":(\\d+),\"reportname\":\"Defects Report\"").Groups[1].Value);
+			var reports = _programs.Kit.ReportDataFactory.CreateProvider(LorbevelPrograms.AppCode);
+			var template = int.Parse(Regex.Match(reports.GetReports(_programs.UserId, _programs.ProjectId, _programs.DeptId), "\"reportid\":(\\d+),\"reportname\":\"Defects Report\"").Groups[1].Value);
 			var sort = reports.GetSortbyObject();
 			sort.Value = "Title";
 			sort.Desc = true;
 			var saved = reports.SaveReport(0, "Defects by title", 0, 0, new object[] { "Title", "Status", "AssignedToName" }, new object[] { sort },
-				new object[] { "Tests" }, template, _p.UserId, _p.ProjectId, _p.DeptId);
+				new object[] { "Tests" }, template, _programs.UserId, _programs.ProjectId, _programs.DeptId);
 			Assert.Contains("\"success\":true", saved);
 			var id = LorbevelPrograms.Id(saved);
 
-			Assert.Contains("\"reportid\":" + id + ",\"reportname\":\"Defects by title\"", reports.GetSavedReports(_p.UserId, _p.ProjectId, _p.DeptId));
-			var data = reports.GetReportData(id, _p.UserId, _p.ProjectId, _p.DeptId);
+			Assert.Contains("\"reportid\":" + id + ",\"reportname\":\"Defects by title\"", reports.GetSavedReports(_programs.UserId, _programs.ProjectId, _programs.DeptId));
+			var data = reports.GetReportData(id, _programs.UserId, _programs.ProjectId, _programs.DeptId);
 			Assert.Contains("\"name\":\"Defects by title\",\"entitycode\":\"Bugs\"", data);
 			Assert.Contains("\"fields\":[{\"value\":\"Title\",\"caption\":\"Title\"},{\"value\":\"Status\",\"caption\":\"Status\"},{\"value\":\"AssignedToName\",", data);
 			Assert.Contains("\"sortby\":[{\"value\":\"Title\",\"desc\":true}]", data);
 			Assert.Contains("\"selectedlinkeditems\":[\"Tests\"]", data);
 
 			Assert.Contains("A report with this name already exists.", reports.SaveReport(0, "Defects by title", 0, 0, new object[0], new object[0],
-				new object[0], template, _p.UserId, _p.ProjectId, _p.DeptId));
+				new object[0], template, _programs.UserId, _programs.ProjectId, _programs.DeptId));
 		}
 
 		/// <summary>SSO data: a department without settings gets a domain made of its company's name; settings filled from
@@ -96,30 +96,30 @@ namespace Lorbevel.Tests
 		[Fact]
 		public void SsoSettingsAreSavedAndReadBackByDepartmentAndDomain()
 		{
-			var sso = _p.Kit.SSODataFactory.CreateProvider(LorbevelPrograms.AppCode);
-			var domain = Regex.Replace(_p.Account.Company.ToLower(), @"[\W\d_]", "");
-			Assert.Equal(domain, sso.GetSSOSettingsByDeptId(_p.DeptId, _p.UserId).Domain);
+			var sso = _programs.Kit.SSODataFactory.CreateProvider(LorbevelPrograms.AppCode);
+			var domain = Regex.Replace(_programs.Account.Company.ToLower(), @"[\W\d_]", "");
+			Assert.Equal(domain, sso.GetSSOSettingsByDeptId(_programs.DeptId, _programs.UserId).Domain);
 
 			var setting = sso.ParseSSOSetting("<md:EntityDescriptor xmlns:md=\"urn:oasis:names:tc:SAML:2.0:metadata\" entityID=\"https://idp.example.test/saml\">" +
 				"<md:IDPSSODescriptor><md:SingleSignOnService Binding=\"urn:oasis:names:tc:SAML:2.0:bindings:HTTP-Redirect\" " +
 				"Location=\"https://idp.example.test/sso\"/></md:IDPSSODescriptor></md:EntityDescriptor>");
 			setting.IsEnabled = true;
-			setting.DefaultProjectId = _p.ProjectId;
+			setting.DefaultProjectId = _programs.ProjectId;
 			setting.DefaultTimeZone = TrialAccount.TimeZone;
-			Assert.StartsWith("The selected Default security group is invalid.", sso.SaveSSOSetting(setting, _p.DeptId, _p.UserId));
+			Assert.StartsWith("The selected Default security group is invalid.", sso.SaveSSOSetting(setting, _programs.DeptId, _programs.UserId));
 			setting.IsEnabled = false;
-			setting.DefaultSecurityGroupId = int.Parse(Regex.Match(_p.Api("GET", "/api/ui/projects/editfields/securitygroupid/combobox").Body,
+			setting.DefaultSecurityGroupId = int.Parse(Regex.Match(_programs.Api("GET", "/api/ui/projects/editfields/securitygroupid/combobox").Body,
 				"\"Value\":\"?(\\d+)").Groups[1].Value);
 			setting.CreateUserOnDemand = true;
-			Assert.Equal("", sso.SaveSSOSetting(setting, _p.DeptId, _p.UserId));
+			Assert.Equal("", sso.SaveSSOSetting(setting, _programs.DeptId, _programs.UserId));
 
-			var read = sso.GetSSOSettingsByDomain(domain, _p.UserId);
-			Assert.Equal(_p.DeptId, read.DeptId);
+			var read = sso.GetSSOSettingsByDomain(domain, _programs.UserId);
+			Assert.Equal(_programs.DeptId, read.DeptId);
 			Assert.Equal("https://idp.example.test/saml", read.EntityId);
 			Assert.Equal("https://idp.example.test/sso", read.SingleSignOnUrl);
 			Assert.Equal(setting.DefaultSecurityGroupId, read.DefaultSecurityGroupId);
 			Assert.True(read.CreateUserOnDemand);
-			Assert.Equal(read.Id, sso.GetSSOSettingsByDeptId(_p.DeptId, _p.UserId).Id);
+			Assert.Equal(read.Id, sso.GetSSOSettingsByDeptId(_programs.DeptId, _programs.UserId).Id);
 		}
 
 		/// <summary>Test runner data: a run of a test set made through InternalAPI is started, its tests and their steps are
@@ -127,26 +127,26 @@ namespace Lorbevel.Tests
 		[Fact]
 		public void TestRunIsListedStartedAndSaved()
 		{
-			var signIn = LorbevelPrograms.Id(_p.Api("POST", "/api/ui/projects/{p}/tests", "{\"Title\":\"Sign in\",\"StatusCode\":\"New\",\"IsActive\":true}").Body);
-			_p.Api("POST", "/api/ui/projects/{p}/tests/" + signIn + "/steps/collection", "{\"Items\":[{\"Seq\":1,\"Step\":\"Open the login page\"," +
+			var signIn = LorbevelPrograms.Id(_programs.Api("POST", "/api/ui/projects/{p}/tests", "{\"Title\":\"Sign in\",\"StatusCode\":\"New\",\"IsActive\":true}").Body);
+			_programs.Api("POST", "/api/ui/projects/{p}/tests/" + signIn + "/steps/collection", "{\"Items\":[{\"Seq\":1,\"Step\":\"Open the login page\"," +
 				"\"ExpectedResult\":\"The form shows\"},{\"Seq\":2,\"Step\":\"Sign in\",\"ExpectedResult\":\"Home shows\"}]}");
-			var signOut = LorbevelPrograms.Id(_p.Api("POST", "/api/ui/projects/{p}/tests", "{\"Title\":\"Sign out\",\"StatusCode\":\"New\",\"IsActive\":true}").Body);
-			var set = LorbevelPrograms.Id(_p.Api("POST", "/api/ui/projects/{p}/testsets", "{\"Title\":\"Sessions\",\"StatusCode\":\"New\",\"IsActive\":true}").Body);
-			_p.Api("POST", "/api/ui/projects/{p}/testsets/" + set + "/items/collection", "{\"Items\":[{\"TestId\":" + signIn + ",\"Seq\":1," +
+			var signOut = LorbevelPrograms.Id(_programs.Api("POST", "/api/ui/projects/{p}/tests", "{\"Title\":\"Sign out\",\"StatusCode\":\"New\",\"IsActive\":true}").Body);
+			var set = LorbevelPrograms.Id(_programs.Api("POST", "/api/ui/projects/{p}/testsets", "{\"Title\":\"Sessions\",\"StatusCode\":\"New\",\"IsActive\":true}").Body);
+			_programs.Api("POST", "/api/ui/projects/{p}/testsets/" + set + "/items/collection", "{\"Items\":[{\"TestId\":" + signIn + ",\"Seq\":1," +
 				"\"IsTestSetItemActive\":true},{\"TestId\":" + signOut + ",\"Seq\":2,\"IsTestSetItemActive\":true}]}");
-			var run = LorbevelPrograms.Id(_p.Api("POST", "/api/ui/projects/{p}/testruns", "{\"TestSetId\":" + set + "}").Body);
+			var run = LorbevelPrograms.Id(_programs.Api("POST", "/api/ui/projects/{p}/testruns", "{\"TestSetId\":" + set + "}").Body);
 
-			var runner = _p.Kit.TestRunnerDataFactory.CreateProvider(LorbevelPrograms.AppCode);
-			Assert.Contains("\"success\":true", runner.StartRun(run, _p.ProjectId, _p.DeptId, _p.UserId));
-			var tests = runner.GetTests(run, _p.ProjectId, _p.DeptId, _p.UserId);
+			var runner = _programs.Kit.TestRunnerDataFactory.CreateProvider(LorbevelPrograms.AppCode);
+			Assert.Contains("\"success\":true", runner.StartRun(run, _programs.ProjectId, _programs.DeptId, _programs.UserId));
+			var tests = runner.GetTests(run, _programs.ProjectId, _programs.DeptId, _programs.UserId);
 			Assert.Matches("Sign in.*Sign out", tests);
 			var item = int.Parse(Regex.Match(tests, "\"testrunitemid\":(\\d+)[^}]*Sign in").Groups[1].Value);
-			var steps = runner.GetSteps(run, item, _p.ProjectId, _p.DeptId, _p.UserId);
+			var steps = runner.GetSteps(run, item, _programs.ProjectId, _programs.DeptId, _programs.UserId);
 			Assert.Matches("Open the login page.*Sign in", steps);
-			Assert.Contains("\"success\":true", runner.SaveRun(run, "Failed", _p.ProjectId, _p.DeptId, _p.UserId));
-			Assert.Contains("\"statuscode\":\"Failed\"", runner.GetRun(run, _p.ProjectId, _p.DeptId, _p.UserId));
+			Assert.Contains("\"success\":true", runner.SaveRun(run, "Failed", _programs.ProjectId, _programs.DeptId, _programs.UserId));
+			Assert.Contains("\"statuscode\":\"Failed\"", runner.GetRun(run, _programs.ProjectId, _programs.DeptId, _programs.UserId));
 
-			Assert.Contains("\"msg\":\"Test run not found.\"", runner.SaveRun(999999, "Passed", _p.ProjectId, _p.DeptId, _p.UserId));
+			Assert.Contains("\"msg\":\"Test run not found.\"", runner.SaveRun(999999, "Passed", _programs.ProjectId, _programs.DeptId, _programs.UserId));
 		}
 
 		private static ConditionParams Condition(IFilterDataProvider filters, string field, string condition, string andOr, params object[] values)

@@ -28,13 +28,13 @@ namespace Testing.Tests
 			"{\"name\":\"iPhone 15\",\"api_name\":\"iPhone15-iOS17\",\"device\":\"mobile\",\"browsers\":[{\"name\":\"Mobile Safari 17\"," +
 			"\"api_name\":\"MblSafari17.0\"}],\"resolutions\":[{\"name\":\"1179x2556\"}]}]";
 
-		private readonly TestingPrograms _p;
+		private readonly TestingPrograms _programs;
 		private readonly CookieContainer _cookies = new CookieContainer();
 		private readonly RunningProgram _cbt;
 
 		public CBTLiveTestTests(TestingPrograms programs)
 		{
-			_p = programs;
+			_programs = programs;
 			var dir = Path.Combine(Path.GetTempPath(), "crossbrowsertesting");
 			Directory.CreateDirectory(dir);
 			var cert = Path.Combine(dir, "cert.pem");
@@ -60,8 +60,8 @@ namespace Testing.Tests
 				redis.GetStream().Read(new byte[64], 0, 64);
 			}
 
-			var api = _p.InternalApi;
-			api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + _p.Account.Email + "\",\"Password\":\"" + _p.Account.Password + "\"}",
+			var api = _programs.InternalApi;
+			api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + _programs.Account.Email + "\",\"Password\":\"" + _programs.Account.Password + "\"}",
 				null, cookies: _cookies);
 			var depts = api.Send("GET", "/api/login/depts", null, null, cookies: _cookies).Body;
 			DeptSession.Select(api, _cookies, int.Parse(Regex.Match(depts, "\"DeptId\":(\\d+)").Groups[1].Value));
@@ -72,7 +72,7 @@ namespace Testing.Tests
 
 		private RunningProgram.Reply Ui(string method, string path, string body = null)
 		{
-			return _p.InternalApi.Send(method, "/api/ui/projects/" + _p.ProjectId + path, body, null, cookies: _cookies);
+			return _programs.InternalApi.Send(method, "/api/ui/projects/" + _programs.ProjectId + path, body, null, cookies: _cookies);
 		}
 
 		private static void Run(string program, string arguments)
@@ -102,7 +102,7 @@ namespace Testing.Tests
 			Assert.Contains("Integration with CrossBrowserTesting is disabled.", Ui("POST", "/cbtlivetests", windows).Body);
 
 			var login = Login.Split(':');
-			var instance = _p.InternalApi.Send("POST", "/api/integration/instances", "{\"Type\":\"CrossBrowserTesting\",\"Name\":\"Live tests\"," +
+			var instance = _programs.InternalApi.Send("POST", "/api/integration/instances", "{\"Type\":\"CrossBrowserTesting\",\"Name\":\"Live tests\"," +
 				"\"Url\":\"" + _cbt.BaseUrl + "api/v3\",\"Login\":\"" + login[0] + "\",\"Password\":\"" + login[1] + "\",\"IsActive\":true}", null, cookies: _cookies);
 			Assert.True(instance.Status == 200, instance.ToString());
 			Assert.Contains("\"Configured\":true", instance.Body);

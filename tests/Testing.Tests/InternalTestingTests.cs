@@ -10,14 +10,14 @@ namespace Testing.Tests
 	[Collection("Testing")]
 	public class InternalTestingTests
 	{
-		private readonly TestingPrograms _p;
+		private readonly TestingPrograms _programs;
 		private readonly CookieContainer _cookies = new CookieContainer();
 
 		public InternalTestingTests(TestingPrograms programs)
 		{
-			_p = programs;
-			var api = _p.InternalApi;
-			api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + _p.Account.Email + "\",\"Password\":\"" + _p.Account.Password + "\"}",
+			_programs = programs;
+			var api = _programs.InternalApi;
+			api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + _programs.Account.Email + "\",\"Password\":\"" + _programs.Account.Password + "\"}",
 				null, cookies: _cookies);
 			var depts = api.Send("GET", "/api/login/depts", null, null, cookies: _cookies).Body;
 			DeptSession.Select(api, _cookies, int.Parse(Regex.Match(depts, "\"DeptId\":(\\d+)").Groups[1].Value));
@@ -25,12 +25,12 @@ namespace Testing.Tests
 
 		private RunningProgram.Reply Ui(string method, string path, string body = null)
 		{
-			return _p.InternalApi.Send(method, "/api/ui/projects/" + _p.ProjectId + path, body, null, cookies: _cookies);
+			return _programs.InternalApi.Send(method, "/api/ui/projects/" + _programs.ProjectId + path, body, null, cookies: _cookies);
 		}
 
 		private RunningProgram.Reply Api(string method, string path, string body = null)
 		{
-			return _p.InternalApi.Send(method, path, body, null, cookies: _cookies);
+			return _programs.InternalApi.Send(method, path, body, null, cookies: _cookies);
 		}
 
 		/// <summary>The first "Id" of a reply.</summary>
@@ -124,7 +124,7 @@ namespace Testing.Tests
 			Assert.Equal(200, run.Status);
 			Assert.Contains("\"StatusCode\":\"Awaiting Run\"", run.Body);
 			Assert.Contains("\"NbrTests\":2", run.Body);
-			var runPath = "/api/projects/" + _p.ProjectId + "/run/" + Id(run);
+			var runPath = "/api/projects/" + _programs.ProjectId + "/run/" + Id(run);
 			Assert.Equal(204, Api("POST", runPath + "/start", "{}").Status);
 			var items = Api("GET", runPath + "/items").Body;
 			var first = Regex.Match(items, "\"TestRunItemId\":(\\d+),[^}]*\"TestId\":" + signIn + ",").Groups[1].Value;
@@ -133,11 +133,11 @@ namespace Testing.Tests
 			var steps = Regex.Matches(results, "\"Id\":(\\d+),\"TestRunItemId\"");
 			Assert.Equal(2, steps.Count);
 
-			var saved = Api("PATCH", "/api/projects/" + _p.ProjectId + "/testrunitems/" + first + "/save", "{\"StatusCode\":\"Failed\",\"RunTime\":30,\"Steps\":[" +
+			var saved = Api("PATCH", "/api/projects/" + _programs.ProjectId + "/testrunitems/" + first + "/save", "{\"StatusCode\":\"Failed\",\"RunTime\":30,\"Steps\":[" +
 				"{\"TestRunResultId\":" + steps[0].Groups[1].Value + ",\"StatusCode\":\"Passed\"}," +
 				"{\"TestRunResultId\":" + steps[1].Groups[1].Value + ",\"StatusCode\":\"Failed\",\"ActualResult\":\"Error page\"}]}");
 			Assert.Contains("\"Success\":true", saved.Body);
-			Api("PATCH", "/api/projects/" + _p.ProjectId + "/testrunitems/" + second + "/save", "{\"StatusCode\":\"Passed\",\"RunTime\":20,\"Steps\":[]}");
+			Api("PATCH", "/api/projects/" + _programs.ProjectId + "/testrunitems/" + second + "/save", "{\"StatusCode\":\"Passed\",\"RunTime\":20,\"Steps\":[]}");
 			Assert.Contains("\"ActualResult\":\"Error page\"", Api("GET", runPath + "/items/" + first + "/results").Body);
 			Assert.Equal(204, Api("POST", runPath + "/save", "{\"StatusCode\":\"Failed\"}").Status);
 
@@ -153,7 +153,7 @@ namespace Testing.Tests
 			var unknownSet = Ui("POST", "/testruns", "{\"TestSetId\":999999}");
 			Assert.Equal(404, unknownSet.Status);
 			Assert.Contains("The entity TestSet with the ID 999999 was not found.", unknownSet.Body);
-			Assert.Contains("The test run item '999999' was not found", Api("PATCH", "/api/projects/" + _p.ProjectId + "/testrunitems/999999/save",
+			Assert.Contains("The test run item '999999' was not found", Api("PATCH", "/api/projects/" + _programs.ProjectId + "/testrunitems/999999/save",
 				"{\"StatusCode\":\"Passed\",\"Steps\":[]}").Body);
 		}
 

@@ -13,21 +13,21 @@ namespace Testing.Tests
 	{
 		private const string Alvora = "http://www.alvora.com/";
 		private const string Service = "http://www.vendor.example/";
-		private readonly TestingPrograms _p;
+		private readonly TestingPrograms _programs;
 		private readonly string _auth;
 
 		public SoapTestingTests(TestingPrograms programs)
 		{
-			_p = programs;
-			var login = Call(Alvora, "GetLoginInfo", "<Email>" + _p.Account.Email + "</Email><Password>" + _p.Account.Password + "</Password>", false);
+			_programs = programs;
+			var login = Call(Alvora, "GetLoginInfo", "<Email>" + _programs.Account.Email + "</Email><Password>" + _programs.Account.Password + "</Password>", false);
 			_auth = "<AuthenticationData xmlns:a=\"" + Alvora + "\"><a:AppCode>" + Value(login, "AppCode") + "</a:AppCode><a:DeptId>" + Value(login, "DeptId") +
-				"</a:DeptId><a:ProjId>" + _p.ProjectId + "</a:ProjId><a:UserId>" + Value(login, "UserId") + "</a:UserId><a:PassCode>" + _p.Account.Password +
+				"</a:DeptId><a:ProjId>" + _programs.ProjectId + "</a:ProjId><a:UserId>" + Value(login, "UserId") + "</a:UserId><a:PassCode>" + _programs.Account.Password +
 				"</a:PassCode></AuthenticationData>";
 		}
 
 		private XDocument Call(string ns, string operation, string parameters, bool authenticated = true)
 		{
-			var reply = _p.Soap.Send("POST", "/zenrivia.asmx", "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap12:Envelope xmlns:soap12=\"" +
+			var reply = _programs.Soap.Send("POST", "/zenrivia.asmx", "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap12:Envelope xmlns:soap12=\"" +
 				"http://www.w3.org/2003/05/soap-envelope\"><soap12:Body><" + operation + " xmlns=\"" + ns + "\">" + (authenticated ? _auth : "") +
 				parameters + "</" + operation + "></soap12:Body></soap12:Envelope>", null, "application/soap+xml; charset=utf-8");
 			return XDocument.Parse(reply.Body);
@@ -41,7 +41,7 @@ namespace Testing.Tests
 		/// <summary>Adds a test with two steps and a test set holding it; returns the ids of the test and the set.</summary>
 		private int[] TestInASet(string title)
 		{
-			var p = _p.ProjectId;
+			var p = _programs.ProjectId;
 			var testId = int.Parse(Value(Call(Alvora, "Tests_Add", "<Test><ProjId>" + p + "</ProjId><Title>" + title + "</Title><StatusCode>New</StatusCode>" +
 				"<IsActive>Y</IsActive></Test>"), "Tests_AddResult"));
 			foreach (var step in new[] { "<Seq>1</Seq><Step>Open the login page</Step><ExpectedResult>The form shows</ExpectedResult>",
@@ -87,7 +87,7 @@ namespace Testing.Tests
 		public void TestSetIsRunWithResults()
 		{
 			var ids = TestInASet("Soap sign out");
-			var p = _p.ProjectId;
+			var p = _programs.ProjectId;
 			var runId = Value(Call(Service, "TestRuns_Add", "<TestRun><TestSetId>" + ids[1] + "</TestSetId><ProjId>" + p + "</ProjId></TestRun>"), "TestRuns_AddResult");
 			Assert.Equal("Awaiting Run", Value(Call(Service, "TestRuns_Load", "<TestRunId>" + runId + "</TestRunId>"), "StatusCode"));
 

@@ -12,14 +12,14 @@ namespace Testing.Tests
 	[Collection("Testing")]
 	public class TestBulkUpdateTests
 	{
-		private readonly TestingPrograms _p;
+		private readonly TestingPrograms _programs;
 		private readonly CookieContainer _cookies = new CookieContainer();
 
 		public TestBulkUpdateTests(TestingPrograms programs)
 		{
-			_p = programs;
-			var api = _p.InternalApi;
-			api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + _p.Account.Email + "\",\"Password\":\"" + _p.Account.Password + "\"}",
+			_programs = programs;
+			var api = _programs.InternalApi;
+			api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + _programs.Account.Email + "\",\"Password\":\"" + _programs.Account.Password + "\"}",
 				null, cookies: _cookies);
 			var depts = api.Send("GET", "/api/login/depts", null, null, cookies: _cookies).Body;
 			DeptSession.Select(api, _cookies, int.Parse(Regex.Match(depts, "\"DeptId\":(\\d+)").Groups[1].Value));
@@ -27,7 +27,7 @@ namespace Testing.Tests
 
 		private string Ui(string method, string path, string body, int status)
 		{
-			var reply = _p.InternalApi.Send(method, "/api/ui/projects/" + _p.ProjectId + path, body, null, cookies: _cookies);
+			var reply = _programs.InternalApi.Send(method, "/api/ui/projects/" + _programs.ProjectId + path, body, null, cookies: _cookies);
 			Assert.True(reply.Status == status, method + " " + path + ": " + reply);
 			return reply.Body;
 		}
