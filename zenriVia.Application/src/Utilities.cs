@@ -225,7 +225,7 @@ namespace zenriVia.Application
         {
             // Matching ignores case. Any name not in this list throws zenriViaException before it
             // can reach a query.
-            switch (EntityCode.ToLower()) // TFS 1391
+            switch (EntityCode.ToLower())
             {
                 case "bugs":
                 case "defects":
@@ -241,7 +241,7 @@ namespace zenriVia.Application
                 case "testsets":
                 case "automationruns":
                 case "teststeps":
-                case "contacts": //AOS-14262
+                case "contacts":
                 case "testconfigurations":
                 case "projecttasks":
                 case "traceabilitylinks":
@@ -260,7 +260,7 @@ namespace zenriVia.Application
             return Conversions.ToInteger(Operators.IntDivideObject(Operators.SubtractObject(Operators.AddObject(NewLateBinding.LateGet(rs, null, "RecordCount", new object[] { }, null, null, null), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)), 1), NewLateBinding.LateGet(rs, null, "PageSize", new object[] { }, null, null, null)));
         }
 
-        public static void UpdateEntityFields(string AppCode, object EntityObject, List<string> FieldsNames, string Table, string PKName, int PKId)  //PSW-12023 Added this one.
+        public static void UpdateEntityFields(string AppCode, object EntityObject, List<string> FieldsNames, string Table, string PKName, int PKId)
         {
             string sqlVal;
             Object fieldValue;
@@ -317,7 +317,7 @@ namespace zenriVia.Application
         /// <param name="FieldName">Name of field which value will be extracted</param>
         /// <param name="EntityObject">Object that will be sql parameter for SQL query</param>
         /// <returns></returns>
-        public static object GetFieldValueByName(string FieldName, object EntityObject)  //PSW-12023 Added this one.
+        public static object GetFieldValueByName(string FieldName, object EntityObject)
         {
             PropertyInfo fieldInfo = EntityObject.GetType().GetProperty(FieldName);
 
@@ -335,7 +335,7 @@ namespace zenriVia.Application
         /// <param name="Value"></param>
         /// <param name="EntityObject">Object that will be sql parameter for SQL query</param>
         /// <returns></returns>
-        public static object GetSqlParameter(string Name, object Value, object EntityObject)  //PSW-12023 Added this one.
+        public static object GetSqlParameter(string Name, object Value, object EntityObject)
         {
             PropertyInfo fieldInfo = EntityObject.GetType().GetProperty(Name);
 
@@ -395,7 +395,7 @@ namespace zenriVia.Application
         /// <param name="SQL"></param>
         /// <param name="AppCode"></param>
         /// <param name="Params"></param>
-        public static void RunSql(string SQL, string AppCode, List<object> Params)  //PSW-12023 Added this one.
+        public static void RunSql(string SQL, string AppCode, List<object> Params)
         {
             object objDB;
             objDB = RuntimeHelpers.GetObjectValue(Interaction.CreateObject("psDatabase.CommonDb", ""));

@@ -1079,7 +1079,7 @@ namespace ZALNETIA.Core.Manager
             return GetUsersCombobox(persons, isRequired, hasAssignee, hasOwner);
         }
 
-        #region QACI-235
+        #region Auto log-off
 
         public IEnumerable<Combobox> GetComboboxValuesForAutoLogOff()
         {
@@ -1105,7 +1105,7 @@ namespace ZALNETIA.Core.Manager
                 new Combobox{ Value = "1440", Caption = "24 hours"}
             };
         }
-        #endregion QACI-235
+        #endregion Auto log-off
 
         public IEnumerable<Combobox> GetComboboxValuesForTestImportProfile()
         {

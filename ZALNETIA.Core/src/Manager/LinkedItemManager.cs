@@ -241,7 +241,7 @@ namespace ZALNETIA.Core.Manager
         /// <returns></returns>
         public override void Add(IEnumerable<LinkedItem> entities)
         {
-            // IMS-114: check user's rights to link items here because linkedItemRepository.Add is a bypass repository
+            // Check user's rights to link items here because linkedItemRepository.Add is a bypass repository
             var entitiesList = entities.ToList();
             // Validation runs only for users who are neither no-access nor system users, while
             // pre-processing runs for every item.
@@ -311,7 +311,7 @@ namespace ZALNETIA.Core.Manager
         /// </summary>
         private void SetAccessToEditAndDeleteOfLink(LinkedItem link)
         {
-            // IMS-24: check access rights for lists: stored in location
+            // Check access rights for lists: stored in location
             // Linked item description
             var linkedItemCode = link.LinkedEntityCode?.StartsWith($"{EntityCode.List}-") == true ? EntityCode.List : link.LinkedEntityCode.ToEntityCode();
             // Current item description

@@ -46,7 +46,7 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.FileAttachment.Pre
         /// </summary>
         private string AdjustFileName(string fileName)
         { 
-            //LORBEVEL-9679 && LORBEVEL-8970 ## Do not adjust file names posted from runtime-files section
+            // Do not adjust file names posted from runtime-files section
             if (TestParamsHelper.StringHasParams(fileName))
                 return fileName; 
 
