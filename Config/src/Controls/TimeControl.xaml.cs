@@ -70,22 +70,19 @@ namespace Config.Controls
         private void btnDown_Click(object sender, RoutedEventArgs e)
         {
             string CurControl = this.GetControlWithFocus().Name;
-            bool flag = "txtHours".Equals(CurControl);
-            if (flag)
+            if ("txtHours".Equals(CurControl))
             {
                 this.ChangeHours(false);
             }
             else
             {
-                bool flag2 = "txtMinutes".Equals(CurControl);
-                if (flag2)
+                if ("txtMinutes".Equals(CurControl))
                 {
                     this.ChangeMinutes(false);
                 }
                 else
                 {
-                    bool flag3 = "txtAmPm".Equals(CurControl);
-                    if (flag3)
+                    if ("txtAmPm".Equals(CurControl))
                     {
                         this.ToggleAmPm();
                     }
@@ -96,22 +93,19 @@ namespace Config.Controls
         private void btnUp_Click(object sender, RoutedEventArgs e)
         {
             string CurControl = this.GetControlWithFocus().Name;
-            bool flag = "txtHours".Equals(CurControl);
-            if (flag)
+            if ("txtHours".Equals(CurControl))
             {
                 this.ChangeHours(true);
             }
             else
             {
-                bool flag2 = "txtMinutes".Equals(CurControl);
-                if (flag2)
+                if ("txtMinutes".Equals(CurControl))
                 {
                     this.ChangeMinutes(true);
                 }
                 else
                 {
-                    bool flag3 = "txtAmPm".Equals(CurControl);
-                    if (flag3)
+                    if ("txtAmPm".Equals(CurControl))
                     {
                         this.ToggleAmPm();
                     }
@@ -129,8 +123,7 @@ namespace Config.Controls
         /// </summary>
         private void txt_MouseWheel(object sender, MouseWheelEventArgs e)
         {
-            bool flag = (e.Delta > 0);
-            if (flag)
+            if (e.Delta > 0)
             {
                 // The button handlers never read their arguments, so passing null for the event
                 // args is harmless.
@@ -149,42 +142,35 @@ namespace Config.Controls
         private void txtHours_KeyDown(object sender, KeyEventArgs e)
         {
             string key = this.KeyToString(e.Key).ToString();
-            bool flag = Operators.CompareString(key, "Down", false) == 0;
-            if (flag)
+            if (Operators.CompareString(key, "Down", false) == 0)
             {
                 this.ChangeHours(false);
             }
             else
             {
-                bool flag2 = Operators.CompareString(key, "Up", false) == 0;
-                if (flag2)
+                if (Operators.CompareString(key, "Up", false) == 0)
                 {
                     this.ChangeHours(true);
                 }
                 else
                 {
-                    bool flag3 = Operators.CompareString(key, "Right", false) == 0;
-                    if (flag3)
+                    if (Operators.CompareString(key, "Right", false) == 0)
                     {
                         this.txtMinutes.Focus();
                     }
                     else
                     {
-                        bool flag4 = Versioned.IsNumeric(key);
-                        if (flag4)
+                        if (Versioned.IsNumeric(key))
                         {
-                            bool flag5 = this.isSecond;
-                            if (flag5)
+                            if (this.isSecond)
                             {
                                 this.isSecond = false;
                                 // "1" then "2" gives 12 and is kept. "1" then "5" gives 15, which
                                 // is over 12, so "5" starts a fresh hour. A "0" in that spot is
                                 // dropped and entry starts over.
-                                bool flag6 = int.Parse(this.txtHours.Text + key) > 12;
-                                if (flag6)
+                                if (int.Parse(this.txtHours.Text + key) > 12)
                                 {
-                                    bool flag7 = (Operators.CompareString(key, "0", false) != 0);
-                                    if (flag7)
+                                    if ((Operators.CompareString(key, "0", false) != 0))
                                     {
                                         this.txtHours.Text = key;
                                         this.isSecond = true;
@@ -200,8 +186,7 @@ namespace Config.Controls
                             {
                                 // A first digit of 0 is ignored because hour 0 is outside the 1–12
                                 // range.
-                                bool flag8 = (Operators.CompareString(key, "0", false) != 0);
-                                if (flag8)
+                                if ((Operators.CompareString(key, "0", false) != 0))
                                 {
                                     this.txtHours.Text = key;
                                     this.isSecond = true;
@@ -216,8 +201,7 @@ namespace Config.Controls
             this.DateTimeValue = this.DateTime;
             // Only Tab passes through, so focus can leave the control. Every other key is
             // swallowed, which means letters, Backspace and Delete never edit the text directly.
-            bool flag9 = Operators.CompareString(key, "Tab", false) != 0;
-            if (flag9)
+            if (Operators.CompareString(key, "Tab", false) != 0)
             {
                 e.Handled = true;
             }
@@ -238,46 +222,39 @@ namespace Config.Controls
         private void txtMinutes_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             string key = this.KeyToString(e.Key).ToString();
-            bool flag = Operators.CompareString(key, "Down", false) == 0;
-            if (flag)
+            if (Operators.CompareString(key, "Down", false) == 0)
             {
                 this.ChangeMinutes(false);
             }
             else
             {
-                bool flag2 = Operators.CompareString(key, "Up", false) == 0;
-                if (flag2)
+                if (Operators.CompareString(key, "Up", false) == 0)
                 {
                     this.ChangeMinutes(true);
                 }
                 else
                 {
-                    bool flag3 = Operators.CompareString(key, "Right", false) == 0;
-                    if (flag3)
+                    if (Operators.CompareString(key, "Right", false) == 0)
                     {
                         this.txtAmPm.Focus();
                     }
                     else
                     {
-                        bool flag4 = Operators.CompareString(key, "Left", false) == 0;
-                        if (flag4)
+                        if (Operators.CompareString(key, "Left", false) == 0)
                         {
                             this.txtHours.Focus();
                         }
                         else
                         {
-                            bool flag5 = Versioned.IsNumeric(key);
-                            if (flag5)
+                            if (Versioned.IsNumeric(key))
                             {
-                                bool flag6 = this.isSecond;
-                                if (flag6)
+                                if (this.isSecond)
                                 {
                                     this.isSecond = false;
                                     // "7" shows as "07". A following "5" makes "075", which is 75
                                     // and over 59, so the box restarts as "05". "5" then "3" makes
                                     // "053", which parses to 53.
-                                    bool flag7 = int.Parse(this.txtMinutes.Text + key) > 59;
-                                    if (flag7)
+                                    if (int.Parse(this.txtMinutes.Text + key) > 59)
                                     {
                                         this.txtMinutes.Text = "0" + key;
                                         this.isSecond = true;
@@ -301,8 +278,7 @@ namespace Config.Controls
                 }
             }
             this.DateTimeValue = this.DateTime;
-            bool flag8 = Operators.CompareString(key, "Tab", false) != 0;
-            if (flag8)
+            if (Operators.CompareString(key, "Tab", false) != 0)
             {
                 e.Handled = true;
             }
@@ -314,22 +290,19 @@ namespace Config.Controls
         private void txtAmPm_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             string key = this.KeyToString(e.Key).ToString();
-            bool flag = Operators.CompareString(key, "Down", false) == 0 || Operators.CompareString(key, "Up", false) == 0;
-            if (flag)
+            if (Operators.CompareString(key, "Down", false) == 0 || Operators.CompareString(key, "Up", false) == 0)
             {
                 this.ToggleAmPm();
             }
             else
             {
-                bool flag2 = Operators.CompareString(key, "Left", false) == 0;
-                if (flag2)
+                if (Operators.CompareString(key, "Left", false) == 0)
                 {
                     this.txtMinutes.Focus();
                 }
             }
             this.DateTimeValue = this.DateTime;
-            bool flag3 = Operators.CompareString(key, "Tab", false) != 0;
-            if (flag3)
+            if (Operators.CompareString(key, "Tab", false) != 0)
             {
                 e.Handled = true;
             }
@@ -348,8 +321,7 @@ namespace Config.Controls
                 {
                     hours++;
                 }
-                bool flag = hours == 13;
-                if (flag)
+                if (hours == 13)
                 {
                     hours = 1;
                 }
@@ -360,8 +332,7 @@ namespace Config.Controls
                 {
                     hours--;
                 }
-                bool flag2 = hours == 0;
-                if (flag2)
+                if (hours == 0)
                 {
                     hours = 12;
                 }
@@ -383,8 +354,7 @@ namespace Config.Controls
                 {
                     minutes++;
                 }
-                bool flag = minutes == 60;
-                if (flag)
+                if (minutes == 60)
                 {
                     minutes = 0;
                 }
@@ -395,15 +365,13 @@ namespace Config.Controls
                 {
                     minutes--;
                 }
-                bool flag2 = minutes == -1;
-                if (flag2)
+                if (minutes == -1)
                 {
                     minutes = 59;
                 }
             }
             string mins = Conversions.ToString(minutes);
-            bool flag3 = minutes < 10;
-            if (flag3)
+            if (minutes < 10)
             {
                 mins = "0" + Conversions.ToString(minutes);
             }
@@ -447,8 +415,7 @@ namespace Config.Controls
         /// </summary>
         private void ToggleAmPm()
         {
-            bool flag = "AM".Equals(this.txtAmPm.Text);
-            if (flag)
+            if ("AM".Equals(this.txtAmPm.Text))
             {
                 this.txtAmPm.Text = "PM";
             }
@@ -474,16 +441,14 @@ namespace Config.Controls
         /// </summary>
         private string KeyToString(Key key)
         {
-            bool flag = key >= Key.D0 && key <= Key.D9;
             string result;
-            if (flag)
+            if (key >= Key.D0 && key <= Key.D9)
             {
                 result = checked(key - Key.D0).ToString();
             }
             else
             {
-                bool flag2 = key >= Key.NumPad0 && key <= Key.NumPad9;
-                if (flag2)
+                if (key >= Key.NumPad0 && key <= Key.NumPad9)
                 {
                     result = checked(key - Key.NumPad0).ToString();
                 }

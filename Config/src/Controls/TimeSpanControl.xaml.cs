@@ -25,9 +25,8 @@ namespace Config.Controls
             get
             {
                 object value = base.GetValue(TimeSpanControl.TimeSpanValueProperty);
-                bool flag = value == null;
                 TimeSpan result;
-                if (flag)
+                if (value == null)
                 {
                     result = default(TimeSpan);
                 }
@@ -71,22 +70,19 @@ namespace Config.Controls
         private void btnDown_Click(object sender, RoutedEventArgs e)
         {
             string CurControl = this.GetControlWithFocus().Name;
-            bool flag = "txtHours".Equals(CurControl);
-            if (flag)
+            if ("txtHours".Equals(CurControl))
             {
                 this.ChangeHours(false);
             }
             else
             {
-                bool flag2 = "txtMinutes".Equals(CurControl);
-                if (flag2)
+                if ("txtMinutes".Equals(CurControl))
                 {
                     this.ChangeMinutes(false);
                 }
                 else
                 {
-                    bool flag3 = "txtSeconds".Equals(CurControl);
-                    if (flag3)
+                    if ("txtSeconds".Equals(CurControl))
                     {
                         this.ChangeSeconds(false);
                     }
@@ -97,22 +93,19 @@ namespace Config.Controls
         private void btnUp_Click(object sender, RoutedEventArgs e)
         {
             string CurControl = this.GetControlWithFocus().Name;
-            bool flag = "txtHours".Equals(CurControl);
-            if (flag)
+            if ("txtHours".Equals(CurControl))
             {
                 this.ChangeHours(true);
             }
             else
             {
-                bool flag2 = "txtMinutes".Equals(CurControl);
-                if (flag2)
+                if ("txtMinutes".Equals(CurControl))
                 {
                     this.ChangeMinutes(true);
                 }
                 else
                 {
-                    bool flag3 = "txtSeconds".Equals(CurControl);
-                    if (flag3)
+                    if ("txtSeconds".Equals(CurControl))
                     {
                         this.ChangeSeconds(true);
                     }
@@ -125,8 +118,7 @@ namespace Config.Controls
         /// </summary>
         private void txt_MouseWheel(object sender, MouseWheelEventArgs e)
         {
-            bool flag = (e.Delta > 0);
-            if (flag)
+            if (e.Delta > 0)
             {
                 this.btnUp_Click(this, null);
             }
@@ -143,32 +135,27 @@ namespace Config.Controls
         private void txtHours_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             string key = this.KeyToString(e.Key).ToString();
-            bool flag = Operators.CompareString(key, "Down", false) == 0;
-            if (flag)
+            if (Operators.CompareString(key, "Down", false) == 0)
             {
                 this.ChangeHours(false);
             }
             else
             {
-                bool flag2 = Operators.CompareString(key, "Up", false) == 0;
-                if (flag2)
+                if (Operators.CompareString(key, "Up", false) == 0)
                 {
                     this.ChangeHours(true);
                 }
                 else
                 {
-                    bool flag3 = Operators.CompareString(key, "Right", false) == 0;
-                    if (flag3)
+                    if (Operators.CompareString(key, "Right", false) == 0)
                     {
                         this.txtMinutes.Focus();
                     }
                     else
                     {
-                        bool flag4 = Versioned.IsNumeric(key);
-                        if (flag4)
+                        if (Versioned.IsNumeric(key))
                         {
-                            bool flag5 = this.isSecond;
-                            if (flag5)
+                            if (this.isSecond)
                             {
                                 TextBox textBox = this.txtHours;
                                 textBox.Text += key;
@@ -188,8 +175,7 @@ namespace Config.Controls
             this.TimeSpanValue = this.TimeSpan;
             // Only Tab passes through. All other keys are swallowed, so the text is edited only
             // through these handlers.
-            bool flag6 = Operators.CompareString(key, "Tab", false) != 0;
-            if (flag6)
+            if (Operators.CompareString(key, "Tab", false) != 0)
             {
                 e.Handled = true;
             }
@@ -198,45 +184,38 @@ namespace Config.Controls
         private void txtMinutes_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             string key = this.KeyToString(e.Key).ToString();
-            bool flag = Operators.CompareString(key, "Down", false) == 0;
-            if (flag)
+            if (Operators.CompareString(key, "Down", false) == 0)
             {
                 this.ChangeMinutes(false);
             }
             else
             {
-                bool flag2 = Operators.CompareString(key, "Up", false) == 0;
-                if (flag2)
+                if (Operators.CompareString(key, "Up", false) == 0)
                 {
                     this.ChangeMinutes(true);
                 }
                 else
                 {
-                    bool flag3 = Operators.CompareString(key, "Right", false) == 0;
-                    if (flag3)
+                    if (Operators.CompareString(key, "Right", false) == 0)
                     {
                         this.txtSeconds.Focus();
                     }
                     else
                     {
-                        bool flag4 = Operators.CompareString(key, "Left", false) == 0;
-                        if (flag4)
+                        if (Operators.CompareString(key, "Left", false) == 0)
                         {
                             this.txtHours.Focus();
                         }
                         else
                         {
-                            bool flag5 = Versioned.IsNumeric(key);
-                            if (flag5)
+                            if (Versioned.IsNumeric(key))
                             {
-                                bool flag6 = this.isSecond;
-                                if (flag6)
+                                if (this.isSecond)
                                 {
                                     this.isSecond = false;
                                     // "7" shows as "07". A following "5" gives 75, which is over
                                     // 59, so the box restarts as "05". "5" then "3" gives 53.
-                                    bool flag7 = int.Parse(this.txtMinutes.Text + key) > 59;
-                                    if (flag7)
+                                    if (int.Parse(this.txtMinutes.Text + key) > 59)
                                     {
                                         this.txtMinutes.Text = "0" + key;
                                         this.isSecond = true;
@@ -259,8 +238,7 @@ namespace Config.Controls
                 }
             }
             this.TimeSpanValue = this.TimeSpan;
-            bool flag8 = Operators.CompareString(key, "Tab", false) != 0;
-            if (flag8)
+            if (Operators.CompareString(key, "Tab", false) != 0)
             {
                 e.Handled = true;
             }
@@ -269,38 +247,32 @@ namespace Config.Controls
         private void txtSeconds_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             string key = this.KeyToString(e.Key).ToString();
-            bool flag = Operators.CompareString(key, "Down", false) == 0;
-            if (flag)
+            if (Operators.CompareString(key, "Down", false) == 0)
             {
                 this.ChangeSeconds(false);
             }
             else
             {
-                bool flag2 = Operators.CompareString(key, "Up", false) == 0;
-                if (flag2)
+                if (Operators.CompareString(key, "Up", false) == 0)
                 {
                     this.ChangeSeconds(true);
                 }
                 else
                 {
-                    bool flag3 = Operators.CompareString(key, "Left", false) == 0;
-                    if (flag3)
+                    if (Operators.CompareString(key, "Left", false) == 0)
                     {
                         this.txtMinutes.Focus();
                     }
                     else
                     {
-                        bool flag4 = Versioned.IsNumeric(key);
-                        if (flag4)
+                        if (Versioned.IsNumeric(key))
                         {
-                            bool flag5 = this.isSecond;
-                            if (flag5)
+                            if (this.isSecond)
                             {
                                 this.isSecond = false;
                                 // Same two-digit rule as minutes. A value over 59 restarts with
                                 // the new digit, e.g. "7" then "5" becomes "05".
-                                bool flag6 = int.Parse(this.txtSeconds.Text + key) > 59;
-                                if (flag6)
+                                if (int.Parse(this.txtSeconds.Text + key) > 59)
                                 {
                                     this.txtSeconds.Text = "0" + key;
                                     this.isSecond = true;
@@ -320,8 +292,7 @@ namespace Config.Controls
                 }
             }
             this.TimeSpanValue = this.TimeSpan;
-            bool flag7 = Operators.CompareString(key, "Tab", false) != 0;
-            if (flag7)
+            if (Operators.CompareString(key, "Tab", false) != 0)
             {
                 e.Handled = true;
             }
@@ -348,8 +319,7 @@ namespace Config.Controls
                 {
                     hours++;
                 }
-                bool flag = hours == 100;
-                if (flag)
+                if (hours == 100)
                 {
                     hours = 0;
                 }
@@ -360,8 +330,7 @@ namespace Config.Controls
                 {
                     hours--;
                 }
-                bool flag2 = hours == -1;
-                if (flag2)
+                if (hours == -1)
                 {
                     hours = 99;
                 }
@@ -382,8 +351,7 @@ namespace Config.Controls
                 {
                     minutes++;
                 }
-                bool flag = minutes == 60;
-                if (flag)
+                if (minutes == 60)
                 {
                     minutes = 0;
                 }
@@ -394,15 +362,13 @@ namespace Config.Controls
                 {
                     minutes--;
                 }
-                bool flag2 = minutes == -1;
-                if (flag2)
+                if (minutes == -1)
                 {
                     minutes = 59;
                 }
             }
             string mins = Conversions.ToString(minutes);
-            bool flag3 = minutes < 10;
-            if (flag3)
+            if (minutes < 10)
             {
                 mins = "0" + Conversions.ToString(minutes);
             }
@@ -422,8 +388,7 @@ namespace Config.Controls
                 {
                     sec++;
                 }
-                bool flag = sec == 60;
-                if (flag)
+                if (sec == 60)
                 {
                     sec = 0;
                 }
@@ -434,15 +399,13 @@ namespace Config.Controls
                 {
                     sec--;
                 }
-                bool flag2 = sec == -1;
-                if (flag2)
+                if (sec == -1)
                 {
                     sec = 59;
                 }
             }
             string secs = Conversions.ToString(sec);
-            bool flag3 = sec < 10;
-            if (flag3)
+            if (sec < 10)
             {
                 secs = "0" + Conversions.ToString(sec);
             }
@@ -482,16 +445,14 @@ namespace Config.Controls
         /// </summary>
         private string KeyToString(Key key)
         {
-            bool flag = key >= Key.D0 && key <= Key.D9;
             string result;
-            if (flag)
+            if (key >= Key.D0 && key <= Key.D9)
             {
                 result = checked(key - Key.D0).ToString();
             }
             else
             {
-                bool flag2 = key >= Key.NumPad0 && key <= Key.NumPad9;
-                if (flag2)
+                if (key >= Key.NumPad0 && key <= Key.NumPad9)
                 {
                     result = checked(key - Key.NumPad0).ToString();
                 }
