@@ -25,13 +25,13 @@ namespace AlmeVia.Service
         private readonly INotificationSendContext _notificationSendContext;
 
         /// <summary>
-        /// Only the security provider is null-checked; the request context and notification context
-        /// are dereferenced on every request.
+        /// The security provider is optional (null skips the security setup); the request context and
+        /// notification context are dereferenced on every request.
         /// </summary>
         protected SecureRequestServiceBase(ISecurityByRequestProvider securityByRequestProvider,
             ILorbevelRequestContext requestContext, INotificationSendContext notificationSendContext)
         {
-            _securityByRequestProvider = securityByRequestProvider.CheckNullDependency();
+            _securityByRequestProvider = securityByRequestProvider;
             _requestContext = requestContext;
             _notificationSendContext = notificationSendContext;
         }
