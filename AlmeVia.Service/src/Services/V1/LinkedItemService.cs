@@ -139,8 +139,8 @@ namespace AlmeVia.Service.Services.V1
 
         /// <summary>
         /// Rewrites only the first quoted literal after the first "LinkedEntityCode" in the filter;
-        /// any later occurrences are left alone. Example: "LinkedEntityCode eq 'x'" becomes
-        /// "LinkedEntityCode eq '" + PrepareEntityCode("x") + "'".
+        /// any later occurrences are left alone, and a filter with no such literal is returned as is.
+        /// Example: "LinkedEntityCode eq 'x'" becomes "LinkedEntityCode eq '" + PrepareEntityCode("x") + "'".
         /// </summary>
         private string PrepareEntityCodeInFilter(string filter)
         {
@@ -172,8 +172,11 @@ namespace AlmeVia.Service.Services.V1
                     }
                 }
 
-                // If no apostrophe follows the name, both indexes stay 0: the result is the first
-                // character, the prepared empty value, then the whole filter.
+                // If no apostrophe follows the name, there is no literal to replace.
+                if (indexOfCloseApostrophe == 0)
+                {
+                    return filter;
+                }
                 var result = new StringBuilder();
 
                 // Keeps everything up to and including the opening apostrophe and, from the
