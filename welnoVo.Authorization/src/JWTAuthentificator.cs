@@ -85,12 +85,12 @@ namespace welnoVo.Authorization
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.Accept = "application/json";
                 request.ContentLength = bytes.Length;
+                request.Headers["Authorization"] = "JWT " + CreateJWT("POST", new Uri(AUTH_URL), form, pluginKey, sharedSecret);
+                request.Headers.Add("x-atlassian-force-account-id", "true");
                 using (var dataStream = request.GetRequestStream())
                 {
                     dataStream.Write(bytes, 0, bytes.Length);
                 }
-                request.Headers["Authorization"] = "JWT " + CreateJWT("POST", new Uri(AUTH_URL), form, pluginKey, sharedSecret);
-                request.Headers.Add("x-atlassian-force-account-id", "true");
 
                 var response = request.GetResponse();
                 string resultData = null;
