@@ -188,9 +188,8 @@ namespace AlmeVia.Host
 
             var error = ExceptionHandlers.DefaultHandler(ex, log);
 
-            // The body is written before the status is set. If no error report exists, the status
-            // code is left unchanged.
-            res.Write(error.ToJson());
+            // The status and content type are set before the body is written. If no error report
+            // exists, the status code is left unchanged.
             var errorReport = error.errors.FirstOrDefault();
             if (errorReport != null)
             {
@@ -198,6 +197,7 @@ namespace AlmeVia.Host
                 res.StatusDescription = errorReport.message;
             }
             res.ContentType = "application/json";
+            res.Write(error.ToJson());
             res.Close();
         }
     }
