@@ -125,16 +125,16 @@ namespace jalteRen.Manager
 
                                 foreach (SearchResult sr in results)
                                 {
-                                    // The group test is a substring match on each memberOf DN, so
-                                    // a group name that is part of another group name also
-                                    // matches.
+                                    // A memberOf DN matches when it is the configured group's DN
+                                    // or its common name is the configured group name.
                                     foreach (string propMemberOf in sr.Properties["memberOf"])
                                     {
                                         _logger.Debug("User is member of {0}", propMemberOf);
 
                                         // A user matching several memberOf values is added once
                                         // per match, so duplicates are possible.
-                                        if (propMemberOf.Contains(_ldapSettingsProvider.LDAPSecurityGroup))
+                                        if (string.Equals(propMemberOf, _ldapSettingsProvider.LDAPSecurityGroup, StringComparison.OrdinalIgnoreCase) ||
+                                            propMemberOf.StartsWith("CN=" + _ldapSettingsProvider.LDAPSecurityGroup + ",", StringComparison.OrdinalIgnoreCase))
                                         {
                                             var person = LDAPPersonFromSearchResult(sr);
                                             
