@@ -65,6 +65,11 @@ namespace ZALNETIA.Core.Business.legacy
             stringBuilder.Append("Connect to LDAP: ");
             try
             {
+                // The path always takes the LDAP scheme; a secure LDAPS URL keeps TLS through the
+                // SSL authentication type.
+                var authenticationTypes = Regex.IsMatch(ldapConnectionUrl, "LDAPS://", RegexOptions.IgnoreCase)
+                    ? AuthenticationTypes.Secure | AuthenticationTypes.SecureSocketsLayer
+                    : AuthenticationTypes.Secure;
                 ldapConnectionUrl = Regex.Replace(ldapConnectionUrl, "LDAPS://", "LDAP://",
                     RegexOptions.IgnoreCase);
 
@@ -72,13 +77,13 @@ namespace ZALNETIA.Core.Business.legacy
                     String.IsNullOrWhiteSpace(email))
                 {
                     var result = new DirectoryEntry(String.Format("{0}/{1}", ldapConnectionUrl, userBase),
-                        lookupUserName, lookupUserPassword);
+                        lookupUserName, lookupUserPassword, authenticationTypes);
                     stringBuilder.AppendLine("success.");
                     logMessage = stringBuilder.ToString();
                     return result;
                 }
                 using (var directoryEntry = new DirectoryEntry(String.Format("{0}/{1}", ldapConnectionUrl, userBase),
-                    lookupUserName, lookupUserPassword))
+                    lookupUserName, lookupUserPassword, authenticationTypes))
                 {
                     var nativeObject = directoryEntry.Name;
                     stringBuilder.AppendLine("success.");
@@ -95,7 +100,7 @@ namespace ZALNETIA.Core.Business.legacy
                             {
                                 stringBuilder.AppendLine("success.");
                                 logMessage = stringBuilder.ToString();
-                                return new DirectoryEntry(results[0].Path, lookupUserName, lookupUserPassword);
+                                return new DirectoryEntry(results[0].Path, lookupUserName, lookupUserPassword, authenticationTypes);
                             }
                             stringBuilder.AppendLine("fail.");
                         }
@@ -113,7 +118,7 @@ namespace ZALNETIA.Core.Business.legacy
                             {
                                 stringBuilder.AppendLine("success.");
                                 logMessage = stringBuilder.ToString();
-                                return new DirectoryEntry(results[0].Path, lookupUserName, lookupUserPassword);
+                                return new DirectoryEntry(results[0].Path, lookupUserName, lookupUserPassword, authenticationTypes);
                             }
                             stringBuilder.AppendLine("fail.");
                         }
@@ -314,11 +319,16 @@ namespace ZALNETIA.Core.Business.legacy
 
             try
             {
+                // The path always takes the LDAP scheme; a secure LDAPS URL keeps TLS through the
+                // SSL authentication type.
+                var authenticationTypes = Regex.IsMatch(ldapConnectionUrl, "LDAPS://", RegexOptions.IgnoreCase)
+                    ? AuthenticationTypes.Secure | AuthenticationTypes.SecureSocketsLayer
+                    : AuthenticationTypes.Secure;
                 ldapConnectionUrl = Regex.Replace(ldapConnectionUrl, "LDAPS://", "LDAP://",
                     RegexOptions.IgnoreCase);
 
                 using (var directoryEntry = new DirectoryEntry(String.Format("{0}/{1}", ldapConnectionUrl, userBase),
-                    lookupUserName, lookupUserPassword))
+                    lookupUserName, lookupUserPassword, authenticationTypes))
                 {
                     var nativeObject = directoryEntry.Guid;
 
