@@ -109,6 +109,22 @@ namespace InternalApi.Tests
 			Assert.Contains("Invalid DeptId.", Api.Send("GET", "/api/apikey?DeptId=0", null, account.BasicAuth).Body);
 		}
 
+		/// <summary>A login with the old password right after a password change is refused, though that password had
+		/// just logged in.</summary>
+		[Fact]
+		public void AfterAPasswordChangeTheOldPasswordIsRefused()
+		{
+			var account = TrialAccount.Create(_programs.RestApi, Api);
+			LogIn(account);
+
+			var change = Api.Send("POST", "/api/login/changepassword", "{\"Email\":\"" + account.Email + "\",\"OldPassword\":\"" +
+				account.Password + "\",\"NewPassword\":\"Changed-123x9A\"}", null);
+			Assert.True(change.Status / 100 == 2, change.ToString());
+
+			var old = Api.Send("POST", "/api/auth/credentials", "{\"UserName\":\"" + account.Email + "\",\"Password\":\"" + account.Password + "\"}", null);
+			Assert.Contains("[InvalidCredentials]An invalid password or email address was specified.", old.Body);
+		}
+
 		[Fact]
 		public void WrongPasswordIsRefusedAsInvalidCredentials()
 		{

@@ -48,7 +48,8 @@ namespace ZALNETIA.Core.Manager.cached
 
                 var userInfo = skipCache ? null : _cache.GetByEmailAndPassword(email, password);
 
-                if (userInfo != null)
+                // A login cached before the user's password changed is checked again.
+                if (userInfo != null && !_cache.PasswordChanged(userInfo.UserId))
                 {
                     // A cached failure marker becomes the same invalid-credentials error as a
                     // fresh failure.
@@ -116,7 +117,7 @@ namespace ZALNETIA.Core.Manager.cached
 
                 var userInfo = _cache.GetByUserIdAndPassword(userId, password);
 
-                if (userInfo != null)
+                if (userInfo != null && !_cache.PasswordChanged(userInfo.UserId))
                 {
                     // A cached failure returns null here instead of throwing, unlike the email
                     // login.
@@ -408,6 +409,7 @@ namespace ZALNETIA.Core.Manager.cached
         public void SetNewPassword(int userId, string newPassword)
         {
             _manager.SetNewPassword(userId, newPassword);
+            _cache.SetPasswordChanged(userId);
         }
 
         public bool PasswordChangeRequired(int userId)

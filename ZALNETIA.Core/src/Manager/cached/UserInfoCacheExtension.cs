@@ -79,6 +79,19 @@ namespace ZALNETIA.Core.Manager.cached
             cache.Set(GetKey(userId, deptId), userInfo, expire);
         }
 
+        internal static void SetPasswordChanged(this ICacheClient cache, int userId)
+        {
+            // Kept as long as a login entry lives, so the logins cached before the change have all
+            // expired when the marker goes.
+            var expire = DateTime.Now.AddSeconds(ExpirationInSeconds);
+            cache.Set($"UserInfoCache:PasswordChanged:{userId}", true, expire);
+        }
+
+        internal static bool PasswordChanged(this ICacheClient cache, int userId)
+        {
+            return cache.Get<bool>($"UserInfoCache:PasswordChanged:{userId}");
+        }
+
         internal static ApiKey GetByGuid(this ICacheClient cache, Guid keyId)
         {
             // The raw GUID string is the key, with no prefix.
