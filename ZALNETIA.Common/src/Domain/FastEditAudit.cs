@@ -53,14 +53,10 @@ namespace ZALNETIA.Common.Domain
 		public DateTime DateCreated { get; set; }
 
 		/// <summary>
-		/// A plain id; the SourceFolder name comes through the join on DestinationFolderId.
+		/// A plain id; the SourceFolder name comes through the join on SourceFolderId.
 		/// </summary>
 		public int SourceFolderId   { get; set; }
 
-		/// <summary>
-		/// The left join on the folder table yields SourceFolder.Name as a computed column.
-		/// </summary>
-		[QueryResults(explicitJoin:"Left Join Folder SourceFolder", explicitJoinOn:"Id=HistoryTransferBatchTicket.SourceFolderID", subQuery:"SourceFolder.Name", isComputed: true)]
 		public int DestinationFolderId { get; set; }
 
 		//External
@@ -76,6 +72,10 @@ namespace ZALNETIA.Common.Domain
 		public string DestinationFolder { get; set; }
 
 		//External
+		/// <summary>
+		/// The left join on the folder table yields SourceFolder.Name as a computed column.
+		/// </summary>
+		[QueryResults(explicitJoin:"Left Join Folder SourceFolder", explicitJoinOn:"Id=HistoryTransferBatchTicket.SourceFolderID", subQuery:"SourceFolder.Name", isComputed: true)]
 		public string SourceFolder { get; set; }
 	}
 }
