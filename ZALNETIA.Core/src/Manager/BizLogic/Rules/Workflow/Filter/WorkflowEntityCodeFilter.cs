@@ -8,8 +8,8 @@ using System.Linq.Expressions;
 namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Filter
 {
 	/// <summary>
-	/// Restricts workflows to the current entity code, except for validations, where the list type
-	/// code decides instead.
+	/// Restricts workflows to the current entity code, except for lists, where the list type code
+	/// decides instead, as SetWorkflowEntityCode stamps it.
 	/// </summary>
 	public class WorkflowEntityCodeFilter : IBizFilterRule<ZALNETIA.Common.Domain.Workflow>
 	{
@@ -22,8 +22,8 @@ namespace ZALNETIA.Core.Manager.BizLogic.Rules.Workflow.Filter
 
 		public Expression<Func<ZALNETIA.Common.Domain.Workflow, bool>> Filter()
 		{
-			// Validation workflows are keyed by list type rather than by the entity code itself.
-			if (_requestContext.EntityCode == EntityCode.Validations)
+			// List workflows are keyed by list type rather than by the entity code itself.
+			if (_requestContext.EntityCode == EntityCode.List)
 			{
 				var listTypeCode = _requestContext.ListTypeCode;
 				if (string.IsNullOrWhiteSpace(listTypeCode))
