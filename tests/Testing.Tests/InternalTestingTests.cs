@@ -180,5 +180,19 @@ namespace Testing.Tests
 			Assert.Equal(404, unknown.Status);
 			Assert.Contains("The entity TestConfiguration with the ID 999999 was not found.", unknown.Body);
 		}
+
+		/// <summary>The test runner's answer not to switch to the next test by itself is kept for the person in the
+		/// department and read back in the runner's configuration.</summary>
+		[Fact]
+		public void TheDeniedAutoTestSwitchIsReadBackByTheRunner()
+		{
+			var test = Id(Ui("POST", "/tests", "{\"Title\":\"Search works\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			var setId = Id(Ui("POST", "/testsets", "{\"Title\":\"Search\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			Ui("POST", "/testsets/" + setId + "/items/collection", "{\"Items\":[{\"TestId\":" + test + ",\"Seq\":1,\"IsTestSetItemActive\":true}]}");
+			var run = Id(Ui("POST", "/testruns", "{\"TestSetId\":" + setId + "}"));
+
+			Assert.Equal(204, Api("POST", "/api/projects/" + _programs.ProjectId + "/testrunner/actionwithoutask", "{\"Action\":\"DenyAutoTestSwitch\"}").Status);
+			Assert.Contains("\"AutoTestSwitch\":false", Api("GET", "/api/projects/" + _programs.ProjectId + "/run/" + run + "/config").Body);
+		}
 	}
 }

@@ -136,11 +136,7 @@ namespace ZALNETIA.Core.Contracts.Manager
 
         void SaveTestRunnerAutoCreateDefect(bool value, int userId, int deptId);
         bool GetTestRunnerAutoCreateDefect(int userId, int deptId);
-        /// <summary>
-        /// The save takes a project id but both gets take a department id, so a value saved here
-        /// must be read back with a key that matches.
-        /// </summary>
-        void SaveTestRunnerAutoTestSwitch(bool value, int userId, int projId);
+        void SaveTestRunnerAutoTestSwitch(bool value, int userId, int deptId);
         bool GetTestRunnerAutoTestSwitch(int userId, int deptId);
         bool GetTestRunnerAskAutoTestSwitch(int userId, int deptId);
         void SaveTestRunnerAskAutoTestSwitch(bool value, int userId, int deptId);

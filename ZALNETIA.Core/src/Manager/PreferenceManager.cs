@@ -1460,11 +1460,7 @@ namespace ZALNETIA.Core.Manager
             return preference == null || preference.Value.ToLower() == "y";
         }
 
-        /// <summary>
-        /// This saver writes with a project id and no department, while GetTestRunnerAutoTestSwitch
-        /// reads the UserDept level, so the two use different row shapes.
-        /// </summary>
-        public void SaveTestRunnerAutoTestSwitch(bool value, int userId, int projId)
+        public void SaveTestRunnerAutoTestSwitch(bool value, int userId, int deptId)
         {
             var item = new Preference
             {
@@ -1472,7 +1468,7 @@ namespace ZALNETIA.Core.Manager
                 UserId = userId,
                 Value = value ? "Y" : "N",
                 Code = "TestRunner-AutoTestSwitch",
-                ProjectId = projId,
+                DeptId = deptId,
                 UpdateUserId = _lorbevelRequestContext.UserId,
                 DateUpdated = DateTime.Now,
                 DateCreated = DateTime.Now

@@ -32,7 +32,6 @@ namespace ralbeRio.Service.TestRunner
 			{
 				var userId = _requestContext.UserId;
 				var deptId = _requestContext.DeptId;
-				var projId = _requestContext.ProjId;
 
 				// Action names are matched case-insensitively via ToLower, so "PagingConfirmation"
 				// and "pagingconfirmation" both work; any other value, including empty, throws.
@@ -47,15 +46,13 @@ namespace ralbeRio.Service.TestRunner
 						_preferenceManager.SaveTestRunnerAutoCreateDefect(false, userId, deptId);
 						break;
 					case "allowautotestswitch":
-						// The auto-switch choice is stored per project, while the "ask again" flag
-						// below is stored per department.
-						_preferenceManager.SaveTestRunnerAutoTestSwitch(true, userId, projId);
+						_preferenceManager.SaveTestRunnerAutoTestSwitch(true, userId, deptId);
 						// Both switch actions clear the ask flag, so the prompt is not shown again
 						// whichever answer was given.
 						_preferenceManager.SaveTestRunnerAskAutoTestSwitch(false, userId, deptId);
 						break;
 					case "denyautotestswitch":
-						_preferenceManager.SaveTestRunnerAutoTestSwitch(false, userId, projId);
+						_preferenceManager.SaveTestRunnerAutoTestSwitch(false, userId, deptId);
 						_preferenceManager.SaveTestRunnerAskAutoTestSwitch(false, userId, deptId);
 						break;
 					default:
