@@ -61,6 +61,10 @@ namespace ralbeRio.Service.Entity.Mapping
                     // sent.
                     o.Condition(r => r.DeptId.HasValue);
                 })
+                .ForMember(d => d.AssigneeUserId, o =>
+                {
+                    o.Condition(r => r.AssigneeUserId.HasValue);
+                })
                 .ForMember(d => d.Description, o =>
                 {
                     o.Condition(r => r.Description != null);

@@ -85,5 +85,16 @@ namespace Testing.Tests
 			Assert.Contains("'Host Name' must be between 1 and 100 characters. You entered 0 characters.",
 				Ui("POST", "/testhosts", "{\"DeptId\":" + _deptId + ",\"HostName\":\"\",\"IsActive\":true}", 400));
 		}
+
+		/// <summary>A host assigned to the person keeps its assignee when a later change sends only a new name.</summary>
+		[Fact]
+		public void ATestHostKeepsItsAssigneeWhenOnlyItsNameChanges()
+		{
+			var created = Ui("POST", "/testhosts", "{\"DeptId\":" + _deptId + ",\"HostName\":\"host-lab-03\",\"IsActive\":true}", 200);
+			var host = Id(created);
+			var user = Regex.Match(created, "\"CreateUserId\":(\\d+)").Groups[1].Value;
+			Ui("PATCH", "/testhosts/" + host, "{\"AssigneeUserId\":" + user + "}", 200);
+			Assert.Contains("\"AssigneeUserId\":" + user, Ui("PATCH", "/testhosts/" + host, "{\"HostName\":\"host-lab-03b\"}", 200));
+		}
 	}
 }

@@ -42,11 +42,11 @@ namespace ralbeRio.Service.Entity.UI.TestHost
 		[DataMember(Name = "IsActive")]
 		public bool? IsActive { get; set; }
 		/// <summary>
-		/// Unlike DeptId and IsActive, this is a plain int. An omitted AssigneeUserId reads as 0
-		/// and cannot be told apart from a 0 the client actually sent.
+		/// Nullable like DeptId and IsActive, so an omitted AssigneeUserId reads as null and keeps
+		/// the host's assignee.
 		/// </summary>
 		[DataMember(Name = "AssigneeUserId")]
-		public int AssigneeUserId { get; set; }
+		public int? AssigneeUserId { get; set; }
 		/// <summary>
 		/// Custom1 through Custom90 are numbered slots, each under its own DataMember name. Each
 		/// reads as null when omitted. Adding or renumbering slots changes the wire names that
