@@ -3,6 +3,7 @@ namespace ralbeRio.Service.Entity.UI.Person.DeptPerson
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
+    using ralbeRio.Service.Entity.Common;
     using ralbeRio.Service.Entity.Common.Attributes;
     using ralbeRio.Service.Entity.Common.Interfaces;
 
@@ -19,7 +20,7 @@ namespace ralbeRio.Service.Entity.UI.Person.DeptPerson
     [Route(path: "/ui/persons", verbs: "GET", Summary = "Get all persons from current department")]
     [EntityCodeSpecificRequest(entityCode: EntityCode.Person)]
     public class DeptPersonGetAllRequest :
-        IReturn<DeptPersonResponseSingle>, IRequestAll, IGroupingDto, IFilterDto, IFilterIdDto, ISearchDto,
+        IReturn<CollectionResponseBase<DeptPersonResponseSingle>>, IRequestAll, IGroupingDto, IFilterDto, IFilterIdDto, ISearchDto,
         ISortingDto, IShowInactiveDto, IOutputFormatDto, IRelatedTo<DeptPerson>
     {
         /// <inheritdoc />
