@@ -39,7 +39,7 @@ namespace evsaRio.Jira.DTO.JiraRest.Requests
         /// <summary>
         /// (Optional) This parameter specifies the maximum number of users to return. Maximum number that can be specified is 1000.
         /// </summary>
-        public int maxResults { get; set; }
+        public int? maxResults { get; set; }
     }
 
 }
