@@ -44,6 +44,7 @@ namespace Common.Tests
 			Assert.Equal("Project Specific", (string)JObject.Parse((string)list["ListDataSeparatedBy"])["Caption"]);
 
 			var entries = _programs.UiProject + "/lists/" + (int)list["Id"];
+			Assert.Equal(name, (string)_programs.SendInternal("GET", entries + "/choicelist/config", null, 200)["EntityName"]);
 			foreach (var device in new[] { "Pixel 8|Android", "iPhone 15|iOS", "Galaxy Tab|Android" })
 				_programs.SendInternal("POST", entries, "{\"Field1\":\"" + device.Split('|')[0] + "\",\"Field2\":\"" + device.Split('|')[1] + "\"}", 200);
 			var all = _programs.SendInternal("POST", entries + "/getall", "{}", 200)["Results"];

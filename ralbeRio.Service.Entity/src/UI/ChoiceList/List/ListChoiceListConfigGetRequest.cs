@@ -16,7 +16,7 @@ using ZALNETIA.Common.Constants;
 [Route("/ui/projects/{ProjectId}/lists/{ListManagerId}/choicelist/config", "GET", Summary = "Returns config for choice lists")]
 [DataContract]
 [Api(Description = "Choice list service")]
-[EntityCodeSpecificRequest(EntityCode.ListManager)]
+[EntityCodeSpecificRequest(EntityCode.List)]
 public class ListChoiceListConfigGetRequest : ChoiceListConfigGetRequestBase, IListManagerIdDto
 {
   /// <summary>
