@@ -90,7 +90,7 @@ namespace Testing.Tests
 		[Fact]
 		public void ATestHostKeepsItsAssigneeWhenOnlyItsNameChanges()
 		{
-			var created = Ui("POST", "/testhosts", "{\"DeptId\":" + _deptId + ",\"HostName\":\"host-lab-03\",\"IsActive\":true}", 200);
+			var created = Ui("POST", "/testhosts", "{\"DeptId\":" + _deptId + ",\"HostName\":\"host-lab-03\",\"Agents\":\"NUnit\",\"OS\":\"Linux\",\"IsActive\":true}", 200);
 			var host = Id(created);
 			var user = Regex.Match(created, "\"CreateUserId\":(\\d+)").Groups[1].Value;
 			Ui("PATCH", "/testhosts/" + host, "{\"AssigneeUserId\":" + user + "}", 200);
