@@ -80,7 +80,7 @@ namespace Common.Tests
 			Assert.Contains("Invalid entity code", _programs.CallSoap("Notes_Get", "<NoteId>1</NoteId>").ToString());
 		}
 
-		private static string Psql(string sql)
+		internal static string Psql(string sql)
 		{
 			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql + "\"")
 			{

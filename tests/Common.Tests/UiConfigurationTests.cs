@@ -73,5 +73,22 @@ namespace Common.Tests
 
 			Assert.Equal("'Status' should not be empty.", Message(_programs.SendInternal("POST", workflows, "{\"Status\":\"\"}", 400)));
 		}
+
+		/// <summary>A status workflow of an item list whose first field is its status is added and found in the list's
+		/// workflows.</summary>
+		[Fact]
+		public void AListWorkflowIsAddedAndListed()
+		{
+			var list = _programs.SendInternal("POST", _programs.UiProject + "/listmanager", "{\"ListName\":\"Stages " +
+				System.Guid.NewGuid().ToString("N").Substring(0, 8) + "\",\"ListDataSeparatedBy\":\"ProjectSpecific\"}", 200);
+			SoapSharedPartsTests.Psql("UPDATE dbo.grids SET colcaption = 'Status', projid = " + _programs.ProjectId +
+				" WHERE formname = '" + (string)list["ListTypeCode"] + "' AND colname = 'Field1'");
+			var workflows = _programs.UiProject + "/lists/" + (int)list["Id"] + "/workflows";
+			_programs.SendInternal("PATCH", _programs.UiProject + "/lists/" + (int)list["Id"] + "/choicelist", "{\"Items\":[{\"Name\":\"Lists-" +
+				(string)list["ListTypeCode"] + "-Field1\",\"Values\":[\"Open\",\"Fixed\",\"Closed\"]}]}", 204);
+			_programs.SendInternal("POST", workflows, "{\"Status\":\"Open\",\"Transitions\":[\"Closed\"]}", 200);
+			var open = _programs.SendInternal("GET", workflows, null, 200)["Results"].Single(w => (string)w["Status"] == "Open");
+			Assert.Equal(new[] { "Closed" }, JArray.Parse((string)open["Transitions"]).Select(t => (string)t["Value"]).ToArray());
+		}
 	}
 }
