@@ -65,11 +65,7 @@ namespace ZALNETIA.Core.Business.legacy
             stringBuilder.Append("Connect to LDAP: ");
             try
             {
-                // The path always takes the LDAP scheme; a secure LDAPS URL keeps TLS through the
-                // SSL authentication type.
-                var authenticationTypes = Regex.IsMatch(ldapConnectionUrl, "LDAPS://", RegexOptions.IgnoreCase)
-                    ? AuthenticationTypes.Secure | AuthenticationTypes.SecureSocketsLayer
-                    : AuthenticationTypes.Secure;
+                var authenticationTypes = GetAuthenticationTypes(ldapConnectionUrl);
                 ldapConnectionUrl = Regex.Replace(ldapConnectionUrl, "LDAPS://", "LDAP://",
                     RegexOptions.IgnoreCase);
 
@@ -145,6 +141,21 @@ namespace ZALNETIA.Core.Business.legacy
                 logMessage = stringBuilder.ToString();
                 throw new ActiveDirectoryException(ActiveDirectoryException.OTHER, ex);
             }
+        }
+
+        /// <summary>
+        /// The path always takes the LDAP scheme; a secure LDAPS URL keeps TLS through the SSL
+        /// authentication type.
+        /// </summary>
+        private static AuthenticationTypes GetAuthenticationTypes(string ldapConnectionUrl)
+        {
+            var authenticationTypes = AuthenticationTypes.Secure;
+            if (Regex.IsMatch(ldapConnectionUrl, "LDAPS://", RegexOptions.IgnoreCase))
+            {
+                authenticationTypes |= AuthenticationTypes.SecureSocketsLayer;
+            }
+
+            return authenticationTypes;
         }
 
         private static string EscapeLdapFilterValue(string value)
@@ -319,11 +330,7 @@ namespace ZALNETIA.Core.Business.legacy
 
             try
             {
-                // The path always takes the LDAP scheme; a secure LDAPS URL keeps TLS through the
-                // SSL authentication type.
-                var authenticationTypes = Regex.IsMatch(ldapConnectionUrl, "LDAPS://", RegexOptions.IgnoreCase)
-                    ? AuthenticationTypes.Secure | AuthenticationTypes.SecureSocketsLayer
-                    : AuthenticationTypes.Secure;
+                var authenticationTypes = GetAuthenticationTypes(ldapConnectionUrl);
                 ldapConnectionUrl = Regex.Replace(ldapConnectionUrl, "LDAPS://", "LDAP://",
                     RegexOptions.IgnoreCase);
 
