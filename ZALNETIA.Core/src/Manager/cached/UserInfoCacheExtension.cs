@@ -44,6 +44,11 @@ namespace ZALNETIA.Core.Manager.cached
             return $"UserInfoCache:User:{email}{email.GetHashCode()}";
         }
 
+        private static string GetPasswordChangedKey(int userId)
+        {
+            return $"UserInfoCache:PasswordChanged:{userId}";
+        }
+
         internal static UserInfo GetByEmailAndPassword(this ICacheClient cache, string email, string password)
         {
             return cache.Get<UserInfo>(GetKey(email, password));
@@ -84,12 +89,12 @@ namespace ZALNETIA.Core.Manager.cached
             // Kept as long as a login entry lives, so the logins cached before the change have all
             // expired when the marker goes.
             var expire = DateTime.Now.AddSeconds(ExpirationInSeconds);
-            cache.Set($"UserInfoCache:PasswordChanged:{userId}", true, expire);
+            cache.Set(GetPasswordChangedKey(userId), true, expire);
         }
 
         internal static bool PasswordChanged(this ICacheClient cache, int userId)
         {
-            return cache.Get<bool>($"UserInfoCache:PasswordChanged:{userId}");
+            return cache.Get<bool>(GetPasswordChangedKey(userId));
         }
 
         internal static ApiKey GetByGuid(this ICacheClient cache, Guid keyId)
