@@ -83,8 +83,9 @@ namespace Common.Tests
 				System.Guid.NewGuid().ToString("N").Substring(0, 8) + "\",\"ListDataSeparatedBy\":\"ProjectSpecific\"}", 200);
 			SoapSharedPartsTests.Psql("UPDATE dbo.grids SET colcaption = 'Status', projid = " + _programs.ProjectId +
 				" WHERE formname = '" + (string)list["ListTypeCode"] + "' AND colname = 'Field1'");
-			var workflows = _programs.UiProject + "/lists/" + (int)list["Id"] + "/workflows";
-			_programs.SendInternal("PATCH", _programs.UiProject + "/lists/" + (int)list["Id"] + "/choicelist", "{\"Items\":[{\"Name\":\"Lists-" +
+			var entries = _programs.UiProject + "/lists/" + (int)list["Id"];
+			var workflows = entries + "/workflows";
+			_programs.SendInternal("PATCH", entries + "/choicelist", "{\"Items\":[{\"Name\":\"Lists-" +
 				(string)list["ListTypeCode"] + "-Field1\",\"Values\":[\"Open\",\"Fixed\",\"Closed\"]}]}", 204);
 			_programs.SendInternal("POST", workflows, "{\"Status\":\"Open\",\"Transitions\":[\"Closed\"]}", 200);
 			var open = _programs.SendInternal("GET", workflows, null, 200)["Results"].Single(w => (string)w["Status"] == "Open");
