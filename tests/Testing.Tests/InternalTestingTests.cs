@@ -70,8 +70,10 @@ namespace Testing.Tests
 			Assert.Contains("\"NbrAutomations\":1", read);
 			Assert.Contains("\"NbrTestParameters\":2", read);
 			var version = Regex.Match(read, "\"Version\":(\\d+)").Groups[1].Value;
-			Assert.Contains("\"TestId\":" + id + ",\"Version\":" + version, Ui("GET", "/tests/" + id + "/versions").Body);
-			Assert.Contains("\"Version\":" + version, Ui("GET", "/tests/" + id + "/versions/" + version).Body);
+			var row = Regex.Match(Ui("GET", "/tests/" + id + "/versions").Body, "\"Id\":\\d+,\"TestId\":" + id + ",\"Version\":" + version + ",").Value;
+			Assert.NotEmpty(row);
+			// The version is asked for by its own Id, as the list gives it.
+			Assert.Contains(row, Ui("GET", "/tests/" + id + "/versions/" + Regex.Match(row, "\\d+").Value).Body);
 
 			var untitled = Ui("POST", "/tests", "{\"Title\":\"\",\"StatusCode\":\"New\"}");
 			Assert.Equal(400, untitled.Status);

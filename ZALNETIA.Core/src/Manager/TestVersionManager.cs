@@ -50,12 +50,12 @@ namespace ZALNETIA.Core.Manager
         }
 
         /// <summary>
-        /// Looks the entity up by version number, not by Id, and throws NotFoundException when it
-        /// is missing instead of returning null.
+        /// Looks the entity up by Id, with its steps, and throws NotFoundException when it is
+        /// missing instead of returning null.
         /// </summary>
         public override TestVersion Get(int entityId)
         {
-            var testVersion = GetCollection(x => x.Version == entityId).FirstOrDefault();
+            var testVersion = GetCollection(x => x.Id == entityId).FirstOrDefault();
             if (testVersion == null)
             {
                 throw new NotFoundException($"Test version {entityId} was not found.");

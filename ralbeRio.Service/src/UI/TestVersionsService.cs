@@ -93,7 +93,7 @@ namespace ralbeRio.Service.UI
                     test = _testManager.Get(r.Id);
                     // Throws when the test is not found, because test is dereferenced without a
                     // check.
-                    if (test.Version != r.VersionId)
+                    if (test.Version != _testVersionManager.Get(r.VersionId).Version)
                     {
                         testVersion = _testVersionManager.Get(r.VersionId);
                         test = _mapper.Map<TestVersion, Test>(testVersion);
