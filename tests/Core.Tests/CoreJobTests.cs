@@ -122,6 +122,24 @@ namespace Core.Tests
 			}
 		}
 		[Fact]
+		public void Host_moved_into_a_department_with_a_host_of_its_name_is_refused()
+		{
+			using (ThreadScopedLifestyle.BeginScope(_container))
+			{
+				var context = SessionInNewDept(0);
+				var hosts = Get<ZALNETIA.Core.Contracts.Repository.ITestHostRepository>();
+				Func<int, TestHost> host = dept => new TestHost { DeptId = dept, HostName = "host-" + _tag, Agents = new[] { "NUnit" }, OS = "Linux",
+					IsActive = true, DateUpdated = DateTime.Now };
+				hosts.Add(host(context.DeptId));
+				var old = hosts.Add(host(Get<IDeptManager>().Add(new Dept { DeptName = "Other " + _tag, CompanyId = 1 }).Id));
+				var moved = host(context.DeptId);
+				moved.Id = old.Id;
+				Assert.Contains("already exists", Assert.ThrowsAny<Exception>(
+					() => new ZALNETIA.Core.Manager.Validation.Rules.TestHost.CheckHostName(hosts).Check(moved, old)).Message);
+			}
+		}
+
+		[Fact]
 		public void Database_clock_is_read_through_the_codes_own_tsql()
 		{
 			using (ThreadScopedLifestyle.BeginScope(_container))

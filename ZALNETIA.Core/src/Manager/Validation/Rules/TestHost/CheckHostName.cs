@@ -24,8 +24,8 @@ namespace ZALNETIA.Core.Manager.Validation.Rules.TestHost
             {
                 return;
             }
-            // A rename check is skipped when the name is unchanged on update.
-            if (oldEntity != null && newEntity.HostName == oldEntity.HostName)
+            // The check is skipped on update when neither the name nor the department changes.
+            if (oldEntity != null && newEntity.HostName == oldEntity.HostName && newEntity.DeptId == oldEntity.DeptId)
             {
                 return;
             }
