@@ -111,6 +111,20 @@ namespace Common.Tests
 			Assert.Equal("Invalid entity code 'Projects'.", Message(_programs.SendInternal("POST", Bugs + "/" + first + "/linkeditems",
 				"{\"LinkedEntityCode\":\"Projects\",\"LinkedEntityId\":" + second + "}", 400)));
 		}
+
+		/// <summary>An item of a list linked to a defect is found in the defect's listing of that list's links.</summary>
+		[Fact]
+		public void LinkedListItemsAreListedForTheirDefect()
+		{
+			var list = (int)_programs.SendInternal("POST", _programs.UiProject + "/listmanager", "{\"ListName\":\"Linked " +
+				Guid.NewGuid().ToString("N").Substring(0, 8) + "\",\"ListDataSeparatedBy\":\"ProjectSpecific\"}", 200)["Id"];
+			var item = (int)_programs.SendInternal("POST", _programs.UiProject + "/lists/" + list, "{\"Field1\":\"Mine\"}", 200)["Id"];
+			var defect = Defect("Links a list item");
+			_programs.SendInternal("POST", Bugs + "/" + defect + "/linkeditems/batch",
+				"{\"Items\":[{\"LinkedEntityCode\":\"Lists-" + list + "\",\"LinkedEntityId\":" + item + "}]}", 204);
+			var listing = _programs.SendInternal("GET", Bugs + "/" + defect + "/linkeditems/listing?LinkedEntityCode=Lists-" + list, null, 200);
+			Assert.Equal(new[] { item }, listing["Results"].Select(r => (int)r["Id"]).ToArray());
+		}
 	
 		/// <summary>The audit trail of a defect shows its change and note, newest first; a link the rules refuse
 		/// (a defect to a test host) fails on the server and is found in the department's error log by its user.</summary>

@@ -72,10 +72,9 @@ namespace ralbeRio.Service.UI
                 var entitylinkedItemsEntitiesExpressionMethod = this.GetType().GetMethod("GetLinkedItemsEntitiesExpression",
                                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).MakeGenericMethod(entityType);
 
-                // A list manager parent is keyed as "ListManagerEntities-<list type code>",
-                // matching the code format stored for lists elsewhere in this class, so linked
-                // rows for different list types stay apart.
-                var code = parentCodeEntityCode == EntityCode.ListManagerEntities ? $"{EntityCode.ListManagerEntities}-{parentListTypeCodeEntityCode}" : parentCodeEntityCode.ToString();
+                // A list parent is keyed as "Lists-<list type code>", the code its links are
+                // stored under, so linked rows for different list types stay apart.
+                var code = parentCodeEntityCode == EntityCode.Lists ? $"{EntityCode.Lists}-{parentListTypeCodeEntityCode}" : parentCodeEntityCode.ToString();
 
                 var expression = (LambdaExpression)entitylinkedItemsEntitiesExpressionMethod.Invoke(this,
                     System.Reflection.BindingFlags.NonPublic,
@@ -179,7 +178,7 @@ namespace ralbeRio.Service.UI
         }
 
         /// <summary>
-        /// Lists are linked under "ListManagerEntities-&lt;list type code&gt;", so they are paged
+        /// Lists are linked under "Lists-&lt;list type code&gt;", so they are paged
         /// from linked items first and then loaded from the list manager by id.
         /// </summary>
         private object GetLinkedItemsListingForList(LinkedItemsListingBaseGetRequest request)
@@ -196,7 +195,7 @@ namespace ralbeRio.Service.UI
             var projId = _requestContext.ProjId;
             var userId = _requestContext.UserId;
 
-            var linkedListsEntityCode = $"{EntityCode.ListManagerEntities}-{listManagerEntity.ListTypeCode}";
+            var linkedListsEntityCode = $"{EntityCode.Lists}-{listManagerEntity.ListTypeCode}";
 
             var linkedItems =
                 _linkedItemsManager.GetCollection(x => x.LinkedEntityCode == linkedListsEntityCode, pagingParams)
@@ -392,7 +391,7 @@ namespace ralbeRio.Service.UI
                         {
                             items.Add(new ComboboxItem
                             {
-                                Value = $"{EntityCode.ListManagerEntities}-{listManagerEntity.Id}",
+                                Value = $"{EntityCode.Lists}-{listManagerEntity.Id}",
                                 Caption = listManagerEntity.ListCaption,
 
                                 SingularItemName = listManagerEntity.ListCaption,
