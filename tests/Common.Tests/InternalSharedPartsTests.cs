@@ -112,18 +112,22 @@ namespace Common.Tests
 				"{\"LinkedEntityCode\":\"Projects\",\"LinkedEntityId\":" + second + "}", 400)));
 		}
 
-		/// <summary>An item of a list linked to a defect is found in the defect's listing of that list's links.</summary>
+		/// <summary>An item of a list linked to a defect is found in the defect's listing of that list's links, and counted,
+		/// while another defect's link to another item of the list is not.</summary>
 		[Fact]
 		public void LinkedListItemsAreListedForTheirDefect()
 		{
 			var list = (int)_programs.SendInternal("POST", _programs.UiProject + "/listmanager", "{\"ListName\":\"Linked " +
 				Guid.NewGuid().ToString("N").Substring(0, 8) + "\",\"ListDataSeparatedBy\":\"ProjectSpecific\"}", 200)["Id"];
-			var item = (int)_programs.SendInternal("POST", _programs.UiProject + "/lists/" + list, "{\"Field1\":\"Mine\"}", 200)["Id"];
-			var defect = Defect("Links a list item");
-			_programs.SendInternal("POST", Bugs + "/" + defect + "/linkeditems/batch",
-				"{\"Items\":[{\"LinkedEntityCode\":\"Lists-" + list + "\",\"LinkedEntityId\":" + item + "}]}", 204);
-			var listing = _programs.SendInternal("GET", Bugs + "/" + defect + "/linkeditems/listing?LinkedEntityCode=Lists-" + list, null, 200);
-			Assert.Equal(new[] { item }, listing["Results"].Select(r => (int)r["Id"]).ToArray());
+			var items = new[] { "Mine", "Other" }.Select(f =>
+				(int)_programs.SendInternal("POST", _programs.UiProject + "/lists/" + list, "{\"Field1\":\"" + f + "\"}", 200)["Id"]).ToArray();
+			var defects = new[] { Defect("Links a list item"), Defect("Links another") };
+			for (var i = 0; i < 2; i++)
+				_programs.SendInternal("POST", Bugs + "/" + defects[i] + "/linkeditems/batch",
+					"{\"Items\":[{\"LinkedEntityCode\":\"Lists-" + list + "\",\"LinkedEntityId\":" + items[i] + "}]}", 204);
+			var listing = _programs.SendInternal("GET", Bugs + "/" + defects[0] + "/linkeditems/listing?LinkedEntityCode=Lists-" + list, null, 200);
+			Assert.Equal(new[] { items[0] }, listing["Results"].Select(r => (int)r["Id"]).ToArray());
+			Assert.Equal(1, (int)listing["Metadata"]["ResultSet"]["Total"]);
 		}
 	
 		/// <summary>The audit trail of a defect shows its change and note, newest first; a link the rules refuse

@@ -187,6 +187,10 @@ namespace ralbeRio.Service.UI
 
             var listManagerEntity = GetListManagerByListEntityCode(request.LinkedEntityCode);
 
+            // The parent record is keyed as in GetLinkedItemsListing, before the list type below is
+            // switched to the linked list's.
+            var parentCode = _requestContext.EntityCode == EntityCode.Lists ? $"{EntityCode.Lists}-{_requestContext.ListTypeCode}" : _requestContext.EntityCode.ToString();
+
             // The list type and caption are stored in the request context so later mapping and
             // sorting work on this list type.
             _requestContext.ListTypeCode = listManagerEntity.ListTypeCode;
@@ -197,13 +201,17 @@ namespace ralbeRio.Service.UI
 
             var linkedListsEntityCode = $"{EntityCode.Lists}-{listManagerEntity.ListTypeCode}";
 
+            // Only the links of the parent record in the request's project are read and counted.
+            Expression<Func<LinkedItem, bool>> linkedListsFilter = x => x.EntityCode == parentCode && x.FKId == request.Id
+                && x.ProjectId == request.ProjectId && x.LinkedEntityCode == linkedListsEntityCode;
+
             var linkedItems =
-                _linkedItemsManager.GetCollection(x => x.LinkedEntityCode == linkedListsEntityCode, pagingParams)
+                _linkedItemsManager.GetCollection(linkedListsFilter, pagingParams)
                     .ToList();
 
-            // The total counts every linked row of this list type, not just the page, so paging
-            // can report more items than were returned.
-            var filter = _linkedItemsManager.Count(x => x.LinkedEntityCode == linkedListsEntityCode);
+            // The total counts every linked row of the parent for this list type, not just the
+            // page, so paging can report more items than were returned.
+            var filter = _linkedItemsManager.Count(linkedListsFilter);
 
             var listsIds = linkedItems.Select(x => x.LinkedFkId).ToArray();
 
