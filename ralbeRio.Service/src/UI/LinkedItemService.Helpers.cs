@@ -54,9 +54,8 @@ namespace ralbeRio.Service.UI
                 // Read access on the linked entity is checked before any query runs.
                 _securityProvider.CheckAccess(AccessType.Read, entityToLink);
 
-                // The count filter matches on linked entity code and, when given, link type only;
-                // it is not narrowed to the parent record, so the total can differ from what the
-                // listing expression returns.
+                // The count filter matches on linked entity code and, when given, link type; it is
+                // narrowed to the parent record below, once the parent's code is known.
                 Expression<Func<LinkedItem, bool>> filter = x => x.LinkedEntityCode == linkedEntity;
 
                 if (!String.IsNullOrWhiteSpace(request.LinkedAs))
@@ -75,6 +74,9 @@ namespace ralbeRio.Service.UI
                 // A list parent is keyed as "Lists-<list type code>", the code its links are
                 // stored under, so linked rows for different list types stay apart.
                 var code = parentCodeEntityCode == EntityCode.Lists ? $"{EntityCode.Lists}-{parentListTypeCodeEntityCode}" : parentCodeEntityCode.ToString();
+
+                // The total and the LinkedItemId fill-in below read only the parent record's links.
+                filter = filter.And(x => x.EntityCode == code && x.FKId == request.Id && x.ProjectId == request.ProjectId);
 
                 var expression = (LambdaExpression)entitylinkedItemsEntitiesExpressionMethod.Invoke(this,
                     System.Reflection.BindingFlags.NonPublic,
