@@ -820,6 +820,10 @@ namespace ralbeRio.Service.Common {
        data.Results.ToList() as List<TestResponseSingle>,
        fieldsForResult, testStepMetadata);
      }
+     else {
+      resultContent = ContentForExportToFile.GetXMLFileContent(_entityCode, data.Results.ToList(), fieldsForResult,
+       _context.UserDateFormat, _serviceHelpers.GetTzOffset());
+     }
 
      ext = "xml";
      break;
