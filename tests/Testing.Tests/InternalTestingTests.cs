@@ -80,6 +80,19 @@ namespace Testing.Tests
 			Assert.Contains("The Title field must not be empty.", untitled.Body);
 		}
 
+		/// <summary>The versions of a test are its own: another test's versions are not listed with them.</summary>
+		[Fact]
+		public void ATestListsOnlyItsOwnVersions()
+		{
+			var other = Id(Ui("POST", "/tests", "{\"Title\":\"Cart empties\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			Assert.Equal(204, Ui("POST", "/tests/" + other + "/newversion", "{}").Status);
+			var id = Id(Ui("POST", "/tests", "{\"Title\":\"Cart fills\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			Assert.Equal(204, Ui("POST", "/tests/" + id + "/newversion", "{}").Status);
+			var versions = Ui("GET", "/tests/" + id + "/versions").Body;
+			Assert.Contains("\"TestId\":" + id + ",", versions);
+			Assert.DoesNotContain("\"TestId\":" + other + ",", versions);
+		}
+
 		/// <summary>A test set gets its tests as items (in the order of their Seq), parameters, and counts them; a set
 		/// with an empty title gets the code's own errors.</summary>
 		[Fact]

@@ -40,8 +40,8 @@ namespace ralbeRio.Service.UI
         {
             return ExecuteRequest(request, delegate (TestVersionsGetAllByTestIdRequest r)
             {
-                // Passes a null filter, so the test id on the request is not used here.
-                var details = _testVersionManager.GetCollection(null).ToList();
+                // Only the versions of the test in the path are listed.
+                var details = _testVersionManager.GetCollection(x => x.TestId == r.Id).ToList();
 
                 var results = _mapper.MapToResponse<TestVersionsResponseSingle, TestVersion>(details, null, details.Count);
 
