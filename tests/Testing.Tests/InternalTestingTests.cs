@@ -93,6 +93,18 @@ namespace Testing.Tests
 			Assert.DoesNotContain("\"TestId\":" + other + ",", versions);
 		}
 
+		/// <summary>A test lists its own automations, and another test's list does not hold them.</summary>
+		[Fact]
+		public void ATestListsOnlyItsOwnAutomations()
+		{
+			var id = Id(Ui("POST", "/tests", "{\"Title\":\"Coupon applies\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			for (var i = 0; i < 2; i++)
+				Assert.Equal(200, Ui("POST", "/tests/" + id + "/automations", "{\"Agent\":\"JUnit (Selenium)\",\"Title\":\"Coupon suite\",\"TimeOut\":600," +
+					"\"IsActive\":true,\"StartClass\":\"CouponTest\"}").Status);
+			var other = Id(Ui("POST", "/tests", "{\"Title\":\"Coupon expires\",\"StatusCode\":\"New\",\"IsActive\":true}"));
+			Assert.Contains("\"Results\":[]", Ui("GET", "/tests/" + other + "/automations").Body);
+		}
+
 		/// <summary>A test set gets its tests as items (in the order of their Seq), parameters, and counts them; a set
 		/// with an empty title gets the code's own errors.</summary>
 		[Fact]

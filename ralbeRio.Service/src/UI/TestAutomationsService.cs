@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using ZALNETIA.Common.Constants;
 using ZALNETIA.Core.Contracts.Manager;
 using ralbeRio.Service.Contracts;
@@ -56,9 +58,9 @@ namespace ralbeRio.Service.UI
 
                 var pagingParams = _serviceHelpers.GetPagingParams(r, entityCode, projId, userId);
 
-                // No filter is passed here, so which automations come back depends only on the
-                // paging parameters.
-                var collection = _automationManager.GetCollection(null, pagingParams).ToList();
+                // Only the automations of the test in the path are listed.
+                Expression<Func<Automation, bool>> condition = a => a.TestId == r.Id;
+                var collection = _automationManager.GetCollection(condition, pagingParams).ToList();
                 var result = _mapper.MapToResponse<TestAutomationsResponse, Automation>(collection, pagingParams, collection.Count);
 
                 // Results may be null, so decoding is skipped rather than enumerating null.
