@@ -93,7 +93,8 @@ namespace Testing.Tests
 			Assert.DoesNotContain("\"TestId\":" + other + ",", versions);
 		}
 
-		/// <summary>A test lists its own automations, and another test's list does not hold them.</summary>
+		/// <summary>A test lists its own automations, with their total past the first page, and another test's list does not
+		/// hold them.</summary>
 		[Fact]
 		public void ATestListsOnlyItsOwnAutomations()
 		{
@@ -101,6 +102,7 @@ namespace Testing.Tests
 			for (var i = 0; i < 2; i++)
 				Assert.Equal(200, Ui("POST", "/tests/" + id + "/automations", "{\"Agent\":\"JUnit (Selenium)\",\"Title\":\"Coupon suite\",\"TimeOut\":600," +
 					"\"IsActive\":true,\"StartClass\":\"CouponTest\"}").Status);
+			Assert.Contains("\"Total\":2", Ui("GET", "/tests/" + id + "/automations?Limit=1").Body);
 			var other = Id(Ui("POST", "/tests", "{\"Title\":\"Coupon expires\",\"StatusCode\":\"New\",\"IsActive\":true}"));
 			Assert.Contains("\"Results\":[]", Ui("GET", "/tests/" + other + "/automations").Body);
 		}

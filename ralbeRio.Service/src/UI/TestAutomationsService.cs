@@ -45,8 +45,8 @@ namespace ralbeRio.Service.UI
 
         /// <summary>
         /// Lists automations with paging taken from the request context's project, user and entity
-        /// code. The total passed to the mapper is the size of the fetched collection, not a
-        /// separate count.
+        /// code. The total passed to the mapper counts all of the test's automations, not only
+        /// this page.
         /// </summary>
         public CollectionResponseBase<TestAutomationsResponse> Get(TestAutomationsGetAllByTestIdRequest request)
         {
@@ -61,7 +61,7 @@ namespace ralbeRio.Service.UI
                 // Only the automations of the test in the path are listed.
                 Expression<Func<Automation, bool>> condition = a => a.TestId == r.Id;
                 var collection = _automationManager.GetCollection(condition, pagingParams).ToList();
-                var result = _mapper.MapToResponse<TestAutomationsResponse, Automation>(collection, pagingParams, collection.Count);
+                var result = _mapper.MapToResponse<TestAutomationsResponse, Automation>(collection, pagingParams, _automationManager.Count(condition));
 
                 // Results may be null, so decoding is skipped rather than enumerating null.
                 if (result.Results != null)
