@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Jira.Tests
@@ -51,6 +52,19 @@ namespace Jira.Tests
 				jira.Send("GET", "/api/integration/instances/6c1f1a52-3a7e-4bd4-9a59-2f0b1c0d7e11/projects", null).Body);
 			Assert.Contains("Unable to access the JIRA REST API.", jira.Send("POST", "/api/integration/instances", "{\"Type\":\"JiraServer\",\"Name\":\"Wrong\",\"Url\":\"" +
 				_programs.Jira.BaseUrl + "\",\"Login\":\"jadmin\",\"Password\":\"wrong\",\"IsActive\":true}").Body);
+		}
+
+		/// <summary>The synchronisation details of a connect whose Jira can no longer be read (its instance's password is
+		/// now wrong) report that error instead of every link's Jira issue as missing.</summary>
+		[Fact]
+		public void AConnectsDetailsReportAJiraThatCannotBeRead()
+		{
+			var jira = JiraIntegration.Create(_programs);
+			var instance = "/api/integration/instances/" + jira.InstanceId;
+			var connect = Regex.Match(jira.Send("GET", instance + "/connects", null).Body, "\"ConnectId\":\"([0-9a-f-]+)\"").Groups[1].Value;
+			jira.Send("PATCH", instance, "{\"Password\":\"wrong\"}");
+			Assert.Contains("Unable to read the Jira issues of the connect.", jira.Send("GET", "/api/viewintegration/projectmapping/" + jira.ProjectId +
+				"/details?ConnectId=" + connect, null).Body);
 		}
 	}
 }

@@ -81,8 +81,8 @@ namespace ralbeRio.Service.ViewIntegration
           var connect = _connectManager.Get(request.ConnectId);
           var integration = _integrationManager.Get(connect.IntegrationId);
 
-          // Starts empty, so if the Jira fetch below throws, every link reports its external item
-          // as missing and no Jira-only rows are added.
+          // Filled from Jira below; a failed fetch fails the request instead of reporting every
+          // link's external item as missing.
           Issue[] issues = new Issue[0];
 
           #region Jira Issues
@@ -101,9 +101,9 @@ namespace ralbeRio.Service.ViewIntegration
             issues = jiraProvider.GetIssues(new DateTime(1970, 1, 1)).ToArray();
 
           }
-          catch (Exception)
+          catch (Exception ex)
           {
-
+            throw new Exception("Unable to read the Jira issues of the connect. " + ex.Message, ex);
           }
 
           #endregion
