@@ -216,15 +216,15 @@ namespace evsaRio
             oldConnects = _connectManager
                 .GetCollection(c => c.ExternalProject == oldProject && c.ExternalIssueType == oldIssueType)
                 .Where(c => c.IsActive && c.Integration.IsActive).ToArray();
-            // Connections where issues can be sent to Jira
-            oldConnects = oldConnects.Where(c => c.ConnectDirection == ConnectDirectionEnum.QacToJira || c.ConnectDirection == ConnectDirectionEnum.Both).ToArray();
+            // Connections that take changes from Jira
+            oldConnects = oldConnects.Where(c => c.ConnectDirection != ConnectDirectionEnum.QacToJira).ToArray();
 
             // Loading compounds having the new value of fields
             newConnects = _connectManager
                 .GetCollection(c => c.ExternalProject == newProject && c.ExternalIssueType == newIssueType)
                 .Where(c => c.IsActive && c.Integration.IsActive).ToArray();
-            // Connections where issues can be sent to Jira
-            newConnects = newConnects.Where(c => c.ConnectDirection == ConnectDirectionEnum.QacToJira || c.ConnectDirection == ConnectDirectionEnum.Both).ToArray();
+            // Connections that take changes from Jira
+            newConnects = newConnects.Where(c => c.ConnectDirection != ConnectDirectionEnum.QacToJira).ToArray();
 
             // Integrations are reloaded and attached before the second activity check; connects
             // whose integration does not exist keep their earlier value.

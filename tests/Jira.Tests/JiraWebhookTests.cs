@@ -52,6 +52,20 @@ namespace Jira.Tests
 			Assert.DoesNotContain("Lost", jira.Send("GET", bugs, null).Body);
 		}
 
+		[Fact]
+		public void AnIssueMovedInJiraIntoAConnectsTypeBecomesItsItem()
+		{
+			var jira = JiraIntegration.Create(_programs);
+			var key = Key(jira.ToJira("POST", "/rest/connector/1.0/issues/" + jira.JiraKey, "{\"issuetype\":\"3\",\"summary\":\"Shoppers redeem vouchers\"}").Body);
+			var stories = Regex.Match(jira.ToJira("GET", "/rest/connector/1.0/connections", null).Body, "project = '" + jira.JiraKey +
+				"' AND issuetype = '10001'[^}]*\"GUID\":\"([^\"]+)\"").Groups[1].Value;
+			// Jira moves the task to a story: the story connect's webhook gets the move, not an Add.
+			Assert.Equal(200, _programs.SendToConnector("POST", "/ItemChanged", "{\"ConnectId\":\"" + stories + "\",\"JiraKey\":\"" + key + "\",\"JiraProjectKey\":\"" +
+				jira.JiraKey + "\",\"IssueType\":\"10001\",\"EventType\":\"Move\",\"ChangedFields\":{\"oldproject\":\"" + jira.JiraKey + "\",\"newproject\":\"" +
+				jira.JiraKey + "\",\"oldissuetype\":\"3\",\"newissuetype\":\"10001\",\"oldissuekey\":\"" + key + "\",\"newissuekey\":\"" + key + "\"}}", null).Status);
+			WaitFor(jira, "/api/ui/projects/" + jira.ProjectId + "/functionalspecs", "Shoppers redeem vouchers");
+		}
+
 		private static string Key(string issue)
 		{
 			return Regex.Match(issue, "\"IssueKey\":\"([^\"]+)\"").Groups[1].Value;
