@@ -109,8 +109,8 @@ namespace evsaRio.InitialSynchronization
                         }
                         requestContext.UserId = 0;
                         var logger = _logManager.GetConnectLogger("Initial synchronizer", connect.Id);
-                        // Exceptions from the adapters are caught inside this call, so the
-                        // returned time is saved even when synchronization failed.
+                        // Exceptions from the adapters are caught inside this call; a failed or
+                        // cancelled run returns the previous time, so its window is taken again.
                         var onlyUpdatedAfter = this.InternalSynchronizeConnection(connect, syncUpdated, cts.Token);
                         // The connection is reloaded rather than using the captured copy, so only
                         // OnlyUpdatedAfter is changed on the stored record.
@@ -156,7 +156,7 @@ namespace evsaRio.InitialSynchronization
             });
         }
 
-        private DateTimeOffset InternalSynchronizeConnection(ZALNETIA.Common.Domain.Connector.Connect connect, bool syncUpdated, CancellationToken token)
+        private DateTimeOffset? InternalSynchronizeConnection(ZALNETIA.Common.Domain.Connector.Connect connect, bool syncUpdated, CancellationToken token)
         {
             // Taken before any work starts, so changes made during this run are later than the
             // saved time and are picked up next time.
@@ -189,8 +189,9 @@ namespace evsaRio.InitialSynchronization
                 // connect.Id is passed but the message has only {0}, so the ID does not appear in
                 // the text.
                 logger.Error("Exception '{0}' occured during synchronization", e.Message, connect.Id);
+                return connect.OnlyUpdatedAfter;
             }
-            return onlyUpdatedAfter;
+            return token.IsCancellationRequested ? connect.OnlyUpdatedAfter : onlyUpdatedAfter;
         }
 
         public bool IsRunning()
