@@ -135,7 +135,7 @@ namespace BatchJobs
                     SendTo = email
                 });
 
-            UpdatePersonTasksTable(task.Id);
+            UpdatePersonTasksTable(task.Id, userId);
         }
             
         /// <summary>
@@ -281,12 +281,12 @@ namespace BatchJobs
         }
 
         /// <summary>
-        /// Only the first PersonTask row for the task is flagged; if there are several, the others
-        /// stay unnotified. If there is none, nothing is updated.
+        /// Flags the PersonTask row of the reminded user for the task, so the task's other recipients
+        /// keep their own reminders. If there is none, nothing is updated.
         /// </summary>
-        private void UpdatePersonTasksTable(int taskId)
+        private void UpdatePersonTasksTable(int taskId, int userId)
         {
-            var personTask = _personTaskRepository.GetCollection(x => x.TaskId == taskId).FirstOrDefault();
+            var personTask = _personTaskRepository.GetCollection(x => x.TaskId == taskId && x.UserId == userId).FirstOrDefault();
 
             if (personTask == null)
                 return;

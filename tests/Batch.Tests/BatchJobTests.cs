@@ -4,6 +4,7 @@ using System.Linq;
 using SimpleInjector.Lifestyles;
 using Xunit;
 using ZALNETIA.Common.Domain;
+using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Common.Domain.Views;
@@ -58,6 +59,31 @@ namespace Batch.Tests
 			// A reminder already sent is not sent again.
 			_batch.RunJob("TaskReminders");
 			Assert.Single(_batch.MailsTo(account.Person.Email));
+		}
+
+		[Fact]
+		public void TaskReminders_marks_the_reminder_of_each_person_on_a_task_notified()
+		{
+			Account account;
+			ProjectTask task;
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+			{
+				account = _batch.NewAccount(_tag);
+				var other = _batch.Get<IPersonManager>().Add(new Person { FirstName = "Ben", LastName = "Batch" + _tag,
+					Email = "ben." + _tag + "@batch.test", Password = "Pass-" + _tag, TimeZoneCode = "GMT London, Dublin, Lisbon",
+					IsActive = true, DeptId = account.Dept.Id, PrimaryDeptId = account.Dept.Id, UpdateUserId = account.Person.Id });
+				task = _batch.Get<ITaskManager>().Add(new ProjectTask { ProjectId = account.Project.Id, TaskTypeCode = "Task",
+					Title = "Plan the release " + _tag, OwnerUserId = account.Person.Id, UpdateUserId = account.Person.Id });
+				foreach (var person in new[] { account.Person, other })
+					_batch.Get<IPersonTaskRepository>().Add(new PersonTask { ProjectId = account.Project.Id, UserId = person.Id,
+						TaskId = task.Id, DateReminder = DateTime.Now.AddMinutes(-5), DateReminderServerTime = DateTime.Now.AddMinutes(-5),
+						ReminderUnits = 15, ReminderDuration = "Minutes", IsNotified = false, UpdateUserId = account.Person.Id });
+			}
+
+			var log = _batch.RunJob("TaskReminders");
+
+			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
+				Assert.All(_batch.Get<IPersonTaskRepository>().GetCollection(x => x.TaskId == task.Id), x => Assert.True(x.IsNotified, log));
 		}
 
 		[Fact]
