@@ -130,5 +130,18 @@ namespace Common.Tests
 			Assert.Contains("cannot include \\", _programs.CallSoap("LookUps_Update", "<Entity>Bugs</Entity><LookUp><Type>BugModule</Type><Values><string>A\\B</string></Values></LookUp>").ToString());
 			Assert.Contains("'Value' is required but is missing", _programs.CallSoap("Preferences_ProjPreferenceAdd", "<Preference><Code>SoapEmpty</Code><Value></Value></Preference>").ToString());
 		}
+
+		/// <summary>Choice-list values given again for an existing choice-list field of the same type replace its list.</summary>
+		[Fact]
+		public void SoapChoiceListValuesAddedToAnExistingChoiceListFieldAreStored()
+		{
+			var field = "<CustomField><EntityCode>Bugs</EntityCode><CustomFieldNbr>24</CustomFieldNbr><FieldName>Device</FieldName><FieldType>Look Up" +
+				"</FieldType><FieldSize>50</FieldSize><IsRequired>N</IsRequired></CustomField>";
+			_programs.CallSoap("CustomFields_AddLookUp", field + "<LookUpsValues>Phone</LookUpsValues>");
+			_programs.CallSoap("CustomFields_AddLookUp", field + "<LookUpsValues>Phone\nTablet</LookUpsValues>");
+			var device = _programs.CallSoap("LookUps_Load", "<Entity>Bugs</Entity>").Descendants().Where(e => e.Name.LocalName == "LookUp")
+				.Single(l => l.Elements().Single(x => x.Name.LocalName == "Type").Value == "Bugs-Custom24");
+			Assert.Equal(new[] { "Phone", "Tablet" }, device.Descendants().Where(e => e.Name.LocalName == "string").Select(e => e.Value).ToArray());
+		}
 	}
 }

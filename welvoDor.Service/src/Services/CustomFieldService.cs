@@ -162,8 +162,8 @@ namespace welvoDor.Service.Services
                     _contextProvider.SetEntityInfo(entity, null);
 
                     var customField = _mapper.MapFromSoapObject<CustomField, ZALNETIA.Common.Domain.CustomField>(r.CustomField, r.AuthenticationData.ProjId);
-                    // Choice-list values are attached only to newly created fields. The same-type
-                    // update path copies no values onto the existing field.
+                    // Choice-list values go with a newly created field, and the same-type update
+                    // path copies them onto the existing field.
                     customField.Values = r.LookUpsValues;
 
                     var customFieldId = this.GetFieldId(entityCode, r.CustomField.CustomFieldNbr);
@@ -182,6 +182,7 @@ namespace welvoDor.Service.Services
                             customFieldObj.Name = customField.Name;
                             customFieldObj.FieldType = customField.FieldType;
                             customFieldObj.IsRequired = customField.IsRequired;
+                            customFieldObj.Values = customField.Values;
 
                             zalnetiaCustomFieldFieldId = _customFieldManager.UpdateCustomField(customFieldObj).Id;
                         }
