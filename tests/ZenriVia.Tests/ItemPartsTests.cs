@@ -56,5 +56,17 @@ namespace ZenriVia.Tests
 			_programs.Call("Bugs_Delete", auth + "<BugId>" + bug + "</BugId>");
 			_programs.Call("Tests_Delete", auth + "<TestId>" + test + "</TestId>");
 		}
+
+		/// <summary>Folders listed with no page size or number all come back.</summary>
+		[Fact]
+		public void FoldersUnpaged()
+		{
+			var auth = _programs.AuthenticationData();
+			var folder = Value(_programs.Call("Folders_Add", auth + "<Folder><FolderName>Unpaged</FolderName><EntityCode>Tests</EntityCode><IsActive>Y</IsActive></Folder>"),
+				"Folders_AddResult");
+			var folders = _programs.Call("Folders_LoadByCriteria", auth + "<Condition></Condition><Sorting>FolderName</Sorting>");
+			_programs.Call("Folders_Delete", auth + "<FolderId>" + folder + "</FolderId>");
+			Assert.Contains("Unpaged", Values(folders, "FolderName"));
+		}
 	}
 }

@@ -90,7 +90,7 @@ namespace zenriVia.Application.Services.Implementations
             objProfiler.Start();
             try
             {
-                result = FolderManager.LoadByCriteria( _authenticationData, Condition, Sorting, PageSize.Value, PageNumber.Value);
+                result = FolderManager.LoadByCriteria( _authenticationData, Condition, Sorting, PageSize ?? int.MaxValue, PageNumber ?? 1);
             }
             finally
             {
