@@ -64,7 +64,7 @@ namespace zenriVia.Application.Services.Implementations
             objProfiler.Start();
             try
             {
-                result = TraceabilityLinkManager.LoadByCriteria(AuthenticationData, Condition, Sorting, PageSize.Value, PageNumber.Value);
+                result = TraceabilityLinkManager.LoadByCriteria(AuthenticationData, Condition, Sorting, PageSize ?? int.MaxValue, PageNumber ?? 1);
             }
             finally
             {
