@@ -2,6 +2,7 @@ using System;
 using Lorbevel.Core;
 using Xunit;
 using Lorbevel.Settings;
+using Lorbevel.Settings.Caching;
 
 namespace Lorbevel.Tests
 {
@@ -28,6 +29,16 @@ namespace Lorbevel.Tests
 			reader.AppCode = "agSP";
 			Assert.Equal("one", reader.GetSetting(SettingLevel.Application, code + "-A"));
 			Assert.Equal("two", reader.GetSettingsByPrefix(SettingLevel.Application, code)[code + "-B"]);
+		}
+
+		[Fact]
+		public void ReadingACodeMissingFromACachedLevelRaisesCacheEntryNotFound()
+		{
+			var cache = new SettingsCache();
+			string missing = null;
+			cache.CacheEntryNotFound += (sender, e) => missing = e.SettingCode;
+			Assert.Null(cache[SettingLevel.User]["Absent"]);
+			Assert.Equal("Absent", missing);
 		}
 	}
 }

@@ -157,7 +157,7 @@ namespace Lorbevel.Settings.Caching
         /// </summary>
         /// <param name="level">The <see cref="SettingLevel"/> to look through.</param>
         /// <returns></returns>
-        public IDictionary<string, string> this[SettingLevel level]
+        public EventedDictionary<string, string> this[SettingLevel level]
         {
             get
             {
