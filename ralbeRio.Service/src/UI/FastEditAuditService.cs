@@ -80,8 +80,8 @@ namespace ralbeRio.Service.UI
         }
 
         /// <summary>
-        /// All eight request types share this one query: the request object is never read, so every
-        /// caller gets the same full log with no filter by item kind or item id.
+        /// All eight request types share this one query: the request object is not read here, as the
+        /// manager's filters narrow the log to the item kind and item id of the request's context.
         /// </summary>
         private ResponseFastEditAuditCollection GetFastEditAudit()
         {
