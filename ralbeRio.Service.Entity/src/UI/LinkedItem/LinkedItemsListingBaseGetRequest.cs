@@ -16,7 +16,7 @@ namespace ralbeRio.Service.Entity.UI.LinkedItem
     /// ProjectId and Id are bound from the route path of the derived request. The class itself
     /// carries no DataContract attribute.
     /// </summary>
-    public class LinkedItemsListingBaseGetRequest : IRequestAll, ISortingDto
+    public class LinkedItemsListingBaseGetRequest : IRequestAll, ISortingDto, IProjectSpecificDto
     {
         [DataMember(Name = "ProjectId", IsRequired = true)]
         [ApiMember(Name = "ProjectId", ParameterType = "path", IsRequired = true)]
