@@ -8,6 +8,7 @@ using ZALNETIA.Common.Domain.Security;
 using ZALNETIA.Core.Contracts.Manager;
 using ZALNETIA.Core.Contracts.Repository;
 using ZALNETIA.Common.Domain.Views;
+using ZALNETIA.Common.Contracts;
 
 namespace Batch.Tests
 {
@@ -69,9 +70,12 @@ namespace Batch.Tests
 			using (ThreadScopedLifestyle.BeginScope(_batch.Container))
 			{
 				account = _batch.NewAccount(_tag);
+				// The second person is added by the system user (0), as NewAccount adds the first.
+				_batch.Get<ILorbevelRequestContext>().UserId = 0;
 				var other = _batch.Get<IPersonManager>().Add(new Person { FirstName = "Ben", LastName = "Batch" + _tag,
 					Email = "ben." + _tag + "@batch.test", Password = "Pass-" + _tag, TimeZoneCode = "GMT London, Dublin, Lisbon",
 					IsActive = true, DeptId = account.Dept.Id, PrimaryDeptId = account.Dept.Id, UpdateUserId = account.Person.Id });
+				_batch.Get<ILorbevelRequestContext>().UserId = account.Person.Id;
 				task = _batch.Get<ITaskManager>().Add(new ProjectTask { ProjectId = account.Project.Id, TaskTypeCode = "Task",
 					Title = "Plan the release " + _tag, OwnerUserId = account.Person.Id, UpdateUserId = account.Person.Id });
 				foreach (var person in new[] { account.Person, other })
