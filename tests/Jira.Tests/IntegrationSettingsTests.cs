@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -54,7 +55,7 @@ namespace Jira.Tests
 				_programs.Jira.BaseUrl + "\",\"Login\":\"jadmin\",\"Password\":\"wrong\",\"IsActive\":true}").Body);
 		}
 
-		/// <summary>The synchronisation details of a connect whose Jira can no longer be read (its instance's password is
+		/// <summary>The synchronisation details of a connect whose Jira can no longer be read (its instance's stored password is
 		/// now wrong) report that error instead of every link's Jira issue as missing.</summary>
 		[Fact]
 		public void AConnectsDetailsReportAJiraThatCannotBeRead()
@@ -62,7 +63,10 @@ namespace Jira.Tests
 			var jira = JiraIntegration.Create(_programs);
 			var instance = "/api/integration/instances/" + jira.InstanceId;
 			var connect = Regex.Match(jira.Send("GET", instance + "/connects", null).Body, "\"ConnectId\":\"([0-9a-f-]+)\"").Groups[1].Value;
-			jira.Send("PATCH", instance, "{\"Password\":\"wrong\"}");
+			var psql = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qX -c \"UPDATE dbo.integrations SET password = 'wrong' WHERE id = '" +
+				jira.InstanceId + "'\"") { UseShellExecute = false };
+			psql.EnvironmentVariables["PGPASSWORD"] = "backend";
+			using (var run = Process.Start(psql)) run.WaitForExit();
 			Assert.Contains("Unable to read the Jira issues of the connect.", jira.Send("GET", "/api/viewintegration/projectmapping/" + jira.ProjectId +
 				"/details?ConnectId=" + connect, null).Body);
 		}
