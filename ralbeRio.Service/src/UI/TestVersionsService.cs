@@ -93,14 +93,10 @@ namespace ralbeRio.Service.UI
                     test = _testManager.Get(r.Id);
                     // Throws when the test is not found, because test is dereferenced without a
                     // check.
-                    if (test.Version != _testVersionManager.Get(r.VersionId).Version)
+                    testVersion = _testVersionManager.Get(r.VersionId);
+                    if (test.Version != testVersion.Version)
                     {
-                        testVersion = _testVersionManager.Get(r.VersionId);
                         test = _mapper.Map<TestVersion, Test>(testVersion);
-                    }
-                    else
-                    {
-                        testVersion = _testVersionManager.Get(r.VersionId);
                     }
                 }
                 else
