@@ -1,8 +1,8 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using static Backend.Tests.Database;
 
 namespace Common.Tests
 {
@@ -78,23 +78,6 @@ namespace Common.Tests
 				"updateuserid FROM dbo.perflogs WHERE task = '" + task + "'"));
 
 			Assert.Contains("Invalid entity code", _programs.CallSoap("Notes_Get", "<NoteId>1</NoteId>").ToString());
-		}
-
-		internal static string Psql(string sql)
-		{
-			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql + "\"")
-			{
-				UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-			};
-			start.EnvironmentVariables["PGPASSWORD"] = "backend";
-			using (var psql = Process.Start(start))
-			{
-				var output = psql.StandardOutput.ReadToEnd();
-				var error = psql.StandardError.ReadToEnd();
-				psql.WaitForExit();
-				Assert.True(psql.ExitCode == 0, error);
-				return output.Trim();
-			}
 		}
 }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using Backend.Tests;
 using Xunit;
 
 namespace Common.Tests
@@ -81,7 +82,7 @@ namespace Common.Tests
 		{
 			var list = _programs.SendInternal("POST", _programs.UiProject + "/listmanager", "{\"ListName\":\"Stages " +
 				System.Guid.NewGuid().ToString("N").Substring(0, 8) + "\",\"ListDataSeparatedBy\":\"ProjectSpecific\"}", 200);
-			SoapSharedPartsTests.Psql("UPDATE dbo.grids SET colcaption = 'Status', projid = " + _programs.ProjectId +
+			Database.Psql("UPDATE dbo.grids SET colcaption = 'Status', projid = " + _programs.ProjectId +
 				" WHERE formname = '" + (string)list["ListTypeCode"] + "' AND colname = 'Field1'");
 			var entries = _programs.UiProject + "/lists/" + (int)list["Id"];
 			var workflows = entries + "/workflows";

@@ -1,5 +1,5 @@
-using System.Diagnostics;
 using System.Text.RegularExpressions;
+using Backend.Tests;
 using Xunit;
 
 namespace Jira.Tests
@@ -63,10 +63,7 @@ namespace Jira.Tests
 			var jira = JiraIntegration.Create(_programs);
 			var instance = "/api/integration/instances/" + jira.InstanceId;
 			var connect = Regex.Match(jira.Send("GET", instance + "/connects", null).Body, "\"ConnectId\":\"([0-9a-f-]+)\"").Groups[1].Value;
-			var psql = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qX -c \"UPDATE dbo.integrations SET password = 'wrong' WHERE id = '" +
-				jira.InstanceId + "'\"") { UseShellExecute = false };
-			psql.EnvironmentVariables["PGPASSWORD"] = "backend";
-			using (var run = Process.Start(psql)) run.WaitForExit();
+			Database.Psql("UPDATE dbo.integrations SET password = 'wrong' WHERE id = '" + jira.InstanceId + "'");
 			Assert.Contains("Unable to read the Jira issues of the connect.", jira.Send("GET", "/api/viewintegration/projectmapping/" + jira.ProjectId +
 				"/details?ConnectId=" + connect, null).Body);
 		}

@@ -1,11 +1,11 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using Backend.Tests;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static Backend.Tests.Database;
 using static People.Tests.InternalPeopleTests;
 
 namespace People.Tests
@@ -317,21 +317,6 @@ namespace People.Tests
 				"http://127.0.0.1:8796/", "/Default.aspx"))
 				return urls.Select(url => engine.Send("GET", "/Default.aspx?appCode=agSP&" + url.Substring(url.IndexOf("token=", StringComparison.Ordinal)),
 					null, null).Body).ToArray();
-		}
-
-		private static void Psql(string sql)
-		{
-			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql.Replace("\"", "\\\"") + "\"")
-			{
-				UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-			};
-			start.EnvironmentVariables["PGPASSWORD"] = "backend";
-			using (var psql = Process.Start(start))
-			{
-				var error = psql.StandardError.ReadToEnd();
-				psql.WaitForExit();
-				Assert.True(psql.ExitCode == 0, error);
-			}
 		}
 	}
 }

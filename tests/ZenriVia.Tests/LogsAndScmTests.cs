@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Xunit;
+using static Backend.Tests.Database;
 using static ZenriVia.Tests.ZenriViaPrograms;
 
 namespace ZenriVia.Tests
@@ -113,21 +114,6 @@ namespace ZenriVia.Tests
 			catch (SocketException)
 			{
 				return false;
-			}
-		}
-
-		private static string Psql(string sql)
-		{
-			var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U backend -d backend -qAtX -v ON_ERROR_STOP=1 -c \"" + sql + "\"")
-			{
-				UseShellExecute = false, RedirectStandardOutput = true
-			};
-			start.EnvironmentVariables["PGPASSWORD"] = "backend";
-			using (var psql = Process.Start(start))
-			{
-				var output = psql.StandardOutput.ReadToEnd().Trim();
-				psql.WaitForExit();
-				return output;
 			}
 		}
 	}
