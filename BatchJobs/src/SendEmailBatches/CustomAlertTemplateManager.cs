@@ -135,6 +135,12 @@ namespace BatchJobs.SendEmailBatches
                 result = preferences.Where(x => x.Code == $"{preferenceName}-{formName}").Select(x => x.Value).FirstOrDefault();
             }
 
+            //Bugs and Defects share their common template
+            if (string.IsNullOrEmpty(result) && (formName == "Bugs" || formName == "Defects"))
+            {
+                result = preferences.Where(x => x.Code == $"{preferenceName}-{(formName == "Bugs" ? "Defects" : "Bugs")}").Select(x => x.Value).FirstOrDefault();
+            }
+
             return string.IsNullOrEmpty(result) ? null : result;
         }
 
