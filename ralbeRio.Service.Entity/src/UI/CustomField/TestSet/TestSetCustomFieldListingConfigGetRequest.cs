@@ -7,7 +7,7 @@ namespace ralbeRio.Service.Entity.UI.CustomField.TestSet
 {
     /// <summary>
     /// Test-set counterpart of the listing-config request. Its route uses testsets and it carries
-    /// EntityCode.TESTSET.
+    /// EntityCode.TestSet.
     /// </summary>
     [Api("Custom field service")]
     [Route("/ui/projects/{ProjectId}/testsets/customfields/listing/config", "GET", Summary = "Returns config for listing")]

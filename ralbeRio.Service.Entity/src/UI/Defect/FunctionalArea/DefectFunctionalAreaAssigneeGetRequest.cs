@@ -8,7 +8,7 @@ namespace ralbeRio.Service.Entity.UI.Defect.FunctionalArea
 {
     /// <summary>
     /// Answers GET on the bug functional-area assignee route and returns a
-    /// DefectFunctionalAreaAssigneeResponseCollection. The EntityCode.BUG marker ties the request
+    /// DefectFunctionalAreaAssigneeResponseCollection. The EntityCode.Defect marker ties the request
     /// to the bug entity rather than to custom fields.
     /// </summary>
     [Api("FunctionalArea assignee service")]
